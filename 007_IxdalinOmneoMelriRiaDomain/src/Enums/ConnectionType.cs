@@ -1,0 +1,17 @@
+namespace Ixdalin.Omneo.MelriRia.Domain.Enums
+{
+    /// <summary>
+    /// The connection type
+    /// </summary>
+    public enum ConnectionType
+    {
+        /// <summary>
+        /// Also used as a flow's transmit type and in TransmitFlowModel error text.
+        /// </summary>
+        None,
+        Local,
+        LabelBased,
+        Unicast,
+        Multicast,
+    }
+}

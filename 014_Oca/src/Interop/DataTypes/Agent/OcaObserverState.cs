@@ -1,0 +1,11 @@
+namespace Interop.DataTypes.Agent
+{
+    /// <summary>
+    /// Byte-backed state that tells whether an observer has fired.
+    /// </summary>
+    public enum OcaObserverState : byte
+    {
+        NotTriggered = 0,
+        Triggered = 1
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Interop.DataTypes.Management
+{
+    /// <summary>
+    /// Device components identified by 16-bit numbers; BootLoader is 0.
+    /// </summary>
+    public enum OcaComponent : UInt16
+    {
+        BootLoader = 0
+    }
+}

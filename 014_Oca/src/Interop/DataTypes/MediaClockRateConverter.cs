@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using Oca.Occ.DataTypes.Sampling;
+
+namespace Interop.DataTypes
+{
+	internal static class MediaClockRateConverter
+	{
+		public static unsafe ReadOnlyCollection<OcaMediaClockRate> ConvertNativeToManaged(NativeClockRateList* native)
+		{
+			List<OcaMediaClockRate> list = new List<OcaMediaClockRate>();
+			ushort num = default(ushort);
+			num = (ushort)0;
+			// Element count is the byte span from data to nextElem divided by the 20-byte native
+			// record size; 200 bytes gives 10 rates.
+			while (num < (ushort)((native->nextElem - native->data) / 20))
+			{
+				global::OcaMediaClockRate* item = (global::OcaMediaClockRate*)(void*)(num * 20 + native->data);
+				// Each native record is converted into a managed rate.
+				list.Add((OcaMediaClockRate)item);
+				num = (ushort)(num + 1);
+			}
+			return new ReadOnlyCollection<OcaMediaClockRate>(list);
+		}
+	}
+}

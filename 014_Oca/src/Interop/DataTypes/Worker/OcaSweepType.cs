@@ -1,0 +1,12 @@
+namespace Interop.DataTypes.Worker
+{
+    /// <summary>
+    /// Byte-backed spacing of sweep steps across a range.
+    /// </summary>
+    public enum OcaSweepType : byte
+    {
+        None = 0,
+        Linear = 1,
+        Logarithmic = 2
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+
+using Interop.DataTypes;
+
+namespace Oca.Occ.ConstructionParameters.Workers.Actuators
+{
+    /// <summary>
+    /// This class represents the construction parameters for all OCP.RI Actuator workers that control
+    /// a signal input.
+    /// </summary>
+    [Serializable]
+    [SuppressMessage("Microsoft.Maintainability", "CA1506", Justification = "Many objects are required to implement this.")]
+    [SuppressMessage("Microsoft.Design", "CA1063:ImplementIDisposableCorrectly", Justification = "Base class implements IDispsable.")]
+    [SuppressMessage("Microsoft.Reliability", "CA2006:UseSafeHandleToEncapsulateNativeResources", Justification = "Calls base class.")]
+    [SuppressMessage("Microsoft.Usage", "CA2216:DisposableTypesShouldDeclareFinalizer", Justification = "Calls base class on object deserialization.")]
+    public partial class OcaSignalInputConstructionParameters : OcaActuatorConstructionParameters
+    {
+        #region Fields
+        /// <summary>
+        /// This class adds no settings of its own; its only state is the native pointer, which
+        /// Native returns as the root structure type.
+        /// </summary>
+        private unsafe global::OcaSignalInputConstructionParameters* m_native;
+        #endregion
+
+        #region Internal Properties
+        [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors", Justification = "Used here for internal purposes only.")]
+        protected override unsafe global::OcaRootConstructionParameters* Native
+        {
+            get { return (global::OcaRootConstructionParameters*)m_native; }
+        }
+        #endregion
+
+        [SuppressMessage("Microsoft.Usage", "CA2215:DisposeMethodsShouldCallBaseClassDispose", Justification = "Base class is disposed via destructor.")]
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+        protected new virtual void Dispose(bool disposing)
+        {
+            // Native memory is released only when disposing is false; a call with true does
+            // nothing here.
+            if (!disposing)
+            {
+                try
+                {
+                    ReleaseNative();
+                }
+                finally
+                {
+                    // This is in finally so base cleanup still runs if ReleaseNative throws; the
+                    // attribute lets corrupted-state exceptions reach this finally.
+                    base.Dispose(false);
+                }
+            }
+        }
+    }
+}

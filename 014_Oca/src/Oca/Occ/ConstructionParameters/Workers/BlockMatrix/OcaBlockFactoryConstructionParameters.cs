@@ -1,0 +1,18 @@
+using System;
+
+namespace Oca.Occ.ConstructionParameters.Workers.BlockMatrix
+{
+	/// <summary>
+	/// Adds no settings of its own. Only its native block differs, and Native exposes it.
+	/// </summary>
+	[Serializable]
+	public class OcaBlockFactoryConstructionParameters : OcaWorkerConstructionParameters
+	{
+		unsafe private global::OcaBlockFactoryConstructionParameters* m_native;
+
+		unsafe protected override global::OcaRootConstructionParameters* Native
+		{
+			get { return (global::OcaRootConstructionParameters*)m_native; }
+		}
+	}
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Security;
+using System.Runtime.ExceptionServices;
+using Oca.Occ;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Worker;
+using Oca.Occ.ConstructionParameters;
+using Oca.Occ.ConstructionParameters.Workers;
+using Oca.Occ.ConstructionParameters.Workers.Actuators;
+using Oca.Occ.ConstructionParameters.Workers.Sensors;
+using Oca.Occ.Workers;
+using Oca.Occ.Workers.Actuators;
+using Oca.Occ.Workers.Sensors;
+using System.Diagnostics.CodeAnalysis;
+
+namespace Oca.Occ.ConstructionParameters.Workers.Sensors
+{
+    [Serializable]
+    public partial class OcaCurrentSensorConstructionParameters : OcaSensorConstructionParameters
+    {
+        /// <summary>
+        /// Native object backing this instance. It is released only on the disposing == false path.
+        /// </summary>
+        unsafe private global::OcaCurrentSensorConstructionParameters* m_native;
+        private Oca.Occ.DataTypes.Worker.OcaCurrent m_minReading;
+        private Oca.Occ.DataTypes.Worker.OcaCurrent m_maxReading;
+
+
+        #region ISerializable Members
+
+        [SecurityCritical]
+        public override void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+        {
+            // Base values are written first. Each reading is fetched once into a local and stored
+            // under "MinReading" or "MaxReading". These names identify the values in saved
+            // streams.
+            base.GetObjectData(info, context);
+            OcaCurrent minReading = MinReading;
+            info.AddValue("MinReading", minReading);
+            OcaCurrent maxReading = MaxReading;
+            info.AddValue("MaxReading", maxReading);
+        }
+        #endregion
+
+
+
+        #region Native
+        unsafe protected override global::OcaRootConstructionParameters* Native
+        {
+            // Gives the base class this instance's native object, typed as the root pointer.
+            get { return (global::OcaRootConstructionParameters*)m_native; }
+        }
+        #endregion
+
+
+        #region Release / Dispose
+        [SecurityCritical]
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual unsafe void Dispose(bool disposing)
+        {
+            // A managed Dispose call releases nothing here. The native object is freed only when
+            // disposing is false.
+            if (disposing == true)
+            {
+                // No managed resources to release
+            }
+            else
+            {
+                OcaCurrentSensorConstructionParameters_Release(m_native);
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,115 @@
+using System;
+
+namespace Oca.Occ.ControlClasses.Agents
+{
+    /// <summary>
+    /// Abstract base for media clock agents. Its setters act on the native object exposed by the
+    /// inherited Native property.
+    /// </summary>
+    public abstract class OcaMediaClock: OcaAgent
+    {
+        protected OcaMediaClock()
+        {
+        }
+
+        /// <summary>
+        /// Each access asks native code for the descriptor and converts it, so nothing is cached
+        /// here.
+        /// </summary>
+        public static unsafe Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor TypePropertyDescriptor
+        {
+            get
+            {
+                Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor rvalue;
+
+                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)NativeMethods.GetMediaClockTypePropertyDescriptor();
+
+                return rvalue;
+            }
+        }
+
+        public static unsafe Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor DomainIDPropertyDescriptor
+        {
+            get
+            {
+                Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor rvalue;
+
+                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)NativeMethods.GetMediaClockDomainIDPropertyDescriptor();
+
+                return rvalue;
+            }
+        }
+
+        public static unsafe Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor RatesSupportedPropertyDescriptor
+        {
+            get
+            {
+                Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor rvalue;
+
+                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)NativeMethods.GetMediaClockRatesSupportedPropertyDescriptor();
+
+                return rvalue;
+            }
+        }
+
+        public static unsafe Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor CurrentRatePropertyDescriptor
+        {
+            get
+            {
+                Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor rvalue;
+
+                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)NativeMethods.GetMediaClockCurrentRatePropertyDescriptor();
+
+                return rvalue;
+            }
+        }
+
+        public static unsafe Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor LockStatePropertyDescriptor
+        {
+            get
+            {
+                Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor rvalue;
+
+                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)NativeMethods.GetMediaClockLockStatePropertyDescriptor();
+
+                return rvalue;
+            }
+        }
+
+        /// <summary>
+        /// The outcome comes back as an OcaStatus. This method does not inspect it, so callers
+        /// must.
+        /// </summary>
+        public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetType(Oca.Occ.DataTypes.Sampling.OcaMediaClockType type)
+        {
+            Oca.Occ.DataTypes.Framework.OcaStatus rvalue;
+
+            global::OcaMediaClock* this_ = (global::OcaMediaClock*)this.Native;
+            global::OcaStatus local = NativeMethods.MediaClockSetType(this_, (global::OcaMediaClockType)type);
+
+            // The pointer was taken before the call. Keeping this reachable until the call returns
+            // stops the object being collected while native code still uses that pointer.
+            GC.KeepAlive(this);
+
+            rvalue = (Oca.Occ.DataTypes.Framework.OcaStatus)local;
+            return rvalue;
+        }
+
+        /// <summary>
+        /// Passes the domain as a raw 16-bit value, and returns the status unchecked, as SetType
+        /// does.
+        /// </summary>
+        public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetDomainID(Interop.DataTypes.OcaUint16 id)
+        {
+            Oca.Occ.DataTypes.Framework.OcaStatus rvalue;
+
+            global::OcaMediaClock* this_ = (global::OcaMediaClock*)this.Native;
+            global::OcaStatus local = NativeMethods.MediaClockSetDomainID(this_, (ushort)id);
+
+            GC.KeepAlive(this);
+
+            rvalue = (Oca.Occ.DataTypes.Framework.OcaStatus)local;
+            return rvalue;
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+
+using Interop.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+
+using Oca.Occ;
+
+using Oca.Occ.ControlClasses;
+
+namespace Oca.Occ.ControlClasses.Workers.Actuators
+{
+    abstract public class OcaBitstringActuator : OcaBasicActuator
+    {
+        /// <summary>
+        /// Every read calls into native code for the descriptor.
+        /// </summary>
+        unsafe static public Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor BitstringPropertyDescriptor
+        {
+            get
+            {
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)NativeMethods.OcaBitstringActuator_BitstringPropertyDescriptor();
+            }
+        }
+
+        unsafe public Oca.Occ.DataTypes.Framework.OcaStatus SetBit(OcaUint16 bitNr, OcaBoolean value)
+        {
+            // Native is reinterpreted as the bitstring actuator type. The keep-alive below holds
+            // this wrapper until the call returns.
+            global::OcaStatus value1 = NativeMethods.OcaBitstringActuator_SetBit((global::OcaBitstringActuator*)Native, (ushort)bitNr, (bool)value);
+            GC.KeepAlive(this);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)value1;
+        }
+
+        unsafe public Oca.Occ.DataTypes.Framework.OcaStatus SetBitstring(Interop.DataTypes.OcaBitstring bitString)
+        {
+            // Checked here because op_Implicit is called on it below.
+            if (null == bitString)
+            {
+                throw new ArgumentNullException("bitString");
+            }
+
+            global::OcaStatus value = NativeMethods.OcaBitstringActuator_SetBitstring((global::OcaBitstringActuator*)Native, bitString.op_Implicit());
+            // Both the bitstring and this wrapper passed pointers, so both must stay reachable
+            // until the native call returns.
+            GC.KeepAlive(bitString);
+            GC.KeepAlive(this);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)value;
+        }
+    }
+}

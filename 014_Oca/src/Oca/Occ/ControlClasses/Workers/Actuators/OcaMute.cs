@@ -1,0 +1,39 @@
+using System;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.Worker;
+
+namespace Oca.Occ.ControlClasses.Workers.Actuators
+{
+    /// <summary>
+    /// Copy from OCACommon.h
+    /// </summary>
+    public abstract class OcaMute : OcaActuator
+    {
+        /// <summary>
+        /// Gets the StatePropertyDescriptor
+        /// </summary>
+        /// <value>The OcaPropertyDescriptor</value>
+        public static unsafe OcaPropertyDescriptor StatePropertyDescriptor
+        {
+            get
+            {
+                // Static descriptor fetched from the native library.
+                return (OcaPropertyDescriptor)NativeMethods.OcaMute_GetStatePropertyDescriptor();
+            }
+        }
+
+
+        public unsafe OcaStatus SetState (OcaMuteState state)
+        {
+            // Mute state crosses by numeric enum cast, so both definitions must keep the same
+            // values.
+            global::OcaStatus hr = NativeMethods.OcaMute_SetState((global::OcaMute*)Native, (global::OcaMuteState)state);
+            GC.KeepAlive((object)this);
+            return (OcaStatus)(byte)((int)hr);
+        }
+
+        protected OcaMute()
+        {
+        }
+    }
+}

@@ -1,0 +1,59 @@
+namespace Oca.Occ.ControlClasses.Workers.BlockMatrix
+{
+    using System.Runtime.ExceptionServices;
+    using Oca.Occ.DataTypes.BlockMatrix;
+    using Oca.Occ.DataTypes.Framework;
+
+    public partial class OcaReusableBlock : OcaBlock
+    {
+        private bool m_bDisposed = false;
+        private unsafe global::OcaReusableBlock* m_native;
+
+
+        private void Cleanup()
+        {
+            if (!m_bDisposed)
+            {
+                ReleaseNative();
+            }
+            m_bDisposed = true;
+        }
+
+        // properties
+        protected override unsafe global::OcaRoot* Native
+        {
+            get { return (global::OcaRoot*)m_native; }
+        }
+
+        // methods
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        {
+            // On the true path, base.Dispose(true) sits in a finally, so the base class is
+            // disposed even if Cleanup throws. The return skips the false path below.
+            if (A_0)
+            {
+                try
+                {
+                    Cleanup();
+                    return;
+                }
+                finally
+                {
+                    base.Dispose(true);
+                }
+            }
+            // False path: releases this level's native instance, then the base's. The try/finally
+            // makes the base release happen even if this level's release throws.
+            try
+            {
+                ReleaseNative();
+            }
+            finally
+            {
+                base.Dispose(false);
+            }
+            return;
+        }
+    }
+}

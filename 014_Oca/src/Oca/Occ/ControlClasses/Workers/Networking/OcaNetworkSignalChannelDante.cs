@@ -1,0 +1,123 @@
+using System;
+
+namespace Oca.Occ.ControlClasses.Workers.Networking
+{
+    public partial class OcaNetworkSignalChannelDante : OcaNetworkSignalChannel, IDisposable
+    {
+        /// <summary>
+        /// Set after the first explicit Dispose; a later Dispose(true) then skips the native
+        /// release.
+        /// </summary>
+        private bool m_bDisposed;
+        private unsafe global::OcaNetworkSignalChannelDante* m_native;
+    
+        /// <summary>
+        /// Descriptor is rebuilt from native data on each get; callers should not rely on getting
+        /// the same instance twice.
+        /// </summary>
+        public static unsafe Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor EncodingsPropertyDescriptor
+        {
+            get
+            {
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)Module1.akao();
+            }
+        }
+        
+        public static unsafe Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor ChannelLabelPropertyDescriptor
+        {
+            get
+            {
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)Module1.akap();
+            }
+        }
+        
+        public static unsafe Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor SampleRatePropertyDescriptor
+        {
+            get
+            {
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)Module1.akaq();
+            }
+        }
+        
+        public static unsafe Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor ChannelNumberPropertyDescriptor
+        {
+            get
+            {
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)Module1.akar();
+            }
+        }
+    
+        protected unsafe OcaNetworkSignalChannelDante() : base()
+        {
+            this.m_bDisposed = false;
+            this.m_native = null;
+            return;
+        }
+    
+        ~OcaNetworkSignalChannelDante()
+        {
+            Dispose(false);
+            return;
+        }
+       
+        /// <summary>
+        /// Runs the native release at most once, and only on explicit disposal; the flag is set
+        /// even when the release was skipped.
+        /// </summary>
+        private void DisposeOnce()
+        {
+            if (!(this.m_bDisposed)) 
+            {
+                this.anhn();
+            }
+            this.m_bDisposed = true;
+            return;
+        }
+    
+        public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetChannelLabel(Interop.DataTypes.OcaString label)
+        {
+            if (null == (object)label)
+            {
+                throw new System.ArgumentNullException("label");
+            }
+            OcaStatus status = Module1.akal((global::OcaNetworkSignalChannelDante*)this.Native, label.op_Implicit());
+            // Both wrappers must stay reachable until the native call returns, or a finalizer
+            // could free their native objects during the call.
+            System.GC.KeepAlive(label);
+            System.GC.KeepAlive(this);
+            // Native status is narrowed to its low byte before conversion, so only values 0 to 255
+            // come through unchanged.
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)status;
+        }
+       
+        protected override unsafe global::OcaRoot* Native
+        {
+            get
+            {
+                return (global::OcaRoot*)this.m_native;
+            }
+        }
+    
+        [global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing) 
+            {
+                this.DisposeOnce();
+            }
+            else
+            {
+                this.anhn();
+            }
+            return;
+        }
+    
+        public void Dispose()
+        {
+            this.Dispose(true);
+            // Suppressing finalization keeps the finalizer from running the native release again.
+            System.GC.SuppressFinalize(this);
+            return;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using Interop.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+
+namespace Oca.Occ.ControlClasses.Workers.Sensors
+{
+    /// <summary>
+    /// Abstract base whose only addition is the descriptor of its bitstring property.
+    /// </summary>
+    public abstract class OcaBitstringSensor : OcaBasicSensor
+    {
+        public static unsafe Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor BitstringPropertyDescriptor
+        {
+            get
+            {
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)Module1.akbd();
+            }
+        }
+    
+    
+        protected OcaBitstringSensor() : base()
+        {
+            return;
+        }
+    
+    }
+}

@@ -1,0 +1,26 @@
+using Interop.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+
+namespace Oca.Occ.ControlClasses.Workers.Sensors
+{
+    /// <summary>
+    /// Abstract base that adds only the descriptor of its double Reading property.
+    /// </summary>
+    public abstract class OcaFloat64Sensor : OcaBasicSensor
+    {
+        public static unsafe Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor ReadingPropertyDescriptor
+        {
+            get
+            {
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)Module1.akbl();
+            }
+        }
+    
+    
+        protected OcaFloat64Sensor() : base()
+        {
+            return;
+        }
+    
+    }
+}

@@ -1,0 +1,26 @@
+using Interop.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+
+namespace Oca.Occ.ControlClasses.Workers.Sensors
+{
+    /// <summary>
+    /// Abstract base that adds only the descriptor of its 16-bit Reading property.
+    /// </summary>
+    public abstract class OcaInt16Sensor : OcaBasicSensor
+    {
+        public static unsafe Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor ReadingPropertyDescriptor
+        {
+            get
+            {
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)Module1.akbp();
+            }
+        }
+    
+    
+        protected OcaInt16Sensor() : base()
+        {
+            return;
+        }
+    
+    }
+}

@@ -1,0 +1,239 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.Serialization;
+using Interop.DataTypes;
+
+namespace Oca.Occ.DataTypes.Sampling
+{
+	[Serializable]
+    public sealed partial class OcaMediaClockRate: ISerializable
+	{
+		/// <summary>
+		/// Owned native structure. Every property reads straight from it, so it must stay valid for
+		/// as long as this object is used.
+		/// </summary>
+		private unsafe global::OcaMediaClockRate* m_native;
+
+		unsafe protected OcaMediaClockRate(SerializationInfo info, StreamingContext context)
+		{
+			m_native = null;
+
+			Oca.Occ.DataTypes.Worker.OcaFrequency nominalRate = (Oca.Occ.DataTypes.Worker.OcaFrequency)info.GetValue("NominalRate", typeof(Oca.Occ.DataTypes.Worker.OcaFrequency));
+			Oca.Occ.DataTypes.Worker.OcaFrequency pullRange = (Oca.Occ.DataTypes.Worker.OcaFrequency)info.GetValue("PullRange", typeof(Oca.Occ.DataTypes.Worker.OcaFrequency));
+			OcaFloat32 accuracy = (OcaFloat32)info.GetValue("Accuracy", typeof(OcaFloat32));
+			OcaFloat32 jitterMax = (OcaFloat32)info.GetValue("JitterMax", typeof(OcaFloat32));
+			// The 20 bytes cover offsets 0 to 19. The four floats read at 4, 8, 12 and 16 sit
+			// after the first four bytes.
+			global::OcaMediaClockRate* memory = (global::OcaMediaClockRate*)NativeMethods.@new(20u);
+			global::OcaMediaClockRate* rvalue;
+			try
+			{
+				if (null != memory)
+				{
+					global::OcaMediaClockRate* return1 = NativeMethods.ConstructMediaClockRate(memory, (float)nominalRate, (float)pullRange, (float)accuracy, (float)jitterMax);
+					rvalue = return1;
+				}
+				else
+				{
+					rvalue = null;
+				}
+			}
+			catch
+			{
+				// If the native constructor throws, the raw block is freed before rethrowing, so a
+				// failed deserialization does not leave it allocated.
+				if (null != memory)
+				{
+					NativeMethods.delete(memory);
+				}
+				throw;
+			}
+
+			// A null allocation leaves m_native null here.
+			m_native = rvalue;
+		}
+
+		public unsafe Oca.Occ.DataTypes.Worker.OcaFrequency NominalRate
+		{
+			get
+			{
+				Oca.Occ.DataTypes.Worker.OcaFrequency rvalue;
+
+				global::OcaMediaClockRate* native_ = this.m_native;
+				float local = (*(float*)((ulong)(native_) + 4));
+				rvalue = (Oca.Occ.DataTypes.Worker.OcaFrequency)local;
+
+				// Keeps this object reachable until the read is done, so it cannot be collected
+				// while its native block is being read.
+				GC.KeepAlive(this);
+
+				return rvalue;
+			}
+		}
+
+		public unsafe Oca.Occ.DataTypes.Worker.OcaFrequency PullRange
+		{
+			get
+			{
+				Oca.Occ.DataTypes.Worker.OcaFrequency rvalue;
+
+				global::OcaMediaClockRate* native_ = this.m_native;
+				float local = (*(float*)((ulong)(native_) + 8));
+				rvalue = (Oca.Occ.DataTypes.Worker.OcaFrequency)local;
+
+				GC.KeepAlive(this);
+
+				return rvalue;
+			}
+		}
+
+		public unsafe OcaFloat32 Accuracy
+		{
+			get
+			{
+				OcaFloat32 rvalue;
+
+				global::OcaMediaClockRate* native_ = this.m_native;
+				float local = (*(float*)((ulong)(native_) + 12));
+				rvalue = local;
+
+				GC.KeepAlive(this);
+
+				return rvalue;
+			}
+		}
+
+		public unsafe OcaFloat32 JitterMax
+		{
+			get
+			{
+				OcaFloat32 rvalue;
+
+				global::OcaMediaClockRate* native_ = this.m_native;
+				float local = (*(float*)((ulong)(native_) + 16));
+				rvalue = local;
+
+				GC.KeepAlive(this);
+
+				return rvalue;
+			}
+		}
+
+		public override sealed bool Equals(object obj)
+		{
+			bool rvalue;
+
+			OcaMediaClockRate other = obj as OcaMediaClockRate;
+			if (null != other)
+			{
+				// Delegates to ==, which compares the two native structures in native code.
+				rvalue = this == other;
+			}
+			else
+			{
+				rvalue = false;
+			}
+
+			return rvalue;
+		}
+
+		public override sealed int GetHashCode()
+		{
+			int rvalue;
+
+			// The hash is the XOR of the four field hashes, read through the same properties that
+			// GetObjectData uses.
+			Oca.Occ.DataTypes.Worker.OcaFrequency nominalRate = this.NominalRate;
+			int local;
+			Oca.Occ.DataTypes.Worker.OcaFrequency pullRange = this.PullRange;
+			int local_ = pullRange.GetHashCode();
+			OcaFloat32 accuracy = this.Accuracy;
+			int local0 = accuracy.GetHashCode();
+			OcaFloat32 jitterMax = this.JitterMax;
+			int local1 = jitterMax.GetHashCode();
+			int local2;
+			int local3;
+			local = nominalRate.GetHashCode();
+			local2 = local ^ local_;
+			local3 = local2 ^ local0;
+			rvalue = local3 ^ local1;
+
+			return rvalue;
+		}
+
+		/// <summary>
+		/// These key names must match those read by the deserialization constructor above:
+		/// NominalRate, PullRange, Accuracy and JitterMax.
+		/// </summary>
+		public void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			Oca.Occ.DataTypes.Worker.OcaFrequency nominalRate = this.NominalRate;
+			info.AddValue("NominalRate", (object)nominalRate);
+			Oca.Occ.DataTypes.Worker.OcaFrequency pullRange = this.PullRange;
+			info.AddValue("PullRange", (object)pullRange);
+			OcaFloat32 accuracy = this.Accuracy;
+			info.AddValue("Accuracy", (object)accuracy);
+			OcaFloat32 jitterMax = this.JitterMax;
+			info.AddValue("JitterMax", (object)jitterMax);
+		}
+
+		public unsafe global::OcaMediaClockRate* op_Implicit()
+		{
+			global::OcaMediaClockRate* rvalue;
+
+			rvalue = m_native;
+			return rvalue;
+		}
+
+		public static unsafe explicit operator OcaMediaClockRate(global::OcaMediaClockRate* value)
+		{
+			OcaMediaClockRate rvalue = new OcaMediaClockRate(value);
+			return rvalue;
+		}
+
+		public static unsafe bool operator ==(OcaMediaClockRate lhs, OcaMediaClockRate rhs)
+		{
+			bool rvalue = false;
+
+			// Two null references compare equal, and a null and a non-null never do.
+			if (null != (object)lhs)
+			{
+				if (null != (object)rhs)
+				{
+					global::OcaMediaClockRate* lhs0 = lhs.m_native;
+					global::OcaMediaClockRate* rhs0 = rhs.m_native;
+					bool local = NativeMethods.MediaClockRateEquals(lhs0, rhs0);
+					rvalue = local;
+				}
+			}
+			else
+			{
+				rvalue = null == (object)rhs;
+			}
+
+			GC.KeepAlive(lhs);
+			GC.KeepAlive(rhs);
+
+			return rvalue;
+		}
+
+		public static bool operator !=(OcaMediaClockRate lhs, OcaMediaClockRate rhs)
+		{
+			bool rvalue;
+
+			bool local = !(lhs == rhs);
+			rvalue = local;
+
+			return rvalue;
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected void Dispose(bool disposing)
+		{
+			if (!disposing)
+			{
+				ReleaseNative();
+			}
+		}
+	}
+}

@@ -1,0 +1,394 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace Oca.Occ.Proxies.Agents.Events
+{
+    // OcaStreamNetworkEventHandler
+    public partial class OcaStreamNetworkEventHandler : OcaAgentEventHandler
+    {
+        /// <summary>
+        /// Each delegate field backs one event below. The synchronized add and remove accessors
+        /// replace it under the instance lock, and the raise paths read it once without a lock.
+        /// </summary>
+        private EventHandler<OcaStreamNetworkIDAdvertisedChangedEventArgs> m_idAdvertisedChanged;
+        private EventHandler<OcaStreamNetworkSystemInterfacesChangedEventArgs> m_systemInterfacesChanged;
+        private EventHandler<OcaStreamNetworkStreamConnectorsChangedEventArgs> m_streamConnectorsSourceChanged;
+        private EventHandler<OcaStreamNetworkStreamConnectorsChangedEventArgs> m_streamConnectorsSinkChanged;
+        private EventHandler<OcaStreamNetworkSignalChannelsChangedEventArgs> m_signalChannelsSourceChanged;
+        private EventHandler<OcaStreamNetworkSignalChannelsChangedEventArgs> m_signalChannelsSinkChanged;
+        private EventHandler<OcaStreamNetworkStatisticsChangedEventArgs> m_statisticsChanged;
+        /// <summary>
+        /// Set by Destroy so that explicit disposal releases the native handler through this class
+        /// at most once.
+        /// </summary>
+        private bool m_bDisposed;
+        /// <summary>
+        /// Native handler held by this level of the hierarchy. Native returns it to the base class
+        /// as an OcaRoot*.
+        /// </summary>
+        private unsafe global::OcaStreamNetworkProxy.EventHandler* m_native;
+
+        /// <summary>
+        /// Only the first call releases the native handler. Later calls just leave the flag set.
+        /// </summary>
+        private void Destroy()
+        {
+            if (!m_bDisposed)
+            {
+                ReleaseNative();
+            }
+            m_bDisposed = true;
+        }
+
+        public event EventHandler<OcaStreamNetworkIDAdvertisedChangedEventArgs> IDAdvertisedChanged
+        {
+            // Synchronized locks on this instance, so concurrent subscribe and unsubscribe calls
+            // cannot lose a delegate. Delegate.Combine and Delegate.Remove return a new list and
+            // leave the old one unchanged.
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add { m_idAdvertisedChanged = (EventHandler<OcaStreamNetworkIDAdvertisedChangedEventArgs>)Delegate.Combine(m_idAdvertisedChanged, value); }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove { m_idAdvertisedChanged = (EventHandler<OcaStreamNetworkIDAdvertisedChangedEventArgs>)Delegate.Remove(m_idAdvertisedChanged, value); }
+        }
+
+        /// <summary>
+        /// SpecialName marks this as the raise accessor of IDAdvertisedChanged.
+        /// </summary>
+        [SpecialName]
+        protected void raise_IDAdvertisedChanged(object value0, OcaStreamNetworkIDAdvertisedChangedEventArgs value1)
+        {
+            // Copy the field before the null check, so a handler removed on another thread cannot
+            // turn into a null call.
+            EventHandler<OcaStreamNetworkIDAdvertisedChangedEventArgs> handler = m_idAdvertisedChanged;
+            if (handler != null)
+                handler(value0, value1);
+        }
+
+        public event EventHandler<OcaStreamNetworkSystemInterfacesChangedEventArgs> SystemInterfacesChanged
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add { m_systemInterfacesChanged = (EventHandler<OcaStreamNetworkSystemInterfacesChangedEventArgs>)Delegate.Combine(m_systemInterfacesChanged, value); }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove { m_systemInterfacesChanged = (EventHandler<OcaStreamNetworkSystemInterfacesChangedEventArgs>)Delegate.Remove(m_systemInterfacesChanged, value); }
+        }
+
+        [SpecialName]
+        protected void raise_SystemInterfacesChanged(object value0, OcaStreamNetworkSystemInterfacesChangedEventArgs value1)
+        {
+            EventHandler<OcaStreamNetworkSystemInterfacesChangedEventArgs> handler = m_systemInterfacesChanged;
+            if (handler != null)
+                handler(value0, value1);
+        }
+
+        public event EventHandler<OcaStreamNetworkStreamConnectorsChangedEventArgs> StreamConnectorsSourceChanged
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add { m_streamConnectorsSourceChanged = (EventHandler<OcaStreamNetworkStreamConnectorsChangedEventArgs>)Delegate.Combine(m_streamConnectorsSourceChanged, value); }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove { m_streamConnectorsSourceChanged = (EventHandler<OcaStreamNetworkStreamConnectorsChangedEventArgs>)Delegate.Remove(m_streamConnectorsSourceChanged, value); }
+        }
+
+        [SpecialName]
+        protected void raise_StreamConnectorsSourceChanged(object value0, OcaStreamNetworkStreamConnectorsChangedEventArgs value1)
+        {
+            EventHandler<OcaStreamNetworkStreamConnectorsChangedEventArgs> handler = m_streamConnectorsSourceChanged;
+            if (handler != null)
+                handler(value0, value1);
+        }
+
+        public event EventHandler<OcaStreamNetworkStreamConnectorsChangedEventArgs> StreamConnectorsSinkChanged
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add { m_streamConnectorsSinkChanged = (EventHandler<OcaStreamNetworkStreamConnectorsChangedEventArgs>)Delegate.Combine(m_streamConnectorsSinkChanged, value); }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove { m_streamConnectorsSinkChanged = (EventHandler<OcaStreamNetworkStreamConnectorsChangedEventArgs>)Delegate.Remove(m_streamConnectorsSinkChanged, value); }
+        }
+
+        [SpecialName]
+        protected void raise_StreamConnectorsSinkChanged(object value0, OcaStreamNetworkStreamConnectorsChangedEventArgs value1)
+        {
+            EventHandler<OcaStreamNetworkStreamConnectorsChangedEventArgs> handler = m_streamConnectorsSinkChanged;
+            if (handler != null)
+                handler(value0, value1);
+        }
+
+        public event EventHandler<OcaStreamNetworkSignalChannelsChangedEventArgs> SignalChannelsSourceChanged
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add { m_signalChannelsSourceChanged = (EventHandler<OcaStreamNetworkSignalChannelsChangedEventArgs>)Delegate.Combine(m_signalChannelsSourceChanged, value); }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove { m_signalChannelsSourceChanged = (EventHandler<OcaStreamNetworkSignalChannelsChangedEventArgs>)Delegate.Remove(m_signalChannelsSourceChanged, value); }
+        }
+
+        [SpecialName]
+        protected void raise_SignalChannelsSourceChanged(object value0, OcaStreamNetworkSignalChannelsChangedEventArgs value1)
+        {
+            EventHandler<OcaStreamNetworkSignalChannelsChangedEventArgs> handler = m_signalChannelsSourceChanged;
+            if (handler != null)
+                handler(value0, value1);
+        }
+
+        public event EventHandler<OcaStreamNetworkSignalChannelsChangedEventArgs> SignalChannelsSinkChanged
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add { m_signalChannelsSinkChanged = (EventHandler<OcaStreamNetworkSignalChannelsChangedEventArgs>)Delegate.Combine(m_signalChannelsSinkChanged, value); }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove { m_signalChannelsSinkChanged = (EventHandler<OcaStreamNetworkSignalChannelsChangedEventArgs>)Delegate.Remove(m_signalChannelsSinkChanged, value); }
+        }
+
+        [SpecialName]
+        protected void raise_SignalChannelsSinkChanged(object value0, OcaStreamNetworkSignalChannelsChangedEventArgs value1)
+        {
+            EventHandler<OcaStreamNetworkSignalChannelsChangedEventArgs> handler = m_signalChannelsSinkChanged;
+            if (handler != null)
+                handler(value0, value1);
+        }
+
+        public event EventHandler<OcaStreamNetworkStatisticsChangedEventArgs> StatisticsChanged
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add { m_statisticsChanged = (EventHandler<OcaStreamNetworkStatisticsChangedEventArgs>)Delegate.Combine(m_statisticsChanged, value); }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove { m_statisticsChanged = (EventHandler<OcaStreamNetworkStatisticsChangedEventArgs>)Delegate.Remove(m_statisticsChanged, value); }
+        }
+
+        [SpecialName]
+        protected void raise_StatisticsChanged(object value0, OcaStreamNetworkStatisticsChangedEventArgs value1)
+        {
+            EventHandler<OcaStreamNetworkStatisticsChangedEventArgs> handler = m_statisticsChanged;
+            if (handler != null)
+                handler(value0, value1);
+        }
+
+        /// <summary>
+        /// Each subclass overrides this with its own handler pointer, so the base class works on
+        /// the most derived native object.
+        /// </summary>
+        protected override unsafe OcaRoot* Native
+        {
+            get
+            {
+                return (OcaRoot*)m_native;
+            }
+        }
+
+        /// <summary>
+        /// Reached from native code through InternalOnIDAdvertisedChanged. Every native argument
+        /// becomes a managed value before any subscriber runs, so subscribers never touch a native
+        /// pointer.
+        /// </summary>
+        protected unsafe void OnIDAdvertisedChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkNodeID* idAdvertised, OcaPropertyChangeType changeType)
+        {
+            Interop.DataTypes.Framework.OcaSessionID session = (Interop.DataTypes.Framework.OcaSessionID)sessionID;
+            EventHandler<OcaStreamNetworkIDAdvertisedChangedEventArgs> handler;
+            OcaStreamNetworkIDAdvertisedChangedEventArgs evt;
+            Interop.DataTypes.Network.OcaNetworkNodeID value;
+            Interop.DataTypes.Framework.OcaONo emitter;
+            Interop.DataTypes.OcaBlob blob;
+            blob = (Interop.DataTypes.OcaBlob)context;
+            emitter = (Interop.DataTypes.Framework.OcaONo)emitterONo;
+            value = (Interop.DataTypes.Network.OcaNetworkNodeID)idAdvertised;
+            // changeType is narrowed to a byte before the managed enum cast, so the native and
+            // managed enums must share the same values within that range.
+            evt = new OcaStreamNetworkIDAdvertisedChangedEventArgs(session, blob, emitter, value, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
+            // Read the field once, so an unsubscribe during this call cannot clear it between the
+            // check and the invocation.
+            handler = m_idAdvertisedChanged;
+            if (handler != null)
+                handler(this, evt);
+        }
+
+        /// <summary>
+        /// Subscribers receive the interface list as a read-only collection and cannot modify it.
+        /// </summary>
+        protected unsafe void OnSystemInterfacesChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyNetworkSystemInterfaceIDList* interfaces, OcaPropertyChangeType changeType)
+        {
+            Interop.DataTypes.Framework.OcaSessionID session = (Interop.DataTypes.Framework.OcaSessionID)sessionID;
+            EventHandler<OcaStreamNetworkSystemInterfacesChangedEventArgs> handler;
+            OcaStreamNetworkSystemInterfacesChangedEventArgs evt;
+            System.Collections.ObjectModel.ReadOnlyCollection<Interop.DataTypes.Network.OcaNetworkSystemInterfaceID> value;
+            Interop.DataTypes.Framework.OcaONo emitter;
+            Interop.DataTypes.OcaBlob blob;
+            blob = (Interop.DataTypes.OcaBlob)context;
+            emitter = (Interop.DataTypes.Framework.OcaONo)emitterONo;
+            value = Interop.DataTypes.NetworkSystemInterfaceConverter.ConvertNativeToManaged((NativeNetworkSystemInterfaceList*)interfaces);
+            evt = new OcaStreamNetworkSystemInterfacesChangedEventArgs(session, blob, emitter, value, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
+            handler = m_systemInterfacesChanged;
+            if (handler != null)
+                handler(this, evt);
+        }
+
+        /// <summary>
+        /// The source and sink variants share one event-args type. Only the event that fires tells
+        /// them apart.
+        /// </summary>
+        protected unsafe void OnStreamConnectorsSourceChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyONoList* streamConnectors, OcaPropertyChangeType changeType)
+        {
+            Interop.DataTypes.Framework.OcaSessionID session = (Interop.DataTypes.Framework.OcaSessionID)sessionID;
+            EventHandler<OcaStreamNetworkStreamConnectorsChangedEventArgs> handler;
+            OcaStreamNetworkStreamConnectorsChangedEventArgs evt;
+            System.Collections.ObjectModel.ReadOnlyCollection<Interop.DataTypes.Framework.OcaONo> value;
+            Interop.DataTypes.Framework.OcaONo emitter;
+            Interop.DataTypes.OcaBlob blob;
+            blob = (Interop.DataTypes.OcaBlob)context;
+            emitter = (Interop.DataTypes.Framework.OcaONo)emitterONo;
+            value = Interop.DataTypes.ONoListConverter.ConvertNativeToManaged((NativeONoList*)streamConnectors);
+            evt = new OcaStreamNetworkStreamConnectorsChangedEventArgs(session, blob, emitter, value, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
+            handler = m_streamConnectorsSourceChanged;
+            if (handler != null)
+                handler(this, evt);
+        }
+
+        protected unsafe void OnStreamConnectorsSinkChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyONoList* streamConnectors, OcaPropertyChangeType changeType)
+        {
+            Interop.DataTypes.Framework.OcaSessionID session = (Interop.DataTypes.Framework.OcaSessionID)sessionID;
+            EventHandler<OcaStreamNetworkStreamConnectorsChangedEventArgs> handler;
+            OcaStreamNetworkStreamConnectorsChangedEventArgs evt;
+            System.Collections.ObjectModel.ReadOnlyCollection<Interop.DataTypes.Framework.OcaONo> value;
+            Interop.DataTypes.Framework.OcaONo emitter;
+            Interop.DataTypes.OcaBlob blob;
+            blob = (Interop.DataTypes.OcaBlob)context;
+            emitter = (Interop.DataTypes.Framework.OcaONo)emitterONo;
+            value = Interop.DataTypes.ONoListConverter.ConvertNativeToManaged((NativeONoList*)streamConnectors);
+            evt = new OcaStreamNetworkStreamConnectorsChangedEventArgs(session, blob, emitter, value, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
+            handler = m_streamConnectorsSinkChanged;
+            if (handler != null)
+                handler(this, evt);
+        }
+
+        /// <summary>
+        /// Same pattern as the connector callbacks. Source and sink channels share one event-args
+        /// type and differ only in which event is raised.
+        /// </summary>
+        protected unsafe void OnSignalChannelsSourceChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyONoList* signalChannels, OcaPropertyChangeType changeType)
+        {
+            Interop.DataTypes.Framework.OcaSessionID session = (Interop.DataTypes.Framework.OcaSessionID)sessionID;
+            EventHandler<OcaStreamNetworkSignalChannelsChangedEventArgs> handler;
+            OcaStreamNetworkSignalChannelsChangedEventArgs evt;
+            System.Collections.ObjectModel.ReadOnlyCollection<Interop.DataTypes.Framework.OcaONo> value;
+            Interop.DataTypes.Framework.OcaONo emitter;
+            Interop.DataTypes.OcaBlob blob;
+            blob = (Interop.DataTypes.OcaBlob)context;
+            emitter = (Interop.DataTypes.Framework.OcaONo)emitterONo;
+            value = Interop.DataTypes.ONoListConverter.ConvertNativeToManaged((NativeONoList*)signalChannels);
+            evt = new OcaStreamNetworkSignalChannelsChangedEventArgs(session, blob, emitter, value, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
+            handler = m_signalChannelsSourceChanged;
+            if (handler != null)
+                handler(this, evt);
+        }
+
+        protected unsafe void OnSignalChannelsSinkChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyONoList* signalChannels, OcaPropertyChangeType changeType)
+        {
+            Interop.DataTypes.Framework.OcaSessionID session = (Interop.DataTypes.Framework.OcaSessionID)sessionID;
+            EventHandler<OcaStreamNetworkSignalChannelsChangedEventArgs> handler;
+            OcaStreamNetworkSignalChannelsChangedEventArgs evt;
+            System.Collections.ObjectModel.ReadOnlyCollection<Interop.DataTypes.Framework.OcaONo> value;
+            Interop.DataTypes.Framework.OcaONo emitter;
+            Interop.DataTypes.OcaBlob blob;
+            blob = (Interop.DataTypes.OcaBlob)context;
+            emitter = (Interop.DataTypes.Framework.OcaONo)emitterONo;
+            value = Interop.DataTypes.ONoListConverter.ConvertNativeToManaged((NativeONoList*)signalChannels);
+            evt = new OcaStreamNetworkSignalChannelsChangedEventArgs(session, blob, emitter, value, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
+            handler = m_signalChannelsSinkChanged;
+            if (handler != null)
+                handler(this, evt);
+        }
+
+        /// <summary>
+        /// The statistics struct is converted by an explicit cast before the event args are built.
+        /// </summary>
+        protected unsafe void OnStatisticsChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkStatistics* statistics, OcaPropertyChangeType changeType)
+        {
+            Interop.DataTypes.Framework.OcaSessionID session = (Interop.DataTypes.Framework.OcaSessionID)sessionID;
+            EventHandler<OcaStreamNetworkStatisticsChangedEventArgs> handler;
+            OcaStreamNetworkStatisticsChangedEventArgs evt;
+            Interop.DataTypes.Network.OcaNetworkStatistics value;
+            Interop.DataTypes.Framework.OcaONo emitter;
+            Interop.DataTypes.OcaBlob blob;
+            blob = (Interop.DataTypes.OcaBlob)context;
+            emitter = (Interop.DataTypes.Framework.OcaONo)emitterONo;
+            value = (Interop.DataTypes.Network.OcaNetworkStatistics)statistics;
+            evt = new OcaStreamNetworkStatisticsChangedEventArgs(session, blob, emitter, value, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
+            handler = m_statisticsChanged;
+            if (handler != null)
+                handler(this, evt);
+        }
+
+        /// <summary>
+        /// These internal entry points give the native callback bridge access to the protected
+        /// handlers. They only forward their arguments.
+        /// </summary>
+        internal unsafe void InternalOnIDAdvertisedChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkNodeID* idAdvertised, OcaPropertyChangeType changeType)
+        {
+            OnIDAdvertisedChanged(sessionID, context, emitterONo, idAdvertised, changeType);
+        }
+
+        internal unsafe void InternalOnSystemInterfacesChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyNetworkSystemInterfaceIDList* interfaces, OcaPropertyChangeType changeType)
+        {
+            OnSystemInterfacesChanged(sessionID, context, emitterONo, interfaces, changeType);
+        }
+
+        internal unsafe void InternalOnStreamConnectorsSourceChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyONoList* streamConnectors, OcaPropertyChangeType changeType)
+        {
+            OnStreamConnectorsSourceChanged(sessionID, context, emitterONo, streamConnectors, changeType);
+        }
+
+        internal unsafe void InternalOnStreamConnectorsSinkChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyONoList* streamConnectors, OcaPropertyChangeType changeType)
+        {
+            OnStreamConnectorsSinkChanged(sessionID, context, emitterONo, streamConnectors, changeType);
+        }
+
+        internal unsafe void InternalOnSignalChannelsSourceChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyONoList* signalChannels, OcaPropertyChangeType changeType)
+        {
+            OnSignalChannelsSourceChanged(sessionID, context, emitterONo, signalChannels, changeType);
+        }
+
+        internal unsafe void InternalOnSignalChannelsSinkChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyONoList* signalChannels, OcaPropertyChangeType changeType)
+        {
+            OnSignalChannelsSinkChanged(sessionID, context, emitterONo, signalChannels, changeType);
+        }
+
+        internal unsafe void InternalOnStatisticsChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkStatistics* statistics, OcaPropertyChangeType changeType)
+        {
+            OnStatisticsChanged(sessionID, context, emitterONo, statistics, changeType);
+        }
+
+        /// <summary>
+        /// With HandleProcessCorruptedStateExceptions, a corrupted-state exception from native
+        /// release still lets the finally blocks run, so base cleanup happens.
+        /// </summary>
+        [HandleProcessCorruptedStateExceptions]
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            // Explicit disposal goes through Destroy and its flag. Finalization calls
+            // ReleaseNative directly, without the flag.
+            if (disposing)
+            {
+                try
+                {
+                    Destroy();
+                }
+                finally
+                {
+                    // Running in finally means the base releases its own part even if the release
+                    // at this level throws.
+                    base.Dispose(true);
+                }
+            }
+            else
+            {
+                // The finalizer path skips Destroy, so m_bDisposed is not consulted here.
+                try
+                {
+                    ReleaseNative();
+                }
+                finally
+                {
+                    base.Dispose(false);
+                }
+            }
+        }
+    }
+}

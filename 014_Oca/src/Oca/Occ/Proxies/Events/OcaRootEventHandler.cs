@@ -1,0 +1,110 @@
+using Oca.Occ.ControlClasses.Agents;
+using Interop.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+
+namespace Oca.Occ.Proxies.Events
+{
+    using System;
+
+    public partial class OcaRootEventHandler : Oca.Occ.ControlClasses.Agents.OcaEventHandler, IDisposable
+    {
+        private bool m_bDisposed;
+        private unsafe global::OcaRootProxy.EventHandler* m_native;
+    
+        public unsafe OcaRootEventHandler(Oca.Occ.DataTypes.Framework.OcaONo objectNumber, Interop.DataTypes.OcaBoolean lockable, Interop.DataTypes.OcaString role) : base()
+        {
+            this.m_bDisposed = false;
+            this.m_native = null;
+            // Checked before any native allocation, so a null role leaves nothing to free.
+            if (null == (object)role)
+            {
+                throw new System.ArgumentNullException("role");
+            }
+            global::OcaRootProxy.EventHandler* memory = (global::OcaRootProxy.EventHandler*)Module1.@new(92u);
+            bool constructed = false;
+            global::OcaRootProxy.EventHandler* handler;
+            try
+            {
+                if (memory != null)
+                {
+                    // If this call throws, constructed stays false and the finally block frees the
+                    // raw memory.
+                    handler = Module1.aleb(memory, (uint)objectNumber, (bool)lockable, role.op_Implicit());
+                }
+                else
+                {
+                    // If allocation returned null, m_native stays null.
+                    handler = null;
+                }
+                constructed = true;
+            }
+            finally
+            {
+                // Memory is freed only when construction failed; once constructed, the native
+                // handler owns it.
+                if (!constructed)
+                {
+                    Module1.delete((void*)memory);
+                }
+            }
+            this.m_native = handler;
+            // Keeps role reachable until the native constructor has used its handle.
+            System.GC.KeepAlive(role);
+        }
+       
+        ~OcaRootEventHandler()
+        {
+            this.Dispose(false);
+            return;
+        }
+    
+        private void DisposeOnce()
+        {
+            if (!(this.m_bDisposed))
+            {
+                this.anhu();
+            }
+            this.m_bDisposed = true;
+            return;
+        }
+    
+        public static unsafe Oca.Occ.DataTypes.Framework.OcaEventID PropertyChangedEventID
+        {
+            get
+            {
+                return (Oca.Occ.DataTypes.Framework.OcaEventID)Module1.alec();
+            }
+        }
+    
+        protected override unsafe global::OcaRoot* Native
+        {
+            get
+            {
+                return (global::OcaRoot*)this.m_native;
+            }
+        }
+    
+        [global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                this.DisposeOnce();
+            }
+            else
+            {
+                // The finalizer path releases native state without checking the once-only flag.
+                this.anhu();
+            }
+            return;
+        }
+    
+        public void Dispose()
+        {
+            this.Dispose(true);
+            // Keeps the finalizer from releasing native state a second time.
+            System.GC.SuppressFinalize(this);
+            return;
+        }
+    }
+}

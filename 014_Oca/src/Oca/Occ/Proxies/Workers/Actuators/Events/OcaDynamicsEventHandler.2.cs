@@ -1,0 +1,598 @@
+namespace Oca.Occ.Proxies.Workers.Actuators.Events
+{
+    using System;
+    using Interop.DataTypes;
+    using Interop.DataTypes.EventSubscription;
+    using Interop.DataTypes.Framework;
+    using Interop.DataTypes.Worker;
+
+    public partial class OcaDynamicsEventHandler : OcaActuatorEventHandler
+    {
+        private bool m_bDisposed;
+        /// <summary>
+        /// This is the native event handler that this object releases through ReleaseNative on
+        /// dispose or finalization.
+        /// </summary>
+        unsafe private global::OcaDynamicsProxy.EventHandler* m_native;
+
+        /// <summary>
+        /// Only the disposing path of Dispose(bool) calls this method.
+        /// </summary>
+        private void Dispose()
+        {
+            if (!m_bDisposed)
+            {
+                ReleaseNative();
+            }
+            // The flag is set after the release, not before it. If ReleaseNative throws, the flag
+            // stays false, and a later Dispose call tries the release again.
+            m_bDisposed = true;
+        }
+
+        public event EventHandler<OcaDynamicsTriggeredChangedEventArgs> TriggeredChanged;
+        protected void raise_TriggeredChanged(object value0, OcaDynamicsTriggeredChangedEventArgs value1)
+        {
+            // Copying the delegate to a local keeps a concurrent unsubscribe from turning it null
+            // between the check and the call. With no subscribers, nothing happens.
+            EventHandler<OcaDynamicsTriggeredChangedEventArgs> handler = this.TriggeredChanged;
+            if (handler != null)
+            {
+                handler(value0, value1);
+                return;
+            }
+        }
+
+        public event EventHandler<OcaDynamicsDynamicGainChangedEventArgs> DynamicGainChanged;
+        protected void raise_DynamicGainChanged(object value0, OcaDynamicsDynamicGainChangedEventArgs value1)
+        {
+            EventHandler<OcaDynamicsDynamicGainChangedEventArgs> handler = this.DynamicGainChanged;
+            if (handler != null)
+            {
+                handler(value0, value1);
+                return;
+            }
+        }
+
+        public event EventHandler<OcaDynamicsFunctionChangedEventArgs> FunctionChanged;
+        protected void raise_FunctionChanged(object value0, OcaDynamicsFunctionChangedEventArgs value1)
+        {
+            EventHandler<OcaDynamicsFunctionChangedEventArgs> handler = this.FunctionChanged;
+            if (handler != null)
+            {
+                handler(value0, value1);
+                return;
+            }
+        }
+
+        public event EventHandler<OcaDynamicsRatioChangedEventArgs> RatioChanged;
+        protected void raise_RatioChanged(object value0, OcaDynamicsRatioChangedEventArgs value1)
+        {
+            EventHandler<OcaDynamicsRatioChangedEventArgs> handler = this.RatioChanged;
+            if (handler != null)
+            {
+                handler(value0, value1);
+                return;
+            }
+        }
+
+        public event EventHandler<OcaDynamicsThresholdChangedEventArgs> ThresholdChanged;
+        protected void raise_ThresholdChanged(object value0, OcaDynamicsThresholdChangedEventArgs value1)
+        {
+            EventHandler<OcaDynamicsThresholdChangedEventArgs> handler = this.ThresholdChanged;
+            if (handler != null)
+            {
+                handler(value0, value1);
+                return;
+            }
+        }
+
+        public event EventHandler<OcaDynamicsThresholdPresentationUnitsChangedEventArgs> ThresholdPresentationUnitsChanged;
+        protected void raise_ThresholdPresentationUnitsChanged(object value0, OcaDynamicsThresholdPresentationUnitsChangedEventArgs value1)
+        {
+            EventHandler<OcaDynamicsThresholdPresentationUnitsChangedEventArgs> handler = this.ThresholdPresentationUnitsChanged;
+            if (handler != null)
+            {
+                handler(value0, value1);
+                return;
+            }
+        }
+
+        public event EventHandler<OcaDynamicsDetectionLawChangedEventArgs> DetectionLawChanged;
+        protected void raise_DetectionLawChanged(object value0, OcaDynamicsDetectionLawChangedEventArgs value1)
+        {
+            EventHandler<OcaDynamicsDetectionLawChangedEventArgs> handler = this.DetectionLawChanged;
+            if (handler != null)
+            {
+                handler(value0, value1);
+                return;
+            }
+        }
+
+        /// <summary>
+        /// Attack, release and hold times share one args type, so the event raised is what tells
+        /// them apart.
+        /// </summary>
+        public event EventHandler<OcaDynamicsTimeChangedEventArgs> AttackTimeChanged;
+        protected void raise_AttackTimeChanged(object value0, OcaDynamicsTimeChangedEventArgs value1)
+        {
+            EventHandler<OcaDynamicsTimeChangedEventArgs> handler = this.AttackTimeChanged;
+            if (handler != null)
+            {
+                handler(value0, value1);
+                return;
+            }
+        }
+
+        public event EventHandler<OcaDynamicsTimeChangedEventArgs> ReleaseTimeChanged;
+        protected void raise_ReleaseTimeChanged(object value0, OcaDynamicsTimeChangedEventArgs value1)
+        {
+            EventHandler<OcaDynamicsTimeChangedEventArgs> handler = this.ReleaseTimeChanged;
+            if (handler != null)
+            {
+                handler(value0, value1);
+                return;
+            }
+        }
+
+        public event EventHandler<OcaDynamicsTimeChangedEventArgs> HoldTimeChanged;
+        protected void raise_HoldTimeChanged(object value0, OcaDynamicsTimeChangedEventArgs value1)
+        {
+            EventHandler<OcaDynamicsTimeChangedEventArgs> handler = this.HoldTimeChanged;
+            if (handler != null)
+            {
+                handler(value0, value1);
+                return;
+            }
+        }
+
+        /// <summary>
+        /// The ceiling and floor events reuse the dynamic gain args type. A subscriber can tell
+        /// which limit changed only by which event it handles.
+        /// </summary>
+        public event EventHandler<OcaDynamicsDynamicGainChangedEventArgs> DynamicGainCeilingChanged;
+        protected void raise_DynamicGainCeilingChanged(object value0, OcaDynamicsDynamicGainChangedEventArgs value1)
+        {
+            EventHandler<OcaDynamicsDynamicGainChangedEventArgs> handler = this.DynamicGainCeilingChanged;
+            if (handler != null)
+            {
+                handler(value0, value1);
+                return;
+            }
+        }
+
+        public event EventHandler<OcaDynamicsDynamicGainChangedEventArgs> DynamicGainFloorChanged;
+        protected void raise_DynamicGainFloorChanged(object value0, OcaDynamicsDynamicGainChangedEventArgs value1)
+        {
+            EventHandler<OcaDynamicsDynamicGainChangedEventArgs> handler = this.DynamicGainFloorChanged;
+            if (handler != null)
+            {
+                handler(value0, value1);
+                return;
+            }
+        }
+
+        public event EventHandler<OcaDynamicsKneeParameterChangedEventArgs> KneeParameterChanged;
+        protected void raise_KneeParameterChanged(object value0, OcaDynamicsKneeParameterChangedEventArgs value1)
+        {
+            EventHandler<OcaDynamicsKneeParameterChangedEventArgs> handler = this.KneeParameterChanged;
+            if (handler != null)
+            {
+                handler(value0, value1);
+                return;
+            }
+        }
+
+        /// <summary>
+        /// The base class reaches the native object through this property. It returns the handler
+        /// pointer cast to the root type, and it is null whenever m_native has not been set.
+        /// </summary>
+        protected override unsafe global::OcaRoot* Native
+        {
+            get
+            {
+                return (global::OcaRoot*)this.m_native;
+            }
+        }
+
+        /// <summary>
+        /// MarshalAs U1 passes the flag as a single byte. Without it, a Boolean is marshalled as a
+        /// four-byte BOOL, which would not match a one-byte native bool.
+        /// </summary>
+        protected unsafe void OnTriggeredChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] Boolean triggered, global::OcaPropertyChangeType changeType)
+        {
+            OcaSessionID p0 = (OcaSessionID)sessionID;
+            // The delegate is read into a local before the arguments are built. A subscriber
+            // removed after this point still receives this notification.
+            global::System.EventHandler<OcaDynamicsTriggeredChangedEventArgs> handler = this.TriggeredChanged;
+            OcaDynamicsTriggeredChangedEventArgs p1;
+            OcaBlob p2;
+            OcaONo p3;
+            OcaBoolean p4;
+            OcaPropertyChangeType p5;
+            // The native context blob and object number are converted into managed types before
+            // the args are built.
+            p2 = (OcaBlob)context;
+            p3 = (OcaONo)emitterONo;
+            p4 = (OcaBoolean)triggered;
+            // The change type is converted inline as the last argument. The event args are built
+            // even when nobody is subscribed, so every native callback pays for the conversions.
+            p1 = new OcaDynamicsTriggeredChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            if (handler != null)
+            {
+                // The sender is always this managed handler, never the native object or the
+                // emitter. Subscribers identify the emitting object through the object number in
+                // the args.
+                handler(this, p1);
+                return;
+            }
+        }
+
+        protected unsafe void OnDynamicGainChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float gain, global::OcaPropertyChangeType changeType)
+        {
+            // The session identifier is converted first, and every callback here follows the same
+            // order.
+            OcaSessionID p0 = (OcaSessionID)sessionID;
+            global::System.EventHandler<OcaDynamicsDynamicGainChangedEventArgs> handler = this.DynamicGainChanged;
+            OcaDynamicsDynamicGainChangedEventArgs p1;
+            OcaBlob p2;
+            OcaONo p3;
+            OcaDB p4;
+            OcaPropertyChangeType p5;
+            p2 = (OcaBlob)context;
+            p3 = (OcaONo)emitterONo;
+            // The float gain is wrapped as OcaDB, so subscribers receive the value as it arrived
+            // from the callback.
+            p4 = (OcaDB)gain;
+            p1 = new OcaDynamicsDynamicGainChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            if (handler != null)
+            {
+                handler(this, p1);
+                return;
+            }
+        }
+
+        protected unsafe void OnFunctionChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaDynamicsFunction dynamicsFunction, global::OcaPropertyChangeType changeType)
+        {
+            OcaSessionID p0 = (OcaSessionID)sessionID;
+            global::System.EventHandler<OcaDynamicsFunctionChangedEventArgs> handler = this.FunctionChanged;
+            OcaDynamicsFunctionChangedEventArgs p1;
+            OcaBlob p2;
+            OcaONo p3;
+            OcaPropertyChangeType p4;
+            p2 = (OcaBlob)context;
+            p3 = (OcaONo)emitterONo;
+            // The function enum is cast straight across from the native type inside the
+            // constructor call, so the two enums must keep matching values.
+            p1 = new OcaDynamicsFunctionChangedEventArgs(p0, p2, p3, (OcaDynamicsFunction)dynamicsFunction, p4 = (OcaPropertyChangeType)changeType);
+            if (handler != null)
+            {
+                handler(this, p1);
+                return;
+            }
+        }
+
+        protected unsafe void OnRatioChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float ratio, global::OcaPropertyChangeType changeType)
+        {
+            OcaSessionID p0 = (OcaSessionID)sessionID;
+            global::System.EventHandler<OcaDynamicsRatioChangedEventArgs> handler = this.RatioChanged;
+            OcaDynamicsRatioChangedEventArgs p1;
+            OcaBlob p2;
+            OcaONo p3;
+            OcaFloat32 p4;
+            OcaPropertyChangeType p5;
+            p2 = (OcaBlob)context;
+            p3 = (OcaONo)emitterONo;
+            // The ratio is passed through as a plain OcaFloat32.
+            p4 = (OcaFloat32)ratio;
+            p1 = new OcaDynamicsRatioChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            if (handler != null)
+            {
+                handler(this, p1);
+                return;
+            }
+        }
+
+        /// <summary>
+        /// The threshold arrives as a pointer, unlike the other values, which arrive by value. It
+        /// is converted into the managed OcaDBr before the args are built.
+        /// </summary>
+        protected unsafe void OnThresholdChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaDBr* threshold, global::OcaPropertyChangeType changeType)
+        {
+            OcaSessionID p0 = (OcaSessionID)sessionID;
+            global::System.EventHandler<OcaDynamicsThresholdChangedEventArgs> handler = this.ThresholdChanged;
+            OcaDynamicsThresholdChangedEventArgs p1;
+            OcaBlob p2;
+            OcaONo p3;
+            OcaDBr p4;
+            OcaPropertyChangeType p5;
+            p2 = (OcaBlob)context;
+            p3 = (OcaONo)emitterONo;
+            // The conversion reads through the native pointer here, while the callback is still
+            // running.
+            p4 = (OcaDBr)threshold;
+            p1 = new OcaDynamicsThresholdChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            if (handler != null)
+            {
+                handler(this, p1);
+                return;
+            }
+        }
+
+        protected unsafe void OnThresholdPresentationUnitsChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaPresentationUnit thresholdPresentationUnits, global::OcaPropertyChangeType changeType)
+        {
+            OcaSessionID p0 = (OcaSessionID)sessionID;
+            global::System.EventHandler<OcaDynamicsThresholdPresentationUnitsChangedEventArgs> handler = this.ThresholdPresentationUnitsChanged;
+            OcaDynamicsThresholdPresentationUnitsChangedEventArgs p1;
+            OcaBlob p2;
+            OcaONo p3;
+            OcaPropertyChangeType p4;
+            p2 = (OcaBlob)context;
+            p3 = (OcaONo)emitterONo;
+            // The presentation unit enum is cast directly from the native value, so the two enums
+            // must agree value for value.
+            p1 = new OcaDynamicsThresholdPresentationUnitsChangedEventArgs(p0, p2, p3, (OcaPresentationUnit)thresholdPresentationUnits, p4 = (OcaPropertyChangeType)changeType);
+            if (handler != null)
+            {
+                handler(this, p1);
+                return;
+            }
+        }
+
+        protected unsafe void OnDetectionLawChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaLevelDetectionLaw detectionLaw, global::OcaPropertyChangeType changeType)
+        {
+            OcaSessionID p0 = (OcaSessionID)sessionID;
+            global::System.EventHandler<OcaDynamicsDetectionLawChangedEventArgs> handler = this.DetectionLawChanged;
+            OcaDynamicsDetectionLawChangedEventArgs p1;
+            OcaBlob p2;
+            OcaONo p3;
+            OcaPropertyChangeType p4;
+            p2 = (OcaBlob)context;
+            p3 = (OcaONo)emitterONo;
+            // The detection law enum is cast directly from the native value, so the two enums must
+            // agree value for value.
+            p1 = new OcaDynamicsDetectionLawChangedEventArgs(p0, p2, p3, (OcaLevelDetectionLaw)detectionLaw, p4 = (OcaPropertyChangeType)changeType);
+            if (handler != null)
+            {
+                handler(this, p1);
+                return;
+            }
+        }
+
+        protected unsafe void OnAttackTimeChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float time, global::OcaPropertyChangeType changeType)
+        {
+            OcaSessionID p0 = (OcaSessionID)sessionID;
+            global::System.EventHandler<OcaDynamicsTimeChangedEventArgs> handler = this.AttackTimeChanged;
+            OcaDynamicsTimeChangedEventArgs p1;
+            OcaBlob p2;
+            OcaONo p3;
+            OcaTimeInterval p4;
+            OcaPropertyChangeType p5;
+            p2 = (OcaBlob)context;
+            p3 = (OcaONo)emitterONo;
+            // The float time is wrapped as OcaTimeInterval before the shared time args are built.
+            p4 = (OcaTimeInterval)time;
+            p1 = new OcaDynamicsTimeChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            if (handler != null)
+            {
+                handler(this, p1);
+                return;
+            }
+        }
+
+        protected unsafe void OnReleaseTimeChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float time, global::OcaPropertyChangeType changeType)
+        {
+            OcaSessionID p0 = (OcaSessionID)sessionID;
+            global::System.EventHandler<OcaDynamicsTimeChangedEventArgs> handler = this.ReleaseTimeChanged;
+            OcaDynamicsTimeChangedEventArgs p1;
+            OcaBlob p2;
+            OcaONo p3;
+            OcaTimeInterval p4;
+            OcaPropertyChangeType p5;
+            p2 = (OcaBlob)context;
+            p3 = (OcaONo)emitterONo;
+            p4 = (OcaTimeInterval)time;
+            p1 = new OcaDynamicsTimeChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            if (handler != null)
+            {
+                handler(this, p1);
+                return;
+            }
+        }
+
+        protected unsafe void OnHoldTimeChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float time, global::OcaPropertyChangeType changeType)
+        {
+            OcaSessionID p0 = (OcaSessionID)sessionID;
+            global::System.EventHandler<OcaDynamicsTimeChangedEventArgs> handler = this.HoldTimeChanged;
+            OcaDynamicsTimeChangedEventArgs p1;
+            OcaBlob p2;
+            OcaONo p3;
+            OcaTimeInterval p4;
+            OcaPropertyChangeType p5;
+            p2 = (OcaBlob)context;
+            p3 = (OcaONo)emitterONo;
+            p4 = (OcaTimeInterval)time;
+            p1 = new OcaDynamicsTimeChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            if (handler != null)
+            {
+                handler(this, p1);
+                return;
+            }
+        }
+
+        protected unsafe void OnDynamicGainCeilingChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float gain, global::OcaPropertyChangeType changeType)
+        {
+            OcaSessionID p0 = (OcaSessionID)sessionID;
+            // This is the same conversion as for dynamic gain, but it raises
+            // DynamicGainCeilingChanged.
+            global::System.EventHandler<OcaDynamicsDynamicGainChangedEventArgs> handler = this.DynamicGainCeilingChanged;
+            OcaDynamicsDynamicGainChangedEventArgs p1;
+            OcaBlob p2;
+            OcaONo p3;
+            OcaDB p4;
+            OcaPropertyChangeType p5;
+            p2 = (OcaBlob)context;
+            p3 = (OcaONo)emitterONo;
+            p4 = (OcaDB)gain;
+            p1 = new OcaDynamicsDynamicGainChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            if (handler != null)
+            {
+                handler(this, p1);
+                return;
+            }
+        }
+
+        protected unsafe void OnDynamicGainFloorChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float gain, global::OcaPropertyChangeType changeType)
+        {
+            OcaSessionID p0 = (OcaSessionID)sessionID;
+            // This is the same conversion as for dynamic gain, but it raises
+            // DynamicGainFloorChanged.
+            global::System.EventHandler<OcaDynamicsDynamicGainChangedEventArgs> handler = this.DynamicGainFloorChanged;
+            OcaDynamicsDynamicGainChangedEventArgs p1;
+            OcaBlob p2;
+            OcaONo p3;
+            OcaDB p4;
+            OcaPropertyChangeType p5;
+            p2 = (OcaBlob)context;
+            p3 = (OcaONo)emitterONo;
+            p4 = (OcaDB)gain;
+            p1 = new OcaDynamicsDynamicGainChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            if (handler != null)
+            {
+                handler(this, p1);
+                return;
+            }
+        }
+
+        protected unsafe void OnKneeParameterChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float kneeParameter, global::OcaPropertyChangeType changeType)
+        {
+            OcaSessionID p0 = (OcaSessionID)sessionID;
+            global::System.EventHandler<OcaDynamicsKneeParameterChangedEventArgs> handler = this.KneeParameterChanged;
+            OcaDynamicsKneeParameterChangedEventArgs p1;
+            OcaBlob p2;
+            OcaONo p3;
+            OcaFloat32 p4;
+            OcaPropertyChangeType p5;
+            p2 = (OcaBlob)context;
+            p3 = (OcaONo)emitterONo;
+            // The knee parameter is passed through as a plain OcaFloat32.
+            p4 = (OcaFloat32)kneeParameter;
+            p1 = new OcaDynamicsKneeParameterChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            if (handler != null)
+            {
+                handler(this, p1);
+                return;
+            }
+        }
+
+        /// <summary>
+        /// The internal entry points forward their arguments unchanged to the protected On methods.
+        /// They must keep the same signatures, including the U1 marshalling of the flag.
+        /// </summary>
+        internal unsafe void InternalOnTriggeredChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] Boolean triggered, global::OcaPropertyChangeType changeType)
+        {
+            this.OnTriggeredChanged(sessionID, context, emitterONo, triggered, changeType);
+        }
+
+        internal unsafe void InternalOnDynamicGainChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float gain, global::OcaPropertyChangeType changeType)
+        {
+            this.OnDynamicGainChanged(sessionID, context, emitterONo, gain, changeType);
+        }
+
+        internal unsafe void InternalOnFunctionChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaDynamicsFunction dynamicsFunction, global::OcaPropertyChangeType changeType)
+        {
+            this.OnFunctionChanged(sessionID, context, emitterONo, dynamicsFunction, changeType);
+        }
+
+        internal unsafe void InternalOnRatioChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float ratio, global::OcaPropertyChangeType changeType)
+        {
+            this.OnRatioChanged(sessionID, context, emitterONo, ratio, changeType);
+        }
+
+        internal unsafe void InternalOnThresholdChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaDBr* threshold, global::OcaPropertyChangeType changeType)
+        {
+            this.OnThresholdChanged(sessionID, context, emitterONo, threshold, changeType);
+        }
+
+        internal unsafe void InternalOnThresholdPresentationUnitsChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaPresentationUnit thresholdPresentationUnits, global::OcaPropertyChangeType changeType)
+        {
+            this.OnThresholdPresentationUnitsChanged(sessionID, context, emitterONo, thresholdPresentationUnits, changeType);
+        }
+
+        internal unsafe void InternalOnDetectionLawChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaLevelDetectionLaw detectionLaw, global::OcaPropertyChangeType changeType)
+        {
+            this.OnDetectionLawChanged(sessionID, context, emitterONo, detectionLaw, changeType);
+        }
+
+        internal unsafe void InternalOnAttackTimeChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float time, global::OcaPropertyChangeType changeType)
+        {
+            this.OnAttackTimeChanged(sessionID, context, emitterONo, time, changeType);
+        }
+
+        internal unsafe void InternalOnReleaseTimeChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float time, global::OcaPropertyChangeType changeType)
+        {
+            this.OnReleaseTimeChanged(sessionID, context, emitterONo, time, changeType);
+        }
+
+        internal unsafe void InternalOnHoldTimeChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float time, global::OcaPropertyChangeType changeType)
+        {
+            this.OnHoldTimeChanged(sessionID, context, emitterONo, time, changeType);
+        }
+
+        internal unsafe void InternalOnDynamicGainCeilingChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float gain, global::OcaPropertyChangeType changeType)
+        {
+            this.OnDynamicGainCeilingChanged(sessionID, context, emitterONo, gain, changeType);
+        }
+
+        internal unsafe void InternalOnDynamicGainFloorChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float gain, global::OcaPropertyChangeType changeType)
+        {
+            this.OnDynamicGainFloorChanged(sessionID, context, emitterONo, gain, changeType);
+        }
+
+        internal unsafe void InternalOnKneeParameterChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float kneeParameter, global::OcaPropertyChangeType changeType)
+        {
+            this.OnKneeParameterChanged(sessionID, context, emitterONo, kneeParameter, changeType);
+        }
+
+        /// <summary>
+        /// The attribute lets the finally blocks below run even when releasing the native handler
+        /// raises a corrupted-state exception such as an access violation. Without it, the runtime
+        /// under .NET 4.0 skips this method's exception clauses for those exceptions. The base
+        /// class would then never get its Dispose call.
+        /// </summary>
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+        protected override void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        {
+            // The disposing path goes through the private Dispose, which checks m_bDisposed before
+            // releasing the native handler. Repeated explicit disposal therefore releases it only
+            // once.
+            if (disposing)
+            {
+                try
+                {
+                    this.Dispose();
+                }
+                finally
+                {
+                    // This sits in a finally block so the base class is disposed even if releasing
+                    // the native handler throws.
+                    base.Dispose(true);
+                }
+            }
+            else
+            {
+                // On the finalizer path the native handler is released directly, and m_bDisposed
+                // is neither read nor set.
+                try
+                {
+                    this.ReleaseNative();
+                }
+                finally
+                {
+                    // This sits in a finally block so the base class is finalized even if
+                    // ReleaseNative throws.
+                    base.Dispose(false);
+                }
+            }
+        }
+    }
+}

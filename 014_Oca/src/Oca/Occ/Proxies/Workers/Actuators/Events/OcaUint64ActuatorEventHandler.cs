@@ -1,0 +1,122 @@
+using System;
+using System.Runtime.InteropServices;
+namespace Oca.Occ.Proxies.Workers.Actuators.Events
+{
+   /// <summary>
+   /// Setting of a Uint64 actuator has changed
+   /// </summary>
+   public class OcaUint64ChangedEventArgs : Occ.Proxies.Events.PropertyChangedEventArgs
+   {
+      private Interop.DataTypes.OcaUint64 m_setting;
+      /// <summary>
+      /// Read the new setting
+      /// </summary>
+      public Interop.DataTypes.OcaUint64 Setting
+      {
+         get
+         {
+            return m_setting;
+         }
+      }
+
+      /// <summary>
+      /// Internal so that only this framework creates these arguments. The setting is fixed from
+      /// here on, since Setting has no setter.
+      /// </summary>
+      internal OcaUint64ChangedEventArgs (DataTypes.Framework.OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, DataTypes.Framework.OcaONo emitterONo, Interop.DataTypes.OcaUint64 setting, DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType)
+      {
+         m_setting = setting;
+      }
+   }
+
+   /// <summary>
+   /// Represents an event handler for a Uint64 actuator.
+   /// </summary>
+   public partial class OcaUint64ActuatorEventHandler : OcaBasicActuatorEventHandler
+   {
+      private bool m_bDisposed;
+      private unsafe global::OcaUint64ActuatorProxy.EventHandler* m_native;
+
+      /// <summary>
+      /// Method setting has changed
+      /// </summary>
+      public event EventHandler<OcaUint64ChangedEventArgs> SettingChanged;
+
+      /// <summary>
+      /// Maps the raw native callback arguments to managed types before raising SettingChanged. The
+      /// 64-bit setting is carried over at full width.
+      /// </summary>
+      protected unsafe void OnSettingChanged (UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, UInt64 setting, OcaPropertyChangeType changeType)
+      {
+         DataTypes.Framework.OcaSessionID managedSessionID = (DataTypes.Framework.OcaSessionID)sessionID;
+         Interop.DataTypes.OcaBlob managedContext = (Interop.DataTypes.OcaBlob)context;
+         DataTypes.Framework.OcaONo managedEmitterONo = (DataTypes.Framework.OcaONo)emitterONo;
+         Interop.DataTypes.OcaUint64 managedSetting = (Interop.DataTypes.OcaUint64)setting;
+         DataTypes.EventSubscription.OcaPropertyChangeType managedChangeType = (DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
+         var eventArgs = new OcaUint64ChangedEventArgs (managedSessionID, managedContext, managedEmitterONo, managedSetting, managedChangeType);
+         // Copying the event to a local before the null check keeps a concurrent unsubscribe from
+         // making the call hit null.
+         var handler = SettingChanged;
+         if (handler != null)
+            handler (this, eventArgs);
+      }
+
+      /// <summary>
+      /// Lets code in this assembly reach the protected OnSettingChanged with the same native
+      /// arguments.
+      /// </summary>
+      internal unsafe void InternalOnSettingChanged (UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, UInt64 setting, OcaPropertyChangeType changeType)
+      {
+         OnSettingChanged (sessionID, context, emitterONo, setting, changeType);
+      }
+
+      private void DisposeManaged ()
+      {
+         // The flag is set only after DisposeUnmanaged returns, so a throw there leaves it false.
+         if (!m_bDisposed)
+            DisposeUnmanaged ();
+         m_bDisposed = true;
+      }
+
+      // Overrides
+      protected override unsafe OcaRoot* Native
+      {
+         get
+         {
+            return (OcaRoot*)m_native;
+         }
+      }
+
+      protected override void Dispose ([MarshalAs (UnmanagedType.U1)] bool disposing)
+      {
+         if (disposing)
+         {
+            try
+            {
+               // Dispose managed resources
+               DisposeManaged ();
+            }
+            finally
+            {
+               // Have to call base
+               base.Dispose (true);
+            }
+         }
+         else
+         {
+            // With disposing false, only DisposeUnmanaged runs, and m_bDisposed is neither read
+            // nor set.
+            try
+            {
+               // Dispose unmanaged resources
+               DisposeUnmanaged ();
+            }
+            finally
+            {
+               // Have to call base
+               base.Dispose (false);
+            }
+         }
+      }
+   }
+}

@@ -1,0 +1,27 @@
+namespace Oca.Occ.Proxies.Workers.Actuators
+{
+    using Interop.DataTypes;
+    using Interop.DataTypes.Framework;
+    using Interop.DataTypes.Worker;
+    using Oca.Occ.Proxies;
+
+    /// <summary>
+    /// Adds no commands of its own. It passes the session and target object number on to the worker
+    /// proxy.
+    /// </summary>
+    public class OcaActuatorProxy : Oca.Occ.Proxies.Workers.OcaWorkerProxy
+    {
+
+        public OcaActuatorProxy(
+            OcaSessionID sessionID,
+            OcaONo targetONo
+            ) : base(
+                   sessionID,
+                   targetONo
+                   )
+        {
+        }
+
+
+    }
+}

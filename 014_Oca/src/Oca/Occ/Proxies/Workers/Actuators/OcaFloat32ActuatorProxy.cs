@@ -1,0 +1,51 @@
+using System.Security;
+using System.Runtime.ExceptionServices;
+
+namespace Oca.Occ.Proxies.Workers.Actuators
+{
+  using Oca.Occ.DataTypes.Framework;
+  using Interop.DataTypes;
+
+  /// <summary>
+  /// The OcaFloat32ActuatorProxy class implements the 32-bit floating-point actuator interface.
+  /// </summary>
+  public unsafe partial class OcaFloat32ActuatorProxy : OcaBasicActuatorProxy
+  {
+    #region Constructors
+    public OcaFloat32ActuatorProxy(OcaSessionID sessionID, OcaONo targetONo) : base(sessionID, targetONo)
+    {
+    }
+    #endregion
+
+
+    #region Methods
+
+    /// <summary>
+    /// Set the actuator's setting.
+    /// <param name="setting">The new Setting.</param>
+    /// </summary>
+    /// <returns>The result of the operation.</returns>
+    public OcaStatus SetSetting(OcaFloat32 setting)
+      {
+            // The target object number is read once for the native call.
+            OcaONo targetONo = TargetONo;
+            // The native result is only cast and returned; callers must check the status.
+            OcaStatus status = (OcaStatus) Native_OcaFloat32ActuatorProxy_SetSetting(SessionID, targetONo, setting);
+        return status;
+    }
+
+    /// <summary>
+    /// Signify that the Setting has been completely set.
+    /// </summary>
+    /// <returns>The result of the operation.</returns>
+    public OcaStatus EndSetSetting(OcaUint32 handle)
+      {
+            // Only the session and the handle reach the native call; no target object number is
+            // passed.
+            OcaStatus status = (OcaStatus) Native_OcaFloat32ActuatorProxy_EndSetSetting(SessionID, handle);
+	    return status;
+      }
+    #endregion
+  }
+
+}

@@ -1,0 +1,119 @@
+namespace Oca.Occ.Proxies.Workers.Sensors.Events
+{
+    using Interop.DataTypes;
+    using Oca.Occ.DataTypes.Framework;
+    using System;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.ExceptionServices;
+    using System.Runtime.InteropServices;
+
+    public partial class OcaFloat64SensorEventHandler : OcaBasicSensorEventHandler
+    {
+        /// <summary>
+        /// Stays null until the first subscriber is added.
+        /// </summary>
+        private EventHandler<OcaFloat64ChangedEventArgs> m_readingChanged;
+        private bool m_bDisposed;
+        private unsafe global::OcaFloat64SensorProxy.EventHandler* m_native;
+
+        /// <summary>
+        /// Second and later disposing calls skip ReleaseNative because of the flag.
+        /// </summary>
+        private unsafe void Destroy()
+        {
+            if (!this.m_bDisposed)
+            {
+                this.ReleaseNative();
+            }
+            this.m_bDisposed = true;
+        }
+
+        public event EventHandler<OcaFloat64ChangedEventArgs> ReadingChanged
+        {
+            // Locks this instance, so a racing add and remove cannot overwrite each other's
+            // combined delegate.
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.m_readingChanged = (EventHandler<OcaFloat64ChangedEventArgs>) Delegate.Combine(this.m_readingChanged, value);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.m_readingChanged = (EventHandler<OcaFloat64ChangedEventArgs>) Delegate.Remove(this.m_readingChanged, value);
+            }
+        }
+
+        [SpecialName]
+        protected void raise_ReadingChanged(object value0, OcaFloat64ChangedEventArgs value1)
+        {
+            // Reading the field once avoids a null call if the last subscriber leaves between the
+            // check and the invoke.
+            EventHandler<OcaFloat64ChangedEventArgs> handler = this.m_readingChanged;
+            if (handler != null)
+            {
+                handler(value0, value1);
+            }
+        }
+
+        protected override unsafe OcaRoot* Native
+        {
+            get
+            {
+                return (OcaRoot*) this.m_native;
+            }
+        }
+
+        /// <summary>
+        /// The double reading is wrapped as OcaFloat64. The change type converts by numeric value,
+        /// so both enums must keep the same numbering.
+        /// </summary>
+        protected unsafe void OnReadingChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, double reading, OcaPropertyChangeType changeType)
+        {
+            OcaSessionID sessionID2 = (OcaSessionID) sessionID;
+            OcaONo emitterONo2 = (OcaONo) emitterONo;
+            OcaFloat64 reading2 = (OcaFloat64) reading;
+            OcaFloat64ChangedEventArgs eventArgs = new OcaFloat64ChangedEventArgs(sessionID2, (OcaBlob) context, emitterONo2, reading2, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) changeType);
+            EventHandler<OcaFloat64ChangedEventArgs> handler = this.m_readingChanged;
+            if (handler != null)
+            {
+                handler(this, eventArgs);
+            }
+        }
+
+        /// <summary>
+        /// Internal bridge so that callers in this assembly can reach the protected handler.
+        /// </summary>
+        internal unsafe void InternalOnReadingChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, double reading, OcaPropertyChangeType changeType)
+        {
+            this.OnReadingChanged(sessionID, context, emitterONo, reading, changeType);
+        }
+
+        [HandleProcessCorruptedStateExceptions]
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                try
+                {
+                    this.Destroy();
+                    // Returning here skips the finalizer-path release below. The finally still
+                    // runs base cleanup.
+                    return;
+                }
+                finally
+                {
+                    base.Dispose(true);
+                }
+            }
+            try
+            {
+                this.ReleaseNative();
+            }
+            finally
+            {
+                base.Dispose(false);
+            }
+        }
+    }
+}

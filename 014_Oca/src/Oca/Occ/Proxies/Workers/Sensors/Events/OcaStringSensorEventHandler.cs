@@ -1,0 +1,137 @@
+#region Using Directives
+
+using System;
+using System.Runtime.ExceptionServices;
+using System.Security;
+using Interop.DataTypes;
+using Oca.Occ.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.Worker;
+
+#endregion
+
+namespace Oca.Occ.Proxies.Workers.Sensors.Events
+{
+	public partial class OcaStringSensorEventHandler : OcaBasicSensorEventHandler
+	{
+		private bool m_bDisposed;
+
+		private unsafe global::OcaStringSensorProxy.EventHandler* m_native;
+
+		/// <summary>
+		/// After the first call the flag blocks further ReleaseNative calls from this method.
+		/// </summary>
+		private void Destroy()
+		{
+			if (!this.m_bDisposed)
+			{
+				this.ReleaseNative();
+			}
+			this.m_bDisposed = true;
+		}
+
+		/// <summary>
+		/// Base cleanup sits in finally so it still runs when releasing the native handler throws;
+		/// the finalizer branch skips the flag entirely.
+		/// </summary>
+		[HandleProcessCorruptedStateExceptions]
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					this.Destroy();
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				try
+				{
+					this.ReleaseNative();
+				}
+				finally
+				{
+					base.Dispose(false);
+				}
+			}
+		}
+		public event EventHandler<OcaStringChangedEventArgs> StringChanged;
+
+		protected void raise_StringChanged(object value0, OcaStringChangedEventArgs value1)
+		{
+			// The local copy keeps a concurrent unsubscribe from nulling the delegate between
+			// check and call.
+			EventHandler<OcaStringChangedEventArgs> eventHandler = this.StringChanged;
+			if (eventHandler != null)
+			{
+				eventHandler(value0, value1);
+			}
+		}
+
+		public event EventHandler<OcaMaxLengthChangedEventArgs> MaxLenChanged;
+
+		protected void raise_MaxLenChanged(object value0, OcaMaxLengthChangedEventArgs value1)
+		{
+			EventHandler<OcaMaxLengthChangedEventArgs> eventHandler = this.MaxLenChanged;
+			if (eventHandler != null)
+			{
+				eventHandler(value0, value1);
+			}
+		}
+
+		protected override unsafe OcaRoot* Native
+		{
+			get
+			{
+				return (OcaRoot*)this.m_native;
+			}
+		}
+		/// <summary>
+		/// The native string is converted to managed OcaString before any subscriber runs, so
+		/// handlers never see the raw pointer.
+		/// </summary>
+		protected unsafe void OnStringChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaString* stringData, OcaPropertyChangeType changeType)
+		{
+			OcaSessionID sessionID2 = (OcaSessionID)sessionID;
+			Interop.DataTypes.OcaBlob context2 = (Interop.DataTypes.OcaBlob)context;
+			OcaONo emitterONo2 = (OcaONo)emitterONo;
+			Interop.DataTypes.OcaString stringData2 = (Interop.DataTypes.OcaString)stringData;
+			OcaStringChangedEventArgs e = new OcaStringChangedEventArgs(sessionID2, context2, emitterONo2, stringData2, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)((byte)((int)changeType)));
+			EventHandler<OcaStringChangedEventArgs> stringChanged = this.StringChanged;
+			if (stringChanged != null)
+			{
+				stringChanged(this, e);
+			}
+		}
+		/// <summary>
+		/// The same pattern for the maximum length: the ushort limit, 0 to 65535, becomes OcaUint16
+		/// and is raised on MaxLenChanged, not StringChanged.
+		/// </summary>
+		protected unsafe void OnMaxLengthChanged(ushort sessionID, OcaBlob* context, uint emitterONo, ushort maxLength, OcaPropertyChangeType changeType)
+		{
+			OcaSessionID sessionID2 = (OcaSessionID)sessionID;
+			Interop.DataTypes.OcaBlob context2 = (Interop.DataTypes.OcaBlob)context;
+			OcaONo emitterONo2 = (OcaONo)emitterONo;
+			OcaUint16 maxLength2 = (OcaUint16)maxLength;
+			OcaMaxLengthChangedEventArgs e = new OcaMaxLengthChangedEventArgs(sessionID2, context2, emitterONo2, maxLength2, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)((byte)((int)changeType)));
+			EventHandler<OcaMaxLengthChangedEventArgs> maxLenChanged = this.MaxLenChanged;
+			if (maxLenChanged != null)
+			{
+				maxLenChanged(this, e);
+			}
+		}
+		internal unsafe void InternalOnStringChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaString* stringData, OcaPropertyChangeType changeType)
+		{
+			this.OnStringChanged(sessionID, context, emitterONo, stringData, changeType);
+		}
+		internal unsafe void InternalOnMaxLengthChanged(ushort sessionID, OcaBlob* context, uint emitterONo, ushort maxLength, OcaPropertyChangeType changeType)
+		{
+			this.OnMaxLengthChanged(sessionID, context, emitterONo, maxLength, changeType);
+		}
+	}
+}

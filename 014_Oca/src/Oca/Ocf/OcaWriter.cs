@@ -1,0 +1,86 @@
+using Oca.Occ.DataTypes;
+
+namespace Oca.Ocf
+{
+    /// <summary>
+    /// Thin wrapper over a native writer. Every overload delegates straight to native code without
+    /// checks.
+    /// </summary>
+    public sealed unsafe class OcaWriter
+    {
+        #region generic write
+
+        /// <summary>
+        /// Unlike the Read overloads, no success flag is returned. The position is passed by
+        /// reference so the native call can update it.
+        /// </summary>
+        public void Write(OcaFloat64 value, OcaUint8[] destination, ref int position)
+        {
+            NativeMethods.WriteFloat64(m_writer, value, destination, ref position);
+        }
+
+        public void Write(OcaFloat32 value, OcaUint8[] destination, ref int position)
+        {
+            NativeMethods.WriteFloat32(m_writer, value, destination, ref position);
+        }
+
+        public void Write(OcaUint64 value, OcaUint8[] destination, ref int position)
+        {
+            NativeMethods.WriteUint64(m_writer, value, destination, ref position);
+        }
+
+        public void Write(OcaUint32 value, OcaUint8[] destination, ref int position)
+        {
+            NativeMethods.WriteUint32(m_writer, value, destination, ref position);
+        }
+
+        public void Write(OcaUint16 value, OcaUint8[] destination, ref int position)
+        {
+            NativeMethods.WriteUint16(m_writer, value, destination, ref position);
+        }
+
+        public void Write(OcaUint8 value, OcaUint8[] destination, ref int position)
+        {
+            NativeMethods.WriteUint8(m_writer, value, destination, ref position);
+        }
+
+        public void Write(OcaInt64 value, OcaUint8[] destination, ref int position)
+        {
+            NativeMethods.WriteInt64(m_writer, value, destination, ref position);
+        }
+
+        public void Write(OcaInt32 value, OcaUint8[] destination, ref int position)
+        {
+            NativeMethods.WriteInt32(m_writer, value, destination, ref position);
+        }
+
+        public void Write(OcaInt16 value, OcaUint8[] destination, ref int position)
+        {
+            NativeMethods.WriteInt16(m_writer, value, destination, ref position);
+        }
+
+        public void Write(OcaInt8 value, OcaUint8[] destination, ref int position)
+        {
+            NativeMethods.WriteInt8(m_writer, value, destination, ref position);
+        }
+
+        public void Write(OcaBoolean value, OcaUint8[] destination, ref int position)
+        {
+            NativeMethods.WriteBoolean(m_writer, value, destination, ref position);
+        }
+
+
+        #endregion
+
+        /// <summary>
+        /// Nothing here frees the native writer, so it must outlive every wrapper made from it.
+        /// </summary>
+        internal OcaWriter(IOcaWriter* writer) { m_writer = writer; }
+
+        #region fields
+
+        private unsafe IOcaWriter* m_writer = null;
+
+        #endregion
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Opaque 48-byte native event-data struct. The size must match its native definition.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 48)]
+[NativeCppClass]
+[CLSCompliant(false)]
+public struct OcaLibVolChangedEventData
+{
+}

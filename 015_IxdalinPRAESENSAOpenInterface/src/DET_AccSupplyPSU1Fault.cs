@@ -1,0 +1,27 @@
+using System;
+
+namespace Ixdalin.PRAESENSA.OpenInterface
+{
+    /*<summary>Fault in the accessory power supply </summary>*/
+    [ClassId(0x0046741F)]
+    public class DET_AccSupplyPSU1Fault : FaultEvent
+    {
+        /// <summary>
+        /// This fault carries no fields beyond the FaultEvent base.
+        /// </summary>
+        public override Int32 Size
+        {
+            get
+            {
+                return base.Size;
+            }
+        }
+        /// <summary>
+        /// This reads only the base fields.
+        /// </summary>
+        public override void Unmarshal(System.IO.BinaryReader r)
+        {
+            base.Unmarshal(r);
+        }
+    }
+}

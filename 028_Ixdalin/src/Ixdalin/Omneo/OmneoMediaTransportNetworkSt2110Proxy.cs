@@ -1,0 +1,115 @@
+namespace Ixdalin.Omneo
+{
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.Proxies.Networks;
+    using System;
+
+    /// <summary>
+    /// Proxy for a media transport network object in a session. Every call passes the session ID;
+    /// the setters also pass the target object number.
+    /// </summary>
+    public class OmneoMediaTransportNetworkSt2110Proxy : OcaMediaTransportNetworkProxy
+    {
+        public OmneoMediaTransportNetworkSt2110Proxy(OcaSessionID sessionID, OcaONo targetONo) : base(sessionID, targetONo)
+        {
+        }
+
+        /// <summary>
+        /// The End methods take a handle instead of the target object number, so only the session
+        /// ID and the handle reach the call.
+        /// </summary>
+        public OcaStatus EndSetAddressPrefix(OcaUint32 handle)
+        {
+            OcaStatus status = Module1.mor(base.SessionID, handle);
+            // Keeps this proxy reachable until the call has returned, so the garbage collector
+            // cannot reclaim it while the call is running. The same applies in every method below.
+            GC.KeepAlive(this);
+            return status;
+        }
+
+        public OcaStatus EndSetDestinationPort(OcaUint32 handle)
+        {
+            OcaStatus status = Module1.mox(base.SessionID, handle);
+            GC.KeepAlive(this);
+            return status;
+        }
+
+        public OcaStatus EndSetMultiple(OcaUint32 handle)
+        {
+            OcaStatus status = Module1.mpm(base.SessionID, handle);
+            GC.KeepAlive(this);
+            return status;
+        }
+
+        public OcaStatus EndSetReceiveLatency(OcaUint32 handle)
+        {
+            OcaStatus status = Module1.mpj(base.SessionID, handle);
+            GC.KeepAlive(this);
+            return status;
+        }
+
+        public OcaStatus EndSetSt2110Enabled(OcaUint32 handle)
+        {
+            OcaStatus status = Module1.mol(base.SessionID, handle);
+            GC.KeepAlive(this);
+            return status;
+        }
+
+        public OcaStatus EndSetTransmitFlowPacketTime(OcaUint32 handle)
+        {
+            OcaStatus status = Module1.mpd(base.SessionID, handle);
+            GC.KeepAlive(this);
+            return status;
+        }
+
+        public OcaStatus SetAddressPrefix(OcaUint32 prefix)
+        {
+            OcaONo targetONo = base.TargetONo;
+            OcaStatus status = Module1.mop(base.SessionID, targetONo, prefix);
+            GC.KeepAlive(this);
+            return status;
+        }
+
+        public OcaStatus SetDestinationPort(OcaUint16 port)
+        {
+            OcaONo targetONo = base.TargetONo;
+            OcaStatus status = Module1.mov(base.SessionID, targetONo, port);
+            GC.KeepAlive(this);
+            return status;
+        }
+
+        public OcaStatus SetMultiple(OcaParameterMask mask, OcaUint32 prefix, OcaUint16 port, OcaUint16 framesPerPacket, OcaUint32 latency)
+        {
+            OcaONo targetONo = base.TargetONo;
+            // All four values are always passed, whatever the mask holds.
+            OcaStatus status = Module1.mpk(base.SessionID, targetONo, mask, prefix, port, framesPerPacket, latency);
+            GC.KeepAlive(this);
+            return status;
+        }
+
+        public OcaStatus SetReceiveLatency(OcaUint32 latency)
+        {
+            OcaONo targetONo = base.TargetONo;
+            OcaStatus status = Module1.mph(base.SessionID, targetONo, latency);
+            GC.KeepAlive(this);
+            return status;
+        }
+
+        public OcaStatus SetSt2110Enabled(OcaBoolean enabled)
+        {
+            OcaONo targetONo = base.TargetONo;
+            OcaStatus status = Module1.moj(base.SessionID, targetONo, enabled);
+            GC.KeepAlive(this);
+            return status;
+        }
+
+        public OcaStatus SetTransmitFlowPacketTime(OcaUint16 framesPerPacket)
+        {
+            OcaONo targetONo = base.TargetONo;
+            OcaStatus status = Module1.mpb(base.SessionID, targetONo, framesPerPacket);
+            GC.KeepAlive(this);
+            return status;
+        }
+    }
+}

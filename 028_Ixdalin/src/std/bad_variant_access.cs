@@ -1,0 +1,17 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security;
+using Oca.Platform;
+
+namespace std
+{
+	/// <summary>
+	/// Opaque native placeholder whose only contract here is its 24-byte size.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass]
+	internal struct bad_variant_access
+	{
+		// Fields
+		private long data;
+	}
+}

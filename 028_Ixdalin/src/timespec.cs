@@ -1,0 +1,14 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security;
+using Oca.Platform;
+
+/// <summary>
+/// Opaque 16-byte native time value whose fields stay hidden.
+/// </summary>
+[UnsafeValueType, NativeCppClass, StructLayout(LayoutKind.Sequential, Size = 16)]
+internal struct timespec
+{
+	// Fields
+	private long data;
+}
