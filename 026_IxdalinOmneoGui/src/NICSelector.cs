@@ -186,7 +186,8 @@ namespace Ixdalin.Omneo.Gui
                             // IPv6 interface index
                             IPInterfaceProperties ipProps = currentNIC.GetIPProperties();
                             IPv6InterfaceProperties ipv6Props = null;
-                            if (ipProps != null) { ipv6Props = ipProps.GetIPv6Properties(); }
+                            // Mono does not implement the IPv6 interface properties: the adapter is then not listed for IPv6.
+                            if (ipProps != null) { try { ipv6Props = ipProps.GetIPv6Properties(); } catch (NotImplementedException) { } }
                             if (ipv6Props != null)
                             {
                                 UnicastIPAddressInformationCollection addresses = currentNIC.GetIPProperties().UnicastAddresses;

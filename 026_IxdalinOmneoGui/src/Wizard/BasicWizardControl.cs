@@ -1,0 +1,64 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Ixdalin.Omneo.Gui.Wizard
+{
+    /// <summary>
+    /// A wizard page with a header and a step text at its top; derived pages add their controls
+    /// below.
+    /// </summary>
+    public class BasicWizardControl : UserControl, IWizardControl
+    {
+        /// <summary>
+        /// Height of the header strip.
+        /// </summary>
+        protected const int HEADER_HEIGHT = 56;
+
+        private readonly Label m_header = new Label();
+        private readonly Label m_stepText = new Label();
+
+        /// <summary>
+        /// Creates a page without header texts.
+        /// </summary>
+        public BasicWizardControl()
+        {
+            m_header.Font = new Font(this.Font, FontStyle.Bold);
+            m_header.BackColor = Color.White;
+            m_header.SetBounds(0, 0, this.Width, HEADER_HEIGHT / 2);
+            m_header.Padding = new Padding(8, 6, 0, 0);
+            m_header.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            m_stepText.BackColor = Color.White;
+            m_stepText.SetBounds(0, HEADER_HEIGHT / 2, this.Width, HEADER_HEIGHT / 2);
+            m_stepText.Padding = new Padding(20, 2, 0, 0);
+            m_stepText.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            this.Controls.Add(m_header);
+            this.Controls.Add(m_stepText);
+        }
+
+        /// <summary>
+        /// Creates a page with a header and a step text.
+        /// </summary>
+        public BasicWizardControl(string header, string stepText)
+            : this()
+        {
+            m_header.Text = header;
+            m_stepText.Text = stepText;
+        }
+
+        /// <summary>
+        /// Gets a value indicating whether Next may be pressed.
+        /// </summary>
+        public virtual bool NextEnabled
+        {
+            get { return true; }
+        }
+
+        /// <summary>
+        /// Gets a value indicating whether Back may be pressed.
+        /// </summary>
+        public virtual bool BackEnabled
+        {
+            get { return true; }
+        }
+    }
+}
