@@ -27,8 +27,8 @@ namespace Ixdalin.PRAESENSA.OpenInterface
             get
             {
                 return base.Size
-                     + 4 + StringLength(m_Current) // Current
-                     + 4 + StringLength(m_Expected) // Expected
+                     + 4 + OpenInterfaceMessage.StringLength(m_Current) // Current
+                     + 4 + OpenInterfaceMessage.StringLength(m_Expected) // Expected
                 ;
             }
         }
@@ -37,9 +37,9 @@ namespace Ixdalin.PRAESENSA.OpenInterface
             base.Unmarshal(r);
 
             // Current must be read before Expected, because the wire order is fixed.
-            m_Current = ReadString(r);
+            m_Current = OpenInterfaceMessage.ReadString(r);
 
-            m_Expected = ReadString(r);
+            m_Expected = OpenInterfaceMessage.ReadString(r);
 
         }
     }

@@ -19,7 +19,7 @@ namespace Ixdalin.PRAESENSA.OpenInterface
             get
             {
                 return base.Size
-                     + 4 + StringLength(m_Board) // Board
+                     + 4 + OpenInterfaceMessage.StringLength(m_Board) // Board
                 ;
             }
         }
@@ -28,7 +28,7 @@ namespace Ixdalin.PRAESENSA.OpenInterface
             base.Unmarshal(r);
 
             // Board is the only field after the base and is read as a prefixed string.
-            m_Board = ReadString(r);
+            m_Board = OpenInterfaceMessage.ReadString(r);
 
         }
     }

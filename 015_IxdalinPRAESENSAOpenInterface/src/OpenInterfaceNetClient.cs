@@ -2,6 +2,7 @@ namespace Ixdalin.PRAESENSA.OpenInterface
 {
     using System;
     using System.Collections.Generic;
+    using System.IO;
     using System.Net.Security;
     using System.Net.Sockets;
     using System.Security.Cryptography.X509Certificates;
@@ -13,6 +14,9 @@ namespace Ixdalin.PRAESENSA.OpenInterface
     {
         PRALSPRA,
         PRALSCRF,
+        // Spellings used by the logging server, as aliases of the same values.
+        ZoneAnnouncements = PRALSPRA,
+        CallStationExtension = PRALSCRF,
     }
 
     /// <summary>
@@ -61,6 +65,16 @@ namespace Ixdalin.PRAESENSA.OpenInterface
         /// EXISTING_LAST is one step past EXISTING and uses a separate value.
         /// </summary>
         OIACT_EXISTING_LAST, // 7
+        // Spellings used by the logging server, as aliases of the same values.
+        New = OIACT_NEW,
+        Acknowledged = OIACT_ACKNOWLEDGED,
+        Resolved = OIACT_RESOLVED,
+        Reset = OIACT_RESET,
+        Updated = OIACT_UPDATED,
+        Removed = OIACT_REMOVED,
+        Existing = OIACT_EXISTING,
+        ExistingLast = OIACT_EXISTING_LAST,
+        EA_RESET = OIACT_RESET,
     }
 
     /// <summary>
@@ -189,6 +203,121 @@ namespace Ixdalin.PRAESENSA.OpenInterface
         OIDET_StackedSwitchMismatchFault = 4617288,
         OIDET_RedundantDataPathFault = 4617289,
         OIDET_ControlOutputLineFault = 4617290,
+        // Spellings used by the logging server, as aliases of the same values.
+        EM_SC2OI_AccSupplyPSU1Fault = OIDET_AccSupplyPSU1Fault,
+        EM_SC2OI_AccSupplyPSU2Fault = OIDET_AccSupplyPSU2Fault,
+        EM_SC2OI_AccSupplyPSU3Fault = OIDET_AccSupplyPSU3Fault,
+        EM_SC2OI_Amp20VFault = OIDET_Amp20VFault,
+        EM_SC2OI_Amp48VAFault = OIDET_Amp48VAFault,
+        EM_SC2OI_Amp48VBFault = OIDET_Amp48VBFault,
+        EM_SC2OI_AmpAcc18VFault = OIDET_AmpAcc18VFault,
+        EM_SC2OI_AmpChannelFault = OIDET_AmpChannelFault,
+        EM_SC2OI_AmpChannelOverloadFault = OIDET_AmpChannelOverloadFault,
+        EM_SC2OI_AmpPsuFault = OIDET_AmpPsuFault,
+        EM_SC2OI_AmpShortCircuitLineAFault = OIDET_AmpShortCircuitLineAFault,
+        EM_SC2OI_AmpShortCircuitLineBFault = OIDET_AmpShortCircuitLineBFault,
+        EM_SC2OI_AmpSpareInternalFault = OIDET_AmpSpareInternalFault,
+        EM_SC2OI_AudioDelayFault = OIDET_AudioDelayFault,
+        EM_SC2OI_AudioLifelinePSU1Fault = OIDET_AudioLifelinePSU1Fault,
+        EM_SC2OI_AudioLifelinePSU2Fault = OIDET_AudioLifelinePSU2Fault,
+        EM_SC2OI_AudioLifelinePSU3Fault = OIDET_AudioLifelinePSU3Fault,
+        EM_SC2OI_AudioPathSupervision = OIDET_AudioPathSupervision,
+        EM_SC2OI_BackupAbsentPSU1Fault = OIDET_BackupAbsentPSU1Fault,
+        EM_SC2OI_BackupAbsentPSU2Fault = OIDET_BackupAbsentPSU2Fault,
+        EM_SC2OI_BackupAbsentPSU3Fault = OIDET_BackupAbsentPSU3Fault,
+        EM_SC2OI_BackupPowerModeEnd = OIDET_BackupPowerModeEnd,
+        EM_SC2OI_BackupPowerModeStart = OIDET_BackupPowerModeStart,
+        EM_SC2OI_BatteryFloatChargeFault = OIDET_BatteryFloatChargeFault,
+        EM_SC2OI_BatteryOverheatFault = OIDET_BatteryOverheatFault,
+        EM_SC2OI_BatteryOvervoltageFault = OIDET_BatteryOvervoltageFault,
+        EM_SC2OI_BatteryRiFault = OIDET_BatteryRiFault,
+        EM_SC2OI_BatteryShortFault = OIDET_BatteryShortFault,
+        EM_SC2OI_BatteryUndervoltageFault = OIDET_BatteryUndervoltageFault,
+        EM_SC2OI_CallChangeResource = OIDET_CallChangeResourceV2,
+        EM_SC2OI_CallEnd = OIDET_CallEndV2,
+        EM_SC2OI_CallLoggingResumed = OIDET_CallLoggingResumed,
+        EM_SC2OI_CallLoggingSuspended = OIDET_CallLoggingSuspended,
+        EM_SC2OI_CallReset = OIDET_CallReset,
+        EM_SC2OI_CallRestart = OIDET_CallRestart,
+        EM_SC2OI_CallStart = OIDET_CallStartV2,
+        EM_SC2OI_CallStationExtension = OIDET_CallStationExtension,
+        EM_SC2OI_CallTimeOut = OIDET_CallTimeoutV2,
+        EM_SC2OI_ChargerFault = OIDET_ChargerFault,
+        EM_SC2OI_ChargerSupplyVoltageTooLowFault = OIDET_ChargerSupplyVoltageTooLowFault,
+        EM_SC2OI_ConfigurationBackupCreated = OIDET_ConfigurationBackupCreated,
+        EM_SC2OI_ConfigurationFile = OIDET_ConfigurationFile,
+        EM_SC2OI_ConfigurationRestored = OIDET_ConfigurationRestored,
+        EM_SC2OI_ConfigurationSaved = OIDET_ConfigurationSaved,
+        EM_SC2OI_ConfigurationVersion = OIDET_ConfigurationVersion,
+        EM_SC2OI_ControlInputLineFault = OIDET_ControlInputLineFault,
+        EM_SC2OI_ControlOutputLineFault = OIDET_ControlOutputLineFault,
+        EM_SC2OI_DcAux1Fault = OIDET_DcAux1Fault,
+        EM_SC2OI_DcAux2Fault = OIDET_DcAux2Fault,
+        EM_SC2OI_DcOut1PSU1Fault = OIDET_DcOut1PSU1Fault,
+        EM_SC2OI_DcOut1PSU2Fault = OIDET_DcOut1PSU2Fault,
+        EM_SC2OI_DcOut1PSU3Fault = OIDET_DcOut1PSU3Fault,
+        EM_SC2OI_DcOut2PSU1Fault = OIDET_DcOut2PSU1Fault,
+        EM_SC2OI_DcOut2PSU2Fault = OIDET_DcOut2PSU2Fault,
+        EM_SC2OI_DcOut2PSU3Fault = OIDET_DcOut2PSU3Fault,
+        EM_SC2OI_DemoteToBackup = OIDET_DemoteToBackup,
+        EM_SC2OI_EolFailureLineAFault = OIDET_EolFailureLineAFault,
+        EM_SC2OI_EolFailureLineBFault = OIDET_EolFailureLineBFault,
+        EM_SC2OI_EvacAcknowledge = OIDET_EvacAcknowledge,
+        EM_SC2OI_EvacReset = OIDET_EvacReset,
+        EM_SC2OI_EvacSet = OIDET_EvacSet,
+        EM_SC2OI_ExternalPowerFault = OIDET_ExternalPowerFault,
+        EM_SC2OI_Fan1Fault = OIDET_Fan1Fault,
+        EM_SC2OI_Fan2Fault = OIDET_Fan2Fault,
+        EM_SC2OI_GroundShortFault = OIDET_GroundShortFault,
+        EM_SC2OI_IllegalConfiguration = OIDET_IllegalConfiguration,
+        EM_SC2OI_InControl = OIDET_InControl,
+        EM_SC2OI_IncompatibleFirmware = OIDET_IncompatibleFirmware,
+        EM_SC2OI_InternalCommunicationFault = OIDET_InternalCommunicationFault,
+        EM_SC2OI_InternalPowerFault = OIDET_InternalPowerFault,
+        EM_SC2OI_LicenseFault = OIDET_LicenseFault,
+        EM_SC2OI_MainsAbsentChargerFault = OIDET_MainsAbsentChargerFault,
+        EM_SC2OI_MainsAbsentPSU1Fault = OIDET_MainsAbsentPSU1Fault,
+        EM_SC2OI_MainsAbsentPSU2Fault = OIDET_MainsAbsentPSU2Fault,
+        EM_SC2OI_MainsAbsentPSU3Fault = OIDET_MainsAbsentPSU3Fault,
+        EM_SC2OI_MediaClockFault = OIDET_MediaClockFault,
+        EM_SC2OI_MicrophoneSupervision = OIDET_MicrophoneSupervision,
+        EM_SC2OI_NetworkChange = OIDET_NetworkChangeDiagEvent,
+        EM_SC2OI_NetworkLatencyFault = OIDET_NetworkLatencyFault,
+        EM_SC2OI_NoFaults = OIDET_NoFaults,
+        EM_SC2OI_OpenInterfaceConnect = OIDET_OpenInterfaceConnect,
+        EM_SC2OI_OpenInterfaceConnectFailed = OIDET_OpenInterfaceConnectFailed,
+        EM_SC2OI_OpenInterfaceDisconnect = OIDET_OpenInterfaceDisconnect,
+        EM_SC2OI_OverheatFault = OIDET_OverheatFault,
+        EM_SC2OI_PoESupplyFault = OIDET_PoESupplyFault,
+        EM_SC2OI_PowerBackupSupplyFault = OIDET_PowerBackupSupplyFault,
+        EM_SC2OI_PowerMainsSupplyFault = OIDET_PowerMainsSupplyFault,
+        EM_SC2OI_PowerSupplyAFault = OIDET_PowerSupplyAFault,
+        EM_SC2OI_PowerSupplyBFault = OIDET_PowerSupplyBFault,
+        EM_SC2OI_PowerSupplyFault = OIDET_PowerSupplyFault,
+        EM_SC2OI_PrerecordedMessagesCorrupt = OIDET_PrerecordedMessagesCorrupt,
+        EM_SC2OI_PrerecordedMessagesNames = OIDET_PrerecordedMessagesNames,
+        EM_SC2OI_RedundantDataPathFault = OIDET_RedundantDataPathFault,
+        EM_SC2OI_RemoteBackupPowerFault = OIDET_RemoteBackupPowerFault,
+        EM_SC2OI_RemoteFault = OIDET_RemoteFault,
+        EM_SC2OI_RemoteGroundFault = OIDET_RemoteGroundFault,
+        EM_SC2OI_RemoteMainPowerFault = OIDET_RemoteMainPowerFault,
+        EM_SC2OI_RemoteOutputConfigurationFault = OIDET_RemoteOutputConfigurationFault,
+        EM_SC2OI_RemoteOutputFault = OIDET_RemoteOutputFault,
+        EM_SC2OI_RemoteOutputLoopFault = OIDET_RemoteOutputLoopFault,
+        EM_SC2OI_RemoteSystemFault = OIDET_RemoteSystemFault,
+        EM_SC2OI_SCStartup = OIDET_SCStartup,
+        EM_SC2OI_SecurityCertificateChanged = OIDET_SecurityCertificateChanged,
+        EM_SC2OI_StackedSwitchMismatchFault = OIDET_StackedSwitchMismatchFault,
+        EM_SC2OI_SynchronizationFault = OIDET_SynchronizationFault,
+        EM_SC2OI_UnitConnect = OIDET_UnitConnect,
+        EM_SC2OI_UnitMissing = OIDET_UnitMissing,
+        EM_SC2OI_UnitResetFault = OIDET_UnitResetFault,
+        EM_SC2OI_UserInjectedFault = OIDET_UserInjectedFault,
+        EM_SC2OI_UserLogIn = OIDET_UserLogIn,
+        EM_SC2OI_UserLogInFailed = OIDET_UserLogInFailed,
+        EM_SC2OI_UserLogOut = OIDET_UserLogOut,
+        EM_SC2OI_VoIPFault = OIDET_VoIPFault,
+        EM_SC2OI_ZoneLineFault = OIDET_ZoneLineFault,
     }
 
     public enum TOIAlarmState
@@ -281,6 +410,13 @@ namespace Ixdalin.PRAESENSA.OpenInterface
         /// from 0 to 2.
         /// </summary>
         OIDEG_UNKNOWNDIAGEVENTGROUP = -1, // 0xFFFFFFFF
+        // Spellings used by the logging server, as aliases of the same values.
+        DEG_CALLS = OIDEG_CALLEVENTGROUP,
+        DEG_NORMALEVENTS = OIDEG_GENERALEVENTGROUP,
+        DEG_FAULTS = OIDEG_FAULTEVENTGROUP,
+        TOI_DIAG_EVENT_GROUP_CALL = OIDEG_CALLEVENTGROUP,
+        TOI_DIAG_EVENT_GROUP_GENERAL = OIDEG_GENERALEVENTGROUP,
+        TOI_DIAG_EVENT_GROUP_FAULT = OIDEG_FAULTEVENTGROUP,
     }
 
     public enum TOIDiagEventState
@@ -289,6 +425,11 @@ namespace Ixdalin.PRAESENSA.OpenInterface
         OIDES_ACKNOWLEDGED, // 1
         OIDES_RESOLVED, // 2
         OIDES_RESET, // 3
+        // Spellings used by the logging server, as aliases of the same values.
+        New = OIDES_NEW,
+        Acknowledged = OIDES_ACKNOWLEDGED,
+        Resolved = OIDES_RESOLVED,
+        Reset = OIDES_RESET,
     }
 
     /// <summary>
@@ -313,6 +454,10 @@ namespace Ixdalin.PRAESENSA.OpenInterface
         /// Reported when a secure connection cannot validate the server certificate.
         /// </summary>
         OIERROR_CERTIFICATE_VALIDATION_FAILED, // 0x0000000C
+        // Spellings used by the logging server, as aliases of the same values.
+        EC_NO_ERROR = OIERROR_OK,
+        EC_WRONG_PASSWORD = OIERROR_BAD_CREDENTIALS,
+        EC_GENERAL_ERROR = OIERROR_INTERNAL_ERROR,
     }
 
     /// <summary>
@@ -331,6 +476,17 @@ namespace Ixdalin.PRAESENSA.OpenInterface
         OIEOT_NetworkEventOriginator = 4681738,
         OIEOT_StackedUnitEventOriginator = 4681739,
         OIEOT_ControlOutputEventOriginator = 4681740,
+        // Spellings used by the logging server, as aliases of the same values.
+        TOI_EVENT_ORIGINATOR_TYPE_NONE = OIEOT_NoEventOriginator,
+        TOI_EVENT_ORIGINATOR_TYPE_UNIT = OIEOT_UnitEventOriginator,
+        TOI_EVENT_ORIGINATOR_TYPE_NETWORK_CONTROLLER = OIEOT_OpenInterfaceEventOriginator,
+        TOI_EVENT_ORIGINATOR_TYPE_CONTROL_INPUT = OIEOT_ControlInputEventOriginator,
+        TOI_EVENT_ORIGINATOR_TYPE_AUDIO_OUTPUT = OIEOT_AudioOutputEventOriginator,
+        TOI_EVENT_ORIGINATOR_TYPE_AUDIO_INPUT = OIEOT_AudioInputEventOriginator,
+        TOI_EVENT_ORIGINATOR_TYPE_USER = OIEOT_UserEventOriginator,
+        TOI_EVENT_ORIGINATOR_TYPE_NETWORK = OIEOT_NetworkEventOriginator,
+        TOI_EVENT_ORIGINATOR_TYPE_STACKED_UNIT = OIEOT_StackedUnitEventOriginator,
+        TOI_EVENT_ORIGINATOR_TYPE_CONTROL_OUTPUT = OIEOT_ControlOutputEventOriginator,
     }
 
     public enum TOIResourceFaultState
@@ -537,5 +693,180 @@ namespace Ixdalin.PRAESENSA.OpenInterface
         /// calls.
         /// </summary>
         event EventHandler ConnectionBroken;
+    }
+
+    /// <summary>
+    /// Open Interface client: a framed connection to a system controller over TCP, with TLS when
+    /// secure is asked. Only the operations the logging server uses are here: login, subscription
+    /// to event groups, acknowledge and reset of all faults, and event notifications.
+    /// </summary>
+    public class OpenInterfaceNetClient : OpenInterfaceNetConnection
+    {
+        public event EventHandler<OIDiagEventEventArgs> DiagEventNotification;
+
+        private TcpClient m_tcpClient;
+
+        public OpenInterfaceNetClient()
+        {
+            RegisterMessageDelegate(typeof(OIP_DiagEventNotification), new MethodToInvoke(HandleDiagEventNotification));
+        }
+
+        /// <summary>
+        /// Connects to hostnameOrIP (a "host:port" form picks another port than the default one),
+        /// opens TLS when secure is set (strict also checks the controller's certificate) and logs in.
+        /// </summary>
+        public TOIErrorCode Connect(string hostnameOrIP, string username, string password, bool secure = true, bool strict = false)
+        {
+            if (IsConnected)
+            {
+                return TOIErrorCode.OIERROR_ALREADY_LOGGED_IN;
+            }
+
+            string host = hostnameOrIP;
+            int port = secure ? GOBIPORT_SECURE : GOBIPORT_NONSECURE;
+            int colon = hostnameOrIP.LastIndexOf(':');
+            if ((colon > 0) && (hostnameOrIP.IndexOf(':') == colon))
+            {
+                host = hostnameOrIP.Substring(0, colon);
+                port = int.Parse(hostnameOrIP.Substring(colon + 1));
+            }
+
+            Stream stream;
+            try
+            {
+                m_tcpClient = new TcpClient();
+                m_tcpClient.Connect(host, port);
+                stream = m_tcpClient.GetStream();
+            }
+            catch (SocketException e)
+            {
+                LogError(string.Format("Failed to connect to {0}:{1}: {2}", host, port, e.Message));
+                CloseTcpClient();
+                return TOIErrorCode.OIERROR_UNABLE_TO_MAKE_CONNECTION;
+            }
+
+            if (secure)
+            {
+                SslStream sslStream = new SslStream(stream, false, delegate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors errors)
+                {
+                    return !strict || (errors == SslPolicyErrors.None);
+                });
+                try
+                {
+                    sslStream.AuthenticateAsClient(host);
+                }
+                catch (Exception e)
+                {
+                    LogError(string.Format("TLS to {0}:{1} failed: {2}", host, port, e.Message));
+                    CloseTcpClient();
+                    return e is System.Security.Authentication.AuthenticationException ? TOIErrorCode.OIERROR_CERTIFICATE_VALIDATION_FAILED : TOIErrorCode.OIERROR_UNABLE_TO_MAKE_CONNECTION;
+                }
+                stream = sslStream;
+            }
+
+            Initialize(stream);
+
+            TOIErrorCode error = ToErrorCode(SendMessageAndWait(new OIP_Login(username, password)));
+            if (error == TOIErrorCode.OIERROR_INVALID_PARAMETERS)
+            {
+                error = TOIErrorCode.OIERROR_BAD_CREDENTIALS;
+            }
+
+            if (error == TOIErrorCode.OIERROR_OK)
+            {
+                CanSendConnectionLost = true;
+            }
+            else
+            {
+                Terminate();
+                CloseTcpClient();
+            }
+            return error;
+        }
+
+        public TOIErrorCode Disconnect()
+        {
+            if (!IsConnected)
+            {
+                return TOIErrorCode.OIERROR_NO_CONNECTION;
+            }
+            CanSendConnectionLost = false;
+            Terminate();
+            CloseTcpClient();
+            return TOIErrorCode.OIERROR_OK;
+        }
+
+        public TOIErrorCode SetSubscriptionEvents(bool bSubscribe, TOIDiagEventGroup eventGroup)
+        {
+            return SendCommand(new OIP_SetSubscriptionEvents(eventGroup, bSubscribe));
+        }
+
+        public TOIErrorCode AckAllFaults()
+        {
+            return SendCommand(new OIP_AckAllFaults());
+        }
+
+        public TOIErrorCode ResetAllFaults()
+        {
+            return SendCommand(new OIP_ResetAllFaults());
+        }
+
+        /// <summary>
+        /// Writes an error of the library to the trace output.
+        /// </summary>
+        public static void LogError(string message)
+        {
+            System.Diagnostics.Trace.TraceError("OpenInterfaceNetLibrary: {0}", message);
+        }
+
+        private TOIErrorCode SendCommand(OpenInterfaceCommandMessage command)
+        {
+            if (!IsConnected)
+            {
+                return TOIErrorCode.OIERROR_NO_CONNECTION;
+            }
+            return ToErrorCode(SendMessageAndWait(command));
+        }
+
+        private static TOIErrorCode ToErrorCode(OpenInterfaceResponseMessage response)
+        {
+            if (response == null)
+            {
+                return TOIErrorCode.OIERROR_NO_RESPONSE_RECEIVED;
+            }
+            switch (response.ErrorCode)
+            {
+                case OI_ERROR.ERROR_OK:
+                    return TOIErrorCode.OIERROR_OK;
+                case OI_ERROR.ERROR_INVALID_PARAMETERS:
+                    return TOIErrorCode.OIERROR_INVALID_PARAMETERS;
+                case OI_ERROR.ERROR_MUST_LOGIN_FIRST:
+                    return TOIErrorCode.OIERROR_NOT_REGISTERED;
+                case OI_ERROR.ERROR_UNEXPECTED_END:
+                    return TOIErrorCode.OIERROR_PROTOCOL_ERROR_UNEXPECTED_END;
+                case OI_ERROR.ERROR_CALL_NO_LONGER_EXISTS:
+                    return TOIErrorCode.OIERROR_CALL_NO_LONGER_EXISTS;
+                default:
+                    return TOIErrorCode.OIERROR_INTERNAL_ERROR;
+            }
+        }
+
+        private void HandleDiagEventNotification(OpenInterfaceMessage msg)
+        {
+            OIP_DiagEventNotification notification = (OIP_DiagEventNotification)msg;
+            if ((notification.Event != null) && (DiagEventNotification != null))
+            {
+                DiagEventNotification(this, new OIDiagEventEventArgs(notification.ActionType, notification.Event));
+            }
+        }
+
+        private void CloseTcpClient()
+        {
+            if (m_tcpClient != null)
+            {
+                m_tcpClient.Close();
+                m_tcpClient = null;
+            }
+        }
     }
 }
