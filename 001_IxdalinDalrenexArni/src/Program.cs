@@ -2,13 +2,13 @@ using System;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using Ixdalin.Dalrenex.Arni.Interfaces;
-using Ixdalin.Dalrenex.Arni.UI;
+using Ixdalin.Omneo.Arni.Interfaces;
+using Ixdalin.Omneo.Arni.UI;
 using Ixdalin.Dalrenex.Arni.Properties;
-using Ixdalin.Dalrenex.Gui;
+using Ixdalin.Omneo.Gui;
 using System.Net.NetworkInformation;
 using Oca.Occ.DataTypes.Framework;
-using Ixdalin.Dalrenex.Arni.Controller;
+using Ixdalin.Omneo.Arni.Controller;
 
 namespace Ixdalin.Dalrenex.Arni
 {

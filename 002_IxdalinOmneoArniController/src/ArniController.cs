@@ -6,7 +6,6 @@ namespace Ixdalin.Omneo.Arni.Controller
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.Diagnostics.CodeAnalysis;
-    using ArniDataTypes = Oca.Occ.DeviceDomain.Interfaces.ArniDataTypes;
 
     /// <summary>
     /// Controller for device.

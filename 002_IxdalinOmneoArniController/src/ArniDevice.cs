@@ -2,12 +2,10 @@ namespace Ixdalin.Omneo.Arni.Controller
 {
     using Ixdalin.Omneo.Arni.Interfaces;
     using Oca.Occ.DataTypes.Framework;
-    using Oca.Occ.DeviceDomain.Interfaces;
     using Oca.HostInterface.Interfaces;
     using System;
     using System.Globalization;
     using System.Threading;
-    using ArniDataTypes = Oca.Occ.DeviceDomain.Interfaces.ArniDataTypes;
 
     /// <summary>
     /// This is the Arni wrapper class which handles Arni connection management.

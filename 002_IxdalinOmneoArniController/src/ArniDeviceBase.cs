@@ -143,7 +143,9 @@ namespace Ixdalin.Omneo.Arni.Controller
                         try
                         {
                             sender = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                            sender.Connect(m_host, IXDALIN_OCP_INSECURE_CONNECTION_PORT);
+                            // The probe goes to the host named by the OcpProbeHost setting when one is set
+                            // (runs and tests point it at this machine), else to the ARNI's own address.
+                            sender.Connect(System.Configuration.ConfigurationManager.AppSettings["OcpProbeHost"] ?? m_host, IXDALIN_OCP_INSECURE_CONNECTION_PORT);
                             if (sender.Connected)
                             {
                                 m_arniStatus = ArniStatus.IXDALIN_OCP_CONNECTION;
@@ -661,7 +663,7 @@ namespace Ixdalin.Omneo.Arni.Controller
                 OcaStatus status = m_arniAgent.ResetToDefault();
                 // TIMEOUT is accepted as success alongside OK, because a device that is resetting
                 // may not answer.
-                if (OcaStatus.OK != status && OcaStatus.TIMEOUT != status)
+                if (OcaStatus.OK != status && OcaStatus.Timeout != status)
                 {
                     OcfHostInterface.LogError("Reset on host {0} failed ret = {1}", m_host, status);
                 }
@@ -684,6 +686,7 @@ namespace Ixdalin.Omneo.Arni.Controller
         /// <param name="connected">True if a connection now exists, otherwise False.</param>
         protected virtual void OnConnectionChanged(bool connected)
         {
+            m_bConnected = connected;
         }
 
         /// <summary>
@@ -759,7 +762,7 @@ namespace Ixdalin.Omneo.Arni.Controller
                     }
                 }
             }
-            else if (OcaStatus.LOCKED == lkStatus)
+            else if (OcaStatus.Locked == lkStatus)
             {
                 status = ArniStatus.LOCKED;
             }

@@ -12,7 +12,6 @@ using Ixdalin.Omneo.Gui.Wizard;
 using Ixdalin.Omneo.Helpers;
 using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
-using Oca.Occ.Exceptions;
 
 namespace Ixdalin.Omneo.Arni.UI
 {

@@ -1,8 +1,5 @@
 using System.Windows.Forms;
-using Ixdalin.Omneo.Arni.Interface;
 using Ixdalin.Omneo.Gui.Wizard;
-using Ixdalin.Omneo.OcaHostInterface;
-using Ixdalin.Omneo.OmneoHostInterface;
 
 namespace Ixdalin.Omneo.Arni.UI
 {
@@ -13,7 +10,8 @@ namespace Ixdalin.Omneo.Arni.UI
             PrimaryWithRedundancy,
             PrimaryWithoutRedundancy,
             SecondaryEnterprise,
-            SecondaryStandard
+            SecondaryStandard,
+            Redundant = PrimaryWithRedundancy
         }
 
         public override bool NextEnabled

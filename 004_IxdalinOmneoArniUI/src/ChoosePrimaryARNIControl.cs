@@ -1,10 +1,7 @@
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Forms;
-using Ixdalin.Omneo.Arni.Interface;
 using Ixdalin.Omneo.Gui.Wizard;
-using Ixdalin.Omneo.OcaHostInterface;
-using Ixdalin.Omneo.OmneoHostInterface;
 
 namespace Ixdalin.Omneo.Arni.UI
 {

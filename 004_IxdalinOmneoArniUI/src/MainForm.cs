@@ -328,9 +328,9 @@ namespace Ixdalin.Omneo.Arni.UI
                 Color.FromArgb(0, 59, 106),
                 90f);
 
-            // Loads the command-line file when the form loads and registers its devices, as
-            // InitializeForm does.
-            if (!string.IsNullOrEmpty(m_configurationFileName))
+            // The command-line file is loaded and its devices registered by InitializeForm; it is
+            // loaded here only if that did not happen.
+            if (null == m_configuration && !string.IsNullOrEmpty(m_configurationFileName))
             {
                 m_configuration = ArniNetworkConfiguration.Load(m_configurationFileName);
                 if (null != m_configuration)
@@ -737,7 +737,7 @@ namespace Ixdalin.Omneo.Arni.UI
                                 // When the new secondary pairs with the master, every device and
                                 // every redundant peer has to reconnect, so all of them are
                                 // awaited.
-                                if (wizardHandler.NewSecondary.DeviceType == OmneoArniDeviceType.Master)
+                                if (wizardHandler.NewSecondary.DeviceType == OmneoArniDeviceType.Enterprise)
                                 {
                                     // Secondary change the master so disconnect all devices.
                                     additionalConnections.Clear();
@@ -794,7 +794,7 @@ namespace Ixdalin.Omneo.Arni.UI
                                             }
 
                                             // Master is now Secondary.
-                                            if (wizardHandler.NewSecondary.DeviceType == OmneoArniDeviceType.Master)
+                                            if (wizardHandler.NewSecondary.DeviceType == OmneoArniDeviceType.Enterprise)
                                             {
                                                 // Point all other devices to the new DNS parent.
                                                 foreach (ArniConfiguration ac in m_configuration.Devices)
@@ -820,7 +820,7 @@ namespace Ixdalin.Omneo.Arni.UI
                                             // secondary entry second. The primary replaces its
                                             // existing list entry with its connection state kept,
                                             // and the secondary is appended.
-                                            ArniDeviceState[] ads = ArniNetworkConfiguration.DeviceStates(wizardHandler.NewSecondary);
+                                            Collection<ArniDeviceState> ads = ArniNetworkConfiguration.DeviceStates(wizardHandler.NewSecondary);
 
                                             // Find out if the primary is selected. If it is, start paging for the updated settings.
                                             if (null != m_lbDevices.SelectedItem)
@@ -1021,15 +1021,15 @@ namespace Ixdalin.Omneo.Arni.UI
                                             // and the stored entry is of type Master. When both
                                             // are Master, or neither is, the settings are compared
                                             // instead.
-                                            if ((((arniConfig.DeviceType == OmneoArniDeviceType.Master) &&
-                                                (configConfig.DeviceType != OmneoArniDeviceType.Master)) ||
-                                                ((arniConfig.DeviceType != OmneoArniDeviceType.Master) &&
-                                                (configConfig.DeviceType == OmneoArniDeviceType.Master))))
+                                            if ((((arniConfig.DeviceType == OmneoArniDeviceType.Enterprise) &&
+                                                (configConfig.DeviceType != OmneoArniDeviceType.Enterprise)) ||
+                                                ((arniConfig.DeviceType != OmneoArniDeviceType.Enterprise) &&
+                                                (configConfig.DeviceType == OmneoArniDeviceType.Enterprise))))
                                             {
                                                 // Fail the connection on a change from standard to enterprise and enterprise to standard
                                                 ids.State = ArniDeviceState.ConnectionState.Failed;
                                                 OcfHostInterface.LogError("connected ARNI {0} is of type {1}. This was not configured.", e.Host,
-                                                    (arniConfig.DeviceType == OmneoArniDeviceType.Master) ?
+                                                    (arniConfig.DeviceType == OmneoArniDeviceType.Enterprise) ?
                                                     Resources.TypeEnterprise : Resources.TypeStandard);
                                             }
                                             else
@@ -1922,7 +1922,7 @@ namespace Ixdalin.Omneo.Arni.UI
                 idsRemoved.SharedIP = string.Empty;
 
                 // Out of sync devices will be picked up via device connection events.
-                if (removedArni.DeviceType == OmneoArniDeviceType.Master)
+                if (removedArni.DeviceType == OmneoArniDeviceType.Enterprise)
                 {
                     foreach (ArniConfiguration ac in m_configuration.Devices)
                     {

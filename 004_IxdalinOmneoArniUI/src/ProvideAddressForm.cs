@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Ixdalin.Omneo.Arni.Interface;
 
 namespace Ixdalin.Omneo.Arni.UI
 {

@@ -2,10 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Windows.Forms;
-using Ixdalin.Omneo.Arni.Interface;
 using Ixdalin.Omneo.Gui.Wizard;
-using Ixdalin.Omneo.OcaHostInterface;
-using Ixdalin.Omneo.OmneoHostInterface;
 
 namespace Ixdalin.Omneo.Arni.UI
 {

@@ -303,8 +303,8 @@ namespace Ixdalin.Omneo.Arni.UI
                                         // Standard unit goes on to Screen8, while a stored
                                         // Standard unit with a connected non-Standard unit goes to
                                         // Screen6.
-                                        if((OmneoArniDeviceType.ARNI_Standard == arniConfig.DeviceType && OmneoArniDeviceType.ARNI_Standard == m_singleArniConfiguration.DeviceType)
-                                            || (OmneoArniDeviceType.ARNI_Standard != arniConfig.DeviceType && OmneoArniDeviceType.ARNI_Standard != m_singleArniConfiguration.DeviceType))
+                                        if((OmneoArniDeviceType.Enterprise == arniConfig.DeviceType && OmneoArniDeviceType.Enterprise == m_singleArniConfiguration.DeviceType)
+                                            || (OmneoArniDeviceType.Enterprise != arniConfig.DeviceType && OmneoArniDeviceType.Enterprise != m_singleArniConfiguration.DeviceType))
                                         {
                                             if (null != m_Replace_Screen8)
                                             {
@@ -315,7 +315,7 @@ namespace Ixdalin.Omneo.Arni.UI
                                                 Properties.Resources.WizardStep3 +
                                                 Properties.Resources.WizardStepTextConfigureNewARNI,
                                                 String.Format(CultureInfo.CurrentCulture, Properties.Resources.WizardReplaceConnectCorrectType,
-                                                (OmneoArniDeviceType.ARNI_Standard == arniConfig.DeviceType) ? Properties.Resources.TypeEnterprise : Properties.Resources.TypeStandard));
+                                                (OmneoArniDeviceType.Enterprise == arniConfig.DeviceType) ? Properties.Resources.TypeEnterprise : Properties.Resources.TypeStandard));
 
                                             nextScreen = m_Replace_Screen8;
                                             m_currentScreen = ConfigWizardSteps.Replace_Screen8;
@@ -331,7 +331,7 @@ namespace Ixdalin.Omneo.Arni.UI
                                                 Properties.Resources.WizardStep2 +
                                                 Properties.Resources.WizardStepTextConnectToRetrieve,
                                                 String.Format(CultureInfo.CurrentCulture, Properties.Resources.WizardReplaceConnectWrongType,
-                                                (OmneoArniDeviceType.ARNI_Standard == arniConfig.DeviceType) ? Properties.Resources.TypeEnterprise : Properties.Resources.TypeStandard));
+                                                (OmneoArniDeviceType.Enterprise == arniConfig.DeviceType) ? Properties.Resources.TypeEnterprise : Properties.Resources.TypeStandard));
 
                                             nextScreen = m_Replace_Screen6;
                                             m_currentScreen = ConfigWizardSteps.Replace_Screen6;

@@ -328,6 +328,11 @@ private void InitializeOmneoandDanteLayers()
             // Service is not installed
             bStartUp = false;
         }
+        catch (System.NotImplementedException)
+        {
+            // Mono has no service control; the status is unknown and, like every status, only logged.
+            m_fileLogger.AddLogMessage("Ixdalin DNS-SD Service status unknown");
+        }
     }
 
     if (bStartUp == true)

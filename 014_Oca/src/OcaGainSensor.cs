@@ -1,5 +1,7 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+namespace OcaNative
+{
 
 /// <summary>
 /// Opaque 208-byte native gain-sensor struct. The size must match its native definition.
@@ -7,6 +9,7 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 208)]
 [NativeCppClass]
 [UnsafeValueType]
-internal struct OcaGainSensor
+public struct OcaGainSensor
 {
+}
 }

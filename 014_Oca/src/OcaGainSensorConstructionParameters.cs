@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+namespace OcaNative
+{
 
 /// <summary>
 /// Opaque 104-byte native construction-parameters struct, reached through m_native in the managed
@@ -12,4 +14,5 @@ using System.Runtime.InteropServices;
 [UnsafeValueType]
 public struct OcaGainSensorConstructionParameters
 {
+}
 }

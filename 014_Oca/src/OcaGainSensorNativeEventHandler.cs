@@ -1,5 +1,7 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+namespace OcaNative
+{
 
 /// <summary>
 /// Opaque 168-byte native struct. The size must match its native definition exactly.
@@ -7,6 +9,7 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 168)]
 [UnsafeValueType]
 [NativeCppClass]
-internal struct OcaGainSensorNativeEventHandler
+public struct OcaGainSensorNativeEventHandler
 {
+}
 }

@@ -1,9 +1,11 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+namespace OcaNative
+{
 
 [NativeCppClass]
-internal struct OcaGainSensorProxy
+public struct OcaGainSensorProxy
 {
     /// <summary>
     /// Opaque 160-byte native event-handler struct. The size must match the native layout exactly,
@@ -16,4 +18,5 @@ internal struct OcaGainSensorProxy
     public struct EventHandler
     {
     }
+}
 }

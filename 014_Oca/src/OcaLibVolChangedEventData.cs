@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+namespace OcaNative
+{
 
 /// <summary>
 /// Opaque 48-byte native event-data struct. The size must match its native definition.
@@ -10,4 +12,5 @@ using System.Runtime.InteropServices;
 [CLSCompliant(false)]
 public struct OcaLibVolChangedEventData
 {
+}
 }

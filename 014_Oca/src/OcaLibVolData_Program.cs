@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+namespace OcaNative
+{
 
 /// <summary>
 /// The size is fixed at 16 bytes to match the native layout. The single field only reserves
@@ -19,4 +21,5 @@ public struct OcaPTPSeconds
 public struct OcaTimePTP
 {
     private long storage;
+}
 }

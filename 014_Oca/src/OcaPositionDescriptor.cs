@@ -1,5 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
+namespace OcaNative
+{
 
 /// <summary>
 ///  The OcaPositionDescriptor datatype is used to describe a 2-D or 3-D position in a well-defined coordinate system. 
@@ -13,4 +15,5 @@ using System.Runtime.InteropServices;
 [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Sequential, Size = 40)]
 public struct OcaPositionDescriptor
 {
+}
 }

@@ -1,5 +1,3 @@
-using Oca.Core.v1140;
-
 namespace Ixdalin.Praesensa.NetworkConfigurator.Library
 {
     /// <summary>

@@ -2,10 +2,6 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Library
 {
     using System.Collections.Generic;
     using System.Net.Sockets;
-    using Ixdalin.Omneo.ControlProtocol;
-    using Ixdalin.Omneo.DiscoveryProtocol;
-    using Ixdalin.Omneo.Ocp1;
-    using Ixdalin.Omneo.Ocp1.Oca;
 
     /// <summary>
     /// Indicates which operation being performed
@@ -31,6 +27,14 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Library
         /// succeed.
         /// </summary>
         ResetFailure,
+        /// <summary>
+        /// The input was rejected by the GUI before anything was sent to the device.
+        /// </summary>
+        INVALID_INPUT,
+        /// <summary>
+        /// Spelling of Ok used by the GUI.
+        /// </summary>
+        SUCCESS = Ok,
     }
 
     /// <summary>
@@ -88,5 +92,10 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Library
         /// <param name="networkInterfaces">The network information to apply to the device.</param>
         /// <returns>DeviceUpdateEnum indicating which operation is being performed.</returns>
         DeviceUpdateEnum SetDeviceParameters(ConnectInfo connectInfo, List<NetworkInterface> networkInterfaces);
+
+        /// <summary>
+        /// Raised when the info of a device was read.
+        /// </summary>
+        event System.EventHandler<DeviceInfoReceivedEventArgs> DeviceInfoReceived;
     }
 }

@@ -373,7 +373,7 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Library
                         }
 
                         // The device becomes operational only when every network step succeeded.
-                        // StopScan sets it back to Shutdown.
+                        // StopScan sets it back to ShuttingDown.
                         OcaDeviceManager.Instance.OperationalDeviceState = OcaDeviceManager.OperationalState.Operational;
                     }
                     else
@@ -419,7 +419,7 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Library
             OmneoConnectInfo connectInfo;
             while (_connectQueue.TryDequeue(out connectInfo)) ;
 
-            OcaDeviceManager.Instance.OperationalDeviceState = OcaDeviceManager.OperationalState.Shutdown;
+            OcaDeviceManager.Instance.OperationalDeviceState = OcaDeviceManager.OperationalState.ShuttingDown;
 
             lock (_criticalSection)
             {
@@ -609,7 +609,7 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Library
                                     // fails, the session stays registered in _services.
                                     Disconnect(sessionId);
                                 }
-                                else if (OcaStatus.StatusInvalidParameter == status)
+                                else if (OcaStatus.ParameterError == status)
                                 {
                                     DeveloperLog("SetSystemInterfaces for device failed, InvalidParameter");
                                     result = DeviceUpdateEnum.InvalidParameter;

@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using System.Data.OleDb;
+using OleDbSqlite;
 using System.Data;
 
 namespace Ixdalin.PRAESENSA.LoggingApplication.Server

@@ -52,6 +52,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
             // the next start finds a complete file.
             if (!ReadOptions())
             {
+                DatabaseSchema.Create(this.file);
                 WriteOptions();
             }
         }
@@ -200,7 +201,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
                         }
                         else
                         {
-                            this.file = string.Format("{0}\\{1}", this.m_defaultDatabaseLocation, DatabaseOptions.DEFAULT_DATABASE_FILE);
+                            this.file = System.IO.Path.Combine(this.m_defaultDatabaseLocation, DatabaseOptions.DEFAULT_DATABASE_FILE);
                             success = false;
                         }
                         item = reader.ReadLine();
@@ -241,7 +242,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
                     }
                     catch (FileNotFoundException)
                     {
-                        this.file = string.Format("{0}\\{1}", this.m_defaultDatabaseLocation, DatabaseOptions.DEFAULT_DATABASE_FILE);
+                        this.file = System.IO.Path.Combine(this.m_defaultDatabaseLocation, DatabaseOptions.DEFAULT_DATABASE_FILE);
                         this.criticalSize = DEFAULT_CRITICAL_SIZE;
                         this.maxRecentEvents = DatabaseOptions.DEFAULT_MAX_RECENT_EVENTS;
                         this.historicalBlockSize = DatabaseOptions.DEFAULT_HISTORICAL_BLOCK_SIZE;
@@ -249,7 +250,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
                     }
                     catch (FormatException)
                     {
-                        this.file = string.Format("{0}\\{1}", this.m_defaultDatabaseLocation, DatabaseOptions.DEFAULT_DATABASE_FILE);
+                        this.file = System.IO.Path.Combine(this.m_defaultDatabaseLocation, DatabaseOptions.DEFAULT_DATABASE_FILE);
                         this.criticalSize = DEFAULT_CRITICAL_SIZE;
                         this.maxRecentEvents = DatabaseOptions.DEFAULT_MAX_RECENT_EVENTS;
                         this.historicalBlockSize = DatabaseOptions.DEFAULT_HISTORICAL_BLOCK_SIZE;
@@ -274,7 +275,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
             }
             catch (IsolatedStorageException)
             {
-                this.file = string.Format("{0}\\{1}", this.m_defaultDatabaseLocation, DatabaseOptions.DEFAULT_DATABASE_FILE);
+                this.file = System.IO.Path.Combine(this.m_defaultDatabaseLocation, DatabaseOptions.DEFAULT_DATABASE_FILE);
                 this.criticalSize = DEFAULT_CRITICAL_SIZE;
                 this.maxRecentEvents = DatabaseOptions.DEFAULT_MAX_RECENT_EVENTS;
                 this.historicalBlockSize = DatabaseOptions.DEFAULT_HISTORICAL_BLOCK_SIZE;

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Data;
-using System.Data.OleDb;
+using OleDbSqlite;
 using System.Text;
 using System.Threading;
 using System.Globalization;
@@ -1278,7 +1278,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
         /// The folder is the executable's folder with the Program Files part replaced by the common
         /// application data folder.
         /// </summary>
-        private static string DEFAULT_FOLDER = System.IO.Path.GetDirectoryName( System.Windows.Forms.Application.ExecutablePath ).Replace( Environment.GetFolderPath( Environment.SpecialFolder.ProgramFiles ), Environment.GetFolderPath( Environment.SpecialFolder.CommonApplicationData ) ) + @"\";
+        private static string DEFAULT_FOLDER = ( Environment.GetFolderPath( Environment.SpecialFolder.ProgramFiles ) == "" ? System.IO.Path.GetDirectoryName( System.Windows.Forms.Application.ExecutablePath ) : System.IO.Path.GetDirectoryName( System.Windows.Forms.Application.ExecutablePath ).Replace( Environment.GetFolderPath( Environment.SpecialFolder.ProgramFiles ), Environment.GetFolderPath( Environment.SpecialFolder.CommonApplicationData ) ) ) + System.IO.Path.DirectorySeparatorChar;
         private const int DEFAULT_CRITICAL_SIZE = 1000;
 
         public ExpirationInformation( int period, int periodUnit, bool overflowEnabled, string overflowFolder, int criticalSize )

@@ -1,4 +1,4 @@
-using System.Data.OleDb;
+using OleDbSqlite;
 using Ixdalin.PRAESENSA.LoggingApplication.Library;
 using System;
 

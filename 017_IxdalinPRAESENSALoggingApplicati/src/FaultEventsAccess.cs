@@ -1,5 +1,5 @@
 using System;
-using System.Data.OleDb;
+using OleDbSqlite;
 using System.Text;
 using System.IO;
 using System.Data;

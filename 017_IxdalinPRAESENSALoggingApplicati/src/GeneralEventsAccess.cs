@@ -1,7 +1,7 @@
 using Ixdalin.PRAESENSA.LoggingApplication.Library;
 using System;
 using System.Data;
-using System.Data.OleDb;
+using OleDbSqlite;
 using System.Text;
 
 namespace Ixdalin.PRAESENSA.LoggingApplication.Server
@@ -46,7 +46,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
             selectCommand = CreateSelectCommand();
             StringBuilder select = new StringBuilder(selectCommand.CommandText);
             select.Replace(ORDER_DESCENDING_TEXT, " ");
-            String appendable = string.Format("WHERE {0} = (SELECT MIN( [{0}]) FROM [{1}] );", d[5].Name, tableName);
+            String appendable = string.Format("WHERE {0} = (SELECT MIN( [{0}]) FROM [{1}] );", tableDef[5].Name, tableName);
             select.Append(appendable);
 
             selectCommand.CommandText = select.ToString();

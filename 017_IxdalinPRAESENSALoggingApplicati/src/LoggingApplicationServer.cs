@@ -73,7 +73,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
             databasedContentChangedCallback = null;
         }
 
-        public void GetRecentEvents(string[] selectedSystems, out DataSet generalEvents, out DataSet callEvents, out DataSet faultEvents, out int maxRecentEvents)
+        public void GetRecentEvents(string[] selectedSystems, ref DataSet generalEvents, ref DataSet callEvents, ref DataSet faultEvents, ref int maxRecentEvents)
         {
             LoggingApplicationDatabase database = LoggingApplicationDatabase.getInstance();
             faultEvents = database.GetRecentEvents(EventGroup.FaultEvents, selectedSystems);
@@ -82,7 +82,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
             maxRecentEvents = database.DatabaseMaxRecentEvents;
         }
 
-        public void GetRecentEventsForAllSystems(out DataSet generalEvents, out DataSet callEvents, out DataSet faultEvents, out int maxRecentEvents)
+        public void GetRecentEventsForAllSystems(ref DataSet generalEvents, ref DataSet callEvents, ref DataSet faultEvents, ref int maxRecentEvents)
         {
             LoggingApplicationDatabase database = LoggingApplicationDatabase.getInstance();
             string[] systemNames = LoggingApplicationDatabase.getInstance().ConnectionsSystemNames;
@@ -92,24 +92,24 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
             maxRecentEvents = database.DatabaseMaxRecentEvents;
         }
 
-        public void GetHistoricalEvents(EventGroup group, DateTime startDate, DateTime endDate, string[] selectedSystems, out DataSet events)
+        public void GetHistoricalEvents(EventGroup group, DateTime startDate, DateTime endDate, string[] selectedSystems, ref DataSet events)
         {
             LoggingApplicationDatabase database = LoggingApplicationDatabase.getInstance();
             events = database.GetHistoricalEvents(group, startDate, endDate, selectedSystems);
         }
-        public void GetHistoricalEventsForAllSystems(EventGroup group, DateTime startDate, DateTime endDate, out DataSet events)
+        public void GetHistoricalEventsForAllSystems(EventGroup group, DateTime startDate, DateTime endDate, ref DataSet events)
         {
             LoggingApplicationDatabase database = LoggingApplicationDatabase.getInstance();
             events = database.GetHistoricalEvents(group, startDate, endDate);
         }
 
-        public void GetHistoricalCount(DateTime startDate, DateTime endDate, string[] selectedSystems, EventGroup group, out int count, out int blockSize)
+        public void GetHistoricalCount(DateTime startDate, DateTime endDate, string[] selectedSystems, EventGroup group, ref int count, ref int blockSize)
         {
             LoggingApplicationDatabase database = LoggingApplicationDatabase.getInstance();
             count = database.GetHistoricalCount(group, startDate, endDate, selectedSystems);
             blockSize = database.GetHistoricalBlockSize();
         }
-        public void GetHistoricalCountForAllSystems(DateTime startDate, DateTime endDate, EventGroup group, out int count, out int blockSize)
+        public void GetHistoricalCountForAllSystems(DateTime startDate, DateTime endDate, EventGroup group, ref int count, ref int blockSize)
         {
             LoggingApplicationDatabase database = LoggingApplicationDatabase.getInstance();
             count = database.GetHistoricalCount(group, startDate, endDate);

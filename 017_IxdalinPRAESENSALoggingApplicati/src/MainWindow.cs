@@ -5,7 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Globalization;
 using System.Data;
-using System.Data.OleDb;
+using OleDbSqlite;
 using Microsoft.Win32;
 using Ixdalin.PRAESENSA.LoggingApplication.Library;
 
@@ -245,11 +245,11 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
 		#region Menu / Control Events
 		/// <summary>
 		/// Closing the window only hides it so the server keeps running in the background; the
-		/// close goes ahead only when Windows is ending the session.
+		/// close goes ahead only when Windows is ending the session or the application exits.
 		/// </summary>
 		private void MainWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-            if (systemShutdown)
+            if (systemShutdown || (e is FormClosingEventArgs && ((FormClosingEventArgs)e).CloseReason == CloseReason.ApplicationExitCall))
             {
                 e.Cancel = false;
                 return;

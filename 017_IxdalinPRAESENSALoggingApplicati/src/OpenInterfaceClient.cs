@@ -199,7 +199,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
             {
                 Ixdalin.PRAESENSA.OpenInterface.DiagEvent sourceEvent = args.Event;
                 TOIActionType action = args.ActionType;
-                LoggingApplication.Library.DiagEvent eventInstance = LoggingApplication.Library.DiagEvent.Create(sourceEvent, action);
+                DiagEvent eventInstance = DiagEvent.Create(sourceEvent, action);
 
                 eventInstance.SystemName = systemName;
                 // A reset action is forwarded only for fault events whose status is not already

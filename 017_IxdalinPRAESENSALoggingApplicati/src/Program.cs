@@ -79,6 +79,10 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
             {
                 bLoggingServerDetected = false;
             }
+            catch (System.Net.Sockets.SocketException)
+            {
+                bLoggingServerDetected = false;
+            }
 
             if (bLoggingServerDetected || bPortNumberBindingError)
             {

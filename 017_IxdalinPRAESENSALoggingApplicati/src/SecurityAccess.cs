@@ -1,6 +1,6 @@
 using System;
 using System.Security.Cryptography;
-using System.Data.OleDb;
+using OleDbSqlite;
 
 namespace Ixdalin.PRAESENSA.LoggingApplication.Server
 {

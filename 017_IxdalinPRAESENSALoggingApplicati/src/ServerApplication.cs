@@ -684,7 +684,8 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
 
             notifyIcon.Icon = systrayIcon;
 
-            bool destroyed = ServerApplication.DestroyIcon(systrayIcon.Handle);
+            bool destroyed = false;
+            try { destroyed = ServerApplication.DestroyIcon(systrayIcon.Handle); } catch (TypeLoadException) { } // no user32.dll under Mono
 
             if (mainWindow.InvokeRequired)
             {

@@ -1,16 +1,7 @@
 using System;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
-using Ixdalin.Omneo.HostInterface;
-using Ixdalin.Omneo.HostInterface.Aes67;
-using Ixdalin.Omneo.HostInterface.Arni;
-using Ixdalin.Omneo.HostInterface.Bridge;
-using Ixdalin.Omneo.HostInterface.Dante;
 using Ixdalin.Omneo.HostInterface.Interfaces;
-using Ixdalin.Omneo.HostInterface.Ocf;
-using Ixdalin.Omneo.HostInterface.LogService;
-using Ixdalin.Omneo.HostInterface.Ptp;
-using Ixdalin.Omneo.HostInterface.NetworkDiscovery;
 
 namespace Ixdalin.Omneo.HostInterface.Windows
 {
@@ -78,37 +69,37 @@ namespace Ixdalin.Omneo.HostInterface.Windows
         /// </summary>
         unsafe public override void HandleAes67NodeEvent(void* eventHandler, int eventID, byte* eventData)
         {
-            native_HandleAes67Event((OmneoAes67NodeHelper.IAes67NodeChangedEventHandler*)eventHandler, eventID, eventData);
+            native_HandleAes67Event((global::OcaNative.OmneoAes67NodeHelper.IAes67NodeChangedEventHandler*)eventHandler, eventID, eventData);
             GC.KeepAlive(this);
         }
 
         unsafe public override void HandleArniEvent(void *eventHandler, int eventID, byte *eventData)
         {
-            native_HandleArniEvent((OmneoArniHelper.IOmneoArniNotificationEventHandler *)eventHandler, eventID, eventData);
+            native_HandleArniEvent((global::OcaNative.OmneoArniHelper.IOmneoArniNotificationEventHandler *)eventHandler, eventID, eventData);
             GC.KeepAlive(this);
         }
 
         unsafe public override void HandleBridgeEvent(void* eventHandler, int eventID, byte* eventData)
         {
-            native_HandleBridgeEvent((OmneoBridgeHelper.IOmneoBridgeNotificationEventHandler*)eventHandler, eventID, eventData);
+            native_HandleBridgeEvent((global::OcaNative.OmneoBridgeHelper.IOmneoBridgeNotificationEventHandler*)eventHandler, eventID, eventData);
             GC.KeepAlive(this);
         }
 
         unsafe public override void HandleDanteNodeEvent(void* eventHandler, int eventID, byte* eventData)
         {
-            native_HandleDanteNodeEvent((OmneoDanteNodeHelper.IDanteNodeChangedEventHandler*)eventHandler, eventID, eventData);
+            native_HandleDanteNodeEvent((global::OcaNative.OmneoDanteNodeHelper.IDanteNodeChangedEventHandler*)eventHandler, eventID, eventData);
             GC.KeepAlive(this);
         }
 
         unsafe public override void HandleNeighborDiscoveryEvent(void* eventHandler, int eventID, byte* eventData)
         {
-            native_HandleNeighborDiscoveryEvent((OmneoNeighborDiscoveryHelper.IOmneoNeighborDiscoveryNotificationEventHandler*)eventHandler, eventID, eventData);
+            native_HandleNeighborDiscoveryEvent((global::OcaNative.OmneoNeighborDiscoveryHelper.IOmneoNeighborDiscoveryNotificationEventHandler*)eventHandler, eventID, eventData);
             GC.KeepAlive(this);
         }
 
         unsafe public override void HandlePTPClockEvent(void* eventHandler, int eventID, byte* eventData)
         {
-            native_HandlePTPClockEvent((IOmneoPTPClockEventHandler*)eventHandler, eventID, eventData);
+            native_HandlePTPClockEvent((global::OcaNative.IOmneoPTPClockEventHandler*)eventHandler, eventID, eventData);
             GC.KeepAlive(this);
         }
 

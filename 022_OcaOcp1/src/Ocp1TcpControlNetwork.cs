@@ -5,37 +5,16 @@ using System.Security;
 using Oca;
 using Oca.Occ.ControlClasses;
 using Oca.Occ.ControlClasses.Agents;
-using Oca.Occ.ControlClasses.Agents.GroupManagers;
-using Oca.Occ.ControlClasses.Blocks;
-using Oca.Occ.ControlClasses.DeviceManagerClasses;
-using Oca.Occ.ControlClasses.Framework;
 using Oca.Occ.ControlClasses.Networks;
 using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
-using Oca.Occ.DataTypes.MediaClock;
-using Oca.Occ.DataTypes.MediaClock.Masters;
-using Oca.Occ.DataTypes.MediaClock.Slaves;
-using Oca.Occ.DataTypes.MS05;
-using Oca.Occ.DataTypes.Power;
-using Oca.Occ.DataTypes.SimpleDeviceConfiguration;
-using Oca.Occ.DataTypes.TimeSources;
 using Oca.Occ.Proxies;
 using Oca.Occ.Proxies.Agents;
 using Oca.Occ.Proxies.Agents.Events;
-using Oca.Occ.Proxies.Agents.GroupManagers;
-using Oca.Occ.Proxies.Agents.GroupManagers.Events;
-using Oca.Occ.Proxies.Blocks;
-using Oca.Occ.Proxies.Blocks.Events;
-using Oca.Occ.Proxies.DeviceManagerClasses;
-using Oca.Occ.Proxies.DeviceManagerClasses.Events;
-using Oca.Occ.Proxies.Framework;
-using Oca.Occ.Proxies.Framework.Events;
 using Oca.Occ.Proxies.Networks;
 using Oca.Occ.Proxies.Networks.Events;
-using Oca.Occ.Tools;
 using Oca.Ocp1;
 
-using Utilities.Unsafe;
 using System.Runtime.ExceptionServices;
 
 namespace Oca.Ocp1
@@ -53,7 +32,7 @@ namespace Oca.Ocp1
             {
                 // Native is read before the call, so this object must stay reachable until the
                 // native getter returns.
-                OcaUint16 Result = (OcaUint16)NativeOcp1TcpControlNetwork.GetUdpNotificationSocketPort(Native);
+                OcaUint16 Result = (OcaUint16)global::OcaNative.NativeOcp1TcpControlNetwork.GetUdpNotificationSocketPort(Native);
 
                 // KeepAlive keeps the finalizer from running Dispose(false) and freeing the native
                 // object while the call is still in progress.
@@ -71,7 +50,7 @@ namespace Oca.Ocp1
         {
             get
             {
-                OcaUint16 Result = (OcaUint16)NativeOcp1TcpControlNetwork.GetSecureListenSocketPort(Native);
+                OcaUint16 Result = (OcaUint16)global::OcaNative.NativeOcp1TcpControlNetwork.GetSecureListenSocketPort(Native);
 
                 GC.KeepAlive(this);
                 GC.KeepAlive(this);
@@ -87,7 +66,7 @@ namespace Oca.Ocp1
         {
             get
             {
-                OcaUint16 Result = (OcaUint16)NativeOcp1TcpControlNetwork.GetInsecureListenSocketPort(Native);
+                OcaUint16 Result = (OcaUint16)global::OcaNative.NativeOcp1TcpControlNetwork.GetInsecureListenSocketPort(Native);
 
                 GC.KeepAlive(this);
                 GC.KeepAlive(this);
@@ -111,7 +90,7 @@ namespace Oca.Ocp1
             // keep-alive calls.
             get
             {
-                byte Result = NativeOcp1TcpControlNetwork.GetMaximumReceivedUdpEventMessagesProcessed(Native);
+                byte Result = global::OcaNative.NativeOcp1TcpControlNetwork.GetMaximumReceivedUdpEventMessagesProcessed(Native);
 
                 GC.KeepAlive(this);
                 GC.KeepAlive(this);
@@ -131,7 +110,7 @@ namespace Oca.Ocp1
 
                 // The byte cast cannot overflow, because OcaUint8 already limits the value to the
                 // range 0 to 255.
-                NativeOcp1TcpControlNetwork.SetMaximumReceivedUdpEventMessagesProcessed(Native, (byte)value);
+                global::OcaNative.NativeOcp1TcpControlNetwork.SetMaximumReceivedUdpEventMessagesProcessed(Native, (byte)value);
 
                 GC.KeepAlive(this);
                 GC.KeepAlive(this);
@@ -182,7 +161,7 @@ namespace Oca.Ocp1
         {
             // The port is passed to the native call as a ushort, so any 16-bit value reaches the
             // device; the success of the open is reported only through the returned boolean.
-            bool Result = NativeOcp1TcpControlNetwork.OpenUdpNotificationSocket(Native, (ushort)port);
+            bool Result = global::OcaNative.NativeOcp1TcpControlNetwork.OpenUdpNotificationSocket(Native, (ushort)port);
 
             GC.KeepAlive(this);
             GC.KeepAlive(this);
@@ -196,7 +175,7 @@ namespace Oca.Ocp1
         /// <returns>True if the socket could be successfully closed.</returns>
         public unsafe OcaBoolean CloseUdpNotificationSocket()
         {
-            bool Result = NativeOcp1TcpControlNetwork.CloseUdpNotificationSocket(Native);
+            bool Result = global::OcaNative.NativeOcp1TcpControlNetwork.CloseUdpNotificationSocket(Native);
 
             GC.KeepAlive(this);
             GC.KeepAlive(this);
@@ -218,7 +197,7 @@ namespace Oca.Ocp1
                 throw new ArgumentNullException("address");
             }
 
-            bool Result = NativeOcp1TcpControlNetwork.JoinUdpNotificationMulticastGroup(Native, address);
+            bool Result = global::OcaNative.NativeOcp1TcpControlNetwork.JoinUdpNotificationMulticastGroup(Native, address);
 
             // The address is kept alive as well as this object, because the native call receives
             // it by reference.
@@ -243,7 +222,7 @@ namespace Oca.Ocp1
                 throw new ArgumentNullException("address");
             }
 
-            bool Result = NativeOcp1TcpControlNetwork.LeaveUdpNotificationMulticastGroup(Native, address);
+            bool Result = global::OcaNative.NativeOcp1TcpControlNetwork.LeaveUdpNotificationMulticastGroup(Native, address);
 
             GC.KeepAlive(address);
             GC.KeepAlive(this);
@@ -261,7 +240,7 @@ namespace Oca.Ocp1
         {
             // The session ID is narrowed to ushort for the native call. Only one KeepAlive follows
             // it, unlike the other members.
-            OcaBoolean Result = (OcaBoolean)NativeOcp1TcpControlNetwork.IsSessionIDValid(Native, (ushort)sessionID);
+            OcaBoolean Result = (OcaBoolean)global::OcaNative.NativeOcp1TcpControlNetwork.IsSessionIDValid(Native, (ushort)sessionID);
 
             GC.KeepAlive(this);
 

@@ -1,6 +1,4 @@
-using Oca.Occ.Framework;
 using Oca.Occ.DataTypes.Framework;
-using Oca.Occ.Proxies.Objects.Networks;
 using Oca.Occ.Proxies.Networks;
 
 namespace Oca.Ocp1

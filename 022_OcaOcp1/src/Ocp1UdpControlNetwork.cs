@@ -5,37 +5,16 @@ using System.Security;
 using Oca;
 using Oca.Occ.ControlClasses;
 using Oca.Occ.ControlClasses.Agents;
-using Oca.Occ.ControlClasses.Agents.GroupManagers;
-using Oca.Occ.ControlClasses.Blocks;
-using Oca.Occ.ControlClasses.DeviceManagerClasses;
-using Oca.Occ.ControlClasses.Framework;
 using Oca.Occ.ControlClasses.Networks;
 using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
-using Oca.Occ.DataTypes.MediaClock;
-using Oca.Occ.DataTypes.MediaClock.Masters;
-using Oca.Occ.DataTypes.MediaClock.Slaves;
-using Oca.Occ.DataTypes.MS05;
-using Oca.Occ.DataTypes.Power;
-using Oca.Occ.DataTypes.SimpleDeviceConfiguration;
-using Oca.Occ.DataTypes.TimeSources;
 using Oca.Occ.Proxies;
 using Oca.Occ.Proxies.Agents;
 using Oca.Occ.Proxies.Agents.Events;
-using Oca.Occ.Proxies.Agents.GroupManagers;
-using Oca.Occ.Proxies.Agents.GroupManagers.Events;
-using Oca.Occ.Proxies.Blocks;
-using Oca.Occ.Proxies.Blocks.Events;
-using Oca.Occ.Proxies.DeviceManagerClasses;
-using Oca.Occ.Proxies.DeviceManagerClasses.Events;
-using Oca.Occ.Proxies.Framework;
-using Oca.Occ.Proxies.Framework.Events;
 using Oca.Occ.Proxies.Networks;
 using Oca.Occ.Proxies.Networks.Events;
-using Oca.Occ.Tools;
 using Oca.Ocp1;
 
-using Utilities.Unsafe;
 using System.Runtime.ExceptionServices;
 
 namespace Oca.Ocp1
@@ -53,7 +32,7 @@ namespace Oca.Ocp1
             {
                 // Native is read before the call, so this object must stay reachable until the
                 // native getter returns.
-                OcaUint16 Result = (OcaUint16)NativeOcp1UdpControlNetwork.GetUdpNotificationSocketPort(Native);
+                OcaUint16 Result = (OcaUint16)global::OcaNative.NativeOcp1UdpControlNetwork.GetUdpNotificationSocketPort(Native);
 
                 // KeepAlive keeps the finalizer from freeing the native object while the call is
                 // still in progress.
@@ -71,7 +50,7 @@ namespace Oca.Ocp1
         {
             get
             {
-                OcaUint16 Result = (OcaUint16)NativeOcp1UdpControlNetwork.GetInsecureListenSocketPort(Native);
+                OcaUint16 Result = (OcaUint16)global::OcaNative.NativeOcp1UdpControlNetwork.GetInsecureListenSocketPort(Native);
 
                 GC.KeepAlive(this);
                 GC.KeepAlive(this);
@@ -121,7 +100,7 @@ namespace Oca.Ocp1
         /// <returns>Success if the socket could be opened.</returns>
         public unsafe OcaBoolean OpenUdpNotificationSocket(OcaUint16 port)
         {
-            bool Result = NativeOcp1UdpControlNetwork.OpenUdpNotificationSocket(Native, (ushort)port);
+            bool Result = global::OcaNative.NativeOcp1UdpControlNetwork.OpenUdpNotificationSocket(Native, (ushort)port);
 
             GC.KeepAlive(this);
             GC.KeepAlive(this);
@@ -135,7 +114,7 @@ namespace Oca.Ocp1
         /// <returns>True if the socket could be successfully closed.</returns>
         public unsafe OcaBoolean CloseUdpNotificationSocket()
         {
-            bool Result = NativeOcp1UdpControlNetwork.CloseUdpNotificationSocket(Native);
+            bool Result = global::OcaNative.NativeOcp1UdpControlNetwork.CloseUdpNotificationSocket(Native);
 
             GC.KeepAlive(this);
             GC.KeepAlive(this);
@@ -157,7 +136,7 @@ namespace Oca.Ocp1
                 throw new ArgumentNullException("address");
             }
 
-            bool Result = NativeOcp1UdpControlNetwork.JoinUdpNotificationMulticastGroup(Native, address);
+            bool Result = global::OcaNative.NativeOcp1UdpControlNetwork.JoinUdpNotificationMulticastGroup(Native, address);
 
             // The address is kept alive alongside this object until the native call completes.
             GC.KeepAlive(address);
@@ -181,7 +160,7 @@ namespace Oca.Ocp1
                 throw new ArgumentNullException("address");
             }
 
-            bool Result = NativeOcp1UdpControlNetwork.LeaveUdpNotificationMulticastGroup(Native, address);
+            bool Result = global::OcaNative.NativeOcp1UdpControlNetwork.LeaveUdpNotificationMulticastGroup(Native, address);
 
             GC.KeepAlive(address);
             GC.KeepAlive(this);
@@ -199,7 +178,7 @@ namespace Oca.Ocp1
         {
             // The session ID is narrowed to ushort for the native call. Only one KeepAlive follows
             // it.
-            OcaBoolean Result = (OcaBoolean)NativeOcp1UdpControlNetwork.IsSessionIDValid(Native, (ushort)sessionID);
+            OcaBoolean Result = (OcaBoolean)global::OcaNative.NativeOcp1UdpControlNetwork.IsSessionIDValid(Native, (ushort)sessionID);
 
             GC.KeepAlive(this);
 

@@ -5,37 +5,16 @@ using System.Security;
 using Oca;
 using Oca.Occ.ControlClasses;
 using Oca.Occ.ControlClasses.Agents;
-using Oca.Occ.ControlClasses.Agents.GroupManagers;
-using Oca.Occ.ControlClasses.Blocks;
-using Oca.Occ.ControlClasses.DeviceManagerClasses;
-using Oca.Occ.ControlClasses.Framework;
 using Oca.Occ.ControlClasses.Networks;
 using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
-using Oca.Occ.DataTypes.MediaClock;
-using Oca.Occ.DataTypes.MediaClock.Masters;
-using Oca.Occ.DataTypes.MediaClock.Slaves;
-using Oca.Occ.DataTypes.MS05;
-using Oca.Occ.DataTypes.Power;
-using Oca.Occ.DataTypes.SimpleDeviceConfiguration;
-using Oca.Occ.DataTypes.TimeSources;
 using Oca.Occ.Proxies;
 using Oca.Occ.Proxies.Agents;
 using Oca.Occ.Proxies.Agents.Events;
-using Oca.Occ.Proxies.Agents.GroupManagers;
-using Oca.Occ.Proxies.Agents.GroupManagers.Events;
-using Oca.Occ.Proxies.Blocks;
-using Oca.Occ.Proxies.Blocks.Events;
-using Oca.Occ.Proxies.DeviceManagerClasses;
-using Oca.Occ.Proxies.DeviceManagerClasses.Events;
-using Oca.Occ.Proxies.Framework;
-using Oca.Occ.Proxies.Framework.Events;
 using Oca.Occ.Proxies.Networks;
 using Oca.Occ.Proxies.Networks.Events;
-using Oca.Occ.Tools;
 using Oca.Ocp1;
 
-using Utilities.Unsafe;
 using System.Runtime.ExceptionServices;
 
 namespace Oca.Ocp1
@@ -54,7 +33,7 @@ namespace Oca.Ocp1
             {
                 // Native is read before the call, so this object must stay reachable until the
                 // native getter returns.
-                OcaUint16 Result = (OcaUint16)NativeOcp1UdpNetwork.GetUdpNotificationSocketPort(Native);
+                OcaUint16 Result = (OcaUint16)global::OcaNative.NativeOcp1UdpNetwork.GetUdpNotificationSocketPort(Native);
 
                 // KeepAlive keeps the finalizer from freeing the native object while the call is
                 // still in progress.
@@ -72,7 +51,7 @@ namespace Oca.Ocp1
         {
             get
             {
-                OcaUint16 Result = (OcaUint16)NativeOcp1UdpNetwork.GetInsecureListenSocketPort(Native);
+                OcaUint16 Result = (OcaUint16)global::OcaNative.NativeOcp1UdpNetwork.GetInsecureListenSocketPort(Native);
 
                 GC.KeepAlive(this);
                 GC.KeepAlive(this);
@@ -122,7 +101,7 @@ namespace Oca.Ocp1
         /// <returns>Success if the socket could be opened.</returns>
         public unsafe OcaBoolean OpenUdpNotificationSocket(OcaUint16 port)
         {
-            bool Result = NativeOcp1UdpNetwork.OpenUdpNotificationSocket(Native, (ushort)port);
+            bool Result = global::OcaNative.NativeOcp1UdpNetwork.OpenUdpNotificationSocket(Native, (ushort)port);
 
             GC.KeepAlive(this);
             GC.KeepAlive(this);
@@ -136,7 +115,7 @@ namespace Oca.Ocp1
         /// <returns>True if the socket could be successfully closed.</returns>
         public unsafe OcaBoolean CloseUdpNotificationSocket()
         {
-            bool Result = NativeOcp1UdpNetwork.CloseUdpNotificationSocket(Native);
+            bool Result = global::OcaNative.NativeOcp1UdpNetwork.CloseUdpNotificationSocket(Native);
 
             GC.KeepAlive(this);
             GC.KeepAlive(this);
@@ -158,7 +137,7 @@ namespace Oca.Ocp1
                 throw new ArgumentNullException("address");
             }
 
-            bool Result = NativeOcp1UdpNetwork.JoinUdpNotificationMulticastGroup(Native, address);
+            bool Result = global::OcaNative.NativeOcp1UdpNetwork.JoinUdpNotificationMulticastGroup(Native, address);
 
             // The address is kept alive alongside this object until the native call completes.
             GC.KeepAlive(address);
@@ -182,7 +161,7 @@ namespace Oca.Ocp1
                 throw new ArgumentNullException("address");
             }
 
-            bool Result = NativeOcp1UdpNetwork.LeaveUdpNotificationMulticastGroup(Native, address);
+            bool Result = global::OcaNative.NativeOcp1UdpNetwork.LeaveUdpNotificationMulticastGroup(Native, address);
 
             GC.KeepAlive(address);
             GC.KeepAlive(this);
@@ -200,7 +179,7 @@ namespace Oca.Ocp1
         {
             // The session ID is narrowed to ushort for the native call. Only one KeepAlive follows
             // it.
-            OcaBoolean Result = (OcaBoolean)NativeOcp1UdpNetwork.IsSessionIDValid(Native, (ushort)sessionID);
+            OcaBoolean Result = (OcaBoolean)global::OcaNative.NativeOcp1UdpNetwork.IsSessionIDValid(Native, (ushort)sessionID);
 
             GC.KeepAlive(this);
 

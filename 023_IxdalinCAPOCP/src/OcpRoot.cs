@@ -1,10 +1,10 @@
 #pragma warning disable 1591
 
-namespace Ixdalin.CAP.OCP
+namespace Ixdalin.CAP.OCP.Data
 {
   using System.Runtime.InteropServices;
   using System.Runtime.ExceptionServices;
-  using com.ixdalin.cap.ocp.data;
+  using Cpp_OcpStatus = global::OcaNative.OcpStatus;
   using System;
   using Ixdalin.CAP.OCP.Data;
 
@@ -13,7 +13,7 @@ namespace Ixdalin.CAP.OCP
   {
     public static byte ClassVersion { get { return enum_property_OcpRoot_ClassVersion_get(); } }
 
-    internal unsafe abstract OcpRootDef* GetNativeObject();
+    internal unsafe abstract global::OcaNative.OcpRoot* GetNativeObject();
 
     #region Methods
     public unsafe OcpStatus Lock(SessionID sessionID)

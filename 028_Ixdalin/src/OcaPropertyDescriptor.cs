@@ -1,17 +1,16 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using Oca.Occ.DataTypes;
-using Oca.Occ.DataTypes.Metadata;
-using Oca.Ocp1.Pdu;
-using Oca.Platform;
+namespace OcaNative
+{
 
 /// <summary>
 /// Opaque native placeholder whose only contract is its 64-byte size.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 64)]
 [NativeCppClass]
-internal struct OcaPropertyDescriptor
+public struct OcaPropertyDescriptor
 {
 	// Fields
 	private long data;
+}
 }

@@ -2,14 +2,14 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
-using Oca.Occ.DataTypes.Network.MediaStream;
-using Oca.Platform;
+namespace OcaNative
+{
 
 /// <summary>
 /// Outer type is only a scope for the nested 128-byte handler.
 /// </summary>
 [NativeCppClass]
-internal struct OmneoAudioValidatorProxy
+public struct OmneoAudioValidatorProxy
 {
 	// Nested Types
 	[NativeCppClass, StructLayout(LayoutKind.Sequential, Size = 128), CLSCompliant(false)]
@@ -18,4 +18,5 @@ internal struct OmneoAudioValidatorProxy
 		// Fields
 		private long data;
 	}
+}
 }

@@ -2,9 +2,8 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
-using Oca.Occ.DataTypes;
-using Oca.Occ.DataTypes.Network;
-using Oca.Platform;
+namespace OcaNative
+{
 
 /// <summary>
 /// Public opaque 16-byte native helper; the nested callback is an opaque 8-byte type.
@@ -22,4 +21,5 @@ public struct OmneoConnectionHelper
 		// Fields
 		private long data;
 	}
+}
 }

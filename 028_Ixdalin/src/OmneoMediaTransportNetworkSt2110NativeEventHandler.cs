@@ -1,15 +1,16 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
-using Oca.Occ.DataTypes.Network.MediaStream;
-using Oca.Platform;
+namespace OcaNative
+{
 
 /// <summary>
 /// Opaque 136-byte native event handler, the same size as the other native event handlers.
 /// </summary>
 [NativeCppClass, StructLayout(LayoutKind.Sequential, Size = 136)]
-internal struct OmneoMediaTransportNetworkSt2110NativeEventHandler
+public struct OmneoMediaTransportNetworkSt2110NativeEventHandler
 {
 	// Fields
 	private long data;
+}
 }

@@ -2,8 +2,8 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
-using Oca.Ocp1.Pdu;
-using Oca.Platform;
+namespace OcaNative
+{
 
 /// <summary>
 /// Public opaque 24-byte native interface; only its size is known here.
@@ -13,4 +13,5 @@ public struct St2110HostInterface
 {
 	// Fields
 	private long data;
+}
 }

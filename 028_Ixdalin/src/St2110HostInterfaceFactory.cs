@@ -2,9 +2,8 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
-using Oca.Ocp1.Connection;
-using Oca.Ocp1.Pdu;
-using Oca.Platform;
+namespace OcaNative
+{
 
 /// <summary>
 /// Public opaque 8-byte native factory; not CLS-compliant, so keep it out of CLS-facing signatures.
@@ -14,4 +13,5 @@ public struct St2110HostInterfaceFactory
 {
 	// Fields
 	private long data;
+}
 }

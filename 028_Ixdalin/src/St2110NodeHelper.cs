@@ -2,24 +2,18 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
-using Oca.Occ.DataTypes;
-using Oca.Occ.DataTypes.Network;
-using Oca.Occ.DataTypes.Network.ClockRecovery;
-using Oca.Occ.DataTypes.Network.Interfaces;
-using Oca.Occ.DataTypes.Network.MediaStream;
-using Oca.Ocp1;
-using Oca.Ocp1.Connection;
-using Oca.Ocp1.Pdu;
+namespace OcaNative
+{
 
 /// <summary>
 /// Outer type only scopes the three nested 8-byte native types below.
 /// </summary>
 [NativeCppClass]
-internal struct St2110NodeHelper
+public struct St2110NodeHelper
 {
 	// Nested Types
 	[NativeCppClass, StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct EventHandlerDelegate
+	public struct EventHandlerDelegate
 	{
 		// Fields
 		private long data;
@@ -44,4 +38,5 @@ internal struct St2110NodeHelper
 		// Fields
 		private long data;
 	}
+}
 }

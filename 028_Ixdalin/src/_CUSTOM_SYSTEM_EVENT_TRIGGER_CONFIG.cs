@@ -1,14 +1,16 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
-using Oca.Platform;
+namespace OcaNative
+{
 
 /// <summary>
 /// Opaque native placeholder whose only contract here is its 16-byte size.
 /// </summary>
 [NativeCppClass, StructLayout(LayoutKind.Sequential, Size = 16)]
-internal struct _CUSTOM_SYSTEM_EVENT_TRIGGER_CONFIG
+public struct _CUSTOM_SYSTEM_EVENT_TRIGGER_CONFIG
 {
 	// Fields
 	private long data;
+}
 }

@@ -1,14 +1,16 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
-using Oca.Platform;
+namespace OcaNative
+{
 
 /// <summary>
 /// Opaque 16-byte native time value whose fields stay hidden.
 /// </summary>
 [UnsafeValueType, NativeCppClass, StructLayout(LayoutKind.Sequential, Size = 16)]
-internal struct timespec
+public struct timespec
 {
 	// Fields
 	private long data;
+}
 }

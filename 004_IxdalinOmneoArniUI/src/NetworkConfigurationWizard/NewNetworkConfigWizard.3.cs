@@ -3,15 +3,9 @@ using System.Windows.Forms;
 using System.Globalization;
 using Ixdalin.Omneo.Arni.Interfaces;
 using Ixdalin.Omneo.DataTypes;
-using Ixdalin.Omneo.Ocp1;
-using Ixdalin.Omneo.OcaLibrary;
 using Ixdalin.Omneo.Gui.Wizard;
 using Ixdalin.Omneo.Gui;
-using Ixdalin.Omneo.Plaforms.Api.Windows.CommunicationInterfaces;
-using Ixdalin.Omneo.Utilities.Helper;
 using Ixdalin.Omneo.Arni.UI.Properties;
-using Ixdalin.Omneo.Gui.Exceptions;
-using Ixdalin.Omneo.Plaforms.Api.Windows.DataTypes;
 
 
 namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
@@ -141,7 +135,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                             // this point.
                                             m_Multi_Screen16 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType),
                                                                                     Resources.WizardStep3 + Resources.WizardStepTextConnectAPrim,
-                                                                                    string.Format(CultureInfo.CurrentCulture, Resources.WizardNewXofYConnect, m_devicesIndex + 1, m_configuration.Devices.Count, m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                                                                    string.Format(CultureInfo.CurrentCulture, Resources.WizardNewXofYConnect, m_devicesIndex + 1, m_configuration.Devices.Count, m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                                             input = m_Multi_Screen16;
                                             m_currentScreen = ConfigWizardSteps.Multi_Screen16;
                                         }
@@ -154,7 +148,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                             // loaded plan with no devices throws here.
                                             m_Single_Screen16 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled),
                                                                                     Resources.WizardStep4 + Resources.WizardStepTextConnectPrim,
-                                                                                    string.Format(CultureInfo.CurrentCulture, Resources.WizardNewConnectARNIOfTypeX, m_configuration.Devices[0].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                                                                    string.Format(CultureInfo.CurrentCulture, Resources.WizardNewConnectARNIOfTypeX, m_configuration.Devices[0].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                                             input = m_Single_Screen16;
                                             m_currentScreen = ConfigWizardSteps.Single_Screen16;
                                         }
@@ -240,7 +234,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                         // reused device, so a changed choice on an earlier screen takes effect.
                         // SType true maps to the standard secondary type and false to the
                         // enterprise type.
-                        m_configuration.Devices[0].DeviceType = m_Single_Screen3.SType ? OmneoArniDeviceType.StandardARNISecondary : OmneoArniDeviceType.EnterpriseARNI;
+                        m_configuration.Devices[0].DeviceType = m_Single_Screen3.SType ? OmneoArniDeviceType.Standard : OmneoArniDeviceType.Enterprise;
                         m_configuration.Devices[0].RedundancyEnabled = m_Single_Screen1.Redundant;
 
                         // configure arni
@@ -418,7 +412,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                            
 
                                 if( m_connectedConfiguration.DeviceType == m_configuration.Devices[0].DeviceType ||
-                                    (m_connectedConfiguration.DeviceType != OmneoArniDeviceType.EnterpriseARNI && m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.EnterpriseARNI))
+                                    (m_connectedConfiguration.DeviceType != OmneoArniDeviceType.Enterprise && m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.Enterprise))
                                 {
                                     // valid device type
 
@@ -427,10 +421,10 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                     // The header and text follow the connected device, not the
                                     // plan. After the check above both agree on enterprise versus
                                     // standard.
-                                    m_Single_Screen21 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_connectedConfiguration.RedundancyEnabled, m_connectedConfiguration.DeviceType != OmneoArniDeviceType.EnterpriseARNI),
+                                    m_Single_Screen21 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_connectedConfiguration.RedundancyEnabled, m_connectedConfiguration.DeviceType != OmneoArniDeviceType.Enterprise),
                                                                                  Resources.WizardStep5 + Resources.WizardStepTextApplyPrim,
                                                                                  string.Format(CultureInfo.CurrentCulture, 
-                                                                                 Resources.WizardNewApplyARNIConfig, m_connectedConfiguration.DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard,
+                                                                                 Resources.WizardNewApplyARNIConfig, m_connectedConfiguration.DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard,
                                                                                                                                 m_connectedConfiguration.RedundancyEnabled ? Resources.WizardNewApplyARNIConfigSecondary : string.Empty));
                                     input = m_Single_Screen21;
                                     m_currentScreen = ConfigWizardSteps.Single_Screen21;
@@ -444,8 +438,8 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                         m_Single_Screen19.Dispose();
                                     m_Single_Screen19 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_connectedConfiguration.RedundancyEnabled),
                                                                              Resources.WizardStep4 + Resources.WizardStepTextConnectPrim,
-                                                                            string.Format(CultureInfo.CurrentCulture, Resources.WizardNewErrorTypeMismatchFile, m_configuration.Devices[0].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard, 
-                                                                                                                                                                                 m_connectedConfiguration.DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                                                            string.Format(CultureInfo.CurrentCulture, Resources.WizardNewErrorTypeMismatchFile, m_configuration.Devices[0].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard, 
+                                                                                                                                                                                 m_connectedConfiguration.DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                                     input = m_Single_Screen19;
                                     m_currentScreen = ConfigWizardSteps.Single_Screen19;
 
@@ -518,7 +512,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                 case ConnectionStatus.OK:
                                     if (m_Single_Screen22 != null)
                                         m_Single_Screen22.Dispose();
-                                    m_Single_Screen22 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.EnterpriseARNI), 
+                                    m_Single_Screen22 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.Enterprise), 
                                                                                Resources.WizardStep5 + Resources.WizardStepTextApplyPrim, m_configuration.Devices[0].RedundancyEnabled ? Resources.WizardNewConfiguredPrim + Environment.NewLine + Environment.NewLine + Resources.WizardNewConfiguredPrimSecondary : Resources.WizardNewConfiguredPrim);
                                     input = m_Single_Screen22;
                                     m_currentScreen = ConfigWizardSteps.Single_Screen22;                                    
@@ -557,8 +551,8 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                             // show text to connect secondary
                             if (m_Single_Screen24 != null)
                                 m_Single_Screen24.Dispose();
-                            m_Single_Screen24 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.EnterpriseARNI), 
-                                                                              Resources.WizardStep6 + Resources.WizardStepTextConnectSec, string.Format(CultureInfo.CurrentCulture, Resources.WizardNewApplyConnectSec, m_configuration.Devices[0].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                            m_Single_Screen24 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.Enterprise), 
+                                                                              Resources.WizardStep6 + Resources.WizardStepTextConnectSec, string.Format(CultureInfo.CurrentCulture, Resources.WizardNewApplyConnectSec, m_configuration.Devices[0].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                             input = m_Single_Screen24;
                             m_currentScreen = ConfigWizardSteps.Single_Screen24;
                         }
@@ -566,7 +560,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                         {
                             if (m_Single_Screen23 != null)
                                 m_Single_Screen23.Dispose();
-                            m_Single_Screen23 = new WizardStartEndControl(Resources.WizardNewDialogText, string.Format(CultureInfo.CurrentCulture, Resources.WizardNewEndSSConfOne, m_configuration.Devices[0].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard), true);
+                            m_Single_Screen23 = new WizardStartEndControl(Resources.WizardNewDialogText, string.Format(CultureInfo.CurrentCulture, Resources.WizardNewEndSSConfOne, m_configuration.Devices[0].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard), true);
                             input = m_Single_Screen23;
                             m_currentScreen = ConfigWizardSteps.Single_Screen23;
                         }
@@ -584,15 +578,15 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                 // secondary connected
 
                                 if (m_connectedConfiguration.DeviceType == m_configuration.Devices[0].DeviceType ||
-                                    (m_connectedConfiguration.DeviceType != OmneoArniDeviceType.EnterpriseARNI && m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.EnterpriseARNI))
+                                    (m_connectedConfiguration.DeviceType != OmneoArniDeviceType.Enterprise && m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.Enterprise))
                                 {
                                     // valid device type
 
                                     if (m_Single_Screen29 != null)
                                         m_Single_Screen29.Dispose();
-                                    m_Single_Screen29 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.EnterpriseARNI), 
+                                    m_Single_Screen29 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.Enterprise), 
                                                                                Resources.WizardStep7 + Resources.WizardStepTextApplySec, 
-                                                                               string.Format(CultureInfo.CurrentCulture, Resources.WizardNewApplySecConfig, m_configuration.Devices[0].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                                                               string.Format(CultureInfo.CurrentCulture, Resources.WizardNewApplySecConfig, m_configuration.Devices[0].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                                     input = m_Single_Screen29;
                                     m_currentScreen = ConfigWizardSteps.Single_Screen29;
                                 }
@@ -603,9 +597,9 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
 
                                     if (m_Single_Screen27 != null)
                                         m_Single_Screen27.Dispose();
-                                    m_Single_Screen27 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.EnterpriseARNI), 
-                                                                               Resources.WizardStep6 + Resources.WizardStepTextConnectSec, string.Format(CultureInfo.CurrentCulture, Resources.WizardNewWrongSecType, m_connectedConfiguration.DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard,
-                                                                                m_configuration.Devices[0].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                    m_Single_Screen27 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.Enterprise), 
+                                                                               Resources.WizardStep6 + Resources.WizardStepTextConnectSec, string.Format(CultureInfo.CurrentCulture, Resources.WizardNewWrongSecType, m_connectedConfiguration.DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard,
+                                                                                m_configuration.Devices[0].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                                     input = m_Single_Screen27;
                                     m_currentScreen = ConfigWizardSteps.Single_Screen27;
 
@@ -616,7 +610,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                 // secondary does not respond
                                 if (m_Single_Screen25 != null)
                                     m_Single_Screen25.Dispose();
-                                m_Single_Screen25 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.EnterpriseARNI), 
+                                m_Single_Screen25 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.Enterprise), 
                                                                           Resources.WizardStep7 + Resources.WizardStepTextConnectSec, Resources.WizardNewErrorNoARNI);
                                 input = m_Single_Screen25;
                                 m_currentScreen = ConfigWizardSteps.Single_Screen25;
@@ -671,7 +665,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                 case ConnectionStatus.OK:
                                     if (m_Single_Screen30 != null)
                                         m_Single_Screen30.Dispose();
-                                    m_Single_Screen30 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.EnterpriseARNI), 
+                                    m_Single_Screen30 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.Enterprise), 
                                                                                Resources.WizardStep7 + Resources.WizardStepTextApplySec,
                                                                                Resources.WizardNewConfiguredSec);
                                     input = m_Single_Screen30;
@@ -725,9 +719,9 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                 // The text chooses the redundant or non-redundant wording from the
                                 // device's own redundancy flag, before the user's choice is
                                 // applied.
-                                m_Single_Screen34 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_connectedConfiguration.RedundancyEnabled, m_connectedConfiguration.DeviceType != OmneoArniDeviceType.EnterpriseARNI), 
+                                m_Single_Screen34 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_connectedConfiguration.RedundancyEnabled, m_connectedConfiguration.DeviceType != OmneoArniDeviceType.Enterprise), 
                                                                               Resources.WizardStep5 + Resources.WizardStepTextConfigurePrim, string.Format(CultureInfo.CurrentCulture, m_connectedConfiguration.RedundancyEnabled ? Resources.WizardNewConfConnRed : Resources.WizardNewConfConnNonRed, 
-                                                                               m_connectedConfiguration.DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                                                               m_connectedConfiguration.DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                                 input = m_Single_Screen34;
                                 m_currentScreen = ConfigWizardSteps.Single_Screen34;
                                 break;
@@ -762,8 +756,8 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                         break;
                     case ConfigWizardSteps.Single_Screen34:
                         // change the standard type
-                        if (m_connectedConfiguration.DeviceType == OmneoArniDeviceType.StandardArni)
-                            m_connectedConfiguration.DeviceType = OmneoArniDeviceType.StandardARNISecondary;
+                        if (m_connectedConfiguration.DeviceType == OmneoArniDeviceType.EnterpriseMultipleSubnet)
+                            m_connectedConfiguration.DeviceType = OmneoArniDeviceType.Standard;
 
                         // create new configuration and add primary configuration
                         m_configuration = new ArniNetworkConfiguration();
@@ -803,7 +797,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                     {
                                         if (m_Single_Screen37 != null)
                                             m_Single_Screen37.Dispose();
-                                        m_Single_Screen37 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.EnterpriseARNI), 
+                                        m_Single_Screen37 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.Enterprise), 
                                                                                    Resources.WizardStep5 + Resources.WizardStepTextConfigurePrim, Resources.WizardNewConfiguredPrim + Environment.NewLine + Environment.NewLine + Resources.WizardNewConfiguredPrimSecondary);
                                         input = m_Single_Screen37;
                                         m_currentScreen = ConfigWizardSteps.Single_Screen37;
@@ -812,7 +806,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                     {
                                         if (m_Single_Screen35 != null)
                                             m_Single_Screen35.Dispose();
-                                        m_Single_Screen35 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.EnterpriseARNI), 
+                                        m_Single_Screen35 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.Enterprise), 
                                                                                    Resources.WizardStep5 + Resources.WizardStepTextConfigurePrim,
                                                                                    Resources.WizardNewConfPrimStore);
                                         input = m_Single_Screen35;
@@ -854,7 +848,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                 {
                                     if (m_Single_Screen36 != null)
                                         m_Single_Screen36.Dispose();
-                                    m_Single_Screen36 = new WizardStartEndControl(Resources.WizardNewDialogText, string.Format(CultureInfo.CurrentCulture, Resources.WizardNewEndSSConfOne, m_configuration.Devices[0].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard), true);
+                                    m_Single_Screen36 = new WizardStartEndControl(Resources.WizardNewDialogText, string.Format(CultureInfo.CurrentCulture, Resources.WizardNewEndSSConfOne, m_configuration.Devices[0].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard), true);
                                     input = m_Single_Screen36;
                                     m_currentScreen = ConfigWizardSteps.Single_Screen36;
                                     m_bReady = true;
@@ -880,7 +874,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                     case ConfigWizardSteps.Single_Screen37:
                         if (m_Single_Screen38 != null)
                             m_Single_Screen38.Dispose();
-                        m_Single_Screen38 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.EnterpriseARNI),
+                        m_Single_Screen38 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.Enterprise),
                                                                Resources.WizardStep6 + Resources.WizardStepTextConnectSec, Resources.WizardNewConnectSec);
                         input = m_Single_Screen38;
                         m_currentScreen = ConfigWizardSteps.Single_Screen38;
@@ -894,14 +888,14 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                 // secondary connected
 
                                 if (m_connectedConfiguration.DeviceType == m_configuration.Devices[0].DeviceType ||
-                                    (m_connectedConfiguration.DeviceType != OmneoArniDeviceType.EnterpriseARNI && m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.EnterpriseARNI))
+                                    (m_connectedConfiguration.DeviceType != OmneoArniDeviceType.Enterprise && m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.Enterprise))
                                 {
                                     // valid device type
 
                                     if (m_Single_Screen43 != null)
                                         m_Single_Screen43.Dispose();
-                                    m_Single_Screen43 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.EnterpriseARNI), 
-                                                                               Resources.WizardStep7 + Resources.WizardStepTextConfigureSecondaryARNI, string.Format(CultureInfo.CurrentCulture,Resources.WizardNewConnConfSec,m_configuration.Devices[0].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                    m_Single_Screen43 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.Enterprise), 
+                                                                               Resources.WizardStep7 + Resources.WizardStepTextConfigureSecondaryARNI, string.Format(CultureInfo.CurrentCulture,Resources.WizardNewConnConfSec,m_configuration.Devices[0].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                                     input = m_Single_Screen43;
                                     m_currentScreen = ConfigWizardSteps.Single_Screen43;
                                 }
@@ -912,10 +906,10 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
 
                                     if (m_Single_Screen41 != null)
                                         m_Single_Screen41.Dispose();
-                                    m_Single_Screen41 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.EnterpriseARNI), 
+                                    m_Single_Screen41 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.Enterprise), 
                                                                                Resources.WizardStep6 + Resources.WizardStepTextConnectSec, string.Format(CultureInfo.CurrentCulture,Resources.WizardNewWrongSecType, 
-                                                                                m_connectedConfiguration.DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard,
-                                                                                m_configuration.Devices[0].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                                                                m_connectedConfiguration.DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard,
+                                                                                m_configuration.Devices[0].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                                     input = m_Single_Screen41;
                                     m_currentScreen = ConfigWizardSteps.Single_Screen41;
 
@@ -926,7 +920,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                 // secondary does not respond
                                 if (m_Single_Screen39 != null)
                                     m_Single_Screen39.Dispose();
-                                m_Single_Screen39 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.EnterpriseARNI), 
+                                m_Single_Screen39 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.Enterprise), 
                                                                            Resources.WizardStep6 + Resources.WizardStepTextConnectSec,
                                                                            Resources.WizardNewErrorNoARNI);
                                 input = m_Single_Screen39;
@@ -980,7 +974,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                 case ConnectionStatus.OK:
                                     if (m_Single_Screen44 != null)
                                         m_Single_Screen44.Dispose();
-                                    m_Single_Screen44 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.EnterpriseARNI), 
+                                    m_Single_Screen44 = new WizardTextControl(CreateHeader(true, m_Start_Screen3.ConfigType, m_configuration.Devices[0].RedundancyEnabled, m_configuration.Devices[0].DeviceType != OmneoArniDeviceType.Enterprise), 
                                                                                Resources.WizardStep7 + Resources.WizardStepTextConfigureSecondaryARNI, Resources.WizardNewConfSecStore);
                                     input = m_Single_Screen44;
                                     m_currentScreen = ConfigWizardSteps.Single_Screen44;
@@ -1114,7 +1108,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                  // Address rows map only to the enterprise type or the plain
                                  // standard type. The standard secondary type is never produced on
                                  // this path.
-                                 arn.DeviceType = ds.Type == AddSingleAddressControl.DeviceSettings.DeviceType.EnterpriseARNI ? OmneoArniDeviceType.EnterpriseARNI : OmneoArniDeviceType.StandardArni;
+                                 arn.DeviceType = ds.Type == AddSingleAddressControl.DeviceSettings.DeviceType.EnterpriseARNI ? OmneoArniDeviceType.Enterprise : OmneoArniDeviceType.EnterpriseMultipleSubnet;
                                  arn.IPAddress = ds.PrimaryIPAddress.ToString();
                                  arn.DnsSubDomain = ds.Subdomain;
                                  if (ds.Redundant)
@@ -1372,7 +1366,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                 // primary connected
 
                                 if (m_connectedConfiguration.DeviceType == m_configuration.Devices[m_devicesIndex].DeviceType ||
-                                   (m_connectedConfiguration.DeviceType != OmneoArniDeviceType.EnterpriseARNI && m_configuration.Devices[m_devicesIndex].DeviceType != OmneoArniDeviceType.EnterpriseARNI))
+                                   (m_connectedConfiguration.DeviceType != OmneoArniDeviceType.Enterprise && m_configuration.Devices[m_devicesIndex].DeviceType != OmneoArniDeviceType.Enterprise))
                                 {
                                     // valid device type
 
@@ -1380,7 +1374,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                         m_Multi_Screen21.Dispose();
                                     m_Multi_Screen21 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType),
                                                                             Resources.WizardStep4 + Resources.WizardStepTextApplyPrim,
-                                                                            string.Format(CultureInfo.CurrentCulture, Resources.WizardNewApplyARNIMultiPrim, m_connectedConfiguration.DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                                                            string.Format(CultureInfo.CurrentCulture, Resources.WizardNewApplyARNIMultiPrim, m_connectedConfiguration.DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                                     input = m_Multi_Screen21;
                                     m_currentScreen = ConfigWizardSteps.Multi_Screen21;
                                 }
@@ -1394,8 +1388,8 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                     m_Multi_Screen19 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType),
                                                                             Resources.WizardStep3 + Resources.WizardStepTextConnectPrim,
                                                                             string.Format(CultureInfo.CurrentCulture,
-                                                                            Resources.WizardNewErrorTypeMismatchFile, m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard,
-                                                                            m_connectedConfiguration.DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                                                            Resources.WizardNewErrorTypeMismatchFile, m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard,
+                                                                            m_connectedConfiguration.DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                                     input = m_Multi_Screen19;
                                     m_currentScreen = ConfigWizardSteps.Multi_Screen19;
 
@@ -1529,7 +1523,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                             m_Multi_Screen16.Dispose();
                         m_Multi_Screen16 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType),
                                                                  Resources.WizardStep3 + Resources.WizardStepTextConnectAPrim, string.Format(CultureInfo.CurrentCulture, Resources.WizardNewXofYConnect, m_devicesIndex + 1, m_configuration.Devices.Count, 
-                                                                                 m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                                                                 m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                         input = m_Multi_Screen16;
                         m_currentScreen = ConfigWizardSteps.Multi_Screen16;
                         break;
@@ -1553,7 +1547,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                         // connect to the secondary
                         m_Multi_Screen26 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType),
                                                                   Resources.WizardStep5 + Resources.WizardStepTextConnectASec, string.Format(CultureInfo.CurrentCulture, Resources.WizardNewApplyConnectSecType,
-                                                                  m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                                                  m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                         input = m_Multi_Screen26;
                         m_currentScreen = ConfigWizardSteps.Multi_Screen26;
                         break;
@@ -1567,7 +1561,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
 
                                 // secondary connected
                                 if (m_connectedConfiguration.DeviceType == m_configuration.Devices[m_devicesIndex].DeviceType ||
-                                   (m_connectedConfiguration.DeviceType != OmneoArniDeviceType.EnterpriseARNI && m_configuration.Devices[m_devicesIndex].DeviceType != OmneoArniDeviceType.EnterpriseARNI))
+                                   (m_connectedConfiguration.DeviceType != OmneoArniDeviceType.Enterprise && m_configuration.Devices[m_devicesIndex].DeviceType != OmneoArniDeviceType.Enterprise))
                                 {
                                     // valid device type
 
@@ -1575,7 +1569,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                         m_Multi_Screen31.Dispose();
                                     m_Multi_Screen31 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType),
                                                                              Resources.WizardStep6 + Resources.WizardStepTextApplyASec,
-                                                                             string.Format(CultureInfo.CurrentCulture, Resources.WizardNewApplyARNIMultiSec, m_connectedConfiguration.DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                                                             string.Format(CultureInfo.CurrentCulture, Resources.WizardNewApplyARNIMultiSec, m_connectedConfiguration.DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                                     input = m_Multi_Screen31;
                                     m_currentScreen = ConfigWizardSteps.Multi_Screen31;
                                 }
@@ -1589,8 +1583,8 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                     m_Multi_Screen29 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType),
                                                                              Resources.WizardStep5 + Resources.WizardStepTextConnectASec,
                                                                             string.Format(CultureInfo.CurrentCulture,
-                                                                            Resources.WizardNewErrorTypeSecondaryMismatch, m_connectedConfiguration.DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard,
-                                                                            m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                                                            Resources.WizardNewErrorTypeSecondaryMismatch, m_connectedConfiguration.DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard,
+                                                                            m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                                     input = m_Multi_Screen29;
                                     m_currentScreen = ConfigWizardSteps.Multi_Screen29;
                                     
@@ -1704,7 +1698,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                             m_Multi_Screen16.Dispose();
                         m_Multi_Screen16 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType),
                                                                  Resources.WizardStep3 + Resources.WizardStepTextConnectAPrim, string.Format(CultureInfo.CurrentCulture, Resources.WizardNewXofYConnect, m_devicesIndex + 1, m_configuration.Devices.Count, 
-                                                                                 m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                                                                 m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                         input = m_Multi_Screen16;
                         m_currentScreen = ConfigWizardSteps.Multi_Screen16;
                         break;
@@ -1772,7 +1766,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                     arn.DnsParentIpAddress = igmpQuerierIP;
                                 }
 
-                                arn.DeviceType = ds.Type == AddSingleAddressControl.DeviceSettings.DeviceType.EnterpriseARNI ? OmneoArniDeviceType.EnterpriseARNI : OmneoArniDeviceType.StandardArni;
+                                arn.DeviceType = ds.Type == AddSingleAddressControl.DeviceSettings.DeviceType.EnterpriseARNI ? OmneoArniDeviceType.Enterprise : OmneoArniDeviceType.EnterpriseMultipleSubnet;
                                 arn.IPAddress = ds.PrimaryIPAddress.ToString();
                                 arn.DnsSubDomain = ds.Subdomain;
                                 if (ds.Redundant)
@@ -1794,7 +1788,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                             // The connect text names the planned type and primary address, so the
                             // user knows which device to attach.
                             m_Multi_Screen37 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType),
-                                                                     Resources.WizardStep5 + Resources.WizardStepTextConnectAPrim, string.Format(CultureInfo.CurrentCulture, Resources.WizardNewConnectMultiPrim, m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard, m_configuration.Devices[m_devicesIndex].IPAddress));
+                                                                     Resources.WizardStep5 + Resources.WizardStepTextConnectAPrim, string.Format(CultureInfo.CurrentCulture, Resources.WizardNewConnectMultiPrim, m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard, m_configuration.Devices[m_devicesIndex].IPAddress));
                             input = m_Multi_Screen37;
                             m_currentScreen = ConfigWizardSteps.Multi_Screen37;
                         }
@@ -1814,7 +1808,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                 // primary connected
 
                                 if (m_connectedConfiguration.DeviceType == m_configuration.Devices[m_devicesIndex].DeviceType ||
-                                   (m_connectedConfiguration.DeviceType != OmneoArniDeviceType.EnterpriseARNI && m_configuration.Devices[m_devicesIndex].DeviceType != OmneoArniDeviceType.EnterpriseARNI))
+                                   (m_connectedConfiguration.DeviceType != OmneoArniDeviceType.Enterprise && m_configuration.Devices[m_devicesIndex].DeviceType != OmneoArniDeviceType.Enterprise))
                                 {
                                     // valid device type
 
@@ -1822,7 +1816,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                         m_Multi_Screen42.Dispose();
                                     m_Multi_Screen42 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType),
                                                                                   Resources.WizardStep6 + Resources.WizardStepTextConfigureAPrim, string.Format(CultureInfo.CurrentCulture,
-                                                                                                                                                              m_configuration.Devices[m_devicesIndex].RedundancyEnabled ? Resources.WizardNewConfConnRed : Resources.WizardNewConfConnNonRed, m_connectedConfiguration.DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                                                                                                                                              m_configuration.Devices[m_devicesIndex].RedundancyEnabled ? Resources.WizardNewConfConnRed : Resources.WizardNewConfConnNonRed, m_connectedConfiguration.DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                                     input = m_Multi_Screen42;
                                     m_currentScreen = ConfigWizardSteps.Multi_Screen42;
                                 }
@@ -1836,8 +1830,8 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                     m_Multi_Screen40 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType),
                                                                              Resources.WizardStep5 + Resources.WizardStepTextConnectAPrim,
                                                                             string.Format(CultureInfo.CurrentCulture,
-                                                                            Resources.WizardNewConnectWrongType, m_connectedConfiguration.DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard,
-                                                                            m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                                                            Resources.WizardNewConnectWrongType, m_connectedConfiguration.DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard,
+                                                                            m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                                     input = m_Multi_Screen40;
                                     m_currentScreen = ConfigWizardSteps.Multi_Screen40;
                                     
@@ -1964,7 +1958,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                             m_Multi_Screen37.Dispose();
                         m_Multi_Screen37 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType),
                                                                      Resources.WizardStep5 + Resources.WizardStepTextConnectAPrim, string.Format(CultureInfo.CurrentCulture,
-                                                                          Resources.WizardNewConnectMultiPrim, m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard, m_configuration.Devices[m_devicesIndex].IPAddress));
+                                                                          Resources.WizardNewConnectMultiPrim, m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard, m_configuration.Devices[m_devicesIndex].IPAddress));
                         input = m_Multi_Screen37;
                         m_currentScreen = ConfigWizardSteps.Multi_Screen37;
                         break;
@@ -2014,7 +2008,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                         // The secondary is named by the plan's peer address, which the user must
                         // attach next.
                         m_Multi_Screen47 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType), Resources.WizardStep7 + Resources.WizardStepTextConnectASec,
-                                                                  string.Format(CultureInfo.CurrentCulture, Resources.WizardNewConnectMultiSec, m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard, m_configuration.Devices[m_devicesIndex].RedundancyPeerIP));
+                                                                  string.Format(CultureInfo.CurrentCulture, Resources.WizardNewConnectMultiSec, m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard, m_configuration.Devices[m_devicesIndex].RedundancyPeerIP));
                         input = m_Multi_Screen47;
                         m_currentScreen = ConfigWizardSteps.Multi_Screen47;
                         break;
@@ -2026,13 +2020,13 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                             case ConnectionStatus.OK:
                                 // secondary connected
                                 if (m_connectedConfiguration.DeviceType == m_configuration.Devices[m_devicesIndex].DeviceType ||
-                                       (m_connectedConfiguration.DeviceType != OmneoArniDeviceType.EnterpriseARNI && m_configuration.Devices[m_devicesIndex].DeviceType != OmneoArniDeviceType.EnterpriseARNI))
+                                       (m_connectedConfiguration.DeviceType != OmneoArniDeviceType.Enterprise && m_configuration.Devices[m_devicesIndex].DeviceType != OmneoArniDeviceType.Enterprise))
                                 {
                                     // valid device type
 
                                     if (m_Multi_Screen52 != null)
                                         m_Multi_Screen52.Dispose();
-                                    m_Multi_Screen52 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType), Resources.WizardStep8 + Resources.WizardStepTextConfigureASec, string.Format(CultureInfo.CurrentCulture,Resources.WizardNewConnConfSec, m_connectedConfiguration.DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                    m_Multi_Screen52 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType), Resources.WizardStep8 + Resources.WizardStepTextConfigureASec, string.Format(CultureInfo.CurrentCulture,Resources.WizardNewConnConfSec, m_connectedConfiguration.DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                                     input = m_Multi_Screen52;
                                     m_currentScreen = ConfigWizardSteps.Multi_Screen52;
                                 }
@@ -2044,8 +2038,8 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                     if (m_Multi_Screen50 != null)
                                         m_Multi_Screen50.Dispose();
                                     m_Multi_Screen50 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType), Resources.WizardStep7 + Resources.WizardStepTextConnectASec, string.Format(CultureInfo.CurrentCulture, Resources.WizardNewWrongSecType,
-                                                                                m_connectedConfiguration.DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard,
-                                                                                m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard));
+                                                                                m_connectedConfiguration.DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard,
+                                                                                m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard));
                                     input = m_Multi_Screen50;
                                     m_currentScreen = ConfigWizardSteps.Multi_Screen50;
                                     
@@ -2156,7 +2150,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                         if (m_Multi_Screen37 != null)
                             m_Multi_Screen37.Dispose();
                         m_Multi_Screen37 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType),
-                                                                     Resources.WizardStep5 + Resources.WizardStepTextConnectAPrim, string.Format(CultureInfo.CurrentCulture, Resources.WizardNewConnectMultiPrim, m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.EnterpriseARNI ? Resources.TypeEnterprise : Resources.TypeStandard, m_configuration.Devices[m_devicesIndex].IPAddress));
+                                                                     Resources.WizardStep5 + Resources.WizardStepTextConnectAPrim, string.Format(CultureInfo.CurrentCulture, Resources.WizardNewConnectMultiPrim, m_configuration.Devices[m_devicesIndex].DeviceType == OmneoArniDeviceType.Enterprise ? Resources.TypeEnterprise : Resources.TypeStandard, m_configuration.Devices[m_devicesIndex].IPAddress));
                         input = m_Multi_Screen37;
                         m_currentScreen = ConfigWizardSteps.Multi_Screen37;
                         break;

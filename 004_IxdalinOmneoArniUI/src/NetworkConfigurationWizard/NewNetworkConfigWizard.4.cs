@@ -1,7 +1,6 @@
 using System;
 
 using Ixdalin.Omneo.Arni.Interfaces;
-using Ixdalin.Omneo.Arni.UI.Messaging;
 using Ixdalin.Omneo.Arni.UI.Properties;
 using Ixdalin.Omneo.Gui.Wizard;
 using Oca.Occ.DataTypes.Framework;

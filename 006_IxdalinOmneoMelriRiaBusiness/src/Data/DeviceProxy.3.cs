@@ -2,15 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using OmneoLibrary.Occp1ClassDescriptors;
-using OmneoLibrary.Occp1ClassDescriptors.Occp1StandardDescriptors;
-using OmneoLibrary.Occp1ClassDescriptors.Occp1StandardDescriptors.Occp1WorkerClasses;
 using Oca.HostInterface.Interfaces;
 using Ixdalin.Omneo.HostInterface.Interfaces;
 using Ixdalin.Omneo.MelriRia.Domain.Models;
 using Ixdalin.Omneo.MelriRia.Domain.Enums;
 using Ixdalin.Omneo.MelriRia.Domain.Helpers.Converters;
-using Oca.Occ.DataTypes.OcaLibrary;
 using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Network.Media;
@@ -18,8 +14,6 @@ using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.DataTypes.Sampling;
 using Oca.Occ.Proxies;
 using Ixdalin.Omneo.MelriRia.Domain.EventArgs;
-using Oca.Occ.DataTypes.Diagnostic;
-using Ixdalin.Omneo.MelriRia.Domain.Helpers.Logger;
 
 using Ixdalin.Omneo.DataTypes.Network;
 using Ixdalin.Omneo.MelriRia.Business.Helpers.Converters;
@@ -409,6 +403,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Data
         private void OnOmneoProxyResponseReceived(object sender, ResponseReceivedEventArgs e)
         {
             // Delegator to all consumers
+            var ag = CommandResponseReceived;
             if (ag != null)
             {
                 // Call all subscribers with the event so they can handle it.

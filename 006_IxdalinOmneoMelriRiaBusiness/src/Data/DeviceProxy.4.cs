@@ -5,15 +5,10 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Net.NetworkInformation;
 using System.Xml.Serialization;
-using Ixdalin.Omneo.Business.Services;
-using Ixdalin.Omneo.Controller.Repositories;
 using Ixdalin.Omneo.DataTypes.Network;
 using Ixdalin.Omneo.HostInterface.Interfaces;
-using Ixdalin.Omneo.MelriRia.Business.Constants;
 using Ixdalin.Omneo.MelriRia.Business.Helpers.Converters;
 using Ixdalin.Omneo.MelriRia.Business.Services;
-using Ixdalin.Omneo.MelriRia.DanteCommon.Constants;
-using Ixdalin.Omneo.MelriRia.Domain.Constants;
 using Ixdalin.Omneo.MelriRia.Domain.Enums;
 using Ixdalin.Omneo.MelriRia.Domain.EventArgs;
 using Ixdalin.Omneo.MelriRia.Domain.Helpers;
@@ -27,9 +22,7 @@ using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.Proxies;
 using Oca.Occ.Proxies.Workers.Networking;
 using Oca.Occ.Proxies.Agents;
-using Oca.Occ.Proxies.Managers.DeviceConfiguration;
 using System.Resources;
-using Ixdalin.Omneo.MelriRia.DanteCommon.Utilities;
 using Oca.Occ.DataTypes.Network;
 
 namespace Ixdalin.Omneo.MelriRia.Business.Data

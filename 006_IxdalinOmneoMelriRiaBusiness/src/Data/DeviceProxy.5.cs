@@ -5,7 +5,6 @@ using Oca;
 using Oca.HostInterface.Interfaces;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Network;
-using Oca.Occ.DataTypes.Primitive;
 using Ixdalin.Omneo.MelriRia.Business.Data.EventHandler;
 using Ixdalin.Omneo.HostInterface.Interfaces;
 using Ixdalin.Omneo.DataTypes.Network;
@@ -13,11 +12,8 @@ using Ixdalin.Omneo.MelriRia.Domain.Enums;
 using Ixdalin.Omneo.MelriRia.Domain.EventArgs;
 using Ixdalin.Omneo.MelriRia.Domain.Models;
 using Ixdalin.Omneo.MelriRia.Domain.Helpers.Converters;
-using Ixdalin.Omneo.MelriRia.Domain.Helpers.Extensions;
 using System.Linq;
 using Ixdalin.Omneo.MelriRia.Business.Services;
-using Oca.Occ.DataTypes.Type;
-using Ixdalin.Omneo.Device.DataTypes.Genepy;
 namespace Ixdalin.Omneo.MelriRia.Business.Data
 {
     public partial class DeviceProxy : IDisposable
@@ -178,7 +174,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Data
                     {
                         // Channels are matched by Position, not by media port number; the first
                         // match wins if positions repeat.
-                        ReceiveAudioChannelModel receiveChannel = receiveChannels.FirstOrDefault(rxChan => rxChan.Position == channels[channelListIndex]);
+                        ReceiveAudioChannelModel receiveChannel = receiveChannels.FirstOrDefault(rxChan => rxChan.ChannelPosition == channels[channelListIndex]);
                         channelListIndex++;
                         success = (null != receiveChannel);
                         if (success)
@@ -382,7 +378,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Data
                 // Value set to 65535 if this is an unpopulated slot
                 if (channels[slotIndex] != 65535)
                 {
-                    TransmitAudioChannelModel channel = transmitChannels.FirstOrDefault(chan => chan.Position == channels[slotIndex]);
+                    TransmitAudioChannelModel channel = transmitChannels.FirstOrDefault(chan => chan.ChannelPosition == channels[slotIndex]);
                     if (channel != null)
                     {
                         slot.TransmitChannel = channel;

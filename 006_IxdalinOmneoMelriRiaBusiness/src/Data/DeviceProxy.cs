@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 
-using Ixdalin.Omneo.Data;
 using Ixdalin.Omneo.DataTypes;
 using Ixdalin.Omneo.DataTypes.Network;
 using Ixdalin.Omneo.HostInterface.Interfaces;
@@ -19,7 +18,6 @@ using Oca.Occ.Proxies;
 using Oca.Occ.Proxies.Agents;
 using Oca.Occ.Proxies.Managers;
 using Oca.Occ.DataTypes;
-using Oca.HostInterface.Network;
 using Ixdalin.Omneo.MelriRia.Business.Data.EventHandler;
 
 namespace Ixdalin.Omneo.MelriRia.Business.Data

@@ -4,8 +4,6 @@ using System.Threading;
 using Oca.HostInterface.Interfaces;
 using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
-using Oca.Occ.DataTypes.Dante;
-using Oca.Occ.Proxies.Workers.Flow;
 using Oca.Occ.Proxies.Workers.Networking;
 using Ixdalin.Omneo.MelriRia.Domain.Models;
 

@@ -5,7 +5,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Helpers
     /// <summary>
     /// Carries whether a command finished successfully to completion handlers.
     /// </summary>
-    public class CommandCompletedEventArgs : EventArgs
+    public class CommandCompletedEventArgs : System.EventArgs
     {
         private readonly bool m_bSuccess;
         

@@ -5,7 +5,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Services
   /// <summary>
   /// Custom event arguments for the cleanup finished event.
   /// </summary>
-  public class CleanupFinishedEventArgs : EventArgs
+  public class CleanupFinishedEventArgs : System.EventArgs
   {
     /// <summary>
     /// Both values are fixed at construction; the properties have no setters.

@@ -4,7 +4,6 @@ using Ixdalin.Omneo.MelriRia.Business.Data;
 using Ixdalin.Omneo.MelriRia.Business.Interfaces;
 using Ixdalin.Omneo.MelriRia.Domain.Enums;
 using Ixdalin.Omneo.MelriRia.Domain.EventArgs;
-using Oca.Ocp1.BackEnd;
 using Oca.HostInterface.Interfaces;
 
 namespace Ixdalin.Omneo.MelriRia.Business.Services

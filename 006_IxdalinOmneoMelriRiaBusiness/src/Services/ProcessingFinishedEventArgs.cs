@@ -5,7 +5,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Services
   /// <summary>
   /// Custom event arguments for the processing finished event.
   /// </summary>
-  public class ProcessingFinishedEventArgs : EventArgs
+  public class ProcessingFinishedEventArgs : System.EventArgs
   {
     /// <summary>
     /// Set only in the constructor and exposed read-only, so handlers of one event all see the same

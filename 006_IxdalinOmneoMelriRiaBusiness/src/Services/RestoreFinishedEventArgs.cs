@@ -5,7 +5,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Services
   /// <summary>
   /// Custom event arguments for the restore finished event.
   /// </summary>
-  public class RestoreFinishedEventArgs : EventArgs
+  public class RestoreFinishedEventArgs : System.EventArgs
   {
     /// <summary>
     /// Fixed at construction and read-only afterwards, so every handler sees the same result.

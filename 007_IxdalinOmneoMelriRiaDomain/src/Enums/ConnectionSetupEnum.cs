@@ -12,5 +12,11 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Enums
         Multicast,
         UseGlobalSettings,
         None
+        ,
+        // Spellings used by the GUI.
+        Cancel = None,
+        cancel = None,
+        unicast = Unicast,
+        UnDefined = UseGlobalSettings
     }
 }

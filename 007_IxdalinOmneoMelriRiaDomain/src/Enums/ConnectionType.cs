@@ -13,5 +13,14 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Enums
         LabelBased,
         Unicast,
         Multicast,
+        // Spellings used by the business and view-model layers.
+        NoConnection = None,
+        LocalLoopBack = Local,
+        UnicastDirect = Unicast,
+        IxdalinUnicast = Unicast,
+        ManualSubscription = Unicast,
+        MulticastDirect = Multicast,
+        IxdalinMulticast = Multicast,
+        MulticastSubscription = Multicast,
     }
 }

@@ -23,5 +23,8 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Enums
         /// Represents Glitch free audio.
         /// </summary>
         GlitchFreeAudio = 4
+        ,
+        // Spelling used by the business layer.
+        Auto = None
     }
 }

@@ -20,5 +20,15 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Enums
         /// Represents the Dante device Mode.
         /// </summary>
         Dante
+        ,
+        // Spellings used by the business layer.
+        None = Invalid,
+        NONE = Invalid,
+        OMNEO = Omneo,
+        REAL = Omneo,
+        OmneoAudioDevice = Omneo,
+        DANTE_ONLY = Dante,
+        VIRTUAL = Dante,
+        MelriRialer = Dante
     }
 }

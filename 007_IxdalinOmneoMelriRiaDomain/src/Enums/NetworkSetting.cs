@@ -12,6 +12,10 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Enums
         LinkLocal = 1,
         Dhcp = 2,        
         Static = 3
+        ,
+        // Shown by the GUI as dynamic settings.
+        Bootp = 4,
+        NotDetermined = 5
     }
 
 }

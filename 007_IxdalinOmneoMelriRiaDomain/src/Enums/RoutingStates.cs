@@ -13,5 +13,10 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Enums
         Connecting,
         ConnectionFailed,
         Connected        
+        ,
+        // Spellings used by the view-model layer.
+        SettingUpConnection = Connecting,
+        ErrorState = ConnectionFailed,
+        Connection = Connected
     }
 }

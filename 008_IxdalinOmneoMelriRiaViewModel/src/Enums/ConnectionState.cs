@@ -49,5 +49,20 @@ namespace Ixdalin.Omneo.MelriRia.ViewModel.Enums
         /// Setting up connection
         /// </summary>
         SettingUpConnection
+        ,
+        // Spellings used by the channel view models and the routing control.
+        Disconnected = NoConnection,
+        LabelChannel = LabelBased,
+        LocalLoopback = LocalLoopBack,
+        UnicastSecure = SecuredUnicast,
+        ManualSubscriptionSecured = SecuredUnicast,
+        UnicastUnsecure = UnsecureUnicast,
+        ManualSubscription = UnsecureUnicast,
+        MulticastSecure = SecuredMulticast,
+        MulticastSubscriptionSecured = SecuredMulticast,
+        MulticastUnsecure = UnsecuredMulticast,
+        MulticastSubscription = UnsecuredMulticast,
+        Error = ErrorState,
+        Connecting = SettingUpConnection
     }
 }

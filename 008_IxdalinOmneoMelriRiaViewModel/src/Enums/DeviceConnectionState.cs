@@ -19,5 +19,8 @@ namespace Ixdalin.Omneo.MelriRia.ViewModel.Enums
         /// An active subscription has generated an error
         /// </summary>
         ConnectionError
+        ,
+        // Spelling used by the routing control.
+        Faulty = ConnectionError
     }
 }

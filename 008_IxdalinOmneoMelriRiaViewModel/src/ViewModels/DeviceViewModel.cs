@@ -21,7 +21,7 @@ namespace Ixdalin.Omneo.MelriRia.ViewModel.ViewModels
         /// <summary>
         /// A property of one of the device channels has changed
         /// </summary>
-        public event EventHandler<EventArgs> ChannelPropertyChanged;
+        public event EventHandler<System.EventArgs> ChannelPropertyChanged;
         #endregion 
 
         #region Private Fields

@@ -156,8 +156,8 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Gui.ViewModel
         #region Private methods
         private void RetrieveCallStationNetworkSettings(DeviceModel model)
         {
-            uint interfaceIndexTransmit = (uint)Praesensa.PracsNetworkHandling.InterfaceType.Transmit;
-            uint interfaceIndexControl = (uint)Praesensa.PracsNetworkHandling.InterfaceType.Control;
+            uint interfaceIndexTransmit = (uint)DeviceSupport.NetworkIndexCallStation.GuiProcessor;
+            uint interfaceIndexControl = (uint)DeviceSupport.NetworkIndexCallStation.NetworkProcessor;
 
             var networkInterfaces = model.NetworkInterfaces;
 
@@ -170,9 +170,9 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Gui.ViewModel
 
         private void RetrieveSystemControllerNetworkSettings(DeviceModel model)
         {
-            uint interfaceIndexTransmit = (uint)Praesensa.PrascNetworkHandling.InterfaceType.Host;
-            uint interfaceIndexControl = (uint)Praesensa.PrascNetworkHandling.InterfaceType.Control;
-            uint interfaceIndexGlitchFree = (uint)Praesensa.PrascNetworkHandling.InterfaceType.Redundancy;
+            uint interfaceIndexTransmit = (uint)DeviceSupport.NetworkIndexSystemController.HostProcessor;
+            uint interfaceIndexControl = (uint)DeviceSupport.NetworkIndexSystemController.NetworkProcessor;
+            uint interfaceIndexGlitchFree = (uint)DeviceSupport.NetworkIndexSystemController.GlitchFree;
 
             var networkInterfaces = model.NetworkInterfaces;
 
@@ -245,10 +245,10 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Gui.ViewModel
                 switch (DeviceModel.DeviceType)
                 {
                     case DeviceTypes.PRACSxx:
-                        interfaceIndex = (uint)Praesensa.PracsNetworkHandling.InterfaceType.Control;
+                        interfaceIndex = (uint)DeviceSupport.NetworkIndexCallStation.NetworkProcessor;
                         break;
                     case DeviceTypes.PRASCx:
-                        interfaceIndex = (uint)Praesensa.PrascNetworkHandling.InterfaceType.Control;
+                        interfaceIndex = (uint)DeviceSupport.NetworkIndexSystemController.NetworkProcessor;
                         break;
                 }
 

@@ -241,14 +241,14 @@ namespace std
 			// A null target is skipped. The source pointer is passed on unchecked.
 			if (target != null)
 			{
-				Module1.__ExceptionPtrCopy((void*)target, (void*)source);
+				global::OcaNative.Module1.__ExceptionPtrCopy((void*)target, (void*)source);
 			}
 		}
 
 		[SpecialName]
 		public static unsafe void DestroyValue(exception_ptr* target)
 		{
-			Module1.__ExceptionPtrDestroy((void*)target);
+			global::OcaNative.Module1.__ExceptionPtrDestroy((void*)target);
 		}
 	}
 }

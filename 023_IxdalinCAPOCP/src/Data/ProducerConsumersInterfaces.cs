@@ -8,7 +8,7 @@ namespace Ixdalin.CAP.OCP.Data {
     /// </summary>
     public partial class OcpPropertyID {
         
-        private unsafe global::OcpPropertyID* m_native;
+        private unsafe global::OcaNative.OcpPropertyID* m_native;
         
         /// <summary>
         /// This method checks two objects for equality.
@@ -44,7 +44,7 @@ namespace Ixdalin.CAP.OCP.Data {
                 if (null != (object)rhs) {
                     // Equality is decided by the native comparison of the two wrapped pointers,
                     // not by reference identity.
-                    result = global::Module1.duk(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.Module1.duk(lhs.m_native, rhs.m_native);
                 }
             }
             else {
@@ -75,7 +75,7 @@ namespace Ixdalin.CAP.OCP.Data {
         /// </summary>
         /// <returns>the native counterpart object</returns>
         [global::System.Runtime.CompilerServices.SpecialName()]
-        internal unsafe global::OcpPropertyID* op_Implicit() {
+        internal unsafe global::OcaNative.OcpPropertyID* op_Implicit() {
             return this.m_native;
         }
         
@@ -100,7 +100,7 @@ namespace Ixdalin.CAP.OCP.Data {
     /// </summary>
     public partial class OcpPeriodicSubscription {
         
-        private unsafe global::OcpPeriodicSubscription* m_native;
+        private unsafe global::OcaNative.OcpPeriodicSubscription* m_native;
         
         /// <summary>
         /// This method checks two objects for equality.
@@ -136,7 +136,7 @@ namespace Ixdalin.CAP.OCP.Data {
                 if (null != (object)rhs) {
                     // Equality is decided by the native comparison of the two wrapped pointers,
                     // not by reference identity.
-                    result = global::Module1.dui(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.Module1.dui(lhs.m_native, rhs.m_native);
                 }
             }
             else {
@@ -165,7 +165,7 @@ namespace Ixdalin.CAP.OCP.Data {
         /// </summary>
         /// <returns>the native counterpart object</returns>
         [global::System.Runtime.CompilerServices.SpecialName()]
-        internal unsafe global::OcpPeriodicSubscription* op_Implicit() {
+        internal unsafe global::OcaNative.OcpPeriodicSubscription* op_Implicit() {
             return this.m_native;
         }
         
@@ -194,8 +194,8 @@ namespace Ixdalin.CAP.OCP.Data {
         /// This is the constructor of the C# representation for a native managed parameter.
         /// </summary>
         /// <param name="native">the native object this C# interface will be associated with</param>
-        protected unsafe OcpPropertyChangedEventData(global::OcpPropertyChangedEventData* native) : 
-                base(((global::OcpEventData*)(native))) {
+        protected unsafe OcpPropertyChangedEventData(global::OcaNative.OcpPropertyChangedEventData* native) : 
+                base(((global::OcaNative.OcpEventData*)(native))) {
         }
         
         /// <summary>
@@ -203,10 +203,10 @@ namespace Ixdalin.CAP.OCP.Data {
         /// </summary>
         /// <returns>the native counterpart object</returns>
         [global::System.Runtime.CompilerServices.SpecialName()]
-        internal unsafe global::OcpPropertyChangedEventData* op_Implicit() {
+        internal unsafe global::OcaNative.OcpPropertyChangedEventData* op_Implicit() {
             // The pointer comes from the base class and is cast down. It is only as valid as the
             // object the base was constructed with.
-            return ((global::OcpPropertyChangedEventData*)(this.Native));
+            return ((global::OcaNative.OcpPropertyChangedEventData*)(this.Native));
         }
         
         /// <summary>
@@ -240,7 +240,7 @@ namespace Ixdalin.CAP.OCP.Data {
         /// constructor for OcpPropertyChangedBoolEventData
         /// </summary>
         public unsafe OcpPropertyChangedBoolEventData() : 
-                base(((global::OcpPropertyChangedEventData*)(null))) {
+                base(((global::OcaNative.OcpPropertyChangedEventData*)(null))) {
         }
         
         /// <summary>
@@ -248,8 +248,8 @@ namespace Ixdalin.CAP.OCP.Data {
         /// </summary>
         /// <returns>the native counterpart object</returns>
         [global::System.Runtime.CompilerServices.SpecialName()]
-        internal unsafe global::OcpPropertyChangedBoolEventData* op_Implicit() {
-            return ((global::OcpPropertyChangedBoolEventData*)(this.Native));
+        internal unsafe global::OcaNative.OcpPropertyChangedBoolEventData* op_Implicit() {
+            return ((global::OcaNative.OcpPropertyChangedBoolEventData*)(this.Native));
         }
         
         /// <summary>
@@ -281,7 +281,7 @@ namespace Ixdalin.CAP.OCP.Data {
         /// constructor for OcpPropertyChangedUInt8EventData
         /// </summary>
         public unsafe OcpPropertyChangedUInt8EventData() : 
-                base(((global::OcpPropertyChangedEventData*)(null))) {
+                base(((global::OcaNative.OcpPropertyChangedEventData*)(null))) {
         }
         
         /// <summary>
@@ -289,8 +289,8 @@ namespace Ixdalin.CAP.OCP.Data {
         /// </summary>
         /// <returns>the native counterpart object</returns>
         [global::System.Runtime.CompilerServices.SpecialName()]
-        internal unsafe global::OcpPropertyChangedUInt8EventData* op_Implicit() {
-            return ((global::OcpPropertyChangedUInt8EventData*)(this.Native));
+        internal unsafe global::OcaNative.OcpPropertyChangedUInt8EventData* op_Implicit() {
+            return ((global::OcaNative.OcpPropertyChangedUInt8EventData*)(this.Native));
         }
         
         /// <summary>
@@ -322,7 +322,7 @@ namespace Ixdalin.CAP.OCP.Data {
         /// constructor for OcpPropertyChangedUInt32EventData
         /// </summary>
         public unsafe OcpPropertyChangedUInt32EventData() : 
-                base(((global::OcpPropertyChangedEventData*)(null))) {
+                base(((global::OcaNative.OcpPropertyChangedEventData*)(null))) {
         }
         
         /// <summary>
@@ -330,8 +330,8 @@ namespace Ixdalin.CAP.OCP.Data {
         /// </summary>
         /// <returns>the native counterpart object</returns>
         [global::System.Runtime.CompilerServices.SpecialName()]
-        internal unsafe global::OcpPropertyChangedUInt32EventData* op_Implicit() {
-            return ((global::OcpPropertyChangedUInt32EventData*)(this.Native));
+        internal unsafe global::OcaNative.OcpPropertyChangedUInt32EventData* op_Implicit() {
+            return ((global::OcaNative.OcpPropertyChangedUInt32EventData*)(this.Native));
         }
         
         /// <summary>
@@ -363,7 +363,7 @@ namespace Ixdalin.CAP.OCP.Data {
         /// constructor for OcpPropertyChangedStringEventData
         /// </summary>
         public unsafe OcpPropertyChangedStringEventData() : 
-                base(((global::OcpPropertyChangedEventData*)(null))) {
+                base(((global::OcaNative.OcpPropertyChangedEventData*)(null))) {
         }
         
         /// <summary>
@@ -371,8 +371,8 @@ namespace Ixdalin.CAP.OCP.Data {
         /// </summary>
         /// <returns>the native counterpart object</returns>
         [global::System.Runtime.CompilerServices.SpecialName()]
-        internal unsafe global::OcpPropertyChangedStringEventData* op_Implicit() {
-            return ((global::OcpPropertyChangedStringEventData*)(this.Native));
+        internal unsafe global::OcaNative.OcpPropertyChangedStringEventData* op_Implicit() {
+            return ((global::OcaNative.OcpPropertyChangedStringEventData*)(this.Native));
         }
         
         /// <summary>
@@ -400,7 +400,7 @@ namespace Ixdalin.CAP.OCP.Data {
     /// </summary>
     public partial class OcpSubscription {
         
-        private unsafe global::OcpSubscription* m_native;
+        private unsafe global::OcaNative.OcpSubscription* m_native;
         
         /// <summary>
         /// This method checks two objects for equality.
@@ -453,7 +453,7 @@ namespace Ixdalin.CAP.OCP.Data {
                 if (null != (object)rhs) {
                     // Both sides are non-null at this point. The native comparison receives the
                     // two wrapped pointers and decides equality from them.
-                    result = global::Module1.dul(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.Module1.dul(lhs.m_native, rhs.m_native);
                 }
             }
             else {
@@ -484,7 +484,7 @@ namespace Ixdalin.CAP.OCP.Data {
         /// </summary>
         /// <returns>the native counterpart object</returns>
         [global::System.Runtime.CompilerServices.SpecialName()]
-        internal unsafe global::OcpSubscription* op_Implicit() {
+        internal unsafe global::OcaNative.OcpSubscription* op_Implicit() {
             return this.m_native;
         }
         
@@ -509,7 +509,7 @@ namespace Ixdalin.CAP.OCP.Data {
     /// </summary>
     public partial class OcpVersion {
         
-        private unsafe global::OcpVersion* m_native;
+        private unsafe global::OcaNative.OcpVersion* m_native;
         
         /// <summary>
         /// This method parses the version string and creates
@@ -606,7 +606,7 @@ namespace Ixdalin.CAP.OCP.Data {
                 if (null != (object)rhs) {
                     // Equality is decided natively from the two pointers. Two separately parsed
                     // versions can therefore compare equal.
-                    result = global::Module1.dum(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.Module1.dum(lhs.m_native, rhs.m_native);
                 }
             }
             else {
@@ -635,7 +635,7 @@ namespace Ixdalin.CAP.OCP.Data {
         /// </summary>
         /// <returns>the native counterpart object</returns>
         [global::System.Runtime.CompilerServices.SpecialName()]
-        internal unsafe global::OcpVersion* op_Implicit() {
+        internal unsafe global::OcaNative.OcpVersion* op_Implicit() {
             return this.m_native;
         }
         
@@ -669,7 +669,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// the version of this class
         public static byte ClassVersion {
             get {
-                return global::Module1.dwa();
+                return global::OcaNative.Module1.dwa();
             }
         }
         
@@ -747,7 +747,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// the version of this class
         public static byte ClassVersion {
             get {
-                return global::Module1.dvo();
+                return global::OcaNative.Module1.dvo();
             }
         }
         
@@ -768,7 +768,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         public unsafe global::Ixdalin.CAP.OCP.Data.OcpStatus SetEnabled([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool enabled) {
             // Every call goes to the native object returned by the same accessor that
             // GetNativeObject uses. The native status is cast directly to OcpStatus.
-            global::Ixdalin.CAP.OCP.Data.OcpStatus result = ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(global::Module1.dva(global::Module1.dun(), enabled)));
+            global::Ixdalin.CAP.OCP.Data.OcpStatus result = ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(global::OcaNative.Module1.dva(global::OcaNative.Module1.dun(), enabled)));
             return result;
         }
         
@@ -776,7 +776,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// Clear the device's reset cause.
         /// </summary>
         public unsafe global::Ixdalin.CAP.OCP.Data.OcpStatus ClearResetCause() {
-            return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(global::Module1.dve(global::Module1.dun())));
+            return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(global::OcaNative.Module1.dve(global::OcaNative.Module1.dun())));
         }
         
         /// <summary>
@@ -784,7 +784,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// </summary>
         /// <param name="error">indicating the error state</param>
         public unsafe void SetErrorState([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool error) {
-            global::Module1.dvj(global::Module1.dun(), error);
+            global::OcaNative.Module1.dvj(global::OcaNative.Module1.dun(), error);
         }
         
         /// <summary>
@@ -807,14 +807,14 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// </summary>
         /// <param name="state">indicating the device's OperationalState</param>
         public unsafe void SetOperationalState(global::Ixdalin.CAP.OCP.Managers.OcpDeviceManager.OperationalState state) {
-            global::Module1.dvk(global::Module1.dun(), ((global::OcpDeviceManager.OperationalState)(state)));
+            global::OcaNative.Module1.dvk(global::OcaNative.Module1.dun(), ((global::OcaNative.OcpDeviceManager.OperationalState)(state)));
         }
         
         /// <summary>
         /// Let the Device reset.
         /// </summary>
         public unsafe void ResetDevice() {
-            global::Module1.dvl(global::Module1.dun());
+            global::OcaNative.Module1.dvl(global::OcaNative.Module1.dun());
         }
         
         /// <summary>
@@ -823,7 +823,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// <returns>success or failure</returns>
         [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)]
         public unsafe bool ReregisterServices() {
-            global::System.Boolean result = global::Module1.dvm(global::Module1.dun());
+            global::System.Boolean result = global::OcaNative.Module1.dvm(global::OcaNative.Module1.dun());
             return result;
         }
         
@@ -837,7 +837,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// Releases the native device manager.
         /// </summary>
         private void ReleaseNative() {
-            global::Module1.duo();
+            global::OcaNative.Module1.duo();
         }
         
         /// <summary>
@@ -853,7 +853,7 @@ namespace Ixdalin.CAP.OCP.Managers {
                     // native release call follows on this path, and base.Dispose(true) runs
                     // through finally.
                     m_singleton = null;
-                    global::Module1.duo();
+                    global::OcaNative.Module1.duo();
                     return;
                 }
                 finally {
@@ -874,10 +874,10 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// This method returns the wrapped native OcpDeviceManager object.
         /// </summary>
         /// <returns>the native counterpart object</returns>
-        internal override unsafe global::OcpRoot* GetNativeObject() {
+        internal override unsafe global::OcaNative.OcpRoot* GetNativeObject() {
             // This wrapper holds no pointer field. The native object is fetched from the static
             // accessor on each call.
-            return ((global::OcpRoot*)(global::Module1.dun()));
+            return ((global::OcaNative.OcpRoot*)(global::OcaNative.Module1.dun()));
         }
     }
     
@@ -908,7 +908,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// the version of this class
         public static byte ClassVersion {
             get {
-                return global::Module1.dvy();
+                return global::OcaNative.Module1.dvy();
             }
         }
         
@@ -927,7 +927,7 @@ namespace Ixdalin.CAP.OCP.Managers {
             // BeginHostProcessorImageUpdate, VerifyHostProcessorImage and
             // EndHostProcessorImageUpdate all act on the same native object. Their order is up to
             // the caller and is not enforced here.
-            return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(global::Module1.dvs(global::Module1.dvp())));
+            return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(global::OcaNative.Module1.dvs(global::OcaNative.Module1.dvp())));
         }
         
         /// <summary>
@@ -937,7 +937,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// <param name="crc">the checksum recorded in the OCP update file</param>
         /// <returns>verification status</returns>
         public unsafe global::Ixdalin.CAP.OCP.Data.OcpStatus VerifyHostProcessorImage(uint crc) {
-            return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(global::Module1.dvu(global::Module1.dvp(), crc)));
+            return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(global::OcaNative.Module1.dvu(global::OcaNative.Module1.dvp(), crc)));
         }
         
         /// <summary>
@@ -945,7 +945,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// The device might have a cleanup or prepare to reboot.
         /// </summary>
         public unsafe void EndHostProcessorImageUpdate() {
-            global::Module1.dvv(global::Module1.dvp());
+            global::OcaNative.Module1.dvv(global::OcaNative.Module1.dvp());
         }
         
         /// <summary>
@@ -958,7 +958,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// Releases the native firmware manager.
         /// </summary>
         private void ReleaseNative() {
-            global::Module1.dvq();
+            global::OcaNative.Module1.dvq();
         }
         
         /// <summary>
@@ -973,7 +973,7 @@ namespace Ixdalin.CAP.OCP.Managers {
                     // Clearing the field makes the next Instance read create a new manager. The
                     // native release call follows, and base.Dispose(true) runs through finally.
                     m_singleton = null;
-                    global::Module1.dvq();
+                    global::OcaNative.Module1.dvq();
                     return;
                 }
                 finally {
@@ -992,8 +992,8 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// This method returns the wrapped native OcpFirmwareManager object.
         /// </summary>
         /// <returns>the native counterpart object</returns>
-        internal override unsafe global::OcpRoot* GetNativeObject() {
-            return ((global::OcpRoot*)(global::Module1.dvp()));
+        internal override unsafe global::OcaNative.OcpRoot* GetNativeObject() {
+            return ((global::OcaNative.OcpRoot*)(global::OcaNative.Module1.dvp()));
         }
     }
     
@@ -1024,7 +1024,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// the version of this class
         public static byte ClassVersion {
             get {
-                return global::Module1.dwg();
+                return global::OcaNative.Module1.dwg();
             }
         }
         
@@ -1045,7 +1045,7 @@ namespace Ixdalin.CAP.OCP.Managers {
             // The object's native pointer is passed to the native call. KeepAlive then holds the
             // wrapper until that call has returned. A null object fails when GetNativeObject is
             // called on it.
-            global::System.Boolean result = global::Module1.dwd(global::Module1.dwb(), @object.GetNativeObject());
+            global::System.Boolean result = global::OcaNative.Module1.dwd(global::OcaNative.Module1.dwb(), @object.GetNativeObject());
             global::System.GC.KeepAlive(@object);
             return result;
         }
@@ -1056,7 +1056,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// <param name="oNo">the object to remove</param>
         public unsafe void RemoveObject(global::Ixdalin.CAP.OCP.Data.OcpONo oNo) {
             // The object number is converted to its native form through its op_Implicit member.
-            global::Module1.dwe(global::Module1.dwb(), oNo.op_Implicit());
+            global::OcaNative.Module1.dwe(global::OcaNative.Module1.dwb(), oNo.op_Implicit());
         }
         
         /// <summary>
@@ -1069,7 +1069,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// Releases the native object list manager.
         /// </summary>
         private void ReleaseNative() {
-            global::Module1.dst();
+            global::OcaNative.Module1.dst();
         }
         
         /// <summary>
@@ -1084,7 +1084,7 @@ namespace Ixdalin.CAP.OCP.Managers {
                     // Clearing the field makes the next Instance read create a new manager. The
                     // native release call follows, and base.Dispose(true) runs through finally.
                     m_singleton = null;
-                    global::Module1.dst();
+                    global::OcaNative.Module1.dst();
                     return;
                 }
                 finally {
@@ -1103,8 +1103,8 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// This method returns the wrapped native OcpObjectListManager object.
         /// </summary>
         /// <returns>the native counterpart object</returns>
-        internal override unsafe global::OcpRoot* GetNativeObject() {
-            return ((global::OcpRoot*)(global::Module1.dwb()));
+        internal override unsafe global::OcaNative.OcpRoot* GetNativeObject() {
+            return ((global::OcaNative.OcpRoot*)(global::OcaNative.Module1.dwb()));
         }
     }
     
@@ -1135,7 +1135,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// the version of this class
         public static byte ClassVersion {
             get {
-                return global::Module1.dwo();
+                return global::OcaNative.Module1.dwo();
             }
         }
         
@@ -1158,7 +1158,7 @@ namespace Ixdalin.CAP.OCP.Managers {
             // The subscription's native pointer is read before the call. KeepAlive afterwards
             // keeps its wrapper reachable until the native call has returned. The session ID is
             // converted to its native form first.
-            global::OcpStatus result = global::Module1.dwj(global::Module1.dwh(), sessionID.op_Implicit(), subscription.op_Implicit());
+            global::OcaNative.OcpStatus result = global::OcaNative.Module1.dwj(global::OcaNative.Module1.dwh(), sessionID.op_Implicit(), subscription.op_Implicit());
             global::System.GC.KeepAlive(subscription);
             return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(result));
         }
@@ -1173,7 +1173,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         public unsafe global::Ixdalin.CAP.OCP.Data.OcpStatus RemoveSubscription(global::Ixdalin.CAP.OCP.Data.SessionID sessionID, global::Ixdalin.CAP.OCP.Data.OcpSubscription subscription) {
             // This mirrors AddSubscription: the same session and subscription conversion, with
             // KeepAlive after the native call.
-            global::OcpStatus result = global::Module1.dwk(global::Module1.dwh(), sessionID.op_Implicit(), subscription.op_Implicit());
+            global::OcaNative.OcpStatus result = global::OcaNative.Module1.dwk(global::OcaNative.Module1.dwh(), sessionID.op_Implicit(), subscription.op_Implicit());
             global::System.GC.KeepAlive(subscription);
             return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(result));
         }
@@ -1187,7 +1187,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         public unsafe global::Ixdalin.CAP.OCP.Data.OcpStatus AddPeriodicSubscription(global::Ixdalin.CAP.OCP.Data.SessionID sessionID, global::Ixdalin.CAP.OCP.Data.OcpPeriodicSubscription subscription) {
             // The periodic subscription is passed as a native pointer, and KeepAlive holds its
             // wrapper until the call completes.
-            global::OcpStatus result = global::Module1.dwl(global::Module1.dwh(), sessionID.op_Implicit(), subscription.op_Implicit());
+            global::OcaNative.OcpStatus result = global::OcaNative.Module1.dwl(global::OcaNative.Module1.dwh(), sessionID.op_Implicit(), subscription.op_Implicit());
             global::System.GC.KeepAlive(subscription);
             return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(result));
         }
@@ -1200,7 +1200,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         public unsafe global::Ixdalin.CAP.OCP.Data.OcpStatus RemovePeriodicSubscription(global::Ixdalin.CAP.OCP.Data.OcpPeriodicSubscription subscription) {
             // Unlike the other removal method, this one takes no session ID; only the subscription
             // is passed.
-            global::OcpStatus result = global::Module1.dwm(global::Module1.dwh(), subscription.op_Implicit());
+            global::OcaNative.OcpStatus result = global::OcaNative.Module1.dwm(global::OcaNative.Module1.dwh(), subscription.op_Implicit());
             global::System.GC.KeepAlive(subscription);
             return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(result));
         }
@@ -1215,7 +1215,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// Releases the native subscription manager.
         /// </summary>
         private void ReleaseNative() {
-            global::Module1.dwi();
+            global::OcaNative.Module1.dwi();
         }
         
         /// <summary>
@@ -1230,7 +1230,7 @@ namespace Ixdalin.CAP.OCP.Managers {
                     // Clearing the field makes the next Instance read create a new manager. The
                     // native release call follows, and base.Dispose(true) runs through finally.
                     m_singleton = null;
-                    global::Module1.dwi();
+                    global::OcaNative.Module1.dwi();
                     return;
                 }
                 finally {
@@ -1249,8 +1249,8 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// This method returns the wrapped native OcpSubscriptionManager object.
         /// </summary>
         /// <returns>the native counterpart object</returns>
-        internal override unsafe global::OcpRoot* GetNativeObject() {
-            return ((global::OcpRoot*)(global::Module1.dwh()));
+        internal override unsafe global::OcaNative.OcpRoot* GetNativeObject() {
+            return ((global::OcaNative.OcpRoot*)(global::OcaNative.Module1.dwh()));
         }
     }
 }
@@ -1263,12 +1263,12 @@ namespace Ixdalin.CAP.OCP.Messages {
     /// </summary>
     public partial class OcpMessageGeneral {
         
-        private unsafe global::OcpMessageGeneral* m_native;
+        private unsafe global::OcaNative.OcpMessageGeneral* m_native;
         
         /// message sync value since the minor OCP version 4
         public static byte MESSAGE_SYNC_VALUE {
             get {
-                return global::Module1.bwh;
+                return global::OcaNative.Module1.bwh;
             }
         }
         
@@ -1297,7 +1297,7 @@ namespace Ixdalin.CAP.OCP.Messages {
         /// This is the constructor of the C# representation for a native managed parameter.
         /// </summary>
         /// <param name="native">the native object this C# interface will be associated with</param>
-        protected unsafe OcpMessageGeneral(global::OcpMessageGeneral* native) {
+        protected unsafe OcpMessageGeneral(global::OcaNative.OcpMessageGeneral* native) {
             // The wrapper stores the given pointer as it is. The pointer may be null.
             this.m_native = native;
         }
@@ -1323,7 +1323,7 @@ namespace Ixdalin.CAP.OCP.Messages {
     /// </summary>
     public partial class OcpMessageCommand : global::Ixdalin.CAP.OCP.Messages.OcpMessageGeneral {
         
-        private unsafe global::OcpMessageCommand* m_native;
+        private unsafe global::OcaNative.OcpMessageCommand* m_native;
         
         /// <summary>
         /// This method is part of the IDisposable interface and has to be called
@@ -1340,7 +1340,7 @@ namespace Ixdalin.CAP.OCP.Messages {
             try {
                 // Zeroing this field affects only this class's copy of the pointer. The base keeps
                 // its own m_native for ReleaseNative.
-                this.m_native = ((global::OcpMessageCommand*)(0L));
+                this.m_native = ((global::OcaNative.OcpMessageCommand*)(0L));
             }
             finally {
                 base.Dispose(false);
@@ -1357,8 +1357,8 @@ namespace Ixdalin.CAP.OCP.Messages {
         /// This is the constructor of the C# representation for a native managed parameter.
         /// </summary>
         /// <param name="native">the native object this C# interface will be associated with</param>
-        internal unsafe OcpMessageCommandWithoutResponse(global::OcpMessageCommandWithoutResponse* native) : 
-                base(((global::OcpMessageCommand*)(native))) {
+        internal unsafe OcpMessageCommandWithoutResponse(global::OcaNative.OcpMessageCommandWithoutResponse* native) : 
+                base(((global::OcaNative.OcpMessageCommand*)(native))) {
         }
         
         /// <summary>
@@ -1390,8 +1390,8 @@ namespace Ixdalin.CAP.OCP.Messages {
         /// This is the constructor of the C# representation for a native managed parameter.
         /// </summary>
         /// <param name="native">the native object this C# interface will be associated with</param>
-        internal unsafe OcpMessageCommandWithResponse(global::OcpMessageCommandWithResponse* native) : 
-                base(((global::OcpMessageCommand*)(native))) {
+        internal unsafe OcpMessageCommandWithResponse(global::OcaNative.OcpMessageCommandWithResponse* native) : 
+                base(((global::OcaNative.OcpMessageCommand*)(native))) {
         }
         
         /// <summary>
@@ -1419,7 +1419,7 @@ namespace Ixdalin.CAP.OCP.Messages {
     /// </summary>
     public partial class OcpMessageKeepAlive : global::Ixdalin.CAP.OCP.Messages.OcpMessageGeneral {
         
-        private unsafe global::OcpMessageKeepAlive* m_native;
+        private unsafe global::OcaNative.OcpMessageKeepAlive* m_native;
         
         /// <summary>
         /// This method is part of the IDisposable interface and has to be called
@@ -1434,7 +1434,7 @@ namespace Ixdalin.CAP.OCP.Messages {
                 return;
             }
             try {
-                this.m_native = ((global::OcpMessageKeepAlive*)(0L));
+                this.m_native = ((global::OcaNative.OcpMessageKeepAlive*)(0L));
             }
             finally {
                 base.Dispose(false);
@@ -1447,7 +1447,7 @@ namespace Ixdalin.CAP.OCP.Messages {
     /// </summary>
     public partial class OcpMessageNotification : global::Ixdalin.CAP.OCP.Messages.OcpMessageGeneral {
         
-        private unsafe global::OcpMessageNotification* m_native;
+        private unsafe global::OcaNative.OcpMessageNotification* m_native;
         
         /// <summary>
         /// This method is part of the IDisposable interface and has to be called
@@ -1462,7 +1462,7 @@ namespace Ixdalin.CAP.OCP.Messages {
                 return;
             }
             try {
-                this.m_native = ((global::OcpMessageNotification*)(0L));
+                this.m_native = ((global::OcaNative.OcpMessageNotification*)(0L));
             }
             finally {
                 base.Dispose(false);
@@ -1475,7 +1475,7 @@ namespace Ixdalin.CAP.OCP.Messages {
     /// </summary>
     public partial class OcpMessageResponse : global::Ixdalin.CAP.OCP.Messages.OcpMessageGeneral {
         
-        private unsafe global::OcpMessageResponse* m_native;
+        private unsafe global::OcaNative.OcpMessageResponse* m_native;
         
         /// <summary>
         /// This method is part of the IDisposable interface and has to be called
@@ -1490,7 +1490,7 @@ namespace Ixdalin.CAP.OCP.Messages {
                 return;
             }
             try {
-                this.m_native = ((global::OcpMessageResponse*)(0L));
+                this.m_native = ((global::OcaNative.OcpMessageResponse*)(0L));
             }
             finally {
                 base.Dispose(false);

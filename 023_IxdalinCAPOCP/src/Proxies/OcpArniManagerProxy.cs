@@ -11,7 +11,7 @@ namespace Ixdalin.CAP.OCP.Proxies
        /// Native event handler for this proxy; it stays owned by the proxy and is released through
        /// the Dispose chain, not by callers.
        /// </summary>
-       private unsafe global::OcpArniManagerProxy.EventHandler* m_eventHandler;
+       private unsafe global::OcaNative.OcpArniManagerProxy.EventHandler* m_eventHandler;
 
        public event EventHandler<MemoryUtilizationChangedEventArgs> MemoryUtilizationChanged;
        public class MemoryUtilizationChangedEventArgs : OcpRootProxy.EventArgs
@@ -70,7 +70,7 @@ namespace Ixdalin.CAP.OCP.Proxies
            {
                // The object number is fixed by the helper, so every proxy of this class addresses
                // the same device object.
-               return OCPArniManagerProxy_Helper.OBJECT_NUMBER;
+               return global::OcaNative.OCPArniManagerProxy_Helper.OBJECT_NUMBER;
            }
        }
 

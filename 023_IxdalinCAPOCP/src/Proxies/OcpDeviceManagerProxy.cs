@@ -11,7 +11,7 @@ namespace Ixdalin.CAP.OCP.Proxies
         /// <summary>
         /// Native event handler owned by this proxy and freed through the Dispose chain.
         /// </summary>
-        private unsafe global::OcpDeviceManagerProxy.EventHandler* m_eventHandler;
+        private unsafe global::OcaNative.OcpDeviceManagerProxy.EventHandler* m_eventHandler;
 
         public event EventHandler<NodeNameChangedEventArgs> NodeNameChanged;
 
@@ -28,10 +28,10 @@ namespace Ixdalin.CAP.OCP.Proxies
             /// read the pointer later; the pointer only has to be valid for the length of this
             /// constructor.
             /// </summary>
-            unsafe internal NodeNameChangedEventArgs(ushort sessionID, uint emitterONo, NativeString* nodeName)
+            unsafe internal NodeNameChangedEventArgs(ushort sessionID, uint emitterONo, global::OcaNative.NativeString* nodeName)
                 : base(sessionID, emitterONo)
             {
-                m_nodeName = OCPDeviceManagerProxy_Helper.ConvertString(nodeName);
+                m_nodeName = global::OcaNative.OCPDeviceManagerProxy_Helper.ConvertString(nodeName);
             }
         }
 
@@ -55,10 +55,10 @@ namespace Ixdalin.CAP.OCP.Proxies
                 get { return m_role; }
             }
 
-            unsafe internal RoleChangedEventArgs(ushort sessionID, uint emitterONo, NativeString* role)
+            unsafe internal RoleChangedEventArgs(ushort sessionID, uint emitterONo, global::OcaNative.NativeString* role)
                 : base(sessionID, emitterONo)
             {
-                m_role = OCPDeviceManagerProxy_Helper.ConvertString(role);
+                m_role = global::OcaNative.OCPDeviceManagerProxy_Helper.ConvertString(role);
             }
         }
 
@@ -80,10 +80,10 @@ namespace Ixdalin.CAP.OCP.Proxies
                 get { return m_uiCode; }
             }
 
-            unsafe internal UserInventoryCodeChangedEventArgs(ushort sessionID, uint emitterONo, NativeString* uiCode)
+            unsafe internal UserInventoryCodeChangedEventArgs(ushort sessionID, uint emitterONo, global::OcaNative.NativeString* uiCode)
                 : base(sessionID, emitterONo)
             {
-                m_uiCode = OCPDeviceManagerProxy_Helper.ConvertString(uiCode);
+                m_uiCode = global::OcaNative.OCPDeviceManagerProxy_Helper.ConvertString(uiCode);
             }
         }
 
@@ -157,7 +157,7 @@ namespace Ixdalin.CAP.OCP.Proxies
         {
             get
             {
-                return OCPDeviceManagerProxy_Helper.OBJECT_NUMBER;
+                return global::OcaNative.OCPDeviceManagerProxy_Helper.OBJECT_NUMBER;
             }
         }
 
@@ -227,7 +227,7 @@ namespace Ixdalin.CAP.OCP.Proxies
         /// The args are built before the handler check, so the native string is converted even when
         /// no one has subscribed.
         /// </summary>
-        internal unsafe void OnNodeNameChanged(ushort sessionID, uint emitterONo, NativeString* nodeName)
+        internal unsafe void OnNodeNameChanged(ushort sessionID, uint emitterONo, global::OcaNative.NativeString* nodeName)
         {
             NodeNameChangedEventArgs args = new NodeNameChangedEventArgs(sessionID, emitterONo, nodeName);
 
@@ -248,7 +248,7 @@ namespace Ixdalin.CAP.OCP.Proxies
             }
         }
 
-        internal unsafe void OnRoleChanged(ushort sessionID, uint emitterONo, NativeString* role)
+        internal unsafe void OnRoleChanged(ushort sessionID, uint emitterONo, global::OcaNative.NativeString* role)
         {
             RoleChangedEventArgs args = new RoleChangedEventArgs(sessionID, emitterONo, role);
 
@@ -267,7 +267,7 @@ namespace Ixdalin.CAP.OCP.Proxies
             }
         }
 
-        internal unsafe void OnUserInventoryCodeChanged(ushort sessionID, uint emitterONo, NativeString* uiCode)
+        internal unsafe void OnUserInventoryCodeChanged(ushort sessionID, uint emitterONo, global::OcaNative.NativeString* uiCode)
         {
             UserInventoryCodeChangedEventArgs args = new UserInventoryCodeChangedEventArgs(sessionID, emitterONo, uiCode);
 

@@ -58,7 +58,7 @@ namespace Ixdalin.CAP.OCP.Proxies
     {
       // Only the session id is passed; the image and its CRC must already have been sent and
       // verified on this session before this call.
-      return UnsafeNativeMethods.Managers_FirmwareManager_BeginHostProcessorImageUpdate(SessionID);
+      return (OcpStatus)global::OcaNative.UnsafeNativeMethods.Managers_FirmwareManager_BeginHostProcessorImageUpdate(SessionID);
     }
 
     /// <summary>
@@ -81,7 +81,7 @@ namespace Ixdalin.CAP.OCP.Proxies
     {
       // The handle comes from an earlier asynchronous begin call and is passed to native code
       // unchecked; a stale or foreign handle is not detected here.
-      return UnsafeNativeMethods.Managers_FirmwareManager_EndBeginHostProcessorImageUpdate(handle);
+      return (OcpStatus)global::OcaNative.UnsafeNativeMethods.Managers_FirmwareManager_EndBeginHostProcessorImageUpdate(handle);
     }
 
     /// <summary>
@@ -104,7 +104,7 @@ namespace Ixdalin.CAP.OCP.Proxies
     {
       // No begin counterpart for adding image data is exposed by this class, so the handle must
       // come from elsewhere in the native layer.
-      return UnsafeNativeMethods.Managers_FirmwareManager_EndAddHostProcessorImageData(handle);
+      return (OcpStatus)global::OcaNative.UnsafeNativeMethods.Managers_FirmwareManager_EndAddHostProcessorImageData(handle);
     }
 
     /// <summary>
@@ -125,7 +125,7 @@ namespace Ixdalin.CAP.OCP.Proxies
     {
       // The CRC covers the whole uploaded image, not the last chunk; a mismatch leaves the manager
       // in the wrong CRC state that later begin and end calls report.
-      return UnsafeNativeMethods.Managers_FirmwareManager_VerifyHostProcessorImage(SessionID, crc);
+      return (OcpStatus)global::OcaNative.UnsafeNativeMethods.Managers_FirmwareManager_VerifyHostProcessorImage(SessionID, crc);
     }
 
     /// <summary>
@@ -148,7 +148,7 @@ namespace Ixdalin.CAP.OCP.Proxies
     {
       // Completes the verify step only; a successful result here is what allows the update to be
       // started afterwards.
-      return UnsafeNativeMethods.Managers_FirmwareManager_EndVerifyHostProcessorImage(handle);
+      return (OcpStatus)global::OcaNative.UnsafeNativeMethods.Managers_FirmwareManager_EndVerifyHostProcessorImage(handle);
     }
 
     /// <summary>
@@ -161,7 +161,7 @@ namespace Ixdalin.CAP.OCP.Proxies
     {
       // The bool return is marshalled as a single byte, matching the attribute on the method;
       // changing the marshalling would misread the native result.
-      return UnsafeNativeMethods.Managers_FirmwareManager_EndHostProcessorImageUpdate(SessionID);
+      return global::OcaNative.UnsafeNativeMethods.Managers_FirmwareManager_EndHostProcessorImageUpdate(SessionID);
     }
 
     /// <summary>
@@ -172,7 +172,7 @@ namespace Ixdalin.CAP.OCP.Proxies
     {
       // Like the other end calls, this only forwards the handle and returns the native status
       // without touching session state.
-      return UnsafeNativeMethods.Managers_FirmwareManager_EndBeginCAPModuleUpdate(handle);
+      return (OcpStatus)global::OcaNative.UnsafeNativeMethods.Managers_FirmwareManager_EndBeginCAPModuleUpdate(handle);
     }
 
     #endregion

@@ -5,7 +5,7 @@ namespace Ixdalin.CAP.OCP.Proxies
   /// <summary>
   /// A proxy for the OCP object List manager, used to query an OCP Application for a list of supported objects.
   /// </summary>
-  public class OcpObjectListManagerProxy : OcpManagerProxy
+  public partial class OcpObjectListManagerProxy : OcpManagerProxy
   {
     #region Properties
 

@@ -33,7 +33,7 @@ namespace Ixdalin.CAP.OCP.Proxies
         private OcpONo m_targetONo;
         private bool m_registerEvents;
         
-        unsafe private ProxyEventHandler* m_eventHandler;
+        unsafe private global::OcaNative.ProxyEventHandler* m_eventHandler;
 
         unsafe protected
         OcpRootProxy(SessionID sessionID, OcpONo targetONo, bool registerEvents,
@@ -43,7 +43,7 @@ namespace Ixdalin.CAP.OCP.Proxies
             m_targetONo = targetONo;
             m_registerEvents = registerEvents;
             // The handler pointer starts null and stays null unless registerEvents is true.
-            m_eventHandler = (ProxyEventHandler*)0;
+            m_eventHandler = (global::OcaNative.ProxyEventHandler*)0;
               
             InitializeEvents(createNativeEventHandler);
         }
@@ -54,7 +54,7 @@ namespace Ixdalin.CAP.OCP.Proxies
             m_sessionID = sessionID;
             m_targetONo = targetONo;
             m_registerEvents = registerEvents;
-            m_eventHandler = (ProxyEventHandler*)0;
+            m_eventHandler = (global::OcaNative.ProxyEventHandler*)0;
               
             InitializeEvents(true);
         }
@@ -159,14 +159,14 @@ namespace Ixdalin.CAP.OCP.Proxies
                 // Freeing the raw block and rethrowing if Create throws keeps a failed setup from
                 // leaking native memory. The subscription below runs only once Create has
                 // returned.
-                ProxyEventHandler* eventHandler = (ProxyEventHandler*)Operators.@new(80);
+                global::OcaNative.ProxyEventHandler* eventHandler = (global::OcaNative.ProxyEventHandler*)global::OcaNative.Operators.@new(80);
                 try
                 {
-                    m_eventHandler = (eventHandler!=null) ? ProxyEventHandler.Create(eventHandler, m_sessionID) : (ProxyEventHandler*)0; 
+                    m_eventHandler = (eventHandler!=null) ? ProxyEventHandler.Create(eventHandler, m_sessionID) : (global::OcaNative.ProxyEventHandler*)0; 
                 }
                 catch (Exception)
                 {
-                    Operators.delete(eventHandler);
+                    global::OcaNative.Operators.delete(eventHandler);
                     throw;
                 }
                     

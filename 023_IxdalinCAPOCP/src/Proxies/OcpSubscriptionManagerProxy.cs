@@ -8,7 +8,7 @@ namespace Ixdalin.CAP.OCP.Proxies
   /// <summary>
   /// A proxy class for the native OCP SubscriptionManager
   /// </summary>
-  public class OcpSubscriptionManagerProxy : OcpManagerProxy
+  public partial class OcpSubscriptionManagerProxy : OcpManagerProxy
   {
     #region Properties
 
@@ -35,7 +35,7 @@ namespace Ixdalin.CAP.OCP.Proxies
     {
       // The subscription object is marshalled to native code together with the session id of this
       // proxy.
-      OcpStatus _result = UnsafeNativeMethods.Managers_SubscriptionManager_AddSubscription( SessionID, subscription );
+      OcpStatus _result = (OcpStatus)global::OcaNative.UnsafeNativeMethods.Managers_SubscriptionManager_AddSubscription( SessionID, subscription );
       // Keeps the subscription reachable until the native call has returned, so it cannot be
       // collected or finalized while native code still uses it.
       System.GC.KeepAlive( subscription );
@@ -55,7 +55,7 @@ namespace Ixdalin.CAP.OCP.Proxies
     {
       // Finishes an earlier asynchronous add; the status means the same as for the synchronous
       // add.
-      return UnsafeNativeMethods.Managers_SubscriptionManager_EndAddSubscription( handle );
+      return (OcpStatus)global::OcaNative.UnsafeNativeMethods.Managers_SubscriptionManager_EndAddSubscription( handle );
     }
 
     /// <summary>
@@ -70,7 +70,7 @@ namespace Ixdalin.CAP.OCP.Proxies
     {
       // The subscription must describe the same property and policy that were added, or native
       // code has nothing to match it against.
-      OcpStatus _result = UnsafeNativeMethods.Managers_SubscriptionManager_RemoveSubscription( SessionID, subscription );
+      OcpStatus _result = (OcpStatus)global::OcaNative.UnsafeNativeMethods.Managers_SubscriptionManager_RemoveSubscription( SessionID, subscription );
       // Same lifetime guard as in AddSubscription, keeping the object alive across the native
       // call.
       System.GC.KeepAlive( subscription );
@@ -87,7 +87,7 @@ namespace Ixdalin.CAP.OCP.Proxies
     ///</returns>
     public OcpStatus EndRemoveSubscription( uint handle )
     {
-      return UnsafeNativeMethods.Managers_SubscriptionManager_EndRemoveSubscription( handle );
+      return (OcpStatus)global::OcaNative.UnsafeNativeMethods.Managers_SubscriptionManager_EndRemoveSubscription( handle );
     }
 
     /// <summary>
@@ -98,7 +98,7 @@ namespace Ixdalin.CAP.OCP.Proxies
     public unsafe OcpStatus AddPeriodicSubscription( OcpPeriodicSubscription subscription )
     {
       // Goes to the single-property native entry point, so each call covers exactly one property.
-      OcpStatus _result = UnsafeNativeMethods.Managers_SubscriptionManager_AddPeriodicSubscriptionSingle( SessionID, subscription );
+      OcpStatus _result = (OcpStatus)global::OcaNative.UnsafeNativeMethods.Managers_SubscriptionManager_AddPeriodicSubscriptionSingle( SessionID, subscription );
       // Keeps the periodic subscription alive until the native call has returned.
       System.GC.KeepAlive( subscription );
       return _result;
@@ -115,7 +115,7 @@ namespace Ixdalin.CAP.OCP.Proxies
     /// </returns>
     public OcpStatus EndAddPeriodicSubscription( uint handle )
     {
-      return UnsafeNativeMethods.Managers_SubscriptionManager_EndAddPeriodicSubscription( handle );
+      return (OcpStatus)global::OcaNative.UnsafeNativeMethods.Managers_SubscriptionManager_EndAddPeriodicSubscription( handle );
     }
 
     /// <summary>
@@ -127,7 +127,7 @@ namespace Ixdalin.CAP.OCP.Proxies
     {
       // Removal uses the single-property entry point, matching how AddPeriodicSubscription added
       // it.
-      OcpStatus _result = UnsafeNativeMethods.Managers_SubscriptionManager_RemovePeriodicSubscriptionSingle( SessionID, subscription );
+      OcpStatus _result = (OcpStatus)global::OcaNative.UnsafeNativeMethods.Managers_SubscriptionManager_RemovePeriodicSubscriptionSingle( SessionID, subscription );
       // Prevents early collection of the subscription while the native removal is running.
       System.GC.KeepAlive( subscription );
       return _result;
@@ -143,7 +143,7 @@ namespace Ixdalin.CAP.OCP.Proxies
     /// </returns>
     public OcpStatus EndRemovePeriodicSubscription( uint handle )
     {
-      return UnsafeNativeMethods.Managers_SubscriptionManager_EndRemovePeriodicSubscription( handle );
+      return (OcpStatus)global::OcaNative.UnsafeNativeMethods.Managers_SubscriptionManager_EndRemovePeriodicSubscription( handle );
     }
 
     #endregion

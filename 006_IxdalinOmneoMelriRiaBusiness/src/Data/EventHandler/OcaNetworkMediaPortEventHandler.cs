@@ -13,9 +13,8 @@ using Oca.Occ.Proxies.Managers;
 using Oca.Occ.Proxies.Workers.BlockMatrix;
 using Oca.Occ.Proxies.Workers.Networking;
 using Oca.Occ.Proxies.Workers.Networking.Events;
-using Ixdalin.Omneo.Helpers.ManagedThreadPool;
+using static Ixdalin.Omneo.Helpers.ManagedThreadPool;
 using Ixdalin.Omneo.MelriRia.Business.Services;
-using Ixdalin.Omneo.MelriRia.Domain.Events;
 using Ixdalin.Omneo.MelriRia.Domain.Models;
 using Oca.HostInterface.Interfaces;
 

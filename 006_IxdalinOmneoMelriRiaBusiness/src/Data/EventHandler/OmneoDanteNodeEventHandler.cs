@@ -1,6 +1,6 @@
 using System;
 using Ixdalin.Omneo.HostInterface.Events;
-using Ixdalin.Omneo.Helpers.ManagedThreadPool;
+using static Ixdalin.Omneo.Helpers.ManagedThreadPool;
 using Ixdalin.Omneo.MelriRia.Business.Services;
 using Ixdalin.Omneo.MelriRia.Domain.Models;
 using Oca.HostInterface.Interfaces;

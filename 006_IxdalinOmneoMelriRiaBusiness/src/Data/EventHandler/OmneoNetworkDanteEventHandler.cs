@@ -15,7 +15,7 @@ using Oca.Occ.Proxies.Agents.Events;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Network.Media;
 using Oca.Occ.ControlClasses;
-using Ixdalin.Omneo.Helpers.ManagedThreadPool;
+using static Ixdalin.Omneo.Helpers.ManagedThreadPool;
 using Converters = Ixdalin.Omneo.MelriRia.Domain.Helpers.Converters;
 using Ixdalin.Omneo.MelriRia.Business.Helpers.Converters;
 

@@ -64,7 +64,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Helpers.Converters
         /// </summary>
         /// <param name="omneoEncoding"> the reference to the OcaEncoding type</param>
         /// <returns></returns>
-        public static DanteEncoding ConvertToDanteEncoding(OcaEncoding omneoEncoding)
+        public static DanteEncoding ConvertToDanteEncoding(this OcaEncoding omneoEncoding)
         {
             // Same fallback as the reverse conversion: an unmatched encoding yields the enum
             // default, not an error.
@@ -105,7 +105,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Helpers.Converters
         /// </summary>
         /// <param name="omneoEncodings">the reference to the OcaEncoding type collection. </param>
         /// <returns></returns>
-        public static ReadOnlyCollection<DanteEncoding> ConvertToDanteEncodings(ReadOnlyCollection<OcaEncoding> omneoEncodings)
+        public static ReadOnlyCollection<DanteEncoding> ConvertToDanteEncodings(this ReadOnlyCollection<OcaEncoding> omneoEncodings)
         {
             // A null collection throws, while an empty one gives an empty result; order and
             // duplicates are kept one-for-one.
@@ -159,7 +159,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Helpers.Converters
         /// precision makes large intervals inexact. Negative or very large products do not fit a
         /// uint.
         /// </summary>
-        public static uint OcaTimeIntervalToMicroseconds(OcaTimeInterval time)
+        public static uint OcaTimeIntervalToMicroseconds(this OcaTimeInterval time)
         {
             // Dante API uses microseconds, Omneo uses seconds.
             OcaTimeInterval microsecondsToSecondsFactor = (OcaTimeInterval)1000000f;

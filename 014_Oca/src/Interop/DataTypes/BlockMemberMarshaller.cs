@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
     using Oca.Occ.DataTypes.BlockMatrix;
 
@@ -9,7 +9,7 @@ namespace Interop.DataTypes
     {
         private const int NativeElementSize = 56;
 
-        public static unsafe ReadOnlyCollection<OcaBlockMember> ConvertNativeToManaged(NativeBlockMemberList* native)
+        public static unsafe ReadOnlyCollection<OcaBlockMember> ConvertNativeToManaged(global::OcaNative.NativeBlockMemberList* native)
         {
             List<OcaBlockMember> list = new List<OcaBlockMember>();
             // The native list keeps its element range as two 32-bit addresses, start at byte
@@ -20,7 +20,7 @@ namespace Interop.DataTypes
             // an empty list gives zero.
             ushort count = (ushort)((end - begin) / NativeElementSize);
             for (ushort index = 0; index < count; index++)
-                list.Add((OcaBlockMember)(global::OcaBlockMember*)(begin + index * NativeElementSize));
+                list.Add((OcaBlockMember)(global::OcaNative.OcaBlockMember*)(begin + index * NativeElementSize));
             return new ReadOnlyCollection<OcaBlockMember>((IList<OcaBlockMember>) list);
         }
     }

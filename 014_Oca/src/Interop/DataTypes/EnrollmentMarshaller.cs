@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Collections.ObjectModel;
-namespace Interop.DataTypes {
+namespace Oca.Occ.DataTypes {
 	internal static class EnrollmentMarshaller {
-		public unsafe static ReadOnlyCollection<Agent.SoltenorGrouperEnrollment> ConvertNativeToManaged(NativeEnrollmentList* native) {
+		public unsafe static ReadOnlyCollection<Agent.OcaGrouperEnrollment> ConvertNativeToManaged(global::OcaNative.NativeEnrollmentList* native) {
 			ushort num;
-			List<Agent.SoltenorGrouperEnrollment> list = new List<Agent.SoltenorGrouperEnrollment>();
+			List<Agent.OcaGrouperEnrollment> list = new List<Agent.OcaGrouperEnrollment>();
 			num = 0;
 			// Count is (end minus begin) over 8-byte slots, begin read at offset 4 and end at
 			// offset 8; begin 0x1000 and end 0x1018 give three records. Truncated to ushort, empty
@@ -13,11 +13,11 @@ namespace Interop.DataTypes {
 			if (num < (ushort)((*(int*)((byte*)native + 8) - *(int*)((byte*)native + 4)) >> 3)) {
 				do {
 					// Record address is begin plus num times 8.
-					global::SoltenorGrouperEnrollment* ptr = (global::SoltenorGrouperEnrollment*)((num << 3) + *(int*)((byte*)native + 4));
+					global::OcaNative.SoltenorGrouperEnrollment* ptr = (global::OcaNative.SoltenorGrouperEnrollment*)((num << 3) + *(int*)((byte*)native + 4));
 					list.Add((Agent.SoltenorGrouperEnrollment)ptr);
 				} while (++num < (ushort)((*(int*)((byte*)native + 8) - *(int*)((byte*)native + 4)) >> 3));
 			}
-			return new ReadOnlyCollection<Agent.SoltenorGrouperEnrollment>(list);
+			return new ReadOnlyCollection<Agent.OcaGrouperEnrollment>(list);
 		}
 	}
 }

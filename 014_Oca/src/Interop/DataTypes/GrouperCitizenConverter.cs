@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
     /// <summary>
     /// Same as the group converter, but for member entries, which are 36 bytes each in the native
@@ -9,7 +9,7 @@ namespace Interop.DataTypes
     /// </summary>
     internal static unsafe class GrouperCitizenConverter
     {
-        public static ReadOnlyCollection<Oca.Occ.DataTypes.Agent.OcaGrouperCitizen> ConvertNativeToManaged(NativeGrouperCitizenVector* native)
+        public static ReadOnlyCollection<Oca.Occ.DataTypes.Agent.OcaGrouperCitizen> ConvertNativeToManaged(global::OcaNative.NativeGrouperCitizenVector* native)
         {
             ushort i;
             var n = new List<Oca.Occ.DataTypes.Agent.OcaGrouperCitizen>();
@@ -17,7 +17,7 @@ namespace Interop.DataTypes
             // 65535 wrap through the ushort cast.
             for (i = 0; i < (ushort)(((byte*)native->Grou_Citiz_Ii32_array_end - (byte*)native->Grou_Citiz_Ii32_array_beg)/36); i++) 
             {
-                OcaGrouperCitizen* v = (OcaGrouperCitizen*)((byte*)native->Grou_Citiz_Ii32_array_beg + i*36);
+                global::OcaNative.OcaGrouperCitizen* v = (global::OcaNative.OcaGrouperCitizen*)((byte*)native->Grou_Citiz_Ii32_array_beg + i*36);
                 n.Add((Oca.Occ.DataTypes.Agent.OcaGrouperCitizen)(v));
             }
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
     /// <summary>
     /// Copies a native group vector into a read-only managed list; each native entry is 44 bytes,
@@ -9,14 +9,14 @@ namespace Interop.DataTypes
     /// </summary>
     internal static unsafe class GrouperGroupConverter
     {
-        public static ReadOnlyCollection<Oca.Occ.DataTypes.Agent.OcaGrouperGroup> ConvertNativeToManaged(NativeGrouperGroupVector* native)
+        public static ReadOnlyCollection<Oca.Occ.DataTypes.Agent.OcaGrouperGroup> ConvertNativeToManaged(global::OcaNative.NativeGrouperGroupVector* native)
         {
             ushort i;
             var n = new List<Oca.Occ.DataTypes.Agent.OcaGrouperGroup>();
             // The count is cast to ushort, so more than 65535 entries wraps the limit.
             for (i = 0; i < (ushort)(((byte*)native->Grou_Colle_Ii32_array_end - (byte*)native->Grou_Colle_Ii32_array_beg)/44); i++ )
             {
-                OcaGrouperGroup* v = (OcaGrouperGroup*)((byte*)native->Grou_Colle_Ii32_array_beg + i*44);
+                global::OcaNative.OcaGrouperGroup* v = (global::OcaNative.OcaGrouperGroup*)((byte*)native->Grou_Colle_Ii32_array_beg + i*44);
                 n.Add((Oca.Occ.DataTypes.Agent.OcaGrouperGroup)(v));
             }
 

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Oca.Occ.DataTypes.Network.Media;
-using NativeStream = global::OcaStream;
-namespace Interop.DataTypes
+using NativeStream = global::OcaNative.OcaStream;
+namespace Oca.Occ.DataTypes
 {
     internal static class StreamConverter
     {
@@ -12,7 +12,7 @@ namespace Interop.DataTypes
         /// </summary>
         private const int NativeStreamSize = 108;
 
-        public static unsafe ReadOnlyCollection<OcaStream> ConvertNativeToManaged(NativeStreamList* native)
+        public static unsafe ReadOnlyCollection<OcaStream> ConvertNativeToManaged(global::OcaNative.NativeStreamList* native)
         {
             List<OcaStream> temp = new List<OcaStream>();
             unchecked

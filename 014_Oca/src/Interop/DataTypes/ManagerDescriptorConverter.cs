@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using Oca.Occ.DataTypes.Management;
 using System.Collections.ObjectModel;
 
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
     static class ManagerDescriptorConverter
                    {
-                       public unsafe static ReadOnlyCollection<OcaManagerDescriptor> ConvertNativeToManaged(NativeManagerDescriptorVector* native)
+                       public unsafe static ReadOnlyCollection<OcaManagerDescriptor> ConvertNativeToManaged(global::OcaNative.NativeManagerDescriptorVector* native)
                        {
                            List<OcaManagerDescriptor> nvl = new List<OcaManagerDescriptor>();
                            // Element count is the byte span divided by the struct size, so 48
@@ -17,7 +17,7 @@ namespace Interop.DataTypes
                            {
                                // Dereferencing copies each record by value, so the list holds no
                                // references into native memory.
-                               var descriptor = *(OcaManagerDescriptor*)((Byte*)(native->startOfDescriptors) + (i * sizeof(OcaManagerDescriptor)));
+                               var descriptor = *(global::OcaNative.OcaManagerDescriptor*)((Byte*)(native->startOfDescriptors) + (i * sizeof(OcaManagerDescriptor)));
                                nvl.Add(descriptor);
                            }
                            return new ReadOnlyCollection<OcaManagerDescriptor>(nvl);    

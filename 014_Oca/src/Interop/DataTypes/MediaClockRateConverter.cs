@@ -2,11 +2,11 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Oca.Occ.DataTypes.Sampling;
 
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
 	internal static class MediaClockRateConverter
 	{
-		public static unsafe ReadOnlyCollection<OcaMediaClockRate> ConvertNativeToManaged(NativeClockRateList* native)
+		public static unsafe ReadOnlyCollection<OcaMediaClockRate> ConvertNativeToManaged(global::OcaNative.NativeClockRateList* native)
 		{
 			List<OcaMediaClockRate> list = new List<OcaMediaClockRate>();
 			ushort num = default(ushort);
@@ -15,7 +15,7 @@ namespace Interop.DataTypes
 			// record size; 200 bytes gives 10 rates.
 			while (num < (ushort)((native->nextElem - native->data) / 20))
 			{
-				global::OcaMediaClockRate* item = (global::OcaMediaClockRate*)(void*)(num * 20 + native->data);
+				global::OcaNative.OcaMediaClockRate* item = (global::OcaNative.OcaMediaClockRate*)(void*)(num * 20 + native->data);
 				// Each native record is converted into a managed rate.
 				list.Add((OcaMediaClockRate)item);
 				num = (ushort)(num + 1);

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
     /// <summary>
     /// This class contains methods used for unmarshalling/marshaling between unmanaged memory and the managed object system.
@@ -9,13 +9,13 @@ namespace Interop.DataTypes
         /// Copies length bytes from native memory into a new managed array. A null source gives a
         /// null result.
         /// </summary>
-        public static unsafe Interop.DataTypes.OcaUint8[] Copy(byte* source, Interop.DataTypes.OcaUint32 length)
+        public static unsafe Oca.Occ.DataTypes.OcaUint8[] Copy(byte* source, Oca.Occ.DataTypes.OcaUint32 length)
         {
             uint i = 0;
-            Interop.DataTypes.OcaUint8[] dest = null;
+            Oca.Occ.DataTypes.OcaUint8[] dest = null;
             if ((0 != ((int)(source))))
             {
-                dest = new Interop.DataTypes.OcaUint8[((int)((uint)(length)))];
+                dest = new Oca.Occ.DataTypes.OcaUint8[((int)((uint)(length)))];
             }
             // With a null source and a nonzero length, dest stays null and the store below throws;
             // zero length returns the empty or null array as is.
@@ -23,7 +23,7 @@ namespace Interop.DataTypes
             {
                 do
                 {
-                    Interop.DataTypes.OcaUint8 arrayValue = (Interop.DataTypes.OcaUint8)(*((byte*)(((byte*)(source)) 
+                    Oca.Occ.DataTypes.OcaUint8 arrayValue = (Oca.Occ.DataTypes.OcaUint8)(*((byte*)(((byte*)(source)) 
                                     + i)));
                     dest[((int)(i))] = arrayValue;
                     i++;

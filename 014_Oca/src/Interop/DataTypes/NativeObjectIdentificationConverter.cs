@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
-    using Oca.Occ.Enums;
     using Oca.Occ.DataTypes.BlockMatrix;
 
     /// <summary>
@@ -11,7 +10,7 @@ namespace Interop.DataTypes
     /// </summary>
     internal static class NativeObjectIdentificationConverter
     {
-        public unsafe static ReadOnlyCollection<OcaProtoObjectIdentification> ConvertNativeToManaged(NativeObjectIdentificationList* native)
+        public unsafe static ReadOnlyCollection<OcaProtoObjectIdentification> ConvertNativeToManaged(global::OcaNative.NativeObjectIdentificationList* native)
         {
             ushort index;
             List<OcaProtoObjectIdentification> identifications = new List<OcaProtoObjectIdentification>();
@@ -20,7 +19,7 @@ namespace Interop.DataTypes
             for (index = 0; index < (ushort)(((*((int*)((byte*)native + 4 + (sizeof(int))))) - (*((int*)((byte*)native + 4)))) / 40); index++)
             {
                 // Pointers are read as 32-bit ints, so addresses must fit in 32 bits.
-                OcaProtoObjectIdentification* identification = (OcaProtoObjectIdentification*)(index * 40 + (*((int*)((byte*)native + 4))));
+                global::OcaNative.OcaProtoObjectIdentification* identification = (global::OcaNative.OcaProtoObjectIdentification*)(index * 40 + (*((int*)((byte*)native + 4))));
 
                 identifications.Add(*identification);
             }

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
     /// <summary>
     /// This class contains methods used for unmarshalling/marshaling between unmanaged memory and the managed object system.
@@ -9,7 +9,7 @@ namespace Interop.DataTypes
         /// Reads a native vector whose begin pointer sits at offset 4 and end pointer at offset 8;
         /// elements are 20 bytes each, so 100 bytes between them gives 5 items.
         /// </summary>
-        public static unsafe System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Library.OcaLibParamSetAssignment> ConvertNativeToManaged(NativeAssignmentList* native)
+        public static unsafe System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Library.OcaLibParamSetAssignment> ConvertNativeToManaged(global::OcaNative.NativeAssignmentList* native)
         {
             ushort i = 0;
             System.Collections.Generic.List<Oca.Occ.DataTypes.Library.OcaLibParamSetAssignment> list = new System.Collections.Generic.List<Oca.Occ.DataTypes.Library.OcaLibParamSetAssignment>();
@@ -24,7 +24,7 @@ namespace Interop.DataTypes
                 do
                 {
                     // Element address is begin plus i * 20, built as a 32-bit int.
-                    Oca.OcaHostInterfaceLibrary.Ocp14Library.OcaLibParamSetAssignment* elementPtr = ((Oca.OcaHostInterfaceLibrary.Ocp14Library.OcaLibParamSetAssignment*)((i * 20) + *((int*)(((byte*)(native)) 
+                    global::OcaNative.OcaLibParamSetAssignment* elementPtr = ((global::OcaNative.OcaLibParamSetAssignment*)((i * 20) + *((int*)(((byte*)(native)) 
                                         + 4))));
                     Oca.Occ.DataTypes.Library.OcaLibParamSetAssignment item = ((Oca.Occ.DataTypes.Library.OcaLibParamSetAssignment)(*(elementPtr)));
                     list.Add(item);

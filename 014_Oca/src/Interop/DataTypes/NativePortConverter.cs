@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
-    using Oca.Occ.Enums;
     using Oca.Occ.DataTypes.BlockMatrix;
 
     /// <summary>
@@ -10,7 +9,7 @@ namespace Interop.DataTypes
     /// </summary>
     internal static class NativePortConverter
     {
-        public unsafe static ReadOnlyCollection<OcaProtoPort> ConvertNativeToManaged(NativePortList* native)
+        public unsafe static ReadOnlyCollection<OcaProtoPort> ConvertNativeToManaged(global::OcaNative.NativePortList* native)
         {
             ushort index;
             List<OcaProtoPort> ports = new List<OcaProtoPort>();
@@ -18,7 +17,7 @@ namespace Interop.DataTypes
             // to ushort; equal pointers give an empty collection.
             for (index = 0; index < (ushort)(((*((int*)((byte*)native + 4 + (sizeof(int))))) - (*((int*)((byte*)native + 4)))) / 52); index++)
             {
-                OcaProtoPort* port = (OcaProtoPort*)(index * 52 + (*((int*)((byte*)native + 4))));
+                global::OcaNative.OcaProtoPort* port = (global::OcaNative.OcaProtoPort*)(index * 52 + (*((int*)((byte*)native + 4))));
 
                 ports.Add(*port);
             }

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
     /// <summary>
     /// This class contains methods used for unmarshalling/marshaling between unmanaged memory and the managed object system.
@@ -8,20 +8,20 @@ namespace Interop.DataTypes
         /// <summary>
         /// Copies length 16-bit words from native memory; element i is read at byte offset i * 2.
         /// </summary>
-        public static unsafe Interop.DataTypes.OcaUint16[] Copy(ushort* source, Interop.DataTypes.OcaUint32 length)
+        public static unsafe Oca.Occ.DataTypes.OcaUint16[] Copy(ushort* source, Oca.Occ.DataTypes.OcaUint32 length)
         {
             uint i = 0;
-            Interop.DataTypes.OcaUint16[] dest = null;
+            Oca.Occ.DataTypes.OcaUint16[] dest = null;
             // The pointer is cast to int here, so this check assumes a 32-bit process.
             if ((0 != ((int)(source))))
             {
-                dest = new Interop.DataTypes.OcaUint16[((int)((uint)(length)))];
+                dest = new Oca.Occ.DataTypes.OcaUint16[((int)((uint)(length)))];
             }
             if ((0 < ((uint)(length))))
             {
                 do
                 {
-                    Interop.DataTypes.OcaUint16 arrayValue = (Interop.DataTypes.OcaUint16)(*((ushort*)(((byte*)(source)) 
+                    Oca.Occ.DataTypes.OcaUint16 arrayValue = (Oca.Occ.DataTypes.OcaUint16)(*((ushort*)(((byte*)(source)) 
                                     + (i * 2))));
                     dest[((int)(i))] = arrayValue;
                     i++;

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Network.Media;
 
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
 	/// <summary>
 	/// Walks a native array given as a begin pointer and an end pointer, producing one managed
@@ -14,7 +14,7 @@ namespace Interop.DataTypes
 	{
 		private const int NativeConnectionSize = 144;
 
-		unsafe public static ReadOnlyCollection<OcaNetworkMediaConnection> ConvertNativeToManaged(NativeConnectionArray* native)
+		unsafe public static ReadOnlyCollection<OcaNetworkMediaConnection> ConvertNativeToManaged(global::OcaNative.NativeConnectionArray* native)
 		{
 			ushort i;
 			List<Oca.Occ.DataTypes.Network.Media.OcaNetworkMediaConnection> list = new List<Oca.Occ.DataTypes.Network.Media.OcaNetworkMediaConnection>();

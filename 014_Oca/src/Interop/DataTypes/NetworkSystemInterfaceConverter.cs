@@ -1,8 +1,9 @@
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
+using Oca.Occ.DataTypes.Network;
 
 
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
     /// <summary>
     /// Converts native network system interface lists to managed collections.
@@ -15,7 +16,7 @@ namespace Interop.DataTypes
         /// <param name="native">Native.</param>
         /// <returns>Read-only collection of managed network system interface IDs</returns>
         public static unsafe ReadOnlyCollection<Network.OcaNetworkSystemInterfaceID> ConvertNativeToManaged(
-			NativeNetworkSystemInterfaceList* native)
+			global::OcaNative.NativeNetworkSystemInterfaceList* native)
         {
             var n_o_c_c_s_ns_iL = new List<Network.OcaNetworkSystemInterfaceID>();
             // The element count is the distance from pBase to pCurrentElement divided by the
@@ -27,7 +28,7 @@ namespace Interop.DataTypes
             {
                 // The offset is the index times the element size, counted from pBase.
                 var n_o_c_c_s_ns_oo = native->pBase + n_o_c_c_s_ns_j * sizeof(OcaNetworkSystemInterfaceID);
-                var n_o_c_c_s_ns_tmp_id = (OcaNetworkSystemInterfaceID*)n_o_c_c_s_ns_oo;
+                var n_o_c_c_s_ns_tmp_id = (global::OcaNative.OcaNetworkSystemInterfaceID*)n_o_c_c_s_ns_oo;
 
                 // The explicit conversion from the native pointer produces the managed identifier.
                 n_o_c_c_s_ns_iL.Add((Network.OcaNetworkSystemInterfaceID)n_o_c_c_s_ns_tmp_id);

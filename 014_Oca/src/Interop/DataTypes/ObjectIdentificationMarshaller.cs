@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
     using Oca.Occ.DataTypes.Framework;
 
@@ -10,7 +10,7 @@ namespace Interop.DataTypes
         private const int NativeElementSize = 48;
 
         public static unsafe ReadOnlyCollection<OcaObjectIdentification> ConvertNativeToManaged(
-          NativeObjectIdentificationList2* native)
+          global::OcaNative.NativeObjectIdentificationList2* native)
         {
             // Result is copied into a new list, so the returned collection does not point at
             // native memory.
@@ -23,7 +23,7 @@ namespace Interop.DataTypes
             for (ushort index = 0;
                 index < count;
                 ++index)
-                list.Add((OcaObjectIdentification)(global::OcaObjectIdentification*)(begin + index * NativeElementSize));
+                list.Add((OcaObjectIdentification)(global::OcaNative.OcaObjectIdentification*)(begin + index * NativeElementSize));
             return new ReadOnlyCollection<OcaObjectIdentification>((IList<OcaObjectIdentification>) list);
         }
     }

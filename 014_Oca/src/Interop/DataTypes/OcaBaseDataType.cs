@@ -1,6 +1,6 @@
 using System;
 
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
     /// <summary>
     /// Basic data types

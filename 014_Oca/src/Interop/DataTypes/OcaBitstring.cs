@@ -1,12 +1,12 @@
 using System;
 using Oca.Occ.DataTypes.Framework;
 
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
     [Serializable]
     public sealed partial class OcaBitstring : System.Runtime.Serialization.ISerializable
     {
-        private unsafe global::OcaBitstring* m_native;
+        private unsafe global::OcaNative.OcaBitstring* m_native;
     
         protected unsafe OcaBitstring(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base()
         {
@@ -58,7 +58,7 @@ namespace Interop.DataTypes
         {
             get
             {
-                OcaUint16 nrBytes = (OcaUint16)(Module1.amto(m_native));
+                OcaUint16 nrBytes = (OcaUint16)(global::OcaNative.Module1.amto(m_native));
                 System.GC.KeepAlive(this);
                 return nrBytes;
             }
@@ -68,14 +68,14 @@ namespace Interop.DataTypes
             get
             {
                 // The bit index goes to native code as a plain ushort with no range check here.
-                bool bit = Module1.amtp(m_native, (ushort)bitNr);
+                bool bit = global::OcaNative.Module1.amtp(m_native, (ushort)bitNr);
                 System.GC.KeepAlive(this);
                 return bit;
             }
             set
             {
                 // Changes native bits in place, so this instance's hash can change after a set.
-                Module1.amtq(m_native, (ushort)bitNr, value);
+                global::OcaNative.Module1.amtq(m_native, (ushort)bitNr, value);
                 System.GC.KeepAlive(this);
             }
         }
@@ -87,7 +87,7 @@ namespace Interop.DataTypes
             int nativeBytes = *(int*)((nint)m_native + 8L);
             OcaUint32 byteCount = (OcaUint32)(System.UInt32)((ushort)NrBytes);
             // Returns a new managed array, so changing it leaves the native bits untouched.
-            OcaUint8[] bytes = NativeByteArrayCopier.Copy(nativeBytes, byteCount);
+            OcaUint8[] bytes = NativeByteArrayCopier.Copy((byte*)nativeBytes, byteCount);
             System.GC.KeepAlive(this);
             return bytes;
         }
@@ -124,11 +124,11 @@ namespace Interop.DataTypes
             info.AddValue("Bitstring", GetBitstring());
         }
         [global::System.Runtime.CompilerServices.SpecialName()]
-        public unsafe global::OcaBitstring* op_Implicit()
+        public unsafe global::OcaNative.OcaBitstring* op_Implicit()
         {
             return m_native;
         }
-        public static unsafe explicit operator OcaBitstring(global::OcaBitstring* value)
+        public static unsafe explicit operator OcaBitstring(global::OcaNative.OcaBitstring* value)
         {
             return new OcaBitstring(value);
         }
@@ -141,7 +141,7 @@ namespace Interop.DataTypes
             {
                 if (null != (object)rhs)
                 {
-                    result = Module1.amtr(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.Module1.amtr(lhs.m_native, rhs.m_native);
                 }
             }
             else

@@ -2,12 +2,12 @@ using System;
 using System.Runtime.ExceptionServices;
 using System.Runtime.Serialization;
 
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
 	[Serializable]
     public sealed partial class OcaBlob: ISerializable
 	{
-		private unsafe global::OcaBlob* m_native;
+		private unsafe global::OcaNative.OcaBlob* m_native;
 
 		unsafe protected OcaBlob(SerializationInfo info, StreamingContext context)
 		{
@@ -49,7 +49,7 @@ namespace Interop.DataTypes
 			{
 				OcaUint16 rvalue;
 
-				global::OcaBlob* native_ = this.m_native;
+				global::OcaNative.OcaBlob* native_ = this.m_native;
 				OcaUint16 local = (*(ushort*)((ulong)(native_) + 4));
 				rvalue = local;
 
@@ -63,7 +63,7 @@ namespace Interop.DataTypes
 		{
 			OcaUint8[] rvalue;
 
-			global::OcaBlob* native_ = this.m_native;
+			global::OcaNative.OcaBlob* native_ = this.m_native;
 			// The data pointer sits at offset 8, and DataSize bytes are copied from it into a
 			// managed array.
 			void** local = (void**)((ulong)(native_) + 8);
@@ -121,15 +121,15 @@ namespace Interop.DataTypes
 			info.AddValue("Data", data);
 		}
 
-		public unsafe global::OcaBlob* op_Implicit()
+		public unsafe global::OcaNative.OcaBlob* op_Implicit()
 		{
-			global::OcaBlob* rvalue;
+			global::OcaNative.OcaBlob* rvalue;
 
 			rvalue = m_native;
 			return rvalue;
 		}
 
-		public static unsafe explicit operator OcaBlob(global::OcaBlob* value)
+		public static unsafe explicit operator OcaBlob(global::OcaNative.OcaBlob* value)
 		{
 			OcaBlob rvalue = new OcaBlob(value);
 			return rvalue;
@@ -146,9 +146,9 @@ namespace Interop.DataTypes
 			{
 				if (null != (object)rhs)
 				{
-					global::OcaBlob* lhs0 = lhs.m_native;
-					global::OcaBlob* rhs0 = rhs.m_native;
-					bool local = NativeMethods.BlobEquals(lhs0, rhs0);
+					global::OcaNative.OcaBlob* lhs0 = lhs.m_native;
+					global::OcaNative.OcaBlob* rhs0 = rhs.m_native;
+					bool local = global::OcaNative.NativeMethods.BlobEquals(lhs0, rhs0);
 					rvalue = local;
 				}
 			}

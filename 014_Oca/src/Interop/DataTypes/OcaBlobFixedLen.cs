@@ -5,18 +5,18 @@ using System.Globalization;
 using System.Linq;
 using Oca.Occ.DataTypes.Framework;
 using System.Runtime.Serialization;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Management;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.Proxies.Managers.Events;
 
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
 	/// <summary>
     /// Stores a fixed length blob
     /// </summary>
     [Serializable()]
-    public sealed class OcaBlobFixedLen : ISerializable
+    public class OcaBlobFixedLen : ISerializable
     {
         /// <summary>
         /// Kept equal to m_value's element count by every constructor.
@@ -182,7 +182,7 @@ namespace Interop.DataTypes
 
         /// <param name="info">The <see cref="SerializationInfo"/> to populate with data. </param>
         /// <param name="context">The destination (see <see cref="StreamingContext"/>) for this serialization. </param>
-        public void GetObjectData(SerializationInfo info, StreamingContext context)
+        public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             // Only the bytes are stored. The length is rebuilt from the array's length on
             // deserialization.

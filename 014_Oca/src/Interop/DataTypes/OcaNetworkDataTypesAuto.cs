@@ -7,10 +7,10 @@ using System.Runtime.InteropServices;
 
 
 
-using Interop.DataTypes.Network.Control;
-using Interop.DataTypes.Network.Media;
+using Oca.Occ.DataTypes.Network.Control;
+using Oca.Occ.DataTypes.Network.Media;
 
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
 namespace Network
 {
@@ -30,14 +30,14 @@ namespace Network
             var value = (OcaBlob) info.GetValue("Value", typeof(OcaBlob));
             // Native memory is allocated first and then built in place by Module1.aiys, whose
             // return value becomes m_native.
-            var this_ptr = (global::OcaNetworkNodeID*) Module1.@new((uint) sizeof(global::OcaNetworkNodeID));
+            var this_ptr = (global::OcaNative.OcaNetworkNodeID*) global::OcaNative.Module1.@new((uint) sizeof(global::OcaNative.OcaNetworkNodeID));
             try
             {
-                global::OcaNetworkNodeID* native_this;
+                global::OcaNative.OcaNetworkNodeID* native_this;
                 // If allocation returns null, m_native stays null and no exception is raised here.
                 if(this_ptr != null)
                 {
-                    native_this = Module1.aiys(this_ptr, value.op_Implicit());
+                    native_this = global::OcaNative.Module1.aiys(this_ptr, value.op_Implicit());
                 }
                 else native_this = null;
                 GC.KeepAlive(value);
@@ -49,7 +49,7 @@ namespace Network
                 // so it does not leak.
                 if(this_ptr != null)
                 {
-                    Module1.delete(this_ptr);
+                    global::OcaNative.Module1.delete(this_ptr);
                 }
                 throw;
             }
@@ -76,13 +76,13 @@ namespace Network
             }
             try
             {
-                var this_ptr = (global::OcaNetworkNodeID*) Module1.@new((uint) sizeof(global::OcaNetworkNodeID));
+                var this_ptr = (global::OcaNative.OcaNetworkNodeID*) global::OcaNative.Module1.@new((uint) sizeof(global::OcaNative.OcaNetworkNodeID));
                 try
                 {
-                    global::OcaNetworkNodeID* native_this;
+                    global::OcaNative.OcaNetworkNodeID* native_this;
                     if(this_ptr != null)
                     {
-                        native_this = Module1.aiys(this_ptr, value.op_Implicit());
+                        native_this = global::OcaNative.Module1.aiys(this_ptr, value.op_Implicit());
                     }
                     else native_this = null;
                     m_native = native_this;
@@ -91,7 +91,7 @@ namespace Network
                 {
                     if(this_ptr != null)
                     {
-                        Module1.delete(this_ptr);
+                        global::OcaNative.Module1.delete(this_ptr);
                     }
                     throw;
                 }
@@ -113,7 +113,7 @@ namespace Network
             get
             {
                 // Wraps the address of the Value field inside the native structure.
-                var result = (OcaBlob) &Native->Value;
+                var result = (OcaBlob)(&Native->Value);
                 GC.KeepAlive(this);
                 return result;
             }
@@ -159,7 +159,7 @@ namespace Network
         /// Returns the native structure wrapped by this object.
         /// </summary>
         [System.Runtime.CompilerServices.SpecialName]
-        public unsafe global::OcaNetworkNodeID* op_Implicit()
+        public unsafe global::OcaNative.OcaNetworkNodeID* op_Implicit()
         {
             return Native;
         }
@@ -167,7 +167,7 @@ namespace Network
         /// <summary>
         /// Converts a native OcaNetworkNodeID pointer to OcaNetworkNodeID
         /// </summary>
-        public static unsafe explicit operator OcaNetworkNodeID(global::OcaNetworkNodeID* value)
+        public static unsafe explicit operator OcaNetworkNodeID(global::OcaNative.OcaNetworkNodeID* value)
         {
             var result = new OcaNetworkNodeID(value);
             return result;
@@ -187,7 +187,7 @@ namespace Network
             {
                 if(null != (object) rhs)
                 {
-                    isEqual = Module1.amva(lhs.Native, rhs.Native);
+                    isEqual = global::OcaNative.Module1.amva(lhs.Native, rhs.Native);
                 }
             }
             else
@@ -216,12 +216,12 @@ namespace Network
         /// <summary>
         /// Virtual, so a derived type can supply its own native structure in place of m_native.
         /// </summary>
-        protected virtual unsafe global::OcaNetworkNodeID* Native
+        protected virtual unsafe global::OcaNative.OcaNetworkNodeID* Native
         {
             get { return m_native; }
         }
 
-        private unsafe global::OcaNetworkNodeID* m_native;
+        private unsafe global::OcaNative.OcaNetworkNodeID* m_native;
 
         [global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -256,13 +256,13 @@ namespace Network
         {
             m_native = null;
             var value = (OcaBlob) info.GetValue("Value", typeof(OcaBlob));
-            var this_ptr = (global::OcaNetworkAddress*) Module1.@new((uint) sizeof(global::OcaNetworkAddress));
+            var this_ptr = (global::OcaNative.OcaNetworkAddress*) global::OcaNative.Module1.@new((uint) sizeof(global::OcaNative.OcaNetworkAddress));
             try
             {
-                global::OcaNetworkAddress* native_this;
+                global::OcaNative.OcaNetworkAddress* native_this;
                 if(this_ptr != null)
                 {
-                    native_this = Module1.aiyu(this_ptr, value.op_Implicit());
+                    native_this = global::OcaNative.Module1.aiyu(this_ptr, value.op_Implicit());
                 }
                 else native_this = null;
                 GC.KeepAlive(value);
@@ -272,7 +272,7 @@ namespace Network
             {
                 if(this_ptr != null)
                 {
-                    Module1.delete(this_ptr);
+                    global::OcaNative.Module1.delete(this_ptr);
                 }
                 throw;
             }
@@ -295,13 +295,13 @@ namespace Network
             }
             try
             {
-                var this_ptr = (global::OcaNetworkAddress*) Module1.@new((uint) sizeof(global::OcaNetworkAddress));
+                var this_ptr = (global::OcaNative.OcaNetworkAddress*) global::OcaNative.Module1.@new((uint) sizeof(global::OcaNative.OcaNetworkAddress));
                 try
                 {
-                    global::OcaNetworkAddress* native_this;
+                    global::OcaNative.OcaNetworkAddress* native_this;
                     if(this_ptr != null)
                     {
-                        native_this = Module1.aiyu(this_ptr, value.op_Implicit());
+                        native_this = global::OcaNative.Module1.aiyu(this_ptr, value.op_Implicit());
                     }
                     else native_this = null;
                     m_native = native_this;
@@ -310,7 +310,7 @@ namespace Network
                 {
                     if(this_ptr != null)
                     {
-                        Module1.delete(this_ptr);
+                        global::OcaNative.Module1.delete(this_ptr);
                     }
                     throw;
                 }
@@ -329,7 +329,7 @@ namespace Network
         {
             get
             {
-                var result = (OcaBlob) &Native->Value;
+                var result = (OcaBlob)(&Native->Value);
                 GC.KeepAlive(this);
                 return result;
             }
@@ -373,7 +373,7 @@ namespace Network
         /// Returns the native structure wrapped by this object.
         /// </summary>
         [System.Runtime.CompilerServices.SpecialName]
-        public unsafe global::OcaNetworkAddress* op_Implicit()
+        public unsafe global::OcaNative.OcaNetworkAddress* op_Implicit()
         {
             return Native;
         }
@@ -381,7 +381,7 @@ namespace Network
         /// <summary>
         /// Converts a native OcaNetworkAddress pointer to OcaNetworkAddress
         /// </summary>
-        public static unsafe explicit operator OcaNetworkAddress(global::OcaNetworkAddress* value)
+        public static unsafe explicit operator OcaNetworkAddress(global::OcaNative.OcaNetworkAddress* value)
         {
             var result = new OcaNetworkAddress(value);
             return result;
@@ -400,7 +400,7 @@ namespace Network
                 if(null != (object) rhs)
                 {
                     // Reached only when both sides are non-null.
-                    isEqual = Module1.amuu(lhs.Native, rhs.Native);
+                    isEqual = global::OcaNative.Module1.amuu(lhs.Native, rhs.Native);
                 }
             }
             else
@@ -423,12 +423,12 @@ namespace Network
         }
 
 
-        protected virtual unsafe global::OcaNetworkAddress* Native
+        protected virtual unsafe global::OcaNative.OcaNetworkAddress* Native
         {
             get { return m_native; }
         }
 
-        private unsafe global::OcaNetworkAddress* m_native;
+        private unsafe global::OcaNative.OcaNetworkAddress* m_native;
 
         [global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -461,13 +461,13 @@ namespace Network
             m_native = null;
             var systemInterfaceHandle = (OcaBlob) info.GetValue("SystemInterfaceHandle", typeof(OcaBlob));
             var myNetworkAddress = (OcaNetworkAddress) info.GetValue("MyNetworkAddress", typeof(OcaNetworkAddress));
-            var this_ptr = (global::OcaNetworkSystemInterfaceID*) Module1.@new((uint) sizeof(global::OcaNetworkSystemInterfaceID));
+            var this_ptr = (global::OcaNative.OcaNetworkSystemInterfaceID*) global::OcaNative.Module1.@new((uint) sizeof(global::OcaNative.OcaNetworkSystemInterfaceID));
             try
             {
-                global::OcaNetworkSystemInterfaceID* native_this;
+                global::OcaNative.OcaNetworkSystemInterfaceID* native_this;
                 if(this_ptr != null)
                 {
-                    native_this = Module1.aixe(this_ptr, systemInterfaceHandle.op_Implicit(), myNetworkAddress.op_Implicit());
+                    native_this = global::OcaNative.Module1.aixe(this_ptr, systemInterfaceHandle.op_Implicit(), myNetworkAddress.op_Implicit());
                 }
                 else native_this = null;
                 GC.KeepAlive(systemInterfaceHandle);
@@ -478,7 +478,7 @@ namespace Network
             {
                 if(this_ptr != null)
                 {
-                    Module1.delete(this_ptr);
+                    global::OcaNative.Module1.delete(this_ptr);
                 }
                 throw;
             }
@@ -506,13 +506,13 @@ namespace Network
             }
             try
             {
-                var this_ptr = (global::OcaNetworkSystemInterfaceID*) Module1.@new((uint) sizeof(global::OcaNetworkSystemInterfaceID));
+                var this_ptr = (global::OcaNative.OcaNetworkSystemInterfaceID*) global::OcaNative.Module1.@new((uint) sizeof(global::OcaNative.OcaNetworkSystemInterfaceID));
                 try
                 {
-                    global::OcaNetworkSystemInterfaceID* native_this;
+                    global::OcaNative.OcaNetworkSystemInterfaceID* native_this;
                     if(this_ptr != null)
                     {
-                        native_this = Module1.aixe(this_ptr, systemInterfaceHandle.op_Implicit(), myNetworkAddress.op_Implicit());
+                        native_this = global::OcaNative.Module1.aixe(this_ptr, systemInterfaceHandle.op_Implicit(), myNetworkAddress.op_Implicit());
                     }
                     else native_this = null;
                     m_native = native_this;
@@ -521,7 +521,7 @@ namespace Network
                 {
                     if(this_ptr != null)
                     {
-                        Module1.delete(this_ptr);
+                        global::OcaNative.Module1.delete(this_ptr);
                     }
                     throw;
                 }
@@ -541,7 +541,7 @@ namespace Network
         {
             get
             {
-                var result = (OcaBlob) &Native->SystemInterfaceHandle;
+                var result = (OcaBlob)(&Native->SystemInterfaceHandle);
                 GC.KeepAlive(this);
                 return result;
             }
@@ -557,7 +557,7 @@ namespace Network
             {
                 // Wraps the address of the MyNetworkAddress field inside this instance's native
                 // structure.
-                var result = (OcaNetworkAddress) &Native->MyNetworkAddress;
+                var result = (OcaNetworkAddress)(&Native->MyNetworkAddress);
                 GC.KeepAlive(this);
                 return result;
             }
@@ -603,7 +603,7 @@ namespace Network
         /// Returns the native structure wrapped by this object.
         /// </summary>
         [System.Runtime.CompilerServices.SpecialName]
-        public unsafe global::OcaNetworkSystemInterfaceID* op_Implicit()
+        public unsafe global::OcaNative.OcaNetworkSystemInterfaceID* op_Implicit()
         {
             return Native;
         }
@@ -611,7 +611,7 @@ namespace Network
         /// <summary>
         /// Converts a native OcaNetworkSystemInterfaceID pointer to OcaNetworkSystemInterfaceID
         /// </summary>
-        public static unsafe explicit operator OcaNetworkSystemInterfaceID(global::OcaNetworkSystemInterfaceID* value)
+        public static unsafe explicit operator OcaNetworkSystemInterfaceID(global::OcaNative.OcaNetworkSystemInterfaceID* value)
         {
             var result = new OcaNetworkSystemInterfaceID(value);
             return result;
@@ -630,7 +630,7 @@ namespace Network
                 if(null != (object) rhs)
                 {
                     // Reached only when both sides are non-null.
-                    isEqual = Module1.aixh(lhs.Native, rhs.Native);
+                    isEqual = global::OcaNative.Module1.aixh(lhs.Native, rhs.Native);
                 }
             }
             else
@@ -653,12 +653,12 @@ namespace Network
         }
 
 
-        protected virtual unsafe global::OcaNetworkSystemInterfaceID* Native
+        protected virtual unsafe global::OcaNative.OcaNetworkSystemInterfaceID* Native
         {
             get { return m_native; }
         }
 
-        private unsafe global::OcaNetworkSystemInterfaceID* m_native;
+        private unsafe global::OcaNative.OcaNetworkSystemInterfaceID* m_native;
 
         [global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -675,4 +675,4 @@ namespace Network
         }
     } // partial class OcaNetworkSystemInterfaceID
 } // namespace Network
-} // namespace Interop.DataTypes
+} // namespace Oca.Occ.DataTypes

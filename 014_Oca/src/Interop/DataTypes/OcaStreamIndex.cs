@@ -9,7 +9,7 @@ using System.Runtime.InteropServices;
 
 
 
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
 namespace Network
 {
@@ -147,4 +147,4 @@ namespace Media
     }
 } // namespace Media
 } // namespace Network
-} // namespace Interop.DataTypes
+} // namespace Oca.Occ.DataTypes

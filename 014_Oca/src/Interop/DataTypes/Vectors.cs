@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;
 
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
     #region NativeBoolListConverter implementation
     /// <summary>
@@ -17,14 +17,14 @@ namespace Interop.DataTypes
         /// </summary>
         /// <param name="native">The native pointer being converted.</param>
         /// <returns>The converted collection.</returns>
-        public static unsafe ReadOnlyCollection<OcaBoolean> ConvertNativeToManaged(NativeBoolList* native)
+        public static unsafe ReadOnlyCollection<OcaBoolean> ConvertNativeToManaged(global::OcaNative.NativeBoolList* native)
         {
             // An empty native list yields an empty collection; the size is fetched from native
             // code on every pass through the loop.
             List<OcaBoolean> l_collection = new List<OcaBoolean>();
-            for (ushort index = 0; index < NativeMethods.ocabooleanvector_size(native); ++index)
+            for (ushort index = 0; index < global::OcaNative.NativeMethods.ocabooleanvector_size(native); ++index)
             {
-                OcaBoolean l_value = (OcaBoolean)NativeMethods.ocabooleanvector_get(native, index);
+                OcaBoolean l_value = (OcaBoolean)global::OcaNative.NativeMethods.ocabooleanvector_get(native, index);
                 l_collection.Add(l_value);
             }
             return new ReadOnlyCollection<OcaBoolean>(l_collection);
@@ -46,7 +46,7 @@ namespace Interop.DataTypes
         /// </summary>
         /// <param name="native">The native pointer being converted.</param>
         /// <returns>The converted collection.</returns>
-        public static unsafe ReadOnlyCollection<OcaString> ConvertNativeToManaged(NativeStringList* native)
+        public static unsafe ReadOnlyCollection<OcaString> ConvertNativeToManaged(global::OcaNative.NativeStringList* native)
         {
             List<OcaString> l_collection = new List<OcaString>();
             // The begin and end element addresses are read as 4-byte ints at offsets 4 and 8,
@@ -60,7 +60,7 @@ namespace Interop.DataTypes
             {
                 // Element i starts at begin + i × 32, so the third item (i = 2) lies 64 bytes past
                 // begin.
-                OcaString l_value = (OcaString)(global::OcaString*)(l_begin + (index * 32));
+                OcaString l_value = (OcaString)(global::OcaNative.OcaString*)(l_begin + (index * 32));
                 l_collection.Add(l_value);
             }
             return new ReadOnlyCollection<OcaString>(l_collection);

@@ -1,8 +1,8 @@
-namespace Interop.DataTypes
+namespace Oca.Occ.DataTypes
 {
   internal static class VersionListConverter
   {
-    public static unsafe System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaVersion> ConvertNativeToManaged(global::NativeVersionList* native)
+    public static unsafe System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaVersion> ConvertNativeToManaged(global::OcaNative.NativeVersionList* native)
     {
       System.Collections.Generic.List<Oca.Occ.DataTypes.Framework.OcaVersion> versions = new System.Collections.Generic.List<Oca.Occ.DataTypes.Framework.OcaVersion>();
       ushort index = 0;
@@ -12,7 +12,7 @@ namespace Interop.DataTypes
       while (index < (ushort)((*(int*)((byte*)native + 8) - *(int*)((byte*)native + 4)) / 20))
       {
         // The addresses are read as 32-bit values. Element i is at begin + i * 20.
-        global::OcaVersion* item = (global::OcaVersion*)(index * 20 + *(int*)((byte*)native + 4));
+        global::OcaNative.OcaVersion* item = (global::OcaNative.OcaVersion*)(index * 20 + *(int*)((byte*)native + 4));
         versions.Add((Oca.Occ.DataTypes.Framework.OcaVersion)item);
         index = (ushort)(index + 1);
       }

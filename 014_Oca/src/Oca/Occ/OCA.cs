@@ -20,7 +20,7 @@ public interface IOcaBlockObject
 	/// wrapper where the native pointer is expected.
 	/// </summary>
 	[SpecialName]
-	unsafe global::IOcaBlockObject* op_Implicit();
+	unsafe global::OcaNative.IOcaBlockObject* op_Implicit();
 }
 }
 }
@@ -140,6 +140,8 @@ public enum OcaStringComparisonType : byte
 }
 }
 }
+namespace OcaNative
+{
 [StructLayout(LayoutKind.Sequential, Size = 200)]
 [NativeCppClass]
 [UnsafeValueType]
@@ -174,4 +176,5 @@ public struct OcaLibraryManagerProxyLibraryList
 public struct OcaLibVolData_Program
 {
 	private long cpgw;
+}
 }

@@ -17,67 +17,67 @@ namespace Oca.Ocf
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public bool Read(OcaUint8[] source, ref int position, out OcaFloat64 value)
         {
-            return NativeMethods.ReadFloat64(m_reader, source, ref position, out value);
+            return global::OcaNative.NativeMethods.ReadFloat64(m_reader, source, ref position, out value);
         }
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public bool Read(OcaUint8[] source, ref int position, out OcaFloat32 value)
         {
-            return NativeMethods.ReadFloat32(m_reader, source, ref position, out value);
+            return global::OcaNative.NativeMethods.ReadFloat32(m_reader, source, ref position, out value);
         }
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public bool Read(OcaUint8[] source, ref int position, out OcaUint64 value)
         {
-            return NativeMethods.ReadUint64(m_reader, source, ref position, out value);
+            return global::OcaNative.NativeMethods.ReadUint64(m_reader, source, ref position, out value);
         }
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public bool Read(OcaUint8[] source, ref int position, out OcaUint32 value)
         {
-            return NativeMethods.ReadUint32(m_reader, source, ref position, out value);
+            return global::OcaNative.NativeMethods.ReadUint32(m_reader, source, ref position, out value);
         }
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public bool Read(OcaUint8[] source, ref int position, out OcaUint16 value)
         {
-            return NativeMethods.ReadUint16(m_reader, source, ref position, out value);
+            return global::OcaNative.NativeMethods.ReadUint16(m_reader, source, ref position, out value);
         }
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public bool Read(OcaUint8[] source, ref int position, out OcaUint8 value)
         {
-            return NativeMethods.ReadUint8(m_reader, source, ref position, out value);
+            return global::OcaNative.NativeMethods.ReadUint8(m_reader, source, ref position, out value);
         }
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public bool Read(OcaUint8[] source, ref int position, out OcaInt64 value)
         {
-            return NativeMethods.ReadInt64(m_reader, source, ref position, out value);
+            return global::OcaNative.NativeMethods.ReadInt64(m_reader, source, ref position, out value);
         }
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public bool Read(OcaUint8[] source, ref int position, out OcaInt32 value)
         {
-            return NativeMethods.ReadInt32(m_reader, source, ref position, out value);
+            return global::OcaNative.NativeMethods.ReadInt32(m_reader, source, ref position, out value);
         }
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public bool Read(OcaUint8[] source, ref int position, out OcaInt16 value)
         {
-            return NativeMethods.ReadInt16(m_reader, source, ref position, out value);
+            return global::OcaNative.NativeMethods.ReadInt16(m_reader, source, ref position, out value);
         }
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public bool Read(OcaUint8[] source, ref int position, out OcaInt8 value)
         {
-            return NativeMethods.ReadInt8(m_reader, source, ref position, out value);
+            return global::OcaNative.NativeMethods.ReadInt8(m_reader, source, ref position, out value);
         }
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public bool Read(OcaUint8[] source, ref int position, out OcaBoolean value)
         {
-            return NativeMethods.ReadBoolean(m_reader, source, ref position, out value);
+            return global::OcaNative.NativeMethods.ReadBoolean(m_reader, source, ref position, out value);
         }
 
         #endregion
@@ -88,7 +88,7 @@ namespace Oca.Ocf
         /// Only code in this assembly can create a reader. No finalizer or Dispose exists, so the
         /// native reader is never freed here and must outlive every wrapper made from it.
         /// </summary>
-        internal OcaReader(IOcaReader* reader) { m_reader = reader; }
+        internal OcaReader(global::OcaNative.IOcaReader* reader) { m_reader = reader; }
 
         #endregion
 
@@ -97,7 +97,7 @@ namespace Oca.Ocf
         /// <summary>
         /// Null until the constructor runs; the only constructor always assigns it.
         /// </summary>
-        private unsafe IOcaReader* m_reader = null;
+        private unsafe global::OcaNative.IOcaReader* m_reader = null;
 
         #endregion 
     }

@@ -6,7 +6,7 @@ namespace Oca.Ocf
     /// Thin wrapper over a native writer. Every overload delegates straight to native code without
     /// checks.
     /// </summary>
-    public sealed unsafe class OcaWriter
+    public sealed unsafe partial class OcaWriter
     {
         #region generic write
 
@@ -16,57 +16,57 @@ namespace Oca.Ocf
         /// </summary>
         public void Write(OcaFloat64 value, OcaUint8[] destination, ref int position)
         {
-            NativeMethods.WriteFloat64(m_writer, value, destination, ref position);
+            global::OcaNative.NativeMethods.WriteFloat64(m_writer, value, destination, ref position);
         }
 
         public void Write(OcaFloat32 value, OcaUint8[] destination, ref int position)
         {
-            NativeMethods.WriteFloat32(m_writer, value, destination, ref position);
+            global::OcaNative.NativeMethods.WriteFloat32(m_writer, value, destination, ref position);
         }
 
         public void Write(OcaUint64 value, OcaUint8[] destination, ref int position)
         {
-            NativeMethods.WriteUint64(m_writer, value, destination, ref position);
+            global::OcaNative.NativeMethods.WriteUint64(m_writer, value, destination, ref position);
         }
 
         public void Write(OcaUint32 value, OcaUint8[] destination, ref int position)
         {
-            NativeMethods.WriteUint32(m_writer, value, destination, ref position);
+            global::OcaNative.NativeMethods.WriteUint32(m_writer, value, destination, ref position);
         }
 
         public void Write(OcaUint16 value, OcaUint8[] destination, ref int position)
         {
-            NativeMethods.WriteUint16(m_writer, value, destination, ref position);
+            global::OcaNative.NativeMethods.WriteUint16(m_writer, value, destination, ref position);
         }
 
         public void Write(OcaUint8 value, OcaUint8[] destination, ref int position)
         {
-            NativeMethods.WriteUint8(m_writer, value, destination, ref position);
+            global::OcaNative.NativeMethods.WriteUint8(m_writer, value, destination, ref position);
         }
 
         public void Write(OcaInt64 value, OcaUint8[] destination, ref int position)
         {
-            NativeMethods.WriteInt64(m_writer, value, destination, ref position);
+            global::OcaNative.NativeMethods.WriteInt64(m_writer, value, destination, ref position);
         }
 
         public void Write(OcaInt32 value, OcaUint8[] destination, ref int position)
         {
-            NativeMethods.WriteInt32(m_writer, value, destination, ref position);
+            global::OcaNative.NativeMethods.WriteInt32(m_writer, value, destination, ref position);
         }
 
         public void Write(OcaInt16 value, OcaUint8[] destination, ref int position)
         {
-            NativeMethods.WriteInt16(m_writer, value, destination, ref position);
+            global::OcaNative.NativeMethods.WriteInt16(m_writer, value, destination, ref position);
         }
 
         public void Write(OcaInt8 value, OcaUint8[] destination, ref int position)
         {
-            NativeMethods.WriteInt8(m_writer, value, destination, ref position);
+            global::OcaNative.NativeMethods.WriteInt8(m_writer, value, destination, ref position);
         }
 
         public void Write(OcaBoolean value, OcaUint8[] destination, ref int position)
         {
-            NativeMethods.WriteBoolean(m_writer, value, destination, ref position);
+            global::OcaNative.NativeMethods.WriteBoolean(m_writer, value, destination, ref position);
         }
 
 
@@ -75,11 +75,11 @@ namespace Oca.Ocf
         /// <summary>
         /// Nothing here frees the native writer, so it must outlive every wrapper made from it.
         /// </summary>
-        internal OcaWriter(IOcaWriter* writer) { m_writer = writer; }
+        internal OcaWriter(global::OcaNative.IOcaWriter* writer) { m_writer = writer; }
 
         #region fields
 
-        private unsafe IOcaWriter* m_writer = null;
+        private unsafe global::OcaNative.IOcaWriter* m_writer = null;
 
         #endregion
     }

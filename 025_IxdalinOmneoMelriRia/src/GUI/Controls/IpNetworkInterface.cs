@@ -9,7 +9,6 @@ using Ixdalin.Omneo.MelriRia.Domain.Enums;
 using Ixdalin.Omneo.MelriRia.Domain.Models;
 using Ixdalin.Omneo.MelriRia.ViewModel.ViewModels;
 
-using OmneoGui;
 
 namespace Ixdalin.Omneo.MelriRia.GUI.Controls
 {

@@ -11,17 +11,17 @@ namespace Ixdalin.Omneo.MelriRia.GUI.Controls
         /// <summary>
         /// Any state with rbMulticast unchecked reads as Unicast, including both buttons unchecked.
         /// </summary>
-        public UnicastMulticastEnum SelectedItem { get{return rbMulticast.Checked ? UnicastMulticastEnum.Multicast : UnicastMulticastEnum.Unicast;} }
+        public UnicastMulticastEnum SelectedItem { get{return rbMulticast.Checked ? UnicastMulticastEnum.MULTICAST : UnicastMulticastEnum.UNICAST;} }
         public UnicastMulticastSelection()
         {
             InitializeComponent();
-            Initialize(UnicastMulticastEnum.Multicast);
+            Initialize(UnicastMulticastEnum.MULTICAST);
         }
 
         public void Initialize(UnicastMulticastEnum beginValue)
         {
-            rbMulticast.Checked = UnicastMulticastEnum.Multicast == beginValue;
-            rbUnicast.Checked = UnicastMulticastEnum.Unicast == beginValue;
+            rbMulticast.Checked = UnicastMulticastEnum.MULTICAST == beginValue;
+            rbUnicast.Checked = UnicastMulticastEnum.UNICAST == beginValue;
         }
 
         /// <summary>

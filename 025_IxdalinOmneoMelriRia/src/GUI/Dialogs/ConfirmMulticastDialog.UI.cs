@@ -16,7 +16,7 @@ namespace Ixdalin.Omneo.MelriRia.GUI.Dialogs
             // The warning is set here because Initialize runs before the handler below is
             // attached, so no SelectionChanged reaches this form.
             unicastMulticastSelection1.Initialize(SettingsRepository.Instance.UnicastChangeoverMulticastSetting);
-            lblMulticastWarning.Visible = SettingsRepository.Instance.UnicastChangeoverMulticastSetting == UnicastMulticastEnum.Multicast;
+            lblMulticastWarning.Visible = SettingsRepository.Instance.UnicastChangeoverMulticastSetting == UnicastMulticastEnum.MULTICAST;
             unicastMulticastSelection1.SelectionChanged += OnUnicastMulticastSelectionChanged;
 
         }
@@ -33,7 +33,7 @@ namespace Ixdalin.Omneo.MelriRia.GUI.Dialogs
             {
                 UnicastMulticastEnum unicastMulticast = unicastMulticastSelection1.SelectedItem;
 
-                connectionSetup = unicastMulticast.Equals(UnicastMulticastEnum.Unicast)  ? ConnectionSetupEnum.Unicast : ConnectionSetupEnum.Multicast;
+                connectionSetup = unicastMulticast.Equals(UnicastMulticastEnum.UNICAST)  ? ConnectionSetupEnum.Unicast : ConnectionSetupEnum.Multicast;
                 if (ckbRememberChoice.Checked)
                 {
                     // Settings are written only on OK. Cancel leaves them unchanged.
@@ -46,7 +46,7 @@ namespace Ixdalin.Omneo.MelriRia.GUI.Dialogs
         }
         private void OnUnicastMulticastSelectionChanged(object sender, EventArgs e)
         {
-            lblMulticastWarning.Visible = unicastMulticastSelection1.SelectedItem == UnicastMulticastEnum.Multicast;
+            lblMulticastWarning.Visible = unicastMulticastSelection1.SelectedItem == UnicastMulticastEnum.MULTICAST;
         }
 
         /// <summary>

@@ -106,7 +106,7 @@ namespace Ixdalin.Omneo.MelriRia.GUI.Dialogs
             string lblChannelsText = "link";
             string extraInformation = string.Empty;
             
-            if( m_settingsViewModel.MulticastChangeoverSetting == UnicastMulticastEnum.UnicastAlways )
+            if( m_settingsViewModel.MulticastChangeoverSetting == UnicastMulticastEnum.UNICAST )
             {
                 lblMulticastWarning.Visible = false;
                 // With one-to-one always, the receiver count can only be edited when automatic

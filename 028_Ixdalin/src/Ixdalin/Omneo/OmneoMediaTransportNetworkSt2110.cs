@@ -26,14 +26,14 @@ namespace Ixdalin.Omneo
         private void DestroyNative()
         {
             // Frees the native object; Native must not be used after this.
-            OmneoMediaTransportNetworkSt2110_Destroy((global::OmneoMediaTransportNetworkSt2110*)Native);
+            OmneoMediaTransportNetworkSt2110_Destroy((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native);
         }
 
         public OcaStatus SetSt2110Enabled(OcaBoolean enabled)
         {
             // Each setter returns the native status unchanged and throws nothing, so callers must
             // check the result themselves.
-            OcaStatus result = OmneoMediaTransportNetworkSt2110_SetSt2110Enabled((global::OmneoMediaTransportNetworkSt2110*)Native, enabled);
+            OcaStatus result = OmneoMediaTransportNetworkSt2110_SetSt2110Enabled((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native, enabled);
             // Keeps this wrapper alive until the native call returns, so the GC cannot reclaim it
             // while the native object is still in use.
             GC.KeepAlive(this);
@@ -41,25 +41,25 @@ namespace Ixdalin.Omneo
         }
         public OcaStatus SetAddressPrefix(OcaUint32 prefix)
         {
-            OcaStatus result = OmneoMediaTransportNetworkSt2110_SetAddressPrefix((global::OmneoMediaTransportNetworkSt2110*)Native, prefix);
+            OcaStatus result = OmneoMediaTransportNetworkSt2110_SetAddressPrefix((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native, prefix);
             GC.KeepAlive(this);
             return result;
         }
         public OcaStatus SetDestinationPort(OcaUint16 port)
         {
-            OcaStatus result = OmneoMediaTransportNetworkSt2110_SetDestinationPort((global::OmneoMediaTransportNetworkSt2110*)Native, port);
+            OcaStatus result = OmneoMediaTransportNetworkSt2110_SetDestinationPort((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native, port);
             GC.KeepAlive(this);
             return result;
         }
         public OcaStatus SetTransmitFlowPacketTime(OcaUint16 framesPerPacket)
         {
-            OcaStatus result = OmneoMediaTransportNetworkSt2110_SetTransmitFlowPacketTime((global::OmneoMediaTransportNetworkSt2110*)Native, framesPerPacket);
+            OcaStatus result = OmneoMediaTransportNetworkSt2110_SetTransmitFlowPacketTime((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native, framesPerPacket);
             GC.KeepAlive(this);
             return result;
         }
         public OcaStatus SetReceiveLatency(OcaUint32 latency)
         {
-            OcaStatus result = OmneoMediaTransportNetworkSt2110_SetReceiveLatency((global::OmneoMediaTransportNetworkSt2110*)Native, latency);
+            OcaStatus result = OmneoMediaTransportNetworkSt2110_SetReceiveLatency((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native, latency);
             GC.KeepAlive(this);
             return result;
         }
@@ -69,7 +69,7 @@ namespace Ixdalin.Omneo
         /// </summary>
         public OcaStatus SetMultiple(OcaParameterMask mask, OcaUint32 prefix, OcaUint16 port, OcaUint16 framesPerPacket, OcaUint32 latency)
         {
-            OcaStatus result = OmneoMediaTransportNetworkSt2110_SetMultiple((global::OmneoMediaTransportNetworkSt2110*)Native, mask, prefix, port, framesPerPacket, latency);
+            OcaStatus result = OmneoMediaTransportNetworkSt2110_SetMultiple((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native, mask, prefix, port, framesPerPacket, latency);
             GC.KeepAlive(this);
             return result;
         }

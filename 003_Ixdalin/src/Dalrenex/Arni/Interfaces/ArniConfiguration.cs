@@ -1,9 +1,9 @@
 using System;
 using System.Xml.Serialization;
-using Ixdalin.Dalrenex.DataTypes;
-using Ixdalin.Dalrenex.Helpers;
+using Ixdalin.Omneo.DataTypes;
+using Ixdalin.Omneo.Helpers;
 
-namespace Ixdalin.Dalrenex.Arni.Interfaces
+namespace Ixdalin.Omneo.Arni.Interfaces
 {
     /// <summary>
     /// Settings for one router, or for the primary of a redundant pair. Setters for address fields
@@ -167,7 +167,7 @@ namespace Ixdalin.Dalrenex.Arni.Interfaces
         /// </summary>
         private const string DNSARNISDEFAULTDOMAIN = @"subnet1";
 
-        private DalrenexArniDeviceType m_deviceType;
+        private OmneoArniDeviceType m_deviceType;
         private string m_dnsSubDomain = string.Empty;
         private bool m_bDHCPEnabled;
         private string m_dhcpStartAddress = string.Empty;
@@ -233,7 +233,7 @@ namespace Ixdalin.Dalrenex.Arni.Interfaces
         /// <summary>
         /// Sets or Gets the deviceType
         /// </summary>
-        public DalrenexArniDeviceType DeviceType
+        public OmneoArniDeviceType DeviceType
         {
             get { return m_deviceType; }
             set { m_deviceType = value; }
@@ -331,8 +331,8 @@ namespace Ixdalin.Dalrenex.Arni.Interfaces
                 // Single (non-paired) device types always report the fixed domain, whatever was
                 // stored. The setter still writes the field, so DnsDomain can differ from this
                 // value.
-                if (m_deviceType == DalrenexArniDeviceType.Enterprise ||
-                    m_deviceType == DalrenexArniDeviceType.Standard)
+                if (m_deviceType == OmneoArniDeviceType.Enterprise ||
+                    m_deviceType == OmneoArniDeviceType.Standard)
                 {
                     return SINGLE_ARNI_DNS_DOMAIN;
                 }

@@ -1,6 +1,6 @@
-using Ixdalin.Dalrenex.Arni.Interfaces.Properties;
+using Ixdalin.Omneo.Arni.Interfaces.Properties;
 
-namespace Ixdalin.Dalrenex.Arni.Interfaces
+namespace Ixdalin.Omneo.Arni.Interfaces
 {
     using System.Globalization;
 
@@ -38,7 +38,15 @@ namespace Ixdalin.Dalrenex.Arni.Interfaces
             StandardSecondary,  // secondary device of an arni pair
             Enterprise,         // enterprise arni
             EnterprisePrimary,  // primary device of an arni pair      
-            EnterpriseSecondary // secondary device of an arni pair
+            EnterpriseSecondary, // secondary device of an arni pair
+            ConfigurationReservedSecondary = Enterprise,
+            ConfigurationMaster = EnterprisePrimary,
+            ConfigurationMasterSecondary = EnterpriseSecondary,
+            ConfigurationNode = Standard,
+            ConfigurationSecondaryMaster = StandardPrimary,
+            ConfigurationSecondary = StandardSecondary,
+            Profi = EnterprisePrimary,
+            IntelArni = EnterpriseSecondary
         }
 
         /// <summary>
@@ -80,7 +88,10 @@ namespace Ixdalin.Dalrenex.Arni.Interfaces
             /// <summary>
             /// This should only be raised when a fairly severe error state occurs and manual intervention is required.
             /// </summary>
-            Error
+            Error,
+            Failed = Error,
+            IncorrectProtocol = IncompatibleProtocol,
+            IncorrectSoftwareVersion = IncompatibleVersion
         }
 
 

@@ -58,7 +58,7 @@ namespace Ixdalin.Omneo.Arni.Interfaces
         {
             // A single VirtualMaster still counts as multi-subnet. The master, unicast and
             // subdomain lists below are all empty or null whenever this is false.
-            get { return m_arnis.Count > 1 || ((m_arnis.Count == 1) && (m_arnis[0].DeviceType == OmneoArniDeviceType.VirtualMaster)); }
+            get { return m_arnis.Count > 1 || ((m_arnis.Count == 1) && (m_arnis[0].DeviceType == OmneoArniDeviceType.Enterprise)); }
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace Ixdalin.Omneo.Arni.Interfaces
                     {
                         foreach (ArniConfiguration dev in m_arnis)
                         {
-                            if (dev.DeviceType == OmneoArniDeviceType.VirtualMaster)
+                            if (dev.DeviceType == OmneoArniDeviceType.Enterprise)
                             {
                                 master = dev.IPAddress;
                                 break;
@@ -116,7 +116,7 @@ namespace Ixdalin.Omneo.Arni.Interfaces
                             // A VirtualMaster without redundancy is skipped rather than stopping
                             // the search, so a later redundant VirtualMaster would supply the peer
                             // IP.
-                            if (dev.DeviceType == OmneoArniDeviceType.VirtualMaster && dev.RedundancyEnabled)
+                            if (dev.DeviceType == OmneoArniDeviceType.Enterprise && dev.RedundancyEnabled)
                             {
                                 master = dev.RedundancyPeerIP;
                                 break;
@@ -183,7 +183,7 @@ namespace Ixdalin.Omneo.Arni.Interfaces
                         {
                             // The master itself gets no subdomain record. Redundant units publish
                             // their shared IP so that DNS still resolves after a failover.
-                            if (dev.DeviceType != OmneoArniDeviceType.VirtualMaster)
+                            if (dev.DeviceType != OmneoArniDeviceType.Enterprise)
                             {
                                 if (dev.RedundancyEnabled)
                                 {
@@ -271,7 +271,7 @@ namespace Ixdalin.Omneo.Arni.Interfaces
             Collection<ArniDeviceState> states = new Collection<ArniDeviceState>();
             // This initial value is only a default; both branches below overwrite it.
             ArniDeviceState.DeviceType primaryType = ArniDeviceState.DeviceType.Enterprise;
-            if (config.DeviceType == OmneoArniDeviceType.VirtualMaster)
+            if (config.DeviceType == OmneoArniDeviceType.Enterprise)
             {
                 if (config.RedundancyEnabled)
                     primaryType = ArniDeviceState.DeviceType.EnterprisePrimary;
@@ -291,7 +291,7 @@ namespace Ixdalin.Omneo.Arni.Interfaces
 
             if (config.RedundancyEnabled)
             {
-                ArniDeviceState.DeviceType peerType = (config.DeviceType == OmneoArniDeviceType.VirtualMaster) ? ArniDeviceState.DeviceType.EnterpriseSecondary : ArniDeviceState.DeviceType.StandardSecondary;
+                ArniDeviceState.DeviceType peerType = (config.DeviceType == OmneoArniDeviceType.Enterprise) ? ArniDeviceState.DeviceType.EnterpriseSecondary : ArniDeviceState.DeviceType.StandardSecondary;
                 states.Add(new ArniDeviceState(peerType, config.RedundancyPeerIP, config.HostNameRedundant, config.IPAddress, config.RedundancySharedIP));
             }
             return states;
@@ -412,7 +412,7 @@ namespace Ixdalin.Omneo.Arni.Interfaces
                 // GetConfiguration also matches a peer IP, so asking with a redundant master's
                 // peer IP returns the full list too.
                 ArniConfiguration ac = GetConfiguration(arniDevice);
-                if (ac != null && ac.DeviceType == OmneoArniDeviceType.VirtualMaster)
+                if (ac != null && ac.DeviceType == OmneoArniDeviceType.Enterprise)
                 {
                     // Only a VirtualMaster receives the subdomain list; standard units and unknown
                     // IPs get an empty collection.

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Agent
+namespace Oca.Occ.DataTypes.Agent
 {
     /// <summary>
     /// Byte-backed state that tells whether an observer has fired.

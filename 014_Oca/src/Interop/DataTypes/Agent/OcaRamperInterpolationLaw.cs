@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Agent
+namespace Oca.Occ.DataTypes.Agent
 {
     /// <summary>
     /// Byte-backed curve a ramper follows between its start and target values.

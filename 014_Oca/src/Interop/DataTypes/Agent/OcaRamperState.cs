@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Agent
+namespace Oca.Occ.DataTypes.Agent
 {
     /// <summary>
     /// Byte-backed lifecycle state of a ramper; NotInitialized is 0, the default.

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Agent
+namespace Oca.Occ.DataTypes.Agent
 {
 	/// <summary>Types of values for ramp times</summary>
 	public enum OcaRamperTimeMode : byte

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Agent
+namespace Oca.Occ.DataTypes.Agent
 {
     /// <summary>
     /// Byte-backed comparison an observer applies to a value.

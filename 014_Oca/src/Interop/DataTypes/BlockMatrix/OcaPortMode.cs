@@ -1,6 +1,6 @@
 using Oca.Occ.ControlClasses;
 
-namespace Interop.DataTypes.BlockMatrix
+namespace Oca.Occ.DataTypes.BlockMatrix
 {
     /// <summary>
     /// Byte-backed direction of a port; 0 means none.

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.EventSubscription
+namespace Oca.Occ.DataTypes.EventSubscription
 {
     /// <summary>
     /// Byte-backed kind of change a grouper reports about its citizens or enrollment.

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.EventSubscription
+namespace Oca.Occ.DataTypes.EventSubscription
 {
     /// <summary>
     /// Byte-backed delivery mode of notifications; 0 means no mode.

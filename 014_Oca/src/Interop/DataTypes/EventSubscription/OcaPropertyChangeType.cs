@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.EventSubscription
+namespace Oca.Occ.DataTypes.EventSubscription
 {
     /// <summary>
     /// Byte-backed kind of property change carried in an event.

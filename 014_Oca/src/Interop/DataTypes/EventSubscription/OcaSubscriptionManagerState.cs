@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.EventSubscription
+namespace Oca.Occ.DataTypes.EventSubscription
 {
     /// <summary>
     /// Byte-backed subscription manager state; EventsDisabled stops event delivery.

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Framework
+namespace Oca.Occ.DataTypes.Framework
 {
 	using System;
 	using System.Runtime.Serialization;
@@ -12,7 +12,7 @@ namespace Interop.DataTypes.Framework
 		/// Points at an 8-byte native block holding DefLevel at byte offset 4 and MethodIndex at
 		/// offset 6, each 16 bits wide.
 		/// </summary>
-		unsafe private global::OcaMethodID* m_native;
+		unsafe private global::OcaNative.OcaMethodID* m_native;
 
 		/// <summary>
 		/// Rebuilds the native object from the "DefLevel" and "MethodIndex" entries that
@@ -20,32 +20,32 @@ namespace Interop.DataTypes.Framework
 		/// </summary>
 		protected unsafe OcaMethodID(SerializationInfo info, StreamingContext context)
 		{
-			m_native = (global::OcaMethodID*)0;
+			m_native = (global::OcaNative.OcaMethodID*)0;
 			OcaUint16 DefLevel_0;
 			OcaUint16 MethodIndex_1;
-			global::OcaMethodID* allocated;
-			global::OcaMethodID* result;
+			global::OcaNative.OcaMethodID* allocated;
+			global::OcaNative.OcaMethodID* result;
 			
 
 			
 			DefLevel_0 = (OcaUint16)info.GetValue("DefLevel", typeof(OcaUint16));
 
 			MethodIndex_1 = (OcaUint16)info.GetValue("MethodIndex", typeof(OcaUint16));
-			allocated = (global::OcaMethodID*)Module1.@new(8u);
+			allocated = (global::OcaNative.OcaMethodID*)global::OcaNative.Module1.@new(8u);
 
 			bool constructed = false;
 			try
 			{
 				// When the allocation yields null, no construction is attempted and m_native stays
 				// null.
-				if (allocated != (global::OcaMethodID*)0)
+				if (allocated != (global::OcaNative.OcaMethodID*)0)
 				{
-					result = Module1.ajgn(allocated, (ushort)DefLevel_0,(ushort)MethodIndex_1);
+					result = global::OcaNative.Module1.ajgn(allocated, (ushort)DefLevel_0,(ushort)MethodIndex_1);
 					constructed = true;
 				}
 				else
 				{
-					result = (global::OcaMethodID*)0;
+					result = (global::OcaNative.OcaMethodID*)0;
 					constructed = true;
 				}
 			}
@@ -56,7 +56,7 @@ namespace Interop.DataTypes.Framework
 				// normal branches set the flag first.
 				if (!constructed)
 				{
-					Module1.delete((void*)allocated);
+					global::OcaNative.Module1.delete((void*)allocated);
 				}
 			}
 
@@ -83,11 +83,11 @@ namespace Interop.DataTypes.Framework
 			}
 		}
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		unsafe public global::OcaMethodID* op_Implicit()
+		unsafe public global::OcaNative.OcaMethodID* op_Implicit()
 		{
 			return m_native;
 		}
-		public static unsafe explicit operator OcaMethodID(global::OcaMethodID* value)
+		public static unsafe explicit operator OcaMethodID(global::OcaNative.OcaMethodID* value)
 		{
 			return new OcaMethodID( value);
 		}
@@ -123,7 +123,7 @@ namespace Interop.DataTypes.Framework
 			{
 				if
 				(null != (object)rhs)
-					result = Module1.amuo(lhs.m_native, rhs.m_native);
+					result = global::OcaNative.Module1.amuo(lhs.m_native, rhs.m_native);
 			}
 			else
 			{

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Framework
+namespace Oca.Occ.DataTypes.Framework
 {
     /// <summary>
     /// Status codes for sending responses to the caller.
@@ -27,6 +27,24 @@ namespace Interop.DataTypes.Framework
         PartiallySucceeded = 12,
         Timeout = 13,
         BufferOverflow = 14,
-        PermissionDenied = 15
+        PermissionDenied = 15,
+
+        // The same codes under the spellings other parts of the suite use.
+        Ok = OK,
+        STATUS_OK = OK,
+        OCA_STATUS_OK = OK,
+        OCA_STATUS_LOCKED = Locked,
+        OCA_STATUS_BAD_STATE = InvalidRequest,
+        OCA_STATUS_NOT_OK = ProcessingFailed,
+        OCA_STATUS_UNHANDLED = NotImplemented,
+        STATUS_UNDEFINED_ERROR = DeviceError,
+        TIMEOUT = Timeout,
+        LOCKED = Locked,
+        StatusInvalidParameter = ParameterError,
+
+        /// <summary>
+        /// Not a device answer: the command was accepted and its outcome will come with its handle.
+        /// </summary>
+        OCA_STATUS_WAIT_HANDLE = 255
     }
 }

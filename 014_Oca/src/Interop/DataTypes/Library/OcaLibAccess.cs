@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Library
+namespace Oca.Occ.DataTypes.Library
 {
     /// <summary>
     /// Byte-backed access level of a library, ordered from ReadOnly up to Full.

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Library
+namespace Oca.Occ.DataTypes.Library
 {
     /// <summary>
     /// Byte-backed kind of volume a library holds.

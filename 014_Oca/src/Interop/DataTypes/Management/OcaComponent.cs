@@ -1,6 +1,6 @@
 using System;
 
-namespace Interop.DataTypes.Management
+namespace Oca.Occ.DataTypes.Management
 {
     /// <summary>
     /// Device components identified by 16-bit numbers; BootLoader is 0.

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Management
+namespace Oca.Occ.DataTypes.Management
 {
     /// <summary>
     /// Byte-backed power state of a device; 0 means none.

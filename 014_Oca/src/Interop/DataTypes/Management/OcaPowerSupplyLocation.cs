@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Management
+namespace Oca.Occ.DataTypes.Management
 {
     /// <summary>
     /// Byte-backed place where a power supply sits.

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Management
+namespace Oca.Occ.DataTypes.Management
 {
     /// <summary>
     /// Byte-backed power supply state; Off is 0, the default.

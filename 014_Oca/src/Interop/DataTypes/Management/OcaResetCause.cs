@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Management
+namespace Oca.Occ.DataTypes.Management
 {
     /// <summary>
     /// Byte-backed reason for the last device reset; PowerOn is 0, the default.

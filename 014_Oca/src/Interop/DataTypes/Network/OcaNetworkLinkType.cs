@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Network
+namespace Oca.Occ.DataTypes.Network
 {
     /// <summary>
     /// Byte-backed physical link type of a network.

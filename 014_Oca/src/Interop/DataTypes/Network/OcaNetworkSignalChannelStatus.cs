@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Network
+namespace Oca.Occ.DataTypes.Network
 {
     /// <summary>
     /// Byte-backed signal channel status; NotConnected is 0, the default.

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Network
+namespace Oca.Occ.DataTypes.Network
 {
 	/// <summary>Lists the types of values for network states</summary>
 	public enum OcaNetworkStatus : byte

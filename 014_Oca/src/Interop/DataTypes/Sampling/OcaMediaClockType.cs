@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Sampling
+namespace Oca.Occ.DataTypes.Sampling
 {
 	/// <summary>Types of values for media clock types</summary>
 	public enum OcaMediaClockType : byte

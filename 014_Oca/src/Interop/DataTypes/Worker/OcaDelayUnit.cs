@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Worker
+namespace Oca.Occ.DataTypes.Worker
 {
 	/// <summary>Lists the types of values for delay workers</summary>
 	public enum OcaDelayUnit : byte

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Worker
+namespace Oca.Occ.DataTypes.Worker
 {
     /// <summary>
     /// Byte-backed law used to detect signal level.

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Worker
+namespace Oca.Occ.DataTypes.Worker
 {
 	/// <summary>Lists the values for metering protocol</summary>
 	public enum OcaLevelMeterLaw : byte

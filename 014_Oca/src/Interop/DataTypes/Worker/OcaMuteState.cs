@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Worker
+namespace Oca.Occ.DataTypes.Worker
 {
     /// <summary>
     /// Byte-backed mute state; 0 means neither muted nor unmuted.

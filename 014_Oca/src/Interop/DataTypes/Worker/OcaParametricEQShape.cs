@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Worker
+namespace Oca.Occ.DataTypes.Worker
 {
     /// <summary>
     /// Byte-backed filter shape of a parametric EQ section, including fixed and sliding tone

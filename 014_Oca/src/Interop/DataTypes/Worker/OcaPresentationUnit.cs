@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Worker
+namespace Oca.Occ.DataTypes.Worker
 {
     /// <summary>
     /// Byte-backed unit used to present a level; dBu is 0, the default.

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Worker
+namespace Oca.Occ.DataTypes.Worker
 {
     /// <summary>
     /// Byte-backed physical unit of a sensor value; 0 means no unit.

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Worker
+namespace Oca.Occ.DataTypes.Worker
 {
 	/// <summary>Types of values for waveform worker</summary>
 	public enum OcaWaveformType : byte

@@ -12,17 +12,17 @@ namespace Agents
     [Serializable]
     public partial class OcaNetworkDanteConstructionParameters : OcaNetworkConstructionParameters
     {
-        protected override unsafe global::OcaRootConstructionParameters* Native
+        protected override unsafe global::OcaNative.OcaRootConstructionParameters* Native
         {
             get
             {
                 // Exposes the Dante structure to the base classes as the root parameter type; the
                 // base NativeParameters casts it to the network parameter type.
-                return (global::OcaRootConstructionParameters*) m_native;
+                return (global::OcaNative.OcaRootConstructionParameters*) m_native;
             }
         }
 
-        private unsafe global::OcaNetworkDanteConstructionParameters* m_native;
+        private unsafe global::OcaNative.OcaNetworkDanteConstructionParameters* m_native;
 
         [global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

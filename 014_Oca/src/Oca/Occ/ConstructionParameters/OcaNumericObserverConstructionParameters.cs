@@ -15,8 +15,8 @@ namespace Oca.Occ.ConstructionParameters
 {
 namespace Agents
 {
-    using Interop.DataTypes;
-    using Interop.DataTypes.Framework;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.Framework;
 
         /// <summary>
     /// Defines construction parameters for the OcaNumericObserver agent.
@@ -32,7 +32,7 @@ namespace Agents
             get
             {
                 // Wraps the address of the ObservedProperty field inside the native parameters.
-                var result = (OcaProperty) &m_native->ObservedProperty;
+                var result = (OcaProperty)(&m_native->ObservedProperty);
                 GC.KeepAlive(this);
                 return result;
             }
@@ -50,7 +50,7 @@ namespace Agents
                 {
                     // Module1.aiza receives the embedded destination field and the source
                     // structure; both wrappers are kept reachable until it returns.
-                    Module1.aiza((global::OcaProperty*) &m_native->ObservedProperty, value_native);
+                    global::OcaNative.Module1.aiza((global::OcaNative.OcaProperty*) &m_native->ObservedProperty, value_native);
                 }
                 finally
                 {
@@ -75,7 +75,7 @@ namespace Agents
 
             set
             {
-                m_native->TwoWay = OcaBoolean.op_Implicit(value);
+                m_native->TwoWay = (bool)value;
                 GC.KeepAlive(this);
             }
         }
@@ -101,7 +101,7 @@ namespace Agents
             ObservedProperty = m_observedProperty;
             {
                 var twoWay = (OcaBoolean) m_twoWay;
-                m_native->TwoWay = OcaBoolean.op_Implicit(twoWay);
+                m_native->TwoWay = (bool)twoWay;
                 GC.KeepAlive(this);
             }
 
@@ -111,17 +111,17 @@ namespace Agents
 
 
 
-        protected override unsafe global::OcaRootConstructionParameters* Native
+        protected override unsafe global::OcaNative.OcaRootConstructionParameters* Native
         {
             get
             {
                 // Hands m_native to the base classes as the root parameter structure.
-                return (global::OcaRootConstructionParameters*) m_native;
+                return (global::OcaNative.OcaRootConstructionParameters*) m_native;
             }
         }
 
 
-        private unsafe global::OcaNumericObserverConstructionParameters* m_native;
+        private unsafe global::OcaNative.OcaNumericObserverConstructionParameters* m_native;
         private OcaProperty m_observedProperty;
         private OcaBoolean m_twoWay;
 

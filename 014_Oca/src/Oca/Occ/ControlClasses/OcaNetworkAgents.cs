@@ -12,8 +12,8 @@ namespace Oca.Occ.ControlClasses
 {
 namespace Agents
 {
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.Network;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.Network;
 
     /// <summary>
     /// Defines the base for network agents.
@@ -29,7 +29,7 @@ namespace Agents
             {
                 // Each descriptor getter calls into Module1 on every access and casts the result;
                 // this class keeps no cached copy.
-                return (OcaPropertyDescriptor) Module1.amjr();
+                return (OcaPropertyDescriptor) global::OcaNative.Module1.amjr();
             }
         }
 
@@ -41,7 +41,7 @@ namespace Agents
         {
             get
             {
-                return (OcaPropertyDescriptor) Module1.amjs();
+                return (OcaPropertyDescriptor) global::OcaNative.Module1.amjs();
             }
         }
 
@@ -53,7 +53,7 @@ namespace Agents
         {
             get
             {
-                return (OcaPropertyDescriptor) Module1.amjt();
+                return (OcaPropertyDescriptor) global::OcaNative.Module1.amjt();
             }
         }
 
@@ -65,7 +65,7 @@ namespace Agents
         {
             get
             {
-                return (OcaPropertyDescriptor) Module1.amju();
+                return (OcaPropertyDescriptor) global::OcaNative.Module1.amju();
             }
         }
 
@@ -77,7 +77,7 @@ namespace Agents
         {
             get
             {
-                return (OcaPropertyDescriptor) Module1.amjv();
+                return (OcaPropertyDescriptor) global::OcaNative.Module1.amjv();
             }
         }
 
@@ -89,7 +89,7 @@ namespace Agents
         {
             get
             {
-                return (OcaPropertyDescriptor) Module1.amjw();
+                return (OcaPropertyDescriptor) global::OcaNative.Module1.amjw();
             }
         }
 
@@ -101,7 +101,7 @@ namespace Agents
         {
             get
             {
-                return (OcaPropertyDescriptor) Module1.amjx();
+                return (OcaPropertyDescriptor) global::OcaNative.Module1.amjx();
             }
         }
 
@@ -113,7 +113,7 @@ namespace Agents
         {
             get
             {
-                return (OcaPropertyDescriptor) Module1.amjy();
+                return (OcaPropertyDescriptor) global::OcaNative.Module1.amjy();
             }
         }
 
@@ -138,7 +138,7 @@ namespace Agents
             {
                 // Whatever status the native call returns is passed back unchanged; this method
                 // adds no check of it.
-                status = (OcaStatus) Module1.amjm((global::OcaNetwork*) Native, name_native);
+                status = (OcaStatus) global::OcaNative.Module1.amjm((global::OcaNative.OcaNetwork*) Native, name_native);
             }
             finally
             {
@@ -166,15 +166,15 @@ namespace Oca.Occ.ConstructionParameters
 {
 namespace Agents
 {
-    using Interop.DataTypes.Network;
-    using Interop.DataTypes.Network.Control;
-    using Interop.DataTypes.Network.Media;
+    using Oca.Occ.DataTypes.Network;
+    using Oca.Occ.DataTypes.Network.Control;
+    using Oca.Occ.DataTypes.Network.Media;
 
         /// <summary>
     /// defines ConstructionParameters base class for network agents.
     /// </summary>
     [Serializable]
-    public abstract class OcaNetworkConstructionParameters : OcaAgentConstructionParameters
+    public abstract partial class OcaNetworkConstructionParameters : OcaAgentConstructionParameters
     {
         /// <summary>
         /// Type of the underlying physical transport
@@ -192,7 +192,7 @@ namespace Agents
 
             set
             {
-                NativeParameters->LinkType = (global::OcaNetworkLinkType) value;
+                NativeParameters->LinkType = (global::OcaNative.OcaNetworkLinkType) value;
                 GC.KeepAlive(this);
             }
         }
@@ -206,7 +206,7 @@ namespace Agents
             get
             {
                 // Wraps the address of the IDAdvertised field inside the native parameters.
-                var result = (OcaNetworkNodeID) &NativeParameters->IDAdvertised;
+                var result = (OcaNetworkNodeID)(&NativeParameters->IDAdvertised);
                 GC.KeepAlive(this);
                 return result;
             }
@@ -224,7 +224,7 @@ namespace Agents
                 {
                     // Module1.aixo receives the embedded destination field and the source
                     // structure; both wrappers are kept reachable until it returns.
-                    Module1.aixo(&NativeParameters->IDAdvertised, value_native);
+                    global::OcaNative.Module1.aixo(&NativeParameters->IDAdvertised, value_native);
                 }
                 finally
                 {
@@ -249,7 +249,7 @@ namespace Agents
 
             set
             {
-                NativeParameters->ControlProtocol = (global::OcaNetworkControlProtocol) value;
+                NativeParameters->ControlProtocol = (global::OcaNative.OcaNetworkControlProtocol) value;
                 GC.KeepAlive(this);
             }
         }
@@ -269,7 +269,7 @@ namespace Agents
 
             set
             {
-                NativeParameters->MediaProtocol = (global::OcaNetworkMediaProtocol) value;
+                NativeParameters->MediaProtocol = (global::OcaNative.OcaNetworkMediaProtocol) value;
                 GC.KeepAlive(this);
             }
         }
@@ -284,7 +284,7 @@ namespace Agents
             {
                 // Each read converts the native list through
                 // NetworkSystemInterfaceConverter.ConvertNativeToManaged.
-                var result = Interop.DataTypes.NetworkSystemInterfaceConverter.ConvertNativeToManaged(&NativeParameters->SystemInterfaces);
+                var result = Oca.Occ.DataTypes.NetworkSystemInterfaceConverter.ConvertNativeToManaged(&NativeParameters->SystemInterfaces);
                 GC.KeepAlive(this);
                 return result;
             }
@@ -310,25 +310,25 @@ namespace Agents
             // storage.
             base.OnDeserialization(sender);
             {
-                var native_LinkType = (global::OcaNetworkLinkType) m_linkType;
+                var native_LinkType = (global::OcaNative.OcaNetworkLinkType) m_linkType;
                 NativeParameters->LinkType = native_LinkType;
                 GC.KeepAlive(this);
             }
 
             IDAdvertised = m_idAdvertised;
             {
-                var native_ControlProtocol = (global::OcaNetworkControlProtocol) m_controlProtocol;
+                var native_ControlProtocol = (global::OcaNative.OcaNetworkControlProtocol) m_controlProtocol;
                 NativeParameters->ControlProtocol = native_ControlProtocol;
                 GC.KeepAlive(this);
             }
 
             {
-                var native_MediaProtocol = (global::OcaNetworkMediaProtocol) m_mediaProtocol;
+                var native_MediaProtocol = (global::OcaNative.OcaNetworkMediaProtocol) m_mediaProtocol;
                 NativeParameters->MediaProtocol = native_MediaProtocol;
                 GC.KeepAlive(this);
             }
 
-            SystemInterfaces = m_systemInterfaces;
+            SetSystemInterfaces(m_systemInterfaces);
             // The staged references are cleared once copied, so this instance stops holding them;
             // the enum fields need no clearing.
             m_idAdvertised = null;
@@ -362,13 +362,13 @@ namespace Agents
             m_systemInterfaces = null;
         }
 
-        private unsafe global::OcaNetworkConstructionParameters* NativeParameters
+        private unsafe global::OcaNative.OcaNetworkConstructionParameters* NativeParameters
         {
             get
             {
                 // The cast is valid only when the derived class's Native points at a structure
                 // laid out as global::OcaNetworkConstructionParameters.
-                return (global::OcaNetworkConstructionParameters*) Native;
+                return (global::OcaNative.OcaNetworkConstructionParameters*) Native;
             }
         }
 

@@ -4,7 +4,7 @@ namespace Oca.Occ.Proxies
 {
     using System;
 
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Framework;
     
     /// <summary>
@@ -13,13 +13,13 @@ namespace Oca.Occ.Proxies
     /// </summary>
     public class ResponseReceivedEventArgs : System.EventArgs
     {
-        private Interop.DataTypes.OcaUint32 m_handle;
+        private Oca.Occ.DataTypes.OcaUint32 m_handle;
         /// <summary>
         /// Raw pointer that is never dereferenced here; what it points to belongs to whoever
         /// supplied it.
         /// </summary>
         private nint m_context;
-        public Interop.DataTypes.OcaUint32 Handle
+        public Oca.Occ.DataTypes.OcaUint32 Handle
         {
             get
             {
@@ -34,7 +34,7 @@ namespace Oca.Occ.Proxies
             }
         }
     
-        internal ResponseReceivedEventArgs(Interop.DataTypes.OcaUint32 handle, nint context) : base()
+        internal ResponseReceivedEventArgs(Oca.Occ.DataTypes.OcaUint32 handle, nint context) : base()
         {
             this.m_handle = handle;
             this.m_context = context;
@@ -51,7 +51,7 @@ namespace Oca.Occ.Proxies
         private bool m_bDisposed;
         private Oca.Occ.DataTypes.Framework.OcaSessionID m_sessionID;
         private Oca.Occ.DataTypes.Framework.OcaONo m_targetONo;
-        private unsafe OcaRootProxyAsyncDelegate* m_asyncDelegate;
+        private unsafe global::OcaNative.OcaRootProxyAsyncDelegate* m_asyncDelegate;
     
         ~OcaRootProxy()
         {
@@ -121,13 +121,13 @@ namespace Oca.Occ.Proxies
             Oca.Occ.DataTypes.Framework.OcaONo targetONo = this.m_targetONo;
             // Only starts the lock command and reports whether it was sent; the outcome is
             // collected with EndLock using a handle.
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)Module1.alds((ushort)this.m_sessionID, (uint)targetONo);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)global::OcaNative.Module1.alds((ushort)this.m_sessionID, (uint)targetONo);
         }
  
-        public Oca.Occ.DataTypes.Framework.OcaStatus EndLock(Interop.DataTypes.OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndLock(Oca.Occ.DataTypes.OcaUint32 handle)
         {
             // Takes a command handle, not the target object number.
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)Module1.aldu((ushort)this.m_sessionID, (uint)handle);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)global::OcaNative.Module1.aldu((ushort)this.m_sessionID, (uint)handle);
         }
     
         public Oca.Occ.DataTypes.Framework.OcaStatus Unlock()
@@ -135,18 +135,18 @@ namespace Oca.Occ.Proxies
             Oca.Occ.DataTypes.Framework.OcaONo targetONo = this.m_targetONo;
             // Only starts the unlock command; the outcome is collected with EndUnlock using a
             // handle.
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)Module1.aldv((ushort)this.m_sessionID, (uint)targetONo);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)global::OcaNative.Module1.aldv((ushort)this.m_sessionID, (uint)targetONo);
         }
 
-        public Oca.Occ.DataTypes.Framework.OcaStatus EndUnlock(Interop.DataTypes.OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndUnlock(Oca.Occ.DataTypes.OcaUint32 handle)
         {
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)Module1.aldx((ushort)this.m_sessionID, (uint)handle);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)global::OcaNative.Module1.aldx((ushort)this.m_sessionID, (uint)handle);
         }
-        protected unsafe IAsyncDelegate* AsyncDelegate
+        protected unsafe global::OcaNative.IAsyncDelegate* AsyncDelegate
         {
             get
             {
-                return (IAsyncDelegate*)this.m_asyncDelegate;
+                return (global::OcaNative.IAsyncDelegate*)this.m_asyncDelegate;
             }
         }
     
@@ -156,7 +156,7 @@ namespace Oca.Occ.Proxies
         /// </summary>
         internal unsafe void CommandCallback(uint handle, void* context)
         {
-            Interop.DataTypes.OcaUint32 responseHandle = (Interop.DataTypes.OcaUint32)handle;
+            Oca.Occ.DataTypes.OcaUint32 responseHandle = (Oca.Occ.DataTypes.OcaUint32)handle;
             System.EventHandler<Oca.Occ.Proxies.ResponseReceivedEventArgs> handler;
             Oca.Occ.Proxies.ResponseReceivedEventArgs args;
             nint responseContext = (System.IntPtr)context;

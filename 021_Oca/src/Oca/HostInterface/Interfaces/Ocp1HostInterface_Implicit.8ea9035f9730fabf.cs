@@ -24,7 +24,7 @@ namespace Oca.HostInterface.Interfaces
 		private bool m_bRunning;
 
 		[SecurityCritical]
-		private unsafe global::Ocp1HostInterface* m_native;
+		private unsafe global::OcaNative.Ocp1HostInterface* m_native;
 
 		/// <summary>
 		/// The obsolete Instance property fills this. While it is set, the public constructor
@@ -74,7 +74,7 @@ namespace Oca.HostInterface.Interfaces
 			{
 				throw new InvalidOperationException("A singleton instance is already present, construction via constructor not allowed.");
 			}
-			m_native = Module1.blk();
+			m_native = global::OcaNative.Module1.blk();
 			// The count rises only after the native handle has been obtained, so a throw before
 			// this point leaves the count untouched.
 			s_constructedInstances++;
@@ -91,7 +91,7 @@ namespace Oca.HostInterface.Interfaces
 				// The run thread is stopped before the native handle is released and cleared.
 				StopThread();
 				s_singleton = null;
-				Module1.bll();
+				global::OcaNative.Module1.bll();
 				m_native = null;
 			}
 			m_bDisposed = true;
@@ -106,7 +106,7 @@ namespace Oca.HostInterface.Interfaces
 			}
 			// The run thread starts only when this call reports success. On false, nothing is left
 			// running.
-			bool initialized = Module1.blm(m_native, factory.op_Implicit(), nrSockets, nrServices, nrBrowsers, (global::SupportedIpControlNetwork)supportedNetworks);
+			bool initialized = global::OcaNative.Module1.blm(m_native, factory.op_Implicit(), nrSockets, nrServices, nrBrowsers, (global::OcaNative.SupportedIpControlNetwork)supportedNetworks);
 			if (initialized)
 			{
 				StartThread();
@@ -128,12 +128,12 @@ namespace Oca.HostInterface.Interfaces
 			// Stops the run thread before the native terminate call. Unlike Destroy, it leaves the
 			// handle and the instance count in place.
 			StopThread();
-			Module1.bln(m_native);
+			global::OcaNative.Module1.bln(m_native);
 			GC.KeepAlive(this);
 		}
 
 		[SpecialName]
-		public unsafe global::Ocp1HostInterface* op_Implicit() => m_native;
+		public unsafe global::OcaNative.Ocp1HostInterface* op_Implicit() => m_native;
 
 		/// <summary>
 		/// Finalizer path: it only releases native state. It does not stop the thread or touch the
@@ -141,7 +141,7 @@ namespace Oca.HostInterface.Interfaces
 		/// </summary>
 		private unsafe void FinalizeNative()
 		{
-			Module1.bll();
+			global::OcaNative.Module1.bll();
 			m_native = null;
 		}
 
@@ -196,12 +196,12 @@ namespace Oca.HostInterface.Interfaces
 	public abstract class Ocp1HostInterfaceFactory
 	{
 		[SpecialName]
-		internal unsafe global::Ocp1HostInterfaceFactory* op_Implicit() => Native;
+		internal unsafe global::OcaNative.Ocp1HostInterfaceFactory* op_Implicit() => Native;
 
 		/// <summary>
 		/// Subclasses supply the native factory pointer that Initialize passes to the host.
 		/// </summary>
-		protected abstract unsafe global::Ocp1HostInterfaceFactory* Native
+		protected abstract unsafe global::OcaNative.Ocp1HostInterfaceFactory* Native
 		{
 			get;
 		}
@@ -227,7 +227,7 @@ namespace Oca.HostInterface.Interfaces
 		private bool m_bDisposed;
 
 		[SecurityCritical]
-		private unsafe global::IOcp1Service* m_native;
+		private unsafe global::OcaNative.IOcp1Service* m_native;
 
 		private bool m_nativeOwner;
 
@@ -250,7 +250,7 @@ namespace Oca.HostInterface.Interfaces
 		private uint m_interfaceIndex;
 
 		[SecurityCritical]
-		private unsafe global::Ocp1ServiceRegisterReply* m_registerReply;
+		private unsafe global::OcaNative.Ocp1ServiceRegisterReply* m_registerReply;
 
 		/// <summary>
 		/// Created in the constructor for each service object.
@@ -277,7 +277,7 @@ namespace Oca.HostInterface.Interfaces
 			}
 		}
 
-		internal unsafe Ocp1Service(global::IOcp1Service* native, [MarshalAs(UnmanagedType.U1)] bool nativeOwner)
+		internal unsafe Ocp1Service(global::OcaNative.IOcp1Service* native, [MarshalAs(UnmanagedType.U1)] bool nativeOwner)
 		{
 			m_bDisposed = false;
 			m_native = native;
@@ -295,14 +295,14 @@ namespace Oca.HostInterface.Interfaces
 			m_disposeMutex = new object();
 			// The 24 bytes are allocated for the native register-reply object that wraps this
 			// instance's callback.
-			global::Ocp1ServiceRegisterReply* ptr = (global::Ocp1ServiceRegisterReply*)Module1.@new(24uL);
+			global::OcaNative.Ocp1ServiceRegisterReply* ptr = (global::OcaNative.Ocp1ServiceRegisterReply*)global::OcaNative.Module1.@new(24uL);
 			bool nativeFunctionCalled = false;
-			global::Ocp1ServiceRegisterReply* registerReply;
+			global::OcaNative.Ocp1ServiceRegisterReply* registerReply;
 			try
 			{
 				if (ptr != null)
 				{
-					registerReply = Module1.bgg(ptr, new global::OnServiceRegisterReplyDelegate(this.OnServiceRegisterReply));
+					registerReply = global::OcaNative.Module1.bgg(ptr, new global::OcaNative.OnServiceRegisterReplyDelegate(this.OnServiceRegisterReply));
 					// The flag is set only once the native setup call returns. If that call
 					// throws, the finally block frees the raw 24-byte block so it does not leak.
 					nativeFunctionCalled = true;
@@ -317,7 +317,7 @@ namespace Oca.HostInterface.Interfaces
 			{
 				if (!nativeFunctionCalled)
 				{
-					Module1.delete((void*)ptr, 24uL);
+					global::OcaNative.Module1.delete((void*)ptr, 24uL);
 				}
 			}
 			m_registerReply = registerReply;
@@ -332,7 +332,7 @@ namespace Oca.HostInterface.Interfaces
 			GC.KeepAlive(this);
 		}
 
-		internal unsafe static Ocp1Service GetWrapperForNative(global::IOcp1Service* native, [MarshalAs(UnmanagedType.U1)] bool nativeOwner)
+		internal unsafe static Ocp1Service GetWrapperForNative(global::OcaNative.IOcp1Service* native, [MarshalAs(UnmanagedType.U1)] bool nativeOwner)
 		{
 			Monitor.Enter(s_services);
 			Ocp1Service ocp1Service;
@@ -375,7 +375,7 @@ namespace Oca.HostInterface.Interfaces
 		/// Called from native code when a registration completes. It forwards the status to managed
 		/// subscribers with this wrapper as the sender.
 		/// </summary>
-		private unsafe void OnServiceRegisterReply(global::ZeroConfStatusCode statusCode, global::IOcp1Service* service)
+		private unsafe void OnServiceRegisterReply(global::OcaNative.ZeroConfStatusCode statusCode, global::OcaNative.IOcp1Service* service)
 		{
 			GC.KeepAlive(this);
 			ServiceRegisterReplyEventArgs e = new ServiceRegisterReplyEventArgs((ZeroConfStatusCode)statusCode);
@@ -451,23 +451,23 @@ namespace Oca.HostInterface.Interfaces
 		private bool m_bDisposed;
 
 		[SecurityCritical]
-		private unsafe global::IOcp1ServiceBrowser* m_native;
+		private unsafe global::OcaNative.IOcp1ServiceBrowser* m_native;
 
 		private bool m_nativeOwner;
 
 		[SecurityCritical]
-		private unsafe global::Ocp1ServiceBrowseReply* m_browseReply;
+		private unsafe global::OcaNative.Ocp1ServiceBrowseReply* m_browseReply;
 
 		[method: MethodImpl(MethodImplOptions.Synchronized)]
 		public event EventHandler<ServiceBrowseReplyEventArgs> ServiceBrowseReply;
 
 		[SpecialName]
-		public unsafe global::IOcp1ServiceBrowser* op_Implicit() => m_native;
+		public unsafe global::OcaNative.IOcp1ServiceBrowser* op_Implicit() => m_native;
 
 		/// <summary>
 		/// A wrapper made by cast never owns the native browser.
 		/// </summary>
-		public unsafe static explicit operator Ocp1ServiceBrowser(global::IOcp1ServiceBrowser* value) => new Ocp1ServiceBrowser(value, nativeOwner: false);
+		public unsafe static explicit operator Ocp1ServiceBrowser(global::OcaNative.IOcp1ServiceBrowser* value) => new Ocp1ServiceBrowser(value, nativeOwner: false);
 
 		[SpecialName]
 		protected void raise_ServiceBrowseReply(object value0, ServiceBrowseReplyEventArgs value1)
@@ -479,22 +479,22 @@ namespace Oca.HostInterface.Interfaces
 			}
 		}
 
-		internal unsafe Ocp1ServiceBrowser(global::IOcp1ServiceBrowser* native, [MarshalAs(UnmanagedType.U1)] bool nativeOwner)
+		internal unsafe Ocp1ServiceBrowser(global::OcaNative.IOcp1ServiceBrowser* native, [MarshalAs(UnmanagedType.U1)] bool nativeOwner)
 		{
 			m_bDisposed = false;
 			m_native = native;
 			m_nativeOwner = nativeOwner;
 			m_browseReply = null;
-			global::Ocp1ServiceBrowseReply* ptr = (global::Ocp1ServiceBrowseReply*)Module1.@new(24uL);
+			global::OcaNative.Ocp1ServiceBrowseReply* ptr = (global::OcaNative.Ocp1ServiceBrowseReply*)global::OcaNative.Module1.@new(24uL);
 			bool nativeFunctionCalled = false;
-			global::Ocp1ServiceBrowseReply* browseReply;
+			global::OcaNative.Ocp1ServiceBrowseReply* browseReply;
 			try
 			{
 				if (ptr != null)
 				{
 					// Same allocation and cleanup pattern as the service constructor. A failed
 					// native call frees the 24-byte block in the finally block.
-					browseReply = Module1.bgw(ptr, new global::OnServiceBrowseReplyDelegate(this.OnServiceBrowseReply));
+					browseReply = global::OcaNative.Module1.bgw(ptr, new global::OcaNative.OnServiceBrowseReplyDelegate(this.OnServiceBrowseReply));
 					nativeFunctionCalled = true;
 				}
 				else
@@ -507,7 +507,7 @@ namespace Oca.HostInterface.Interfaces
 			{
 				if (!nativeFunctionCalled)
 				{
-					Module1.delete((void*)ptr, 24uL);
+					global::OcaNative.Module1.delete((void*)ptr, 24uL);
 				}
 			}
 			m_browseReply = browseReply;
@@ -517,20 +517,20 @@ namespace Oca.HostInterface.Interfaces
 		/// <summary>
 		/// Protected variant for subclasses. It never takes ownership of the native browser.
 		/// </summary>
-		protected unsafe Ocp1ServiceBrowser(global::IOcp1ServiceBrowser* native)
+		protected unsafe Ocp1ServiceBrowser(global::OcaNative.IOcp1ServiceBrowser* native)
 		{
 			m_bDisposed = false;
 			m_native = native;
 			m_nativeOwner = false;
 			m_browseReply = null;
-			global::Ocp1ServiceBrowseReply* ptr = (global::Ocp1ServiceBrowseReply*)Module1.@new(24uL);
+			global::OcaNative.Ocp1ServiceBrowseReply* ptr = (global::OcaNative.Ocp1ServiceBrowseReply*)global::OcaNative.Module1.@new(24uL);
 			bool nativeFunctionCalled = false;
-			global::Ocp1ServiceBrowseReply* browseReply;
+			global::OcaNative.Ocp1ServiceBrowseReply* browseReply;
 			try
 			{
 				if (ptr != null)
 				{
-					browseReply = Module1.bgw(ptr, new global::OnServiceBrowseReplyDelegate(this.OnServiceBrowseReply));
+					browseReply = global::OcaNative.Module1.bgw(ptr, new global::OcaNative.OnServiceBrowseReplyDelegate(this.OnServiceBrowseReply));
 					nativeFunctionCalled = true;
 				}
 				else
@@ -543,7 +543,7 @@ namespace Oca.HostInterface.Interfaces
 			{
 				if (!nativeFunctionCalled)
 				{
-					Module1.delete((void*)ptr, 24uL);
+					global::OcaNative.Module1.delete((void*)ptr, 24uL);
 				}
 			}
 			m_browseReply = browseReply;

@@ -19,11 +19,9 @@ namespace Ixdalin.Omneo.DataTypes
 	using System.Runtime.Serialization;
 	using System.Security;
 	using Oca.Occ.DataTypes;
-	using Oca.Occ.DataTypes.Network.ClockRecovery;
 	using Oca.Occ.DataTypes.Network.MediaStream;
 	using Oca.Occ.DataTypes.Worker;
 	using Oca.Ocp1;
-	using Oca.Platform;
 
 	/// <summary>Represents a collection of related MediaStreamParameters specifically for ST2110 streams.</summary>
 	[Serializable]
@@ -54,12 +52,12 @@ namespace Ixdalin.Omneo.DataTypes
 			OcaUint8 payloadType = (OcaUint8)info.GetValue("PayloadType", typeof(OcaUint8));
 
 			// Allocates 32 bytes, the same size as the native struct and the delete calls.
-			global::OmneoMediaStreamParametersSt2110* native = (global::OmneoMediaStreamParametersSt2110*)NativeMethods.@new((ulong)32);
+			global::OcaNative.OmneoMediaStreamParametersSt2110* native = (global::OcaNative.OmneoMediaStreamParametersSt2110*)global::OcaNative.NativeMethods.@new((ulong)32);
 
 			// The flag is set only after construction returns; if it throws, finally frees the raw
 			// block.
 			bool constructed = false;
-			global::OmneoMediaStreamParametersSt2110* native2 = null;
+			global::OcaNative.OmneoMediaStreamParametersSt2110* native2 = null;
 
 			try
 			{
@@ -68,16 +66,16 @@ namespace Ixdalin.Omneo.DataTypes
 				{
 					// The native side reads the managed wrappers through their raw pointers, so
 					// the wrappers must stay alive until this returns.
-					native2 = NativeMethods.ConstructSt2110Parameters(native,
+					native2 = global::OcaNative.NativeMethods.ConstructSt2110Parameters(native,
 					                                                  (ushort)sdpVersion,
-					                                                  (global::OcaString*)userName.op_Implicit(),
+					                                                  (global::OcaNative.OcaString*)userName.op_Implicit(),
 					                                                  (ulong)sessionID,
 					                                                  (ulong)sessionVersion,
-					                                                  (global::Ocp1NetworkAddress*)originAddress.op_Implicit(),
-					                                                  (global::OcaString*)sessionName.op_Implicit(),
-					                                                  (global::Ocp1NetworkAddress*)destinationAddress.op_Implicit(),
+					                                                  (global::OcaNative.Ocp1NetworkAddress*)originAddress.op_Implicit(),
+					                                                  (global::OcaNative.OcaString*)sessionName.op_Implicit(),
+					                                                  (global::OcaNative.Ocp1NetworkAddress*)destinationAddress.op_Implicit(),
 					                                                  (byte)timeToLive,
-					                                                  (global::OcaString*)mediaLabel.op_Implicit(),
+					                                                  (global::OcaNative.OcaString*)mediaLabel.op_Implicit(),
 					                                                  (float)packetTime,
 					                                                  (uint)offset,
 					                                                  (float)linkOffset,
@@ -95,7 +93,7 @@ namespace Ixdalin.Omneo.DataTypes
 				// construction.
 				if (!constructed)
 				{
-					NativeMethods.delete((void*)native, (ulong)32);
+					global::OcaNative.NativeMethods.delete((void*)native, (ulong)32);
 				}
 			}
 
@@ -127,10 +125,10 @@ namespace Ixdalin.Omneo.DataTypes
 				throw new ArgumentNullException("source");
 			}
 			// Allocates 32 bytes, the same size as the native struct.
-			global::OmneoMediaStreamParametersSt2110* native = (global::OmneoMediaStreamParametersSt2110*)NativeMethods.@new((ulong)32);
+			global::OcaNative.OmneoMediaStreamParametersSt2110* native = (global::OcaNative.OmneoMediaStreamParametersSt2110*)global::OcaNative.NativeMethods.@new((ulong)32);
 
 			bool constructed = false;
-			global::OmneoMediaStreamParametersSt2110* native2 = null;
+			global::OcaNative.OmneoMediaStreamParametersSt2110* native2 = null;
 
 			try
 			{
@@ -138,7 +136,7 @@ namespace Ixdalin.Omneo.DataTypes
 				{
 					// Copies from the source's native instance; source is kept alive below so that
 					// pointer stays valid.
-					native2 = NativeMethods.ConstructSt2110Parameters(native, source.m_native);
+					native2 = global::OcaNative.NativeMethods.ConstructSt2110Parameters(native, source.m_native);
 				}
 				else
 				{
@@ -151,7 +149,7 @@ namespace Ixdalin.Omneo.DataTypes
 				// Frees the raw block only if the copy threw.
 				if (!constructed)
 				{
-					NativeMethods.delete((void*)native, (ulong)32);
+					global::OcaNative.NativeMethods.delete((void*)native, (ulong)32);
 				}
 			}
 
@@ -218,10 +216,10 @@ namespace Ixdalin.Omneo.DataTypes
 				throw new ArgumentNullException("mediaLabel");
 			}
 			// Allocates 32 bytes, matching the delete call and the native struct size.
-			global::OmneoMediaStreamParametersSt2110* native = (global::OmneoMediaStreamParametersSt2110*)NativeMethods.@new((ulong)32);
+			global::OcaNative.OmneoMediaStreamParametersSt2110* native = (global::OcaNative.OmneoMediaStreamParametersSt2110*)global::OcaNative.NativeMethods.@new((ulong)32);
 
 			bool constructed = false;
-			global::OmneoMediaStreamParametersSt2110* native2 = null;
+			global::OcaNative.OmneoMediaStreamParametersSt2110* native2 = null;
 
 			try
 			{
@@ -229,16 +227,16 @@ namespace Ixdalin.Omneo.DataTypes
 				{
 					// Value types are passed as casts; OcaTimeInterval values become float seconds
 					// for the native call.
-					native2 = NativeMethods.ConstructSt2110Parameters(native,
+					native2 = global::OcaNative.NativeMethods.ConstructSt2110Parameters(native,
 					                                                  (ushort)sdpVersion,
-					                                                  (global::OcaString*)userName.op_Implicit(),
+					                                                  (global::OcaNative.OcaString*)userName.op_Implicit(),
 					                                                  (ulong)sessionID,
 					                                                  (ulong)sessionVersion,
-					                                                  (global::Ocp1NetworkAddress*)originAddress.op_Implicit(),
-					                                                  (global::OcaString*)sessionName.op_Implicit(),
-					                                                  (global::Ocp1NetworkAddress*)destinationAddress.op_Implicit(),
+					                                                  (global::OcaNative.Ocp1NetworkAddress*)originAddress.op_Implicit(),
+					                                                  (global::OcaNative.OcaString*)sessionName.op_Implicit(),
+					                                                  (global::OcaNative.Ocp1NetworkAddress*)destinationAddress.op_Implicit(),
 					                                                  (byte)timeToLive,
-					                                                  (global::OcaString*)mediaLabel.op_Implicit(),
+					                                                  (global::OcaNative.OcaString*)mediaLabel.op_Implicit(),
 					                                                  (float)packetTime,
 					                                                  (uint)offset,
 					                                                  (float)linkOffset,
@@ -255,7 +253,7 @@ namespace Ixdalin.Omneo.DataTypes
 				// Frees the raw block only if the native constructor threw.
 				if (!constructed)
 				{
-					NativeMethods.delete((void*)native, (ulong)32);
+					global::OcaNative.NativeMethods.delete((void*)native, (ulong)32);
 				}
 			}
 
@@ -280,7 +278,7 @@ namespace Ixdalin.Omneo.DataTypes
 			{
 				// Each getter reads the native instance, then uses KeepAlive so a finalizer cannot
 				// free it during the call.
-				OcaUint16 result = (OcaUint16)NativeMethods.GetSdpVersion(m_native);
+				OcaUint16 result = (OcaUint16)global::OcaNative.NativeMethods.GetSdpVersion(m_native);
 				GC.KeepAlive(this);
 				return result;
 			}
@@ -296,7 +294,7 @@ namespace Ixdalin.Omneo.DataTypes
 		{
 			get
 			{
-				OcaUint64 result = (OcaUint64)NativeMethods.GetSessionId(m_native);
+				OcaUint64 result = (OcaUint64)global::OcaNative.NativeMethods.GetSessionId(m_native);
 				GC.KeepAlive(this);
 				return result;
 			}
@@ -312,7 +310,7 @@ namespace Ixdalin.Omneo.DataTypes
 		{
 			get
 			{
-				OcaUint64 result = (OcaUint64)NativeMethods.GetSessionVersion(m_native);
+				OcaUint64 result = (OcaUint64)global::OcaNative.NativeMethods.GetSessionVersion(m_native);
 				GC.KeepAlive(this);
 				return result;
 			}
@@ -328,7 +326,7 @@ namespace Ixdalin.Omneo.DataTypes
 		{
 			get
 			{
-				OcaUint8 result = (OcaUint8)NativeMethods.GetTimeToLive(m_native);
+				OcaUint8 result = (OcaUint8)global::OcaNative.NativeMethods.GetTimeToLive(m_native);
 				GC.KeepAlive(this);
 				return result;
 			}
@@ -344,7 +342,7 @@ namespace Ixdalin.Omneo.DataTypes
 		{
 			get
 			{
-				OcaTimeInterval result = (OcaTimeInterval)NativeMethods.GetPacketTime(m_native);
+				OcaTimeInterval result = (OcaTimeInterval)global::OcaNative.NativeMethods.GetPacketTime(m_native);
 				GC.KeepAlive(this);
 				return result;
 			}
@@ -360,7 +358,7 @@ namespace Ixdalin.Omneo.DataTypes
 		{
 			get
 			{
-				OcaUint32 result = (OcaUint32)NativeMethods.GetOffset(m_native);
+				OcaUint32 result = (OcaUint32)global::OcaNative.NativeMethods.GetOffset(m_native);
 				GC.KeepAlive(this);
 				return result;
 			}
@@ -376,7 +374,7 @@ namespace Ixdalin.Omneo.DataTypes
 		{
 			get
 			{
-				OcaTimeInterval result = (OcaTimeInterval)NativeMethods.GetLinkOffset(m_native);
+				OcaTimeInterval result = (OcaTimeInterval)global::OcaNative.NativeMethods.GetLinkOffset(m_native);
 				GC.KeepAlive(this);
 				return result;
 			}
@@ -384,7 +382,7 @@ namespace Ixdalin.Omneo.DataTypes
 			set
 			{
 				// The interval is narrowed to float, the form the native side stores.
-				NativeMethods.SetLinkOffset(m_native, (float)value);
+				global::OcaNative.NativeMethods.SetLinkOffset(m_native, (float)value);
 				GC.KeepAlive(this);
 			}
 		}
@@ -399,7 +397,7 @@ namespace Ixdalin.Omneo.DataTypes
 		{
 			get
 			{
-				OcaUint8 result = (OcaUint8)NativeMethods.GetPayloadType(m_native);
+				OcaUint8 result = (OcaUint8)global::OcaNative.NativeMethods.GetPayloadType(m_native);
 				GC.KeepAlive(this);
 				return result;
 			}
@@ -407,7 +405,7 @@ namespace Ixdalin.Omneo.DataTypes
 			set
 			{
 				// Value is passed as a raw byte, so the full range 0 to 255 is accepted here.
-				NativeMethods.SetPayloadType(m_native, (byte)value);
+				global::OcaNative.NativeMethods.SetPayloadType(m_native, (byte)value);
 				GC.KeepAlive(this);
 			}
 		}
@@ -526,7 +524,7 @@ namespace Ixdalin.Omneo.DataTypes
 		/// <returns>The native instance.</returns>
 		///
 		[SpecialName]
-		unsafe public global::OmneoMediaStreamParametersSt2110* op_Implicit()
+		unsafe public global::OcaNative.OmneoMediaStreamParametersSt2110* op_Implicit()
 		{
 			// Returns the raw pointer with no keep-alive; callers must keep this object alive
 			// while they use it.
@@ -541,7 +539,7 @@ namespace Ixdalin.Omneo.DataTypes
 			public
 			static
 			explicit
-			operator OmneoMediaStreamParametersSt2110(global::OmneoMediaStreamParametersSt2110* value)
+			operator OmneoMediaStreamParametersSt2110(global::OcaNative.OmneoMediaStreamParametersSt2110* value)
 		{
 			// Wraps an existing native pointer through a constructor taking that pointer.
 			return new OmneoMediaStreamParametersSt2110(value);
@@ -567,7 +565,7 @@ namespace Ixdalin.Omneo.DataTypes
 				{
 					// Equality is decided on the native side using the base-type pointers of both
 					// instances.
-					result = NativeMethods.AreMediaStreamParametersEqual((global::OcaMediaStreamParameters*)lhs.m_native, (global::OcaMediaStreamParameters*)rhs.m_native);
+					result = global::OcaNative.NativeMethods.AreMediaStreamParametersEqual((global::OcaNative.OcaMediaStreamParameters*)lhs.m_native, (global::OcaNative.OcaMediaStreamParameters*)rhs.m_native);
 				}
 			}
 			else

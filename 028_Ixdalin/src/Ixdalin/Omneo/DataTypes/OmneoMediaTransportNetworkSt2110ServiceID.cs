@@ -79,7 +79,7 @@ namespace Ixdalin.Omneo.DataTypes
         }
 
         [SpecialName]
-        public global::OmneoMediaTransportNetworkSt2110ServiceID* op_Implicit()
+        public global::OcaNative.OmneoMediaTransportNetworkSt2110ServiceID* op_Implicit()
         {
             return m_native;
         }
@@ -87,7 +87,7 @@ namespace Ixdalin.Omneo.DataTypes
         /// <summary>
         /// Wraps an existing native pointer rather than copying it.
         /// </summary>
-        public static explicit operator OmneoMediaTransportNetworkSt2110ServiceID(global::OmneoMediaTransportNetworkSt2110ServiceID* value)
+        public static explicit operator OmneoMediaTransportNetworkSt2110ServiceID(global::OcaNative.OmneoMediaTransportNetworkSt2110ServiceID* value)
         {
             return new OmneoMediaTransportNetworkSt2110ServiceID(value);
         }
@@ -104,7 +104,7 @@ namespace Ixdalin.Omneo.DataTypes
                 {
                     // Both pointers are upcast to the base native type, so the comparison uses the
                     // base ID equality.
-                    flag = OcaApplicationNetworkServiceID_operator_eq__OcaApplicationNetworkServiceID_cref((OcaApplicationNetworkServiceID*)lhs.m_native, (OcaApplicationNetworkServiceID*)rhs.m_native);
+                    flag = OcaApplicationNetworkServiceID_operator_eq__OcaApplicationNetworkServiceID_cref((global::OcaNative.OcaApplicationNetworkServiceID*)lhs.m_native, (global::OcaNative.OcaApplicationNetworkServiceID*)rhs.m_native);
                 }
             }
             else
@@ -140,7 +140,7 @@ namespace Ixdalin.Omneo.DataTypes
 			{
 				try
 				{
-                    OmneoMediaTransportNetworkSt2110ServiceID_Destroy((global::OmneoMediaTransportNetworkSt2110ServiceID*)m_native);
+                    OmneoMediaTransportNetworkSt2110ServiceID_Destroy((global::OcaNative.OmneoMediaTransportNetworkSt2110ServiceID*)m_native);
 				}
 				finally
                 {

@@ -12,7 +12,7 @@ namespace Ixdalin.Omneo.DataTypes
     public sealed unsafe partial class OmneoServiceCounter : ISerializable
     {
         [SecurityCritical]
-        private global::OmneoServiceCounter* m_native = null;
+        private global::OcaNative.OmneoServiceCounter* m_native = null;
 
         protected OmneoServiceCounter(SerializationInfo info, StreamingContext context)
         {
@@ -22,12 +22,12 @@ namespace Ixdalin.Omneo.DataTypes
 
             // Raw 64-byte block; the object is built in place, and a failing Construct must not
             // leak it.
-            global::OmneoServiceCounter* counter = (global::OmneoServiceCounter*)NativeMethods.New(64UL);
+            global::OcaNative.OmneoServiceCounter* counter = (global::OcaNative.OmneoServiceCounter*)global::OcaNative.NativeMethods.New(64UL);
             bool constructed = false;
-            global::OmneoServiceCounter* result;
+            global::OcaNative.OmneoServiceCounter* result;
             try
             {
-                result = (counter != null) ? NativeMethods.Construct(counter, (global::OcaString*)name.op_Implicit(), (uint)value) : null;
+                result = (counter != null) ? global::OcaNative.NativeMethods.Construct(counter, (global::OcaNative.OcaString*)name.op_Implicit(), (uint)value) : null;
                 constructed = true;
             }
             finally
@@ -36,7 +36,7 @@ namespace Ixdalin.Omneo.DataTypes
                 // propagates. If New returned null, m_native stays null instead.
                 if (!constructed)
                 {
-                    NativeMethods.Delete((void*)counter, 64UL);
+                    global::OcaNative.NativeMethods.Delete((void*)counter, 64UL);
                 }
             }
 
@@ -59,19 +59,19 @@ namespace Ixdalin.Omneo.DataTypes
                 throw new ArgumentNullException("source");
             }
 
-            global::OmneoServiceCounter* counter = (global::OmneoServiceCounter*)NativeMethods.New(64UL);
+            global::OcaNative.OmneoServiceCounter* counter = (global::OcaNative.OmneoServiceCounter*)global::OcaNative.NativeMethods.New(64UL);
             bool constructed = false;
-            global::OmneoServiceCounter* result;
+            global::OcaNative.OmneoServiceCounter* result;
             try
             {
-                result = (counter != null) ? NativeMethods.Construct(counter, source.m_native) : null;
+                result = (counter != null) ? global::OcaNative.NativeMethods.Construct(counter, source.m_native) : null;
                 constructed = true;
             }
             finally
             {
                 if (!constructed)
                 {
-                    NativeMethods.Delete((void*)counter, 64UL);
+                    global::OcaNative.NativeMethods.Delete((void*)counter, 64UL);
                 }
             }
 
@@ -88,19 +88,19 @@ namespace Ixdalin.Omneo.DataTypes
                 throw new ArgumentNullException("name");
             }
 
-            global::OmneoServiceCounter* counter = (global::OmneoServiceCounter*)NativeMethods.New(64UL);
+            global::OcaNative.OmneoServiceCounter* counter = (global::OcaNative.OmneoServiceCounter*)global::OcaNative.NativeMethods.New(64UL);
             bool constructed = false;
-            global::OmneoServiceCounter* result;
+            global::OcaNative.OmneoServiceCounter* result;
             try
             {
-                result = (counter != null) ? NativeMethods.Construct(counter, (global::OcaString*)name.op_Implicit(), (uint)value) : null;
+                result = (counter != null) ? global::OcaNative.NativeMethods.Construct(counter, (global::OcaNative.OcaString*)name.op_Implicit(), (uint)value) : null;
                 constructed = true;
             }
             finally
             {
                 if (!constructed)
                 {
-                    NativeMethods.Delete((void*)counter, 64UL);
+                    global::OcaNative.NativeMethods.Delete((void*)counter, 64UL);
                 }
             }
 
@@ -139,12 +139,12 @@ namespace Ixdalin.Omneo.DataTypes
         /// Returns the held pointer itself, not a copy.
         /// </summary>
         [SpecialName]
-        public global::OmneoServiceCounter* op_Implicit()
+        public global::OcaNative.OmneoServiceCounter* op_Implicit()
         {
             return this.m_native;
         }
 
-        public static explicit operator OmneoServiceCounter(global::OmneoServiceCounter* value)
+        public static explicit operator OmneoServiceCounter(global::OcaNative.OmneoServiceCounter* value)
         {
             return new OmneoServiceCounter(value);
         }
@@ -157,7 +157,7 @@ namespace Ixdalin.Omneo.DataTypes
             // Two nulls are equal; one null against a non-null is unequal.
             if (((object)lhs != null) && ((object)rhs != null))
             {
-                ret = NativeMethods.AreEqual(lhs.Native, rhs.Native);
+                ret = global::OcaNative.NativeMethods.AreEqual(lhs.Native, rhs.Native);
             }
             else if (((object)lhs == null) && ((object)rhs == null))
             {
@@ -177,7 +177,7 @@ namespace Ixdalin.Omneo.DataTypes
             return !(lhs == rhs);
         }
 
-        protected global::OmneoServiceCounter* Native
+        protected global::OcaNative.OmneoServiceCounter* Native
         {
             get
             {

@@ -158,23 +158,23 @@ namespace Ixdalin.Omneo.Events
 		/// Entry points for native notifications; each forwards its arguments unchanged to the
 		/// matching virtual On… method.
 		/// </summary>
-		internal unsafe void InternalOnSt2110EnabledChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, [MarshalAs(UnmanagedType.I1)] bool enabled, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnSt2110EnabledChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, [MarshalAs(UnmanagedType.I1)] bool enabled, OcaPropertyChangeType changeType)
 		{
 			OnSt2110EnabledChanged(sessionID, context, emitterONo, enabled, changeType);
 		}
-		internal unsafe void InternalOnAddressPrefixChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, UInt32 prefix, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnAddressPrefixChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, UInt32 prefix, OcaPropertyChangeType changeType)
 		{
 			OnAddressPrefixChanged(sessionID, context, emitterONo, prefix, changeType);
 		}
-		internal unsafe void InternalOnDestinationPortChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, UInt16 port, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnDestinationPortChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, UInt16 port, OcaPropertyChangeType changeType)
 		{
 			OnDestinationPortChanged(sessionID, context, emitterONo, port, changeType);
 		}
-		internal unsafe void InternalOnTransmitFlowPacketTimeChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, UInt16 framesPerPacket, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnTransmitFlowPacketTimeChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, UInt16 framesPerPacket, OcaPropertyChangeType changeType)
 		{
 			OnTransmitFlowPacketTimeChanged(sessionID, context, emitterONo, framesPerPacket, changeType);
 		}
-		internal unsafe void InternalOnReceiveLatencyChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, UInt32 latency, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnReceiveLatencyChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, UInt32 latency, OcaPropertyChangeType changeType)
 		{
 			OnReceiveLatencyChanged(sessionID, context, emitterONo, latency, changeType);
 		}

@@ -294,47 +294,47 @@ namespace Ixdalin.Omneo.Events
 		/// Each Internal method forwards a native callback to its On method, which builds the
 		/// managed arguments.
 		/// </summary>
-		internal unsafe void InternalOnDirectFlowsChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, NativeDirectFlowMap* flows, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnDirectFlowsChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.NativeDirectFlowMap* flows, OcaPropertyChangeType changeType)
 		{
 			OnDirectFlowsChanged(sessionID, context, emitterONo, flows, changeType);
 		}
 
-		internal unsafe void InternalOnRxFramesPerPacketChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, ushort rxFramesPerPacket, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnRxFramesPerPacketChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, ushort rxFramesPerPacket, OcaPropertyChangeType changeType)
 		{
 			OnRxFramesPerPacketChanged(sessionID, context, emitterONo, rxFramesPerPacket, changeType);
 		}
 
-		internal unsafe void InternalOnTxFramesPerPacketChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, ushort txFramesPerPacket, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnTxFramesPerPacketChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, ushort txFramesPerPacket, OcaPropertyChangeType changeType)
 		{
 			OnTxFramesPerPacketChanged(sessionID, context, emitterONo, txFramesPerPacket, changeType);
 		}
 
-		internal unsafe void InternalOnTxLatencyChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, float latency, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnTxLatencyChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float latency, OcaPropertyChangeType changeType)
 		{
 			OnTxLatencyChanged(sessionID, context, emitterONo, latency, changeType);
 		}
 
-		internal unsafe void InternalOnReceiveErrors(ushort sessionID, global::OcaBlob* context, uint emitterONo, NativeReceiveErrorMap* receiveErrors)
+		internal unsafe void InternalOnReceiveErrors(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.NativeReceiveErrorMap* receiveErrors)
 		{
 			OnReceiveErrors(sessionID, context, emitterONo, receiveErrors);
 		}
 
-		internal unsafe void InternalOnManualTxFlowDeleted(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OmneoNetworkDanteFlow* deletedFlow)
+		internal unsafe void InternalOnManualTxFlowDeleted(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OmneoNetworkDanteFlow* deletedFlow)
 		{
 			OnManualTxFlowDeleted(sessionID, context, emitterONo, deletedFlow);
 		}
 
-		internal unsafe void InternalOnManualRxFlowAdded(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OmneoNetworkDanteFlow* addedFlow)
+		internal unsafe void InternalOnManualRxFlowAdded(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OmneoNetworkDanteFlow* addedFlow)
 		{
 			OnManualRxFlowAdded(sessionID, context, emitterONo, addedFlow);
 		}
 
-		internal unsafe void InternalOnLocalFlowsChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, NativeLocalFlowMap* flows, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnLocalFlowsChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.NativeLocalFlowMap* flows, OcaPropertyChangeType changeType)
 		{
 			OnLocalFlowsChanged(sessionID, context, emitterONo, flows, changeType);
 		}
 
-		internal unsafe void InternalOnAudioLineInputMuxChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, OmneoAudioLineInputMux mux, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnAudioLineInputMuxChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OmneoAudioLineInputMux mux, OcaPropertyChangeType changeType)
 		{
 			OnAudioLineInputMuxChanged(sessionID, context, emitterONo, mux, changeType);
 		}

@@ -1,6 +1,5 @@
 using Ixdalin.Omneo.DataTypes;
 using Oca.Occ.Proxies.Events;
-using Oca.Occ.StandardDefinitions;
 
 namespace Ixdalin.Omneo.Events
 {

@@ -47,7 +47,7 @@ namespace Ixdalin.Omneo.Helpers
             IntPtr pPrivateKey = Marshal.AllocHGlobal(2048);
             try
             {
-                Int32 privateKeySize = NativeMethods.OmneoConnectionHelper_GeneratePrivateKey(2048, pPrivateKey);
+                Int32 privateKeySize = global::OcaNative.NativeMethods.OmneoConnectionHelper_GeneratePrivateKey(2048, pPrivateKey);
                 // A size of zero or less means no key was produced, and the method then returns
                 // null rather than an empty array.
                 if (privateKeySize > 0)
@@ -71,7 +71,7 @@ namespace Ixdalin.Omneo.Helpers
             m_bDisposed = false;
             m_native = IntPtr.Zero;
             System.Threading.Interlocked.Increment(ref s_instanceCount);
-            m_native = NativeMethods.OmneoConnectionHelper_new();
+            m_native = global::OcaNative.NativeMethods.OmneoConnectionHelper_new();
             // Keeps this object reachable until the native handle is stored, so it cannot be
             // finalized mid-construction.
             GC.KeepAlive(this);
@@ -121,7 +121,7 @@ namespace Ixdalin.Omneo.Helpers
             if (deviceName == null)
                 throw new ArgumentNullException(nameof(deviceName));
            
-            var sessionId = (OcaSessionID)NativeMethods.OmneoConnectionHelper_ConnectInsecure(m_native, (uint)networkONo, destHostOrIPAddress, (ushort)port, socketNetworkProtocolType, pServiceBrowser == null ? null : pServiceBrowser, deviceName);
+            var sessionId = (OcaSessionID)global::OcaNative.NativeMethods.OmneoConnectionHelper_ConnectInsecure(m_native, (uint)networkONo, destHostOrIPAddress, (ushort)port, socketNetworkProtocolType, pServiceBrowser == null ? null : pServiceBrowser, deviceName);
             // Keeps the arguments and this instance alive until the native connect call has
             // returned.
             GC.KeepAlive(destHostOrIPAddress);

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Network.Control
+namespace Oca.Occ.DataTypes.Network.Control
 {
 	/// <summary>Lists the values for the control Protocol employed by a Network</summary>
 	public enum OcaNetworkControlProtocol : byte

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Network.Media
+namespace Oca.Occ.DataTypes.Network.Media
 {
 	/// <summary>Types of values for network media endpoint type</summary>
 	public enum OcaNetworkMediaEndPointType : byte

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Network.Media
+namespace Oca.Occ.DataTypes.Network.Media
 {
     /// <summary>
     /// Byte-backed media port status; Closed is 0, the default.

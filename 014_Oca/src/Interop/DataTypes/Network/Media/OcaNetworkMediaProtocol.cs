@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Network.Media
+namespace Oca.Occ.DataTypes.Network.Media
 {
 	/// <summary>Lists the values for Media Network protocol</summary>
 	public enum OcaNetworkMediaProtocol : byte

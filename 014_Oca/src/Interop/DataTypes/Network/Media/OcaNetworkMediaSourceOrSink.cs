@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Network.Media
+namespace Oca.Occ.DataTypes.Network.Media
 {
 	/// <summary>Types of values for the type of connection end point</summary>
 	public enum OcaNetworkMediaSourceOrSink : byte

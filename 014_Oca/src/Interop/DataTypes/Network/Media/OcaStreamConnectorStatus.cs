@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Network.Media
+namespace Oca.Occ.DataTypes.Network.Media
 {
     /// <summary>
     /// Byte-backed stream connector status; NotAvailable is 0, the default.

@@ -1,4 +1,4 @@
-namespace Interop.DataTypes.Network.Media
+namespace Oca.Occ.DataTypes.Network.Media
 {
 	/// <summary>Lists the possible states of a network connection</summary>
 	public enum OcaStreamStatus : byte

@@ -18,7 +18,7 @@ namespace Oca.Occ.ConstructionParameters.Agents
             Oca.Occ.DataTypes.Sampling.OcaMediaClockType mediaClockType = this.MediaClockType;
             info.AddValue("Type", (object)mediaClockType);
 
-            Interop.DataTypes.OcaUint16 domainID = this.DomainID;
+            Oca.Occ.DataTypes.OcaUint16 domainID = this.DomainID;
             info.AddValue("DomainID", (object)domainID);
 
             ReadOnlyCollection<Oca.Occ.DataTypes.Sampling.OcaMediaClockRate> ratesSupported = this.RatesSupported;
@@ -36,7 +36,7 @@ namespace Oca.Occ.ConstructionParameters.Agents
             Oca.Occ.DataTypes.Sampling.OcaMediaClockType type = this.m_type;
             this.MediaClockType = type;
 
-            Interop.DataTypes.OcaUint16 domainID = this.m_domainID;
+            Oca.Occ.DataTypes.OcaUint16 domainID = this.m_domainID;
             this.DomainID = domainID;
 
             ReadOnlyCollection<Oca.Occ.DataTypes.Sampling.OcaMediaClockRate> ratesSupported = this.m_ratesSupported;
@@ -46,7 +46,7 @@ namespace Oca.Occ.ConstructionParameters.Agents
             this.m_ratesSupported = null;
         }
 
-        private unsafe global::OcaMediaClockConstructionParameters* m_native;
+        private unsafe global::OcaNative.OcaMediaClockConstructionParameters* m_native;
 
         public unsafe Oca.Occ.DataTypes.Sampling.OcaMediaClockType MediaClockType
         {
@@ -54,7 +54,7 @@ namespace Oca.Occ.ConstructionParameters.Agents
             {
                 Oca.Occ.DataTypes.Sampling.OcaMediaClockType rvalue;
 
-                global::OcaRootConstructionParameters* this_ = this.Native;
+                global::OcaNative.OcaRootConstructionParameters* this_ = this.Native;
                 // Native layout: the type is at byte offset 40, the domain ID at 44, and the rate
                 // list at 48.
                 rvalue = (Oca.Occ.DataTypes.Sampling.OcaMediaClockType)(*(int*)((ulong)(this_) + 40));
@@ -67,21 +67,21 @@ namespace Oca.Occ.ConstructionParameters.Agents
 
             set
             {
-                global::OcaRootConstructionParameters* this_ = this.Native;
+                global::OcaNative.OcaRootConstructionParameters* this_ = this.Native;
                 *(int*)((ulong)(this_) + 40) = (byte)value;
 
                 GC.KeepAlive(this);
             }
         }
 
-        public unsafe Interop.DataTypes.OcaUint16 DomainID
+        public unsafe Oca.Occ.DataTypes.OcaUint16 DomainID
         {
             get
             {
-                Interop.DataTypes.OcaUint16 rvalue;
+                Oca.Occ.DataTypes.OcaUint16 rvalue;
 
-                global::OcaRootConstructionParameters* this_ = this.Native;
-                rvalue = (Interop.DataTypes.OcaUint16)(*(ushort*)((ulong)(this_) + 44));
+                global::OcaNative.OcaRootConstructionParameters* this_ = this.Native;
+                rvalue = (Oca.Occ.DataTypes.OcaUint16)(*(ushort*)((ulong)(this_) + 44));
 
                 GC.KeepAlive(this);
 
@@ -90,7 +90,7 @@ namespace Oca.Occ.ConstructionParameters.Agents
 
             set
             {
-                global::OcaRootConstructionParameters* this_ = this.Native;
+                global::OcaNative.OcaRootConstructionParameters* this_ = this.Native;
                 *(ushort*)((ulong)(this_) + 44) = (ushort)value;
 
                 GC.KeepAlive(this);
@@ -103,10 +103,10 @@ namespace Oca.Occ.ConstructionParameters.Agents
             {
                 System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Sampling.OcaMediaClockRate> rvalue;
 
-                global::OcaRootConstructionParameters* this_ = this.Native;
+                global::OcaNative.OcaRootConstructionParameters* this_ = this.Native;
                 // The native list is converted on every read, and nothing is cached in managed
                 // code.
-                rvalue = Interop.DataTypes.MediaClockRateConverter.ConvertNativeToManaged((global::NativeClockRateList*)((ulong)(this_) + 48));
+                rvalue = Oca.Occ.DataTypes.MediaClockRateConverter.ConvertNativeToManaged((global::OcaNative.NativeClockRateList*)((ulong)(this_) + 48));
 
                 GC.KeepAlive(this);
 
@@ -118,14 +118,14 @@ namespace Oca.Occ.ConstructionParameters.Agents
         /// The pointer is handed out as the root type, so base-class code reads its own fields from
         /// the same address.
         /// </summary>
-        protected unsafe override global::OcaRootConstructionParameters* Native
+        protected unsafe override global::OcaNative.OcaRootConstructionParameters* Native
         {
             get
             {
-                global::OcaRootConstructionParameters* rvalue;
+                global::OcaNative.OcaRootConstructionParameters* rvalue;
 
-                global::OcaMediaClockConstructionParameters* rvalue_0 = this.m_native;
-                rvalue = (global::OcaRootConstructionParameters*)rvalue_0;
+                global::OcaNative.OcaMediaClockConstructionParameters* rvalue_0 = this.m_native;
+                rvalue = (global::OcaNative.OcaRootConstructionParameters*)rvalue_0;
 
                 return rvalue;
             }
@@ -133,7 +133,7 @@ namespace Oca.Occ.ConstructionParameters.Agents
 
         private System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Sampling.OcaMediaClockRate> m_ratesSupported;
         private Oca.Occ.DataTypes.Sampling.OcaMediaClockType m_type;
-        private Interop.DataTypes.OcaUint16 m_domainID;
+        private Oca.Occ.DataTypes.OcaUint16 m_domainID;
 
 
         [HandleProcessCorruptedStateExceptions]

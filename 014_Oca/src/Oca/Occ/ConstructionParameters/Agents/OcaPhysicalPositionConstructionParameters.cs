@@ -8,9 +8,6 @@ using Oca.Occ.ConstructionParameters;
 using Oca.Occ.ConstructionParameters.Workers;
 using Oca.Occ.ConstructionParameters.Workers.Actuators;
 using Oca.Occ.ConstructionParameters.Workers.Sensors;
-using Oca.Occ.Workers;
-using Oca.Occ.Workers.Actuators;
-using Oca.Occ.Workers.Sensors;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Oca.Occ.ConstructionParameters.Agents
@@ -22,7 +19,7 @@ namespace Oca.Occ.ConstructionParameters.Agents
         /// Native object backing this instance. It is released only on the disposing == false path
         /// of Dispose.
         /// </summary>
-        unsafe private global::OcaPhysicalPositionConstructionParameters* m_native;
+        unsafe private global::OcaNative.OcaPhysicalPositionConstructionParameters* m_native;
         /// <summary>
         /// Holds values until OnDeserialization copies them into the properties.
         /// </summary>
@@ -65,10 +62,10 @@ namespace Oca.Occ.ConstructionParameters.Agents
 
 
         #region Native
-        unsafe protected override global::OcaRootConstructionParameters* Native
+        unsafe protected override global::OcaNative.OcaRootConstructionParameters* Native
         {
             // Gives the base class this instance's native object, typed as the root pointer.
-            get { return (global::OcaRootConstructionParameters*)m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*)m_native; }
         }
         #endregion
 
@@ -86,7 +83,7 @@ namespace Oca.Occ.ConstructionParameters.Agents
             }
             else
             {
-                OcaPhysicalPositionConstructionParameters_Release(m_native);
+                global::OcaNative.NativeMethods.OcaPhysicalPositionConstructionParameters_Release(m_native);
             }
         }
         #endregion

@@ -8,9 +8,6 @@ using Oca.Occ.ConstructionParameters;
 using Oca.Occ.ConstructionParameters.Workers;
 using Oca.Occ.ConstructionParameters.Workers.Actuators;
 using Oca.Occ.ConstructionParameters.Workers.Sensors;
-using Oca.Occ.Workers;
-using Oca.Occ.Workers.Actuators;
-using Oca.Occ.Workers.Sensors;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Oca.Occ.ConstructionParameters.Agents
@@ -21,7 +18,7 @@ namespace Oca.Occ.ConstructionParameters.Agents
         /// <summary>
         /// Native object backing this instance. It is released only on the disposing == false path.
         /// </summary>
-        unsafe private global::OcaTimeSourceConstructionParameters* m_native;
+        unsafe private global::OcaNative.OcaTimeSourceConstructionParameters* m_native;
         private Oca.Occ.DataTypes.Clocking.OcaTimeSourceAvailability m_availability;
         private Oca.Occ.DataTypes.Clocking.OcaTimeProtocol m_protocol;
         private Oca.Occ.DataTypes.Network.MediaCoding.OcaSDPString m_parameters;
@@ -50,10 +47,10 @@ namespace Oca.Occ.ConstructionParameters.Agents
 
 
         #region Native
-        unsafe protected override global::OcaRootConstructionParameters* Native
+        unsafe protected override global::OcaNative.OcaRootConstructionParameters* Native
         {
             // Gives the base class this instance's native object, typed as the root pointer.
-            get { return (global::OcaRootConstructionParameters*)m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*)m_native; }
         }
         #endregion
 
@@ -71,7 +68,7 @@ namespace Oca.Occ.ConstructionParameters.Agents
             }
             else
             {
-                OcaTimeSourceConstructionParameters_Release(m_native);
+                global::OcaNative.NativeMethods.OcaTimeSourceConstructionParameters_Release(m_native);
             }
         }
         #endregion

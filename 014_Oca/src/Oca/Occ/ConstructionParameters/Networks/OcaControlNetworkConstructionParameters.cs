@@ -7,9 +7,6 @@ using Oca.Occ.ConstructionParameters;
 using Oca.Occ.ConstructionParameters.Workers;
 using Oca.Occ.ConstructionParameters.Workers.Actuators;
 using Oca.Occ.ConstructionParameters.Workers.Sensors;
-using Oca.Occ.Workers;
-using Oca.Occ.Workers.Actuators;
-using Oca.Occ.Workers.Sensors;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Oca.Occ.ConstructionParameters.Networks

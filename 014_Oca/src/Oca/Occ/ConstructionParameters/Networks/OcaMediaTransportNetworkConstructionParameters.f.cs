@@ -1,4 +1,3 @@
-using OcaHostInterfaceLibrary.OcaDevice;
 
 using System;
 using System.Runtime.Serialization;

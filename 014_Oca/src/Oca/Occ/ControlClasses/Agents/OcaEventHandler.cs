@@ -1,4 +1,4 @@
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.ControlClasses.Agents
@@ -12,7 +12,7 @@ namespace Oca.Occ.ControlClasses.Agents
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaMethodID)Module1.amjj();
+                return (Oca.Occ.DataTypes.Framework.OcaMethodID)global::OcaNative.Module1.amjj();
             }
         }
     

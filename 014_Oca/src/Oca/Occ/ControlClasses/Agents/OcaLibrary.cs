@@ -23,12 +23,12 @@ namespace Oca.Occ.ControlClasses.Agents
         /// Holds one of three native library objects, picked by TLibVolClass and stored as the
         /// common base type. It stays null until a constructor branch assigns it.
         /// </summary>
-        unsafe OcaLibraryBase* m_native = null;
-        protected unsafe override global::OcaRoot* Native
+        unsafe global::OcaNative.OcaLibraryBase* m_native = null;
+        protected unsafe override global::OcaNative.OcaRoot* Native
         {
             // Exposed as the root type. Each method casts it back to the concrete library type
             // that matches TLibVolClass.
-            get { return ((global::OcaRoot*)m_native); }
+            get { return ((global::OcaNative.OcaRoot*)m_native); }
         }
         #endregion
         #region property descriptors
@@ -37,17 +37,17 @@ namespace Oca.Occ.ControlClasses.Agents
         {
             // Each read wraps the result of the native getter again, because nothing is cached
             // here.
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Agents.OcaLibrary_Export.OcaLibrary_DataType_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaLibrary_Export.OcaLibrary_DataType_Get()); }
         }
         /// <summary>OcaProperty PropertyDescriptor used to get or set OcaPropertyValue of property Access.</summary>
         public static unsafe OcaPropertyDescriptor AccessPropertyDescriptor
         {
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Agents.OcaLibrary_Export.OcaLibrary_Access_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaLibrary_Export.OcaLibrary_Access_Get()); }
         }
         /// <summary>OcaProperty PropertyDescriptor used to get or set OcaPropertyValue of property Volumes.</summary>
         public static unsafe OcaPropertyDescriptor VolumesPropertyDescriptor
         {
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Agents.OcaLibrary_Export.OcaLibrary_Volumes_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaLibrary_Export.OcaLibrary_Volumes_Get()); }
         }
         #endregion
         #region constructors/destructor
@@ -68,7 +68,7 @@ namespace Oca.Occ.ControlClasses.Agents
         {
             // If a null check below throws, or the volume type is unsupported, the pointer is left
             // null.
-            m_native = ((OcaLibraryBase*)0);
+            m_native = ((global::OcaNative.OcaLibraryBase*)0);
             
             if (null == role)
             {
@@ -85,23 +85,23 @@ namespace Oca.Occ.ControlClasses.Agents
                 // Raw memory is allocated first and then built in place by the Wrap call. The same
                 // 232 is passed to delete in the finally block, so both figures must change
                 // together.
-                OcaLibrary_ParamSet* native = ((OcaLibrary_ParamSet*)global::Oca.Occ.ControlClasses.Agents.Interop.@new(232UL));
+                global::OcaNative.OcaLibrary_ParamSet* native = ((global::OcaNative.OcaLibrary_ParamSet*)global::OcaNative.Interop.@new(232UL));
                 // The flag is set only after Wrap returns. If Wrap throws, the finally block frees
                 // the raw block so it does not leak.
                 bool releaseFlag = false;
-                OcaLibrary_ParamSet* tmp;
+                global::OcaNative.OcaLibrary_ParamSet* tmp;
                 try
                 {
                     if (null != native)
                     {
-                        tmp = global::Oca.Occ.ControlClasses.Agents.OcaLibrary_Export.OcaLibrary_ParamSet_Wrap(native, ((uint)(objectNumber)), ((byte)(lockable)), role.op_Implicit(), dataType.op_Implicit(), (global::OcaLibAccess)(access));
+                        tmp = global::OcaNative.OcaLibrary_Export.OcaLibrary_ParamSet_Wrap(native, ((uint)(objectNumber)), ((byte)(lockable)), role.op_Implicit(), dataType.op_Implicit(), (global::OcaNative.OcaLibAccess)(access));
                         releaseFlag = true;
                     }
                     else
                     {
                         // A failed allocation does not throw here. No object is built, and
                         // m_native ends up null.
-                        tmp = ((OcaLibrary_ParamSet*)0);
+                        tmp = ((global::OcaNative.OcaLibrary_ParamSet*)0);
                         releaseFlag = true;
                     }
                 }
@@ -109,28 +109,28 @@ namespace Oca.Occ.ControlClasses.Agents
                 {
                     if (!releaseFlag)
                     {
-                        global::Oca.Occ.ControlClasses.Agents.Interop.delete(((void*)(native)), 232UL);
+                        global::OcaNative.Interop.delete(((void*)(native)), 232UL);
                     }
                 }
-                m_native = ((OcaLibraryBase*)(tmp));
+                m_native = ((global::OcaNative.OcaLibraryBase*)(tmp));
             }
             else if (typeof(OcaLibVolData_Patch) == typeof(TLibVolClass))
             {
                 // This branch uses the same allocate, wrap and free-on-failure pattern for patch
                 // libraries.
-                OcaLibrary_Patch* native0 = ((OcaLibrary_Patch*)global::Oca.Occ.ControlClasses.Agents.Interop.@new(232UL));
+                global::OcaNative.OcaLibrary_Patch* native0 = ((global::OcaNative.OcaLibrary_Patch*)global::OcaNative.Interop.@new(232UL));
                 bool releaseFlag0 = false;
-                OcaLibrary_Patch* tmp0;
+                global::OcaNative.OcaLibrary_Patch* tmp0;
                 try
                 {
                     if (null != native0)
                     {
-                        tmp0 = global::Oca.Occ.ControlClasses.Agents.OcaLibrary_Export.OcaLibrary_Patch_Wrap(native0, ((uint)(objectNumber)), ((byte)(lockable)), role.op_Implicit(), dataType.op_Implicit(), (global::OcaLibAccess)(access));
+                        tmp0 = global::OcaNative.OcaLibrary_Export.OcaLibrary_Patch_Wrap(native0, ((uint)(objectNumber)), ((byte)(lockable)), role.op_Implicit(), dataType.op_Implicit(), (global::OcaNative.OcaLibAccess)(access));
                         releaseFlag0 = true;
                     }
                     else
                     {
-                        tmp0 = ((OcaLibrary_Patch*)0);
+                        tmp0 = ((global::OcaNative.OcaLibrary_Patch*)0);
                         releaseFlag0 = true;
                     }
                 }
@@ -138,27 +138,27 @@ namespace Oca.Occ.ControlClasses.Agents
                 {
                     if (!releaseFlag0)
                     {
-                        global::Oca.Occ.ControlClasses.Agents.Interop.delete(((void*)(native0)), 232UL);
+                        global::OcaNative.Interop.delete(((void*)(native0)), 232UL);
                     }
                 }
-                m_native = ((OcaLibraryBase*)(tmp0));
+                m_native = ((global::OcaNative.OcaLibraryBase*)(tmp0));
             }
             else if (typeof(OcaLibVolData_Program) == typeof(TLibVolClass))
             {
                 // This branch uses the same pattern again for program libraries.
-                OcaLibrary_Program* native1 = ((OcaLibrary_Program*)global::Oca.Occ.ControlClasses.Agents.Interop.@new(232UL));
+                global::OcaNative.OcaLibrary_Program* native1 = ((global::OcaNative.OcaLibrary_Program*)global::OcaNative.Interop.@new(232UL));
                 bool releaseFlag1 = false;
-                OcaLibrary_Program* tmp1;
+                global::OcaNative.OcaLibrary_Program* tmp1;
                 try
                 {
                     if (null != native1)
                     {
-                        tmp1 = global::Oca.Occ.ControlClasses.Agents.OcaLibrary_Export.OcaLibrary_Program_Wrap(native1, ((uint)(objectNumber)), ((byte)(lockable)), role.op_Implicit(), dataType.op_Implicit(), (global::OcaLibAccess)(access));
+                        tmp1 = global::OcaNative.OcaLibrary_Export.OcaLibrary_Program_Wrap(native1, ((uint)(objectNumber)), ((byte)(lockable)), role.op_Implicit(), dataType.op_Implicit(), (global::OcaNative.OcaLibAccess)(access));
                         releaseFlag1 = true;
                     }
                     else
                     {
-                        tmp1 = ((OcaLibrary_Program*)0);
+                        tmp1 = ((global::OcaNative.OcaLibrary_Program*)0);
                         releaseFlag1 = true;
                     }
                 }
@@ -166,10 +166,10 @@ namespace Oca.Occ.ControlClasses.Agents
                 {
                     if (!releaseFlag1)
                     {
-                        global::Oca.Occ.ControlClasses.Agents.Interop.delete(((void*)(native1)), 232UL);
+                        global::OcaNative.Interop.delete(((void*)(native1)), 232UL);
                     }
                 }
-                m_native = ((OcaLibraryBase*)(tmp1));
+                m_native = ((global::OcaNative.OcaLibraryBase*)(tmp1));
             }
             else
             {
@@ -208,15 +208,15 @@ namespace Oca.Occ.ControlClasses.Agents
             {
                 // The cast to the concrete library type decides which native DeleteVolume overload
                 // runs for this volume type.
-                tmp = ((OcaStatus)(global::Oca.Occ.ControlClasses.Agents.OcaLibrary_Export.OcaLibrary_DeleteVolume(((OcaLibrary_ParamSet*)(Native)), ((uint)(id)))));
+                tmp = ((OcaStatus)(global::OcaNative.OcaLibrary_Export.OcaLibrary_DeleteVolume(((global::OcaNative.OcaLibrary_ParamSet*)(Native)), ((uint)(id)))));
             }
             else if (typeof(OcaLibVolData_Patch) == typeof(TLibVolClass))
             {
-                tmp = ((OcaStatus)(global::Oca.Occ.ControlClasses.Agents.OcaLibrary_Export.OcaLibrary_DeleteVolume(((OcaLibrary_Patch*)(Native)), ((uint)(id)))));
+                tmp = ((OcaStatus)(global::OcaNative.OcaLibrary_Export.OcaLibrary_DeleteVolume(((global::OcaNative.OcaLibrary_Patch*)(Native)), ((uint)(id)))));
             }
             else if (typeof(OcaLibVolData_Program) == typeof(TLibVolClass))
             {
-                tmp = ((OcaStatus)(global::Oca.Occ.ControlClasses.Agents.OcaLibrary_Export.OcaLibrary_DeleteVolume(((OcaLibrary_Program*)(Native)), ((uint)(id)))));
+                tmp = ((OcaStatus)(global::OcaNative.OcaLibrary_Export.OcaLibrary_DeleteVolume(((global::OcaNative.OcaLibrary_Program*)(Native)), ((uint)(id)))));
             }
             // This keeps the wrapper, and so its native object, from being finalized while the
             // native call is still running.
@@ -236,15 +236,15 @@ namespace Oca.Occ.ControlClasses.Agents
             {
                 // All three branches make the same call through the base type. The type tests only
                 // decide whether ParameterError is returned.
-                tmp = ((OcaStatus)(global::Oca.Occ.ControlClasses.Agents.OcaLibrary_Export.OcaLibrary_SetAccess(((OcaLibraryBase*)(Native)), ((global::OcaLibAccess)(access)))));
+                tmp = ((OcaStatus)(global::OcaNative.OcaLibrary_Export.OcaLibrary_SetAccess(((global::OcaNative.OcaLibraryBase*)(Native)), ((global::OcaNative.OcaLibAccess)(access)))));
             }
             else if (typeof(OcaLibVolData_Patch) == typeof(TLibVolClass))
             {
-                tmp = ((OcaStatus)(global::Oca.Occ.ControlClasses.Agents.OcaLibrary_Export.OcaLibrary_SetAccess(((OcaLibraryBase*)(Native)), ((global::OcaLibAccess)(access)))));
+                tmp = ((OcaStatus)(global::OcaNative.OcaLibrary_Export.OcaLibrary_SetAccess(((global::OcaNative.OcaLibraryBase*)(Native)), ((global::OcaNative.OcaLibAccess)(access)))));
             }
             else if (typeof(OcaLibVolData_Program) == typeof(TLibVolClass))
             {
-                tmp = ((OcaStatus)(global::Oca.Occ.ControlClasses.Agents.OcaLibrary_Export.OcaLibrary_SetAccess(((OcaLibraryBase*)(Native)), ((global::OcaLibAccess)(access)))));
+                tmp = ((OcaStatus)(global::OcaNative.OcaLibrary_Export.OcaLibrary_SetAccess(((global::OcaNative.OcaLibraryBase*)(Native)), ((global::OcaNative.OcaLibAccess)(access)))));
             }
             GC.KeepAlive(this);
             return ((OcaStatus)((byte)tmp));

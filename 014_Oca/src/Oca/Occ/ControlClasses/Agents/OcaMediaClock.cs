@@ -22,7 +22,7 @@ namespace Oca.Occ.ControlClasses.Agents
             {
                 Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor rvalue;
 
-                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)NativeMethods.GetMediaClockTypePropertyDescriptor();
+                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.NativeMethods.GetMediaClockTypePropertyDescriptor();
 
                 return rvalue;
             }
@@ -34,7 +34,7 @@ namespace Oca.Occ.ControlClasses.Agents
             {
                 Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor rvalue;
 
-                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)NativeMethods.GetMediaClockDomainIDPropertyDescriptor();
+                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.NativeMethods.GetMediaClockDomainIDPropertyDescriptor();
 
                 return rvalue;
             }
@@ -46,7 +46,7 @@ namespace Oca.Occ.ControlClasses.Agents
             {
                 Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor rvalue;
 
-                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)NativeMethods.GetMediaClockRatesSupportedPropertyDescriptor();
+                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.NativeMethods.GetMediaClockRatesSupportedPropertyDescriptor();
 
                 return rvalue;
             }
@@ -58,7 +58,7 @@ namespace Oca.Occ.ControlClasses.Agents
             {
                 Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor rvalue;
 
-                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)NativeMethods.GetMediaClockCurrentRatePropertyDescriptor();
+                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.NativeMethods.GetMediaClockCurrentRatePropertyDescriptor();
 
                 return rvalue;
             }
@@ -70,7 +70,7 @@ namespace Oca.Occ.ControlClasses.Agents
             {
                 Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor rvalue;
 
-                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)NativeMethods.GetMediaClockLockStatePropertyDescriptor();
+                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.NativeMethods.GetMediaClockLockStatePropertyDescriptor();
 
                 return rvalue;
             }
@@ -84,8 +84,8 @@ namespace Oca.Occ.ControlClasses.Agents
         {
             Oca.Occ.DataTypes.Framework.OcaStatus rvalue;
 
-            global::OcaMediaClock* this_ = (global::OcaMediaClock*)this.Native;
-            global::OcaStatus local = NativeMethods.MediaClockSetType(this_, (global::OcaMediaClockType)type);
+            global::OcaNative.OcaMediaClock* this_ = (global::OcaNative.OcaMediaClock*)this.Native;
+            global::OcaNative.OcaStatus local = global::OcaNative.NativeMethods.MediaClockSetType(this_, (global::OcaNative.OcaMediaClockType)type);
 
             // The pointer was taken before the call. Keeping this reachable until the call returns
             // stops the object being collected while native code still uses that pointer.
@@ -99,12 +99,12 @@ namespace Oca.Occ.ControlClasses.Agents
         /// Passes the domain as a raw 16-bit value, and returns the status unchecked, as SetType
         /// does.
         /// </summary>
-        public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetDomainID(Interop.DataTypes.OcaUint16 id)
+        public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetDomainID(Oca.Occ.DataTypes.OcaUint16 id)
         {
             Oca.Occ.DataTypes.Framework.OcaStatus rvalue;
 
-            global::OcaMediaClock* this_ = (global::OcaMediaClock*)this.Native;
-            global::OcaStatus local = NativeMethods.MediaClockSetDomainID(this_, (ushort)id);
+            global::OcaNative.OcaMediaClock* this_ = (global::OcaNative.OcaMediaClock*)this.Native;
+            global::OcaNative.OcaStatus local = global::OcaNative.NativeMethods.MediaClockSetDomainID(this_, (ushort)id);
 
             GC.KeepAlive(this);
 

@@ -3,6 +3,7 @@ using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Clocking;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Network.MediaCoding;
+using Oca.Occ.DataTypes.Sampling;
 
 namespace Oca.Occ.ControlClasses.Agents
 {
@@ -16,24 +17,24 @@ namespace Oca.Occ.ControlClasses.Agents
         public static unsafe OcaPropertyDescriptor AvailabilityPropertyDescriptor
         {
             // Each read wraps the native descriptor again, because no instance is cached.
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Agents.OcaMediaClock3_Export.OcaMediaClock3_Availability_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaMediaClock3_Export.OcaMediaClock3_Availability_Get()); }
         }
         /// <summary>OcaProperty PropertyDescriptor used to get or set OcaPropertyValue of property TimeSourceONo.</summary>
         public static unsafe OcaPropertyDescriptor TimeSourceONoPropertyDescriptor
         {
             // This descriptor is named TimeSourceONo but is backed by the native
             // CurrentTimeSourceONo getter.
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Agents.OcaMediaClock3_Export.OcaMediaClock3_CurrentTimeSourceONo_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaMediaClock3_Export.OcaMediaClock3_CurrentTimeSourceONo_Get()); }
         }
         /// <summary>OcaProperty PropertyDescriptor used to get or set OcaPropertyValue of property Offset.</summary>
         public static unsafe OcaPropertyDescriptor OffsetPropertyDescriptor
         {
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Agents.OcaMediaClock3_Export.OcaMediaClock3_Offset_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaMediaClock3_Export.OcaMediaClock3_Offset_Get()); }
         }
         /// <summary>OcaProperty PropertyDescriptor used to get or set OcaPropertyValue of property CurrentRate.</summary>
         public static unsafe OcaPropertyDescriptor CurrentRatePropertyDescriptor
         {
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Agents.OcaMediaClock3_Export.OcaMediaClock3_CurrentRate_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaMediaClock3_Export.OcaMediaClock3_CurrentRate_Get()); }
         }
         #endregion
         /// <summary>
@@ -45,7 +46,7 @@ namespace Oca.Occ.ControlClasses.Agents
         {
             // Failures come back as a status code rather than an exception, so callers have to
             // check the result.
-            OcaStatus tmp = ((OcaStatus)(global::Oca.Occ.ControlClasses.Agents.OcaMediaClock3_Export.OcaMediaClock3_SetAvailability(((global::OcaMediaClock3*)(Native)), ((global::OcaMediaClockAvailability)(availability)))));
+            OcaStatus tmp = ((OcaStatus)(global::OcaNative.OcaMediaClock3_Export.OcaMediaClock3_SetAvailability(((global::OcaNative.OcaMediaClock3*)(Native)), ((global::OcaNative.OcaMediaClockAvailability)(availability)))));
             GC.KeepAlive(this);
             return ((OcaStatus)((byte)tmp));
         }
@@ -65,7 +66,7 @@ namespace Oca.Occ.ControlClasses.Agents
             }
             // Rate and time source are sent in a single native call, so both change together or
             // neither does.
-            OcaStatus tmp = ((OcaStatus)(global::Oca.Occ.ControlClasses.Agents.OcaMediaClock3_Export.OcaMediaClock3_SetCurrentRate(((global::OcaMediaClock3*)(Native)), rate.op_Implicit(), ((uint)(timeSourceONo)))));
+            OcaStatus tmp = ((OcaStatus)(global::OcaNative.OcaMediaClock3_Export.OcaMediaClock3_SetCurrentRate(((global::OcaNative.OcaMediaClock3*)(Native)), rate.op_Implicit(), ((uint)(timeSourceONo)))));
             // This keeps rate reachable until the native call has used its converted value.
             GC.KeepAlive(rate);
             GC.KeepAlive(this);
@@ -80,7 +81,7 @@ namespace Oca.Occ.ControlClasses.Agents
         {
             // The offset goes across as its raw 64-bit unsigned value, with no range check on the
             // managed side.
-            OcaStatus tmp = ((OcaStatus)(global::Oca.Occ.ControlClasses.Agents.OcaMediaClock3_Export.OcaMediaClock3_SetOffset(((global::OcaMediaClock3*)(Native)), ((ulong)(offset)))));
+            OcaStatus tmp = ((OcaStatus)(global::OcaNative.OcaMediaClock3_Export.OcaMediaClock3_SetOffset(((global::OcaNative.OcaMediaClock3*)(Native)), ((ulong)(offset)))));
             GC.KeepAlive(this);
             return ((OcaStatus)((byte)tmp));
         }

@@ -15,12 +15,12 @@ namespace Oca.Occ.ControlClasses.Agents
         public static unsafe OcaPropertyDescriptor PositionAndRotationPropertyDescriptor
         {
             // Each read wraps the native descriptor again, and nothing is cached here.
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Agents.OcaPhysicalPosition_Export.OcaPhysicalPosition_PositionAndRotation_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaPhysicalPosition_Export.OcaPhysicalPosition_PositionAndRotation_Get()); }
         }
         /// <summary>OcaProperty PropertyDescriptor used to get or set OcaPropertyValue of property PositionAndRotationFlags.</summary>
         public static unsafe OcaPropertyDescriptor PositionAndRotationFlagsPropertyDescriptor
         {
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Agents.OcaPhysicalPosition_Export.OcaPhysicalPosition_PositionAndRotationFlags_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaPhysicalPosition_Export.OcaPhysicalPosition_PositionAndRotationFlags_Get()); }
         }
         #endregion
         /// <summary>
@@ -37,7 +37,7 @@ namespace Oca.Occ.ControlClasses.Agents
             }
             // The converted value is only valid while positionAndRotation is alive, which the
             // KeepAlive below ensures.
-            OcaStatus tmp = ((OcaStatus)(global::Oca.Occ.ControlClasses.Agents.OcaPhysicalPosition_Export.OcaPhysicalPosition_SetPositionAndRotation(((global::OcaPhysicalPosition*)(Native)), positionAndRotation.op_Implicit())));
+            OcaStatus tmp = ((OcaStatus)(global::OcaNative.OcaPhysicalPosition_Export.OcaPhysicalPosition_SetPositionAndRotation(((global::OcaNative.OcaPhysicalPosition*)(Native)), positionAndRotation.op_Implicit())));
             GC.KeepAlive(positionAndRotation);
             GC.KeepAlive(this);
             return ((OcaStatus)((byte)tmp));
@@ -51,7 +51,7 @@ namespace Oca.Occ.ControlClasses.Agents
         {
             // Casting an enum in C# does not check that the value is defined, so any flag
             // combination is passed on as given.
-            OcaStatus tmp = ((OcaStatus)(global::Oca.Occ.ControlClasses.Agents.OcaPhysicalPosition_Export.OcaPhysicalPosition_SetPositionAndRotationFlags(((global::OcaPhysicalPosition*)(Native)), ((global::OcaPositionAndRotationFlags)(positionAndRotationFlags)))));
+            OcaStatus tmp = ((OcaStatus)(global::OcaNative.OcaPhysicalPosition_Export.OcaPhysicalPosition_SetPositionAndRotationFlags(((global::OcaNative.OcaPhysicalPosition*)(Native)), ((global::OcaNative.OcaPositionAndRotationFlags)(positionAndRotationFlags)))));
             GC.KeepAlive(this);
             return ((OcaStatus)((byte)tmp));
         }

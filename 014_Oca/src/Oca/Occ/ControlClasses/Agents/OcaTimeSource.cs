@@ -15,32 +15,32 @@ namespace Oca.Occ.ControlClasses.Agents
         public static unsafe OcaPropertyDescriptor AvailabilityPropertyDescriptor
         {
             // Every descriptor getter in this class wraps the native result again on each read.
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Agents.OcaTimeSource_Export.OcaTimeSource_Availability_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaTimeSource_Export.OcaTimeSource_Availability_Get()); }
         }
         /// <summary>OcaProperty PropertyDescriptor used to get or set OcaPropertyValue of property Protocol.</summary>
         public static unsafe OcaPropertyDescriptor ProtocolPropertyDescriptor
         {
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Agents.OcaTimeSource_Export.OcaTimeSource_Protocol_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaTimeSource_Export.OcaTimeSource_Protocol_Get()); }
         }
         /// <summary>OcaProperty PropertyDescriptor used to get or set OcaPropertyValue of property Parameters.</summary>
         public static unsafe OcaPropertyDescriptor ParametersPropertyDescriptor
         {
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Agents.OcaTimeSource_Export.OcaTimeSource_Parameters_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaTimeSource_Export.OcaTimeSource_Parameters_Get()); }
         }
         /// <summary>OcaProperty PropertyDescriptor used to get or set OcaPropertyValue of property ReferenceType.</summary>
         public static unsafe OcaPropertyDescriptor ReferenceTypePropertyDescriptor
         {
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Agents.OcaTimeSource_Export.OcaTimeSource_ReferenceType_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaTimeSource_Export.OcaTimeSource_ReferenceType_Get()); }
         }
         /// <summary>OcaProperty PropertyDescriptor used to get or set OcaPropertyValue of property ReferenceID.</summary>
         public static unsafe OcaPropertyDescriptor ReferenceIDPropertyDescriptor
         {
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Agents.OcaTimeSource_Export.OcaTimeSource_ReferenceID_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaTimeSource_Export.OcaTimeSource_ReferenceID_Get()); }
         }
         /// <summary>OcaProperty PropertyDescriptor used to get or set OcaPropertyValue of property SyncStatus.</summary>
         public static unsafe OcaPropertyDescriptor SyncStatusPropertyDescriptor
         {
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Agents.OcaTimeSource_Export.OcaTimeSource_SyncStatus_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaTimeSource_Export.OcaTimeSource_SyncStatus_Get()); }
         }
         /// <summary>
         /// This method sets the Protocol property.
@@ -51,7 +51,7 @@ namespace Oca.Occ.ControlClasses.Agents
         {
             // An enum cast is not validated here, so any rejection shows up only in the returned
             // status.
-            OcaStatus tmp = ((OcaStatus)(global::Oca.Occ.ControlClasses.Agents.OcaTimeSource_Export.OcaTimeSource_SetProtocol(((global::OcaTimeSource*)(Native)), ((global::OcaTimeProtocol)(protocol)))));
+            OcaStatus tmp = ((OcaStatus)(global::OcaNative.OcaTimeSource_Export.OcaTimeSource_SetProtocol(((global::OcaNative.OcaTimeSource*)(Native)), ((global::OcaNative.OcaTimeProtocol)(protocol)))));
             GC.KeepAlive(this);
             return ((OcaStatus)((byte)tmp));
         }
@@ -70,7 +70,7 @@ namespace Oca.Occ.ControlClasses.Agents
             }
             // The converted SDP string is only used during this call, and the KeepAlive below
             // keeps its source reachable until then.
-            OcaStatus tmp = ((OcaStatus)(global::Oca.Occ.ControlClasses.Agents.OcaTimeSource_Export.OcaTimeSource_SetParameters(((global::OcaTimeSource*)(Native)), parameters.op_Implicit())));
+            OcaStatus tmp = ((OcaStatus)(global::OcaNative.OcaTimeSource_Export.OcaTimeSource_SetParameters(((global::OcaNative.OcaTimeSource*)(Native)), parameters.op_Implicit())));
             GC.KeepAlive(parameters);
             GC.KeepAlive(this);
             return ((OcaStatus)((byte)tmp));
@@ -83,7 +83,7 @@ namespace Oca.Occ.ControlClasses.Agents
         public unsafe OcaStatus SetReferenceType(OcaTimeReferenceType referenceType)
         {
             // The reference type is cast straight to the native enum with no range check.
-            OcaStatus tmp = ((OcaStatus)(global::Oca.Occ.ControlClasses.Agents.OcaTimeSource_Export.OcaTimeSource_SetReferenceType(((global::OcaTimeSource*)(Native)), ((global::OcaTimeReferenceType)(referenceType)))));
+            OcaStatus tmp = ((OcaStatus)(global::OcaNative.OcaTimeSource_Export.OcaTimeSource_SetReferenceType(((global::OcaNative.OcaTimeSource*)(Native)), ((global::OcaNative.OcaTimeReferenceType)(referenceType)))));
             GC.KeepAlive(this);
             return ((OcaStatus)((byte)tmp));
         }
@@ -102,7 +102,7 @@ namespace Oca.Occ.ControlClasses.Agents
                 throw new ArgumentNullException("id");
             }
             // The converted id must outlive the native call, which the KeepAlive below ensures.
-            OcaStatus tmp = ((OcaStatus)(global::Oca.Occ.ControlClasses.Agents.OcaTimeSource_Export.OcaTimeSource_SetReferenceID(((global::OcaTimeSource*)(Native)), id.op_Implicit())));
+            OcaStatus tmp = ((OcaStatus)(global::OcaNative.OcaTimeSource_Export.OcaTimeSource_SetReferenceID(((global::OcaNative.OcaTimeSource*)(Native)), id.op_Implicit())));
             GC.KeepAlive(id);
             GC.KeepAlive(this);
             return ((OcaStatus)((byte)tmp));
@@ -114,7 +114,7 @@ namespace Oca.Occ.ControlClasses.Agents
         public unsafe OcaStatus Reset()
         {
             // Reset takes no arguments, and its outcome is reported only through the status.
-            OcaStatus tmp = ((OcaStatus)(global::Oca.Occ.ControlClasses.Agents.OcaTimeSource_Export.OcaTimeSource_Reset(((global::OcaTimeSource*)(Native)))));
+            OcaStatus tmp = ((OcaStatus)(global::OcaNative.OcaTimeSource_Export.OcaTimeSource_Reset(((global::OcaNative.OcaTimeSource*)(Native)))));
             GC.KeepAlive(this);
             return ((OcaStatus)((byte)tmp));
         }

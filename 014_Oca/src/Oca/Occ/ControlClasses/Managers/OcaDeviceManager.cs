@@ -1,7 +1,7 @@
 using System;
-using Interop.DataTypes;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.Management;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.Management;
 
 namespace Oca.Occ.ControlClasses.Managers
 {
@@ -24,7 +24,7 @@ namespace Oca.Occ.ControlClasses.Managers
             {
                 // Taken from the native constant table, so the managed and native sides always use
                 // the same object number for the device manager.
-                return OcaBase.OCA_OBJ_DEVICE_MANAGER;
+                return (global::Oca.Occ.DataTypes.Framework.OcaONo)global::OcaNative.OcaBase.OCA_OBJ_DEVICE_MANAGER;
             }
         }
 
@@ -57,7 +57,7 @@ namespace Oca.Occ.ControlClasses.Managers
             {
                 // Like the other descriptor getters here, this returns a constant defined on the
                 // native side, so managed and native code identify the property the same way.
-                return OcaBase.OCA_DM_PROP_MODEL_GUID;
+                return (global::Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.OcaBase.OCA_DM_PROP_MODEL_GUID;
             }
         }
 
@@ -68,7 +68,7 @@ namespace Oca.Occ.ControlClasses.Managers
         {
             get
             {
-                return OcaBase.OCA_DM_PROP_SERIAL_NUMBER;
+                return (global::Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.OcaBase.OCA_DM_PROP_SERIAL_NUMBER;
             }
         }
 
@@ -79,7 +79,7 @@ namespace Oca.Occ.ControlClasses.Managers
         {
             get
             {
-                return OcaBase.OCA_DM_PROP_MODEL_DESCRIPTION;
+                return (global::Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.OcaBase.OCA_DM_PROP_MODEL_DESCRIPTION;
             }
         }
 
@@ -90,7 +90,7 @@ namespace Oca.Occ.ControlClasses.Managers
         {
             get
             {
-                return OcaBase.OCA_DM_PROP_DEVICE_NAME;
+                return (global::Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.OcaBase.OCA_DM_PROP_DEVICE_NAME;
             }
         }
 
@@ -102,7 +102,7 @@ namespace Oca.Occ.ControlClasses.Managers
         {
             get
             {
-                return OcaBase.OCA_DM_PROP_OCA_VERSION;
+                return (global::Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.OcaBase.OCA_DM_PROP_OCA_VERSION;
             }
         }
 
@@ -114,7 +114,7 @@ namespace Oca.Occ.ControlClasses.Managers
         {
             get
             {
-                return OcaBase.OCA_DM_PROP_DEVICE_ROLE;
+                return (global::Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.OcaBase.OCA_DM_PROP_DEVICE_ROLE;
             }
         }
 
@@ -126,7 +126,7 @@ namespace Oca.Occ.ControlClasses.Managers
         {
             get
             {
-                return OcaBase.OCA_DM_PROP_USER_INVENTORY_CODE;
+                return (global::Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.OcaBase.OCA_DM_PROP_USER_INVENTORY_CODE;
             }
         }
 
@@ -138,7 +138,7 @@ namespace Oca.Occ.ControlClasses.Managers
         {
             get
             {
-                return OcaBase.OCA_DM_PROP_ENABLED;
+                return (global::Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.OcaBase.OCA_DM_PROP_ENABLED;
             }
         }
 
@@ -149,7 +149,7 @@ namespace Oca.Occ.ControlClasses.Managers
         {
             get
             {
-                return OcaBase.OCA_DM_PROP_STATE;
+                return (global::Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.OcaBase.OCA_DM_PROP_STATE;
             }
         }
 
@@ -163,7 +163,7 @@ namespace Oca.Occ.ControlClasses.Managers
         {
             get
             {
-                return OcaBase.OCA_DM_PROP_BUSY;
+                return (global::Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.OcaBase.OCA_DM_PROP_BUSY;
             }
         }
 
@@ -174,7 +174,7 @@ namespace Oca.Occ.ControlClasses.Managers
         {
             get
             {
-                return OcaBase.OCA_DM_PROP_RESET_CAUSE;
+                return (global::Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.OcaBase.OCA_DM_PROP_RESET_CAUSE;
             }
         }
 
@@ -185,7 +185,7 @@ namespace Oca.Occ.ControlClasses.Managers
         {
             get
             {
-                return OcaBase.OCA_DM_PROP_MESSAGE;
+                return (global::Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.OcaBase.OCA_DM_PROP_MESSAGE;
             }
         }
 
@@ -196,7 +196,7 @@ namespace Oca.Occ.ControlClasses.Managers
         {
             get
             {
-                return OcaBase.OCA_DM_PROP_MANAGERS;
+                return (global::Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.OcaBase.OCA_DM_PROP_MANAGERS;
             }
         }
 
@@ -269,14 +269,14 @@ namespace Oca.Occ.ControlClasses.Managers
         /// This method returns the specific, dynamically castable, underlying pointer 
         /// to the native unmanaged object.  This method is used by managed code, only.
         /// </summary>
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
                 // The pointer is fetched from the native library on every access and never cached.
                 // The wrapper holds no native pointer of its own, and all instances address the
                 // same native device manager.
-                return (OcaRoot*)BridgedAPI.OcaDeviceManager_GetInstance();
+                return (global::OcaNative.OcaRoot*)global::OcaNative.BridgedAPI.OcaDeviceManager_GetInstance();
             } // get ()
         } // Native 
         #endregion
@@ -299,7 +299,7 @@ namespace Oca.Occ.ControlClasses.Managers
             {
                 // The native flag comes back as bool and is cast to OcaBoolean on return. The
                 // setter passes the OcaBoolean straight through.
-                bool _rtn = BridgedAPI.OcaDeviceManager_GetErrorState(Native);
+                bool _rtn = global::OcaNative.BridgedAPI.OcaDeviceManager_GetErrorState(Native);
                 // KeepAlive holds this wrapper reachable until the native call has returned.
                 // Without it the collector could finalize the wrapper during the call, and the
                 // finalizer destroys the native device manager that the call is using.
@@ -308,7 +308,7 @@ namespace Oca.Occ.ControlClasses.Managers
             }
             set
             {
-                BridgedAPI.OcaDeviceManager_SetErrorState(Native, value);
+                global::OcaNative.BridgedAPI.OcaDeviceManager_SetErrorState(Native, value);
                 GC.KeepAlive(this);
             } // set ()
         }
@@ -322,7 +322,7 @@ namespace Oca.Occ.ControlClasses.Managers
         {
             get
             {
-                OcaDeviceManagerOperationalState _rtn = BridgedAPI.OcaDeviceManager_GetOperationalState(Native);
+                global::OcaNative.OcaDeviceManagerOperationalState _rtn = global::OcaNative.BridgedAPI.OcaDeviceManager_GetOperationalState(Native);
                 GC.KeepAlive(this);
                 // The native value is cast without a range check, so a state the enum does not
                 // name comes through as a bare number rather than failing.
@@ -332,7 +332,7 @@ namespace Oca.Occ.ControlClasses.Managers
             {
                 // The enum is cast straight to the native type. The numeric values on both sides
                 // must stay aligned for a state to mean the same thing across the boundary.
-                BridgedAPI.OcaDeviceManager_SetOperationalState(Native, (OcaDeviceManagerOperationalState)value);
+                global::OcaNative.BridgedAPI.OcaDeviceManager_SetOperationalState(Native, (global::OcaNative.OcaDeviceManagerOperationalState)value);
                 GC.KeepAlive(this);
             } // set ()
         }
@@ -346,13 +346,13 @@ namespace Oca.Occ.ControlClasses.Managers
         {
             get
             {
-                bool _rtn = BridgedAPI.OcaDeviceManager_GetBusy(Native);
+                bool _rtn = global::OcaNative.BridgedAPI.OcaDeviceManager_GetBusy(Native);
                 GC.KeepAlive(this);
                 return (OcaBoolean)_rtn;
             }
             set
             {
-                BridgedAPI.OcaDeviceManager_SetBusy(Native, value);
+                global::OcaNative.BridgedAPI.OcaDeviceManager_SetBusy(Native, value);
                 GC.KeepAlive(this);
             } // set ()
         } // Busy
@@ -374,7 +374,7 @@ namespace Oca.Occ.ControlClasses.Managers
 
             // The native status is returned as is and never turned into an exception, so callers
             // must inspect it to learn whether the name was accepted.
-            OcaStatus _rtn = BridgedAPI.OcaDeviceManager_SetDevice_Name(Native, deviceName._Native);
+            OcaStatus _rtn = (OcaStatus)global::OcaNative.BridgedAPI.OcaDeviceManager_SetDevice_Name(Native, deviceName._Native);
             // Keeps the argument reachable until the native call has finished reading its native
             // data. Anything its finalization would release therefore stays valid for the whole
             // call. The other setters below follow the same rule.
@@ -396,7 +396,7 @@ namespace Oca.Occ.ControlClasses.Managers
                 throw new ArgumentNullException("role");
             }
 
-            OcaStatus _rtn = BridgedAPI.OcaDeviceManager_SetDevice_Role(Native, role._Native);
+            OcaStatus _rtn = (OcaStatus)global::OcaNative.BridgedAPI.OcaDeviceManager_SetDevice_Role(Native, role._Native);
             GC.KeepAlive(role);
             GC.KeepAlive(this);
             return _rtn;
@@ -415,7 +415,7 @@ namespace Oca.Occ.ControlClasses.Managers
                 throw new ArgumentNullException("userInventoryCode");
             }
 
-            OcaStatus _rtn = BridgedAPI.OcaDeviceManager_SetUser_Inventory_Code(Native, userInventoryCode._Native);
+            OcaStatus _rtn = (OcaStatus)global::OcaNative.BridgedAPI.OcaDeviceManager_SetUser_Inventory_Code(Native, userInventoryCode._Native);
             GC.KeepAlive(userInventoryCode);
             GC.KeepAlive(this);
             return _rtn;
@@ -429,7 +429,7 @@ namespace Oca.Occ.ControlClasses.Managers
         /// <returns>An OcaStatus value that indicates the status of the method call.</returns>
         public unsafe OcaStatus SetEnabled(OcaBoolean enabled)
         {
-            OcaStatus _rtn = BridgedAPI.OcaDeviceManager_SetEnabled(Native, enabled);
+            OcaStatus _rtn = (OcaStatus)global::OcaNative.BridgedAPI.OcaDeviceManager_SetEnabled(Native, enabled);
             GC.KeepAlive(this);
             return _rtn;
         } // SetEnabled ()
@@ -441,7 +441,7 @@ namespace Oca.Occ.ControlClasses.Managers
         /// <returns>An OcaStatus value that indicates the status of the method call.</returns>
         public unsafe OcaStatus ClearResetCause()
         {
-            OcaStatus _rtn = BridgedAPI.OcaDeviceManager_Clear_Reset_Cause(Native);
+            OcaStatus _rtn = (OcaStatus)global::OcaNative.BridgedAPI.OcaDeviceManager_Clear_Reset_Cause(Native);
             GC.KeepAlive(this);
             return _rtn;
         } // ClearResetCause ()
@@ -458,7 +458,7 @@ namespace Oca.Occ.ControlClasses.Managers
                 throw new ArgumentNullException("message");
             }
 
-            OcaStatus _rtn = BridgedAPI.OcaDeviceManager_SetMessage(Native, message._Native);
+            OcaStatus _rtn = (OcaStatus)global::OcaNative.BridgedAPI.OcaDeviceManager_SetMessage(Native, message._Native);
             GC.KeepAlive(message);
             GC.KeepAlive(this);
             return _rtn;
@@ -471,7 +471,7 @@ namespace Oca.Occ.ControlClasses.Managers
         {
             // Unlike the setters, this returns nothing, so the caller receives no status for the
             // reset request.
-            BridgedAPI.OcaDeviceManager_Reset(Native);
+            global::OcaNative.BridgedAPI.OcaDeviceManager_Reset(Native);
             GC.KeepAlive(this);
         } // ResetDevice ()
 
@@ -519,7 +519,7 @@ namespace Oca.Occ.ControlClasses.Managers
                     // access.
                     m_singleton = null;
 
-                    BridgedAPI.Destroy_OcaDeviceManager();
+                    global::OcaNative.BridgedAPI.Destroy_OcaDeviceManager();
                 } // If the native resources for this object are not already disposed... 
 
                 // Indicate that the external resources deallocation has been
@@ -531,7 +531,7 @@ namespace Oca.Occ.ControlClasses.Managers
             {
                 // This method is called from the destructor.  In this case the native
                 // object is released as well.
-                BridgedAPI.Destroy_OcaDeviceManager();
+                global::OcaNative.BridgedAPI.Destroy_OcaDeviceManager();
             }
         } // Dispose ()
 

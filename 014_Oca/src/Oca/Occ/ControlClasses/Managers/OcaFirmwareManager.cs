@@ -16,7 +16,7 @@ namespace Oca.Occ.ControlClasses.Managers
 			{
 				// The value is static and comes from the native library, so it is the same for
 				// every instance.
-				OcaONo __result__ = (OcaONo) Methods.FirmwareManagerObjectNumber;
+				OcaONo __result__ = (OcaONo) global::OcaNative.Methods.FirmwareManagerObjectNumber;
 
 				// return
 				return __result__;
@@ -31,7 +31,7 @@ namespace Oca.Occ.ControlClasses.Managers
 			get
 			{
 				// Each access calls the native library for the descriptor.
-				OcaPropertyDescriptor __result__ = (OcaPropertyDescriptor) Methods.FirmwareManagerComponentVersionsPropertyDescriptor();
+				OcaPropertyDescriptor __result__ = (OcaPropertyDescriptor) global::OcaNative.Methods.FirmwareManagerComponentVersionsPropertyDescriptor();
 
 				// return
 				return __result__;

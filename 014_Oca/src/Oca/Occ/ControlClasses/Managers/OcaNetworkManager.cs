@@ -18,7 +18,7 @@ namespace Oca.Occ.ControlClasses.Managers
         {
             get
             {
-                return OcaNetworkManagerObjectNumber;
+                return (OcaONo)global::OcaNative.NativeMethods.OcaNetworkManagerObjectNumber;
             }
         }
 
@@ -33,9 +33,9 @@ namespace Oca.Occ.ControlClasses.Managers
                     // The native call writes into a one-element stack buffer, and the struct is
                     // copied out before the getter returns, because the buffer does not outlive
                     // this call.
-                    OcaPropertyDescriptor* localDescriptor = stackalloc OcaPropertyDescriptor[1];
-                    OcaNetworkManagerNetworksPropertyDescriptor(localDescriptor);
-                    descriptor = *localDescriptor;
+                    global::OcaNative.OcaPropertyDescriptor* localDescriptor = stackalloc global::OcaNative.OcaPropertyDescriptor[1];
+                    global::OcaNative.NativeMethods.OcaNetworkManagerNetworksPropertyDescriptor(localDescriptor);
+                    descriptor = (OcaPropertyDescriptor)(*localDescriptor);
                 }
 
                 return descriptor;
@@ -52,9 +52,9 @@ namespace Oca.Occ.ControlClasses.Managers
                 {
                     // As above, the one-element stack buffer is copied into a local before
                     // returning.
-                    OcaPropertyDescriptor* localDescriptor = stackalloc OcaPropertyDescriptor[1];
-                    OcaNetworkManagerStreamNetworksPropertyDescriptor(localDescriptor);
-                    descriptor = *localDescriptor;
+                    global::OcaNative.OcaPropertyDescriptor* localDescriptor = stackalloc global::OcaNative.OcaPropertyDescriptor[1];
+                    global::OcaNative.NativeMethods.OcaNetworkManagerStreamNetworksPropertyDescriptor(localDescriptor);
+                    descriptor = (OcaPropertyDescriptor)(*localDescriptor);
                 }
 
                 return descriptor;
@@ -116,9 +116,9 @@ namespace Oca.Occ.ControlClasses.Managers
         }
 
 
-        protected override unsafe global::OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
-            get { return OcaNetworkManagerCreate(); }
+            get { return global::OcaNative.NativeMethods.OcaNetworkManagerCreate(); }
         }
 
 

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.ControlClasses.Managers;
@@ -17,21 +17,21 @@ namespace Oca.Occ.ControlClasses.Managers
     {
       get
       {
-        return (OcaONo)(NativeMethods.OcaSubscriptionManager_ObjectNumber);
+        return (OcaONo)(global::OcaNative.NativeMethods.OcaSubscriptionManager_ObjectNumber);
       }
     }
     static public unsafe Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor StatePropertyDescriptor { 
-      get {return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)(NativeMethods.OcaSubscriptionManager_StatePropertyDescriptor());}}
+      get {return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)(global::OcaNative.NativeMethods.OcaSubscriptionManager_StatePropertyDescriptor());}}
     #endregion PropertyDefinitions
 
     /// <summary>
     /// Not cached. Every access fetches the native singleton instance.
     /// </summary>
-    protected override unsafe global::OcaRoot* Native
+    protected override unsafe global::OcaNative.OcaRoot* Native
     {
       get
       {
-        return (global::OcaRoot*)(NativeMethods.OcaSubscriptionManager_GetInstance());
+        return (global::OcaNative.OcaRoot*)(global::OcaNative.NativeMethods.OcaSubscriptionManager_GetInstance());
       }
     }
 
@@ -101,7 +101,7 @@ namespace Oca.Occ.ControlClasses.Managers
       if (!m_bDisposed)
       {
         m_singleton = null;
-        NativeMethods.OcaSubscriptionManager_Dispose();
+        global::OcaNative.NativeMethods.OcaSubscriptionManager_Dispose();
       }
       m_bDisposed = true;
     }
@@ -114,7 +114,7 @@ namespace Oca.Occ.ControlClasses.Managers
     }
     private void ReleaseNative()
     {
-      NativeMethods.OcaSubscriptionManager_Dispose();
+      global::OcaNative.NativeMethods.OcaSubscriptionManager_Dispose();
     }
     #endregion Construction/Destruction
 
@@ -136,7 +136,7 @@ namespace Oca.Occ.ControlClasses.Managers
       if (null == (object)subscriber) throw new System.ArgumentNullException("subscriber");
       // The session ID is narrowed to UInt16 for the native call. Null checks come first because
       // op_Implicit dereferences its argument.
-      Oca.Occ.DataTypes.Framework.OcaStatus retVal = (Oca.Occ.DataTypes.Framework.OcaStatus)NativeMethods.OcaSubscriptionManager_RemoveSubscription((global::OcaSubscriptionManager*)(Native), (UInt16)sessionID, ocaEvent.op_Implicit(), subscriber.op_Implicit());
+      Oca.Occ.DataTypes.Framework.OcaStatus retVal = (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.OcaSubscriptionManager_RemoveSubscription((global::OcaNative.OcaSubscriptionManager*)(Native), (UInt16)sessionID, ocaEvent.op_Implicit(), subscriber.op_Implicit());
       GC.KeepAlive(ocaEvent);
       GC.KeepAlive(subscriber);
       // Keeps the wrappers and this object reachable until the native call returns.
@@ -158,7 +158,7 @@ namespace Oca.Occ.ControlClasses.Managers
     public unsafe Oca.Occ.DataTypes.Framework.OcaStatus DisableNotifications(OcaSessionID sessionID)
     {
       // Applies to every subscription of the given session.
-      Oca.Occ.DataTypes.Framework.OcaStatus retVal = (Oca.Occ.DataTypes.Framework.OcaStatus)NativeMethods.OcaSubscriptionManager_DisableNotifications((global::OcaSubscriptionManager*)(Native), (UInt16)sessionID);
+      Oca.Occ.DataTypes.Framework.OcaStatus retVal = (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.OcaSubscriptionManager_DisableNotifications((global::OcaNative.OcaSubscriptionManager*)(Native), (UInt16)sessionID);
       GC.KeepAlive(this);
       return retVal;
     }
@@ -176,7 +176,7 @@ namespace Oca.Occ.ControlClasses.Managers
 
     public unsafe Oca.Occ.DataTypes.Framework.OcaStatus ReEnableNotifications(OcaSessionID sessionID)
     {
-      Oca.Occ.DataTypes.Framework.OcaStatus retVal = (Oca.Occ.DataTypes.Framework.OcaStatus)NativeMethods.OcaSubscriptionManager_ReEnableNotifications((global::OcaSubscriptionManager*)(Native), (UInt16)sessionID);
+      Oca.Occ.DataTypes.Framework.OcaStatus retVal = (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.OcaSubscriptionManager_ReEnableNotifications((global::OcaNative.OcaSubscriptionManager*)(Native), (UInt16)sessionID);
       GC.KeepAlive(this);
       return retVal;
     }
@@ -191,7 +191,7 @@ namespace Oca.Occ.ControlClasses.Managers
     public unsafe OcaBoolean SetNrEvents(OcaUint16 nrEvents)
     {
       // Returns an OcaBoolean from native, unlike the other commands, which return OcaStatus.
-      OcaBoolean retVal = (OcaBoolean)NativeMethods.OcaSubscriptionManager_SetNrEvents((global::OcaSubscriptionManager*)(Native), (UInt16)(nrEvents));
+      OcaBoolean retVal = (OcaBoolean)global::OcaNative.NativeMethods.OcaSubscriptionManager_SetNrEvents((global::OcaNative.OcaSubscriptionManager*)(Native), (UInt16)(nrEvents));
       GC.KeepAlive(this);
       return retVal;
     }

@@ -17,32 +17,32 @@ namespace Oca.Occ.ControlClasses.Networks
         {
             // Each read wraps the native descriptor again, because these are static and not
             // cached.
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Networks.OcaApplicationNetwork_Export.OcaApplicationNetwork_Label_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaApplicationNetwork_Export.OcaApplicationNetwork_Label_Get()); }
         }
         /// <summary>OcaProperty PropertyDescriptor used to get or set OcaPropertyValue of property Owner.</summary>
         public static unsafe OcaPropertyDescriptor OwnerPropertyDescriptor
         {
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Networks.OcaApplicationNetwork_Export.OcaApplicationNetwork_Owner_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaApplicationNetwork_Export.OcaApplicationNetwork_Owner_Get()); }
         }
         /// <summary>OcaProperty PropertyDescriptor used to get or set OcaPropertyValue of property ServiceID.</summary>
         public static unsafe OcaPropertyDescriptor ServiceIDPropertyDescriptor
         {
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Networks.OcaApplicationNetwork_Export.OcaApplicationNetwork_ServiceID_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaApplicationNetwork_Export.OcaApplicationNetwork_ServiceID_Get()); }
         }
         /// <summary>OcaProperty PropertyDescriptor used to get or set OcaPropertyValue of property SystemInterfaces.</summary>
         public static unsafe OcaPropertyDescriptor SystemInterfacesPropertyDescriptor
         {
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Networks.OcaApplicationNetwork_Export.OcaApplicationNetwork_SystemInterfaces_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaApplicationNetwork_Export.OcaApplicationNetwork_SystemInterfaces_Get()); }
         }
         /// <summary>OcaProperty PropertyDescriptor used to get or set OcaPropertyValue of property State.</summary>
         public static unsafe OcaPropertyDescriptor StatePropertyDescriptor
         {
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Networks.OcaApplicationNetwork_Export.OcaApplicationNetwork_State_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaApplicationNetwork_Export.OcaApplicationNetwork_State_Get()); }
         }
         /// <summary>OcaProperty PropertyDescriptor used to get or set OcaPropertyValue of property ErrorCode.</summary>
         public static unsafe OcaPropertyDescriptor ErrorCodePropertyDescriptor
         {
-            get { return OcaPropertyDescriptor.Wrap(global::Oca.Occ.ControlClasses.Networks.OcaApplicationNetwork_Export.OcaApplicationNetwork_ErrorCode_Get()); }
+            get { return OcaPropertyDescriptor.Wrap(global::OcaNative.OcaApplicationNetwork_Export.OcaApplicationNetwork_ErrorCode_Get()); }
         }
         #endregion
         /// <summary>
@@ -58,7 +58,7 @@ namespace Oca.Occ.ControlClasses.Networks
                 throw new ArgumentNullException("name");
             }
             // The service ID is converted to its native form for the duration of this call only.
-            OcaStatus tmp = ((OcaStatus)(global::Oca.Occ.ControlClasses.Networks.OcaApplicationNetwork_Export.OcaApplicationNetwork_SetServiceID(((global::OcaApplicationNetwork*)(Native)), name.op_Implicit())));
+            OcaStatus tmp = ((OcaStatus)(global::OcaNative.OcaApplicationNetwork_Export.OcaApplicationNetwork_SetServiceID(((global::OcaNative.OcaApplicationNetwork*)(Native)), name.op_Implicit())));
             // Keeping name reachable stops its converted data from being released before the
             // native setter returns.
             GC.KeepAlive(name);

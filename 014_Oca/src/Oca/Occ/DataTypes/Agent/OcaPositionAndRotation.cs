@@ -8,9 +8,6 @@ using Oca.Occ.ConstructionParameters;
 using Oca.Occ.ConstructionParameters.Workers;
 using Oca.Occ.ConstructionParameters.Workers.Actuators;
 using Oca.Occ.ConstructionParameters.Workers.Sensors;
-using Oca.Occ.Workers;
-using Oca.Occ.Workers.Actuators;
-using Oca.Occ.Workers.Sensors;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Oca.Occ.DataTypes.Agent
@@ -22,7 +19,7 @@ namespace Oca.Occ.DataTypes.Agent
         /// Native value owned by this wrapper. Equality and ordering operators compare through it,
         /// and Dispose(false) releases it.
         /// </summary>
-        unsafe private global::OcaPositionAndRotation* m_native;
+        unsafe private global::OcaNative.OcaPositionAndRotation* m_native;
 
 
         #region ConstructWrap
@@ -109,14 +106,14 @@ namespace Oca.Occ.DataTypes.Agent
 
 
         #region Marshal Operators
-        public unsafe global::OcaPositionAndRotation* op_Implicit()
+        public unsafe global::OcaNative.OcaPositionAndRotation* op_Implicit()
         {
             // Returns the internal pointer without copying it. The pointer is usable only while
             // this wrapper is alive.
             return m_native;
         }
 
-        public unsafe static explicit operator OcaPositionAndRotation(global::OcaPositionAndRotation* value)
+        public unsafe static explicit operator OcaPositionAndRotation(global::OcaNative.OcaPositionAndRotation* value)
         {
             // Wraps the given native pointer in a new managed object.
             return new OcaPositionAndRotation( value );
@@ -135,7 +132,7 @@ namespace Oca.Occ.DataTypes.Agent
             {
                 if ((object)rhs != null)
                 {
-                    result = OcaPositionAndRotation_Equality(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.NativeMethods.OcaPositionAndRotation_Equality(lhs.m_native, rhs.m_native);
                 }
             }
             else
@@ -168,7 +165,7 @@ namespace Oca.Occ.DataTypes.Agent
             {
                 if ((object)rhs != null)
                 {
-                    result = OcaPositionAndRotation_LessThan(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.NativeMethods.OcaPositionAndRotation_LessThan(lhs.m_native, rhs.m_native);
                 }
             }
             else
@@ -195,7 +192,7 @@ namespace Oca.Occ.DataTypes.Agent
             {
                 if ((object)rhs != null)
                 {
-                    result = OcaPositionAndRotation_GreaterThan(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.NativeMethods.OcaPositionAndRotation_GreaterThan(lhs.m_native, rhs.m_native);
                 }
             }
             else
@@ -228,7 +225,7 @@ namespace Oca.Occ.DataTypes.Agent
             }
             else
             {
-                OcaPositionAndRotation_Release(m_native);
+                global::OcaNative.NativeMethods.OcaPositionAndRotation_Release(m_native);
             }
         }
         #endregion

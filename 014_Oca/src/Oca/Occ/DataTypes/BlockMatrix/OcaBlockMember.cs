@@ -4,7 +4,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
     using System.Runtime.ExceptionServices;
     using System.Runtime.InteropServices;
     using System.Runtime.Serialization;
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Framework;
 
     [Serializable]
@@ -25,18 +25,18 @@ namespace Oca.Occ.DataTypes.BlockMatrix
                 throw new ArgumentNullException("memberObjectIdentification");
             }
 
-            global::OcaBlockMember* vReturn = null;
+            global::OcaNative.OcaBlockMember* vReturn = null;
             // The native structure takes 56 bytes. The 48-byte object identification at offset 4
             // ends at 52, and the 4-byte container number at 52 ends at 56, matching the offsets
             // used by the getters.
-            global::OcaBlockMember* vNew = (global::OcaBlockMember*)UnsafeNativeMethods.@new(56u);
+            global::OcaNative.OcaBlockMember* vNew = (global::OcaNative.OcaBlockMember*)global::OcaNative.UnsafeNativeMethods.@new(56u);
             try
             {
                if (null != vNew)
                {
                   // Construction runs inside try, so a throw frees the raw allocation before
                   // rethrowing instead of leaking it.
-                  vReturn = UnsafeNativeMethods.OcaBlockMember_Construct(vNew, memberObjectIdentification.op_Implicit(), (UInt32)containerObjectNumber);
+                  vReturn = global::OcaNative.UnsafeNativeMethods.OcaBlockMember_Construct(vNew, memberObjectIdentification.op_Implicit(), (UInt32)containerObjectNumber);
                }
                else
                {
@@ -47,7 +47,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
             {
                if (null != vNew)
                {
-                  UnsafeNativeMethods.delete((void*)vNew);
+                  global::OcaNative.UnsafeNativeMethods.delete((void*)vNew);
                }
                throw;
             }
@@ -73,13 +73,13 @@ namespace Oca.Occ.DataTypes.BlockMatrix
             OcaONo containerObjectNo  = (OcaONo)info.GetValue("ContainerONo", typeof(OcaONo));
 
 
-            global::OcaBlockMember* vReturn = null;
-            global::OcaBlockMember* vNew = (global::OcaBlockMember*)UnsafeNativeMethods.@new(56u);
+            global::OcaNative.OcaBlockMember* vReturn = null;
+            global::OcaNative.OcaBlockMember* vNew = (global::OcaNative.OcaBlockMember*)global::OcaNative.UnsafeNativeMethods.@new(56u);
             try
             {
                if (null != vNew)
                {
-                  vReturn = UnsafeNativeMethods.OcaBlockMember_Construct(vNew, memberObjectIdentification.op_Implicit(), (UInt32)containerObjectNo);
+                  vReturn = global::OcaNative.UnsafeNativeMethods.OcaBlockMember_Construct(vNew, memberObjectIdentification.op_Implicit(), (UInt32)containerObjectNo);
                }
                else
                {
@@ -90,7 +90,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
             {
                if (null != vNew)
                {
-                  UnsafeNativeMethods.delete((void*)vNew);
+                  global::OcaNative.UnsafeNativeMethods.delete((void*)vNew);
                }
                throw;
             }
@@ -108,7 +108,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
             {
                 // Wraps the address at offset 4 inside this object's native structure. KeepAlive
                 // stops this object from being finalized before the read completes.
-                OcaObjectIdentification vReturn = (OcaObjectIdentification)(global::OcaObjectIdentification*)((byte*)m_native + 4);
+                OcaObjectIdentification vReturn = (OcaObjectIdentification)(global::OcaNative.OcaObjectIdentification*)((byte*)m_native + 4);
                 GC.KeepAlive(this);
                 return vReturn;
             }
@@ -176,7 +176,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
         /// <summary>
         /// Wraps a native pointer to this structure.
         /// </summary>
-        public unsafe static explicit operator OcaBlockMember(global::OcaBlockMember* value)
+        public unsafe static explicit operator OcaBlockMember(global::OcaNative.OcaBlockMember* value)
         {
             return new OcaBlockMember(value);
         }
@@ -186,7 +186,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
         /// native code must keep the wrapper alive until the call returns, as the proxy methods do
         /// for their arguments.
         /// </summary>
-        public unsafe global::OcaBlockMember* op_Implicit()
+        public unsafe global::OcaNative.OcaBlockMember* op_Implicit()
         {
             return m_native;
         }
@@ -201,7 +201,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
             {
                 if ( null != (object)rhs)
                 {
-                    vReturn = UnsafeNativeMethods.OcaBlockMember_Equals(lhs.m_native, rhs.m_native);
+                    vReturn = global::OcaNative.UnsafeNativeMethods.OcaBlockMember_Equals(lhs.m_native, rhs.m_native);
 
                 }
             }
@@ -238,6 +238,6 @@ namespace Oca.Occ.DataTypes.BlockMatrix
             }
         }
 
-        private unsafe global::OcaBlockMember* m_native;
+        private unsafe global::OcaNative.OcaBlockMember* m_native;
     }
 }

@@ -7,7 +7,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
     public sealed partial class OcaGlobalBlockTypeIdentifier : System.Runtime.Serialization.ISerializable
     {
         // members
-        private unsafe global::OcaGlobalBlockTypeIdentifier* m_native;
+        private unsafe global::OcaNative.OcaGlobalBlockTypeIdentifier* m_native;
 
 
         // methods
@@ -50,12 +50,12 @@ namespace Oca.Occ.DataTypes.BlockMatrix
         /// Returns the wrapped native pointer without passing ownership.
         /// </summary>
         [System.Runtime.CompilerServices.SpecialName]
-        public unsafe global::OcaGlobalBlockTypeIdentifier* op_Implicit()
+        public unsafe global::OcaNative.OcaGlobalBlockTypeIdentifier* op_Implicit()
         {
             return this.m_native;
         }
 
-        public static unsafe explicit operator OcaGlobalBlockTypeIdentifier(global::OcaGlobalBlockTypeIdentifier* value)
+        public static unsafe explicit operator OcaGlobalBlockTypeIdentifier(global::OcaNative.OcaGlobalBlockTypeIdentifier* value)
         {
             return new OcaGlobalBlockTypeIdentifier(value);
         }
@@ -73,7 +73,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
             {
                 if (null != (object)rhs)
                 {
-                    bEqual = JniNative.OcaGlobalBlockTypeIdentifierop_Equality(lhs.m_native, rhs.m_native);
+                    bEqual = global::OcaNative.JniNative.OcaGlobalBlockTypeIdentifierop_Equality(lhs.m_native, rhs.m_native);
                 }
             }
             else

@@ -12,7 +12,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
 		/// <summary>
 		/// Raw pointer to the native object this wrapper owns. The finalizer path releases it.
 		/// </summary>
-		private unsafe global::OcaObjectSearchResult* m_native;
+		private unsafe global::OcaNative.OcaObjectSearchResult* m_native;
 
 		public override bool Equals(object obj)
 		{
@@ -44,12 +44,12 @@ namespace Oca.Occ.DataTypes.BlockMatrix
 			info.AddValue("Label", Label, typeof(OcaString));
 		}
 
-		public unsafe global::OcaObjectSearchResult* op_Implicit()
+		public unsafe global::OcaNative.OcaObjectSearchResult* op_Implicit()
 		{
 			return m_native;
 		}
 
-		public unsafe static explicit operator OcaObjectSearchResult(global::OcaObjectSearchResult* value)
+		public unsafe static explicit operator OcaObjectSearchResult(global::OcaNative.OcaObjectSearchResult* value)
 		{
 			return new OcaObjectSearchResult(value);
 		}
@@ -64,7 +64,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
 			{
 				if (!object.ReferenceEquals(rhs, null))
 				{
-					result = cppinline.operator_eq_eq(lhs.m_native, rhs.m_native);
+					result = global::OcaNative.cppinline.operator_eq_eq(lhs.m_native, rhs.m_native);
 				}
 			}
 			//both null are equal

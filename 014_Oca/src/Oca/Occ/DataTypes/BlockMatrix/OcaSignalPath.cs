@@ -2,7 +2,7 @@ using System;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 
 namespace Oca.Occ.DataTypes.BlockMatrix
 {
@@ -28,17 +28,17 @@ namespace Oca.Occ.DataTypes.BlockMatrix
                 throw new ArgumentNullException("sinkPort");
             }
 
-            global::OcaSignalPath* vReturn = null;
+            global::OcaNative.OcaSignalPath* vReturn = null;
             // The structure takes 108 bytes: source port from offset 4 and sink port from offset
             // 56, so each port spans 52 bytes (4 + 52 = 56, 56 + 52 = 108).
-            global::OcaSignalPath* vNew = (global::OcaSignalPath*)UnsafeNativeMethods.@new(108u);
+            global::OcaNative.OcaSignalPath* vNew = (global::OcaNative.OcaSignalPath*)global::OcaNative.UnsafeNativeMethods.@new(108u);
             try
             {
                if (null != vNew)
                {
                   // Both port pointers go to native construction. On a throw, the raw allocation
                   // is deleted and the exception rethrown.
-                  vReturn = UnsafeNativeMethods.OcaSignalPath_Construct(vNew, sourcePort.op_Implicit(), sinkPort.op_Implicit());
+                  vReturn = global::OcaNative.UnsafeNativeMethods.OcaSignalPath_Construct(vNew, sourcePort.op_Implicit(), sinkPort.op_Implicit());
                }
                else
                {
@@ -49,7 +49,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
             {
                if (null != vNew)
                {
-                  UnsafeNativeMethods.delete((void*)vNew);
+                  global::OcaNative.UnsafeNativeMethods.delete((void*)vNew);
                }
                throw;
             }
@@ -76,13 +76,13 @@ namespace Oca.Occ.DataTypes.BlockMatrix
             OcaPort sinkPort  = (OcaPort)info.GetValue("SinkPort", typeof(OcaPort));
 
 
-            global::OcaSignalPath* vReturn = null;
-            global::OcaSignalPath* vNew = (global::OcaSignalPath*)UnsafeNativeMethods.@new(108u);
+            global::OcaNative.OcaSignalPath* vReturn = null;
+            global::OcaNative.OcaSignalPath* vNew = (global::OcaNative.OcaSignalPath*)global::OcaNative.UnsafeNativeMethods.@new(108u);
             try
             {
                if (null != vNew)
                {
-                  vReturn = UnsafeNativeMethods.OcaSignalPath_Construct(vNew, sourcePort.op_Implicit(), sinkPort.op_Implicit());
+                  vReturn = global::OcaNative.UnsafeNativeMethods.OcaSignalPath_Construct(vNew, sourcePort.op_Implicit(), sinkPort.op_Implicit());
                }
                else
                {
@@ -93,7 +93,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
             {
                if (null != vNew)
                {
-                  UnsafeNativeMethods.delete((void*)vNew);
+                  global::OcaNative.UnsafeNativeMethods.delete((void*)vNew);
                }
                throw;
             }
@@ -112,7 +112,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
             {
                 // Wraps the address at offset 4 inside this object's native structure. KeepAlive
                 // holds this object until the pointer has been taken.
-                OcaPort vReturn = (OcaPort)(global::OcaPort*)((byte*)m_native + 4);
+                OcaPort vReturn = (OcaPort)(global::OcaNative.OcaPort*)((byte*)m_native + 4);
                 GC.KeepAlive(this);
                 return vReturn;
             }
@@ -126,7 +126,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
             get
             {
                 // The sink port begins at offset 56, directly after the 52-byte source port.
-                OcaPort vReturn = (OcaPort)(global::OcaPort*)((byte*)m_native + 56);
+                OcaPort vReturn = (OcaPort)(global::OcaNative.OcaPort*)((byte*)m_native + 56);
                 GC.KeepAlive(this);
                 return vReturn;
             }
@@ -175,12 +175,12 @@ namespace Oca.Occ.DataTypes.BlockMatrix
             info.AddValue("SinkPort", SinkPort);
         }
 
-        public unsafe static explicit operator OcaSignalPath(global::OcaSignalPath* value)
+        public unsafe static explicit operator OcaSignalPath(global::OcaNative.OcaSignalPath* value)
         {
             return new OcaSignalPath(value);
         }
 
-        public unsafe global::OcaSignalPath* op_Implicit()
+        public unsafe global::OcaNative.OcaSignalPath* op_Implicit()
         {
             return m_native;
         }
@@ -195,7 +195,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
             {
                 if ( null != (object)rhs)
                 {
-                    vReturn = UnsafeNativeMethods.OcaSignalPath_Equals(lhs.m_native, rhs.m_native);
+                    vReturn = global::OcaNative.UnsafeNativeMethods.OcaSignalPath_Equals(lhs.m_native, rhs.m_native);
 
                 }
             }
@@ -232,6 +232,6 @@ namespace Oca.Occ.DataTypes.BlockMatrix
             }
         }
 
-        private unsafe global::OcaSignalPath* m_native;
+        private unsafe global::OcaNative.OcaSignalPath* m_native;
     }
 }

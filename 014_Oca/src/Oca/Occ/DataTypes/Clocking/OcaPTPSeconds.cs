@@ -12,7 +12,7 @@ namespace Oca.Occ.DataTypes.Clocking
         /// Native value allocated by the constructors as a 16-byte block. It is left null if
         /// allocation returned null, and every native call below passes it through unchecked.
         /// </summary>
-        private unsafe global::OcaPTPSeconds* m_native;
+        private unsafe global::OcaNative.OcaPTPSeconds* m_native;
 
         /// <summary>
         /// Constructs an instance over a serialized stream
@@ -22,12 +22,12 @@ namespace Oca.Occ.DataTypes.Clocking
         /// <remarks> Construct instance by delegating to the value-wrapped native constructor. </remarks>
         protected OcaPTPSeconds(SerializationInfo info, StreamingContext context)
         {
-            m_native = default(global::OcaPTPSeconds*);
-            global::OcaPTPSeconds* pOcaPTPSeconds = default(global::OcaPTPSeconds*);
+            m_native = default(global::OcaNative.OcaPTPSeconds*);
+            global::OcaNative.OcaPTPSeconds* pOcaPTPSeconds = default(global::OcaNative.OcaPTPSeconds*);
             // The key "Seconds" and type OcaUint64 must match what GetObjectData writes.
             OcaUint64 native = (OcaUint64)info.GetValue("Seconds", typeof(OcaUint64));
             // This size must equal the size passed to Free below and in the public constructor.
-            pOcaPTPSeconds = (global::OcaPTPSeconds*)MemoryManager.Allocate(16U);
+            pOcaPTPSeconds = (global::OcaNative.OcaPTPSeconds*)global::OcaNative.MemoryManager.Allocate(16U);
             // The flag is set only after PTPSecondsConstruct returns. If that call throws, the
             // finally block frees the block; once the flag is set, the block belongs to m_native
             // and is not freed here.
@@ -36,8 +36,8 @@ namespace Oca.Occ.DataTypes.Clocking
             {
                 if (pOcaPTPSeconds != null)
                 {
-                    global::OcaPTPSeconds* result;
-                    result = NativeMethods.PTPSecondsConstruct(pOcaPTPSeconds, (ulong)native);
+                    global::OcaNative.OcaPTPSeconds* result;
+                    result = global::OcaNative.NativeMethods.PTPSecondsConstruct(pOcaPTPSeconds, (ulong)native);
                     completed = true;
                     this.m_native = result;
                 }
@@ -53,7 +53,7 @@ namespace Oca.Occ.DataTypes.Clocking
             {
                 if (!completed)
                 {
-                    MemoryManager.Free(pOcaPTPSeconds, 16U);
+                    global::OcaNative.MemoryManager.Free(pOcaPTPSeconds, 16U);
                 }
             }
         }
@@ -66,8 +66,8 @@ namespace Oca.Occ.DataTypes.Clocking
         /// <remarks> Construct instance by delegating to the value-wrapped native constructor. </remarks>
         public OcaPTPSeconds(OcaUint64 seconds)
         {
-            m_native = default(global::OcaPTPSeconds*);
-            global::OcaPTPSeconds* pOcaPTPSeconds = default(global::OcaPTPSeconds*);
+            m_native = default(global::OcaNative.OcaPTPSeconds*);
+            global::OcaNative.OcaPTPSeconds* pOcaPTPSeconds = default(global::OcaNative.OcaPTPSeconds*);
 
             // 281474976710655 is 2^48 − 1, the largest 48-bit value. For example, 2^48
             // (281474976710656) throws before any memory is allocated.
@@ -77,14 +77,14 @@ namespace Oca.Occ.DataTypes.Clocking
 
             // The same allocate, construct and free-on-failure pattern as the deserialization
             // constructor.
-            pOcaPTPSeconds = (global::OcaPTPSeconds*)MemoryManager.Allocate(16U);
+            pOcaPTPSeconds = (global::OcaNative.OcaPTPSeconds*)global::OcaNative.MemoryManager.Allocate(16U);
             bool completed = false;
             try
             {
                 if (pOcaPTPSeconds != null)
                 {
-                    global::OcaPTPSeconds* result;
-                    result = NativeMethods.PTPSecondsConstruct(pOcaPTPSeconds, (ulong)seconds);
+                    global::OcaNative.OcaPTPSeconds* result;
+                    result = global::OcaNative.NativeMethods.PTPSecondsConstruct(pOcaPTPSeconds, (ulong)seconds);
                     completed = true;
                     this.m_native = result;
                 }
@@ -98,7 +98,7 @@ namespace Oca.Occ.DataTypes.Clocking
             {
                 if (!completed)
                 {
-                    MemoryManager.Free(pOcaPTPSeconds, 16U);
+                    global::OcaNative.MemoryManager.Free(pOcaPTPSeconds, 16U);
                 }
             }
         }
@@ -158,7 +158,7 @@ namespace Oca.Occ.DataTypes.Clocking
         {
             // Changes this instance in place. Equality and hashing are value-based, so mutating an
             // instance held as a hash key leaves it in the wrong bucket.
-            NativeMethods.PTPSecondsIncrement(m_native);
+            global::OcaNative.NativeMethods.PTPSecondsIncrement(m_native);
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace Oca.Occ.DataTypes.Clocking
         /// </summary>
         public void Decrement()
         {
-            NativeMethods.PTPSecondsDecrement(m_native);
+            global::OcaNative.NativeMethods.PTPSecondsDecrement(m_native);
         }
 
         /// <summary>
@@ -176,7 +176,7 @@ namespace Oca.Occ.DataTypes.Clocking
         public void Add(OcaUint64 value)
         {               
             // Mutates in place, with the same caveat for hashed collections as Increment.
-            NativeMethods.PTPSecondsAdd(m_native, (ulong)value);
+            global::OcaNative.NativeMethods.PTPSecondsAdd(m_native, (ulong)value);
         }
 
         /// <summary>
@@ -191,7 +191,7 @@ namespace Oca.Occ.DataTypes.Clocking
                 throw new ArgumentNullException("value");
             }
 
-            NativeMethods.PTPSecondsAdd(m_native, value.m_native);
+            global::OcaNative.NativeMethods.PTPSecondsAdd(m_native, value.m_native);
         }
 
 
@@ -201,7 +201,7 @@ namespace Oca.Occ.DataTypes.Clocking
         /// <param name="value">The value to subtract.</param>
         public void Subtract(OcaUint64 value)
         {
-            NativeMethods.PTPSecondsSubtract(m_native, (ulong)value);
+            global::OcaNative.NativeMethods.PTPSecondsSubtract(m_native, (ulong)value);
         }
 
         /// <summary>
@@ -215,7 +215,7 @@ namespace Oca.Occ.DataTypes.Clocking
                 throw new ArgumentNullException("value");
             }
 
-            NativeMethods.PTPSecondsSubtract(m_native, value.m_native);
+            global::OcaNative.NativeMethods.PTPSecondsSubtract(m_native, value.m_native);
         }
 
         /// <summary>
@@ -315,7 +315,7 @@ namespace Oca.Occ.DataTypes.Clocking
         [System.Runtime.CompilerServices.SpecialName]
         public static implicit operator OcaUint64(OcaPTPSeconds value)
         {
-            return (OcaUint64)NativeMethods.PTPSecondsGetValue(value.m_native);
+            return (OcaUint64)global::OcaNative.NativeMethods.PTPSecondsGetValue(value.m_native);
         }
 
         /// <summary>
@@ -324,12 +324,12 @@ namespace Oca.Occ.DataTypes.Clocking
         /// operator == does.
         /// </summary>
         [System.Runtime.CompilerServices.SpecialName]
-        public static unsafe implicit operator global::OcaPTPSeconds*(OcaPTPSeconds value)
+        public static unsafe implicit operator global::OcaNative.OcaPTPSeconds*(OcaPTPSeconds value)
         {
             return value.m_native;
         }
 
-        public static explicit operator OcaPTPSeconds(global::OcaPTPSeconds* value)
+        public static explicit operator OcaPTPSeconds(global::OcaNative.OcaPTPSeconds* value)
         {
             return new OcaPTPSeconds(value);
         }
@@ -353,7 +353,7 @@ namespace Oca.Occ.DataTypes.Clocking
             {
                 if(null != (object)rhs)
                 {
-                    result = NativeMethods.PTPSecondsEquals(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.NativeMethods.PTPSecondsEquals(lhs.m_native, rhs.m_native);
                 }
             }
             else
@@ -404,7 +404,7 @@ namespace Oca.Occ.DataTypes.Clocking
      
             // Unlike ==, the ordering operators throw on a null operand rather than ranking null
             // first.
-            return NativeMethods.PTPSecondsLess(lhs.m_native, rhs.m_native);
+            return global::OcaNative.NativeMethods.PTPSecondsLess(lhs.m_native, rhs.m_native);
         }
 
         /// <summary>
@@ -427,7 +427,7 @@ namespace Oca.Occ.DataTypes.Clocking
                 throw new ArgumentNullException("rhs");
             }
 
-            return NativeMethods.PTPSecondsLessOrEqual(lhs.m_native, rhs.m_native);
+            return global::OcaNative.NativeMethods.PTPSecondsLessOrEqual(lhs.m_native, rhs.m_native);
         }
 
         /// <summary>
@@ -450,7 +450,7 @@ namespace Oca.Occ.DataTypes.Clocking
                 throw new ArgumentNullException("rhs");
             }
 
-            return NativeMethods.PTPSecondsGreater(lhs.m_native, rhs.m_native);
+            return global::OcaNative.NativeMethods.PTPSecondsGreater(lhs.m_native, rhs.m_native);
         }
 
 
@@ -473,7 +473,7 @@ namespace Oca.Occ.DataTypes.Clocking
                 throw new ArgumentNullException("rhs");
             }
 
-            return NativeMethods.PTPSecondsGreaterOrEqual(lhs.m_native, rhs.m_native);
+            return global::OcaNative.NativeMethods.PTPSecondsGreaterOrEqual(lhs.m_native, rhs.m_native);
 
         }
 
@@ -490,7 +490,7 @@ namespace Oca.Occ.DataTypes.Clocking
                 throw new ArgumentNullException("value");
             }
 
-            global::OcaPTPSeconds* pNative =  NativeMethods.PTPSecondsDecrement(value.m_native);
+            global::OcaNative.OcaPTPSeconds* pNative =  global::OcaNative.NativeMethods.PTPSecondsDecrement(value.m_native);
             return new OcaPTPSeconds(pNative);            
         }
 
@@ -505,7 +505,7 @@ namespace Oca.Occ.DataTypes.Clocking
                 throw new ArgumentNullException("value");
             }
 
-            global::OcaPTPSeconds* pNative = NativeMethods.PTPSecondsIncrement(value.m_native);
+            global::OcaNative.OcaPTPSeconds* pNative = global::OcaNative.NativeMethods.PTPSecondsIncrement(value.m_native);
             return new OcaPTPSeconds(pNative);	
         }
 

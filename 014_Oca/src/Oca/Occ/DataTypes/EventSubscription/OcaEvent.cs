@@ -2,7 +2,7 @@ using System;
 using System.Security.Permissions;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.DataTypes.EventSubscription
@@ -35,7 +35,7 @@ namespace Oca.Occ.DataTypes.EventSubscription
     #endregion DestructorDestructionBlock
 
     #region Serialization
-    private unsafe global::OcaEvent* m_native = null;
+    private unsafe global::OcaNative.OcaEvent* m_native = null;
     /// <summary>
     /// Rebuilds a new native object from the two values written by GetObjectData, so the key names
     /// must match there.
@@ -46,8 +46,8 @@ namespace Oca.Occ.DataTypes.EventSubscription
 
       OcaONo emitterONo = ((OcaONo)(info.GetValue("EmitterONo", typeof(OcaONo))));
       Oca.Occ.DataTypes.Framework.OcaEventID eventID = ((Oca.Occ.DataTypes.Framework.OcaEventID)(info.GetValue("EventID", typeof(Oca.Occ.DataTypes.Framework.OcaEventID))));
-      global::OcaEvent* memory = (global::OcaEvent*)NativeMethods.@new(16u);
-      global::OcaEvent* instance;
+      global::OcaNative.OcaEvent* memory = (global::OcaNative.OcaEvent*)global::OcaNative.NativeMethods.@new(16u);
+      global::OcaNative.OcaEvent* instance;
       // If OcaEvent_Construct throws, the finally block deletes the raw allocation. On success,
       // ownership passes to m_native.
       bool constructed = false;
@@ -56,7 +56,7 @@ namespace Oca.Occ.DataTypes.EventSubscription
         // A failed allocation leaves m_native null rather than throwing.
         if (memory != null)
         {
-          instance = NativeMethods.OcaEvent_Construct(memory, (UInt32)(emitterONo), eventID.op_Implicit());
+          instance = global::OcaNative.NativeMethods.OcaEvent_Construct(memory, (UInt32)(emitterONo), eventID.op_Implicit());
         }
         else
         {
@@ -68,7 +68,7 @@ namespace Oca.Occ.DataTypes.EventSubscription
       {
         if (!constructed)
         {
-          NativeMethods.delete((void*)memory);
+          global::OcaNative.NativeMethods.delete((void*)memory);
         }
       }
       this.m_native = instance;
@@ -86,14 +86,14 @@ namespace Oca.Occ.DataTypes.EventSubscription
       {
         throw new System.ArgumentNullException("eventID");
       }
-      global::OcaEvent* memory = (global::OcaEvent*)NativeMethods.@new(16u);
-      global::OcaEvent* instance;
+      global::OcaNative.OcaEvent* memory = (global::OcaNative.OcaEvent*)global::OcaNative.NativeMethods.@new(16u);
+      global::OcaNative.OcaEvent* instance;
       bool constructed = false;
       try
       {
         if (memory != null)
         {
-          instance = NativeMethods.OcaEvent_Construct(memory, (UInt32)(emitterONo), eventID.op_Implicit());
+          instance = global::OcaNative.NativeMethods.OcaEvent_Construct(memory, (UInt32)(emitterONo), eventID.op_Implicit());
         }
         else
         {
@@ -105,7 +105,7 @@ namespace Oca.Occ.DataTypes.EventSubscription
       {
         if (!constructed)
         {
-          NativeMethods.delete((void*)memory);
+          global::OcaNative.NativeMethods.delete((void*)memory);
         }
       }
       this.m_native = instance;
@@ -131,7 +131,7 @@ namespace Oca.Occ.DataTypes.EventSubscription
   {
     Oca.Occ.DataTypes.Framework.OcaEventID tmpReturnVal;
     // Built from a pointer into this object's native memory at EventIDOffset.
-    tmpReturnVal = (Oca.Occ.DataTypes.Framework.OcaEventID)(global::OcaEventID*)((byte*)this.m_native + EventIDOffset);
+    tmpReturnVal = (Oca.Occ.DataTypes.Framework.OcaEventID)(global::OcaNative.OcaEventID*)((byte*)this.m_native + EventIDOffset);
     GC.KeepAlive(this);
     return tmpReturnVal;
   }
@@ -168,7 +168,7 @@ namespace Oca.Occ.DataTypes.EventSubscription
 
     #endregion Serialization
 
-    static public unsafe explicit operator OcaEvent(global::OcaEvent* value)
+    static public unsafe explicit operator OcaEvent(global::OcaNative.OcaEvent* value)
     {
       return (new OcaEvent(value));
     }
@@ -183,7 +183,7 @@ namespace Oca.Occ.DataTypes.EventSubscription
       {
         if (null != (Object)(rhs))
         {
-          retVal = NativeMethods.OcaEvent_Equals(lhs.m_native, rhs.m_native);
+          retVal = global::OcaNative.NativeMethods.OcaEvent_Equals(lhs.m_native, rhs.m_native);
         }
       }
       else
@@ -213,7 +213,7 @@ namespace Oca.Occ.DataTypes.EventSubscription
     /// Returns the owned pointer without transferring ownership. Callers must keep this wrapper
     /// alive while they use it.
     /// </summary>
-    public unsafe global::OcaEvent* op_Implicit()
+    public unsafe global::OcaNative.OcaEvent* op_Implicit()
     {
       return m_native;
     }

@@ -2,7 +2,7 @@ using System;
 using System.Security.Permissions;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.DataTypes.EventSubscription
@@ -35,7 +35,7 @@ namespace Oca.Occ.DataTypes.EventSubscription
     #endregion DestructorDestructionBlock
 
     #region Serialization
-    private unsafe global::OcaMethod* m_native = null;
+    private unsafe global::OcaNative.OcaMethod* m_native = null;
     /// <summary>
     /// Deserialization constructor. It reads the "ONo" and "MethodID" keys written by GetObjectData
     /// and constructs a fresh native object.
@@ -46,8 +46,8 @@ namespace Oca.Occ.DataTypes.EventSubscription
 
       OcaONo oNo = ((OcaONo)(info.GetValue("ONo", typeof(OcaONo))));
       Oca.Occ.DataTypes.Framework.OcaMethodID methodID = ((Oca.Occ.DataTypes.Framework.OcaMethodID)(info.GetValue("MethodID", typeof(Oca.Occ.DataTypes.Framework.OcaMethodID))));
-      global::OcaMethod* memory = (global::OcaMethod*)NativeMethods.@new(16u);
-      global::OcaMethod* instance;
+      global::OcaNative.OcaMethod* memory = (global::OcaNative.OcaMethod*)global::OcaNative.NativeMethods.@new(16u);
+      global::OcaNative.OcaMethod* instance;
       // The raw allocation is deleted if OcaMethod_Construct throws. Otherwise m_native takes
       // ownership.
       bool constructed = false;
@@ -56,7 +56,7 @@ namespace Oca.Occ.DataTypes.EventSubscription
         // A null allocation leaves m_native null instead of throwing.
         if (memory != null)
         {
-          instance = NativeMethods.OcaMethod_Construct(memory, (UInt32)(oNo), methodID.op_Implicit());
+          instance = global::OcaNative.NativeMethods.OcaMethod_Construct(memory, (UInt32)(oNo), methodID.op_Implicit());
         }
         else
         {
@@ -68,7 +68,7 @@ namespace Oca.Occ.DataTypes.EventSubscription
       {
         if (!constructed)
         {
-          NativeMethods.delete((void*)memory);
+          global::OcaNative.NativeMethods.delete((void*)memory);
         }
       }
       this.m_native = instance;
@@ -87,14 +87,14 @@ namespace Oca.Occ.DataTypes.EventSubscription
       {
         throw new System.ArgumentNullException("methodID");
       }
-      global::OcaMethod* memory = (global::OcaMethod*)NativeMethods.@new(16u);
-      global::OcaMethod* instance;
+      global::OcaNative.OcaMethod* memory = (global::OcaNative.OcaMethod*)global::OcaNative.NativeMethods.@new(16u);
+      global::OcaNative.OcaMethod* instance;
       bool constructed = false;
       try
       {
         if (memory != null)
         {
-          instance = NativeMethods.OcaMethod_Construct(memory, (UInt32)(oNo), methodID.op_Implicit());
+          instance = global::OcaNative.NativeMethods.OcaMethod_Construct(memory, (UInt32)(oNo), methodID.op_Implicit());
         }
         else
         {
@@ -106,7 +106,7 @@ namespace Oca.Occ.DataTypes.EventSubscription
       {
         if (!constructed)
         {
-          NativeMethods.delete((void*)memory);
+          global::OcaNative.NativeMethods.delete((void*)memory);
         }
       }
       this.m_native = instance;
@@ -131,7 +131,7 @@ namespace Oca.Occ.DataTypes.EventSubscription
   {
     Oca.Occ.DataTypes.Framework.OcaMethodID tmpReturnVal;
     // Built from a pointer into this object's native memory at MethodIDOffset.
-    tmpReturnVal = (Oca.Occ.DataTypes.Framework.OcaMethodID)(global::OcaMethodID*)((byte*)this.m_native + MethodIDOffset);
+    tmpReturnVal = (Oca.Occ.DataTypes.Framework.OcaMethodID)(global::OcaNative.OcaMethodID*)((byte*)this.m_native + MethodIDOffset);
     GC.KeepAlive(this);
     return tmpReturnVal;
   }
@@ -164,7 +164,7 @@ namespace Oca.Occ.DataTypes.EventSubscription
 
     #endregion Serialization
 
-    static public unsafe explicit operator OcaMethod(global::OcaMethod* value)
+    static public unsafe explicit operator OcaMethod(global::OcaNative.OcaMethod* value)
     {
       return (new OcaMethod(value));
     }
@@ -179,7 +179,7 @@ namespace Oca.Occ.DataTypes.EventSubscription
       {
         if (null != (Object)(rhs))
         {
-          retVal = NativeMethods.OcaMethod_Equals(lhs.m_native, rhs.m_native);
+          retVal = global::OcaNative.NativeMethods.OcaMethod_Equals(lhs.m_native, rhs.m_native);
         }
       }
       else
@@ -209,7 +209,7 @@ namespace Oca.Occ.DataTypes.EventSubscription
     /// The pointer stays owned by this wrapper. Keep the wrapper alive for as long as the pointer
     /// is used.
     /// </summary>
-    public unsafe global::OcaMethod* op_Implicit()
+    public unsafe global::OcaNative.OcaMethod* op_Implicit()
     {
       return m_native;
     }

@@ -7,7 +7,7 @@ namespace Oca.Occ.DataTypes.Framework
     using System.Runtime.Serialization;
     using System.Security.Permissions;
 
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
 
     #endregion using
 
@@ -20,7 +20,7 @@ namespace Oca.Occ.DataTypes.Framework
         #region Instance variables
 
         /// <summary>A pointer to the native type.</summary>
-        private unsafe global::OcaEventID* m_native;
+        private unsafe global::OcaNative.OcaEventID* m_native;
 
         #endregion Instance variables
 
@@ -45,8 +45,8 @@ namespace Oca.Occ.DataTypes.Framework
 
             // This raw allocation is owned by this method until creation completes; the finally
             // block frees it if create throws.
-            global::OcaEventID* newOcaEventId = (global::OcaEventID*)NativeMethods.OCALIB_new(8u);
-            global::OcaEventID* createdOcaEventId;
+            global::OcaNative.OcaEventID* newOcaEventId = (global::OcaNative.OcaEventID*)global::OcaNative.NativeMethods.OCALIB_new(8u);
+            global::OcaNative.OcaEventID* createdOcaEventId;
             bool bCreated = false;
             try
             {
@@ -54,7 +54,7 @@ namespace Oca.Occ.DataTypes.Framework
                 // ends up holding a null native pointer.
                 if (newOcaEventId != null)
                 {
-                    createdOcaEventId = NativeMethods.OCALIB_OcaEventID_create_method1(newOcaEventId, (ushort)unDefLevel, (ushort)unEventIndex);
+                    createdOcaEventId = global::OcaNative.NativeMethods.OCALIB_OcaEventID_create_method1(newOcaEventId, (ushort)unDefLevel, (ushort)unEventIndex);
                 }
                 else
                 {
@@ -68,7 +68,7 @@ namespace Oca.Occ.DataTypes.Framework
             {
                 if (!bCreated)
                 {
-                    NativeMethods.OCALIB_delete(newOcaEventId);
+                    global::OcaNative.NativeMethods.OCALIB_delete(newOcaEventId);
                 }
             } //try-finally
 
@@ -171,7 +171,7 @@ namespace Oca.Occ.DataTypes.Framework
         /// the native event identifier.
         /// </summary>
         /// <returns>The result of the conversion.</returns>
-        public unsafe global::OcaEventID* op_Implicit()
+        public unsafe global::OcaNative.OcaEventID* op_Implicit()
         {
             // Returns the owned pointer itself, so the caller must keep this instance alive while
             // using it, as SetRate does with GC.KeepAlive.
@@ -185,7 +185,7 @@ namespace Oca.Occ.DataTypes.Framework
         /// </summary>
         /// <param name="value">The value.</param>
         /// <returns>The result of the conversion.</returns>
-        public static unsafe explicit operator OcaEventID(global::OcaEventID* value)
+        public static unsafe explicit operator OcaEventID(global::OcaNative.OcaEventID* value)
         {
             return new OcaEventID(value);
         }
@@ -207,7 +207,7 @@ namespace Oca.Occ.DataTypes.Framework
             {
                 if (null != (object)rhs)
                 {
-                    retval = NativeMethods.OCALIB_equal(lhs.m_native, rhs.m_native);
+                    retval = global::OcaNative.NativeMethods.OCALIB_equal(lhs.m_native, rhs.m_native);
                 }
             }
             else if (null == (object)rhs)

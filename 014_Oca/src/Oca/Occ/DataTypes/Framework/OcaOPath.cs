@@ -10,7 +10,7 @@ namespace Oca.Occ.DataTypes.Framework
     /////////////////////////////////////////////////////////////////////////////
 	unsafe public sealed partial class OcaOPath : ISerializable
 	{
-        private global::OcaOPath* m_native;
+        private global::OcaNative.OcaOPath* m_native;
 
         protected OcaOPath(SerializationInfo info, StreamingContext context)
         {
@@ -20,15 +20,15 @@ namespace Oca.Occ.DataTypes.Framework
 			OcaONo vtONo = (OcaONo) info.GetValue("ONo", typeof(OcaONo));
 			// 24 bytes in total. The 16-byte host ID sits at offset 4 and the ONo at offset 20 (4
 			// + 16 = 20), ending at 24.
-			global::OcaOPath* pPtr = (global::OcaOPath*)NativeMethods.New(24);
-			global::OcaOPath* pNative = null;
+			global::OcaNative.OcaOPath* pPtr = (global::OcaNative.OcaOPath*)global::OcaNative.NativeMethods.New(24);
+			global::OcaNative.OcaOPath* pNative = null;
 
 			bool ok = false;
 			try
 			{
 				if (pPtr != null)
 				{
-					pNative = NativeMethods.ConstructOcaOPath(pPtr, vtHostID.op_Implicit(), (uint)vtONo);
+					pNative = global::OcaNative.NativeMethods.ConstructOcaOPath(pPtr, vtHostID.op_Implicit(), (uint)vtONo);
 				}
 				ok = true;
 			}
@@ -38,7 +38,7 @@ namespace Oca.Occ.DataTypes.Framework
 				// ends up null.
 				if (!ok)
 				{
-					NativeMethods.Delete(pPtr);
+					global::OcaNative.NativeMethods.Delete(pPtr);
 				}
 			}
 
@@ -55,15 +55,15 @@ namespace Oca.Occ.DataTypes.Framework
 				throw new ArgumentNullException("hostID");
 			}
 
-			global::OcaOPath* pPtr = (global::OcaOPath*)NativeMethods.New(24);
-			global::OcaOPath* pNative = null;
+			global::OcaNative.OcaOPath* pPtr = (global::OcaNative.OcaOPath*)global::OcaNative.NativeMethods.New(24);
+			global::OcaNative.OcaOPath* pNative = null;
 
 			bool ok = false;
 			try
 			{
 				if (pPtr != null)
 				{
-					pNative = NativeMethods.ConstructOcaOPath(pPtr, hostID.op_Implicit(), (uint)oNo);
+					pNative = global::OcaNative.NativeMethods.ConstructOcaOPath(pPtr, hostID.op_Implicit(), (uint)oNo);
 				}
 				ok = true;
 			}
@@ -71,7 +71,7 @@ namespace Oca.Occ.DataTypes.Framework
 			{
 				if (!ok)
 				{
-					NativeMethods.Delete(pPtr);
+					global::OcaNative.NativeMethods.Delete(pPtr);
 				}
 			}
 
@@ -84,7 +84,7 @@ namespace Oca.Occ.DataTypes.Framework
 			get
 			{
                 // Reads the embedded host ID at offset 4 directly through m_native.
-                Oca.Occ.DataTypes.Network.OcaNetworkHostID csResult = (Oca.Occ.DataTypes.Network.OcaNetworkHostID)(global::OcaNetworkHostID*)((byte*)m_native + 4);
+                Oca.Occ.DataTypes.Network.OcaNetworkHostID csResult = (Oca.Occ.DataTypes.Network.OcaNetworkHostID)(global::OcaNative.OcaNetworkHostID*)((byte*)m_native + 4);
 
 				GC.KeepAlive(this);
 
@@ -134,12 +134,12 @@ namespace Oca.Occ.DataTypes.Framework
             info.AddValue("ONo", oNo);
         }
 
-        public global::OcaOPath* op_Implicit()
+        public global::OcaNative.OcaOPath* op_Implicit()
         {
             return m_native;
         }
 
-        unsafe static public explicit operator OcaOPath(global::OcaOPath* value)
+        unsafe static public explicit operator OcaOPath(global::OcaNative.OcaOPath* value)
 		{
 			return new OcaOPath(value);
 		}
@@ -154,7 +154,7 @@ namespace Oca.Occ.DataTypes.Framework
 
 			if (null != (object)lhs && null != (object)rhs)
 			{
-				equal = NativeMethods.OcaOPathEquals(lhs.m_native, rhs.m_native);
+				equal = global::OcaNative.NativeMethods.OcaOPathEquals(lhs.m_native, rhs.m_native);
 			}
 			else
 			{

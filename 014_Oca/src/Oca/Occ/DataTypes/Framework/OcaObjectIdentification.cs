@@ -2,7 +2,7 @@ using System;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 
 namespace Oca.Occ.DataTypes.Framework
 {
@@ -24,18 +24,18 @@ namespace Oca.Occ.DataTypes.Framework
                 throw new ArgumentNullException("classIdentification");
             }
 
-            global::OcaObjectIdentification* vReturn = null;
+            global::OcaNative.OcaObjectIdentification* vReturn = null;
             // The structure takes 48 bytes: a 4-byte object number at offset 4, then the class
             // identification from offset 8, leaving it at most 40 bytes. OcaBlockMember relies on
             // this size when it places its container number at 4 + 48 = 52.
-            global::OcaObjectIdentification* vNew = (global::OcaObjectIdentification*)UnsafeNativeMethods.@new(48u);
+            global::OcaNative.OcaObjectIdentification* vNew = (global::OcaNative.OcaObjectIdentification*)global::OcaNative.UnsafeNativeMethods.@new(48u);
             try
             {
                if (null != vNew)
                {
                   // If native construction throws, the raw allocation is deleted before the
                   // exception propagates.
-                  vReturn = UnsafeNativeMethods.OcaObjectIdentification_Construct(vNew, (UInt32)oNo, classIdentification.op_Implicit());
+                  vReturn = global::OcaNative.UnsafeNativeMethods.OcaObjectIdentification_Construct(vNew, (UInt32)oNo, classIdentification.op_Implicit());
                }
                else
                {
@@ -46,7 +46,7 @@ namespace Oca.Occ.DataTypes.Framework
             {
                if (null != vNew)
                {
-                  UnsafeNativeMethods.delete((void*)vNew);
+                  global::OcaNative.UnsafeNativeMethods.delete((void*)vNew);
                }
                throw;
             }
@@ -72,13 +72,13 @@ namespace Oca.Occ.DataTypes.Framework
             OcaClassIdentification classIdentification  = (OcaClassIdentification)info.GetValue("ClassIdentification", typeof(OcaClassIdentification));
 
 
-            global::OcaObjectIdentification* vReturn = null;
-            global::OcaObjectIdentification* vNew = (global::OcaObjectIdentification*)UnsafeNativeMethods.@new(48u);
+            global::OcaNative.OcaObjectIdentification* vReturn = null;
+            global::OcaNative.OcaObjectIdentification* vNew = (global::OcaNative.OcaObjectIdentification*)global::OcaNative.UnsafeNativeMethods.@new(48u);
             try
             {
                if (null != vNew)
                {
-                  vReturn = UnsafeNativeMethods.OcaObjectIdentification_Construct(vNew, (UInt32)oNo, classIdentification.op_Implicit());
+                  vReturn = global::OcaNative.UnsafeNativeMethods.OcaObjectIdentification_Construct(vNew, (UInt32)oNo, classIdentification.op_Implicit());
                }
                else
                {
@@ -89,7 +89,7 @@ namespace Oca.Occ.DataTypes.Framework
             {
                if (null != vNew)
                {
-                  UnsafeNativeMethods.delete((void*)vNew);
+                  global::OcaNative.UnsafeNativeMethods.delete((void*)vNew);
                }
                throw;
             }
@@ -121,7 +121,7 @@ namespace Oca.Occ.DataTypes.Framework
             get
             {
                 // The result wraps the address at offset 8 inside this object's native structure.
-                OcaClassIdentification vReturn = (OcaClassIdentification)(global::OcaClassIdentification*)((byte*)m_native + 8);
+                OcaClassIdentification vReturn = (OcaClassIdentification)(global::OcaNative.OcaClassIdentification*)((byte*)m_native + 8);
                 GC.KeepAlive(this);
                 return vReturn;
             }
@@ -170,12 +170,12 @@ namespace Oca.Occ.DataTypes.Framework
             info.AddValue("ClassIdentification", ClassIdentification);
         }
 
-        public unsafe static explicit operator OcaObjectIdentification(global::OcaObjectIdentification* value)
+        public unsafe static explicit operator OcaObjectIdentification(global::OcaNative.OcaObjectIdentification* value)
         {
             return new OcaObjectIdentification(value);
         }
 
-        public unsafe global::OcaObjectIdentification* op_Implicit()
+        public unsafe global::OcaNative.OcaObjectIdentification* op_Implicit()
         {
             return m_native;
         }
@@ -190,7 +190,7 @@ namespace Oca.Occ.DataTypes.Framework
             {
                 if ( null != (object)rhs)
                 {
-                    vReturn = UnsafeNativeMethods.OcaObjectIdentification_Equals(lhs.m_native, rhs.m_native);
+                    vReturn = global::OcaNative.UnsafeNativeMethods.OcaObjectIdentification_Equals(lhs.m_native, rhs.m_native);
 
                 }
             }
@@ -227,6 +227,6 @@ namespace Oca.Occ.DataTypes.Framework
             }
         }
 
-        private unsafe global::OcaObjectIdentification* m_native;
+        private unsafe global::OcaNative.OcaObjectIdentification* m_native;
     }
 }

@@ -9,7 +9,7 @@ namespace Oca.Occ.DataTypes.Framework
 	[Serializable()]
 	public partial class OcaOrganizationID : OcaBlobFixedLen
 	{
-		private unsafe global::OcaOrganizationID* m_native;
+		private unsafe global::OcaNative.OcaOrganizationID* m_native;
 
 		/// <summary>
 		/// The base restores the blob bytes, then a fresh native object is built from them.
@@ -18,7 +18,7 @@ namespace Oca.Occ.DataTypes.Framework
 		protected unsafe OcaOrganizationID(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
-			m_native = default(global::OcaOrganizationID*);
+			m_native = default(global::OcaNative.OcaOrganizationID*);
 			CreateNative(GetValue());
 		}
 		public override bool Equals(object obj)
@@ -45,12 +45,12 @@ namespace Oca.Occ.DataTypes.Framework
 			base.GetObjectData(info, context);
 		}
 
-		public unsafe global::OcaOrganizationID* op_Implicit()
+		public unsafe global::OcaNative.OcaOrganizationID* op_Implicit()
 		{
 			return m_native;
 		}
 
-		public unsafe static explicit operator OcaOrganizationID(global::OcaOrganizationID* value)
+		public unsafe static explicit operator OcaOrganizationID(global::OcaNative.OcaOrganizationID* value)
 		{
 			return new OcaOrganizationID(value);
 		}
@@ -65,7 +65,7 @@ namespace Oca.Occ.DataTypes.Framework
 			{
 				if (!object.ReferenceEquals(rhs, null))
 				{
-					result = cppinline.operator_eq_eq(lhs.m_native, rhs.m_native);
+					result = global::OcaNative.cppinline.operator_eq_eq(lhs.m_native, rhs.m_native);
 				}
 			}
 			//both null are equal

@@ -18,7 +18,7 @@ namespace Oca.Occ.DataTypes.Framework
         /// Native counterpart that holds the coordinate system, flags and values. Equality and
         /// ordering are computed on this pointer, not on managed fields.
         /// </summary>
-        unsafe global::OcaPositionDescriptor* m_native;
+        unsafe global::OcaNative.OcaPositionDescriptor* m_native;
         #endregion
 
         #region Constructors
@@ -132,12 +132,12 @@ namespace Oca.Occ.DataTypes.Framework
 
         #region OcaPositionDescriptor Conversions
         [System.Runtime.CompilerServices.SpecialName]
-        public unsafe global::OcaPositionDescriptor* op_Implicit()
+        public unsafe global::OcaNative.OcaPositionDescriptor* op_Implicit()
         {
             return this.m_native;
         }
 
-        public static unsafe explicit operator OcaPositionDescriptor(global::OcaPositionDescriptor* value)
+        public static unsafe explicit operator OcaPositionDescriptor(global::OcaNative.OcaPositionDescriptor* value)
         {
             return new OcaPositionDescriptor(value);
         }
@@ -154,7 +154,7 @@ namespace Oca.Occ.DataTypes.Framework
             {
                 if (null != (object)rhs)
                 {
-                    result = AESStub.Internal.OCC.DataTypes.Framework.OcaPositionDescriptor.Equals(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.AESStub.Internal.OCC.DataTypes.Framework.OcaPositionDescriptor.Equals(lhs.m_native, rhs.m_native);
                 }
             }
             else if (null == (object)rhs)
@@ -182,7 +182,7 @@ namespace Oca.Occ.DataTypes.Framework
             {
                 if (null != (object)rhs)
                 {
-                    result = AESStub.Internal.OCC.DataTypes.Framework.OcaPositionDescriptor.LessThan(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.AESStub.Internal.OCC.DataTypes.Framework.OcaPositionDescriptor.LessThan(lhs.m_native, rhs.m_native);
                 }
             }
             else if (null != (object)rhs)
@@ -213,7 +213,7 @@ namespace Oca.Occ.DataTypes.Framework
             {
                 if (null != (object)rhs)
                 {
-                    result = AESStub.Internal.OCC.DataTypes.Framework.OcaPositionDescriptor.GreaterThan(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.AESStub.Internal.OCC.DataTypes.Framework.OcaPositionDescriptor.GreaterThan(lhs.m_native, rhs.m_native);
                 }
             }
             else if (null == (object)rhs)

@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 using System.Security;
 using System.Security.Permissions;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 
 namespace Oca.Occ.DataTypes.Framework
 {
@@ -18,7 +18,7 @@ namespace Oca.Occ.DataTypes.Framework
         /// Native property ID that both getters read through. It stays null until creation
         /// succeeds.
         /// </summary>
-        unsafe private global::OcaPropertyID* m_native;
+        unsafe private global::OcaNative.OcaPropertyID* m_native;
 
         // Dispose method.
         [HandleProcessCorruptedStateExceptions]
@@ -34,19 +34,19 @@ namespace Oca.Occ.DataTypes.Framework
         unsafe protected OcaPropertyID(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
         {
             // Cleared first, so the catch block and later code see null if creation throws.
-            m_native = (global::OcaPropertyID*)0;
+            m_native = (global::OcaNative.OcaPropertyID*)0;
 
             try
             {
                 // Keys must match those GetObjectData writes. Each stored OcaUint16 is narrowed to
                 // ushort for the native call.
-                m_native = NativeMethods.OcaPropertyID_Create(
+                m_native = global::OcaNative.NativeMethods.OcaPropertyID_Create(
                     (ushort)(OcaUint16)info.GetValue("DefLevel", typeof(OcaUint16)),
                     (ushort)(OcaUint16)info.GetValue("PropertyIndex", typeof(OcaUint16)));
             }
             catch
             {
-                NativeMethods.OcaPropertyID_Dispose(m_native);
+                global::OcaNative.NativeMethods.OcaPropertyID_Dispose(m_native);
                 throw;
             }
         }
@@ -54,12 +54,12 @@ namespace Oca.Occ.DataTypes.Framework
 
         #region Explicit Operators
         [SpecialName()]
-        unsafe public global::OcaPropertyID* op_Implicit()
+        unsafe public global::OcaNative.OcaPropertyID* op_Implicit()
         {
             return m_native;
         }
 
-        unsafe public static explicit operator OcaPropertyID(global::OcaPropertyID* value)
+        unsafe public static explicit operator OcaPropertyID(global::OcaNative.OcaPropertyID* value)
         {
             return new OcaPropertyID(value);
         }
@@ -70,7 +70,7 @@ namespace Oca.Occ.DataTypes.Framework
         {
             get
             {
-                OcaUint16 value = (OcaUint16)NativeMethods.OcaPropertyID_get_DefLevel(m_native);
+                OcaUint16 value = (OcaUint16)global::OcaNative.NativeMethods.OcaPropertyID_get_DefLevel(m_native);
                 // Keeps this wrapper reachable until the native read has returned.
                 GC.KeepAlive(this);
                 return value;
@@ -81,7 +81,7 @@ namespace Oca.Occ.DataTypes.Framework
         {
             get
             {
-                OcaUint16 value = (OcaUint16)NativeMethods.OcaPropertyID_get_PropertyIndex(m_native);
+                OcaUint16 value = (OcaUint16)global::OcaNative.NativeMethods.OcaPropertyID_get_PropertyIndex(m_native);
                 GC.KeepAlive(this);
                 return value;
             }
@@ -139,7 +139,7 @@ namespace Oca.Occ.DataTypes.Framework
             {
                 if (null != (object)rhs)
                 {
-                    areEqual = NativeMethods.OcaPropertyID_op_Equal(lhs.m_native, rhs.m_native);
+                    areEqual = global::OcaNative.NativeMethods.OcaPropertyID_op_Equal(lhs.m_native, rhs.m_native);
                 }
             }
             else if (null == (object)rhs)

@@ -11,7 +11,7 @@ namespace Oca.Occ.DataTypes.Framework
     /// offsets 4, 8 and 12 and the value at 16. It stays null if deserialization could not
     /// allocate.
     /// </summary>
-    private unsafe global::OcaVersion* m_native;
+    private unsafe global::OcaNative.OcaVersion* m_native;
 
     /// <summary>
     /// Deserialization constructor. The key names "Major", "Minor", "Build" and "Component" must
@@ -22,14 +22,14 @@ namespace Oca.Occ.DataTypes.Framework
       // Cleared first so that an exception before the end of the constructor leaves no stale
       // pointer.
       this.m_native = null;
-      global::Interop.DataTypes.OcaUint32 major = (global::Interop.DataTypes.OcaUint32)info.GetValue("Major", typeof(global::Interop.DataTypes.OcaUint32));
-      global::Interop.DataTypes.OcaUint32 minor = (global::Interop.DataTypes.OcaUint32)info.GetValue("Minor", typeof(global::Interop.DataTypes.OcaUint32));
-      global::Interop.DataTypes.OcaUint32 build = (global::Interop.DataTypes.OcaUint32)info.GetValue("Build", typeof(global::Interop.DataTypes.OcaUint32));
+      global::Oca.Occ.DataTypes.OcaUint32 major = (global::Oca.Occ.DataTypes.OcaUint32)info.GetValue("Major", typeof(global::Oca.Occ.DataTypes.OcaUint32));
+      global::Oca.Occ.DataTypes.OcaUint32 minor = (global::Oca.Occ.DataTypes.OcaUint32)info.GetValue("Minor", typeof(global::Oca.Occ.DataTypes.OcaUint32));
+      global::Oca.Occ.DataTypes.OcaUint32 build = (global::Oca.Occ.DataTypes.OcaUint32)info.GetValue("Build", typeof(global::Oca.Occ.DataTypes.OcaUint32));
       global::Oca.Occ.DataTypes.Management.OcaComponent component = (global::Oca.Occ.DataTypes.Management.OcaComponent)info.GetValue("Component", typeof(global::Oca.Occ.DataTypes.Management.OcaComponent));
       // Allocates 20 bytes, the same record size that VersionListConverter uses as its element
       // stride.
-      global::OcaVersion* allocated = (global::OcaVersion*)global::NativeMethods.@new(20u);
-      global::OcaVersion* constructed = null;
+      global::OcaNative.OcaVersion* allocated = (global::OcaNative.OcaVersion*)global::OcaNative.NativeMethods.@new(20u);
+      global::OcaNative.OcaVersion* constructed = null;
       bool completed = false;
       try
       {
@@ -37,7 +37,7 @@ namespace Oca.Occ.DataTypes.Framework
         // unconstructed memory.
         if (allocated != null)
         {
-          constructed = global::NativeMethods.ConstructVersion(allocated, (uint)major, (uint)minor, (uint)build, (global::OcaComponent)component);
+          constructed = global::OcaNative.NativeMethods.ConstructVersion(allocated, (uint)major, (uint)minor, (uint)build, (global::OcaNative.OcaComponent)component);
         }
         // Reached only if ConstructVersion returns normally. If it throws, the finally block frees
         // the raw allocation. On success the memory is kept and owned through m_native.
@@ -46,19 +46,19 @@ namespace Oca.Occ.DataTypes.Framework
       finally
       {
         if (!completed)
-          global::NativeMethods.delete((void*)allocated);
+          global::OcaNative.NativeMethods.delete((void*)allocated);
       }
       // Assigned only after construction has finished, so a failed construction never publishes a
       // half-built record.
       this.m_native = constructed;
     }
 
-    public unsafe global::Interop.DataTypes.OcaUint32 Major
+    public unsafe global::Oca.Occ.DataTypes.OcaUint32 Major
     {
       get
       {
         // Reads the 32-bit word at byte offset 4 of the native record.
-        var value = (global::Interop.DataTypes.OcaUint32)(uint)(*(int*)((byte*)this.m_native + 4));
+        var value = (global::Oca.Occ.DataTypes.OcaUint32)(uint)(*(int*)((byte*)this.m_native + 4));
         // Keeps this object reachable until the read has finished, so collection cannot overlap
         // the raw memory access.
         global::System.GC.KeepAlive((object)this);
@@ -66,21 +66,21 @@ namespace Oca.Occ.DataTypes.Framework
       }
     }
 
-    public unsafe global::Interop.DataTypes.OcaUint32 Minor
+    public unsafe global::Oca.Occ.DataTypes.OcaUint32 Minor
     {
       get
       {
-        var value = (global::Interop.DataTypes.OcaUint32)(uint)(*(int*)((byte*)this.m_native + 8));
+        var value = (global::Oca.Occ.DataTypes.OcaUint32)(uint)(*(int*)((byte*)this.m_native + 8));
         global::System.GC.KeepAlive((object)this);
         return value;
       }
     }
 
-    public unsafe global::Interop.DataTypes.OcaUint32 Build
+    public unsafe global::Oca.Occ.DataTypes.OcaUint32 Build
     {
       get
       {
-        var value = (global::Interop.DataTypes.OcaUint32)(uint)(*(int*)((byte*)this.m_native + 12));
+        var value = (global::Oca.Occ.DataTypes.OcaUint32)(uint)(*(int*)((byte*)this.m_native + 12));
         global::System.GC.KeepAlive((object)this);
         return value;
       }
@@ -141,9 +141,9 @@ namespace Oca.Occ.DataTypes.Framework
     /// </summary>
     public sealed override int GetHashCode()
     {
-      global::Interop.DataTypes.OcaUint32 major = this.Major;
-      global::Interop.DataTypes.OcaUint32 minor = this.Minor;
-      global::Interop.DataTypes.OcaUint32 build = this.Build;
+      global::Oca.Occ.DataTypes.OcaUint32 major = this.Major;
+      global::Oca.Occ.DataTypes.OcaUint32 minor = this.Minor;
+      global::Oca.Occ.DataTypes.OcaUint32 build = this.Build;
       global::Oca.Occ.DataTypes.Management.OcaComponent component = this.Component;
       int hash = component.GetHashCode() ^ build.GetHashCode();
       hash = minor.GetHashCode() ^ hash;
@@ -166,7 +166,7 @@ namespace Oca.Occ.DataTypes.Framework
     /// SetCurrentPatch does with GC.KeepAlive.
     /// </summary>
     [global::System.Runtime.CompilerServices.SpecialName]
-    public unsafe global::OcaVersion* op_Implicit()
+    public unsafe global::OcaNative.OcaVersion* op_Implicit()
     {
       return this.m_native;
     }
@@ -174,7 +174,7 @@ namespace Oca.Occ.DataTypes.Framework
     /// <summary>
     /// Used by VersionListConverter to wrap each element of a native version list.
     /// </summary>
-    public static unsafe explicit operator Oca.Occ.DataTypes.Framework.OcaVersion(global::OcaVersion* value)
+    public static unsafe explicit operator Oca.Occ.DataTypes.Framework.OcaVersion(global::OcaNative.OcaVersion* value)
     {
       return new global::Oca.Occ.DataTypes.Framework.OcaVersion(value);
     }
@@ -189,7 +189,7 @@ namespace Oca.Occ.DataTypes.Framework
       {
         if ((object)rhs != null)
         {
-          result = global::NativeMethods.VersionEquals(lhs.m_native, rhs.m_native);
+          result = global::OcaNative.NativeMethods.VersionEquals(lhs.m_native, rhs.m_native);
         }
       }
       else
@@ -217,7 +217,7 @@ namespace Oca.Occ.DataTypes.Framework
       bool result = false;
       if ((object)lhs != null && (object)rhs != null)
       {
-        result = global::NativeMethods.VersionLess(lhs.m_native, rhs.m_native);
+        result = global::OcaNative.NativeMethods.VersionLess(lhs.m_native, rhs.m_native);
       }
       global::System.GC.KeepAlive((object)lhs);
       global::System.GC.KeepAlive((object)rhs);
@@ -230,7 +230,7 @@ namespace Oca.Occ.DataTypes.Framework
       bool result = false;
       if ((object)lhs != null && (object)rhs != null)
       {
-        result = global::NativeMethods.VersionLessOrEqual(lhs.m_native, rhs.m_native);
+        result = global::OcaNative.NativeMethods.VersionLessOrEqual(lhs.m_native, rhs.m_native);
       }
       global::System.GC.KeepAlive((object)lhs);
       global::System.GC.KeepAlive((object)rhs);
@@ -243,7 +243,7 @@ namespace Oca.Occ.DataTypes.Framework
       bool result = false;
       if ((object)lhs != null && (object)rhs != null)
       {
-        result = global::NativeMethods.VersionGreater(lhs.m_native, rhs.m_native);
+        result = global::OcaNative.NativeMethods.VersionGreater(lhs.m_native, rhs.m_native);
       }
       global::System.GC.KeepAlive((object)lhs);
       global::System.GC.KeepAlive((object)rhs);
@@ -256,7 +256,7 @@ namespace Oca.Occ.DataTypes.Framework
       bool result = false;
       if ((object)lhs != null && (object)rhs != null)
       {
-        result = global::NativeMethods.VersionGreaterOrEqual(lhs.m_native, rhs.m_native);
+        result = global::OcaNative.NativeMethods.VersionGreaterOrEqual(lhs.m_native, rhs.m_native);
       }
       global::System.GC.KeepAlive((object)lhs);
       global::System.GC.KeepAlive((object)rhs);

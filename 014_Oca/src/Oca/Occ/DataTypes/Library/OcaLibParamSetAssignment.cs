@@ -10,7 +10,7 @@ namespace Oca.Occ.DataTypes.Library
     /////////////////////////////////////////////////////////////////////////////
 	unsafe public sealed partial class OcaLibParamSetAssignment : ISerializable
 	{
-        private global::OcaLibParamSetAssignment* m_native;
+        private global::OcaNative.OcaLibParamSetAssignment* m_native;
 
         protected OcaLibParamSetAssignment(SerializationInfo info, StreamingContext context)
         {
@@ -20,8 +20,8 @@ namespace Oca.Occ.DataTypes.Library
 			Oca.Occ.DataTypes.Framework.OcaONo vtTargetBlockONo = (Oca.Occ.DataTypes.Framework.OcaONo) info.GetValue("TargetBlockONo", typeof(Oca.Occ.DataTypes.Framework.OcaONo));
 			// 20 bytes in total. The identifier lies between offsets 4 and 16, and TargetBlockONo
 			// fills the last four bytes from offset 16 (16 + 4 = 20).
-			global::OcaLibParamSetAssignment* pPtr = (global::OcaLibParamSetAssignment*)NativeMethods.New(20);
-			global::OcaLibParamSetAssignment* pNative = null;
+			global::OcaNative.OcaLibParamSetAssignment* pPtr = (global::OcaNative.OcaLibParamSetAssignment*)global::OcaNative.NativeMethods.New(20);
+			global::OcaNative.OcaLibParamSetAssignment* pNative = null;
 
 			bool ok = false;
 			// If New returns null, construction is skipped and m_native stays null.
@@ -29,7 +29,7 @@ namespace Oca.Occ.DataTypes.Library
 			{
 				if (pPtr != null)
 				{
-					pNative = NativeMethods.ConstructOcaLibParamSetAssignment(pPtr, vtParamSetIdentifier.op_Implicit(), (uint)vtTargetBlockONo);
+					pNative = global::OcaNative.NativeMethods.ConstructOcaLibParamSetAssignment(pPtr, vtParamSetIdentifier.op_Implicit(), (uint)vtTargetBlockONo);
 				}
 				ok = true;
 			}
@@ -39,7 +39,7 @@ namespace Oca.Occ.DataTypes.Library
 				// leaked.
 				if (!ok)
 				{
-					NativeMethods.Delete(pPtr);
+					global::OcaNative.NativeMethods.Delete(pPtr);
 				}
 			}
 
@@ -57,15 +57,15 @@ namespace Oca.Occ.DataTypes.Library
 				throw new ArgumentNullException("paramSetIdentifier");
 			}
 
-			global::OcaLibParamSetAssignment* pPtr = (global::OcaLibParamSetAssignment*)NativeMethods.New(20);
-			global::OcaLibParamSetAssignment* pNative = null;
+			global::OcaNative.OcaLibParamSetAssignment* pPtr = (global::OcaNative.OcaLibParamSetAssignment*)global::OcaNative.NativeMethods.New(20);
+			global::OcaNative.OcaLibParamSetAssignment* pNative = null;
 
 			bool ok = false;
 			try
 			{
 				if (pPtr != null)
 				{
-					pNative = NativeMethods.ConstructOcaLibParamSetAssignment(pPtr, paramSetIdentifier.op_Implicit(), (uint)targetBlockONo);
+					pNative = global::OcaNative.NativeMethods.ConstructOcaLibParamSetAssignment(pPtr, paramSetIdentifier.op_Implicit(), (uint)targetBlockONo);
 				}
 				ok = true;
 			}
@@ -73,7 +73,7 @@ namespace Oca.Occ.DataTypes.Library
 			{
 				if (!ok)
 				{
-					NativeMethods.Delete(pPtr);
+					global::OcaNative.NativeMethods.Delete(pPtr);
 				}
 			}
 
@@ -87,7 +87,7 @@ namespace Oca.Occ.DataTypes.Library
 			get
 			{
                 // The identifier is embedded at offset 4 of the native object.
-                OcaLibVolIdentifier csResult = (OcaLibVolIdentifier)(global::OcaLibVolIdentifier*)((byte*)m_native + 4);
+                OcaLibVolIdentifier csResult = (OcaLibVolIdentifier)(global::OcaNative.OcaLibVolIdentifier*)((byte*)m_native + 4);
 
 				GC.KeepAlive(this);
 
@@ -138,12 +138,12 @@ namespace Oca.Occ.DataTypes.Library
             info.AddValue("TargetBlockONo", targetBlockONo);
         }
 
-        public global::OcaLibParamSetAssignment* op_Implicit()
+        public global::OcaNative.OcaLibParamSetAssignment* op_Implicit()
         {
             return m_native;
         }
 
-        unsafe static public explicit operator OcaLibParamSetAssignment(global::OcaLibParamSetAssignment* value)
+        unsafe static public explicit operator OcaLibParamSetAssignment(global::OcaNative.OcaLibParamSetAssignment* value)
 		{
 			return new OcaLibParamSetAssignment(value);
 		}
@@ -158,7 +158,7 @@ namespace Oca.Occ.DataTypes.Library
 
 			if (null != (object)lhs && null != (object)rhs)
 			{
-				equal = NativeMethods.OcaLibParamSetAssignmentEquals(lhs.m_native, rhs.m_native);
+				equal = global::OcaNative.NativeMethods.OcaLibParamSetAssignmentEquals(lhs.m_native, rhs.m_native);
 			}
 			else
 			{

@@ -14,7 +14,7 @@ namespace Oca.Occ.DataTypes.Library
 		/// Owned native object, released by the finalizer through FreeNative; every managed member
 		/// reads through this pointer.
 		/// </summary>
-		private global::OcaLibraryIdentifier* m_native;
+		private global::OcaNative.OcaLibraryIdentifier* m_native;
 
 		protected OcaLibraryIdentifier(SerializationInfo info, StreamingContext context) : this((OcaLibVolType)info.GetValue("Type", typeof(OcaLibVolType)), (OcaONo)info.GetValue("ONo", typeof(OcaONo)))
 		{
@@ -29,7 +29,7 @@ namespace Oca.Occ.DataTypes.Library
 			{
 				throw new ArgumentNullException("type");
 			}
-			m_native = NativeMethods.NewLibraryIdentifier(type.op_Implicit(), (uint)oNo);
+			m_native = (global::OcaNative.OcaLibraryIdentifier*)global::OcaNative.NativeMethods.NewLibraryIdentifier(type.op_Implicit(), (uint)oNo);
 			// Keeps type reachable until the native call has consumed its pointer, so it is not
 			// finalized mid-call.
 			GC.KeepAlive(type);
@@ -67,12 +67,12 @@ namespace Oca.Occ.DataTypes.Library
 			info.AddValue("ONo", (object)oNo);
 		}
 
-		public global::OcaLibraryIdentifier* op_Implicit()
+		public global::OcaNative.OcaLibraryIdentifier* op_Implicit()
 		{
 			return m_native;
 		}
 
-		public static explicit operator OcaLibraryIdentifier(global::OcaLibraryIdentifier* value)
+		public static explicit operator OcaLibraryIdentifier(global::OcaNative.OcaLibraryIdentifier* value)
 		{
 			return new OcaLibraryIdentifier(value);
 		}
@@ -86,7 +86,7 @@ namespace Oca.Occ.DataTypes.Library
 				{
 					// Compared in native code; both operands are non-null here, so both pointers
 					// are read.
-					result = NativeMethods.LibraryIdentifierEquals(lhs.m_native, rhs.m_native);
+					result = global::OcaNative.NativeMethods.LibraryIdentifierEquals(lhs.m_native, rhs.m_native);
 				}
 			}
 			else

@@ -16,7 +16,7 @@ namespace Oca.Occ.DataTypes.Library
     [Serializable]
     public sealed partial class OcaLibVolData_Program : ISerializable
     {
-        unsafe private global::OcaLibVolData_Program* m_native;
+        unsafe private global::OcaNative.OcaLibVolData_Program* m_native;
         
         #region CLR Serialization Support INDIRECT
 
@@ -33,17 +33,17 @@ namespace Oca.Occ.DataTypes.Library
         {
             if (null == programContent) throw new ArgumentNullException("programContent");
             // The native program structure needs 32 bytes, and the same count is passed to Delete.
-            global::OcaLibVolData_Program* memory = (global::OcaLibVolData_Program*)NativeMethods.New(32);
+            global::OcaNative.OcaLibVolData_Program* memory = (global::OcaNative.OcaLibVolData_Program*)global::OcaNative.NativeMethods.New(32);
             try {
                 // If allocation returned null, construction is skipped and m_native stays null.
                 // Later native calls then receive a null pointer.
-                m_native = null != memory ? NativeMethods.ConstructLibVolDataProgram(memory, programContent.op_Implicit()) : null;
+                m_native = null != memory ? (global::OcaNative.OcaLibVolData_Program*)global::OcaNative.NativeMethods.ConstructLibVolDataProgram(memory, programContent.op_Implicit()) : null;
             }
             catch {
                 // The block is freed only when the native constructor throws. On success,
                 // ownership moves to m_native. The size passed here must match the one given to
                 // New.
-                NativeMethods.Delete(memory, 32);
+                global::OcaNative.NativeMethods.Delete(memory, 32);
                 throw ;
             }
             finally {
@@ -79,12 +79,12 @@ namespace Oca.Occ.DataTypes.Library
 
         /// <exclude/>
         [SpecialName]
-        public unsafe global::OcaLibVolData_Program* op_Implicit() {
+        public unsafe global::OcaNative.OcaLibVolData_Program* op_Implicit() {
             return m_native;
         }
         
         /// <exclude/>
-        public unsafe static explicit operator OcaLibVolData_Program(global::OcaLibVolData_Program* value) {
+        public unsafe static explicit operator OcaLibVolData_Program(global::OcaNative.OcaLibVolData_Program* value) {
             return new OcaLibVolData_Program(value);
         }
         
@@ -94,7 +94,7 @@ namespace Oca.Occ.DataTypes.Library
             if (null != (object)lhs) {
                 // The comparison is native and works on content, not identity. The two KeepAlive
                 // calls below hold both wrappers alive until it returns.
-                if (null != (object)rhs) ret = NativeMethods.LibVolDataProgramEquals(lhs.m_native, rhs.m_native);
+                if (null != (object)rhs) ret = global::OcaNative.NativeMethods.LibVolDataProgramEquals(lhs.m_native, rhs.m_native);
             }
             else ret = null == (object)rhs ? true : ret;
             GC.KeepAlive(lhs);
@@ -131,7 +131,7 @@ namespace Oca.Occ.ControlClasses.Managers
         public static OcaONo ObjectNumber { 
             get {
                 // The object number is fixed in the native library. All coding managers share it.
-                return (OcaONo)NativeMethods.CodingManagerObjectNumber;
+                return (OcaONo)global::OcaNative.NativeMethods.CodingManagerObjectNumber;
             }
         }
         
@@ -140,7 +140,7 @@ namespace Oca.Occ.ControlClasses.Managers
         /// </summary>
         public static unsafe OcaPropertyDescriptor AvailableEncodingSchemesPropertyDescriptor { 
             get {
-                return (OcaPropertyDescriptor)NativeMethods.GetAvailableEncodingSchemesPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.GetAvailableEncodingSchemesPropertyDescriptor();
             }
         }
             
@@ -149,7 +149,7 @@ namespace Oca.Occ.ControlClasses.Managers
         /// </summary>
         public static unsafe OcaPropertyDescriptor AvailableDecodingSchemesPropertyDescriptor { 
             get {
-                return (OcaPropertyDescriptor)NativeMethods.GetAvailableDecodingSchemesPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.GetAvailableDecodingSchemesPropertyDescriptor();
             }
         }
             
@@ -169,7 +169,7 @@ namespace Oca.Occ.DataTypes.Clocking
     [Serializable]
     public sealed partial class OcaTimePTP : ISerializable
     {
-        unsafe private global::OcaTimePTP* m_native;
+        unsafe private global::OcaNative.OcaTimePTP* m_native;
         
         #region CLR Serialization Support INDIRECT
 
@@ -195,17 +195,17 @@ namespace Oca.Occ.DataTypes.Clocking
             if (utcTime.Year < 1970) throw new ArgumentOutOfRangeException("dateTime", string.Format(CultureInfo.InvariantCulture, "Year should be {0} or later", 1970));
             // The native time structure needs 40 bytes, which matches the declared size of the
             // OcaTimePTP layout struct.
-            global::OcaTimePTP* memory = (global::OcaTimePTP*)NativeMethods.New(40);
+            global::OcaNative.OcaTimePTP* memory = (global::OcaNative.OcaTimePTP*)global::OcaNative.NativeMethods.New(40);
             try {
                 // The fields are taken from the local time, so the native side gets wall-clock
                 // values. Milliseconds become nanoseconds: 250 ms gives 250 * 1000000 = 250000000
                 // ns. Ticks finer than a millisecond are dropped.
-                m_native = null != memory ? NativeMethods.ConstructTimePTP(memory, (ushort)localTime.Year, (byte)localTime.Month, (byte)localTime.Day, (byte)localTime.Hour, (byte)localTime.Minute, (byte)localTime.Second, (uint)(localTime.Millisecond * 1000000)) : null;
+                m_native = null != memory ? global::OcaNative.NativeMethods.ConstructTimePTP(memory, (ushort)localTime.Year, (byte)localTime.Month, (byte)localTime.Day, (byte)localTime.Hour, (byte)localTime.Minute, (byte)localTime.Second, (uint)(localTime.Millisecond * 1000000)) : null;
             }
             catch {
                 // Memory is released only if the native constructor throws. Otherwise m_native
                 // owns it.
-                NativeMethods.Delete(memory, 40);
+                global::OcaNative.NativeMethods.Delete(memory, 40);
                 throw ;
             }
         }
@@ -214,12 +214,12 @@ namespace Oca.Occ.DataTypes.Clocking
         public unsafe OcaTimePTP(OcaBoolean negative, OcaPTPSeconds seconds, OcaUint32 nanoSeconds)
         {
             if (null == seconds) throw new ArgumentNullException("seconds");
-            global::OcaTimePTP* memory = (global::OcaTimePTP*)NativeMethods.New(40);
+            global::OcaNative.OcaTimePTP* memory = (global::OcaNative.OcaTimePTP*)global::OcaNative.NativeMethods.New(40);
             try {
-                m_native = null != memory ? NativeMethods.ConstructTimePTP(memory, (bool)negative, seconds.op_Implicit(), (uint)nanoSeconds) : null;
+                m_native = null != memory ? global::OcaNative.NativeMethods.ConstructTimePTP(memory, (bool)negative, seconds.op_Implicit(), (uint)nanoSeconds) : null;
             }
             catch {
-                NativeMethods.Delete(memory, 40);
+                global::OcaNative.NativeMethods.Delete(memory, 40);
                 throw ;
             }
             finally {
@@ -250,7 +250,7 @@ namespace Oca.Occ.DataTypes.Clocking
             if (null == value) throw new ArgumentNullException("value");
             // The sum is stored in this instance and replaces its native contents. The argument is
             // left unchanged.
-            NativeMethods.AddTimePTP(m_native, value.m_native);
+            global::OcaNative.NativeMethods.AddTimePTP(m_native, value.m_native);
         }
         
         /// <summary>
@@ -261,7 +261,7 @@ namespace Oca.Occ.DataTypes.Clocking
             if (null == value) throw new ArgumentNullException("value");
             // The difference is stored in this instance, and the argument is left unchanged. The
             // stored fields include a sign flag, so a negative difference can be held.
-            NativeMethods.SubtractTimePTP(m_native, value.m_native);
+            global::OcaNative.NativeMethods.SubtractTimePTP(m_native, value.m_native);
         }
         
         /// <exclude/>
@@ -291,12 +291,12 @@ namespace Oca.Occ.DataTypes.Clocking
 
         /// <exclude/>
         [SpecialName]
-        public unsafe global::OcaTimePTP* op_Implicit() {
+        public unsafe global::OcaNative.OcaTimePTP* op_Implicit() {
             return m_native;
         }
         
         /// <exclude/>
-        public unsafe static explicit operator OcaTimePTP(global::OcaTimePTP* value) {
+        public unsafe static explicit operator OcaTimePTP(global::OcaNative.OcaTimePTP* value) {
             return new OcaTimePTP(value);
         }
         
@@ -306,7 +306,7 @@ namespace Oca.Occ.DataTypes.Clocking
             if (null != (object)lhs) {
                 // Timestamps are compared in native code by value. Two separate wrappers holding
                 // the same time are equal.
-                if (null != (object)rhs) ret = NativeMethods.TimePTPEquals(lhs.m_native, rhs.m_native);
+                if (null != (object)rhs) ret = global::OcaNative.NativeMethods.TimePTPEquals(lhs.m_native, rhs.m_native);
             }
             else ret = null == (object)rhs ? true : ret;
             GC.KeepAlive(lhs);

@@ -7,7 +7,7 @@ using System.Security.Permissions;
 
 namespace Oca.Occ.DataTypes.Management
 {
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Framework;
 
 	/// <summary>
@@ -19,7 +19,7 @@ namespace Oca.Occ.DataTypes.Management
         /// <summary>
         /// Native implementation
         /// </summary>
-        private global::OcaManagerDescriptor* m_native;
+        private global::OcaNative.OcaManagerDescriptor* m_native;
 
         /// <summary>
         /// Structure defining an OcaManagerDescriptor instance for serialize or deserialize
@@ -38,7 +38,7 @@ namespace Oca.Occ.DataTypes.Management
             OcaClassVersionNumber classVersion = (OcaClassVersionNumber) info.GetValue( "ClassVersion", typeof( OcaClassVersionNumber ) );
 
             // create native object
-            global::OcaManagerDescriptor* __native__ = (global::OcaManagerDescriptor*) Methods.@new( (uint) sizeof( global::OcaManagerDescriptor ) );
+            global::OcaNative.OcaManagerDescriptor* __native__ = (global::OcaNative.OcaManagerDescriptor*) global::OcaNative.Methods.@new( (uint) sizeof( global::OcaNative.OcaManagerDescriptor ) );
             // If the native allocation returns null, m_native stays null and no exception is
             // raised, so the wrapper has no native object behind it.
             try
@@ -49,14 +49,14 @@ namespace Oca.Occ.DataTypes.Management
                 }
                 else
                 {
-                    m_native = Methods.ConstructManagerDescriptor( __native__, (uint) objectNumber, name.op_Implicit(), classID.op_Implicit(), (ushort) classVersion );
+                    m_native = global::OcaNative.Methods.ConstructManagerDescriptor( __native__, (uint) objectNumber, name.op_Implicit(), classID.op_Implicit(), (ushort) classVersion );
                 }
             }
             catch
             {
                 // The raw block is freed only when the native constructor throws, so a failed
                 // construction does not leak it; the exception is then rethrown unchanged.
-                Methods.delete( (void*) __native__ );
+                global::OcaNative.Methods.delete( (void*) __native__ );
                 throw;
             }
 
@@ -92,7 +92,7 @@ namespace Oca.Occ.DataTypes.Management
             }
 
             // create native object
-            global::OcaManagerDescriptor* __native__ = (global::OcaManagerDescriptor*) Methods.@new( (uint) sizeof( global::OcaManagerDescriptor ) );
+            global::OcaNative.OcaManagerDescriptor* __native__ = (global::OcaNative.OcaManagerDescriptor*) global::OcaNative.Methods.@new( (uint) sizeof( global::OcaNative.OcaManagerDescriptor ) );
             try
             {
                 if( null == __native__ )
@@ -103,12 +103,12 @@ namespace Oca.Occ.DataTypes.Management
                 {
                     // The ONo is passed as a uint and the class version as a ushort, because the
                     // native constructor takes plain integers.
-                    m_native = Methods.ConstructManagerDescriptor( __native__, (uint) objectNumber, name.op_Implicit(), classID.op_Implicit(), (ushort) classVersion );
+                    m_native = global::OcaNative.Methods.ConstructManagerDescriptor( __native__, (uint) objectNumber, name.op_Implicit(), classID.op_Implicit(), (ushort) classVersion );
                 }
             }
             catch
             {
-                Methods.delete( (void*) __native__ );
+                global::OcaNative.Methods.delete( (void*) __native__ );
                 throw;
             }
 
@@ -247,7 +247,7 @@ namespace Oca.Occ.DataTypes.Management
 		/// The native representation of OcaManagerDescriptor
 		/// </summary>
 		/// <returns>Pointer to the native object</returns>
-        public global::OcaManagerDescriptor* op_Implicit()
+        public global::OcaNative.OcaManagerDescriptor* op_Implicit()
         {
             // The pointer belongs to this wrapper, so callers must keep the wrapper reachable for
             // as long as they use the pointer.
@@ -259,7 +259,7 @@ namespace Oca.Occ.DataTypes.Management
 		/// </summary>
 		/// <param name="value">Pointer to the native object</param>
 		/// <returns>The managed wrapper</returns>
-        public static explicit operator OcaManagerDescriptor( global::OcaManagerDescriptor* value )
+        public static explicit operator OcaManagerDescriptor( global::OcaNative.OcaManagerDescriptor* value )
         {
             return new OcaManagerDescriptor( value );
         }
@@ -285,7 +285,7 @@ namespace Oca.Occ.DataTypes.Management
                 if( null != (object) rhs )
                 {
                     // then compare natives objects for equality
-                    __result__ = Methods.ManagerDescriptorEquals( lhs.m_native, rhs.m_native );
+                    __result__ = global::OcaNative.Methods.ManagerDescriptorEquals( lhs.m_native, rhs.m_native );
                 }
             }
             else

@@ -7,7 +7,7 @@ using System.Security.Permissions;
 
 namespace Oca.Occ.DataTypes.Management
 {
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Framework;
 
 	/// <summary>
@@ -19,7 +19,7 @@ namespace Oca.Occ.DataTypes.Management
         /// <summary>
         /// Native implementation
         /// </summary>
-        private global::OcaModelDescription* m_native;
+        private global::OcaNative.OcaModelDescription* m_native;
 
         /// <summary>
         /// Structure defining an OcaModelDescription instance for serialize or deserialize
@@ -37,7 +37,7 @@ namespace Oca.Occ.DataTypes.Management
             OcaString version = (OcaString) info.GetValue( "Version", typeof( OcaString ) );
 
             // create native object
-            global::OcaModelDescription* __native__ = (global::OcaModelDescription*) Methods.@new( (uint) sizeof( global::OcaModelDescription ) );
+            global::OcaNative.OcaModelDescription* __native__ = (global::OcaNative.OcaModelDescription*) global::OcaNative.Methods.@new( (uint) sizeof( global::OcaNative.OcaModelDescription ) );
             // A null allocation leaves m_native null instead of throwing.
             try
             {
@@ -47,14 +47,14 @@ namespace Oca.Occ.DataTypes.Management
                 }
                 else
                 {
-                    m_native = Methods.ConstructModelDescription( __native__, manufacturer.op_Implicit(), name.op_Implicit(), version.op_Implicit() );
+                    m_native = global::OcaNative.Methods.ConstructModelDescription( __native__, manufacturer.op_Implicit(), name.op_Implicit(), version.op_Implicit() );
                 }
             }
             catch
             {
                 // This frees the raw block only when ConstructModelDescription throws, then
                 // rethrows.
-                Methods.delete( (void*) __native__ );
+                global::OcaNative.Methods.delete( (void*) __native__ );
                 throw;
             }
 
@@ -94,7 +94,7 @@ namespace Oca.Occ.DataTypes.Management
             }
 
             // create native object
-            global::OcaModelDescription* __native__ = (global::OcaModelDescription*) Methods.@new( (uint) sizeof( global::OcaModelDescription ) );
+            global::OcaNative.OcaModelDescription* __native__ = (global::OcaNative.OcaModelDescription*) global::OcaNative.Methods.@new( (uint) sizeof( global::OcaNative.OcaModelDescription ) );
             try
             {
                 if( null == __native__ )
@@ -103,12 +103,12 @@ namespace Oca.Occ.DataTypes.Management
                 }
                 else
                 {
-                    m_native = Methods.ConstructModelDescription( __native__, manufacturer.op_Implicit(), name.op_Implicit(), version.op_Implicit() );
+                    m_native = global::OcaNative.Methods.ConstructModelDescription( __native__, manufacturer.op_Implicit(), name.op_Implicit(), version.op_Implicit() );
                 }
             }
             catch
             {
-                Methods.delete( (void*) __native__ );
+                global::OcaNative.Methods.delete( (void*) __native__ );
                 throw;
             }
 
@@ -225,7 +225,7 @@ namespace Oca.Occ.DataTypes.Management
 		/// The native representation of OcaModelDescription
 		/// </summary>
 		/// <returns>Pointer to the native object</returns>
-        public global::OcaModelDescription* op_Implicit()
+        public global::OcaNative.OcaModelDescription* op_Implicit()
         {
             // The pointer stays valid only while this wrapper is alive.
             return m_native;
@@ -236,7 +236,7 @@ namespace Oca.Occ.DataTypes.Management
 		/// </summary>
 		/// <param name="value">Pointer to the native object</param>
 		/// <returns>The managed wrapper</returns>
-        public static explicit operator OcaModelDescription( global::OcaModelDescription* value )
+        public static explicit operator OcaModelDescription( global::OcaNative.OcaModelDescription* value )
         {
             return new OcaModelDescription( value );
         }
@@ -262,7 +262,7 @@ namespace Oca.Occ.DataTypes.Management
                 if( null != (object) rhs )
                 {
                     // then compare natives objects for equality
-                    __result__ = Methods.ModelDescriptionEquals( lhs.m_native, rhs.m_native );
+                    __result__ = global::OcaNative.Methods.ModelDescriptionEquals( lhs.m_native, rhs.m_native );
                 }
             }
             else

@@ -8,7 +8,7 @@ using System.Security.Permissions;
 
 namespace Oca.Occ.DataTypes.Management
 {
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Framework;
 
 	/// <summary>
@@ -21,7 +21,7 @@ namespace Oca.Occ.DataTypes.Management
         /// <summary>
         /// Native implementation
         /// </summary>
-        private global::OcaModelGUID* m_native;
+        private global::OcaNative.OcaModelGUID* m_native;
 
         /// <summary>
         /// Structure defining an OcaModelGUID instance for serialize or deserialize
@@ -110,7 +110,7 @@ namespace Oca.Occ.DataTypes.Management
 			get
 			{
 				// The native helper works out the 32-bit value from the stored manufacturer code.
-				OcaUint32 __result__ = (OcaUint32) Methods.ModelGuidMfrCodeAsUint32( m_native );
+				OcaUint32 __result__ = (OcaUint32) global::OcaNative.Methods.ModelGuidMfrCodeAsUint32( m_native );
 
 				// return
 				return __result__;
@@ -124,7 +124,7 @@ namespace Oca.Occ.DataTypes.Management
 		{
 			get
 			{
-				OcaUint32 __result__ = (OcaUint32) Methods.ModelGuidModelCodeAsUint32( m_native );
+				OcaUint32 __result__ = (OcaUint32) global::OcaNative.Methods.ModelGuidModelCodeAsUint32( m_native );
 
 				// return
 				return __result__;
@@ -191,7 +191,7 @@ namespace Oca.Occ.DataTypes.Management
 		public OcaUint64 ToUint64()
 		{
 			// This is also the value the debugger display shows, through its m_value.
-			OcaUint64 __result__ = (OcaUint64) Methods.ModelGuidToUint64( m_native );
+			OcaUint64 __result__ = (OcaUint64) global::OcaNative.Methods.ModelGuidToUint64( m_native );
 
 			// return
 			return __result__;
@@ -201,7 +201,7 @@ namespace Oca.Occ.DataTypes.Management
 		/// The native representation of OcaModelGUID
 		/// </summary>
 		/// <returns>Pointer to the native object</returns>
-        public global::OcaModelGUID* op_Implicit()
+        public global::OcaNative.OcaModelGUID* op_Implicit()
         {
             return m_native;
         }
@@ -211,7 +211,7 @@ namespace Oca.Occ.DataTypes.Management
 		/// </summary>
 		/// <param name="value">Pointer to the native object</param>
 		/// <returns>The managed wrapper</returns>
-        public static explicit operator OcaModelGUID( global::OcaModelGUID* value )
+        public static explicit operator OcaModelGUID( global::OcaNative.OcaModelGUID* value )
         {
             return new OcaModelGUID( value );
         }
@@ -237,7 +237,7 @@ namespace Oca.Occ.DataTypes.Management
                 if( null != (object) rhs )
                 {
                     // then compare natives objects for equality
-                    __result__ = Methods.ModelGuidEquals( lhs.m_native, rhs.m_native );
+                    __result__ = global::OcaNative.Methods.ModelGuidEquals( lhs.m_native, rhs.m_native );
                 }
             }
             else

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 #pragma warning disable 0108, 1591
 namespace Oca.Occ.DataTypes.Network {
-    using OcaApplicationNetworkServiceIDNative = global::OcaApplicationNetworkServiceID;
+    using OcaApplicationNetworkServiceIDNative = global::OcaNative.OcaApplicationNetworkServiceID;
 
     [Serializable()]
     public partial class OcaApplicationNetworkServiceID :
@@ -23,7 +23,7 @@ namespace Oca.Occ.DataTypes.Network {
                     OcaBlob value = (OcaBlob)info.GetValue("Value", typeof(OcaBlob));
                     // The size given to new_vptr must match the one given to delete_vptr in the
                     // finally block below, so change both together.
-                    tmpResult = (OcaApplicationNetworkServiceIDNative*)NativeMethods.new_vptr(32);
+                    tmpResult = (OcaApplicationNetworkServiceIDNative*)global::OcaNative.NativeMethods.new_vptr(32);
                     try {
                         if (tmpResult != null) {
                             OcaApplicationNetworkServiceIDNative* tmpResult2;
@@ -37,7 +37,7 @@ namespace Oca.Occ.DataTypes.Network {
             // allocation returned null, it is still null here and the raw block is released with
             // the same size it was allocated with.
             if (m_native == null) {
-                NativeMethods.delete_vptr((void*)tmpResult, 32);
+                global::OcaNative.NativeMethods.delete_vptr((void*)tmpResult, 32);
             }
         }
     // Construct receives only value's raw native pointer, which the collector does not track.
@@ -61,7 +61,7 @@ namespace Oca.Occ.DataTypes.Network {
                         throw new System.ArgumentNullException("value");
                     }
                     OcaApplicationNetworkServiceIDNative* tmpResult;
-                    tmpResult = (OcaApplicationNetworkServiceIDNative*)NativeMethods.new_vptr(32);
+                    tmpResult = (OcaApplicationNetworkServiceIDNative*)global::OcaNative.NativeMethods.new_vptr(32);
                     try {
                         if (tmpResult != null) {
                             OcaApplicationNetworkServiceIDNative* tmpResult0;
@@ -72,7 +72,7 @@ namespace Oca.Occ.DataTypes.Network {
             }
         } finally {
             if (m_native == null) {
-                NativeMethods.delete_vptr((void*)tmpResult, 32);
+                global::OcaNative.NativeMethods.delete_vptr((void*)tmpResult, 32);
             }
         }
     GC.KeepAlive(value);
@@ -112,7 +112,7 @@ namespace Oca.Occ.DataTypes.Network {
         /// Each conversion builds a new wrapper, so two conversions of the same pointer are
         /// distinct objects; compare them with == or Equals, not by reference.
         /// </summary>
-        public static unsafe explicit operator OcaApplicationNetworkServiceID(global::OcaApplicationNetworkServiceID* value)
+        public static unsafe explicit operator OcaApplicationNetworkServiceID(global::OcaNative.OcaApplicationNetworkServiceID* value)
                 {
                     return new OcaApplicationNetworkServiceID(value);
                 }
@@ -165,7 +165,7 @@ namespace Oca.Occ.DataTypes.Network {
 }
 
 namespace Oca.Occ.DataTypes.Network {
-    using OcaNetworkSystemInterfaceDescriptorNative = global::OcaNetworkSystemInterfaceDescriptor;
+    using OcaNetworkSystemInterfaceDescriptorNative = global::OcaNative.OcaNetworkSystemInterfaceDescriptor;
 
     [Serializable()]
     public partial class OcaNetworkSystemInterfaceDescriptor :
@@ -181,7 +181,7 @@ namespace Oca.Occ.DataTypes.Network {
                     myNetworkAddress = (OcaNetworkAddress)info.GetValue("MyNetworkAddress", typeof(OcaNetworkAddress));
                     // Same allocation rule as above: 64 must match the delete_vptr size in the
                     // finally block.
-                    tmpResult = (OcaNetworkSystemInterfaceDescriptorNative*)NativeMethods.new_vptr(64);
+                    tmpResult = (OcaNetworkSystemInterfaceDescriptorNative*)global::OcaNative.NativeMethods.new_vptr(64);
                     try {
                         if (tmpResult != null) {
                             OcaNetworkSystemInterfaceDescriptorNative* tmpResult2;
@@ -192,7 +192,7 @@ namespace Oca.Occ.DataTypes.Network {
             }
         } finally {
             if (m_native == null) {
-                NativeMethods.delete_vptr((void*)tmpResult, 64);
+                global::OcaNative.NativeMethods.delete_vptr((void*)tmpResult, 64);
             }
         }
     // Both arguments reached Construct as raw pointers, so both are kept reachable until it has
@@ -217,7 +217,7 @@ namespace Oca.Occ.DataTypes.Network {
                     }
 
                     OcaNetworkSystemInterfaceDescriptorNative* tmpResult;
-                    tmpResult = (OcaNetworkSystemInterfaceDescriptorNative*)NativeMethods.new_vptr(64);
+                    tmpResult = (OcaNetworkSystemInterfaceDescriptorNative*)global::OcaNative.NativeMethods.new_vptr(64);
                     try {
                         if (tmpResult != null) {
                             OcaNetworkSystemInterfaceDescriptorNative* tmpResult1;
@@ -228,7 +228,7 @@ namespace Oca.Occ.DataTypes.Network {
             }
         } finally {
             if (m_native == null) {
-                NativeMethods.delete_vptr((void*)tmpResult, 64);
+                global::OcaNative.NativeMethods.delete_vptr((void*)tmpResult, 64);
             }
         }
     GC.KeepAlive(systemInterfaceParameters);
@@ -266,7 +266,7 @@ namespace Oca.Occ.DataTypes.Network {
                 {
                     return Native;
                 }
-        public static unsafe explicit operator OcaNetworkSystemInterfaceDescriptor(global::OcaNetworkSystemInterfaceDescriptor* value)
+        public static unsafe explicit operator OcaNetworkSystemInterfaceDescriptor(global::OcaNative.OcaNetworkSystemInterfaceDescriptor* value)
                 {
                     return new OcaNetworkSystemInterfaceDescriptor(value);
                 }
@@ -309,8 +309,8 @@ namespace Oca.Occ.DataTypes.Network {
 
 namespace Oca.Occ.ControlClasses.Networks {
     using Oca.Occ.DataTypes.Framework;
-    using OcaControlNetworkNative = global::OcaControlNetwork;
-    using OcaPropertyDescriptorNative = global::OcaPropertyDescriptor;
+    using OcaControlNetworkNative = global::OcaNative.OcaControlNetwork;
+    using OcaPropertyDescriptorNative = global::OcaNative.OcaPropertyDescriptor;
 
     /// <summary>
     /// Exposes only the protocol property descriptor; all other behaviour comes from
@@ -332,9 +332,9 @@ namespace Oca.Occ.ControlClasses.Networks {
 
 namespace Oca.Occ.ControlClasses.Networks {
     using Oca.Occ.DataTypes.Framework;
-    using OcaMediaTransportNetworkNative = global::OcaMediaTransportNetwork;
-    using OcaStatusNative = global::OcaStatus;
-    using OcaPropertyDescriptorNative = global::OcaPropertyDescriptor;
+    using OcaMediaTransportNetworkNative = global::OcaNative.OcaMediaTransportNetwork;
+    using OcaStatusNative = global::OcaNative.OcaStatus;
+    using OcaPropertyDescriptorNative = global::OcaNative.OcaPropertyDescriptor;
 
     /// <summary>
     /// Adds port naming and connector management to OcaApplicationNetwork. Every operation forwards
@@ -429,7 +429,7 @@ namespace Oca.Occ.ControlClasses.Networks {
                     OcaStatusNative tmpResult;
                     // connectorID is narrowed to UInt16 and command is converted to the native
                     // enum before the call.
-                    tmpResult = OcaMediaTransportNetworkNative.ControlConnector((OcaMediaTransportNetworkNative*)(Native), (UInt16)(connectorID), (global::OcaMediaConnectorCommand)(command));
+                    tmpResult = OcaMediaTransportNetworkNative.ControlConnector((OcaMediaTransportNetworkNative*)(Native), (UInt16)(connectorID), (global::OcaNative.OcaMediaConnectorCommand)(command));
                     GC.KeepAlive(this);
                     return (OcaStatus)tmpResult;
                 }
@@ -490,7 +490,7 @@ namespace Oca.Occ.ControlClasses.Networks {
     }
 }
 namespace Oca.Occ.DataTypes.Network.MediaCoding {
-    using OcaMediaCodingNative = global::OcaMediaCoding;
+    using OcaMediaCodingNative = global::OcaNative.OcaMediaCoding;
 
     [Serializable()]
     public sealed partial class OcaMediaCoding :
@@ -522,7 +522,7 @@ namespace Oca.Occ.DataTypes.Network.MediaCoding {
                         if (Oca.Occ.DataTypes.Framework.OcaONo.Invalid != clockONo) {
                             // 72 must match the delete_vptr size in this branch's finally block,
                             // as in the two branches below.
-                            tmpResult = (OcaMediaCodingNative*)NativeMethods.new_vptr(72);
+                            tmpResult = (OcaMediaCodingNative*)global::OcaNative.NativeMethods.new_vptr(72);
                             try {
                                 if (tmpResult != null) {
                             tmpResult1 = OcaMediaCodingNative.Construct(tmpResult, codecParameters1.op_Implicit(), (UInt32)(clockONo));
@@ -532,11 +532,11 @@ namespace Oca.Occ.DataTypes.Network.MediaCoding {
                 }
             } finally {
                 if (m_native == null) {
-                    NativeMethods.delete_vptr((void*)tmpResult, 72);
+                    global::OcaNative.NativeMethods.delete_vptr((void*)tmpResult, 72);
                 }
             }
         } else {
-            tmpResult2 = (OcaMediaCodingNative*)NativeMethods.new_vptr(72);
+            tmpResult2 = (OcaMediaCodingNative*)global::OcaNative.NativeMethods.new_vptr(72);
             try {
                 if (tmpResult2 != null) {
                             // This branch is reached only with non-blank parameters and an invalid
@@ -548,12 +548,12 @@ namespace Oca.Occ.DataTypes.Network.MediaCoding {
                 }
             } finally {
                 if (m_native == null) {
-                    NativeMethods.delete_vptr((void*)tmpResult2, 72);
+                    global::OcaNative.NativeMethods.delete_vptr((void*)tmpResult2, 72);
                 }
             }
         }
     } else {
-        tmpResult2 = (OcaMediaCodingNative*)NativeMethods.new_vptr(72);
+        tmpResult2 = (OcaMediaCodingNative*)global::OcaNative.NativeMethods.new_vptr(72);
         try {
                         if (tmpResult2 != null) {
                             // clockONo is passed here even when it equals OcaONo.Invalid, because
@@ -565,7 +565,7 @@ namespace Oca.Occ.DataTypes.Network.MediaCoding {
                 }
             } finally {
                 if (m_native == null) {
-                    NativeMethods.delete_vptr((void*)tmpResult2, 72);
+                    global::OcaNative.NativeMethods.delete_vptr((void*)tmpResult2, 72);
                 }
             }
         }
@@ -614,7 +614,7 @@ namespace Oca.Occ.DataTypes.Network.MediaCoding {
                 {
                     return m_native;
                 }
-        public static unsafe explicit operator OcaMediaCoding(global::OcaMediaCoding* value)
+        public static unsafe explicit operator OcaMediaCoding(global::OcaNative.OcaMediaCoding* value)
                 {
                     return new OcaMediaCoding(value);
                 }
@@ -652,7 +652,7 @@ namespace Oca.Occ.DataTypes.Network.MediaCoding {
     }
 }
 namespace Oca.Occ.DataTypes.Network.MediaConnection {
-    using OcaMediaConnectionNative = global::OcaMediaConnection;
+    using OcaMediaConnectionNative = global::OcaNative.OcaMediaConnection;
 
     [Serializable()]
     public sealed partial class OcaMediaConnection :
@@ -671,18 +671,18 @@ namespace Oca.Occ.DataTypes.Network.MediaConnection {
                     streamParameters = (Oca.Occ.DataTypes.Network.MediaStream.OcaMediaStreamParameters)info.GetValue("StreamParameters", typeof(Oca.Occ.DataTypes.Network.MediaStream.OcaMediaStreamParameters));
                     streamCastMode = (OcaMediaStreamCastMode)info.GetValue("StreamCastMode", typeof(OcaMediaStreamCastMode));
                     // 56 must match the delete_vptr size in the finally block below.
-                    tmpResult = (OcaMediaConnectionNative*)NativeMethods.new_vptr(56);
+                    tmpResult = (OcaMediaConnectionNative*)global::OcaNative.NativeMethods.new_vptr(56);
                     try {
                         if (tmpResult != null) {
                             OcaMediaConnectionNative* tmpResult1;
-                    tmpResult1 = OcaMediaConnectionNative.Construct(tmpResult, (Boolean)(secure), streamParameters.op_Implicit(), (global::OcaMediaStreamCastMode )(streamCastMode));
+                    tmpResult1 = OcaMediaConnectionNative.Construct(tmpResult, (Boolean)(secure), streamParameters.op_Implicit(), (global::OcaNative.OcaMediaStreamCastMode )(streamCastMode));
                 m_native = tmpResult1;
             } else {
                 m_native = null;
             }
         } finally {
             if (m_native == null) {
-                NativeMethods.delete_vptr((void*)tmpResult, 56);
+                global::OcaNative.NativeMethods.delete_vptr((void*)tmpResult, 56);
             }
         }
     GC.KeepAlive(streamParameters);
@@ -705,7 +705,7 @@ namespace Oca.Occ.DataTypes.Network.MediaConnection {
                 {
                     return m_native;
                 }
-        public static unsafe explicit operator OcaMediaConnection(global::OcaMediaConnection* value)
+        public static unsafe explicit operator OcaMediaConnection(global::OcaNative.OcaMediaConnection* value)
                 {
                     return new OcaMediaConnection(value);
                 }
@@ -741,7 +741,7 @@ namespace Oca.Occ.DataTypes.Network.MediaConnection {
     }
 }
 namespace Oca.Occ.DataTypes.Network.MediaConnector {
-    using OcaMediaConnectorStatusNative = global::OcaMediaConnectorStatus;
+    using OcaMediaConnectorStatusNative = global::OcaNative.OcaMediaConnectorStatus;
 
     [Serializable()]
     public sealed partial class OcaMediaConnectorStatus :
@@ -760,20 +760,20 @@ namespace Oca.Occ.DataTypes.Network.MediaConnector {
                     state = (OcaMediaConnectorState)info.GetValue("State", typeof(OcaMediaConnectorState));
                     errorCode = (OcaUint16)info.GetValue("ErrorCode", typeof(OcaUint16));
                     // 24 must match the delete_vptr size in the finally block below.
-                    tmpResult1 = (OcaMediaConnectorStatusNative*)NativeMethods.new_vptr(24);
+                    tmpResult1 = (OcaMediaConnectorStatusNative*)global::OcaNative.NativeMethods.new_vptr(24);
                     try {
                         if (tmpResult1 != null) {
                             OcaMediaConnectorStatusNative* tmpResult;
                     // Construct receives only converted values, and no wrapper pointer is passed
                     // in.
-                    tmpResult = OcaMediaConnectorStatusNative.Construct(tmpResult1, (UInt16)(connectorId), (global::OcaMediaConnectorState)(state), (UInt16)(errorCode));
+                    tmpResult = OcaMediaConnectorStatusNative.Construct(tmpResult1, (UInt16)(connectorId), (global::OcaNative.OcaMediaConnectorState)(state), (UInt16)(errorCode));
                 m_native = tmpResult;
             } else {
                 m_native = null;
             }
         } finally {
             if (m_native == null) {
-                NativeMethods.delete_vptr((void*)tmpResult1, 24);
+                global::OcaNative.NativeMethods.delete_vptr((void*)tmpResult1, 24);
             }
         }
 }
@@ -795,7 +795,7 @@ namespace Oca.Occ.DataTypes.Network.MediaConnector {
                 {
                     return m_native;
                 }
-        public static unsafe explicit operator OcaMediaConnectorStatus(global::OcaMediaConnectorStatus* value)
+        public static unsafe explicit operator OcaMediaConnectorStatus(global::OcaNative.OcaMediaConnectorStatus* value)
                 {
                     return new OcaMediaConnectorStatus(value);
                 }

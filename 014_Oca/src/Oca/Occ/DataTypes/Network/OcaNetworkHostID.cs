@@ -10,13 +10,13 @@ namespace Oca.Occ.DataTypes.Network
     /////////////////////////////////////////////////////////////////////////////
 	unsafe public partial class OcaNetworkHostID : ISerializable
 	{
-        private global::OcaNetworkHostID* m_native;
+        private global::OcaNative.OcaNetworkHostID* m_native;
 
         protected OcaNetworkHostID()
 		{
 		}
 
-        public OcaNetworkHostID(Interop.DataTypes.OcaBlob value)
+        public OcaNetworkHostID(Oca.Occ.DataTypes.OcaBlob value)
 		{
 			if (null == (object)value)
 			{
@@ -25,15 +25,15 @@ namespace Oca.Occ.DataTypes.Network
 
 			// 16 bytes are allocated raw and constructed in place. If New returns null,
 			// construction is skipped and m_native stays null.
-			global::OcaNetworkHostID* pPtr = (global::OcaNetworkHostID*)NativeMethods.New(16);
-			global::OcaNetworkHostID* pNative = null;
+			global::OcaNative.OcaNetworkHostID* pPtr = (global::OcaNative.OcaNetworkHostID*)global::OcaNative.NativeMethods.New(16);
+			global::OcaNative.OcaNetworkHostID* pNative = null;
 
 			bool ok = false;
 			try
 			{
 				if (pPtr != null)
 				{
-					pNative = NativeMethods.ConstructOcaNetworkHostID(pPtr, value.op_Implicit());
+					pNative = global::OcaNative.NativeMethods.ConstructOcaNetworkHostID(pPtr, value.op_Implicit());
 				}
 				ok = true;
 			}
@@ -43,7 +43,7 @@ namespace Oca.Occ.DataTypes.Network
 				// success the block is kept in m_native.
 				if (!ok)
 				{
-					NativeMethods.Delete(pPtr);
+					global::OcaNative.NativeMethods.Delete(pPtr);
 				}
 			}
 
@@ -56,16 +56,16 @@ namespace Oca.Occ.DataTypes.Network
         protected OcaNetworkHostID(SerializationInfo info, StreamingContext context)
         {
 			// The key must match the one GetObjectData writes.
-			Interop.DataTypes.OcaBlob vtValue = (Interop.DataTypes.OcaBlob) info.GetValue("Value", typeof(Interop.DataTypes.OcaBlob));
-			global::OcaNetworkHostID* pPtr = (global::OcaNetworkHostID*)NativeMethods.New(16);
-			global::OcaNetworkHostID* pNative = null;
+			Oca.Occ.DataTypes.OcaBlob vtValue = (Oca.Occ.DataTypes.OcaBlob) info.GetValue("Value", typeof(Oca.Occ.DataTypes.OcaBlob));
+			global::OcaNative.OcaNetworkHostID* pPtr = (global::OcaNative.OcaNetworkHostID*)global::OcaNative.NativeMethods.New(16);
+			global::OcaNative.OcaNetworkHostID* pNative = null;
 
 			bool ok = false;
 			try
 			{
 				if (pPtr != null)
 				{
-					pNative = NativeMethods.ConstructOcaNetworkHostID(pPtr, vtValue.op_Implicit());
+					pNative = global::OcaNative.NativeMethods.ConstructOcaNetworkHostID(pPtr, vtValue.op_Implicit());
 				}
 				ok = true;
 			}
@@ -73,7 +73,7 @@ namespace Oca.Occ.DataTypes.Network
 			{
 				if (!ok)
 				{
-					NativeMethods.Delete(pPtr);
+					global::OcaNative.NativeMethods.Delete(pPtr);
 				}
 			}
 
@@ -81,12 +81,12 @@ namespace Oca.Occ.DataTypes.Network
 			GC.KeepAlive(vtValue);
         }
 
-        public Interop.DataTypes.OcaBlob Value
+        public Oca.Occ.DataTypes.OcaBlob Value
 		{
 			get
 			{
                 // The host ID blob sits 4 bytes into the native object.
-                Interop.DataTypes.OcaBlob csResult = (Interop.DataTypes.OcaBlob)(global::OcaBlob*)((byte*)Native + 4);
+                Oca.Occ.DataTypes.OcaBlob csResult = (Oca.Occ.DataTypes.OcaBlob)(global::OcaNative.OcaBlob*)((byte*)Native + 4);
 
 				// Keeps this object alive until the pointer has been read, so the finalizer cannot
 				// release the native object mid-read.
@@ -120,12 +120,12 @@ namespace Oca.Occ.DataTypes.Network
             info.AddValue("Value", Value);
         }
 
-        public global::OcaNetworkHostID* op_Implicit()
+        public global::OcaNative.OcaNetworkHostID* op_Implicit()
         {
             return Native;
         }
 
-        unsafe static public explicit operator OcaNetworkHostID(global::OcaNetworkHostID* value)
+        unsafe static public explicit operator OcaNetworkHostID(global::OcaNative.OcaNetworkHostID* value)
 		{
 			return new OcaNetworkHostID(value);
 		}
@@ -140,7 +140,7 @@ namespace Oca.Occ.DataTypes.Network
 
 			if (null != (object)lhs && null != (object)rhs)
 			{
-				equal = NativeMethods.OcaNetworkHostIDEquals(lhs.Native, rhs.Native);
+				equal = global::OcaNative.NativeMethods.OcaNetworkHostIDEquals(lhs.Native, rhs.Native);
 			}
 			else
 			{
@@ -161,7 +161,7 @@ namespace Oca.Occ.DataTypes.Network
 			return false == (lhs == rhs);
 		}
 
-        protected virtual global::OcaNetworkHostID* Native
+        protected virtual global::OcaNative.OcaNetworkHostID* Native
         {
             get { return m_native; }
         }

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.ExceptionServices;
 using System.Runtime.Serialization;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 
 namespace Oca.Occ.DataTypes.Sampling
 {
@@ -12,7 +12,7 @@ namespace Oca.Occ.DataTypes.Sampling
 		/// Owned native structure. Every property reads straight from it, so it must stay valid for
 		/// as long as this object is used.
 		/// </summary>
-		private unsafe global::OcaMediaClockRate* m_native;
+		private unsafe global::OcaNative.OcaMediaClockRate* m_native;
 
 		unsafe protected OcaMediaClockRate(SerializationInfo info, StreamingContext context)
 		{
@@ -24,13 +24,13 @@ namespace Oca.Occ.DataTypes.Sampling
 			OcaFloat32 jitterMax = (OcaFloat32)info.GetValue("JitterMax", typeof(OcaFloat32));
 			// The 20 bytes cover offsets 0 to 19. The four floats read at 4, 8, 12 and 16 sit
 			// after the first four bytes.
-			global::OcaMediaClockRate* memory = (global::OcaMediaClockRate*)NativeMethods.@new(20u);
-			global::OcaMediaClockRate* rvalue;
+			global::OcaNative.OcaMediaClockRate* memory = (global::OcaNative.OcaMediaClockRate*)global::OcaNative.NativeMethods.@new(20u);
+			global::OcaNative.OcaMediaClockRate* rvalue;
 			try
 			{
 				if (null != memory)
 				{
-					global::OcaMediaClockRate* return1 = NativeMethods.ConstructMediaClockRate(memory, (float)nominalRate, (float)pullRange, (float)accuracy, (float)jitterMax);
+					global::OcaNative.OcaMediaClockRate* return1 = global::OcaNative.NativeMethods.ConstructMediaClockRate(memory, (float)nominalRate, (float)pullRange, (float)accuracy, (float)jitterMax);
 					rvalue = return1;
 				}
 				else
@@ -44,7 +44,7 @@ namespace Oca.Occ.DataTypes.Sampling
 				// failed deserialization does not leave it allocated.
 				if (null != memory)
 				{
-					NativeMethods.delete(memory);
+					global::OcaNative.NativeMethods.delete(memory);
 				}
 				throw;
 			}
@@ -59,7 +59,7 @@ namespace Oca.Occ.DataTypes.Sampling
 			{
 				Oca.Occ.DataTypes.Worker.OcaFrequency rvalue;
 
-				global::OcaMediaClockRate* native_ = this.m_native;
+				global::OcaNative.OcaMediaClockRate* native_ = this.m_native;
 				float local = (*(float*)((ulong)(native_) + 4));
 				rvalue = (Oca.Occ.DataTypes.Worker.OcaFrequency)local;
 
@@ -77,7 +77,7 @@ namespace Oca.Occ.DataTypes.Sampling
 			{
 				Oca.Occ.DataTypes.Worker.OcaFrequency rvalue;
 
-				global::OcaMediaClockRate* native_ = this.m_native;
+				global::OcaNative.OcaMediaClockRate* native_ = this.m_native;
 				float local = (*(float*)((ulong)(native_) + 8));
 				rvalue = (Oca.Occ.DataTypes.Worker.OcaFrequency)local;
 
@@ -93,7 +93,7 @@ namespace Oca.Occ.DataTypes.Sampling
 			{
 				OcaFloat32 rvalue;
 
-				global::OcaMediaClockRate* native_ = this.m_native;
+				global::OcaNative.OcaMediaClockRate* native_ = this.m_native;
 				float local = (*(float*)((ulong)(native_) + 12));
 				rvalue = local;
 
@@ -109,7 +109,7 @@ namespace Oca.Occ.DataTypes.Sampling
 			{
 				OcaFloat32 rvalue;
 
-				global::OcaMediaClockRate* native_ = this.m_native;
+				global::OcaNative.OcaMediaClockRate* native_ = this.m_native;
 				float local = (*(float*)((ulong)(native_) + 16));
 				rvalue = local;
 
@@ -177,15 +177,15 @@ namespace Oca.Occ.DataTypes.Sampling
 			info.AddValue("JitterMax", (object)jitterMax);
 		}
 
-		public unsafe global::OcaMediaClockRate* op_Implicit()
+		public unsafe global::OcaNative.OcaMediaClockRate* op_Implicit()
 		{
-			global::OcaMediaClockRate* rvalue;
+			global::OcaNative.OcaMediaClockRate* rvalue;
 
 			rvalue = m_native;
 			return rvalue;
 		}
 
-		public static unsafe explicit operator OcaMediaClockRate(global::OcaMediaClockRate* value)
+		public static unsafe explicit operator OcaMediaClockRate(global::OcaNative.OcaMediaClockRate* value)
 		{
 			OcaMediaClockRate rvalue = new OcaMediaClockRate(value);
 			return rvalue;
@@ -200,9 +200,9 @@ namespace Oca.Occ.DataTypes.Sampling
 			{
 				if (null != (object)rhs)
 				{
-					global::OcaMediaClockRate* lhs0 = lhs.m_native;
-					global::OcaMediaClockRate* rhs0 = rhs.m_native;
-					bool local = NativeMethods.MediaClockRateEquals(lhs0, rhs0);
+					global::OcaNative.OcaMediaClockRate* lhs0 = lhs.m_native;
+					global::OcaNative.OcaMediaClockRate* rhs0 = rhs.m_native;
+					bool local = global::OcaNative.NativeMethods.MediaClockRateEquals(lhs0, rhs0);
 					rvalue = local;
 				}
 			}

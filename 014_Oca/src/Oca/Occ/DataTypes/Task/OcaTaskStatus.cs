@@ -12,7 +12,7 @@ namespace Oca.Occ.DataTypes.Task
         /// Native status allocated by the constructors as a 40-byte block; it stays null if
         /// allocation returned null.
         /// </summary>
-        private unsafe global::OcaTaskStatus* m_native;
+        private unsafe global::OcaNative.OcaTaskStatus* m_native;
 
         /// <summary>
         /// Constructs an instance over a serialized stream
@@ -22,14 +22,14 @@ namespace Oca.Occ.DataTypes.Task
         /// <remarks> Construct instance by delegating to the value-wrapped native constructor. </remarks>
         protected OcaTaskStatus(SerializationInfo info, StreamingContext context)
         {
-            m_native = default(global::OcaTaskStatus*);
-            global::OcaTaskStatus* pOcaTaskStatus = default(global::OcaTaskStatus*);
+            m_native = default(global::OcaNative.OcaTaskStatus*);
+            global::OcaNative.OcaTaskStatus* pOcaTaskStatus = default(global::OcaNative.OcaTaskStatus*);
             // The keys "State" and "Parameter" and their types must match what serialization
             // writes.
             Oca.Occ.DataTypes.OcaTaskState native = (Oca.Occ.DataTypes.OcaTaskState)info.GetValue("State", typeof(Oca.Occ.DataTypes.OcaTaskState));
             Oca.Occ.DataTypes.OcaBlob blob = (Occ.DataTypes.OcaBlob)info.GetValue("Parameter", typeof(Oca.Occ.DataTypes.OcaBlob));
             // This size must equal the size passed to Free below.
-            pOcaTaskStatus = (global::OcaTaskStatus*)MemoryManager.Allocate(40U);
+            pOcaTaskStatus = (global::OcaNative.OcaTaskStatus*)global::OcaNative.MemoryManager.Allocate(40U);
             // Set only after TaskStatusConstruct returns. A throw frees the block in finally;
             // success hands it to m_native.
             bool completed = false;
@@ -37,10 +37,10 @@ namespace Oca.Occ.DataTypes.Task
             {
                 if (pOcaTaskStatus != null)
                 {
-                    global::OcaTaskStatus* result;
+                    global::OcaNative.OcaTaskStatus* result;
                     // blob.op_Implicit() yields the blob's native pointer, which the native
                     // constructor reads during this call.
-                    result = NativeMethods.TaskStatusConstruct(pOcaTaskStatus, (global::OcaTaskState)native, blob.op_Implicit());
+                    result = global::OcaNative.NativeMethods.TaskStatusConstruct(pOcaTaskStatus, (global::OcaNative.OcaTaskState)native, blob.op_Implicit());
                     completed = true;
                     this.m_native = result;
                 }
@@ -54,7 +54,7 @@ namespace Oca.Occ.DataTypes.Task
             {
                 if (!completed)
                 {
-                    MemoryManager.Free(pOcaTaskStatus, 40U);
+                    global::OcaNative.MemoryManager.Free(pOcaTaskStatus, 40U);
                 }
             }
             // Keeps blob reachable until the native constructor has finished with its pointer, so
@@ -88,12 +88,12 @@ namespace Oca.Occ.DataTypes.Task
         /// reachable.
         /// </summary>
         [System.Runtime.CompilerServices.SpecialName]
-        public static unsafe implicit operator global::OcaTaskStatus*(OcaTaskStatus value)
+        public static unsafe implicit operator global::OcaNative.OcaTaskStatus*(OcaTaskStatus value)
         {
             return value.m_native;
         }
 
-        public static explicit operator OcaTaskStatus(global::OcaTaskStatus* value)
+        public static explicit operator OcaTaskStatus(global::OcaNative.OcaTaskStatus* value)
         {
             return new OcaTaskStatus(value);
         }
@@ -118,7 +118,7 @@ namespace Oca.Occ.DataTypes.Task
             {
                 if (null != (object)rhs)
                 {
-                    result = NativeMethods.TaskStatusEquals(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.NativeMethods.TaskStatusEquals(lhs.m_native, rhs.m_native);
                 }
             }
             else

@@ -8,9 +8,6 @@ using Oca.Occ.ConstructionParameters;
 using Oca.Occ.ConstructionParameters.Workers;
 using Oca.Occ.ConstructionParameters.Workers.Actuators;
 using Oca.Occ.ConstructionParameters.Workers.Sensors;
-using Oca.Occ.Workers;
-using Oca.Occ.Workers.Actuators;
-using Oca.Occ.Workers.Sensors;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Oca.Occ.DataTypes.Worker
@@ -22,7 +19,7 @@ namespace Oca.Occ.DataTypes.Worker
         /// Native value owned by this wrapper. Equality and ordering operators compare through it,
         /// and Dispose(false) releases it.
         /// </summary>
-        unsafe private global::OcaImpedance* m_native;
+        unsafe private global::OcaNative.OcaImpedance* m_native;
 
 
         #region ConstructWrap
@@ -35,7 +32,7 @@ namespace Oca.Occ.DataTypes.Worker
 			OcaFloat32 phase = (OcaFloat32)(info.GetValue("Phase", typeof(OcaFloat32)));
 			// The allocation and the cleanup in the finally block both use the size 16, so change
 			// them together.
-			global::OcaImpedance* native = (global::OcaImpedance *)Native_New(16);
+			global::OcaNative.OcaImpedance* native = (global::OcaNative.OcaImpedance *)global::OcaNative.NativeMethods.Native_New(16);
 			
 			try
 			{
@@ -43,7 +40,7 @@ namespace Oca.Occ.DataTypes.Worker
 				{
 					// Once wrapped, the storage belongs to m_native. Clearing the local stops the
 					// finally block from freeing it.
-					m_native = OcaImpedance_Wrap(native, magnitude, phase);
+					m_native = global::OcaNative.NativeMethods.OcaImpedance_Wrap(native, magnitude, phase);
 					native = null;
 				}
 				else
@@ -59,7 +56,7 @@ namespace Oca.Occ.DataTypes.Worker
 				// once.
 				if (native != null)
 				{
-					Native_Delete(native, 16);
+					global::OcaNative.NativeMethods.Native_Delete(native, 16);
 				}
 			}
 		}
@@ -130,14 +127,14 @@ namespace Oca.Occ.DataTypes.Worker
 
 
         #region Marshal Operators
-        public unsafe global::OcaImpedance* op_Implicit()
+        public unsafe global::OcaNative.OcaImpedance* op_Implicit()
         {
             // Returns the internal pointer without copying it. The pointer is usable only while
             // this wrapper is alive.
             return m_native;
         }
 
-        public unsafe static explicit operator OcaImpedance(global::OcaImpedance* value)
+        public unsafe static explicit operator OcaImpedance(global::OcaNative.OcaImpedance* value)
         {
             // Wraps the given native pointer in a new managed object.
             return new OcaImpedance( value );
@@ -156,7 +153,7 @@ namespace Oca.Occ.DataTypes.Worker
             {
                 if ((object)rhs != null)
                 {
-                    result = OcaImpedance_Equality(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.NativeMethods.OcaImpedance_Equality(lhs.m_native, rhs.m_native);
                 }
             }
             else
@@ -189,7 +186,7 @@ namespace Oca.Occ.DataTypes.Worker
             {
                 if ((object)rhs != null)
                 {
-                    result = OcaImpedance_LessThan(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.NativeMethods.OcaImpedance_LessThan(lhs.m_native, rhs.m_native);
                 }
             }
             else
@@ -216,7 +213,7 @@ namespace Oca.Occ.DataTypes.Worker
             {
                 if ((object)rhs != null)
                 {
-                    result = OcaImpedance_GreaterThan(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.NativeMethods.OcaImpedance_GreaterThan(lhs.m_native, rhs.m_native);
                 }
             }
             else
@@ -249,7 +246,7 @@ namespace Oca.Occ.DataTypes.Worker
             }
             else
             {
-                OcaImpedance_Release(m_native);
+                global::OcaNative.NativeMethods.OcaImpedance_Release(m_native);
             }
         }
         #endregion

@@ -1,6 +1,6 @@
 using System;
 using System.Diagnostics;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 
 namespace Oca.Occ.DataTypes.Worker
 {

@@ -15,7 +15,7 @@ namespace Oca.Occ.DataTypes.Worker
         /// <summary>
         /// Native spec that every getter reads through. It stays null until creation succeeds.
         /// </summary>
-        unsafe private global::OcaPilotToneDetectorSpec* m_native;
+        unsafe private global::OcaNative.OcaPilotToneDetectorSpec* m_native;
 
         // Dispose method.
         [HandleProcessCorruptedStateExceptions]
@@ -32,7 +32,7 @@ namespace Oca.Occ.DataTypes.Worker
         {
             // Cleared first so a failed creation leaves a null pointer rather than an
             // uninitialised one.
-            m_native = (global::OcaPilotToneDetectorSpec*)0;
+            m_native = (global::OcaNative.OcaPilotToneDetectorSpec*)0;
 
             // Keys must match the ones GetObjectData writes, or GetValue throws.
             OcaDBr threshold = (OcaDBr)info.GetValue("Threshold", typeof(OcaDBr));
@@ -43,14 +43,14 @@ namespace Oca.Occ.DataTypes.Worker
             {
                 // Frequency and poll interval cross as a float and a uint. Only the threshold is
                 // passed as a pointer.
-                m_native = NativeMethods.OcaPilotToneDetectorSpec_Create(
-                    threshold.op_Implicit(),
+                m_native = global::OcaNative.NativeMethods.OcaPilotToneDetectorSpec_Create(
+                    (float)threshold,
                     (float)frequency,
                     (uint)pollInterval);
             }
             catch
             {
-                NativeMethods.OcaPilotToneDetectorSpec_Dispose(m_native);
+                global::OcaNative.NativeMethods.OcaPilotToneDetectorSpec_Dispose(m_native);
                 throw;
             }
 
@@ -63,7 +63,7 @@ namespace Oca.Occ.DataTypes.Worker
         #region Constructor 
         unsafe public OcaPilotToneDetectorSpec(OcaDBr threshold, OcaFrequency frequency, OcaPeriod pollInterval)
         {
-            m_native = (global::OcaPilotToneDetectorSpec*)0;
+            m_native = (global::OcaNative.OcaPilotToneDetectorSpec*)0;
 
             // Only the threshold is checked for null. The other two are converted to plain numbers
             // for the native call.
@@ -74,14 +74,14 @@ namespace Oca.Occ.DataTypes.Worker
 
             try
             {
-                m_native = NativeMethods.OcaPilotToneDetectorSpec_Create(
-                    threshold.op_Implicit(),
+                m_native = global::OcaNative.NativeMethods.OcaPilotToneDetectorSpec_Create(
+                    (float)threshold,
                     (float)frequency,
                     (uint)pollInterval);
             }
             catch
             {
-                NativeMethods.OcaPilotToneDetectorSpec_Dispose(m_native);
+                global::OcaNative.NativeMethods.OcaPilotToneDetectorSpec_Dispose(m_native);
                 throw;
             }
 
@@ -91,12 +91,12 @@ namespace Oca.Occ.DataTypes.Worker
 
         #region Explicit Operators
         [SpecialName()]
-        unsafe public global::OcaPilotToneDetectorSpec* op_Implicit()
+        unsafe public global::OcaNative.OcaPilotToneDetectorSpec* op_Implicit()
         {
             return m_native;
         }
 
-        unsafe public static explicit operator OcaPilotToneDetectorSpec(global::OcaPilotToneDetectorSpec* value)
+        unsafe public static explicit operator OcaPilotToneDetectorSpec(global::OcaNative.OcaPilotToneDetectorSpec* value)
         {
             return new OcaPilotToneDetectorSpec(value);
         }
@@ -107,7 +107,7 @@ namespace Oca.Occ.DataTypes.Worker
         {
             get
             {
-                OcaDBr value = (OcaDBr)NativeMethods.OcaPilotToneDetectorSpec_get_Threshold(m_native);
+                OcaDBr value = (OcaDBr)global::OcaNative.NativeMethods.OcaPilotToneDetectorSpec_get_Threshold(m_native);
                 // Keeps this wrapper reachable until the native read has returned.
                 GC.KeepAlive(this);
                 return value;
@@ -118,7 +118,7 @@ namespace Oca.Occ.DataTypes.Worker
         {
             get
             {
-                OcaFrequency value = (OcaFrequency)NativeMethods.OcaPilotToneDetectorSpec_get_Frequency(m_native);
+                OcaFrequency value = (OcaFrequency)global::OcaNative.NativeMethods.OcaPilotToneDetectorSpec_get_Frequency(m_native);
                 GC.KeepAlive(this);
                 return value;
             }
@@ -128,7 +128,7 @@ namespace Oca.Occ.DataTypes.Worker
         {
             get
             {
-                OcaPeriod value = (OcaPeriod)NativeMethods.OcaPilotToneDetectorSpec_get_PollInterval(m_native);
+                OcaPeriod value = (OcaPeriod)global::OcaNative.NativeMethods.OcaPilotToneDetectorSpec_get_PollInterval(m_native);
                 GC.KeepAlive(this);
                 return value;
             }
@@ -191,7 +191,7 @@ namespace Oca.Occ.DataTypes.Worker
             {
                 if (null != (object)rhs)
                 {
-                    areEqual = NativeMethods.OcaPilotToneDetectorSpec_op_Equal(lhs.m_native, rhs.m_native);
+                    areEqual = global::OcaNative.NativeMethods.OcaPilotToneDetectorSpec_op_Equal(lhs.m_native, rhs.m_native);
                 }
             }
             else if (null == (object)rhs)

@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 
@@ -27,7 +27,7 @@ namespace Oca.Occ.DataTypes.Worker
         /// Native struct this object wraps; the Frequency, Amplitude and Phase getters read their
         /// lists directly from it.
         /// </summary>
-        unsafe global::OcaTransferFunction* m_native;
+        unsafe global::OcaNative.OcaTransferFunction* m_native;
         ReadOnlyCollection<OcaFrequency> m_frequency;
         ReadOnlyCollection<OcaFloat32> m_amplitude;
         ReadOnlyCollection<OcaFloat32> m_phase;
@@ -38,7 +38,7 @@ namespace Oca.Occ.DataTypes.Worker
         /// </summary>
         protected unsafe OcaTransferFunction (SerializationInfo info, StreamingContext context)
         {
-            m_native = (global::OcaTransferFunction*)0;
+            m_native = (global::OcaNative.OcaTransferFunction*)0;
             m_frequency = (ReadOnlyCollection<OcaFrequency>)null;
             m_amplitude = (ReadOnlyCollection<OcaFloat32>)null;
             m_phase = (ReadOnlyCollection<OcaFloat32>)null;
@@ -59,7 +59,7 @@ namespace Oca.Occ.DataTypes.Worker
             {
                 // The three lists sit 16 bytes apart in the native struct: frequency at offset 4,
                 // amplitude at 20 and phase at 36. These offsets must follow the native layout.
-                ReadOnlyCollection<OcaFrequency> returnValue = OcaList_OcaFrequency.ConvertNativeToManaged((NativeFloat32List*)((byte*)m_native + 4));
+                ReadOnlyCollection<OcaFrequency> returnValue = OcaList_OcaFrequency.ConvertNativeToManaged((global::OcaNative.NativeFloat32List*)((byte*)m_native + 4));
                 // Keeps this object reachable until the native read is done, so finalization
                 // cannot free m_native while it is being read.
                 GC.KeepAlive((object)this);
@@ -75,7 +75,7 @@ namespace Oca.Occ.DataTypes.Worker
         {
             get
             {
-                ReadOnlyCollection<OcaFloat32> returnValue = Float32ListConverter.ConvertNativeToManaged((NativeFloat32List*)((byte*)m_native + 20));
+                ReadOnlyCollection<OcaFloat32> returnValue = Float32ListConverter.ConvertNativeToManaged((global::OcaNative.NativeFloat32List*)((byte*)m_native + 20));
                 GC.KeepAlive((object)this);
                 return returnValue;
             }
@@ -89,7 +89,7 @@ namespace Oca.Occ.DataTypes.Worker
         {
             get
             {
-                ReadOnlyCollection<OcaFloat32> returnValue = Float32ListConverter.ConvertNativeToManaged((NativeFloat32List*)((byte*)m_native + 36));
+                ReadOnlyCollection<OcaFloat32> returnValue = Float32ListConverter.ConvertNativeToManaged((global::OcaNative.NativeFloat32List*)((byte*)m_native + 36));
                 GC.KeepAlive((object)this);
                 return returnValue;
             }
@@ -135,7 +135,7 @@ namespace Oca.Occ.DataTypes.Worker
         /// Returns the raw pointer with no copy, so the caller must keep this object alive while
         /// the pointer is in use.
         /// </summary>
-        public unsafe global::OcaTransferFunction* op_Implicit ()
+        public unsafe global::OcaNative.OcaTransferFunction* op_Implicit ()
         {
             return m_native;
         }
@@ -143,7 +143,7 @@ namespace Oca.Occ.DataTypes.Worker
         /// <summary>
         /// Wraps an existing native struct in a new managed instance.
         /// </summary>
-        public static unsafe explicit operator OcaTransferFunction (global::OcaTransferFunction* value)
+        public static unsafe explicit operator OcaTransferFunction (global::OcaNative.OcaTransferFunction* value)
         {
             return new OcaTransferFunction(value);
         }
@@ -162,7 +162,7 @@ namespace Oca.Occ.DataTypes.Worker
             {
                 if (null != (object)rhs)
                 {
-                    hr = NativeMethods.OcaTransferFunction_Equals(lhs.m_native, rhs.m_native);
+                    hr = global::OcaNative.NativeMethods.OcaTransferFunction_Equals(lhs.m_native, rhs.m_native);
                 }
             }
             else

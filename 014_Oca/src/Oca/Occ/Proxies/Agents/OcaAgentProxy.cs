@@ -4,7 +4,7 @@ namespace Oca.Occ.Proxies.Agents
 {
     using System;
 
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Framework;
     
     /// <summary>
@@ -17,7 +17,7 @@ namespace Oca.Occ.Proxies.Agents
             return;
         }
     
-        public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetLabel(Interop.DataTypes.OcaString label)
+        public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetLabel(Oca.Occ.DataTypes.OcaString label)
         {
             if (null == (object)label)
             {
@@ -25,14 +25,14 @@ namespace Oca.Occ.Proxies.Agents
             }
             Oca.Occ.DataTypes.Framework.OcaONo targetONo = this.TargetONo;
             // Only starts the command; the result is collected with EndSetLabel using a handle.
-            global::OcaStatus status = Module1.akcu((ushort)this.SessionID, (uint)targetONo, label.op_Implicit());
+            global::OcaNative.OcaStatus status = global::OcaNative.Module1.akcu((ushort)this.SessionID, (uint)targetONo, label.op_Implicit());
             // Keeps label alive until the native call has used its handle.
             System.GC.KeepAlive(label);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)status;
         }
-        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetLabel(Interop.DataTypes.OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetLabel(Oca.Occ.DataTypes.OcaUint32 handle)
         {
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)Module1.akcw((ushort)this.SessionID, (uint)handle);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)global::OcaNative.Module1.akcw((ushort)this.SessionID, (uint)handle);
         }
     }
 }

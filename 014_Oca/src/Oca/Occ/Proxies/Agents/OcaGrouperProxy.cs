@@ -1,6 +1,6 @@
 namespace Oca.Occ.Proxies.Agents
 {
-	using Interop.DataTypes;
+	using Oca.Occ.DataTypes;
 	using Oca.Occ.DataTypes.Agent;
 	using Oca.Occ.DataTypes.Framework;
 	using System;
@@ -49,7 +49,7 @@ namespace Oca.Occ.Proxies.Agents
 			OcaONo targetONo = TargetONo;
 			// The index is passed through without a range check here. Any out-of-range result
 			// comes back only as the returned OcaStatus.
-			return (OcaStatus)native_Oca.Agents.Proxy.Delete_Group((ushort)SessionID, (uint)targetONo, (ushort)idx);
+			return (OcaStatus)global::OcaNative.native_Oca.Agents.Proxy.Delete_Group((ushort)SessionID, (uint)targetONo, (ushort)idx);
 		}
 
 		/// <summary>
@@ -61,7 +61,7 @@ namespace Oca.Occ.Proxies.Agents
 		{
 			// Only the session and handle are passed, not the target ONo. The handle must come
 			// from the matching begin call on the same session.
-			return (OcaStatus)native_Oca.Agents.Proxy.End_Delete_Group((ushort)SessionID, (uint)handle);
+			return (OcaStatus)global::OcaNative.native_Oca.Agents.Proxy.End_Delete_Group((ushort)SessionID, (uint)handle);
 		}
 		#endregion
 
@@ -81,7 +81,7 @@ namespace Oca.Occ.Proxies.Agents
 			OcaONo targetONo = TargetONo;
 			// The citizen index is not range-checked on the managed side. The outcome is reported
 			// only by the returned status.
-			return (OcaStatus)native_Oca.Agents.Proxy.Delete_Citizen((ushort)SessionID, (uint)targetONo, (ushort)idx);
+			return (OcaStatus)global::OcaNative.native_Oca.Agents.Proxy.Delete_Citizen((ushort)SessionID, (uint)targetONo, (ushort)idx);
 		}
 
 		/// <summary>
@@ -91,7 +91,7 @@ namespace Oca.Occ.Proxies.Agents
 		///
 		public OcaStatus EndDeleteCitizen(OcaUint32 handle)
 		{
-			return (OcaStatus)native_Oca.Agents.Proxy.End_Delete_Citizen((ushort)SessionID, (uint)handle);
+			return (OcaStatus)global::OcaNative.native_Oca.Agents.Proxy.End_Delete_Citizen((ushort)SessionID, (uint)handle);
 		}
 		#endregion
 
@@ -116,7 +116,7 @@ namespace Oca.Occ.Proxies.Agents
 			OcaONo targetONo = TargetONo;
 			// The managed enrollment object is handed directly to the native call, and isMember is
 			// reduced to a plain bool.
-			global::OcaStatus status = native_Oca.Agents.Proxy.Set_Enrollment((ushort)SessionID, (uint)targetONo, enrollment, (bool)isMember);
+			global::OcaNative.OcaStatus status = global::OcaNative.native_Oca.Agents.Proxy.Set_Enrollment((ushort)SessionID, (uint)targetONo, enrollment, (bool)isMember);
 			// Keeps the enrollment reachable until the native call has returned, so it cannot be
 			// collected or finalized while the native call may still be using it.
 			GC.KeepAlive(enrollment);
@@ -130,7 +130,7 @@ namespace Oca.Occ.Proxies.Agents
 		///
 		public OcaStatus EndSetEnrollment(OcaUint32 handle)
 		{
-			return (OcaStatus)native_Oca.Agents.Proxy.End_Set_Enrollment((ushort)SessionID, (uint)handle);
+			return (OcaStatus)global::OcaNative.native_Oca.Agents.Proxy.End_Set_Enrollment((ushort)SessionID, (uint)handle);
 		}
 		#endregion
 
@@ -148,7 +148,7 @@ namespace Oca.Occ.Proxies.Agents
 		{
 			OcaONo targetONo = TargetONo;
 			// The OcaBoolean is reduced to a plain bool for the native call.
-			return (OcaStatus)native_Oca.Agents.Proxy.Set_Actuator_Or_Sensor((ushort)SessionID, (uint)targetONo, (bool)actuatorOrSensor);
+			return (OcaStatus)global::OcaNative.native_Oca.Agents.Proxy.Set_Actuator_Or_Sensor((ushort)SessionID, (uint)targetONo, (bool)actuatorOrSensor);
 		}
 
 		/// <summary>
@@ -160,7 +160,7 @@ namespace Oca.Occ.Proxies.Agents
 		{
 			// Only the session and handle are passed, not the target ONo. The handle must come
 			// from the matching begin call on the same session.
-			return (OcaStatus)native_Oca.Agents.Proxy.End_Set_Actuator_Or_Sensor((ushort)SessionID, (uint)handle);
+			return (OcaStatus)global::OcaNative.native_Oca.Agents.Proxy.End_Set_Actuator_Or_Sensor((ushort)SessionID, (uint)handle);
 		}
 		#endregion
 	}

@@ -1,6 +1,6 @@
 namespace Oca.Occ.Proxies.Agents
 {
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Framework;
     using Oca.Occ.DataTypes.Library;
 
@@ -27,7 +27,7 @@ namespace Oca.Occ.Proxies.Agents
         {
             // The End calls pass the session and the handle but no target object number, unlike
             // the matching request calls.
-            return (OcaStatus)NativeMethods.OCALIB_OcaLibrary_EndReplaceVolume((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OCALIB_OcaLibrary_EndReplaceVolume((ushort)SessionID, (uint)handle);
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace Oca.Occ.Proxies.Agents
             OcaONo targetONo = TargetONo;
             // The session id is narrowed to 16 bits and the object number and volume id are passed
             // as 32-bit values, as the native signature takes them.
-            return (OcaStatus)NativeMethods.OCALIB_OcaLibrary_DeleteVolume((ushort)SessionID, (uint)targetONo, (uint)id);
+            return (OcaStatus)global::OcaNative.NativeMethods.OCALIB_OcaLibrary_DeleteVolume((ushort)SessionID, (uint)targetONo, (uint)id);
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace Oca.Occ.Proxies.Agents
         /// <param name="handle">The handle.</param>
         public OcaStatus EndDeleteVolume(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.OCALIB_OcaLibrary_EndDeleteVolume((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OCALIB_OcaLibrary_EndDeleteVolume((ushort)SessionID, (uint)handle);
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace Oca.Occ.Proxies.Agents
             OcaONo targetONo = TargetONo;
             // The managed enum is cast directly to the native enum, so both must keep the same
             // underlying values.
-            return (OcaStatus)NativeMethods.OCALIB_OcaLibrary_SetAccess((ushort)SessionID, (uint)targetONo, (global::OcaLibAccess)access);
+            return (OcaStatus)global::OcaNative.NativeMethods.OCALIB_OcaLibrary_SetAccess((ushort)SessionID, (uint)targetONo, (global::OcaNative.OcaLibAccess)access);
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace Oca.Occ.Proxies.Agents
         /// <param name="handle">The handle.</param>
         public OcaStatus EndSetAccess(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.OCALIB_OcaLibrary_EndSetAccess((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OCALIB_OcaLibrary_EndSetAccess((ushort)SessionID, (uint)handle);
         }
     }
 }

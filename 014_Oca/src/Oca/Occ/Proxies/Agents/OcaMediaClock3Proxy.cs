@@ -1,3 +1,4 @@
+using Oca.Occ.DataTypes.Sampling;
 namespace Oca.Occ.Proxies.Agents
 {
     using System;
@@ -20,7 +21,7 @@ namespace Oca.Occ.Proxies.Agents
         // methods
         public OcaStatus SetAvailability(OcaMediaClockAvailability availability)
         {
-            return (OcaStatus)JniNative.OcaMediaClock3SetAvailability((ushort)this.SessionID, (uint)this.TargetONo, (global::OcaMediaClockAvailability)availability);
+            return (OcaStatus)global::OcaNative.JniNative.OcaMediaClock3SetAvailability((ushort)this.SessionID, (uint)this.TargetONo, (global::OcaNative.OcaMediaClockAvailability)availability);
         }
 
         /// <summary>
@@ -28,7 +29,7 @@ namespace Oca.Occ.Proxies.Agents
         /// </summary>
         public OcaStatus EndSetAvailability(OcaUint32 handle)
         {
-            return (OcaStatus)JniNative.OcaMediaClock3EndSetAvailability((ushort)this.SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.JniNative.OcaMediaClock3EndSetAvailability((ushort)this.SessionID, (uint)handle);
         }
 
         public unsafe OcaStatus SetCurrentRate(OcaMediaClockRate rate, OcaONo timeSourceONo)
@@ -38,7 +39,7 @@ namespace Oca.Occ.Proxies.Agents
             {
                 throw new System.ArgumentNullException("rate");
             }
-            global::OcaStatus retVal = JniNative.OcaMediaClock3SetCurrentRate((ushort)this.SessionID, (uint)this.TargetONo, rate.op_Implicit(), (uint)timeSourceONo);
+            global::OcaNative.OcaStatus retVal = global::OcaNative.JniNative.OcaMediaClock3SetCurrentRate((ushort)this.SessionID, (uint)this.TargetONo, rate.op_Implicit(), (uint)timeSourceONo);
             // Keeps rate reachable until the native call has used its pointer.
             System.GC.KeepAlive((object)rate);
             return (OcaStatus)retVal;
@@ -46,18 +47,18 @@ namespace Oca.Occ.Proxies.Agents
 
         public OcaStatus EndSetCurrentRate(OcaUint32 handle)
         {
-            return (OcaStatus)JniNative.OcaMediaClock3EndSetCurrentRate((ushort)this.SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.JniNative.OcaMediaClock3EndSetCurrentRate((ushort)this.SessionID, (uint)handle);
         }
 
         public OcaStatus SetOffset(OcaTimeOffset offset)
         {
             // The offset is passed to the native layer as an unsigned 64-bit value.
-            return (OcaStatus)JniNative.OcaMediaClock3SetOffset((ushort)this.SessionID, (uint)this.TargetONo, (ulong)offset);
+            return (OcaStatus)global::OcaNative.JniNative.OcaMediaClock3SetOffset((ushort)this.SessionID, (uint)this.TargetONo, (ulong)offset);
         }
 
         public OcaStatus EndSetOffset(OcaUint32 handle)
         {
-            return (OcaStatus)JniNative.OcaMediaClock3EndSetOffset((ushort)this.SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.JniNative.OcaMediaClock3EndSetOffset((ushort)this.SessionID, (uint)handle);
         }
 
     }

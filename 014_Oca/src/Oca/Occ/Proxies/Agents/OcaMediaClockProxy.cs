@@ -2,14 +2,14 @@ namespace Oca.Occ.Proxies.Agents
 {
     using System;
 
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Framework;
     using Oca.Occ.DataTypes.Sampling;
 
     /// <summary>
     /// Proxy class for media clocks.
     /// </summary>
-    public class OcaMediaClockProxy : OcaAgentProxy
+    public partial class OcaMediaClockProxy : OcaAgentProxy
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="T:OcaMediaClockProxy"/> class.
@@ -30,7 +30,7 @@ namespace Oca.Occ.Proxies.Agents
             OcaONo targetONo = TargetONo;
             // The managed clock type is cast directly to the native enum, so both must keep the
             // same underlying values.
-            return (OcaStatus)NativeMethods.OCALIB_OcaMediaClock_SetType((ushort)SessionID, (uint)targetONo, (global::OcaMediaClockType)type);
+            return (OcaStatus)global::OcaNative.NativeMethods.OCALIB_OcaMediaClock_SetType((ushort)SessionID, (uint)targetONo, (global::OcaNative.OcaMediaClockType)type);
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace Oca.Occ.Proxies.Agents
         {
             // Only the session and the handle are passed; the target object number is not needed
             // to end the call.
-            return (OcaStatus)NativeMethods.OCALIB_OcaMediaClock_EndSetType((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OCALIB_OcaMediaClock_EndSetType((ushort)SessionID, (uint)handle);
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace Oca.Occ.Proxies.Agents
             OcaONo targetONo = TargetONo;
             // The domain id is passed as 16 bits and the object number as 32 bits, as the native
             // signature takes them.
-            return (OcaStatus)NativeMethods.OCALIB_OcaMediaClock_SetDomainID((ushort)SessionID, (uint)targetONo, (ushort)id);
+            return (OcaStatus)global::OcaNative.NativeMethods.OCALIB_OcaMediaClock_SetDomainID((ushort)SessionID, (uint)targetONo, (ushort)id);
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace Oca.Occ.Proxies.Agents
         /// <param name="handle">The handle.</param>
         public OcaStatus EndSetDomainID(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.OCALIB_OcaMediaClock_EndSetDomainID((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OCALIB_OcaMediaClock_EndSetDomainID((ushort)SessionID, (uint)handle);
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace Oca.Occ.Proxies.Agents
             }
             OcaONo targetONo = TargetONo;
             // The native call borrows rate's pointer; ownership stays with rate.
-            OcaStatus retval = (OcaStatus)NativeMethods.OCALIB_OcaMediaClock_SetRate((ushort)SessionID, (uint)targetONo, rate.op_Implicit());
+            OcaStatus retval = (OcaStatus)global::OcaNative.NativeMethods.OCALIB_OcaMediaClock_SetRate((ushort)SessionID, (uint)targetONo, rate.op_Implicit());
 
             // Keeps rate from being finalized, and its native memory released, until the native
             // call has returned.
@@ -92,7 +92,7 @@ namespace Oca.Occ.Proxies.Agents
         /// <param name="handle">The handle.</param>
         public OcaStatus EndSetRate(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.OCALIB_OcaMediaClock_EndSetRate((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OCALIB_OcaMediaClock_EndSetRate((ushort)SessionID, (uint)handle);
         }
     }
 }

@@ -1,5 +1,5 @@
 using Oca.Occ.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Network;
 using Oca.Occ.DataTypes.Network.Media;
 using Oca.Occ.DataTypes.Worker;
@@ -30,7 +30,7 @@ public class OcaNetworkDanteProxy : OcaNetworkProxy
     {
         // The native status is narrowed to a byte before the cast, so the managed OcaStatus values
         // must match the native status codes byte for byte.
-        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.OcaNetworkDanteProxy_DeleteFlow(
+        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.OcaNetworkDanteProxy_DeleteFlow(
             (ushort)SessionID,
             (uint)TargetONo,
             (ushort)flowId);
@@ -44,7 +44,7 @@ public class OcaNetworkDanteProxy : OcaNetworkProxy
     {
         // Completes a pending request by its handle; only the session and handle reach the native
         // side, not the target object number.
-        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.OcaNetworkDanteProxy_EndDeleteFlow(
+        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.OcaNetworkDanteProxy_EndDeleteFlow(
             (ushort)SessionID,
             (uint)handle);
     }
@@ -57,7 +57,7 @@ public class OcaNetworkDanteProxy : OcaNetworkProxy
     {
         // The interval crosses to native code as a single-precision float, so it keeps only about
         // seven significant digits.
-        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.OcaNetworkDanteProxy_SetRxLatency(
+        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.OcaNetworkDanteProxy_SetRxLatency(
             (ushort)SessionID,
             (uint)TargetONo,
             (float)rxLatency);
@@ -69,7 +69,7 @@ public class OcaNetworkDanteProxy : OcaNetworkProxy
     /// </summary>
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetRxLatency(OcaUint32 handle)
     {
-        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.OcaNetworkDanteProxy_EndSetRxLatency(
+        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.OcaNetworkDanteProxy_EndSetRxLatency(
             (ushort)SessionID,
             (uint)handle);
     }
@@ -80,7 +80,7 @@ public class OcaNetworkDanteProxy : OcaNetworkProxy
     /// </summary>
     public Oca.Occ.DataTypes.Framework.OcaStatus SetEncoding(Oca.Occ.DataTypes.Network.Media.OcaEncoding encoding)
     {
-        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.OcaNetworkDanteProxy_SetEncoding(
+        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.OcaNetworkDanteProxy_SetEncoding(
             (ushort)SessionID,
             (uint)TargetONo,
             (OcaEncoding)encoding);
@@ -92,7 +92,7 @@ public class OcaNetworkDanteProxy : OcaNetworkProxy
     /// </summary>
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetEncoding(OcaUint32 handle)
     {
-        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.OcaNetworkDanteProxy_EndSetEncoding(
+        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.OcaNetworkDanteProxy_EndSetEncoding(
             (ushort)SessionID,
             (uint)handle);
     }

@@ -1,12 +1,7 @@
 using System;
 
-using Oca.Occ.ServiceModel;
 
-using Interop.DataTypes;
-using Oca.Occ.DataTypes.OcaManager;
-using Oca.Occ.DataTypes.ObjectManager;
-using Oca.Occ.DataTypes.Diagnostics;
-using Oca.Occ.DataTypes.ClassIdentification;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Sampling;
@@ -29,14 +24,14 @@ namespace Oca.Occ.Proxies.Agents
 		/// A null name throws ArgumentNullException before any native call. The native result is
 		/// narrowed to a byte and then read as OcaStatus, as in every method here.
 		/// </summary>
-		public Oca.Occ.DataTypes.Framework.OcaStatus SetIDAdvertised(Oca.Occ.DataTypes.Network.OcaNetworkNodeID name)
+		public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetIDAdvertised(Oca.Occ.DataTypes.Network.OcaNetworkNodeID name)
 		{
 		    if (null == name)
             {
                 throw new System.ArgumentNullException("name");
             }
 
-			Oca.Occ.DataTypes.Framework.OcaStatus returnValue = (Oca.Occ.DataTypes.Framework.OcaStatus) (byte) OcaNetworkProxy.OcaNetwork_SetIDAdvertised((UInt16) this.SessionID, (UInt32) this.TargetONo, (OcaString)name);
+			Oca.Occ.DataTypes.Framework.OcaStatus returnValue = (Oca.Occ.DataTypes.Framework.OcaStatus) (byte) global::OcaNative.OcaNetworkProxy.OcaNetwork_SetIDAdvertised((UInt16) this.SessionID, (UInt32) this.TargetONo, (OcaString)name);
 			// Keeps name reachable until the native call has returned, so it cannot be collected
 			// while its converted OcaString is still in use.
 			GC.KeepAlive(name);
@@ -49,56 +44,56 @@ namespace Oca.Occ.Proxies.Agents
 		/// </summary>
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndSetIDAdvertised(OcaUint32 handle)
 		{
-			Oca.Occ.DataTypes.Framework.OcaStatus returnValue = (Oca.Occ.DataTypes.Framework.OcaStatus) (byte) OcaNetworkProxy.OcaNetwork_EndSetIDAdvertised((UInt16) this.SessionID, (UInt32) handle);
+			Oca.Occ.DataTypes.Framework.OcaStatus returnValue = (Oca.Occ.DataTypes.Framework.OcaStatus) (byte) global::OcaNative.OcaNetworkProxy.OcaNetwork_EndSetIDAdvertised((UInt16) this.SessionID, (UInt32) handle);
 			    
             return returnValue;
         }
 
 		public Oca.Occ.DataTypes.Framework.OcaStatus ResetStatistics()
 		{
-			Oca.Occ.DataTypes.Framework.OcaStatus returnValue = (Oca.Occ.DataTypes.Framework.OcaStatus) (byte) OcaNetworkProxy.OcaNetwork_ResetStatistics((UInt16) this.SessionID, (UInt32) this.TargetONo);
+			Oca.Occ.DataTypes.Framework.OcaStatus returnValue = (Oca.Occ.DataTypes.Framework.OcaStatus) (byte) global::OcaNative.OcaNetworkProxy.OcaNetwork_ResetStatistics((UInt16) this.SessionID, (UInt32) this.TargetONo);
 
     	    return returnValue;
         }
 
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndResetStatistics(OcaUint32 handle)
 		{
-			Oca.Occ.DataTypes.Framework.OcaStatus returnValue = (Oca.Occ.DataTypes.Framework.OcaStatus) (byte) OcaNetworkProxy.OcaNetwork_EndResetStatistics((UInt16) this.SessionID, (UInt32) handle);
+			Oca.Occ.DataTypes.Framework.OcaStatus returnValue = (Oca.Occ.DataTypes.Framework.OcaStatus) (byte) global::OcaNative.OcaNetworkProxy.OcaNetwork_EndResetStatistics((UInt16) this.SessionID, (UInt32) handle);
 			    
             return returnValue;
         }
 
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndSetSystemInterfaces(OcaUint32 handle)
 		{
-			Oca.Occ.DataTypes.Framework.OcaStatus returnValue = (Oca.Occ.DataTypes.Framework.OcaStatus) (byte) OcaNetworkProxy.OcaNetwork_EndSetSystemInterfaces((UInt16) this.SessionID, (UInt32) handle);
+			Oca.Occ.DataTypes.Framework.OcaStatus returnValue = (Oca.Occ.DataTypes.Framework.OcaStatus) (byte) global::OcaNative.OcaNetworkProxy.OcaNetwork_EndSetSystemInterfaces((UInt16) this.SessionID, (UInt32) handle);
 			    
             return returnValue;
         }
 
 		public Oca.Occ.DataTypes.Framework.OcaStatus Startup()
 		{
-			Oca.Occ.DataTypes.Framework.OcaStatus returnValue = (Oca.Occ.DataTypes.Framework.OcaStatus) (byte) OcaNetworkProxy.OcaNetwork_Startup((UInt16) this.SessionID, (UInt32) this.TargetONo);
+			Oca.Occ.DataTypes.Framework.OcaStatus returnValue = (Oca.Occ.DataTypes.Framework.OcaStatus) (byte) global::OcaNative.OcaNetworkProxy.OcaNetwork_Startup((UInt16) this.SessionID, (UInt32) this.TargetONo);
 
     	    return returnValue;
         }
 
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndStartup(OcaUint32 handle)
 		{
-			Oca.Occ.DataTypes.Framework.OcaStatus returnValue = (Oca.Occ.DataTypes.Framework.OcaStatus) (byte) OcaNetworkProxy.OcaNetwork_EndStartup((UInt16) this.SessionID, (UInt32) handle);
+			Oca.Occ.DataTypes.Framework.OcaStatus returnValue = (Oca.Occ.DataTypes.Framework.OcaStatus) (byte) global::OcaNative.OcaNetworkProxy.OcaNetwork_EndStartup((UInt16) this.SessionID, (UInt32) handle);
 			    
             return returnValue;
         }
 
 		public Oca.Occ.DataTypes.Framework.OcaStatus Shutdown()
 		{
-			Oca.Occ.DataTypes.Framework.OcaStatus returnValue = (Oca.Occ.DataTypes.Framework.OcaStatus) (byte) OcaNetworkProxy.OcaNetwork_Shutdown((UInt16) this.SessionID, (UInt32) this.TargetONo);
+			Oca.Occ.DataTypes.Framework.OcaStatus returnValue = (Oca.Occ.DataTypes.Framework.OcaStatus) (byte) global::OcaNative.OcaNetworkProxy.OcaNetwork_Shutdown((UInt16) this.SessionID, (UInt32) this.TargetONo);
 
     	    return returnValue;
         }
 
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndShutdown(OcaUint32 handle)
 		{
-			Oca.Occ.DataTypes.Framework.OcaStatus returnValue = (Oca.Occ.DataTypes.Framework.OcaStatus) (byte) OcaNetworkProxy.OcaNetwork_EndShutdown((UInt16) this.SessionID, (UInt32) handle);
+			Oca.Occ.DataTypes.Framework.OcaStatus returnValue = (Oca.Occ.DataTypes.Framework.OcaStatus) (byte) global::OcaNative.OcaNetworkProxy.OcaNetwork_EndShutdown((UInt16) this.SessionID, (UInt32) handle);
 
             return returnValue;
         }

@@ -1,5 +1,5 @@
 using Oca.Occ.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Agent;
 using Oca.Occ.DataTypes.Worker;
 
@@ -28,7 +28,7 @@ public class OcaNumericObserverListProxy : OcaAgentProxy
     {
         // Each call narrows the native status to a byte before casting to OcaStatus, so the two
         // status enums must match value for value.
-        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.OcaNumericObserverListProxy_EndSetObservedProperties(
+        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.OcaNumericObserverListProxy_EndSetObservedProperties(
             (ushort)SessionID,
             (uint)handle);
     }
@@ -40,7 +40,7 @@ public class OcaNumericObserverListProxy : OcaAgentProxy
     public Oca.Occ.DataTypes.Framework.OcaStatus SetThreshold(OcaFloat64 threshold)
     {
         // The threshold crosses as a double, so it is not narrowed on the way out.
-        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.OcaNumericObserverListProxy_SetThreshold(
+        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.OcaNumericObserverListProxy_SetThreshold(
             (ushort)SessionID,
             (uint)TargetONo,
             (double)threshold);
@@ -52,7 +52,7 @@ public class OcaNumericObserverListProxy : OcaAgentProxy
     /// </summary>
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetThreshold(OcaUint32 handle)
     {
-        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.OcaNumericObserverListProxy_EndSetThreshold(
+        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.OcaNumericObserverListProxy_EndSetThreshold(
             (ushort)SessionID,
             (uint)handle);
     }
@@ -63,7 +63,7 @@ public class OcaNumericObserverListProxy : OcaAgentProxy
     /// </summary>
     public Oca.Occ.DataTypes.Framework.OcaStatus SetOperator(Oca.Occ.DataTypes.Agent.OcaRelationalOperator oper)
     {
-        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.OcaNumericObserverListProxy_SetOperator(
+        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.OcaNumericObserverListProxy_SetOperator(
             (ushort)SessionID,
             (uint)TargetONo,
             (OcaRelationalOperator)oper);
@@ -75,7 +75,7 @@ public class OcaNumericObserverListProxy : OcaAgentProxy
     /// </summary>
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetOperator(OcaUint32 handle)
     {
-        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.OcaNumericObserverListProxy_EndSetOperator(
+        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.OcaNumericObserverListProxy_EndSetOperator(
             (ushort)SessionID,
             (uint)handle);
     }
@@ -88,7 +88,7 @@ public class OcaNumericObserverListProxy : OcaAgentProxy
     {
         // The flag is passed without a cast and relies on OcaBoolean's own conversion to the
         // native parameter type.
-        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.OcaNumericObserverListProxy_SetTwoWay(
+        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.OcaNumericObserverListProxy_SetTwoWay(
             (ushort)SessionID,
             (uint)TargetONo,
             twoWay);
@@ -100,7 +100,7 @@ public class OcaNumericObserverListProxy : OcaAgentProxy
     /// </summary>
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetTwoWay(OcaUint32 handle)
     {
-        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.OcaNumericObserverListProxy_EndSetTwoWay(
+        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.OcaNumericObserverListProxy_EndSetTwoWay(
             (ushort)SessionID,
             (uint)handle);
     }
@@ -112,7 +112,7 @@ public class OcaNumericObserverListProxy : OcaAgentProxy
     public Oca.Occ.DataTypes.Framework.OcaStatus SetHysteresis(OcaFloat64 hysteresis)
     {
         // Hysteresis also crosses as a double, unlike the period, which is narrowed to a float.
-        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.OcaNumericObserverListProxy_SetHysteresis(
+        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.OcaNumericObserverListProxy_SetHysteresis(
             (ushort)SessionID,
             (uint)TargetONo,
             (double)hysteresis);
@@ -124,7 +124,7 @@ public class OcaNumericObserverListProxy : OcaAgentProxy
     /// </summary>
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetHysteresis(OcaUint32 handle)
     {
-        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.OcaNumericObserverListProxy_EndSetHysteresis(
+        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.OcaNumericObserverListProxy_EndSetHysteresis(
             (ushort)SessionID,
             (uint)handle);
     }
@@ -137,7 +137,7 @@ public class OcaNumericObserverListProxy : OcaAgentProxy
     {
         // The period is narrowed to a single-precision float; for example, 0.1 arrives as about
         // 0.100000001.
-        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.OcaNumericObserverListProxy_SetPeriod(
+        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.OcaNumericObserverListProxy_SetPeriod(
             (ushort)SessionID,
             (uint)TargetONo,
             (float)period);
@@ -149,7 +149,7 @@ public class OcaNumericObserverListProxy : OcaAgentProxy
     /// </summary>
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetPeriod(OcaUint32 handle)
     {
-        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.OcaNumericObserverListProxy_EndSetPeriod(
+        return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.OcaNumericObserverListProxy_EndSetPeriod(
             (ushort)SessionID,
             (uint)handle);
     }

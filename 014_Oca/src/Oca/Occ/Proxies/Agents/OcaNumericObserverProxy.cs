@@ -1,11 +1,10 @@
 using System;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Agent;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
-using Oca.Occ.Proxies.Framework;
 using Oca.Occ.Proxies.Agents.Events;
 
 namespace Oca.Occ.Proxies.Agents
@@ -26,7 +25,7 @@ namespace Oca.Occ.Proxies.Agents
       // OcaProperty. Only this setter takes a reference type, so only it is checked.
       if(null == (object)property) throw new ArgumentNullException("property");
       OcaONo targetONo = TargetONo;
-      OcaStatus returnValue = OcaHostInterface.OcaNumericObserverProxy_SetObservedProperty((ushort)SessionID, (uint)targetONo, property);
+      OcaStatus returnValue = (OcaStatus)global::OcaNative.OcaHostInterface.OcaNumericObserverProxy_SetObservedProperty((ushort)SessionID, (uint)targetONo, property);
       // This keeps property reachable until the native call has returned, so the collector cannot
       // reclaim it while the host may still be reading it.
       GC.KeepAlive(property);
@@ -40,7 +39,7 @@ namespace Oca.Occ.Proxies.Agents
     /// </summary>
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetObservedProperty(OcaUint32 handle)
     {
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)OcaHostInterface.OcaNumericObserverProxy_EndSetObservedProperty((ushort)SessionID, (uint)handle);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.OcaHostInterface.OcaNumericObserverProxy_EndSetObservedProperty((ushort)SessionID, (uint)handle);
     }
     #endregion
 
@@ -49,14 +48,14 @@ namespace Oca.Occ.Proxies.Agents
     {
       OcaONo targetONo = TargetONo;
       // The threshold is passed to the host as a double, and so is the hysteresis.
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)OcaHostInterface.OcaNumericObserverProxy_SetThreshold((ushort)SessionID, (uint)targetONo, (double)threshold);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.OcaHostInterface.OcaNumericObserverProxy_SetThreshold((ushort)SessionID, (uint)targetONo, (double)threshold);
     }
     #endregion
 
     #region public OcaStatus EndSetThreshold(OcaUint32 handle);
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetThreshold(OcaUint32 handle)
     {
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)OcaHostInterface.OcaNumericObserverProxy_EndSetThreshold((ushort)SessionID, (uint)handle);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.OcaHostInterface.OcaNumericObserverProxy_EndSetThreshold((ushort)SessionID, (uint)handle);
     }
     #endregion
 
@@ -64,14 +63,14 @@ namespace Oca.Occ.Proxies.Agents
     public Oca.Occ.DataTypes.Framework.OcaStatus SetOperator(Oca.Occ.DataTypes.Agent.OcaRelationalOperator oper)
     {
       OcaONo targetONo = TargetONo;
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)OcaHostInterface.OcaNumericObserverProxy_SetOperator((ushort)SessionID, (uint)targetONo, (OcaRelationalOperator)oper);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.OcaHostInterface.OcaNumericObserverProxy_SetOperator((ushort)SessionID, (uint)targetONo, (OcaRelationalOperator)oper);
     }
     #endregion
 
     #region public OcaStatus EndSetOperator(OcaUint32 handle);
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetOperator(OcaUint32 handle)
     {
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)OcaHostInterface.OcaNumericObserverProxy_EndSetOperator((ushort)SessionID, (uint)handle);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.OcaHostInterface.OcaNumericObserverProxy_EndSetOperator((ushort)SessionID, (uint)handle);
     }
     #endregion
 
@@ -79,14 +78,14 @@ namespace Oca.Occ.Proxies.Agents
     public Oca.Occ.DataTypes.Framework.OcaStatus SetTwoWay(OcaBoolean twoWay)
     {
       OcaONo targetONo = TargetONo;
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)OcaHostInterface.OcaNumericObserverProxy_SetTwoWay((ushort)SessionID, (uint)targetONo, (bool)twoWay);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.OcaHostInterface.OcaNumericObserverProxy_SetTwoWay((ushort)SessionID, (uint)targetONo, (bool)twoWay);
     }
     #endregion
 
     #region public OcaStatus EndSetTwoWay(OcaUint32 handle);
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetTwoWay(OcaUint32 handle)
     {
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)OcaHostInterface.OcaNumericObserverProxy_EndSetTwoWay((ushort)SessionID, (uint)handle);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.OcaHostInterface.OcaNumericObserverProxy_EndSetTwoWay((ushort)SessionID, (uint)handle);
     }
     #endregion
 
@@ -94,14 +93,14 @@ namespace Oca.Occ.Proxies.Agents
     public Oca.Occ.DataTypes.Framework.OcaStatus SetHysteresis(OcaFloat64 hysteresis)
     {
       OcaONo targetONo = TargetONo;
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)OcaHostInterface.OcaNumericObserverProxy_SetHysteresis((ushort)SessionID, (uint)targetONo, (double)hysteresis);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.OcaHostInterface.OcaNumericObserverProxy_SetHysteresis((ushort)SessionID, (uint)targetONo, (double)hysteresis);
     }
     #endregion
 
     #region public OcaStatus EndSetHysteresis(OcaUint32 handle);
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetHysteresis(OcaUint32 handle)
     {
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)OcaHostInterface.OcaNumericObserverProxy_EndSetHysteresis((ushort)SessionID, (uint)handle);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.OcaHostInterface.OcaNumericObserverProxy_EndSetHysteresis((ushort)SessionID, (uint)handle);
     }
     #endregion
 
@@ -110,14 +109,14 @@ namespace Oca.Occ.Proxies.Agents
     {
       OcaONo targetONo = TargetONo;
       // The period is passed to the host as a single-precision float.
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)OcaHostInterface.OcaNumericObserverProxy_SetPeriod((ushort)SessionID, (uint)targetONo, (float)period);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.OcaHostInterface.OcaNumericObserverProxy_SetPeriod((ushort)SessionID, (uint)targetONo, (float)period);
     }
     #endregion
 
     #region public OcaStatus EndSetPeriod(OcaUint32 handle);
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetPeriod(OcaUint32 handle)
     {
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)OcaHostInterface.OcaNumericObserverProxy_EndSetPeriod((ushort)SessionID, (uint)handle);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.OcaHostInterface.OcaNumericObserverProxy_EndSetPeriod((ushort)SessionID, (uint)handle);
     }
     #endregion
 

@@ -29,7 +29,7 @@ namespace Oca.Occ.Proxies.Agents
 				throw new ArgumentNullException("positionAndRotation");
 			}
 			OcaONo targetONo = TargetONo;
-			Oca.Occ.DataTypes.Framework.OcaStatus result = (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.PhysicalPositionSetPositionAndRotation((ushort)base.SessionID, (uint)targetONo, positionAndRotation.op_Implicit());
+			Oca.Occ.DataTypes.Framework.OcaStatus result = (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.PhysicalPositionSetPositionAndRotation((ushort)base.SessionID, (uint)targetONo, positionAndRotation.op_Implicit());
 			// Keeps the argument reachable until the native call has returned, so it cannot be
 			// collected while its converted form is still in use.
 			GC.KeepAlive((object)positionAndRotation);
@@ -41,18 +41,18 @@ namespace Oca.Occ.Proxies.Agents
 		/// </summary>
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndSetPositionAndRotation(OcaUint32 handle)
 		{
-			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.PhysicalPositionEndSetPositionAndRotation((ushort)base.SessionID, (uint)handle);
+			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.PhysicalPositionEndSetPositionAndRotation((ushort)base.SessionID, (uint)handle);
 		}
 
 		public Oca.Occ.DataTypes.Framework.OcaStatus SetPositionAndRotationFlags(Oca.Occ.DataTypes.Agent.OcaPositionAndRotationFlags positionAndRotationFlags)
 		{
 			OcaONo targetONo = TargetONo;
-			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.PhysicalPositionSetPositionAndRotationFlags((ushort)base.SessionID, (uint)targetONo, (OcaPositionAndRotationFlags)positionAndRotationFlags);
+			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.PhysicalPositionSetPositionAndRotationFlags((ushort)base.SessionID, (uint)targetONo, (OcaPositionAndRotationFlags)positionAndRotationFlags);
 		}
 
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndSetPositionAndRotationFlags(OcaUint32 handle)
 		{
-			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.PhysicalPositionEndSetPositionAndRotationFlags((ushort)base.SessionID, (uint)handle);
+			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.PhysicalPositionEndSetPositionAndRotationFlags((ushort)base.SessionID, (uint)handle);
 		}
 	}
 }

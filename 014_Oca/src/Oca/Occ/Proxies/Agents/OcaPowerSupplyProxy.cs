@@ -1,8 +1,8 @@
-using Interop.DataTypes;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.Agent;
-using Interop.DataTypes.Worker;
-using Interop.DataTypes.Management;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.Agent;
+using Oca.Occ.DataTypes.Worker;
+using Oca.Occ.DataTypes.Management;
 
 namespace Oca.Occ.Proxies.Agents
 {
@@ -18,19 +18,19 @@ namespace Oca.Occ.Proxies.Agents
 
 
         // Methods
-        public unsafe Interop.DataTypes.Framework.OcaStatus SetState(Interop.DataTypes.Management.OcaPowerSupplyState state)
+        public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetState(Oca.Occ.DataTypes.Management.OcaPowerSupplyState state)
         {
             // Reads TargetONo once, so the native call gets one consistent value.
             OcaONo targetONo;
             targetONo = TargetONo;
-            return (Interop.DataTypes.Framework.OcaStatus)OcaMessages.Native_OcaPowerSupplyProxy_SetState((ushort)SessionID, (uint)targetONo, (OcaPowerSupplyState)state);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.OcaMessages.Native_OcaPowerSupplyProxy_SetState((ushort)SessionID, (uint)targetONo, (OcaPowerSupplyState)state);
         }
 
-        public unsafe Interop.DataTypes.Framework.OcaStatus EndSetState(OcaUint32 handle)
+        public unsafe Oca.Occ.DataTypes.Framework.OcaStatus EndSetState(OcaUint32 handle)
         {
             // Only the session and handle are passed. The target object number is not part of this
             // call.
-            return (Interop.DataTypes.Framework.OcaStatus)OcaMessages.Native_OcaPowerSupplyProxy_EndSetState((ushort)SessionID, (uint)handle);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.OcaMessages.Native_OcaPowerSupplyProxy_EndSetState((ushort)SessionID, (uint)handle);
         }
     }	
 }

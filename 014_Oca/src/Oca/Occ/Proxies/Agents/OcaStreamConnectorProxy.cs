@@ -1,12 +1,9 @@
 using System;
 using System.Runtime;
 
-using Interop.DataTypes;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.Device;
-using Interop.DataTypes.DeviceManager;
-using Interop.DataTypes.Network.Media;
-using Interop.DataTypes.Collections;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.Network.Media;
 
 namespace Oca.Occ.Proxies.Agents
 {
@@ -21,20 +18,20 @@ namespace Oca.Occ.Proxies.Agents
         base(sessionID, targetONo)
         {
         }
-        public Interop.DataTypes.Framework.OcaStatus SetOwnerNetwork(OcaONo ownerNetwork)
+        public Oca.Occ.DataTypes.Framework.OcaStatus SetOwnerNetwork(OcaONo ownerNetwork)
         {
             UInt32 targetONo = (UInt32)TargetONo;
             // Session ID and object numbers are narrowed to the native widths of 16 and 32 bits
             // before the call.
-            OcaStatus eResult = global::OcaStreamConnectorProxy.OcaStreamConnector_SetOwnerNetworkAsync((UInt16)SessionID, targetONo, (UInt32)ownerNetwork);
+            OcaStatus eResult = (OcaStatus)global::OcaNative.OcaStreamConnectorProxy.OcaStreamConnector_SetOwnerNetworkAsync((UInt16)SessionID, targetONo, (UInt32)ownerNetwork);
             return OcaProxyTypeConverter.OcaStatus(eResult);
         }
-        public Interop.DataTypes.Framework.OcaStatus EndSetOwnerNetwork(OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetOwnerNetwork(OcaUint32 handle)
         {
-            OcaStatus eResult = global::OcaStreamConnectorProxy.OcaStreamConnector_EndSetOwnerNetworkAsync((UInt16)SessionID, (UInt32)handle);
+            OcaStatus eResult = (OcaStatus)global::OcaNative.OcaStreamConnectorProxy.OcaStreamConnector_EndSetOwnerNetworkAsync((UInt16)SessionID, (UInt32)handle);
             return OcaProxyTypeConverter.OcaStatus(eResult);
         }
-        public unsafe Interop.DataTypes.Framework.OcaStatus SetIDAdvertised(OcaStreamConnectorID name)
+        public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetIDAdvertised(OcaStreamConnectorID name)
         {
             // A null name is rejected here, before any native call is made.
             if (null == name)
@@ -42,38 +39,38 @@ namespace Oca.Occ.Proxies.Agents
                 throw new ArgumentNullException("name");
             }
             UInt32 targetONo = (UInt32)TargetONo;
-            OcaStatus eResult = global::OcaStreamConnectorProxy.OcaStreamConnector_SetIDAdvertisedAsync((UInt16)SessionID, targetONo, name.op_Implicit());
+            OcaStatus eResult = (OcaStatus)global::OcaNative.OcaStreamConnectorProxy.OcaStreamConnector_SetIDAdvertisedAsync((UInt16)SessionID, targetONo, name.op_Implicit());
             // Keeps name reachable until the native call has returned, so nothing the converted
             // value depends on is collected during the call.
             GC.KeepAlive(name);
             return OcaProxyTypeConverter.OcaStatus(eResult);
         }
-        public Interop.DataTypes.Framework.OcaStatus EndSetIDAdvertised(OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetIDAdvertised(OcaUint32 handle)
         {
-            OcaStatus eResult = global::OcaStreamConnectorProxy.OcaStreamConnector_EndSetIDAdvertisedAsync((UInt16)SessionID, (UInt32)handle);
+            OcaStatus eResult = (OcaStatus)global::OcaNative.OcaStreamConnectorProxy.OcaStreamConnector_EndSetIDAdvertisedAsync((UInt16)SessionID, (UInt32)handle);
             return OcaProxyTypeConverter.OcaStatus(eResult);
         }
-        public Interop.DataTypes.Framework.OcaStatus SetSourceOrSink(Interop.DataTypes.Network.Media.OcaNetworkMediaSourceOrSink sourceOrSink)
+        public Oca.Occ.DataTypes.Framework.OcaStatus SetSourceOrSink(Oca.Occ.DataTypes.Network.Media.OcaNetworkMediaSourceOrSink sourceOrSink)
         {
             UInt32 targetONo = (UInt32)TargetONo;
-            OcaStatus eResult = global::OcaStreamConnectorProxy.OcaStreamConnector_SetSourceOrSinkAsync((UInt16)SessionID, targetONo, (OcaNetworkMediaSourceOrSink)sourceOrSink);
+            OcaStatus eResult = (OcaStatus)global::OcaNative.OcaStreamConnectorProxy.OcaStreamConnector_SetSourceOrSinkAsync((UInt16)SessionID, targetONo, (OcaNetworkMediaSourceOrSink)sourceOrSink);
             return OcaProxyTypeConverter.OcaStatus(eResult);
         }
-        public Interop.DataTypes.Framework.OcaStatus EndSetSourceOrSink(OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetSourceOrSink(OcaUint32 handle)
         {
-            OcaStatus eResult = global::OcaStreamConnectorProxy.OcaStreamConnector_EndSetSourceOrSinkAsync((UInt16)SessionID, (UInt32)handle);
+            OcaStatus eResult = (OcaStatus)global::OcaNative.OcaStreamConnectorProxy.OcaStreamConnector_EndSetSourceOrSinkAsync((UInt16)SessionID, (UInt32)handle);
             return OcaProxyTypeConverter.OcaStatus(eResult);
         }
-        public Interop.DataTypes.Framework.OcaStatus DisconnectStream(OcaStreamIndex index)
+        public Oca.Occ.DataTypes.Framework.OcaStatus DisconnectStream(OcaStreamIndex index)
         {
             UInt32 targetONo = (UInt32)TargetONo;
             // The stream index is passed as a 16-bit value.
-            OcaStatus eResult = global::OcaStreamConnectorProxy.OcaStreamConnector_DisconnectStreamAsync((UInt16)SessionID, targetONo, (UInt16)index);
+            OcaStatus eResult = (OcaStatus)global::OcaNative.OcaStreamConnectorProxy.OcaStreamConnector_DisconnectStreamAsync((UInt16)SessionID, targetONo, (UInt16)index);
             return OcaProxyTypeConverter.OcaStatus(eResult);
         }
-        public Interop.DataTypes.Framework.OcaStatus EndDisconnectStream(OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndDisconnectStream(OcaUint32 handle)
         {
-            OcaStatus eResult = global::OcaStreamConnectorProxy.OcaStreamConnector_EndDisconnectStreamAsync((UInt16)SessionID, (UInt32)handle);
+            OcaStatus eResult = (OcaStatus)global::OcaNative.OcaStreamConnectorProxy.OcaStreamConnector_EndDisconnectStreamAsync((UInt16)SessionID, (UInt32)handle);
             return OcaProxyTypeConverter.OcaStatus(eResult);
         }
     }

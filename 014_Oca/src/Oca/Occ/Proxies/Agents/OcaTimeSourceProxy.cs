@@ -27,12 +27,12 @@ namespace Oca.Occ.Proxies.Agents
 			OcaONo targetONo = TargetONo;
 			// The protocol is passed by value as the native enum, so both enum definitions must
 			// share underlying values.
-			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.TimeSourceSetProtocol((ushort)base.SessionID, (uint)targetONo, (OcaTimeProtocol)protocol);
+			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.TimeSourceSetProtocol((ushort)base.SessionID, (uint)targetONo, (OcaTimeProtocol)protocol);
 		}
 
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndSetProtocol(OcaUint32 handle)
 		{
-			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.TimeSourceEndSetProtocol((ushort)base.SessionID, (uint)handle);
+			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.TimeSourceEndSetProtocol((ushort)base.SessionID, (uint)handle);
 		}
 
 		public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetParameters(Oca.Occ.DataTypes.Network.MediaCoding.OcaSDPString parameters)
@@ -44,7 +44,7 @@ namespace Oca.Occ.Proxies.Agents
 				throw new ArgumentNullException("parameters");
 			}
 			OcaONo targetONo = TargetONo;
-			Oca.Occ.DataTypes.Framework.OcaStatus result = (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.TimeSourceSetParameters((ushort)base.SessionID, (uint)targetONo, parameters.op_Implicit());
+			Oca.Occ.DataTypes.Framework.OcaStatus result = (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.TimeSourceSetParameters((ushort)base.SessionID, (uint)targetONo, parameters.op_Implicit());
 			// Keeps parameters reachable until the native call returns, so it cannot be collected
 			// while its converted form is in use.
 			GC.KeepAlive((object)parameters);
@@ -53,18 +53,18 @@ namespace Oca.Occ.Proxies.Agents
 
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndSetParameters(OcaUint32 handle)
 		{
-			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.TimeSourceEndSetParameters((ushort)base.SessionID, (uint)handle);
+			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.TimeSourceEndSetParameters((ushort)base.SessionID, (uint)handle);
 		}
 
 		public Oca.Occ.DataTypes.Framework.OcaStatus SetReferenceType(Oca.Occ.DataTypes.Clocking.OcaTimeReferenceType referenceType)
 		{
 			OcaONo targetONo = TargetONo;
-			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.TimeSourceSetReferenceType((ushort)base.SessionID, (uint)targetONo, (OcaTimeReferenceType)referenceType);
+			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.TimeSourceSetReferenceType((ushort)base.SessionID, (uint)targetONo, (OcaTimeReferenceType)referenceType);
 		}
 
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndSetReferenceType(OcaUint32 handle)
 		{
-			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.TimeSourceEndSetReferenceType((ushort)base.SessionID, (uint)handle);
+			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.TimeSourceEndSetReferenceType((ushort)base.SessionID, (uint)handle);
 		}
 
 		public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetReferenceID(Oca.Occ.DataTypes.OcaString id)
@@ -76,7 +76,7 @@ namespace Oca.Occ.Proxies.Agents
 				throw new ArgumentNullException("id");
 			}
 			OcaONo targetONo = TargetONo;
-			Oca.Occ.DataTypes.Framework.OcaStatus result = (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.TimeSourceSetReferenceID((ushort)base.SessionID, (uint)targetONo, id.op_Implicit());
+			Oca.Occ.DataTypes.Framework.OcaStatus result = (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.TimeSourceSetReferenceID((ushort)base.SessionID, (uint)targetONo, id.op_Implicit());
 			// Keeps id reachable until the native call returns, so it cannot be collected while
 			// its converted form is in use.
 			GC.KeepAlive((object)id);
@@ -85,7 +85,7 @@ namespace Oca.Occ.Proxies.Agents
 
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndSetReferenceID(OcaUint32 handle)
 		{
-			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.TimeSourceEndSetReferenceID((ushort)base.SessionID, (uint)handle);
+			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.TimeSourceEndSetReferenceID((ushort)base.SessionID, (uint)handle);
 		}
 
 		/// <summary>
@@ -94,12 +94,12 @@ namespace Oca.Occ.Proxies.Agents
 		public Oca.Occ.DataTypes.Framework.OcaStatus Reset()
 		{
 			OcaONo targetONo = TargetONo;
-			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.TimeSourceReset((ushort)base.SessionID, (uint)targetONo);
+			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.TimeSourceReset((ushort)base.SessionID, (uint)targetONo);
 		}
 
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndReset(OcaUint32 handle)
 		{
-			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)NativeMethods.TimeSourceEndReset((ushort)base.SessionID, (uint)handle);
+			return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.TimeSourceEndReset((ushort)base.SessionID, (uint)handle);
 		}
 	}
 }

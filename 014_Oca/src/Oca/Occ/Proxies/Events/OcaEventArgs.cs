@@ -1,4 +1,4 @@
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.Proxies.Events
@@ -9,7 +9,7 @@ namespace Oca.Occ.Proxies.Events
     public abstract class OcaEventArgs : System.EventArgs
     {
         private Oca.Occ.DataTypes.Framework.OcaSessionID m_sessionID;
-        private Interop.DataTypes.OcaBlob m_context;
+        private Oca.Occ.DataTypes.OcaBlob m_context;
         private Oca.Occ.DataTypes.Framework.OcaONo m_emitterONo;
     
         public Oca.Occ.DataTypes.Framework.OcaSessionID SessionID
@@ -19,7 +19,7 @@ namespace Oca.Occ.Proxies.Events
                 return this.m_sessionID;
             }
         }
-        public Interop.DataTypes.OcaBlob Context
+        public Oca.Occ.DataTypes.OcaBlob Context
         {
             get
             {
@@ -37,7 +37,7 @@ namespace Oca.Occ.Proxies.Events
         /// <summary>
         /// Values are stored as given, with no null checks.
         /// </summary>
-        protected OcaEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, Oca.Occ.DataTypes.Framework.OcaONo emitterONo) : base()
+        protected OcaEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, Oca.Occ.DataTypes.Framework.OcaONo emitterONo) : base()
         {
             this.m_sessionID = sessionID;
             this.m_context = context;

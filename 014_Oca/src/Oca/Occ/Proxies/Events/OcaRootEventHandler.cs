@@ -1,5 +1,5 @@
 using Oca.Occ.ControlClasses.Agents;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.Proxies.Events
@@ -9,9 +9,9 @@ namespace Oca.Occ.Proxies.Events
     public partial class OcaRootEventHandler : Oca.Occ.ControlClasses.Agents.OcaEventHandler, IDisposable
     {
         private bool m_bDisposed;
-        private unsafe global::OcaRootProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaRootProxy.EventHandler* m_native;
     
-        public unsafe OcaRootEventHandler(Oca.Occ.DataTypes.Framework.OcaONo objectNumber, Interop.DataTypes.OcaBoolean lockable, Interop.DataTypes.OcaString role) : base()
+        public unsafe OcaRootEventHandler(Oca.Occ.DataTypes.Framework.OcaONo objectNumber, Oca.Occ.DataTypes.OcaBoolean lockable, Oca.Occ.DataTypes.OcaString role) : base()
         {
             this.m_bDisposed = false;
             this.m_native = null;
@@ -20,16 +20,16 @@ namespace Oca.Occ.Proxies.Events
             {
                 throw new System.ArgumentNullException("role");
             }
-            global::OcaRootProxy.EventHandler* memory = (global::OcaRootProxy.EventHandler*)Module1.@new(92u);
+            global::OcaNative.OcaRootProxy.EventHandler* memory = (global::OcaNative.OcaRootProxy.EventHandler*)global::OcaNative.Module1.@new(92u);
             bool constructed = false;
-            global::OcaRootProxy.EventHandler* handler;
+            global::OcaNative.OcaRootProxy.EventHandler* handler;
             try
             {
                 if (memory != null)
                 {
                     // If this call throws, constructed stays false and the finally block frees the
                     // raw memory.
-                    handler = Module1.aleb(memory, (uint)objectNumber, (bool)lockable, role.op_Implicit());
+                    handler = global::OcaNative.Module1.aleb(memory, (uint)objectNumber, (bool)lockable, role.op_Implicit());
                 }
                 else
                 {
@@ -44,7 +44,7 @@ namespace Oca.Occ.Proxies.Events
                 // handler owns it.
                 if (!constructed)
                 {
-                    Module1.delete((void*)memory);
+                    global::OcaNative.Module1.delete((void*)memory);
                 }
             }
             this.m_native = handler;
@@ -72,15 +72,15 @@ namespace Oca.Occ.Proxies.Events
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaEventID)Module1.alec();
+                return (Oca.Occ.DataTypes.Framework.OcaEventID)global::OcaNative.Module1.alec();
             }
         }
     
-        protected override unsafe global::OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (global::OcaRoot*)this.m_native;
+                return (global::OcaNative.OcaRoot*)this.m_native;
             }
         }
     

@@ -1,4 +1,4 @@
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 
@@ -22,7 +22,7 @@ namespace Oca.Occ.Proxies.Events
         /// <summary>
         /// Common fields go to OcaEventArgs; only the change type is kept here.
         /// </summary>
-        protected PropertyChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, Oca.Occ.DataTypes.Framework.OcaONo emitterONo, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo)
+        protected PropertyChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, Oca.Occ.DataTypes.Framework.OcaONo emitterONo, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo)
         {
             this.m_changeType = changeType;
             return;

@@ -1,6 +1,6 @@
 using System;
-using Interop.DataTypes;
-using Interop.DataTypes.Framework;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.Proxies.Managers
 {
@@ -12,7 +12,7 @@ namespace Oca.Occ.Proxies.Managers
     /// and properties that contribute to application-level device management.
     /// </p>
     /// </summary>
-    public class OcaDeviceManagerProxy : OcaManagerProxy
+    public partial class OcaDeviceManagerProxy : OcaManagerProxy
     {
         #region Methods
 
@@ -35,7 +35,7 @@ namespace Oca.Occ.Proxies.Managers
             // This only issues the request. The returned status says whether it could be sent, and
             // the final result is read later through EndSetDeviceName, using the handle delivered
             // with the completion notification.
-            OcaStatus _nRtnStatus = BridgedAPI.ClientRequest_SetDeviceName((ushort)SessionID, deviceName._Native);
+            OcaStatus _nRtnStatus = (OcaStatus)global::OcaNative.BridgedAPI.ClientRequest_SetDeviceName((ushort)SessionID, deviceName._Native);
             // Keeps deviceName reachable until the native request call has read its data. No
             // KeepAlive on this proxy is needed, because only the session ID is passed, not a
             // pointer owned by the proxy.
@@ -56,7 +56,7 @@ namespace Oca.Occ.Proxies.Managers
         {
             // Both the request and this call are keyed by this proxy's SessionID. The handle must
             // therefore belong to a request issued on the same session.
-            return (OcaStatus)BridgedAPI.ClientRequest_EndSetDeviceName((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.BridgedAPI.ClientRequest_EndSetDeviceName((ushort)SessionID, (uint)handle);
         } // EndSetDeviceName ()
         #endregion // SetDeviceName
 
@@ -77,7 +77,7 @@ namespace Oca.Occ.Proxies.Managers
 
             // Same pattern as SetDeviceName. The immediate status covers only the sending of the
             // request, and EndSetDeviceRole gives the final outcome.
-            OcaStatus _nRtnStatus = BridgedAPI.ClientRequest_SetDeviceRole((ushort)SessionID, role._Native);
+            OcaStatus _nRtnStatus = (OcaStatus)global::OcaNative.BridgedAPI.ClientRequest_SetDeviceRole((ushort)SessionID, role._Native);
             GC.KeepAlive(role);
             return _nRtnStatus;
         } // SetDeviceRole ()
@@ -93,7 +93,7 @@ namespace Oca.Occ.Proxies.Managers
         /// be provided via the callback.</returns>
         public OcaStatus EndSetDeviceRole(OcaUint32 handle)
         {
-            return (OcaStatus)BridgedAPI.ClientRequest_EndSetDeviceRole((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.BridgedAPI.ClientRequest_EndSetDeviceRole((ushort)SessionID, (uint)handle);
         } // EndSetDeviceRole ()
         #endregion // SetDeviceRole
 
@@ -111,7 +111,7 @@ namespace Oca.Occ.Proxies.Managers
         /// be provided via the callback.</returns>
         public OcaStatus EndSetUserInventoryCode(OcaUint32 handle)
         {
-            return (OcaStatus)BridgedAPI.ClientRequest_EndSetUserInventoryCode((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.BridgedAPI.ClientRequest_EndSetUserInventoryCode((ushort)SessionID, (uint)handle);
         } // EndSetUserInventoryCode ()
         #endregion // SetUserInventoryCode
 
@@ -127,7 +127,7 @@ namespace Oca.Occ.Proxies.Managers
         {
             // There is no argument check here. The flag is passed to the native request as given,
             // and the completion arrives through EndSetEnabled.
-            return (OcaStatus)BridgedAPI.ClientRequest_SetDeviceEnabled((ushort)SessionID, enabled);
+            return (OcaStatus)global::OcaNative.BridgedAPI.ClientRequest_SetDeviceEnabled((ushort)SessionID, enabled);
         } // SetEnabled ()
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace Oca.Occ.Proxies.Managers
         /// be provided via the callback.</returns>
         public OcaStatus EndSetEnabled(OcaUint32 handle)
         {
-            return (OcaStatus)BridgedAPI.ClientRequest_EndSetDeviceEnabled((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.BridgedAPI.ClientRequest_EndSetDeviceEnabled((ushort)SessionID, (uint)handle);
         } // EndSetEnabled ()
         #endregion // SetEnabled
 
@@ -158,7 +158,7 @@ namespace Oca.Occ.Proxies.Managers
         /// be provided via the callback.</returns>
         public OcaStatus EndSetResetKey(OcaUint32 handle)
         {
-            return (OcaStatus)BridgedAPI.ClientRequest_EndSetDeviceResetKey((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.BridgedAPI.ClientRequest_EndSetDeviceResetKey((ushort)SessionID, (uint)handle);
         } // EndSetResetKey ()
         #endregion // SetResetKey
 
@@ -173,7 +173,7 @@ namespace Oca.Occ.Proxies.Managers
         {
             // There are no arguments. The session alone identifies the device whose reset cause is
             // cleared, and EndClearResetCause reports the result.
-            return (OcaStatus)BridgedAPI.ClientRequest_ClearDeviceResetCause((ushort)SessionID);
+            return (OcaStatus)global::OcaNative.BridgedAPI.ClientRequest_ClearDeviceResetCause((ushort)SessionID);
         } // ClearResetCause ()
 
         /// <summary>
@@ -187,7 +187,7 @@ namespace Oca.Occ.Proxies.Managers
         /// be provided via the callback.</returns>
         public OcaStatus EndClearResetCause(OcaUint32 handle)
         {
-            return (OcaStatus)BridgedAPI.ClientRequest_EndClearDeviceResetCause((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.BridgedAPI.ClientRequest_EndClearDeviceResetCause((ushort)SessionID, (uint)handle);
         } // EndClearResetCause ()
         #endregion // ClearResetCause
 
@@ -207,7 +207,7 @@ namespace Oca.Occ.Proxies.Managers
 
             // The message is sent as a request on this session. Its final status arrives through
             // EndSetMessage with the handle from the notification.
-            OcaStatus _nRtnStatus = BridgedAPI.ClientRequest_SetDeviceMessage((ushort)SessionID, message._Native);
+            OcaStatus _nRtnStatus = (OcaStatus)global::OcaNative.BridgedAPI.ClientRequest_SetDeviceMessage((ushort)SessionID, message._Native);
             // Keeps the message object reachable until its native data has been consumed by the
             // request call.
             GC.KeepAlive(message);
@@ -225,7 +225,7 @@ namespace Oca.Occ.Proxies.Managers
         /// be provided via the callback.</returns>
         public OcaStatus EndSetMessage(OcaUint32 handle)
         {
-            return (OcaStatus)BridgedAPI.ClientRequest_EndSetDeviceMessage((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.BridgedAPI.ClientRequest_EndSetDeviceMessage((ushort)SessionID, (uint)handle);
         } // EndSetMessage ()
         #endregion // SetMessage
         #endregion // Methods

@@ -4,14 +4,14 @@ using System.Security.Permissions;
 
 namespace Oca.Occ.Proxies.Managers
 {
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Framework;
     using Oca.Occ.DataTypes.Worker;
 
 	/// <summary>
 	/// Class is a wrapper for the native OcaDeviceTimeManagerProxy
 	/// </summary>
-	public class OcaDeviceTimeManagerProxy : OcaManagerProxy
+	public partial class OcaDeviceTimeManagerProxy : OcaManagerProxy
 	{
 		/// <summary>
 		/// Initiates call to SetDeviceTime remote command
@@ -21,7 +21,7 @@ namespace Oca.Occ.Proxies.Managers
         public OcaStatus SetDeviceTime( OcaTimeOfDay deviceTime )
         {
             // call original method
-            global::OcaStatus status = Methods.DeviceTimeManagerSetDeviceTime( (UInt16)SessionID, (UInt64)deviceTime );
+            global::OcaNative.OcaStatus status = global::OcaNative.Methods.DeviceTimeManagerSetDeviceTime( (UInt16)SessionID, (UInt64)deviceTime );
 
 
             // return
@@ -36,7 +36,7 @@ namespace Oca.Occ.Proxies.Managers
         public OcaStatus EndSetDeviceTime( OcaUint32 handle )
         {
             // call original method
-            global::OcaStatus status = Methods.DeviceTimeManagerEndSetDeviceTime( (UInt16)SessionID, (UInt32)handle );
+            global::OcaNative.OcaStatus status = global::OcaNative.Methods.DeviceTimeManagerEndSetDeviceTime( (UInt16)SessionID, (UInt32)handle );
 
 
             // return

@@ -4,7 +4,7 @@ using System.Security.Permissions;
 
 namespace Oca.Occ.Proxies.Managers
 {
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Framework;
     using Oca.Occ.DataTypes.Management;
     using Oca.Occ.DataTypes.Network;
@@ -12,7 +12,7 @@ namespace Oca.Occ.Proxies.Managers
 	/// <summary>
 	/// OcaFirmwareManagerProxy class is a wrapper for the native OcaFirmwareManagerProxy
 	/// </summary>
-	public class OcaFirmwareManagerProxy : OcaManagerProxy
+	public partial class OcaFirmwareManagerProxy : OcaManagerProxy
 	{
 		/// <summary>
 		/// Initiates call to StartUpdateProcess remote command
@@ -21,7 +21,7 @@ namespace Oca.Occ.Proxies.Managers
         public OcaStatus StartUpdateProcess()
         {
             // call original method
-            global::OcaStatus status = Methods.FirmwareManagerStartUpdateProcess( (UInt16)SessionID );
+            global::OcaNative.OcaStatus status = global::OcaNative.Methods.FirmwareManagerStartUpdateProcess( (UInt16)SessionID );
 
 
             // return
@@ -36,7 +36,7 @@ namespace Oca.Occ.Proxies.Managers
         public OcaStatus EndStartUpdateProcess( OcaUint32 handle )
         {
             // call original method
-            global::OcaStatus status = Methods.FirmwareManagerEndStartUpdateProcess( (UInt16)SessionID, (UInt32)handle );
+            global::OcaNative.OcaStatus status = global::OcaNative.Methods.FirmwareManagerEndStartUpdateProcess( (UInt16)SessionID, (UInt32)handle );
 
 
             // return
@@ -51,7 +51,7 @@ namespace Oca.Occ.Proxies.Managers
         public OcaStatus BeginActiveImageUpdate( OcaComponent component )
         {
             // call original method
-            global::OcaStatus status = Methods.FirmwareManagerBeginActiveImageUpdate( (UInt16)SessionID, (global::OcaComponent)component );
+            global::OcaNative.OcaStatus status = global::OcaNative.Methods.FirmwareManagerBeginActiveImageUpdate( (UInt16)SessionID, (global::OcaNative.OcaComponent)component );
 
 
             // return
@@ -66,7 +66,7 @@ namespace Oca.Occ.Proxies.Managers
         public OcaStatus EndBeginActiveImageUpdate( OcaUint32 handle )
         {
             // call original method
-            global::OcaStatus status = Methods.FirmwareManagerEndBeginActiveImageUpdate( (UInt16)SessionID, (UInt32)handle );
+            global::OcaNative.OcaStatus status = global::OcaNative.Methods.FirmwareManagerEndBeginActiveImageUpdate( (UInt16)SessionID, (UInt32)handle );
 
 
             // return
@@ -91,7 +91,7 @@ namespace Oca.Occ.Proxies.Managers
             }
 
             // call original method
-            global::OcaStatus status = Methods.FirmwareManagerAddImageData( (UInt16)SessionID, (UInt32)id, imageData.op_Implicit() );
+            global::OcaNative.OcaStatus status = global::OcaNative.Methods.FirmwareManagerAddImageData( (UInt16)SessionID, (UInt32)id, imageData.op_Implicit() );
 
 
             // prevent garbage collection
@@ -109,7 +109,7 @@ namespace Oca.Occ.Proxies.Managers
         public OcaStatus EndAddImageData( OcaUint32 handle )
         {
             // call original method
-            global::OcaStatus status = Methods.FirmwareManagerEndAddImageData( (UInt16)SessionID, (UInt32)handle );
+            global::OcaNative.OcaStatus status = global::OcaNative.Methods.FirmwareManagerEndAddImageData( (UInt16)SessionID, (UInt32)handle );
 
 
             // return
@@ -133,7 +133,7 @@ namespace Oca.Occ.Proxies.Managers
             }
 
             // call original method
-            global::OcaStatus status = Methods.FirmwareManagerVerifyImage( (UInt16)SessionID, verifyData.op_Implicit() );
+            global::OcaNative.OcaStatus status = global::OcaNative.Methods.FirmwareManagerVerifyImage( (UInt16)SessionID, verifyData.op_Implicit() );
 
 
             // prevent garbage collection
@@ -151,7 +151,7 @@ namespace Oca.Occ.Proxies.Managers
         public OcaStatus EndVerifyImage( OcaUint32 handle )
         {
             // call original method
-            global::OcaStatus status = Methods.FirmwareManagerEndVerifyImage( (UInt16)SessionID, (UInt32)handle );
+            global::OcaNative.OcaStatus status = global::OcaNative.Methods.FirmwareManagerEndVerifyImage( (UInt16)SessionID, (UInt32)handle );
 
 
             // return
@@ -165,7 +165,7 @@ namespace Oca.Occ.Proxies.Managers
         public OcaStatus EndActiveImageUpdate()
         {
             // call original method
-            global::OcaStatus status = Methods.FirmwareManagerEndActiveImageUpdate( (UInt16)SessionID );
+            global::OcaNative.OcaStatus status = global::OcaNative.Methods.FirmwareManagerEndActiveImageUpdate( (UInt16)SessionID );
 
 
             // return
@@ -180,7 +180,7 @@ namespace Oca.Occ.Proxies.Managers
         public OcaStatus EndEndActiveImageUpdate( OcaUint32 handle )
         {
             // call original method
-            global::OcaStatus status = Methods.FirmwareManagerEndEndActiveImageUpdate( (UInt16)SessionID, (UInt32)handle );
+            global::OcaNative.OcaStatus status = global::OcaNative.Methods.FirmwareManagerEndEndActiveImageUpdate( (UInt16)SessionID, (UInt32)handle );
 
 
             // return
@@ -212,7 +212,7 @@ namespace Oca.Occ.Proxies.Managers
             }
 
             // call original method
-            global::OcaStatus status = Methods.FirmwareManagerBeginPassiveComponentUpdate( (UInt16)SessionID, (global::OcaComponent)component, serverAddress.op_Implicit(), updateFileName.op_Implicit() );
+            global::OcaNative.OcaStatus status = global::OcaNative.Methods.FirmwareManagerBeginPassiveComponentUpdate( (UInt16)SessionID, (global::OcaNative.OcaComponent)component, serverAddress.op_Implicit(), updateFileName.op_Implicit() );
 
 
             // prevent garbage collection
@@ -233,7 +233,7 @@ namespace Oca.Occ.Proxies.Managers
         public OcaStatus EndBeginPassiveComponentUpdate( OcaUint32 handle )
         {
             // call original method
-            global::OcaStatus status = Methods.FirmwareManagerEndBeginPassiveComponentUpdate( (UInt16)SessionID, (UInt32)handle );
+            global::OcaNative.OcaStatus status = global::OcaNative.Methods.FirmwareManagerEndBeginPassiveComponentUpdate( (UInt16)SessionID, (UInt32)handle );
 
 
             // return
@@ -247,7 +247,7 @@ namespace Oca.Occ.Proxies.Managers
         public OcaStatus EndUpdateProcess()
         {
             // call original method
-            global::OcaStatus status = Methods.FirmwareManagerEndUpdateProcess( (UInt16)SessionID );
+            global::OcaNative.OcaStatus status = global::OcaNative.Methods.FirmwareManagerEndUpdateProcess( (UInt16)SessionID );
 
 
             // return
@@ -262,7 +262,7 @@ namespace Oca.Occ.Proxies.Managers
         public OcaStatus EndEndUpdateProcess( OcaUint32 handle )
         {
             // call original method
-            global::OcaStatus status = Methods.FirmwareManagerEndEndUpdateProcess( (UInt16)SessionID, (UInt32)handle );
+            global::OcaNative.OcaStatus status = global::OcaNative.Methods.FirmwareManagerEndEndUpdateProcess( (UInt16)SessionID, (UInt32)handle );
 
 
             // return

@@ -6,7 +6,7 @@ namespace Oca.Occ.Proxies.Managers
   /// <summary>
   /// Managed proxy for OcaLibraryManager.
   /// </summary>
-  public class OcaLibraryManagerProxy : Oca.Occ.Proxies.Managers.OcaManagerProxy
+  public partial class OcaLibraryManagerProxy : Oca.Occ.Proxies.Managers.OcaManagerProxy
   {
     /// <summary>
     /// Delete the Library whose Ono is specified.
@@ -17,7 +17,7 @@ namespace Oca.Occ.Proxies.Managers
     {
       // The session id is narrowed to 16 bits and the native status to one byte before it is
       // mapped to OcaStatus.
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::NativeMethods.DeleteLibrary((ushort)this.SessionID, (uint)id);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.DeleteLibrary((ushort)this.SessionID, (uint)id);
     }
     
     /// <summary>
@@ -25,10 +25,10 @@ namespace Oca.Occ.Proxies.Managers
     /// </summary>
     /// <param name="handle"> This parameter is a value that was returned from the Begin method</param>
     /// <returns>Result of end method.</returns>
-    public Oca.Occ.DataTypes.Framework.OcaStatus EndDeleteLibrary(Interop.DataTypes.OcaUint32 handle)
+    public Oca.Occ.DataTypes.Framework.OcaStatus EndDeleteLibrary(Oca.Occ.DataTypes.OcaUint32 handle)
     {
       // handle must be the value returned by the matching begin call for this session.
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::NativeMethods.EndDeleteLibrary((ushort)this.SessionID, (uint)handle);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.EndDeleteLibrary((ushort)this.SessionID, (uint)handle);
     }
     
     /// <summary>
@@ -42,7 +42,7 @@ namespace Oca.Occ.Proxies.Managers
       // inside op_Implicit.
       if ((object)id == null)
         throw new global::System.ArgumentNullException("id");
-      global::OcaStatus status = global::NativeMethods.SetCurrentPatch((ushort)this.SessionID, id.op_Implicit());
+      global::OcaNative.OcaStatus status = global::OcaNative.NativeMethods.SetCurrentPatch((ushort)this.SessionID, id.op_Implicit());
       // id is passed only as a raw pointer, so it must stay reachable until the native call
       // returns.
       global::System.GC.KeepAlive((object)id);
@@ -54,9 +54,9 @@ namespace Oca.Occ.Proxies.Managers
     /// </summary>
     /// <param name="handle">Value returned from SetCurrentPatch begin method.</param>
     /// <returns>Result of SetCurrentPatch.</returns>
-    public Oca.Occ.DataTypes.Framework.OcaStatus EndSetCurrentPatch(Interop.DataTypes.OcaUint32 handle)
+    public Oca.Occ.DataTypes.Framework.OcaStatus EndSetCurrentPatch(Oca.Occ.DataTypes.OcaUint32 handle)
     {
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::NativeMethods.EndSetCurrentPatch((ushort)this.SessionID, (uint)handle);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.NativeMethods.EndSetCurrentPatch((ushort)this.SessionID, (uint)handle);
     }
   }
 }

@@ -8,7 +8,7 @@ namespace Oca.Occ.Proxies.Managers
         /// <summary>
         /// Adds no members and passes the session and target object number to the root proxy.
         /// </summary>
-        public OcaManagerProxy(Interop.DataTypes.Framework.OcaSessionID sessionID, Interop.DataTypes.Framework.OcaONo targetONo) : base(sessionID, targetONo)
+        public OcaManagerProxy(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Oca.Occ.DataTypes.Framework.OcaONo targetONo) : base(sessionID, targetONo)
         {
         }
     }

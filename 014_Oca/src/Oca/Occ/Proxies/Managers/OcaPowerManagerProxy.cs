@@ -1,6 +1,6 @@
 namespace Oca.Occ.Proxies.Managers
 {
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Framework;
     using Oca.Occ.DataTypes.Management;
 
@@ -10,24 +10,24 @@ namespace Oca.Occ.Proxies.Managers
         {
             // The enum is cast by value into the native type, so the managed and native
             // OcaPowerState must keep matching numeric values.
-            return (OcaStatus)OcaPowerManagerProxySetState(SessionID, (global::OcaPowerState)state);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaPowerManagerProxySetState(SessionID, (global::OcaNative.OcaPowerState)state);
         }
 
         public OcaStatus EndSetState(OcaUint32 handle)
         {
-            return (OcaStatus)OcaPowerManagerProxyEndSetState(SessionID, handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaPowerManagerProxyEndSetState(SessionID, handle);
         }
 
         public OcaStatus ExchangePowerSupply(OcaONo oldPsu, OcaONo newPsu, OcaBoolean powerOffOld)
         {
             // Both supplies are passed as object numbers, and the native result is cast to
             // OcaStatus.
-            return (OcaStatus)OcaPowerManagerProxyExchangePowerSupply(SessionID, oldPsu, newPsu, powerOffOld);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaPowerManagerProxyExchangePowerSupply(SessionID, oldPsu, newPsu, powerOffOld);
         }
 
         public OcaStatus EndExchangePowerSupply(OcaUint32 handle)
         {
-            return (OcaStatus)OcaPowerManagerProxyEndExchangePowerSupply(SessionID, handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaPowerManagerProxyEndExchangePowerSupply(SessionID, handle);
         }
     }
 }

@@ -1,5 +1,5 @@
 using System;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca;
@@ -9,7 +9,7 @@ namespace Oca.Occ.Proxies.Managers
   /// <summary>
   /// Every command is sent on this proxy's SessionID, narrowed to UInt16 for the native call.
   /// </summary>
-  public class OcaSubscriptionManagerProxy : OcaManagerProxy
+  public partial class OcaSubscriptionManagerProxy : OcaManagerProxy
   {
   #region CommandDefinitions
     #region EndAddSubscription
@@ -20,7 +20,7 @@ namespace Oca.Occ.Proxies.Managers
     public Oca.Occ.DataTypes.Framework.OcaStatus EndAddSubscription(OcaUint32 handle)
     {
       // The handle identifies the pending add whose confirmation has arrived.
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)NativeMethods.OcaSubscriptionManagerProxy_EndAddSubscription((UInt16)this.SessionID, (UInt32)handle);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.OcaSubscriptionManagerProxy_EndAddSubscription((UInt16)this.SessionID, (UInt32)handle);
     }
     #endregion EndAddSubscription
     #region RemoveSubscription
@@ -38,7 +38,7 @@ namespace Oca.Occ.Proxies.Managers
       // Both checks must come before op_Implicit, which dereferences the argument.
       if (null == (object)ocaEvent) throw new System.ArgumentNullException("ocaEvent");
       if (null == (object)subscriber) throw new System.ArgumentNullException("subscriber");
-      Oca.Occ.DataTypes.Framework.OcaStatus retVal = (Oca.Occ.DataTypes.Framework.OcaStatus)NativeMethods.OcaSubscriptionManagerProxy_RemoveSubscription((UInt16)this.SessionID, ocaEvent.op_Implicit(), subscriber.op_Implicit());
+      Oca.Occ.DataTypes.Framework.OcaStatus retVal = (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.OcaSubscriptionManagerProxy_RemoveSubscription((UInt16)this.SessionID, ocaEvent.op_Implicit(), subscriber.op_Implicit());
       // Keeps the wrappers reachable until the native call returns, so their finalizers cannot
       // release native objects the call is still using.
       GC.KeepAlive( ocaEvent);
@@ -53,7 +53,7 @@ namespace Oca.Occ.Proxies.Managers
     ///</summary>
     public Oca.Occ.DataTypes.Framework.OcaStatus EndRemoveSubscription(OcaUint32 handle)
     {
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)NativeMethods.OcaSubscriptionManagerProxy_EndAddSubscription((UInt16)this.SessionID, (UInt32)handle);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.OcaSubscriptionManagerProxy_EndAddSubscription((UInt16)this.SessionID, (UInt32)handle);
     }
     #endregion EndRemoveSubscription
 
@@ -70,7 +70,7 @@ namespace Oca.Occ.Proxies.Managers
     public Oca.Occ.DataTypes.Framework.OcaStatus DisableNotifications()
     {
       // Takes no event or subscriber, so it applies to the whole session.
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)NativeMethods.OcaSubscriptionManagerProxy_DisableNotifications((UInt16)this.SessionID);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.OcaSubscriptionManagerProxy_DisableNotifications((UInt16)this.SessionID);
     }
 
     #region EndDisableNotifications
@@ -81,7 +81,7 @@ namespace Oca.Occ.Proxies.Managers
     ///</summary>
     public Oca.Occ.DataTypes.Framework.OcaStatus EndDisableNotifications(OcaUint32 handle)
     {
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)NativeMethods.OcaSubscriptionManagerProxy_EndDisableNotifications((UInt16)this.SessionID, (UInt32)handle);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.OcaSubscriptionManagerProxy_EndDisableNotifications((UInt16)this.SessionID, (UInt32)handle);
     }
     #endregion EndDisableNotifications
 
@@ -95,7 +95,7 @@ namespace Oca.Occ.Proxies.Managers
     public Oca.Occ.DataTypes.Framework.OcaStatus ReEnableNotifications()
     {
       // Takes no event or subscriber, so it applies to the whole session.
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)NativeMethods.OcaSubscriptionManagerProxy_ReEnableNotifications((UInt16)this.SessionID);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.OcaSubscriptionManagerProxy_ReEnableNotifications((UInt16)this.SessionID);
     }
 
     ///<summary>
@@ -105,7 +105,7 @@ namespace Oca.Occ.Proxies.Managers
     ///</summary>
     public Oca.Occ.DataTypes.Framework.OcaStatus EndReEnableNotifications(OcaUint32 handle)
     {
-      return (Oca.Occ.DataTypes.Framework.OcaStatus)NativeMethods.OcaSubscriptionManagerProxy_EndReEnableNotifications((UInt16)this.SessionID, (UInt32)handle);
+      return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.OcaSubscriptionManagerProxy_EndReEnableNotifications((UInt16)this.SessionID, (UInt32)handle);
     }
     #endregion ReEnableNotifications
   #endregion CommandDefinitions

@@ -25,7 +25,7 @@ namespace Oca.Occ.Proxies.Networks
                 throw new System.ArgumentNullException("label");
             }
             Oca.Occ.DataTypes.Framework.OcaONo targetONo = TargetONo;
-            global::OcaStatus response = global::OcaApplicationNetworkProxy.OcaApplicationNetworkProxy_SetLabel(
+            global::OcaNative.OcaStatus response = global::OcaNative.OcaApplicationNetworkProxy.OcaApplicationNetworkProxy_SetLabel(
                                     (ushort)SessionID, (uint)targetONo
                                     , label//needs 'OcaString' type for this argument
                                     );
@@ -41,7 +41,7 @@ namespace Oca.Occ.Proxies.Networks
         /// </summary>
         public Oca.Occ.DataTypes.Framework.OcaStatus EndSetLabel(Oca.Occ.DataTypes.OcaUint32 handle)
         {
-            global::OcaStatus response = global::OcaApplicationNetworkProxy.OcaApplicationNetworkProxy_EndSetLabel(
+            global::OcaNative.OcaStatus response = global::OcaNative.OcaApplicationNetworkProxy.OcaApplicationNetworkProxy_EndSetLabel(
                                     (ushort)SessionID, (uint)handle);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)response;
         }
@@ -53,7 +53,7 @@ namespace Oca.Occ.Proxies.Networks
                 throw new System.ArgumentNullException("name");
             }
             Oca.Occ.DataTypes.Framework.OcaONo targetONo = TargetONo;
-            global::OcaStatus response = global::OcaApplicationNetworkProxy.OcaApplicationNetworkProxy_SetServiceID(
+            global::OcaNative.OcaStatus response = global::OcaNative.OcaApplicationNetworkProxy.OcaApplicationNetworkProxy_SetServiceID(
                                     (ushort)SessionID, (uint)targetONo
                                     , name//needs 'OcaApplicationNetworkServiceID' type for this argument
                                     );
@@ -63,7 +63,7 @@ namespace Oca.Occ.Proxies.Networks
 
         public Oca.Occ.DataTypes.Framework.OcaStatus EndSetServiceID(Oca.Occ.DataTypes.OcaUint32 handle)
         {
-            global::OcaStatus response = global::OcaApplicationNetworkProxy.OcaApplicationNetworkProxy_EndSetServiceID(
+            global::OcaNative.OcaStatus response = global::OcaNative.OcaApplicationNetworkProxy.OcaApplicationNetworkProxy_EndSetServiceID(
                                     (ushort)SessionID, (uint)handle);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)response;
         }
@@ -78,13 +78,13 @@ namespace Oca.Occ.Proxies.Networks
             Oca.Occ.DataTypes.Framework.OcaONo targetONo = TargetONo;
             // There is no null check because command is cast straight to the native enum. A
             // numeric value outside the defined members is passed on unchanged.
-            global::OcaStatus response = global::OcaApplicationNetworkProxy.OcaApplicationNetworkProxy_Control((ushort)SessionID, (uint)targetONo, (global::OcaApplicationNetworkCommand)command);//needs 'OcaApplicationNetworkCommand' type for this argument
+            global::OcaNative.OcaStatus response = global::OcaNative.OcaApplicationNetworkProxy.OcaApplicationNetworkProxy_Control((ushort)SessionID, (uint)targetONo, (global::OcaNative.OcaApplicationNetworkCommand)command);//needs 'OcaApplicationNetworkCommand' type for this argument
             return (Oca.Occ.DataTypes.Framework.OcaStatus)response;
         }
         
         public Oca.Occ.DataTypes.Framework.OcaStatus EndControl(Oca.Occ.DataTypes.OcaUint32 handle)
         {
-            global::OcaStatus response = global::OcaApplicationNetworkProxy.OcaApplicationNetworkProxy_EndControl(
+            global::OcaNative.OcaStatus response = global::OcaNative.OcaApplicationNetworkProxy.OcaApplicationNetworkProxy_EndControl(
                                     (ushort)SessionID, (uint)handle);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)response;
         }        

@@ -45,15 +45,15 @@ protected OmneoNeighborDiscoveryProtocolMemoryStatistics(
     Oca.Occ.DataTypes.OcaBoolean allocatedDynamicallyServer = (Oca.Occ.DataTypes.OcaBoolean)info.GetValue("AllocatedDynamicallyServer", typeof(Oca.Occ.DataTypes.OcaBoolean));
 
     // Allocate a new native instance
-    global::OmneoNeighborDiscoveryProtocolMemoryStatistics* target = (global::OmneoNeighborDiscoveryProtocolMemoryStatistics*)System.Runtime.InteropServices.Marshal.AllocHGlobal(new System.IntPtr(48)).ToPointer();
-    global::OmneoNeighborDiscoveryProtocolMemoryStatistics* constructed;
+    global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics* target = (global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics*)System.Runtime.InteropServices.Marshal.AllocHGlobal(new System.IntPtr(48)).ToPointer();
+    global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics* constructed;
     bool allocated = false;
 
     try
     {
         // A null allocation yields a null wrapper instead of calling Construct. The casts pass the
         // OCA wrappers as the plain ushort and bool values the native constructor takes.
-        constructed = (target != null) ? global::OmneoNeighborDiscoveryProtocolMemoryStatistics.Construct(target, (ushort)nrSmallBlocksClient, (ushort)highestSmallBlockClient, (ushort)nrMediumBlocksClient, (ushort)highestMediumBlockClient, (ushort)nrLargeBlocksClient, (ushort)highestLargeBlockClient, (ushort)nrBigBlocksClient, (ushort)highestBigBlockClient, (bool)allocatedDynamicallyClient, (ushort)nrSmallBlocksServer, (ushort)highestSmallBlockServer, (ushort)nrMediumBlocksServer, (ushort)highestMediumBlockServer, (ushort)nrLargeBlocksServer, (ushort)highestLargeBlockServer, (ushort)nrBigBlocksServer, (ushort)highestBigBlockServer, (bool)allocatedDynamicallyServer) : null;
+        constructed = (target != null) ? global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics.Construct(target, (ushort)nrSmallBlocksClient, (ushort)highestSmallBlockClient, (ushort)nrMediumBlocksClient, (ushort)highestMediumBlockClient, (ushort)nrLargeBlocksClient, (ushort)highestLargeBlockClient, (ushort)nrBigBlocksClient, (ushort)highestBigBlockClient, (bool)allocatedDynamicallyClient, (ushort)nrSmallBlocksServer, (ushort)highestSmallBlockServer, (ushort)nrMediumBlocksServer, (ushort)highestMediumBlockServer, (ushort)nrLargeBlocksServer, (ushort)highestLargeBlockServer, (ushort)nrBigBlocksServer, (ushort)highestBigBlockServer, (bool)allocatedDynamicallyServer) : null;
         // Set only after Construct returns, so the finally block frees the block only when
         // construction threw.
         allocated = true;
@@ -89,15 +89,15 @@ public OmneoNeighborDiscoveryProtocolMemoryStatistics( OmneoNeighborDiscoveryPro
     }
     
     // Allocate a new native instance
-    global::OmneoNeighborDiscoveryProtocolMemoryStatistics* target = (global::OmneoNeighborDiscoveryProtocolMemoryStatistics*)System.Runtime.InteropServices.Marshal.AllocHGlobal(new System.IntPtr(48)).ToPointer();
-    global::OmneoNeighborDiscoveryProtocolMemoryStatistics* constructed;
+    global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics* target = (global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics*)System.Runtime.InteropServices.Marshal.AllocHGlobal(new System.IntPtr(48)).ToPointer();
+    global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics* constructed;
     bool allocated = false;
 
     try
     {
         // Construct reads directly from source.m_native, which is why source is kept alive below
         // until the copy is done.
-        constructed = (target != null) ? global::OmneoNeighborDiscoveryProtocolMemoryStatistics.Construct(target, source.m_native) : null;
+        constructed = (target != null) ? global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics.Construct(target, source.m_native) : null;
         allocated = true;
     }
     finally
@@ -382,14 +382,14 @@ public void GetObjectData(
 /// and not released.
 /// </summary>
 [System.Runtime.CompilerServices.SpecialName]
-unsafe public global::OmneoNeighborDiscoveryProtocolMemoryStatistics* op_Implicit()
+unsafe public global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics* op_Implicit()
 {
     return m_native;
 }
 /// <summary>
 /// Wraps an existing native pointer through a constructor that takes a pointer.
 /// </summary>
-unsafe public static explicit operator OmneoNeighborDiscoveryProtocolMemoryStatistics( global::OmneoNeighborDiscoveryProtocolMemoryStatistics* value)
+unsafe public static explicit operator OmneoNeighborDiscoveryProtocolMemoryStatistics( global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics* value)
 {
     return new OmneoNeighborDiscoveryProtocolMemoryStatistics(value);
 }
@@ -419,7 +419,7 @@ public static bool operator !=( OmneoNeighborDiscoveryProtocolMemoryStatistics l
 }
 #region Implementation
     
-unsafe protected global::OmneoNeighborDiscoveryProtocolMemoryStatistics* Native
+unsafe protected global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics* Native
 {
     get {
         return m_native;
@@ -438,7 +438,7 @@ protected void Dispose([System.Runtime.InteropServices.MarshalAs(UnmanagedType.U
 }
     
 [System.Security.SecurityCritical]
-private unsafe global::OmneoNeighborDiscoveryProtocolMemoryStatistics* m_native;
+private unsafe global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics* m_native;
 #endregion
 }
 }

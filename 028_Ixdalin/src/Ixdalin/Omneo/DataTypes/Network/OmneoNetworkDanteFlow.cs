@@ -24,16 +24,16 @@ namespace Ixdalin.Omneo.DataTypes.Network
 			}
 			// 208 bytes must match the size passed to delete below; the two values change
 			// together.
-			global::OmneoNetworkDanteFlow* memory = (global::OmneoNetworkDanteFlow*)NativeMethods.@new(208UL);
+			global::OcaNative.OmneoNetworkDanteFlow* memory = (global::OcaNative.OmneoNetworkDanteFlow*)global::OcaNative.NativeMethods.@new(208UL);
 			bool constructed = false;
-			global::OmneoNetworkDanteFlow* ptr;
+			global::OcaNative.OmneoNetworkDanteFlow* ptr;
 			try
 			{
 				if (memory != null)
 				{
 					// CopyDanteFlow dereferences source.m_native, which is why the null check on
 					// source comes first.
-					ptr = NativeMethods.CopyDanteFlow(memory, source.m_native);
+					ptr = global::OcaNative.NativeMethods.CopyDanteFlow(memory, source.m_native);
 					constructed = true;
 				}
 				else
@@ -48,7 +48,7 @@ namespace Ixdalin.Omneo.DataTypes.Network
 				// is freed here so it does not leak.
 				if (!constructed)
 				{
-					NativeMethods.delete((void*)memory, 208UL);
+					global::OcaNative.NativeMethods.delete((void*)memory, 208UL);
 				}
 			}
 			m_native = ptr;
@@ -117,7 +117,7 @@ namespace Ixdalin.Omneo.DataTypes.Network
 		}
 
 		[SpecialName]
-		public unsafe global::OmneoNetworkDanteFlow* op_Implicit()
+		public unsafe global::OcaNative.OmneoNetworkDanteFlow* op_Implicit()
 		{
 			return m_native;
 		}
@@ -125,7 +125,7 @@ namespace Ixdalin.Omneo.DataTypes.Network
 		/// <summary>
 		/// Builds a managed wrapper around an existing native flow pointer.
 		/// </summary>
-		public static unsafe explicit operator OmneoNetworkDanteFlow(global::OmneoNetworkDanteFlow* value)
+		public static unsafe explicit operator OmneoNetworkDanteFlow(global::OcaNative.OmneoNetworkDanteFlow* value)
 		{
 			return new OmneoNetworkDanteFlow(value);
 		}

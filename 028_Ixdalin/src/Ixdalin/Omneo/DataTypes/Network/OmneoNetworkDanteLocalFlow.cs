@@ -26,16 +26,16 @@ namespace Ixdalin.Omneo.DataTypes.Network
 			}
 			// 192 bytes must match the size passed to delete below; the two values change
 			// together.
-			global::OmneoNetworkDanteLocalFlow* memory = (global::OmneoNetworkDanteLocalFlow*)NativeMethods.@new(192UL);
+			global::OcaNative.OmneoNetworkDanteLocalFlow* memory = (global::OcaNative.OmneoNetworkDanteLocalFlow*)global::OcaNative.NativeMethods.@new(192UL);
 			bool constructed = false;
-			global::OmneoNetworkDanteLocalFlow* ptr;
+			global::OcaNative.OmneoNetworkDanteLocalFlow* ptr;
 			try
 			{
 				if (memory != null)
 				{
 					// CopyDanteLocalFlow dereferences source.m_native, which is why the null check
 					// on source comes first.
-					ptr = NativeMethods.CopyDanteLocalFlow(memory, source.m_native);
+					ptr = global::OcaNative.NativeMethods.CopyDanteLocalFlow(memory, source.m_native);
 					constructed = true;
 				}
 				else
@@ -50,7 +50,7 @@ namespace Ixdalin.Omneo.DataTypes.Network
 				// block is freed here so it does not leak.
 				if (!constructed)
 				{
-					NativeMethods.delete((void*)memory, 192UL);
+					global::OcaNative.NativeMethods.delete((void*)memory, 192UL);
 				}
 			}
 			m_native = ptr;
@@ -117,12 +117,12 @@ namespace Ixdalin.Omneo.DataTypes.Network
 		}
 
 		[SpecialName]
-		public unsafe global::OmneoNetworkDanteLocalFlow* op_Implicit()
+		public unsafe global::OcaNative.OmneoNetworkDanteLocalFlow* op_Implicit()
 		{
 			return m_native;
 		}
 
-		public static unsafe explicit operator OmneoNetworkDanteLocalFlow(global::OmneoNetworkDanteLocalFlow* value)
+		public static unsafe explicit operator OmneoNetworkDanteLocalFlow(global::OcaNative.OmneoNetworkDanteLocalFlow* value)
 		{
 			return new OmneoNetworkDanteLocalFlow(value);
 		}

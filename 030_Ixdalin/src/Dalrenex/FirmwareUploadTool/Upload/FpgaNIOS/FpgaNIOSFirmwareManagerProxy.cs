@@ -1,10 +1,10 @@
-namespace Ixdalin.Dalrenex.FirmwareUploadTool.Upload.FpgaNIOS
+namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.FpgaNIOS
 {
     using System;
     using System.Net;
     using Ixdalin.CAP.OCP.Data;
     using Ixdalin.CAP.OCP.Proxies;
-    using Ixdalin.Dalrenex.Helpers;
+    using Ixdalin.Omneo.Helpers;
     using Oca.HostInterface.Interfaces;
 
     /// <summary>
@@ -37,7 +37,9 @@ namespace Ixdalin.Dalrenex.FirmwareUploadTool.Upload.FpgaNIOS
             Operational = 0x00,
             Initializing = 0x08,
             Updating = 0x10,
-            Received = 0x20
+            Received = 0x20,
+            DataReceived = Received,
+            Allocated = 0x40
         }
         #endregion
 

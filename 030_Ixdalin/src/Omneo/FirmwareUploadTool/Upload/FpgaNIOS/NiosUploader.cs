@@ -1,10 +1,8 @@
 using Ixdalin.CAP.OCP.Data;
-using Oca.Core.DataTypes;
 using Oca.HostInterface.Interfaces;
 using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Management;
-using Oca.Occ.Proxies.Framework;
 using Oca.Ocf;
 using Oca.Ocp1;
 using Ixdalin.CAP.OCP;
@@ -914,7 +912,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.FpgaNIOS
 						OcfHostInterface.LogInfo("Device on {0}:{1} restarted correctly", HostOrIpAddress, Port);
 					}
 					else if (OcpComponent.FpgaNios == ComponentType &&
-						niosState == Oca.Occ.DataTypes.Management.OcpNiosFirmwareManagerState.Error)
+						niosState == OcpNiosFirmwareManagerState.Error)
 					{
 
 						m_bFailed = true;

@@ -15,6 +15,8 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.FpgaNIOS
         Initializing = 0x08,
         Updating = 0x10,
         Received = 0x20,
+        DataReceived = Received,
+        Allocated = 0x40,
         /// <summary>
         /// GetState casts the device byte directly, so other values can also appear.
         /// </summary>

@@ -6,10 +6,8 @@ using Ixdalin.CAP.OCP;
 using Ixdalin.CAP.OCP.Data;
 using Ixdalin.CAP.OCP.IBonjourServices;
 using Ixdalin.CAP.OCP.Proxies;
-using Ixdalin.Dalrenex.DataTypes;
-using Ixdalin.Dalrenex.FirmwareUploadTool.Ocf;
-using Ixdalin.Dalrenex.FirmwareUploadTool.Upload.MCU2.Ocp;
-using Ixdalin.Dalrenex.Helpers;
+using Ixdalin.Omneo.DataTypes;
+using Ixdalin.Omneo.Helpers;
 using Oca.HostInterface.Interfaces;
 using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
@@ -18,7 +16,7 @@ using Oca.Occ.Proxies.Managers;
 using Oca.Ocf;
 using Oca.Ocp1;
 
-namespace Ixdalin.Dalrenex.FirmwareUploadTool.Upload.MCU2
+namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
 {
     /// <summary>
     /// Uploads one image to the MCU2 controller as a state machine advanced one step per
@@ -788,9 +786,9 @@ namespace Ixdalin.Dalrenex.FirmwareUploadTool.Upload.MCU2
 
                 OcfHostInterface.LogInfo("Verifying {0} image on {1}:{2}", ComponentType, HostOrIpAddress, Port);
 
-                // In the OCA path the checksum is wrapped in DalrenexCrc. In the OCP path the raw
+                // In the OCA path the checksum is wrapped in OmneoCrc. In the OCP path the raw
                 // UInt32 is passed.
-                DalrenexCrc crc = new DalrenexCrc((OcaUint32)m_crc);
+                OmneoCrc crc = new OmneoCrc((OcaUint32)m_crc);
                 OcaStatus status = m_mcu2FirmwareManagerProxy.VerifyMCU2Image(crc);
 
                 if (status != OcaStatus.OCA_STATUS_OK)

@@ -8,15 +8,6 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
 {
     internal sealed class Mcu2OCAFirmwareManagerProxy : OcaFirmwareManagerProxy
     {
-        public enum OcpMCU2FirmwareManagerState
-        {
-            Updating = 0x40,            //  64
-            Error = 0x41,               //  65
-            Reset = 0x42,               //  66
-            Ready = 0x43,               //  67
-            Received = 0x44,            //  68
-            Operational = 0x45          //  69
-        };
         /// <summary>
         /// These method indices are specific to this class ID and differ from the older protocol's
         /// IDs 60..64.

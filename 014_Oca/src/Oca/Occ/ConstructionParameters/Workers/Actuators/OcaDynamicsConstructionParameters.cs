@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.Serialization;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Worker;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
@@ -14,7 +14,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// value, MaxKneeParameter, sits at 56 + 15 * 4 = 116 and ends at byte 119. These offsets
         /// must match the native layout and the matching stores in OnDeserialization.
         /// </summary>
-        private unsafe global::OcaDynamicsConstructionParameters* m_native;
+        private unsafe global::OcaNative.OcaDynamicsConstructionParameters* m_native;
         /// <summary>
         /// The properties never read these fields. Only OnDeserialization reads them, to copy them
         /// into native memory.
@@ -363,11 +363,11 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// All offsets in this class are relative to this pointer. It is m_native cast to the root
         /// type, so it is only as valid as m_native.
         /// </summary>
-        protected override unsafe global::OcaRootConstructionParameters* Native
+        protected override unsafe global::OcaNative.OcaRootConstructionParameters* Native
         {
             get
             {
-                return (global::OcaRootConstructionParameters*)m_native;
+                return (global::OcaNative.OcaRootConstructionParameters*)m_native;
             }
         }
 

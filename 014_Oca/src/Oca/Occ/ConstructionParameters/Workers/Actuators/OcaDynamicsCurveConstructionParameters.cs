@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Worker;
 using System.Collections.ObjectModel;
 
@@ -16,7 +16,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// to 168, where 140 + 16 = 156. OnDeserialization writes the gain floats at these same
         /// offsets.
         /// </summary>
-        private unsafe global::OcaDynamicsCurveConstructionParameters* m_native;
+        private unsafe global::OcaNative.OcaDynamicsCurveConstructionParameters* m_native;
         /// <summary>
         /// Only OnDeserialization reads these fields, and it sets the list fields to null when it
         /// finishes.
@@ -49,7 +49,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             }
             set
             {
-                NativeMethods.SetMinNSegments((global::OcaDynamicsCurveConstructionParameters*)Native, (byte)value);
+                global::OcaNative.NativeMethods.SetMinNSegments((global::OcaNative.OcaDynamicsCurveConstructionParameters*)Native, (byte)value);
                 GC.KeepAlive(this);
             }
         }
@@ -64,7 +64,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             }
             set
             {
-                NativeMethods.SetMaxNSegments((global::OcaDynamicsCurveConstructionParameters*)Native, (byte)value);
+                global::OcaNative.NativeMethods.SetMaxNSegments((global::OcaNative.OcaDynamicsCurveConstructionParameters*)Native, (byte)value);
                 GC.KeepAlive(this);
             }
         }
@@ -77,7 +77,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                ReadOnlyCollection<OcaDBz> Result = ThresholdListMarshaller.ConvertNativeToManaged((NativeFloat32List*)((byte*)Native + 60));
+                ReadOnlyCollection<OcaDBz> Result = ThresholdListMarshaller.ConvertNativeToManaged((global::OcaNative.NativeFloat32List*)((byte*)Native + 60));
                 GC.KeepAlive(this);
                 return Result;
             }
@@ -91,7 +91,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                ReadOnlyCollection<OcaDBz> Result = ThresholdListMarshaller.ConvertNativeToManaged((NativeFloat32List*)((byte*)Native + 76));
+                ReadOnlyCollection<OcaDBz> Result = ThresholdListMarshaller.ConvertNativeToManaged((global::OcaNative.NativeFloat32List*)((byte*)Native + 76));
                 GC.KeepAlive(this);
                 return Result;
             }
@@ -105,7 +105,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                ReadOnlyCollection<OcaFloat32> Result = Float32ListConverter.ConvertNativeToManaged((NativeFloat32List*)((byte*)Native + 92));
+                ReadOnlyCollection<OcaFloat32> Result = Float32ListConverter.ConvertNativeToManaged((global::OcaNative.NativeFloat32List*)((byte*)Native + 92));
                 GC.KeepAlive(this);
                 return Result;
             }
@@ -119,7 +119,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                ReadOnlyCollection<OcaFloat32> Result = Float32ListConverter.ConvertNativeToManaged((NativeFloat32List*)((byte*)Native + 108));
+                ReadOnlyCollection<OcaFloat32> Result = Float32ListConverter.ConvertNativeToManaged((global::OcaNative.NativeFloat32List*)((byte*)Native + 108));
                 GC.KeepAlive(this);
                 return Result;
             }
@@ -133,7 +133,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                ReadOnlyCollection<OcaFloat32> Result = Float32ListConverter.ConvertNativeToManaged((NativeFloat32List*)((byte*)Native + 124));
+                ReadOnlyCollection<OcaFloat32> Result = Float32ListConverter.ConvertNativeToManaged((global::OcaNative.NativeFloat32List*)((byte*)Native + 124));
                 GC.KeepAlive(this);
                 return Result;
             }
@@ -147,7 +147,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                ReadOnlyCollection<OcaFloat32> Result = Float32ListConverter.ConvertNativeToManaged((NativeFloat32List*)((byte*)Native + 140));
+                ReadOnlyCollection<OcaFloat32> Result = Float32ListConverter.ConvertNativeToManaged((global::OcaNative.NativeFloat32List*)((byte*)Native + 140));
                 GC.KeepAlive(this);
                 return Result;
             }
@@ -267,8 +267,8 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             *(float*)((byte*)Native + 168) = (float)m_maxDynamicGainCeiling; GC.KeepAlive(this);
             // As in the property setters, the counts go through NativeMethods rather than a direct
             // byte store.
-            NativeMethods.SetMinNSegments((global::OcaDynamicsCurveConstructionParameters*)Native, (byte)m_minNSegments); GC.KeepAlive(this);
-            NativeMethods.SetMaxNSegments((global::OcaDynamicsCurveConstructionParameters*)Native, (byte)m_maxNSegments); GC.KeepAlive(this);
+            global::OcaNative.NativeMethods.SetMinNSegments((global::OcaNative.OcaDynamicsCurveConstructionParameters*)Native, (byte)m_minNSegments); GC.KeepAlive(this);
+            global::OcaNative.NativeMethods.SetMaxNSegments((global::OcaNative.OcaDynamicsCurveConstructionParameters*)Native, (byte)m_maxNSegments); GC.KeepAlive(this);
             // The list fields only carry the deserialized collections up to this point. Clearing
             // them drops those references; the properties go on reading from native memory.
             m_minThreshold = null;
@@ -279,11 +279,11 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             m_maxKneeParameter = null;
         }
 
-        protected override unsafe global::OcaRootConstructionParameters* Native
+        protected override unsafe global::OcaNative.OcaRootConstructionParameters* Native
         {
             get
             {
-                return (global::OcaRootConstructionParameters*)m_native;
+                return (global::OcaNative.OcaRootConstructionParameters*)m_native;
             }
         }
 

@@ -1,9 +1,5 @@
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Worker;
-using Oca.Occ.ExceptionsAndErrors;
-using Oca.Occ.HostInterface;
-using OcaComponentIds;
-using OcaDataValueIds;
 using System;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
@@ -20,7 +16,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// Native block that the properties read and write. Native hands it out as the root type,
         /// and each accessor casts it back to this class's layout.
         /// </summary>
-        unsafe private global::OcaDynamicsDetectorConstructionParameters* m_native;
+        unsafe private global::OcaNative.OcaDynamicsDetectorConstructionParameters* m_native;
 
         /// <summary>
         /// Staging copies of the six limits. The properties never read these fields.
@@ -39,7 +35,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             {
                 // The native field is a float. The getter converts it to OcaTimeInterval, and the
                 // setter casts back with (float).
-                OcaTimeInterval veValue = (OcaTimeInterval)((global::OcaDynamicsDetectorConstructionParameters*)Native)->minAttackTime;
+                OcaTimeInterval veValue = (OcaTimeInterval)((global::OcaNative.OcaDynamicsDetectorConstructionParameters*)Native)->minAttackTime;
                 // Keeps this object reachable until the native read is done, so the finalizer path
                 // cannot run FinalizeNative while the field is in use.
                 GC.KeepAlive(this);
@@ -47,7 +43,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             }
             set
             {
-                ((global::OcaDynamicsDetectorConstructionParameters*)Native)->minAttackTime = (float)value;
+                ((global::OcaNative.OcaDynamicsDetectorConstructionParameters*)Native)->minAttackTime = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -57,13 +53,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaTimeInterval veValue = (OcaTimeInterval)((global::OcaDynamicsDetectorConstructionParameters*)Native)->maxAttackTime;
+                OcaTimeInterval veValue = (OcaTimeInterval)((global::OcaNative.OcaDynamicsDetectorConstructionParameters*)Native)->maxAttackTime;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaDynamicsDetectorConstructionParameters*)Native)->maxAttackTime = (float)value;
+                ((global::OcaNative.OcaDynamicsDetectorConstructionParameters*)Native)->maxAttackTime = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -73,13 +69,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaTimeInterval veValue = (OcaTimeInterval)((global::OcaDynamicsDetectorConstructionParameters*)Native)->minReleaseTime;
+                OcaTimeInterval veValue = (OcaTimeInterval)((global::OcaNative.OcaDynamicsDetectorConstructionParameters*)Native)->minReleaseTime;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaDynamicsDetectorConstructionParameters*)Native)->minReleaseTime = (float)value;
+                ((global::OcaNative.OcaDynamicsDetectorConstructionParameters*)Native)->minReleaseTime = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -89,13 +85,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaTimeInterval veValue = (OcaTimeInterval)((global::OcaDynamicsDetectorConstructionParameters*)Native)->maxReleaseTime;
+                OcaTimeInterval veValue = (OcaTimeInterval)((global::OcaNative.OcaDynamicsDetectorConstructionParameters*)Native)->maxReleaseTime;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaDynamicsDetectorConstructionParameters*)Native)->maxReleaseTime = (float)value;
+                ((global::OcaNative.OcaDynamicsDetectorConstructionParameters*)Native)->maxReleaseTime = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -105,13 +101,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaTimeInterval veValue = (OcaTimeInterval)((global::OcaDynamicsDetectorConstructionParameters*)Native)->minHoldTime;
+                OcaTimeInterval veValue = (OcaTimeInterval)((global::OcaNative.OcaDynamicsDetectorConstructionParameters*)Native)->minHoldTime;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaDynamicsDetectorConstructionParameters*)Native)->minHoldTime = (float)value;
+                ((global::OcaNative.OcaDynamicsDetectorConstructionParameters*)Native)->minHoldTime = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -121,13 +117,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaTimeInterval veValue = (OcaTimeInterval)((global::OcaDynamicsDetectorConstructionParameters*)Native)->maxHoldTime;
+                OcaTimeInterval veValue = (OcaTimeInterval)((global::OcaNative.OcaDynamicsDetectorConstructionParameters*)Native)->maxHoldTime;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaDynamicsDetectorConstructionParameters*)Native)->maxHoldTime = (float)value;
+                ((global::OcaNative.OcaDynamicsDetectorConstructionParameters*)Native)->maxHoldTime = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -170,22 +166,22 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
  
             // Each limit is copied as stored, in the same order GetObjectData saved them.
             OcaTimeInterval eMinAttackTime = m_minAttackTime;
-            ((global::OcaDynamicsDetectorConstructionParameters*)Native)->minAttackTime = (float)eMinAttackTime;
+            ((global::OcaNative.OcaDynamicsDetectorConstructionParameters*)Native)->minAttackTime = (float)eMinAttackTime;
             GC.KeepAlive(this);
             OcaTimeInterval eMaxAttackTime = m_maxAttackTime;
-            ((global::OcaDynamicsDetectorConstructionParameters*)Native)->maxAttackTime = (float)eMaxAttackTime;
+            ((global::OcaNative.OcaDynamicsDetectorConstructionParameters*)Native)->maxAttackTime = (float)eMaxAttackTime;
             GC.KeepAlive(this);
             OcaTimeInterval eMinReleaseTime = m_minReleaseTime;
-            ((global::OcaDynamicsDetectorConstructionParameters*)Native)->minReleaseTime = (float)eMinReleaseTime;
+            ((global::OcaNative.OcaDynamicsDetectorConstructionParameters*)Native)->minReleaseTime = (float)eMinReleaseTime;
             GC.KeepAlive(this);
             OcaTimeInterval eMaxReleaseTime = m_maxReleaseTime;
-            ((global::OcaDynamicsDetectorConstructionParameters*)Native)->maxReleaseTime = (float)eMaxReleaseTime;
+            ((global::OcaNative.OcaDynamicsDetectorConstructionParameters*)Native)->maxReleaseTime = (float)eMaxReleaseTime;
             GC.KeepAlive(this);
             OcaTimeInterval eMinHoldTime = m_minHoldTime;
-            ((global::OcaDynamicsDetectorConstructionParameters*)Native)->minHoldTime = (float)eMinHoldTime;
+            ((global::OcaNative.OcaDynamicsDetectorConstructionParameters*)Native)->minHoldTime = (float)eMinHoldTime;
             GC.KeepAlive(this);
             OcaTimeInterval eMaxHoldTime = m_maxHoldTime;
-            ((global::OcaDynamicsDetectorConstructionParameters*)Native)->maxHoldTime = (float)eMaxHoldTime;
+            ((global::OcaNative.OcaDynamicsDetectorConstructionParameters*)Native)->maxHoldTime = (float)eMaxHoldTime;
             GC.KeepAlive(this);
         }
 
@@ -194,11 +190,11 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// The root pointer type lets base code reach the shared part of the block. A null m_native
         /// makes every property access dereference null.
         /// </summary>
-        protected override unsafe global::OcaRootConstructionParameters* Native
+        protected override unsafe global::OcaNative.OcaRootConstructionParameters* Native
         {
             get
             {
-                return (global::OcaRootConstructionParameters*)this.m_native;
+                return (global::OcaNative.OcaRootConstructionParameters*)this.m_native;
             }
         }
       

@@ -1,9 +1,5 @@
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Worker;
-using Oca.Occ.ExceptionsAndErrors;
-using Oca.Occ.HostInterface;
-using OcaComponentIds;
-using OcaDataValueIds;
 using System;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
@@ -20,7 +16,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// Native block that the properties read and write. Native returns it as the root type, and
         /// every accessor casts it back to this class's layout.
         /// </summary>
-        unsafe private global::OcaFilterArbitraryCurveConstructionParameters* m_native;
+        unsafe private global::OcaNative.OcaFilterArbitraryCurveConstructionParameters* m_native;
 
         /// <summary>
         /// Staging copies of the eight limits. The properties never read these fields.
@@ -42,7 +38,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
                 // The native field is a float. The getter converts it to OcaFrequency, and the
                 // setter casts back with (float). Amplitude, phase and sample rate limits are also
                 // floats underneath.
-                OcaFrequency veValue = (OcaFrequency)((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->minFrequency;
+                OcaFrequency veValue = (OcaFrequency)((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->minFrequency;
                 // Keeps this object reachable until the native read finishes, so the finalizer
                 // path cannot run FinalizeNative while the field is being used.
                 GC.KeepAlive(this);
@@ -50,7 +46,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             }
             set
             {
-                ((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->minFrequency = (float)value;
+                ((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->minFrequency = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -60,13 +56,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaFrequency veValue = (OcaFrequency)((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->maxFrequency;
+                OcaFrequency veValue = (OcaFrequency)((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->maxFrequency;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->maxFrequency = (float)value;
+                ((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->maxFrequency = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -76,13 +72,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaDB veValue = (OcaDB)((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->minAmplitude;
+                OcaDB veValue = (OcaDB)((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->minAmplitude;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->minAmplitude = (float)value;
+                ((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->minAmplitude = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -92,13 +88,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaDB veValue = (OcaDB)((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->maxAmplitude;
+                OcaDB veValue = (OcaDB)((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->maxAmplitude;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->maxAmplitude = (float)value;
+                ((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->maxAmplitude = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -110,13 +106,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             {
                 // Phase is exposed as a plain OcaFloat32, unlike amplitude, which uses OcaDB, and
                 // frequency, which uses OcaFrequency.
-                OcaFloat32 veValue = (OcaFloat32)((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->minPhase;
+                OcaFloat32 veValue = (OcaFloat32)((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->minPhase;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->minPhase = (float)value;
+                ((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->minPhase = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -126,13 +122,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaFloat32 veValue = (OcaFloat32)((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->maxPhase;
+                OcaFloat32 veValue = (OcaFloat32)((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->maxPhase;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->maxPhase = (float)value;
+                ((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->maxPhase = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -142,13 +138,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaFrequency veValue = (OcaFrequency)((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->minSampleRate;
+                OcaFrequency veValue = (OcaFrequency)((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->minSampleRate;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->minSampleRate = (float)value;
+                ((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->minSampleRate = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -158,13 +154,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaFrequency veValue = (OcaFrequency)((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->maxSampleRate;
+                OcaFrequency veValue = (OcaFrequency)((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->maxSampleRate;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->maxSampleRate = (float)value;
+                ((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->maxSampleRate = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -213,28 +209,28 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             // Limits are copied as stored, min before max for each quantity, matching the order
             // GetObjectData used.
             OcaFrequency eMinFrequency = m_minFrequency;
-            ((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->minFrequency = (float)eMinFrequency;
+            ((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->minFrequency = (float)eMinFrequency;
             GC.KeepAlive(this);
             OcaFrequency eMaxFrequency = m_maxFrequency;
-            ((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->maxFrequency = (float)eMaxFrequency;
+            ((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->maxFrequency = (float)eMaxFrequency;
             GC.KeepAlive(this);
             OcaDB eMinAmplitude = m_minAmplitude;
-            ((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->minAmplitude = (float)eMinAmplitude;
+            ((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->minAmplitude = (float)eMinAmplitude;
             GC.KeepAlive(this);
             OcaDB eMaxAmplitude = m_maxAmplitude;
-            ((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->maxAmplitude = (float)eMaxAmplitude;
+            ((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->maxAmplitude = (float)eMaxAmplitude;
             GC.KeepAlive(this);
             OcaFloat32 eMinPhase = m_minPhase;
-            ((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->minPhase = (float)eMinPhase;
+            ((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->minPhase = (float)eMinPhase;
             GC.KeepAlive(this);
             OcaFloat32 eMaxPhase = m_maxPhase;
-            ((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->maxPhase = (float)eMaxPhase;
+            ((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->maxPhase = (float)eMaxPhase;
             GC.KeepAlive(this);
             OcaFrequency eMinSampleRate = m_minSampleRate;
-            ((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->minSampleRate = (float)eMinSampleRate;
+            ((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->minSampleRate = (float)eMinSampleRate;
             GC.KeepAlive(this);
             OcaFrequency eMaxSampleRate = m_maxSampleRate;
-            ((global::OcaFilterArbitraryCurveConstructionParameters*)Native)->maxSampleRate = (float)eMaxSampleRate;
+            ((global::OcaNative.OcaFilterArbitraryCurveConstructionParameters*)Native)->maxSampleRate = (float)eMaxSampleRate;
             GC.KeepAlive(this);
         }
 
@@ -243,11 +239,11 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// Casting to the root type lets base code reach the shared part of the block. If m_native
         /// is null, every property access dereferences null.
         /// </summary>
-        protected override unsafe global::OcaRootConstructionParameters* Native
+        protected override unsafe global::OcaNative.OcaRootConstructionParameters* Native
         {
             get
             {
-                return (global::OcaRootConstructionParameters*)this.m_native;
+                return (global::OcaNative.OcaRootConstructionParameters*)this.m_native;
             }
         }
       

@@ -1,9 +1,5 @@
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Worker;
-using Oca.Occ.ExceptionsAndErrors;
-using Oca.Occ.HostInterface;
-using OcaComponentIds;
-using OcaDataValueIds;
 using System;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
@@ -20,7 +16,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// Native block behind the properties. Native returns it as the root type, and each
         /// accessor casts it back.
         /// </summary>
-        unsafe private global::OcaFilterClassicalConstructionParameters* m_native;
+        unsafe private global::OcaNative.OcaFilterClassicalConstructionParameters* m_native;
 
         /// <summary>
         /// Staging copies of the four limits. The properties never read these fields.
@@ -35,13 +31,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaFrequency veValue = (OcaFrequency)((global::OcaFilterClassicalConstructionParameters*)Native)->minFrequency;
+                OcaFrequency veValue = (OcaFrequency)((global::OcaNative.OcaFilterClassicalConstructionParameters*)Native)->minFrequency;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaFilterClassicalConstructionParameters*)Native)->minFrequency = (float)value;
+                ((global::OcaNative.OcaFilterClassicalConstructionParameters*)Native)->minFrequency = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -51,13 +47,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaFrequency veValue = (OcaFrequency)((global::OcaFilterClassicalConstructionParameters*)Native)->maxFrequency;
+                OcaFrequency veValue = (OcaFrequency)((global::OcaNative.OcaFilterClassicalConstructionParameters*)Native)->maxFrequency;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaFilterClassicalConstructionParameters*)Native)->maxFrequency = (float)value;
+                ((global::OcaNative.OcaFilterClassicalConstructionParameters*)Native)->maxFrequency = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -68,7 +64,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             get
             {
                 // The native field is a UInt16, so order limits lie between 0 and 65535.
-                OcaUint16 veValue = (OcaUint16)((global::OcaFilterClassicalConstructionParameters*)Native)->minOrder;
+                OcaUint16 veValue = (OcaUint16)((global::OcaNative.OcaFilterClassicalConstructionParameters*)Native)->minOrder;
                 // Keeps this object reachable until the native read is done, so FinalizeNative
                 // cannot run on the finalizer path mid-access.
                 GC.KeepAlive(this);
@@ -76,7 +72,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             }
             set
             {
-                ((global::OcaFilterClassicalConstructionParameters*)Native)->minOrder = (UInt16)value;
+                ((global::OcaNative.OcaFilterClassicalConstructionParameters*)Native)->minOrder = (UInt16)value;
                 GC.KeepAlive(this);
             }
         }
@@ -86,13 +82,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaUint16 veValue = (OcaUint16)((global::OcaFilterClassicalConstructionParameters*)Native)->maxOrder;
+                OcaUint16 veValue = (OcaUint16)((global::OcaNative.OcaFilterClassicalConstructionParameters*)Native)->maxOrder;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaFilterClassicalConstructionParameters*)Native)->maxOrder = (UInt16)value;
+                ((global::OcaNative.OcaFilterClassicalConstructionParameters*)Native)->maxOrder = (UInt16)value;
                 GC.KeepAlive(this);
             }
         }
@@ -128,16 +124,16 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             base.OnDeserialization(sender);
  
             OcaFrequency eMinFrequency = m_minFrequency;
-            ((global::OcaFilterClassicalConstructionParameters*)Native)->minFrequency = (float)eMinFrequency;
+            ((global::OcaNative.OcaFilterClassicalConstructionParameters*)Native)->minFrequency = (float)eMinFrequency;
             GC.KeepAlive(this);
             OcaFrequency eMaxFrequency = m_maxFrequency;
-            ((global::OcaFilterClassicalConstructionParameters*)Native)->maxFrequency = (float)eMaxFrequency;
+            ((global::OcaNative.OcaFilterClassicalConstructionParameters*)Native)->maxFrequency = (float)eMaxFrequency;
             GC.KeepAlive(this);
             OcaUint16 eMinOrder = m_minOrder;
-            ((global::OcaFilterClassicalConstructionParameters*)Native)->minOrder = (UInt16)eMinOrder;
+            ((global::OcaNative.OcaFilterClassicalConstructionParameters*)Native)->minOrder = (UInt16)eMinOrder;
             GC.KeepAlive(this);
             OcaUint16 eMaxOrder = m_maxOrder;
-            ((global::OcaFilterClassicalConstructionParameters*)Native)->maxOrder = (UInt16)eMaxOrder;
+            ((global::OcaNative.OcaFilterClassicalConstructionParameters*)Native)->maxOrder = (UInt16)eMaxOrder;
             GC.KeepAlive(this);
         }
 
@@ -146,11 +142,11 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// Root pointer type for base code. A null m_native makes each property access dereference
         /// null.
         /// </summary>
-        protected override unsafe global::OcaRootConstructionParameters* Native
+        protected override unsafe global::OcaNative.OcaRootConstructionParameters* Native
         {
             get
             {
-                return (global::OcaRootConstructionParameters*)this.m_native;
+                return (global::OcaNative.OcaRootConstructionParameters*)this.m_native;
             }
         }
       

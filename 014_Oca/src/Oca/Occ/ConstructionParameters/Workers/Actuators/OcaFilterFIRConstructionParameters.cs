@@ -1,9 +1,5 @@
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Worker;
-using Oca.Occ.ExceptionsAndErrors;
-using Oca.Occ.HostInterface;
-using OcaComponentIds;
-using OcaDataValueIds;
 using System;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
@@ -20,7 +16,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// Native block behind the properties. Native returns it as the root type, and each
         /// accessor casts it back.
         /// </summary>
-        unsafe private global::OcaFilterFIRConstructionParameters* m_native;
+        unsafe private global::OcaNative.OcaFilterFIRConstructionParameters* m_native;
 
         /// <summary>
         /// Staging copies of the four limits. The properties never read these fields.
@@ -37,7 +33,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             {
                 // The native field is a UInt32, so length limits lie between 0 and 4294967295.
                 // Sample rate limits are floats.
-                OcaUint32 veValue = (OcaUint32)((global::OcaFilterFIRConstructionParameters*)Native)->minLength;
+                OcaUint32 veValue = (OcaUint32)((global::OcaNative.OcaFilterFIRConstructionParameters*)Native)->minLength;
                 // Keeps this object reachable until the native read is done, so FinalizeNative
                 // cannot run on the finalizer path mid-access.
                 GC.KeepAlive(this);
@@ -45,7 +41,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             }
             set
             {
-                ((global::OcaFilterFIRConstructionParameters*)Native)->minLength = (UInt32)value;
+                ((global::OcaNative.OcaFilterFIRConstructionParameters*)Native)->minLength = (UInt32)value;
                 GC.KeepAlive(this);
             }
         }
@@ -55,13 +51,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaUint32 veValue = (OcaUint32)((global::OcaFilterFIRConstructionParameters*)Native)->maxLength;
+                OcaUint32 veValue = (OcaUint32)((global::OcaNative.OcaFilterFIRConstructionParameters*)Native)->maxLength;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaFilterFIRConstructionParameters*)Native)->maxLength = (UInt32)value;
+                ((global::OcaNative.OcaFilterFIRConstructionParameters*)Native)->maxLength = (UInt32)value;
                 GC.KeepAlive(this);
             }
         }
@@ -71,13 +67,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaFrequency veValue = (OcaFrequency)((global::OcaFilterFIRConstructionParameters*)Native)->minSampleRate;
+                OcaFrequency veValue = (OcaFrequency)((global::OcaNative.OcaFilterFIRConstructionParameters*)Native)->minSampleRate;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaFilterFIRConstructionParameters*)Native)->minSampleRate = (float)value;
+                ((global::OcaNative.OcaFilterFIRConstructionParameters*)Native)->minSampleRate = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -87,13 +83,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaFrequency veValue = (OcaFrequency)((global::OcaFilterFIRConstructionParameters*)Native)->maxSampleRate;
+                OcaFrequency veValue = (OcaFrequency)((global::OcaNative.OcaFilterFIRConstructionParameters*)Native)->maxSampleRate;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaFilterFIRConstructionParameters*)Native)->maxSampleRate = (float)value;
+                ((global::OcaNative.OcaFilterFIRConstructionParameters*)Native)->maxSampleRate = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -129,16 +125,16 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             base.OnDeserialization(sender);
  
             OcaUint32 eMinLength = m_minLength;
-            ((global::OcaFilterFIRConstructionParameters*)Native)->minLength = (UInt32)eMinLength;
+            ((global::OcaNative.OcaFilterFIRConstructionParameters*)Native)->minLength = (UInt32)eMinLength;
             GC.KeepAlive(this);
             OcaUint32 eMaxLength = m_maxLength;
-            ((global::OcaFilterFIRConstructionParameters*)Native)->maxLength = (UInt32)eMaxLength;
+            ((global::OcaNative.OcaFilterFIRConstructionParameters*)Native)->maxLength = (UInt32)eMaxLength;
             GC.KeepAlive(this);
             OcaFrequency eMinSampleRate = m_minSampleRate;
-            ((global::OcaFilterFIRConstructionParameters*)Native)->minSampleRate = (float)eMinSampleRate;
+            ((global::OcaNative.OcaFilterFIRConstructionParameters*)Native)->minSampleRate = (float)eMinSampleRate;
             GC.KeepAlive(this);
             OcaFrequency eMaxSampleRate = m_maxSampleRate;
-            ((global::OcaFilterFIRConstructionParameters*)Native)->maxSampleRate = (float)eMaxSampleRate;
+            ((global::OcaNative.OcaFilterFIRConstructionParameters*)Native)->maxSampleRate = (float)eMaxSampleRate;
             GC.KeepAlive(this);
         }
 
@@ -147,11 +143,11 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// Root pointer type for base code. A null m_native makes each property access dereference
         /// null.
         /// </summary>
-        protected override unsafe global::OcaRootConstructionParameters* Native
+        protected override unsafe global::OcaNative.OcaRootConstructionParameters* Native
         {
             get
             {
-                return (global::OcaRootConstructionParameters*)this.m_native;
+                return (global::OcaNative.OcaRootConstructionParameters*)this.m_native;
             }
         }
       

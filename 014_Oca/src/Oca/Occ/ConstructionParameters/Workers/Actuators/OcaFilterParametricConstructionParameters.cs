@@ -1,9 +1,5 @@
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Worker;
-using Oca.Occ.ExceptionsAndErrors;
-using Oca.Occ.HostInterface;
-using OcaComponentIds;
-using OcaDataValueIds;
 using System;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
@@ -20,7 +16,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// Native block behind the properties. Native returns it as the root type, and each
         /// accessor casts it back.
         /// </summary>
-        unsafe private global::OcaFilterParametricConstructionParameters* m_native;
+        unsafe private global::OcaNative.OcaFilterParametricConstructionParameters* m_native;
 
         /// <summary>
         /// Staging copies of the four limits. The properties never read these fields.
@@ -37,7 +33,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             {
                 // The native field is a float. The getter converts it to OcaDB, and the setter
                 // casts back with (float). Frequency limits are floats as well.
-                OcaDB veValue = (OcaDB)((global::OcaFilterParametricConstructionParameters*)Native)->minPassbandGain;
+                OcaDB veValue = (OcaDB)((global::OcaNative.OcaFilterParametricConstructionParameters*)Native)->minPassbandGain;
                 // Keeps this object reachable until the native read is done, so FinalizeNative
                 // cannot run on the finalizer path mid-access.
                 GC.KeepAlive(this);
@@ -45,7 +41,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             }
             set
             {
-                ((global::OcaFilterParametricConstructionParameters*)Native)->minPassbandGain = (float)value;
+                ((global::OcaNative.OcaFilterParametricConstructionParameters*)Native)->minPassbandGain = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -55,13 +51,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaDB veValue = (OcaDB)((global::OcaFilterParametricConstructionParameters*)Native)->maxPassbandGain;
+                OcaDB veValue = (OcaDB)((global::OcaNative.OcaFilterParametricConstructionParameters*)Native)->maxPassbandGain;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaFilterParametricConstructionParameters*)Native)->maxPassbandGain = (float)value;
+                ((global::OcaNative.OcaFilterParametricConstructionParameters*)Native)->maxPassbandGain = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -71,13 +67,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaFrequency veValue = (OcaFrequency)((global::OcaFilterParametricConstructionParameters*)Native)->minFrequency;
+                OcaFrequency veValue = (OcaFrequency)((global::OcaNative.OcaFilterParametricConstructionParameters*)Native)->minFrequency;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaFilterParametricConstructionParameters*)Native)->minFrequency = (float)value;
+                ((global::OcaNative.OcaFilterParametricConstructionParameters*)Native)->minFrequency = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -87,13 +83,13 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             get
             {
-                OcaFrequency veValue = (OcaFrequency)((global::OcaFilterParametricConstructionParameters*)Native)->maxFrequency;
+                OcaFrequency veValue = (OcaFrequency)((global::OcaNative.OcaFilterParametricConstructionParameters*)Native)->maxFrequency;
                 GC.KeepAlive(this);
                 return veValue;
             }
             set
             {
-                ((global::OcaFilterParametricConstructionParameters*)Native)->maxFrequency = (float)value;
+                ((global::OcaNative.OcaFilterParametricConstructionParameters*)Native)->maxFrequency = (float)value;
                 GC.KeepAlive(this);
             }
         }
@@ -129,16 +125,16 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             base.OnDeserialization(sender);
  
             OcaDB eMinPassbandGain = m_minPassbandGain;
-            ((global::OcaFilterParametricConstructionParameters*)Native)->minPassbandGain = (float)eMinPassbandGain;
+            ((global::OcaNative.OcaFilterParametricConstructionParameters*)Native)->minPassbandGain = (float)eMinPassbandGain;
             GC.KeepAlive(this);
             OcaDB eMaxPassbandGain = m_maxPassbandGain;
-            ((global::OcaFilterParametricConstructionParameters*)Native)->maxPassbandGain = (float)eMaxPassbandGain;
+            ((global::OcaNative.OcaFilterParametricConstructionParameters*)Native)->maxPassbandGain = (float)eMaxPassbandGain;
             GC.KeepAlive(this);
             OcaFrequency eMinFrequency = m_minFrequency;
-            ((global::OcaFilterParametricConstructionParameters*)Native)->minFrequency = (float)eMinFrequency;
+            ((global::OcaNative.OcaFilterParametricConstructionParameters*)Native)->minFrequency = (float)eMinFrequency;
             GC.KeepAlive(this);
             OcaFrequency eMaxFrequency = m_maxFrequency;
-            ((global::OcaFilterParametricConstructionParameters*)Native)->maxFrequency = (float)eMaxFrequency;
+            ((global::OcaNative.OcaFilterParametricConstructionParameters*)Native)->maxFrequency = (float)eMaxFrequency;
             GC.KeepAlive(this);
         }
 
@@ -147,11 +143,11 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// Root pointer type for base code. A null m_native makes each property access dereference
         /// null.
         /// </summary>
-        protected override unsafe global::OcaRootConstructionParameters* Native
+        protected override unsafe global::OcaNative.OcaRootConstructionParameters* Native
         {
             get
             {
-                return (global::OcaRootConstructionParameters*)this.m_native;
+                return (global::OcaNative.OcaRootConstructionParameters*)this.m_native;
             }
         }
       

@@ -1,6 +1,6 @@
 using System;
-using Interop.DataTypes;
-using Interop.DataTypes.Worker;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Worker;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 {
@@ -18,22 +18,22 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             // GC.KeepAlive keeps this wrapper reachable until the native read has finished, so it
             // is not collected while its memory is still being read.
-            get { OcaUint8 value = (OcaUint8) ((global::OcaFilterPolynomialConstructionParameters*) Native)->maxOrder; GC.KeepAlive(this); return value; }
+            get { OcaUint8 value = (OcaUint8) ((global::OcaNative.OcaFilterPolynomialConstructionParameters*) Native)->maxOrder; GC.KeepAlive(this); return value; }
             // Writes straight into native memory. The native field is a byte, so the stored order
             // can only range from 0 to 255.
-            set { ((global::OcaFilterPolynomialConstructionParameters*) Native)->maxOrder = (byte) value; GC.KeepAlive(this); }
+            set { ((global::OcaNative.OcaFilterPolynomialConstructionParameters*) Native)->maxOrder = (byte) value; GC.KeepAlive(this); }
         }
 
         public OcaFrequency MinSampleRate
         {
-            get { OcaFrequency value = (OcaFrequency) ((global::OcaFilterPolynomialConstructionParameters*) Native)->minSampleRate; GC.KeepAlive(this); return value; }
-            set { ((global::OcaFilterPolynomialConstructionParameters*) Native)->minSampleRate = (float) value; GC.KeepAlive(this); }
+            get { OcaFrequency value = (OcaFrequency) ((global::OcaNative.OcaFilterPolynomialConstructionParameters*) Native)->minSampleRate; GC.KeepAlive(this); return value; }
+            set { ((global::OcaNative.OcaFilterPolynomialConstructionParameters*) Native)->minSampleRate = (float) value; GC.KeepAlive(this); }
         }
 
         public OcaFrequency MaxSampleRate
         {
-            get { OcaFrequency value = (OcaFrequency) ((global::OcaFilterPolynomialConstructionParameters*) Native)->maxSampleRate; GC.KeepAlive(this); return value; }
-            set { ((global::OcaFilterPolynomialConstructionParameters*) Native)->maxSampleRate = (float) value; GC.KeepAlive(this); }
+            get { OcaFrequency value = (OcaFrequency) ((global::OcaNative.OcaFilterPolynomialConstructionParameters*) Native)->maxSampleRate; GC.KeepAlive(this); return value; }
+            set { ((global::OcaNative.OcaFilterPolynomialConstructionParameters*) Native)->maxSampleRate = (float) value; GC.KeepAlive(this); }
         }
 
         #endregion
@@ -68,11 +68,11 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             // The base part of the native structure is restored before this class's own fields.
             base.OnDeserialization(sender);
-            ((global::OcaFilterPolynomialConstructionParameters*) Native)->maxOrder = (byte) this.m_maxOrder;
+            ((global::OcaNative.OcaFilterPolynomialConstructionParameters*) Native)->maxOrder = (byte) this.m_maxOrder;
             GC.KeepAlive(this);
-            ((global::OcaFilterPolynomialConstructionParameters*) Native)->minSampleRate = (float) this.m_minSampleRate;
+            ((global::OcaNative.OcaFilterPolynomialConstructionParameters*) Native)->minSampleRate = (float) this.m_minSampleRate;
             GC.KeepAlive(this);
-            ((global::OcaFilterPolynomialConstructionParameters*) Native)->maxSampleRate = (float) this.m_maxSampleRate;
+            ((global::OcaNative.OcaFilterPolynomialConstructionParameters*) Native)->maxSampleRate = (float) this.m_maxSampleRate;
             GC.KeepAlive(this);
         }
 
@@ -85,15 +85,15 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// <summary>
         /// This holds the typed native pointer behind Native.
         /// </summary>
-        private global::OcaFilterPolynomialConstructionParameters* m_native;
+        private global::OcaNative.OcaFilterPolynomialConstructionParameters* m_native;
 
         /// <summary>
         /// The base class sees only the root pointer. Every accessor here casts it back, so it must
         /// point to this class's native structure.
         /// </summary>
-        protected override global::OcaRootConstructionParameters* Native
+        protected override global::OcaNative.OcaRootConstructionParameters* Native
         {
-            get { return (global::OcaRootConstructionParameters*) m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*) m_native; }
         }
 
         /// <summary>

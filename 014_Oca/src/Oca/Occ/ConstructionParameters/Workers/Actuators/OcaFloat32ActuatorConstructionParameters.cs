@@ -1,6 +1,6 @@
 using System;
-using Interop.DataTypes;
-using Interop.DataTypes.Worker;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Worker;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 {
@@ -17,14 +17,14 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             // GC.KeepAlive holds this wrapper alive until the native read is done, so it cannot be
             // collected in the middle of the access.
-            get { OcaFloat32 value = (OcaFloat32) ((global::OcaFloat32ActuatorConstructionParameters*) Native)->minSetting; GC.KeepAlive(this); return value; }
-            set { ((global::OcaFloat32ActuatorConstructionParameters*) Native)->minSetting = (float) value; GC.KeepAlive(this); }
+            get { OcaFloat32 value = (OcaFloat32) ((global::OcaNative.OcaFloat32ActuatorConstructionParameters*) Native)->minSetting; GC.KeepAlive(this); return value; }
+            set { ((global::OcaNative.OcaFloat32ActuatorConstructionParameters*) Native)->minSetting = (float) value; GC.KeepAlive(this); }
         }
 
         public OcaFloat32 MaxSetting
         {
-            get { OcaFloat32 value = (OcaFloat32) ((global::OcaFloat32ActuatorConstructionParameters*) Native)->maxSetting; GC.KeepAlive(this); return value; }
-            set { ((global::OcaFloat32ActuatorConstructionParameters*) Native)->maxSetting = (float) value; GC.KeepAlive(this); }
+            get { OcaFloat32 value = (OcaFloat32) ((global::OcaNative.OcaFloat32ActuatorConstructionParameters*) Native)->maxSetting; GC.KeepAlive(this); return value; }
+            set { ((global::OcaNative.OcaFloat32ActuatorConstructionParameters*) Native)->maxSetting = (float) value; GC.KeepAlive(this); }
         }
 
         #endregion
@@ -57,10 +57,10 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             // Base native fields are restored before the setting range.
             base.OnDeserialization(sender);
-            ((global::OcaFloat32ActuatorConstructionParameters*) Native)->minSetting = (float) this.m_minSetting;
+            ((global::OcaNative.OcaFloat32ActuatorConstructionParameters*) Native)->minSetting = (float) this.m_minSetting;
             // This keeps the object reachable until the preceding native write has completed.
             GC.KeepAlive(this);
-            ((global::OcaFloat32ActuatorConstructionParameters*) Native)->maxSetting = (float) this.m_maxSetting;
+            ((global::OcaNative.OcaFloat32ActuatorConstructionParameters*) Native)->maxSetting = (float) this.m_maxSetting;
             GC.KeepAlive(this);
         }
 
@@ -70,14 +70,14 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 
         #region Member Access
 
-        private global::OcaFloat32ActuatorConstructionParameters* m_native;
+        private global::OcaNative.OcaFloat32ActuatorConstructionParameters* m_native;
 
         /// <summary>
         /// Accessors cast this root pointer back to the float32 structure, so it must point to one.
         /// </summary>
-        protected override global::OcaRootConstructionParameters* Native
+        protected override global::OcaNative.OcaRootConstructionParameters* Native
         {
-            get { return (global::OcaRootConstructionParameters*) m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*) m_native; }
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 using System;
-using Interop.DataTypes;
-using Interop.DataTypes.Worker;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Worker;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 {
@@ -17,14 +17,14 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             // GC.KeepAlive keeps this wrapper reachable until the native read is over, so it is
             // not collected mid-access.
-            get { OcaFloat64 value = (OcaFloat64) ((global::OcaFloat64ActuatorConstructionParameters*) Native)->minSetting; GC.KeepAlive(this); return value; }
-            set { ((global::OcaFloat64ActuatorConstructionParameters*) Native)->minSetting = (double) value; GC.KeepAlive(this); }
+            get { OcaFloat64 value = (OcaFloat64) ((global::OcaNative.OcaFloat64ActuatorConstructionParameters*) Native)->minSetting; GC.KeepAlive(this); return value; }
+            set { ((global::OcaNative.OcaFloat64ActuatorConstructionParameters*) Native)->minSetting = (double) value; GC.KeepAlive(this); }
         }
 
         public OcaFloat64 MaxSetting
         {
-            get { OcaFloat64 value = (OcaFloat64) ((global::OcaFloat64ActuatorConstructionParameters*) Native)->maxSetting; GC.KeepAlive(this); return value; }
-            set { ((global::OcaFloat64ActuatorConstructionParameters*) Native)->maxSetting = (double) value; GC.KeepAlive(this); }
+            get { OcaFloat64 value = (OcaFloat64) ((global::OcaNative.OcaFloat64ActuatorConstructionParameters*) Native)->maxSetting; GC.KeepAlive(this); return value; }
+            set { ((global::OcaNative.OcaFloat64ActuatorConstructionParameters*) Native)->maxSetting = (double) value; GC.KeepAlive(this); }
         }
 
         #endregion
@@ -57,10 +57,10 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             // The base part of the native structure is restored before this class's setting range.
             base.OnDeserialization(sender);
-            ((global::OcaFloat64ActuatorConstructionParameters*) Native)->minSetting = (double) this.m_minSetting;
+            ((global::OcaNative.OcaFloat64ActuatorConstructionParameters*) Native)->minSetting = (double) this.m_minSetting;
             // This keeps the object alive until the native write above is done.
             GC.KeepAlive(this);
-            ((global::OcaFloat64ActuatorConstructionParameters*) Native)->maxSetting = (double) this.m_maxSetting;
+            ((global::OcaNative.OcaFloat64ActuatorConstructionParameters*) Native)->maxSetting = (double) this.m_maxSetting;
             GC.KeepAlive(this);
         }
 
@@ -70,15 +70,15 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 
         #region Member Access
 
-        private global::OcaFloat64ActuatorConstructionParameters* m_native;
+        private global::OcaNative.OcaFloat64ActuatorConstructionParameters* m_native;
 
         /// <summary>
         /// Accessors cast this root pointer back to the float64 structure, so it must point to that
         /// structure.
         /// </summary>
-        protected override global::OcaRootConstructionParameters* Native
+        protected override global::OcaNative.OcaRootConstructionParameters* Native
         {
-            get { return (global::OcaRootConstructionParameters*) m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*) m_native; }
         }
 
         /// <summary>

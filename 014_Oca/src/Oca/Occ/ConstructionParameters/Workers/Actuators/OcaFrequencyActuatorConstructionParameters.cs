@@ -1,6 +1,6 @@
 using System;
-using Interop.DataTypes;
-using Interop.DataTypes.Worker;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Worker;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 {
@@ -17,15 +17,15 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             // GC.KeepAlive keeps this wrapper reachable until the native read is complete, so it
             // is not collected mid-access.
-            get { OcaFrequency value = (OcaFrequency) ((global::OcaFrequencyActuatorConstructionParameters*) Native)->minFrequency; GC.KeepAlive(this); return value; }
+            get { OcaFrequency value = (OcaFrequency) ((global::OcaNative.OcaFrequencyActuatorConstructionParameters*) Native)->minFrequency; GC.KeepAlive(this); return value; }
             // The frequency is written straight into the native float field.
-            set { ((global::OcaFrequencyActuatorConstructionParameters*) Native)->minFrequency = (float) value; GC.KeepAlive(this); }
+            set { ((global::OcaNative.OcaFrequencyActuatorConstructionParameters*) Native)->minFrequency = (float) value; GC.KeepAlive(this); }
         }
 
         public OcaFrequency MaxFrequency
         {
-            get { OcaFrequency value = (OcaFrequency) ((global::OcaFrequencyActuatorConstructionParameters*) Native)->maxFrequency; GC.KeepAlive(this); return value; }
-            set { ((global::OcaFrequencyActuatorConstructionParameters*) Native)->maxFrequency = (float) value; GC.KeepAlive(this); }
+            get { OcaFrequency value = (OcaFrequency) ((global::OcaNative.OcaFrequencyActuatorConstructionParameters*) Native)->maxFrequency; GC.KeepAlive(this); return value; }
+            set { ((global::OcaNative.OcaFrequencyActuatorConstructionParameters*) Native)->maxFrequency = (float) value; GC.KeepAlive(this); }
         }
 
         #endregion
@@ -58,9 +58,9 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             // Base native fields are restored before the frequency range.
             base.OnDeserialization(sender);
-            ((global::OcaFrequencyActuatorConstructionParameters*) Native)->minFrequency = (float) this.m_minFrequency;
+            ((global::OcaNative.OcaFrequencyActuatorConstructionParameters*) Native)->minFrequency = (float) this.m_minFrequency;
             GC.KeepAlive(this);
-            ((global::OcaFrequencyActuatorConstructionParameters*) Native)->maxFrequency = (float) this.m_maxFrequency;
+            ((global::OcaNative.OcaFrequencyActuatorConstructionParameters*) Native)->maxFrequency = (float) this.m_maxFrequency;
             GC.KeepAlive(this);
         }
 
@@ -70,15 +70,15 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 
         #region Member Access
 
-        private global::OcaFrequencyActuatorConstructionParameters* m_native;
+        private global::OcaNative.OcaFrequencyActuatorConstructionParameters* m_native;
 
         /// <summary>
         /// Accessors cast this root pointer back to the frequency structure, so it must point to
         /// one.
         /// </summary>
-        protected override global::OcaRootConstructionParameters* Native
+        protected override global::OcaNative.OcaRootConstructionParameters* Native
         {
-            get { return (global::OcaRootConstructionParameters*) m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*) m_native; }
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 using System;
-using Interop.DataTypes;
-using Interop.DataTypes.Worker;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Worker;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 {
@@ -17,14 +17,14 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             // GC.KeepAlive holds this wrapper alive until the native read ends, so it is not
             // collected mid-access.
-            get { OcaDB value = (OcaDB) ((global::OcaGainConstructionParameters*) Native)->minGain; GC.KeepAlive(this); return value; }
-            set { ((global::OcaGainConstructionParameters*) Native)->minGain = (float) value; GC.KeepAlive(this); }
+            get { OcaDB value = (OcaDB) ((global::OcaNative.OcaGainConstructionParameters*) Native)->minGain; GC.KeepAlive(this); return value; }
+            set { ((global::OcaNative.OcaGainConstructionParameters*) Native)->minGain = (float) value; GC.KeepAlive(this); }
         }
 
         public OcaDB MaxGain
         {
-            get { OcaDB value = (OcaDB) ((global::OcaGainConstructionParameters*) Native)->maxGain; GC.KeepAlive(this); return value; }
-            set { ((global::OcaGainConstructionParameters*) Native)->maxGain = (float) value; GC.KeepAlive(this); }
+            get { OcaDB value = (OcaDB) ((global::OcaNative.OcaGainConstructionParameters*) Native)->maxGain; GC.KeepAlive(this); return value; }
+            set { ((global::OcaNative.OcaGainConstructionParameters*) Native)->maxGain = (float) value; GC.KeepAlive(this); }
         }
 
         #endregion
@@ -57,9 +57,9 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             // The base part of the native structure is restored before the gain range.
             base.OnDeserialization(sender);
-            ((global::OcaGainConstructionParameters*) Native)->minGain = (float) this.m_minGain;
+            ((global::OcaNative.OcaGainConstructionParameters*) Native)->minGain = (float) this.m_minGain;
             GC.KeepAlive(this);
-            ((global::OcaGainConstructionParameters*) Native)->maxGain = (float) this.m_maxGain;
+            ((global::OcaNative.OcaGainConstructionParameters*) Native)->maxGain = (float) this.m_maxGain;
             GC.KeepAlive(this);
         }
 
@@ -69,14 +69,14 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 
         #region Member Access
 
-        private global::OcaGainConstructionParameters* m_native;
+        private global::OcaNative.OcaGainConstructionParameters* m_native;
 
         /// <summary>
         /// Accessors cast this root pointer back to the gain structure, so it must point to one.
         /// </summary>
-        protected override global::OcaRootConstructionParameters* Native
+        protected override global::OcaNative.OcaRootConstructionParameters* Native
         {
-            get { return (global::OcaRootConstructionParameters*) m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*) m_native; }
         }
 
         /// <summary>

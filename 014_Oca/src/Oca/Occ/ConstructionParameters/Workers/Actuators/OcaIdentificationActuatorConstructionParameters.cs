@@ -1,6 +1,6 @@
 using System;
-using Interop.DataTypes;
-using Interop.DataTypes.Worker;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Worker;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 {
@@ -13,14 +13,14 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
     {
         #region Member Access
 
-        private global::OcaIdentificationActuatorConstructionParameters* m_native;
+        private global::OcaNative.OcaIdentificationActuatorConstructionParameters* m_native;
 
         /// <summary>
         /// The root pointer must point to that identification actuator structure.
         /// </summary>
-        protected override global::OcaRootConstructionParameters* Native
+        protected override global::OcaNative.OcaRootConstructionParameters* Native
         {
-            get { return (global::OcaRootConstructionParameters*) m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*) m_native; }
         }
 
         #endregion

@@ -1,6 +1,6 @@
 using System;
-using Interop.DataTypes;
-using Interop.DataTypes.Worker;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Worker;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 {
@@ -17,14 +17,14 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             // GC.KeepAlive keeps this wrapper reachable until the native read finishes, so it is
             // not collected mid-access.
-            get { OcaInt16 value = (OcaInt16) ((global::OcaInt16ActuatorConstructionParameters*) Native)->minSetting; GC.KeepAlive(this); return value; }
-            set { ((global::OcaInt16ActuatorConstructionParameters*) Native)->minSetting = (short) value; GC.KeepAlive(this); }
+            get { OcaInt16 value = (OcaInt16) ((global::OcaNative.OcaInt16ActuatorConstructionParameters*) Native)->minSetting; GC.KeepAlive(this); return value; }
+            set { ((global::OcaNative.OcaInt16ActuatorConstructionParameters*) Native)->minSetting = (short) value; GC.KeepAlive(this); }
         }
 
         public OcaInt16 MaxSetting
         {
-            get { OcaInt16 value = (OcaInt16) ((global::OcaInt16ActuatorConstructionParameters*) Native)->maxSetting; GC.KeepAlive(this); return value; }
-            set { ((global::OcaInt16ActuatorConstructionParameters*) Native)->maxSetting = (short) value; GC.KeepAlive(this); }
+            get { OcaInt16 value = (OcaInt16) ((global::OcaNative.OcaInt16ActuatorConstructionParameters*) Native)->maxSetting; GC.KeepAlive(this); return value; }
+            set { ((global::OcaNative.OcaInt16ActuatorConstructionParameters*) Native)->maxSetting = (short) value; GC.KeepAlive(this); }
         }
 
         #endregion
@@ -57,9 +57,9 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             // Base native fields are restored before the setting range.
             base.OnDeserialization(sender);
-            ((global::OcaInt16ActuatorConstructionParameters*) Native)->minSetting = (short) this.m_minSetting;
+            ((global::OcaNative.OcaInt16ActuatorConstructionParameters*) Native)->minSetting = (short) this.m_minSetting;
             GC.KeepAlive(this);
-            ((global::OcaInt16ActuatorConstructionParameters*) Native)->maxSetting = (short) this.m_maxSetting;
+            ((global::OcaNative.OcaInt16ActuatorConstructionParameters*) Native)->maxSetting = (short) this.m_maxSetting;
             GC.KeepAlive(this);
         }
 
@@ -69,14 +69,14 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 
         #region Member Access
 
-        private global::OcaInt16ActuatorConstructionParameters* m_native;
+        private global::OcaNative.OcaInt16ActuatorConstructionParameters* m_native;
 
         /// <summary>
         /// Accessors cast this root pointer back to the int16 structure, so it must point to one.
         /// </summary>
-        protected override global::OcaRootConstructionParameters* Native
+        protected override global::OcaNative.OcaRootConstructionParameters* Native
         {
-            get { return (global::OcaRootConstructionParameters*) m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*) m_native; }
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 using System;
-using Interop.DataTypes;
-using Interop.DataTypes.Worker;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Worker;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 {
@@ -17,14 +17,14 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             // GC.KeepAlive holds this wrapper alive until the native read is done, so it is not
             // collected mid-access.
-            get { OcaInt64 value = (OcaInt64) ((global::OcaInt64ActuatorConstructionParameters*) Native)->minSetting; GC.KeepAlive(this); return value; }
-            set { ((global::OcaInt64ActuatorConstructionParameters*) Native)->minSetting = (long) value; GC.KeepAlive(this); }
+            get { OcaInt64 value = (OcaInt64) ((global::OcaNative.OcaInt64ActuatorConstructionParameters*) Native)->minSetting; GC.KeepAlive(this); return value; }
+            set { ((global::OcaNative.OcaInt64ActuatorConstructionParameters*) Native)->minSetting = (long) value; GC.KeepAlive(this); }
         }
 
         public OcaInt64 MaxSetting
         {
-            get { OcaInt64 value = (OcaInt64) ((global::OcaInt64ActuatorConstructionParameters*) Native)->maxSetting; GC.KeepAlive(this); return value; }
-            set { ((global::OcaInt64ActuatorConstructionParameters*) Native)->maxSetting = (long) value; GC.KeepAlive(this); }
+            get { OcaInt64 value = (OcaInt64) ((global::OcaNative.OcaInt64ActuatorConstructionParameters*) Native)->maxSetting; GC.KeepAlive(this); return value; }
+            set { ((global::OcaNative.OcaInt64ActuatorConstructionParameters*) Native)->maxSetting = (long) value; GC.KeepAlive(this); }
         }
 
         #endregion
@@ -57,9 +57,9 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             // Base native fields are restored before the setting range.
             base.OnDeserialization(sender);
-            ((global::OcaInt64ActuatorConstructionParameters*) Native)->minSetting = (long) this.m_minSetting;
+            ((global::OcaNative.OcaInt64ActuatorConstructionParameters*) Native)->minSetting = (long) this.m_minSetting;
             GC.KeepAlive(this);
-            ((global::OcaInt64ActuatorConstructionParameters*) Native)->maxSetting = (long) this.m_maxSetting;
+            ((global::OcaNative.OcaInt64ActuatorConstructionParameters*) Native)->maxSetting = (long) this.m_maxSetting;
             GC.KeepAlive(this);
         }
 
@@ -69,14 +69,14 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 
         #region Member Access
 
-        private global::OcaInt64ActuatorConstructionParameters* m_native;
+        private global::OcaNative.OcaInt64ActuatorConstructionParameters* m_native;
 
         /// <summary>
         /// Accessors cast this root pointer back to the int64 structure, so it must point to one.
         /// </summary>
-        protected override global::OcaRootConstructionParameters* Native
+        protected override global::OcaNative.OcaRootConstructionParameters* Native
         {
-            get { return (global::OcaRootConstructionParameters*) m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*) m_native; }
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 using System;
-using Interop.DataTypes;
-using Interop.DataTypes.Worker;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Worker;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 {
@@ -17,14 +17,14 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             // GC.KeepAlive keeps this wrapper reachable until the native read finishes, so it is
             // not collected mid-access.
-            get { OcaInt8 value = (OcaInt8) ((global::OcaInt8ActuatorConstructionParameters*) Native)->minSetting; GC.KeepAlive(this); return value; }
-            set { ((global::OcaInt8ActuatorConstructionParameters*) Native)->minSetting = (sbyte) value; GC.KeepAlive(this); }
+            get { OcaInt8 value = (OcaInt8) ((global::OcaNative.OcaInt8ActuatorConstructionParameters*) Native)->minSetting; GC.KeepAlive(this); return value; }
+            set { ((global::OcaNative.OcaInt8ActuatorConstructionParameters*) Native)->minSetting = (sbyte) value; GC.KeepAlive(this); }
         }
 
         public OcaInt8 MaxSetting
         {
-            get { OcaInt8 value = (OcaInt8) ((global::OcaInt8ActuatorConstructionParameters*) Native)->maxSetting; GC.KeepAlive(this); return value; }
-            set { ((global::OcaInt8ActuatorConstructionParameters*) Native)->maxSetting = (sbyte) value; GC.KeepAlive(this); }
+            get { OcaInt8 value = (OcaInt8) ((global::OcaNative.OcaInt8ActuatorConstructionParameters*) Native)->maxSetting; GC.KeepAlive(this); return value; }
+            set { ((global::OcaNative.OcaInt8ActuatorConstructionParameters*) Native)->maxSetting = (sbyte) value; GC.KeepAlive(this); }
         }
 
         #endregion
@@ -57,9 +57,9 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         {
             // The base part of the native structure is restored before the setting range.
             base.OnDeserialization(sender);
-            ((global::OcaInt8ActuatorConstructionParameters*) Native)->minSetting = (sbyte) this.m_minSetting;
+            ((global::OcaNative.OcaInt8ActuatorConstructionParameters*) Native)->minSetting = (sbyte) this.m_minSetting;
             GC.KeepAlive(this);
-            ((global::OcaInt8ActuatorConstructionParameters*) Native)->maxSetting = (sbyte) this.m_maxSetting;
+            ((global::OcaNative.OcaInt8ActuatorConstructionParameters*) Native)->maxSetting = (sbyte) this.m_maxSetting;
             GC.KeepAlive(this);
         }
 
@@ -69,14 +69,14 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 
         #region Member Access
 
-        private global::OcaInt8ActuatorConstructionParameters* m_native;
+        private global::OcaNative.OcaInt8ActuatorConstructionParameters* m_native;
 
         /// <summary>
         /// Accessors cast this root pointer back to the int8 structure, so it must point to one.
         /// </summary>
-        protected override global::OcaRootConstructionParameters* Native
+        protected override global::OcaNative.OcaRootConstructionParameters* Native
         {
-            get { return (global::OcaRootConstructionParameters*) m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*) m_native; }
         }
 
         /// <summary>

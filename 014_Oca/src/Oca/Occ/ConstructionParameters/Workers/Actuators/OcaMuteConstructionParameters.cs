@@ -1,6 +1,6 @@
 using System;
-using Interop.DataTypes;
-using Interop.DataTypes.Worker;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Worker;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 {
@@ -12,14 +12,14 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
     {
         #region Member Access
 
-        private global::OcaMuteConstructionParameters* m_native;
+        private global::OcaNative.OcaMuteConstructionParameters* m_native;
 
         /// <summary>
         /// The root pointer must point to that mute structure.
         /// </summary>
-        protected override global::OcaRootConstructionParameters* Native
+        protected override global::OcaNative.OcaRootConstructionParameters* Native
         {
-            get { return (global::OcaRootConstructionParameters*) m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*) m_native; }
         }
 
         #endregion

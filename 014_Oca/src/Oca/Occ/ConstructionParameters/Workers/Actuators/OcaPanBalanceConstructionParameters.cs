@@ -1,8 +1,8 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 
-using Interop.DataTypes;
-using Interop.DataTypes.Worker;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Worker;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 {
@@ -18,7 +18,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// Four float settings sit at byte offsets 56, 60, 64 and 68, each 4 bytes after the last;
         /// these offsets must match the native structure layout exactly.
         /// </summary>
-        private unsafe global::OcaPanBalanceConstructionParameters* m_native;
+        private unsafe global::OcaNative.OcaPanBalanceConstructionParameters* m_native;
 
         /// <summary>
         /// Only OnDeserialization reads these fields, and it copies them into the native structure
@@ -159,9 +159,9 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 
         #region Internal Properties
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors", Justification = "Used here for internal purposes only.")]
-        protected override unsafe global::OcaRootConstructionParameters* Native
+        protected override unsafe global::OcaNative.OcaRootConstructionParameters* Native
         {
-            get { return (global::OcaRootConstructionParameters*)m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*)m_native; }
         }
         #endregion
     }

@@ -1,8 +1,8 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 
-using Interop.DataTypes;
-using Interop.DataTypes.Worker;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Worker;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 {
@@ -22,7 +22,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// the offsets must match the native layout, and values are stored as given with no check
         /// that a minimum stays below its maximum.
         /// </summary>
-        private unsafe global::OcaSignalGeneratorConstructionParameters* m_native;
+        private unsafe global::OcaNative.OcaSignalGeneratorConstructionParameters* m_native;
 
         /// <summary>
         /// Only OnDeserialization reads these fields; it pushes them into native memory through the
@@ -242,9 +242,9 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 
         #region Internal Properties
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors", Justification = "Used here for internal purposes only.")]
-        protected override unsafe global::OcaRootConstructionParameters* Native
+        protected override unsafe global::OcaNative.OcaRootConstructionParameters* Native
         {
-            get { return (global::OcaRootConstructionParameters*)m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*)m_native; }
         }
         #endregion
     }

@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 {
@@ -21,14 +21,14 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// This class holds no settings beyond the native pointer, which Native returns as the root
         /// structure type and which is null until assigned.
         /// </summary>
-        private unsafe global::OcaSignalOutputConstructionParameters* m_native;
+        private unsafe global::OcaNative.OcaSignalOutputConstructionParameters* m_native;
         #endregion
 
         #region Internal Properties
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors", Justification = "Used here for internal purposes only.")]
-        protected override unsafe global::OcaRootConstructionParameters* Native
+        protected override unsafe global::OcaNative.OcaRootConstructionParameters* Native
         {
-            get { return (global::OcaRootConstructionParameters*)m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*)m_native; }
         }
         #endregion
 

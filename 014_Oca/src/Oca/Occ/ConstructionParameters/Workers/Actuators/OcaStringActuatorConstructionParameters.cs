@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 {
@@ -21,7 +21,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// This class adds one 16-bit setting to the basic actuator part; Native returns this
         /// pointer, which is null until assigned.
         /// </summary>
-        private unsafe global::OcaStringActuatorConstructionParameters* m_native;
+        private unsafe global::OcaNative.OcaStringActuatorConstructionParameters* m_native;
 
         private OcaUint16 m_maxLength;
         #endregion
@@ -100,9 +100,9 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 
         #region Internal Properties
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors", Justification = "Used here for internal purposes only.")]
-        protected override unsafe global::OcaRootConstructionParameters* Native
+        protected override unsafe global::OcaNative.OcaRootConstructionParameters* Native
         {
-            get { return (global::OcaRootConstructionParameters*)m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*)m_native; }
         }
         #endregion
     }

@@ -8,9 +8,6 @@ using Oca.Occ.ConstructionParameters;
 using Oca.Occ.ConstructionParameters.Workers;
 using Oca.Occ.ConstructionParameters.Workers.Actuators;
 using Oca.Occ.ConstructionParameters.Workers.Sensors;
-using Oca.Occ.Workers;
-using Oca.Occ.Workers.Actuators;
-using Oca.Occ.Workers.Sensors;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
@@ -21,7 +18,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// <summary>
         /// Native object backing this instance. It is released only on the disposing == false path.
         /// </summary>
-        unsafe private global::OcaSummingPointConstructionParameters* m_native;
+        unsafe private global::OcaNative.OcaSummingPointConstructionParameters* m_native;
 
 
         #region ISerializable Members
@@ -37,10 +34,10 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 
 
         #region Native
-        unsafe protected override global::OcaRootConstructionParameters* Native
+        unsafe protected override global::OcaNative.OcaRootConstructionParameters* Native
         {
             // Gives the base class this instance's native object, typed as the root pointer.
-            get { return (global::OcaRootConstructionParameters*)m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*)m_native; }
         }
         #endregion
 
@@ -58,7 +55,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             }
             else
             {
-                OcaSummingPointConstructionParameters_Release(m_native);
+                global::OcaNative.NativeMethods.OcaSummingPointConstructionParameters_Release(m_native);
             }
         }
         #endregion

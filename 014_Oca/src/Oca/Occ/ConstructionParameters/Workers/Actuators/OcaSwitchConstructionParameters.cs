@@ -2,7 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 {
@@ -23,7 +23,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// and the enable list at 76, so the name list takes 76 − 60 = 16 bytes of the native
         /// structure.
         /// </summary>
-        private unsafe global::OcaSwitchConstructionParameters* m_native;
+        private unsafe global::OcaNative.OcaSwitchConstructionParameters* m_native;
 
         private OcaUint16 m_minPosition;
         private OcaUint16 m_maxPosition;
@@ -44,7 +44,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             }
             set
             {
-                NativeMethods.ocaswitchconstructionparameters_set_MinPosition((global::OcaSwitchConstructionParameters*)Native, (ushort)value);
+                global::OcaNative.NativeMethods.ocaswitchconstructionparameters_set_MinPosition((global::OcaNative.OcaSwitchConstructionParameters*)Native, (ushort)value);
                 GC.KeepAlive(this);
             }
         }
@@ -59,7 +59,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             }
             set
             {
-                NativeMethods.ocaswitchconstructionparameters_set_MaxPosition((global::OcaSwitchConstructionParameters*)Native, (ushort)value);
+                global::OcaNative.NativeMethods.ocaswitchconstructionparameters_set_MaxPosition((global::OcaNative.OcaSwitchConstructionParameters*)Native, (ushort)value);
                 GC.KeepAlive(this);
             }
         }
@@ -70,7 +70,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             {
                 // Each read builds a new collection from the native list, so two reads never
                 // return the same instance.
-                ReadOnlyCollection<OcaString> value = NativeStringListConverter.ConvertNativeToManaged((NativeStringList*)(((byte*)Native) + 60));
+                ReadOnlyCollection<OcaString> value = NativeStringListConverter.ConvertNativeToManaged((global::OcaNative.NativeStringList*)(((byte*)Native) + 60));
                 GC.KeepAlive(this);
                 return value;
             }
@@ -86,7 +86,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
             {
                 // The enable list is read at offset 76 through the native size and get calls, one
                 // element at a time.
-                ReadOnlyCollection<OcaBoolean> value = NativeBoolListConverter.ConvertNativeToManaged((NativeBoolList*)(((byte*)Native) + 76));
+                ReadOnlyCollection<OcaBoolean> value = NativeBoolListConverter.ConvertNativeToManaged((global::OcaNative.NativeBoolList*)(((byte*)Native) + 76));
                 GC.KeepAlive(this);
                 return value;
             }
@@ -161,9 +161,9 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 
         #region Internal Properties
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors", Justification = "Used here for internal purposes only.")]
-        protected override unsafe global::OcaRootConstructionParameters* Native
+        protected override unsafe global::OcaNative.OcaRootConstructionParameters* Native
         {
-            get { return (global::OcaRootConstructionParameters*)m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*)m_native; }
         }
         #endregion
     }

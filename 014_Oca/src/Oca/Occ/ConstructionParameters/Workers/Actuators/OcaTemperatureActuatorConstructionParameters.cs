@@ -1,8 +1,8 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 
-using Interop.DataTypes;
-using Interop.DataTypes.Worker;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Worker;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 {
@@ -21,7 +21,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// The two temperature limits are 4-byte floats at offsets 56 and 60; the offsets must
         /// match the native layout.
         /// </summary>
-        private unsafe global::OcaTemperatureActuatorConstructionParameters* m_native;
+        private unsafe global::OcaNative.OcaTemperatureActuatorConstructionParameters* m_native;
 
         /// <summary>
         /// Only OnDeserialization reads these fields, and it copies them into the native structure
@@ -123,9 +123,9 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 
         #region Internal Properties
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors", Justification = "Used here for internal purposes only.")]
-        protected override unsafe global::OcaRootConstructionParameters* Native
+        protected override unsafe global::OcaNative.OcaRootConstructionParameters* Native
         {
-            get { return (global::OcaRootConstructionParameters*)m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*)m_native; }
         }
         #endregion
     }

@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 {
@@ -21,7 +21,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         /// The two 2-byte settings sit at offsets 56 and 58; the second follows the first directly
         /// because a ushort takes 2 bytes.
         /// </summary>
-        private unsafe global::OcaUint16ActuatorConstructionParameters* m_native;
+        private unsafe global::OcaNative.OcaUint16ActuatorConstructionParameters* m_native;
 
         /// <summary>
         /// Only OnDeserialization reads these fields; it copies them into native memory through the
@@ -122,10 +122,10 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 
         #region Internal Properties
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors", Justification = "Used here for internal purposes only.")]
-        protected override unsafe global::OcaRootConstructionParameters* Native
+        protected override unsafe global::OcaNative.OcaRootConstructionParameters* Native
         {
             // Returns null until m_native is assigned.
-            get { return (global::OcaRootConstructionParameters*)m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*)m_native; }
         }
         #endregion
     }

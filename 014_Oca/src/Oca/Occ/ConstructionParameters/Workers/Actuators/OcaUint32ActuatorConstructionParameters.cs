@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.Serialization;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 {
@@ -9,7 +9,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 	[Serializable]
 	public class OcaUint32ActuatorConstructionParameters : OcaBasicActuatorConstructionParameters
 	{
-		unsafe private global::OcaUint32ActuatorConstructionParameters* m_native;
+		unsafe private global::OcaNative.OcaUint32ActuatorConstructionParameters* m_native;
 		private OcaUint32 m_minSetting;
 		private OcaUint32 m_maxSetting;
 
@@ -49,9 +49,9 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
 			MaxSetting = m_maxSetting;
 		}
 
-		unsafe protected override global::OcaRootConstructionParameters* Native
+		unsafe protected override global::OcaNative.OcaRootConstructionParameters* Native
 		{
-			get { return (global::OcaRootConstructionParameters*)m_native; }
+			get { return (global::OcaNative.OcaRootConstructionParameters*)m_native; }
 		}
 	}
 }

@@ -8,11 +8,11 @@ namespace Oca.Occ.ConstructionParameters.Workers.BlockMatrix
 	[Serializable]
 	public class OcaBlockFactoryConstructionParameters : OcaWorkerConstructionParameters
 	{
-		unsafe private global::OcaBlockFactoryConstructionParameters* m_native;
+		unsafe private global::OcaNative.OcaBlockFactoryConstructionParameters* m_native;
 
-		unsafe protected override global::OcaRootConstructionParameters* Native
+		unsafe protected override global::OcaNative.OcaRootConstructionParameters* Native
 		{
-			get { return (global::OcaRootConstructionParameters*)m_native; }
+			get { return (global::OcaNative.OcaRootConstructionParameters*)m_native; }
 		}
 	}
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.Serialization;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.BlockMatrix;
 
 namespace Oca.Occ.ConstructionParameters.Workers.BlockMatrix
@@ -17,7 +17,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.BlockMatrix
 		/// <summary>
 		/// m_native is the only link to the native block. Native returns it cast to the root type.
 		/// </summary>
-		unsafe private global::OcaMatrixConstructionParameters* m_native;
+		unsafe private global::OcaNative.OcaMatrixConstructionParameters* m_native;
 		/// <summary>
 		/// These fields only feed OnDeserialization. The properties never read them.
 		/// </summary>
@@ -109,9 +109,9 @@ namespace Oca.Occ.ConstructionParameters.Workers.BlockMatrix
 			DefaultPortsPerChannelOutput = m_defaultPortsPerChannelOutput;
 		}
 
-		unsafe protected override global::OcaRootConstructionParameters* Native
+		unsafe protected override global::OcaNative.OcaRootConstructionParameters* Native
 		{
-			get { return (global::OcaRootConstructionParameters*)m_native; }
+			get { return (global::OcaNative.OcaRootConstructionParameters*)m_native; }
 		}
 	}
 }

@@ -4,7 +4,7 @@ using System.Runtime.Serialization;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Networking
 {
-	using Interop.DataTypes;
+	using Oca.Occ.DataTypes;
 	using Oca.Occ.DataTypes.BlockMatrix;
 	using Oca.Occ.DataTypes.Framework;
 	using Oca.Occ.DataTypes.Network.Media;
@@ -13,7 +13,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Networking
 	[Serializable]
 	public class OcaNetworkMediaPortConstructionParameters : OcaWorkerConstructionParameters
 	{
-		unsafe private global::OcaNetworkMediaPortConstructionParameters* m_native;
+		unsafe private global::OcaNative.OcaNetworkMediaPortConstructionParameters* m_native;
 		private OcaONo m_network;
 		private OcaNetworkMediaPortID m_idAdvertised;
 		private OcaNetworkMediaSourceOrSink m_sourceOrSink;
@@ -26,27 +26,27 @@ namespace Oca.Occ.ConstructionParameters.Workers.Networking
 		}
 		unsafe public OcaNetworkMediaPortID IDAdvertised
 		{
-			get { var v = (OcaNetworkMediaPortID)(global::OcaNetworkMediaPortID*)((byte*)Native+60); Sys::GC.KeepAlive(this); return v; }
+			get { var v = (OcaNetworkMediaPortID)(global::OcaNative.OcaNetworkMediaPortID*)((byte*)Native+60); Sys::GC.KeepAlive(this); return v; }
 			set
 			{
 				// Null is rejected up front because op_Implicit is called on value.
 				// KeepAlive(value) keeps it reachable during the native assignment.
 				if(value == null) { throw new Sys::ArgumentNullException("value"); }
-				NativeMethods.AssignNetworkMediaPortID((global::OcaNetworkMediaPortID*)((byte*)Native+60), value.op_Implicit()); Sys::GC.KeepAlive(value); Sys::GC.KeepAlive(this);
+				global::OcaNative.NativeMethods.AssignNetworkMediaPortID((global::OcaNative.OcaNetworkMediaPortID*)((byte*)Native+60), value.op_Implicit()); Sys::GC.KeepAlive(value); Sys::GC.KeepAlive(this);
 			}
 		}
 		unsafe public OcaNetworkMediaSourceOrSink SourceOrSink
 		{
 			// Native storage is 32 bits, but the managed enum passes through a byte, so only
 			// values 0 to 255 round-trip.
-			get { var v = (global::OcaNetworkMediaSourceOrSink)(*(Sys::Int32*)((byte*)Native+76)); Sys::GC.KeepAlive(this); return (OcaNetworkMediaSourceOrSink)(byte)(int)v; }
+			get { var v = (global::OcaNative.OcaNetworkMediaSourceOrSink)(*(Sys::Int32*)((byte*)Native+76)); Sys::GC.KeepAlive(this); return (OcaNetworkMediaSourceOrSink)(byte)(int)v; }
 			set { *(Sys::Int32*)((byte*)Native+76) = (byte)value; Sys::GC.KeepAlive(this); }
 		}
 		unsafe public Sys::Collections.Generic.IDictionary<OcaUint16, OcaPortID> Map
 		{
 			// Map is converted on every get and set. The native map starts at offset 80.
-			get { var v = PortMapConverter.ConvertNativeToManaged((global::NativePortMap*)((byte*)Native+80)); Sys::GC.KeepAlive(this); return v; }
-			set { PortMapConverter.ConvertManagedToNative(value, (global::NativePortMap*)((byte*)Native+80)); Sys::GC.KeepAlive(this); }
+			get { var v = PortMapConverter.ConvertNativeToManaged((global::OcaNative.NativePortMap*)((byte*)Native+80)); Sys::GC.KeepAlive(this); return v; }
+			set { PortMapConverter.ConvertManagedToNative(value, (global::OcaNative.NativePortMap*)((byte*)Native+80)); Sys::GC.KeepAlive(this); }
 		}
 
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -73,9 +73,9 @@ namespace Oca.Occ.ConstructionParameters.Workers.Networking
 			m_map = null;
 		}
 
-		unsafe protected override global::OcaRootConstructionParameters* Native
+		unsafe protected override global::OcaNative.OcaRootConstructionParameters* Native
 		{
-			get { return (global::OcaRootConstructionParameters*)m_native; }
+			get { return (global::OcaNative.OcaRootConstructionParameters*)m_native; }
 		}
 	}
 }

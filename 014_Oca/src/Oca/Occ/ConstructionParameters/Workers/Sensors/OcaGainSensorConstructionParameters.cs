@@ -7,7 +7,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Sensors
     public partial class OcaGainSensorConstructionParameters: OcaSensorConstructionParameters
     {
         #region Private fields
-        unsafe global::OcaGainSensorConstructionParameters* m_native;
+        unsafe global::OcaNative.OcaGainSensorConstructionParameters* m_native;
         Oca.Occ.DataTypes.Worker.OcaDB m_minReading;
         Oca.Occ.DataTypes.Worker.OcaDB m_maxReading;
         #endregion
@@ -38,7 +38,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Sensors
         /// Exposes the native pointer as the root construction-parameter type, so base-class code
         /// can reach the native object without knowing about gain sensors.
         /// </summary>
-        protected override unsafe global::OcaRootConstructionParameters* Native { get { return (global::OcaRootConstructionParameters*)m_native; } }
+        protected override unsafe global::OcaNative.OcaRootConstructionParameters* Native { get { return (global::OcaNative.OcaRootConstructionParameters*)m_native; } }
         #endregion
 
         #region Destructor

@@ -8,9 +8,6 @@ using Oca.Occ.ConstructionParameters;
 using Oca.Occ.ConstructionParameters.Workers;
 using Oca.Occ.ConstructionParameters.Workers.Actuators;
 using Oca.Occ.ConstructionParameters.Workers.Sensors;
-using Oca.Occ.Workers;
-using Oca.Occ.Workers.Actuators;
-using Oca.Occ.Workers.Sensors;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Sensors
@@ -21,7 +18,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Sensors
         /// <summary>
         /// Native object backing this instance. It is released only on the disposing == false path.
         /// </summary>
-        unsafe private global::OcaImpedanceSensorConstructionParameters* m_native;
+        unsafe private global::OcaNative.OcaImpedanceSensorConstructionParameters* m_native;
         /// <summary>
         /// Holds a value until OnDeserialization copies it into the matching property.
         /// </summary>
@@ -57,10 +54,10 @@ namespace Oca.Occ.ConstructionParameters.Workers.Sensors
 
 
         #region Native
-        unsafe protected override global::OcaRootConstructionParameters* Native
+        unsafe protected override global::OcaNative.OcaRootConstructionParameters* Native
         {
             // Gives the base class this instance's native object, typed as the root pointer.
-            get { return (global::OcaRootConstructionParameters*)m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*)m_native; }
         }
         #endregion
 
@@ -78,7 +75,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Sensors
             }
             else
             {
-                OcaImpedanceSensorConstructionParameters_Release(m_native);
+                global::OcaNative.NativeMethods.OcaImpedanceSensorConstructionParameters_Release(m_native);
             }
         }
         #endregion

@@ -8,9 +8,6 @@ using Oca.Occ.ConstructionParameters;
 using Oca.Occ.ConstructionParameters.Workers;
 using Oca.Occ.ConstructionParameters.Workers.Actuators;
 using Oca.Occ.ConstructionParameters.Workers.Sensors;
-using Oca.Occ.Workers;
-using Oca.Occ.Workers.Actuators;
-using Oca.Occ.Workers.Sensors;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Oca.Occ.ConstructionParameters.Workers.Sensors
@@ -21,7 +18,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Sensors
         /// <summary>
         /// Native object backing this instance. It is released only on the disposing == false path.
         /// </summary>
-        unsafe private global::OcaVoltageSensorConstructionParameters* m_native;
+        unsafe private global::OcaNative.OcaVoltageSensorConstructionParameters* m_native;
         private Oca.Occ.DataTypes.Worker.OcaVoltage m_minReading;
         private Oca.Occ.DataTypes.Worker.OcaVoltage m_maxReading;
 
@@ -45,10 +42,10 @@ namespace Oca.Occ.ConstructionParameters.Workers.Sensors
 
 
         #region Native
-        unsafe protected override global::OcaRootConstructionParameters* Native
+        unsafe protected override global::OcaNative.OcaRootConstructionParameters* Native
         {
             // Gives the base class this instance's native object, typed as the root pointer.
-            get { return (global::OcaRootConstructionParameters*)m_native; }
+            get { return (global::OcaNative.OcaRootConstructionParameters*)m_native; }
         }
         #endregion
 
@@ -66,7 +63,7 @@ namespace Oca.Occ.ConstructionParameters.Workers.Sensors
             }
             else
             {
-                OcaVoltageSensorConstructionParameters_Release(m_native);
+                global::OcaNative.NativeMethods.OcaVoltageSensorConstructionParameters_Release(m_native);
             }
         }
         #endregion

@@ -1,6 +1,6 @@
 using System;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 
 using Oca.Occ;
@@ -18,7 +18,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)NativeMethods.OcaBitstringActuator_BitstringPropertyDescriptor();
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaBitstringActuator_BitstringPropertyDescriptor();
             }
         }
 
@@ -26,12 +26,12 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             // Native is reinterpreted as the bitstring actuator type. The keep-alive below holds
             // this wrapper until the call returns.
-            global::OcaStatus value1 = NativeMethods.OcaBitstringActuator_SetBit((global::OcaBitstringActuator*)Native, (ushort)bitNr, (bool)value);
+            global::OcaNative.OcaStatus value1 = global::OcaNative.NativeMethods.OcaBitstringActuator_SetBit((global::OcaNative.OcaBitstringActuator*)Native, (ushort)bitNr, (bool)value);
             GC.KeepAlive(this);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)value1;
         }
 
-        unsafe public Oca.Occ.DataTypes.Framework.OcaStatus SetBitstring(Interop.DataTypes.OcaBitstring bitString)
+        unsafe public Oca.Occ.DataTypes.Framework.OcaStatus SetBitstring(Oca.Occ.DataTypes.OcaBitstring bitString)
         {
             // Checked here because op_Implicit is called on it below.
             if (null == bitString)
@@ -39,7 +39,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
                 throw new ArgumentNullException("bitString");
             }
 
-            global::OcaStatus value = NativeMethods.OcaBitstringActuator_SetBitstring((global::OcaBitstringActuator*)Native, bitString.op_Implicit());
+            global::OcaNative.OcaStatus value = global::OcaNative.NativeMethods.OcaBitstringActuator_SetBitstring((global::OcaNative.OcaBitstringActuator*)Native, bitString.op_Implicit());
             // Both the bitstring and this wrapper passed pointers, so both must stay reachable
             // until the native call returns.
             GC.KeepAlive(bitString);

@@ -1,5 +1,5 @@
 using System;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 
@@ -19,7 +19,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
             get
             {
                 // Fetched from the native library on every access. No instance is needed.
-                return (OcaPropertyDescriptor)NativeMethods.OcaFilterArbitraryCurve_GetTransferFunctionPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFilterArbitraryCurve_GetTransferFunctionPropertyDescriptor();
             }
         }
 
@@ -32,7 +32,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaFilterArbitraryCurve_GetSampleRatePropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFilterArbitraryCurve_GetSampleRatePropertyDescriptor();
             }
         }
 
@@ -49,7 +49,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
             {
                 throw new ArgumentNullException("transferFunction");
             }
-            global::OcaStatus hr = NativeMethods.OcaFilterArbitraryCurve_SetTransferFunction((global::OcaFilterArbitraryCurve*)Native, transferFunction.op_Implicit());
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaFilterArbitraryCurve_SetTransferFunction((global::OcaNative.OcaFilterArbitraryCurve*)Native, transferFunction.op_Implicit());
             // op_Implicit yields only a raw pointer, so the argument must stay alive until the
             // native setter returns.
             GC.KeepAlive((object)transferFunction);
@@ -62,7 +62,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetSampleRate (OcaFrequency rate)
         {
             // The frequency goes to the native side as a 32-bit float.
-            global::OcaStatus hr = NativeMethods.OcaFilterArbitraryCurve_SetSampleRate((global::OcaFilterArbitraryCurve*)Native, (float)rate);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaFilterArbitraryCurve_SetSampleRate((global::OcaNative.OcaFilterArbitraryCurve*)Native, (float)rate);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }

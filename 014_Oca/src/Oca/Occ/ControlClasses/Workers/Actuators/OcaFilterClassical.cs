@@ -1,5 +1,5 @@
 using System;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 
@@ -20,7 +20,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
             {
                 // Static and read from the native library, so it can be queried before any filter
                 // exists.
-                return (OcaPropertyDescriptor)NativeMethods.OcaFilterClassical_GetFrequencyPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFilterClassical_GetFrequencyPropertyDescriptor();
             }
         }
 
@@ -33,7 +33,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaFilterClassical_GetPassbandPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFilterClassical_GetPassbandPropertyDescriptor();
             }
         }
 
@@ -46,7 +46,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaFilterClassical_GetShapePropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFilterClassical_GetShapePropertyDescriptor();
             }
         }
 
@@ -59,7 +59,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaFilterClassical_GetOrderPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFilterClassical_GetOrderPropertyDescriptor();
             }
         }
 
@@ -72,7 +72,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaFilterClassical_GetParameterPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFilterClassical_GetParameterPropertyDescriptor();
             }
         }
 
@@ -82,7 +82,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         /// </summary>
         public unsafe OcaStatus SetFrequency (OcaFrequency frequency)
         {
-            global::OcaStatus hr = NativeMethods.OcaFilterClassical_SetFrequency((global::OcaFilterClassical*)Native, (float)frequency);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaFilterClassical_SetFrequency((global::OcaNative.OcaFilterClassical*)Native, (float)frequency);
             // Keeps this object alive through the native call so its native object is not released
             // mid-call.
             GC.KeepAlive((object)this);
@@ -93,7 +93,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             // Enum values pass by numeric cast, so managed and native members must keep the same
             // numbers.
-            global::OcaStatus hr = NativeMethods.OcaFilterClassical_SetPassband((global::OcaFilterClassical*)Native, (global::OcaFilterPassband)passband);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaFilterClassical_SetPassband((global::OcaNative.OcaFilterClassical*)Native, (global::OcaNative.OcaFilterPassband)passband);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }
@@ -102,7 +102,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             // Same numeric enum mapping as SetPassband. A value outside the native enum is still
             // passed through unchanged.
-            global::OcaStatus hr = NativeMethods.OcaFilterClassical_SetShape((global::OcaFilterClassical*)Native, (global::OcaClassicalFilterShape)shape);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaFilterClassical_SetShape((global::OcaNative.OcaFilterClassical*)Native, (global::OcaNative.OcaClassicalFilterShape)shape);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }
@@ -110,7 +110,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetOrder (OcaUint16 order)
         {
             // The order is a 16-bit unsigned value, 0 to 65535.
-            global::OcaStatus hr = NativeMethods.OcaFilterClassical_SetOrder((global::OcaFilterClassical*)Native, (ushort)order);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaFilterClassical_SetOrder((global::OcaNative.OcaFilterClassical*)Native, (ushort)order);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }
@@ -118,7 +118,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetParameter (OcaFloat32 parameter)
         {
             // The parameter goes to the native setter unchanged as a 32-bit float.
-            global::OcaStatus hr = NativeMethods.OcaFilterClassical_SetParameter((global::OcaFilterClassical*)Native, (float)parameter);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaFilterClassical_SetParameter((global::OcaNative.OcaFilterClassical*)Native, (float)parameter);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }

@@ -18,7 +18,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
             get
             {
                 // Descriptors are static and come straight from the native library each time.
-                return (OcaPropertyDescriptor)NativeMethods.OcaFilterFIR_GetLengthPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFilterFIR_GetLengthPropertyDescriptor();
             }
         }
 
@@ -31,7 +31,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaFilterFIR_GetCoefficientsPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFilterFIR_GetCoefficientsPropertyDescriptor();
             }
         }
 
@@ -44,7 +44,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaFilterFIR_GetSampleRatePropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFilterFIR_GetSampleRatePropertyDescriptor();
             }
         }
 
@@ -56,7 +56,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetSampleRate (OcaFrequency rate)
         {
             // Native must point to a native FIR filter for this cast to hold.
-            global::OcaStatus hr = NativeMethods.OcaFilterFIR_SetSampleRate((global::OcaFilterFIR*)Native, (float)rate);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaFilterFIR_SetSampleRate((global::OcaNative.OcaFilterFIR*)Native, (float)rate);
             // Prevents finalization of this object while the native setter runs.
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);

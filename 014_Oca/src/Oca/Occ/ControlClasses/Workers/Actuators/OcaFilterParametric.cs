@@ -1,5 +1,5 @@
 using System;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 
@@ -19,7 +19,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
             get
             {
                 // Each descriptor is fetched from the native library on every access.
-                return (OcaPropertyDescriptor)NativeMethods.OcaFilterParametric_GetFrequencyPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFilterParametric_GetFrequencyPropertyDescriptor();
             }
         }
 
@@ -32,7 +32,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaFilterParametric_GetShapePropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFilterParametric_GetShapePropertyDescriptor();
             }
         }
 
@@ -45,7 +45,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaFilterParametric_GetQPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFilterParametric_GetQPropertyDescriptor();
             }
         }
 
@@ -58,7 +58,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaFilterParametric_GetPassbandGainPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFilterParametric_GetPassbandGainPropertyDescriptor();
             }
         }
 
@@ -68,7 +68,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         /// </summary>
         public unsafe OcaStatus SetFrequency (OcaFrequency frequency)
         {
-            global::OcaStatus hr = NativeMethods.OcaFilterParametric_SetFrequency((global::OcaFilterParametric*)Native, (float)frequency);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaFilterParametric_SetFrequency((global::OcaNative.OcaFilterParametric*)Native, (float)frequency);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }
@@ -76,7 +76,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetShape (OcaParametricEQShape shape)
         {
             // Shape values cross by numeric cast, so both enum definitions must stay in step.
-            global::OcaStatus hr = NativeMethods.OcaFilterParametric_SetShape((global::OcaFilterParametric*)Native, (global::OcaParametricEQShape)shape);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaFilterParametric_SetShape((global::OcaNative.OcaFilterParametric*)Native, (global::OcaNative.OcaParametricEQShape)shape);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }
@@ -84,7 +84,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetQ (OcaFloat32 q)
         {
             // Q is passed unchanged as a 32-bit float.
-            global::OcaStatus hr = NativeMethods.OcaFilterParametric_SetQ((global::OcaFilterParametric*)Native, (float)q);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaFilterParametric_SetQ((global::OcaNative.OcaFilterParametric*)Native, (float)q);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }
@@ -92,7 +92,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetPassbandGain (OcaDB gain)
         {
             // The gain in OcaDB is passed as a 32-bit float.
-            global::OcaStatus hr = NativeMethods.OcaFilterParametric_SetPassbandGain((global::OcaFilterParametric*)Native, (float)gain);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaFilterParametric_SetPassbandGain((global::OcaNative.OcaFilterParametric*)Native, (float)gain);
             // Keeps this object alive until the native call returns.
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);

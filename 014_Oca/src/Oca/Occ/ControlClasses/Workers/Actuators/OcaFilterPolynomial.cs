@@ -1,5 +1,5 @@
 using System;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 
@@ -19,7 +19,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
             get
             {
                 // Static descriptors, read from the native library each time they are requested.
-                return (OcaPropertyDescriptor)NativeMethods.OcaFilterPolynomial_GetAPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFilterPolynomial_GetAPropertyDescriptor();
             }
         }
 
@@ -32,7 +32,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaFilterPolynomial_GetBPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFilterPolynomial_GetBPropertyDescriptor();
             }
         }
 
@@ -45,7 +45,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaFilterPolynomial_GetSampleRatePropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFilterPolynomial_GetSampleRatePropertyDescriptor();
             }
         }
 
@@ -58,7 +58,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaFilterPolynomial_GetMaxOrderPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFilterPolynomial_GetMaxOrderPropertyDescriptor();
             }
         }
 
@@ -69,7 +69,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetSampleRate (OcaFrequency rate)
         {
             // Native must point to a native polynomial filter for this cast to hold.
-            global::OcaStatus hr = NativeMethods.OcaFilterPolynomial_SetSampleRate((global::OcaFilterPolynomial*)Native, (float)rate);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaFilterPolynomial_SetSampleRate((global::OcaNative.OcaFilterPolynomial*)Native, (float)rate);
             // Keeps this object from being finalized during the native call.
             GC.KeepAlive((object)this);
             // Status is narrowed through int to byte, keeping the low 8 bits.

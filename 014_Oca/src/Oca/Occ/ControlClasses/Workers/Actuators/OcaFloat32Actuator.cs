@@ -1,5 +1,5 @@
 using System;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.ControlClasses.Workers.Actuators
@@ -18,7 +18,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
             get
             {
                 // Static descriptor from the native library, available without an instance.
-                return (OcaPropertyDescriptor)NativeMethods.OcaFloat32Actuator_GetSettingPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFloat32Actuator_GetSettingPropertyDescriptor();
             }
         }
 
@@ -27,7 +27,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             // The setting is passed as a 32-bit float. Native must point to a native Float32
             // actuator.
-            global::OcaStatus hr = NativeMethods.OcaFloat32Actuator_SetSetting((global::OcaFloat32Actuator*)Native, (float)setting);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaFloat32Actuator_SetSetting((global::OcaNative.OcaFloat32Actuator*)Native, (float)setting);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }

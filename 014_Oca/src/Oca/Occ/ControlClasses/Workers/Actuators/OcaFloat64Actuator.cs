@@ -1,5 +1,5 @@
 using System;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.ControlClasses.Workers.Actuators
@@ -18,7 +18,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
             // Static descriptor fetched from the native library.
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaFloat64Actuator_GetSettingPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFloat64Actuator_GetSettingPropertyDescriptor();
             }
         }
 
@@ -27,7 +27,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             // The setting is passed as a 64-bit double. Native must point to a native Float64
             // actuator.
-            global::OcaStatus hr = NativeMethods.OcaFloat64Actuator_SetSetting((global::OcaFloat64Actuator*)Native, (double)setting);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaFloat64Actuator_SetSetting((global::OcaNative.OcaFloat64Actuator*)Native, (double)setting);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }

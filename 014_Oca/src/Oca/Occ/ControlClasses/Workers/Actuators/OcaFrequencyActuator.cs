@@ -1,5 +1,5 @@
 using System;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 
@@ -19,7 +19,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
             get
             {
                 // Static descriptor fetched from the native library.
-                return (OcaPropertyDescriptor)NativeMethods.OcaFrequencyActuator_GetFrequencyPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaFrequencyActuator_GetFrequencyPropertyDescriptor();
             }
         }
 
@@ -28,7 +28,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             // The frequency is passed as a 32-bit float. Native must point to a native frequency
             // actuator.
-            global::OcaStatus hr = NativeMethods.OcaFrequencyActuator_SetFrequency((global::OcaFrequencyActuator*)Native, (float)frequency);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaFrequencyActuator_SetFrequency((global::OcaNative.OcaFrequencyActuator*)Native, (float)frequency);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }

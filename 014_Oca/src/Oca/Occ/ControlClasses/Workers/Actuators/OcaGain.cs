@@ -1,6 +1,6 @@
 using System;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 
@@ -19,7 +19,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)NativeMethods.OcaGain_GainPropertyDescriptor();
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaGain_GainPropertyDescriptor();
             }
         }
 
@@ -27,7 +27,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             // Native is reinterpreted as the gain type. The keep-alive below holds this wrapper
             // until the call returns.
-            global::OcaStatus value = NativeMethods.OcaGain_SetGain((global::OcaGain*)Native, (float)gain);
+            global::OcaNative.OcaStatus value = global::OcaNative.NativeMethods.OcaGain_SetGain((global::OcaNative.OcaGain*)Native, (float)gain);
             GC.KeepAlive(this);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)value;
         }

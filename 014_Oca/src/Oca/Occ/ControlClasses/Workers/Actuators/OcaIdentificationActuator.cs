@@ -1,5 +1,5 @@
 using System;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.ControlClasses.Workers.Actuators
@@ -18,7 +18,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
             get
             {
                 // Static descriptor fetched from the native library.
-                return (OcaPropertyDescriptor)NativeMethods.OcaIdentificationActuator_GetActivePropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaIdentificationActuator_GetActivePropertyDescriptor();
             }
         }
 
@@ -26,7 +26,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetActive (OcaBoolean active)
         {
             // The trailing argument is always 1 here, and callers cannot choose it.
-            global::OcaStatus hr = NativeMethods.OcaIdentificationActuator_SetActive((global::OcaIdentificationActuator*)Native, OcaBoolean.op_Implicit(active), (byte)1);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaIdentificationActuator_SetActive((global::OcaNative.OcaIdentificationActuator*)Native, (bool)active, (byte)1);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }

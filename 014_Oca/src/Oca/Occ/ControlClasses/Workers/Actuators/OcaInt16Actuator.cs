@@ -1,5 +1,5 @@
 using System;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.ControlClasses.Workers.Actuators
@@ -18,7 +18,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
             get
             {
                 // Static descriptor fetched from the native library.
-                return (OcaPropertyDescriptor)NativeMethods.OcaInt16Actuator_GetSettingPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaInt16Actuator_GetSettingPropertyDescriptor();
             }
         }
 
@@ -26,7 +26,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetSetting (OcaInt16 setting)
         {
             // The setting is a 16-bit signed value, from -32768 to 32767.
-            global::OcaStatus hr = NativeMethods.OcaInt16Actuator_SetSetting((global::OcaInt16Actuator*)Native, (short)setting);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaInt16Actuator_SetSetting((global::OcaNative.OcaInt16Actuator*)Native, (short)setting);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }

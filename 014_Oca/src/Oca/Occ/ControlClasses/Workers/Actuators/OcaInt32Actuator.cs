@@ -1,5 +1,5 @@
 using System;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.ControlClasses.Workers.Actuators
@@ -18,7 +18,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
             get
             {
                 // Static descriptor fetched from the native library.
-                return (OcaPropertyDescriptor)NativeMethods.OcaInt32Actuator_GetSettingPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaInt32Actuator_GetSettingPropertyDescriptor();
             }
         }
 
@@ -26,7 +26,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetSetting (OcaInt32 setting)
         {
             // The setting is a 32-bit signed value. Native must point to a native Int32 actuator.
-            global::OcaStatus hr = NativeMethods.OcaInt32Actuator_SetSetting((global::OcaInt32Actuator*)Native, (int)setting);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaInt32Actuator_SetSetting((global::OcaNative.OcaInt32Actuator*)Native, (int)setting);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }

@@ -1,5 +1,5 @@
 using System;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.ControlClasses.Workers.Actuators
@@ -18,7 +18,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
             get
             {
                 // Static descriptor fetched from the native library.
-                return (OcaPropertyDescriptor)NativeMethods.OcaInt64Actuator_GetSettingPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaInt64Actuator_GetSettingPropertyDescriptor();
             }
         }
 
@@ -26,7 +26,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetSetting (OcaInt64 setting)
         {
             // The setting is a 64-bit signed value. Native must point to a native Int64 actuator.
-            global::OcaStatus hr = NativeMethods.OcaInt64Actuator_SetSetting((global::OcaInt64Actuator*)Native, (long)setting);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaInt64Actuator_SetSetting((global::OcaNative.OcaInt64Actuator*)Native, (long)setting);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }

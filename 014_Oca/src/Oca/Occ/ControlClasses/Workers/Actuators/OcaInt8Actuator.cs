@@ -1,5 +1,5 @@
 using System;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.ControlClasses.Workers.Actuators
@@ -18,7 +18,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
             get
             {
                 // Static descriptor fetched from the native library.
-                return (OcaPropertyDescriptor)NativeMethods.OcaInt8Actuator_GetSettingPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaInt8Actuator_GetSettingPropertyDescriptor();
             }
         }
 
@@ -26,7 +26,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetSetting (OcaInt8 setting)
         {
             // The setting is an 8-bit signed value, from -128 to 127.
-            global::OcaStatus hr = NativeMethods.OcaInt8Actuator_SetSetting((global::OcaInt8Actuator*)Native, (sbyte)setting);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaInt8Actuator_SetSetting((global::OcaNative.OcaInt8Actuator*)Native, (sbyte)setting);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }

@@ -18,7 +18,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
             get
             {
                 // Static descriptor fetched from the native library.
-                return (OcaPropertyDescriptor)NativeMethods.OcaMute_GetStatePropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaMute_GetStatePropertyDescriptor();
             }
         }
 
@@ -27,7 +27,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             // Mute state crosses by numeric enum cast, so both definitions must keep the same
             // values.
-            global::OcaStatus hr = NativeMethods.OcaMute_SetState((global::OcaMute*)Native, (global::OcaMuteState)state);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaMute_SetState((global::OcaNative.OcaMute*)Native, (global::OcaNative.OcaMuteState)state);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }

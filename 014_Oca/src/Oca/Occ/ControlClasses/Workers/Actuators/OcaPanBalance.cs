@@ -1,5 +1,5 @@
 using System;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 
@@ -19,7 +19,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
             get
             {
                 // Static descriptor fetched from the native library each time.
-                return (OcaPropertyDescriptor)NativeMethods.OcaPanBalance_GetPositionPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaPanBalance_GetPositionPropertyDescriptor();
             }
         }
 
@@ -32,7 +32,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaPanBalance_GetMidpointGainPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaPanBalance_GetMidpointGainPropertyDescriptor();
             }
         }
 
@@ -40,7 +40,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetPosition (OcaFloat32 position)
         {
             // Position is passed unchanged as a 32-bit float. This wrapper does no range check.
-            global::OcaStatus hr = NativeMethods.OcaPanBalance_SetPosition((global::OcaPanBalance*)Native, (float)position);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaPanBalance_SetPosition((global::OcaNative.OcaPanBalance*)Native, (float)position);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }
@@ -48,7 +48,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetMidpointGain (OcaDB midpointGain)
         {
             // The midpoint gain in OcaDB is passed as a 32-bit float.
-            global::OcaStatus hr = NativeMethods.OcaPanBalance_SetMidpointGain((global::OcaPanBalance*)Native, (float)midpointGain);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaPanBalance_SetMidpointGain((global::OcaNative.OcaPanBalance*)Native, (float)midpointGain);
             // Keeps this object alive until the native call has returned.
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);

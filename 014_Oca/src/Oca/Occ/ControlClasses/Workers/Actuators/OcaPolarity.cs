@@ -18,7 +18,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
             get
             {
                 // Static descriptor fetched from the native library.
-                return (OcaPropertyDescriptor)NativeMethods.OcaPolarity_GetStatePropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaPolarity_GetStatePropertyDescriptor();
             }
         }
 
@@ -27,7 +27,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             // Polarity state crosses by numeric enum cast, so both definitions must keep the same
             // values.
-            global::OcaStatus hr = NativeMethods.OcaPolarity_SetState((global::OcaPolarity*)Native, (global::OcaPolarityState)state);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaPolarity_SetState((global::OcaNative.OcaPolarity*)Native, (global::OcaNative.OcaPolarityState)state);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }

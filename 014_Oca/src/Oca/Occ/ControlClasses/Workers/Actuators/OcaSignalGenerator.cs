@@ -1,5 +1,5 @@
 using System;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 
@@ -20,7 +20,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
             {
                 // Static descriptors, read from the native library on each access and usable
                 // without an instance.
-                return (OcaPropertyDescriptor)NativeMethods.OcaSignalGenerator_GetFrequency1PropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaSignalGenerator_GetFrequency1PropertyDescriptor();
             }
         }
 
@@ -33,7 +33,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaSignalGenerator_GetFrequency2PropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaSignalGenerator_GetFrequency2PropertyDescriptor();
             }
         }
 
@@ -46,7 +46,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaSignalGenerator_GetLevelPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaSignalGenerator_GetLevelPropertyDescriptor();
             }
         }
 
@@ -59,7 +59,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaSignalGenerator_GetWaveformPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaSignalGenerator_GetWaveformPropertyDescriptor();
             }
         }
 
@@ -72,7 +72,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaSignalGenerator_GetSweepTypePropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaSignalGenerator_GetSweepTypePropertyDescriptor();
             }
         }
 
@@ -85,7 +85,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaSignalGenerator_GetSweepTimePropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaSignalGenerator_GetSweepTimePropertyDescriptor();
             }
         }
 
@@ -98,7 +98,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaSignalGenerator_GetSweepRepeatPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaSignalGenerator_GetSweepRepeatPropertyDescriptor();
             }
         }
 
@@ -111,7 +111,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             get
             {
-                return (OcaPropertyDescriptor)NativeMethods.OcaSignalGenerator_GetGeneratingPropertyDescriptor();
+                return (OcaPropertyDescriptor)global::OcaNative.NativeMethods.OcaSignalGenerator_GetGeneratingPropertyDescriptor();
             }
         }
 
@@ -123,7 +123,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetFrequency1 (OcaFrequency frequency)
         {
             // Native must point to a native signal generator for this cast to hold.
-            global::OcaStatus hr = NativeMethods.OcaSignalGenerator_SetFrequency1((global::OcaSignalGenerator*)Native, (float)frequency);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaSignalGenerator_SetFrequency1((global::OcaNative.OcaSignalGenerator*)Native, (float)frequency);
             // Keeps this object alive so its native object outlives the call.
             GC.KeepAlive((object)this);
             // Status is narrowed through int to byte, keeping only the low 8 bits.
@@ -133,7 +133,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetFrequency2 (OcaFrequency frequency)
         {
             // Same conversion as SetFrequency1, aimed at the second frequency.
-            global::OcaStatus hr = NativeMethods.OcaSignalGenerator_SetFrequency2((global::OcaSignalGenerator*)Native, (float)frequency);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaSignalGenerator_SetFrequency2((global::OcaNative.OcaSignalGenerator*)Native, (float)frequency);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }
@@ -141,7 +141,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetLevel (OcaDBz level)
         {
             // The level in OcaDBz is passed as a 32-bit float.
-            global::OcaStatus hr = NativeMethods.OcaSignalGenerator_SetLevel((global::OcaSignalGenerator*)Native, (float)level);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaSignalGenerator_SetLevel((global::OcaNative.OcaSignalGenerator*)Native, (float)level);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }
@@ -149,7 +149,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetWaveform (OcaWaveformType waveform)
         {
             // Waveform values cross by numeric cast, so managed and native enums must match.
-            global::OcaStatus hr = NativeMethods.OcaSignalGenerator_SetWaveform((global::OcaSignalGenerator*)Native, (global::OcaWaveformType)waveform);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaSignalGenerator_SetWaveform((global::OcaNative.OcaSignalGenerator*)Native, (global::OcaNative.OcaWaveformType)waveform);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }
@@ -157,7 +157,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetSweepType (OcaSweepType sweepType)
         {
             // Sweep type also crosses by numeric cast, with the same matching rule.
-            global::OcaStatus hr = NativeMethods.OcaSignalGenerator_SetSweepType((global::OcaSignalGenerator*)Native, (global::OcaSweepType)sweepType);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaSignalGenerator_SetSweepType((global::OcaNative.OcaSignalGenerator*)Native, (global::OcaNative.OcaSweepType)sweepType);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }
@@ -165,7 +165,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         public unsafe OcaStatus SetSweepTime (OcaTimeInterval sweepTime)
         {
             // The sweep time is passed to the native side as a 32-bit float.
-            global::OcaStatus hr = NativeMethods.OcaSignalGenerator_SetSweepTime((global::OcaSignalGenerator*)Native, (float)sweepTime);
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaSignalGenerator_SetSweepTime((global::OcaNative.OcaSignalGenerator*)Native, (float)sweepTime);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }
@@ -174,7 +174,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             // The managed boolean is converted with OcaBoolean.op_Implicit before it reaches the
             // native side.
-            global::OcaStatus hr = NativeMethods.OcaSignalGenerator_SetSweepRepeat((global::OcaSignalGenerator*)Native, OcaBoolean.op_Implicit(sweepRepeat));
+            global::OcaNative.OcaStatus hr = global::OcaNative.NativeMethods.OcaSignalGenerator_SetSweepRepeat((global::OcaNative.OcaSignalGenerator*)Native, (bool)sweepRepeat);
             GC.KeepAlive((object)this);
             return (OcaStatus)(byte)((int)hr);
         }

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.ControlClasses.Workers.Actuators
@@ -16,7 +16,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         /// again.
         /// </summary>
         private bool m_bDisposed = false;
-        unsafe global::OcaSignalOutput* m_native;
+        unsafe global::OcaNative.OcaSignalOutput* m_native;
 
 
         protected OcaSignalOutput ()
@@ -38,11 +38,11 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         /// <summary>
         /// Exposes the wrapped pointer as the base root type that the inherited setters cast from.
         /// </summary>
-        protected override unsafe global::OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (global::OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
 

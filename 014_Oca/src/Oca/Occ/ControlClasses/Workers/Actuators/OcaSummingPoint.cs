@@ -7,7 +7,7 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
     public partial class OcaSummingPoint : OcaActuator, System.IDisposable
     {
         private bool m_bDisposed = false;
-        private unsafe global::OcaSummingPoint* m_native;
+        private unsafe global::OcaNative.OcaSummingPoint* m_native;
 
 
         protected OcaSummingPoint()
@@ -29,9 +29,9 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         }
 
         // properties
-        protected override unsafe global::OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
-            get { return (global::OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         // methods

@@ -1,5 +1,5 @@
-using Interop.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes;
 
 namespace Oca.Occ.ControlClasses.Workers.BlockMatrix
 {

@@ -1,5 +1,5 @@
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.BlockMatrix;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.BlockMatrix;
 
 namespace Oca.Occ.ControlClasses.Workers.BlockMatrix
 {

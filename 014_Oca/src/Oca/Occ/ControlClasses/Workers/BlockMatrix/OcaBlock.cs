@@ -2,7 +2,7 @@ using System;
 
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Library;
 namespace Oca.Occ.ControlClasses.Workers.BlockMatrix {
     /// <summary>
@@ -19,14 +19,14 @@ namespace Oca.Occ.ControlClasses.Workers.BlockMatrix {
         private static IBlockParamSetDelegate m_paramSetDelegate = null;      // To hold a param set delegate.
 
         // Native delegate pointers.
-        private static global::OcaBlock.ISignalPathDelegate* m_nativeSignalPathDelegate = null;
-        private static global::OcaBlock.IParamSetDelegate* m_nativeParamSetDelegate = null;
+        private static global::OcaNative.OcaBlock.ISignalPathDelegate* m_nativeSignalPathDelegate = null;
+        private static global::OcaNative.OcaBlock.IParamSetDelegate* m_nativeParamSetDelegate = null;
 
         // For dispose & finalize.
         private bool m_bDisposed = false;
 
         // The native block pointer.
-        private global::OcaBlock* m_native = null;
+        private global::OcaNative.OcaBlock* m_native = null;
 
         // True if this is the root block.
         private bool m_bIsRootBlock = false;
@@ -61,7 +61,7 @@ namespace Oca.Occ.ControlClasses.Workers.BlockMatrix {
                 // Built on first access and reused after that. Every caller gets the same wrapper
                 // until it is disposed.
                 if (null == m_rootBlock)
-                    m_rootBlock = new OcaBlock(OcaBlock_Native.oca_block_get_root_block(), true);
+                    m_rootBlock = new OcaBlock(global::OcaNative.OcaBlock_Native.oca_block_get_root_block(), true);
                 return m_rootBlock;
             }
         }
@@ -71,7 +71,7 @@ namespace Oca.Occ.ControlClasses.Workers.BlockMatrix {
         /// </summary>
         public static OcaPropertyDescriptor TypePropertyDescriptor
         {
-            get { return OcaBlock_Native.oca_block_get_type_property_descriptor(); }
+            get { return (global::Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.OcaBlock_Native.oca_block_get_type_property_descriptor(); }
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace Oca.Occ.ControlClasses.Workers.BlockMatrix {
         /// </summary>
         public static OcaPropertyDescriptor MembersPropertyDescriptor
         {
-            get { return OcaBlock_Native.oca_block_get_members_property_descriptor(); }
+            get { return (global::Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.OcaBlock_Native.oca_block_get_members_property_descriptor(); }
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace Oca.Occ.ControlClasses.Workers.BlockMatrix {
         /// </summary>
         public static OcaPropertyDescriptor SignalPathsPropertyDescriptor
         {
-            get { return OcaBlock_Native.oca_block_get_signal_paths_property_descriptor(); }
+            get { return (global::Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.OcaBlock_Native.oca_block_get_signal_paths_property_descriptor(); }
         }
 
         /// <summary>
@@ -95,7 +95,7 @@ namespace Oca.Occ.ControlClasses.Workers.BlockMatrix {
         /// </summary>
         public static OcaPropertyDescriptor MostRecentParamSetIdentifierPropertyDescriptor
         {
-            get { return OcaBlock_Native.oca_block_get_most_recent_param_set_identifier_property_descriptor(); }
+            get { return (global::Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.OcaBlock_Native.oca_block_get_most_recent_param_set_identifier_property_descriptor(); }
         }
 
         #region Constructor
@@ -105,7 +105,7 @@ namespace Oca.Occ.ControlClasses.Workers.BlockMatrix {
         /// </summary>
         /// <param name="native">The native object reference.</param>
         /// <param name="rootBlock">True if the native object represents the root block.</param>
-        internal OcaBlock(global::OcaBlock* native, bool rootBlock)
+        internal OcaBlock(global::OcaNative.OcaBlock* native, bool rootBlock)
         {
             m_bDisposed = false;
             m_native = native;
@@ -139,7 +139,7 @@ namespace Oca.Occ.ControlClasses.Workers.BlockMatrix {
         /// <returns>A status value indicating the result of the operation.</returns>
         public Oca.Occ.DataTypes.Framework.OcaStatus DeleteMember(OcaONo objectNumber)
         {
-            OcaStatus result = OcaBlock_Native.oca_block_delete_member((global::OcaBlock*)Native, (uint)objectNumber);
+            OcaStatus result = (OcaStatus)global::OcaNative.OcaBlock_Native.oca_block_delete_member((global::OcaNative.OcaBlock*)Native, (uint)objectNumber);
             // Keeps this wrapper reachable until the native call returns. Without it, the
             // finalizer could run during the call while the native pointer is still in use.
             GC.KeepAlive(this);
@@ -154,7 +154,7 @@ namespace Oca.Occ.ControlClasses.Workers.BlockMatrix {
         /// <returns>A status value indicating the result of the operation.</returns>
         public Oca.Occ.DataTypes.Framework.OcaStatus DeleteSignalPath(OcaUint16 idx, OcaBoolean force)
         {
-            OcaStatus result = OcaBlock_Native.oca_block_delete_signal_path((global::OcaBlock*)Native, (ushort)idx, force);
+            OcaStatus result = (OcaStatus)global::OcaNative.OcaBlock_Native.oca_block_delete_signal_path((global::OcaNative.OcaBlock*)Native, (ushort)idx, force);
             // Keeps the wrapper reachable until the native call returns, as in DeleteMember.
             GC.KeepAlive(this);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)result;
@@ -171,7 +171,7 @@ namespace Oca.Occ.ControlClasses.Workers.BlockMatrix {
             if (null == identifier)
                 throw new ArgumentNullException("identifier");
 
-            OcaStatus result = OcaBlock_Native.oca_block_apply_param_set((global::OcaBlock*)Native, identifier);
+            OcaStatus result = (OcaStatus)global::OcaNative.OcaBlock_Native.oca_block_apply_param_set((global::OcaNative.OcaBlock*)Native, identifier);
             // The identifier must stay reachable until the native call returns, as must this
             // wrapper.
             GC.KeepAlive(identifier);
@@ -196,7 +196,7 @@ namespace Oca.Occ.ControlClasses.Workers.BlockMatrix {
                 throw new System.ArgumentNullException("volumeName");
 
             OcaStatus result =
-            OcaBlock_Native.oca_block_store_current_param_set_data((global::OcaBlock*)Native, libVolIdentifier, volumeName, (uint)volumeVersion);
+            (global::Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.OcaBlock_Native.oca_block_store_current_param_set_data((global::OcaNative.OcaBlock*)Native, libVolIdentifier, volumeName, (uint)volumeVersion);
 
             // Every managed argument handed to native code is kept reachable until the call has
             // returned.
@@ -218,7 +218,8 @@ namespace Oca.Occ.ControlClasses.Workers.BlockMatrix {
 
             // Passes the member's native pointer, not the managed wrapper. rObject must therefore
             // stay alive until this returns, which the KeepAlive below ensures.
-            OcaBoolean result = OcaBlock_Native.oca_block_add_object((global::OcaBlock*)Native, rObject.Native);
+            OcaBoolean result = global::OcaNative.OcaBlock_Native.oca_block_add_object((global::OcaNative.OcaBlock*)Native, rObject.NativeRoot);
+            global::OcaNative.ProxyNative.LocalObject_Add((uint)rObject.ObjectNumber, rObject);
 
             GC.KeepAlive(rObject);
             GC.KeepAlive(this);
@@ -234,7 +235,8 @@ namespace Oca.Occ.ControlClasses.Workers.BlockMatrix {
         /// <param name="oNo">The object number.</param>
         public void RemoveObject(OcaONo oNo)
         {
-            OcaBlock_Native.oca_block_remove_object((global::OcaBlock*)Native, (uint)oNo);
+            global::OcaNative.OcaBlock_Native.oca_block_remove_object((global::OcaNative.OcaBlock*)Native, (uint)oNo);
+            global::OcaNative.ProxyNative.LocalObject_Remove((uint)oNo);
             // Keeps the wrapper reachable until the native call returns.
             GC.KeepAlive(this);
         }
@@ -246,7 +248,7 @@ namespace Oca.Occ.ControlClasses.Workers.BlockMatrix {
         public static OcaONo GetNewObjectNumber()
         {
             // Static: it needs no block instance, so there is no wrapper to keep alive.
-            return (OcaONo)OcaBlock_Native.oca_block_new_object_number();
+            return (OcaONo)global::OcaNative.OcaBlock_Native.oca_block_new_object_number();
         }
 
         #endregion
@@ -256,9 +258,9 @@ namespace Oca.Occ.ControlClasses.Workers.BlockMatrix {
         /// <summary>
         /// Base-class code reaches the native block through this override, viewed as its root type.
         /// </summary>
-        protected override global::OcaRoot* Native
+        protected override global::OcaNative.OcaRoot* Native
         {
-            get { return (global::OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         #endregion

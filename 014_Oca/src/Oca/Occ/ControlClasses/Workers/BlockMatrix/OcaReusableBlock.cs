@@ -7,7 +7,7 @@ namespace Oca.Occ.ControlClasses.Workers.BlockMatrix
     public partial class OcaReusableBlock : OcaBlock
     {
         private bool m_bDisposed = false;
-        private unsafe global::OcaReusableBlock* m_native;
+        private unsafe global::OcaNative.OcaReusableBlock* m_native;
 
 
         private void Cleanup()
@@ -20,9 +20,9 @@ namespace Oca.Occ.ControlClasses.Workers.BlockMatrix
         }
 
         // properties
-        protected override unsafe global::OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
-            get { return (global::OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         // methods

@@ -9,7 +9,7 @@ namespace Oca.Occ.ControlClasses.Workers.Networking
         /// release.
         /// </summary>
         private bool m_bDisposed;
-        private unsafe global::OcaNetworkSignalChannelDante* m_native;
+        private unsafe global::OcaNative.OcaNetworkSignalChannelDante* m_native;
     
         /// <summary>
         /// Descriptor is rebuilt from native data on each get; callers should not rely on getting
@@ -19,7 +19,7 @@ namespace Oca.Occ.ControlClasses.Workers.Networking
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)Module1.akao();
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.akao();
             }
         }
         
@@ -27,7 +27,7 @@ namespace Oca.Occ.ControlClasses.Workers.Networking
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)Module1.akap();
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.akap();
             }
         }
         
@@ -35,7 +35,7 @@ namespace Oca.Occ.ControlClasses.Workers.Networking
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)Module1.akaq();
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.akaq();
             }
         }
         
@@ -43,7 +43,7 @@ namespace Oca.Occ.ControlClasses.Workers.Networking
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)Module1.akar();
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.akar();
             }
         }
     
@@ -74,13 +74,13 @@ namespace Oca.Occ.ControlClasses.Workers.Networking
             return;
         }
     
-        public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetChannelLabel(Interop.DataTypes.OcaString label)
+        public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetChannelLabel(Oca.Occ.DataTypes.OcaString label)
         {
             if (null == (object)label)
             {
                 throw new System.ArgumentNullException("label");
             }
-            OcaStatus status = Module1.akal((global::OcaNetworkSignalChannelDante*)this.Native, label.op_Implicit());
+            global::OcaNative.OcaStatus status = global::OcaNative.Module1.akal((global::OcaNative.OcaNetworkSignalChannelDante*)this.Native, label.op_Implicit());
             // Both wrappers must stay reachable until the native call returns, or a finalizer
             // could free their native objects during the call.
             System.GC.KeepAlive(label);
@@ -90,11 +90,11 @@ namespace Oca.Occ.ControlClasses.Workers.Networking
             return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)status;
         }
        
-        protected override unsafe global::OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (global::OcaRoot*)this.m_native;
+                return (global::OcaNative.OcaRoot*)this.m_native;
             }
         }
     

@@ -1,5 +1,5 @@
 using System;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.ControlClasses.Workers.Sensors
@@ -10,7 +10,7 @@ namespace Oca.Occ.ControlClasses.Workers.Sensors
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)Module1.akcd();
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.akcd();
             }
         }
         
@@ -18,16 +18,16 @@ namespace Oca.Occ.ControlClasses.Workers.Sensors
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)Module1.akce();
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.akce();
             }
         }
     
         /// <summary>
         /// Sends the new maximum length through the native object of this sensor.
         /// </summary>
-        public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetMaxLen(Interop.DataTypes.OcaUint16 maxLen)
+        public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetMaxLen(Oca.Occ.DataTypes.OcaUint16 maxLen)
         {
-            OcaStatus status = Module1.akcc((global::OcaStringSensor*)this.Native, (ushort)maxLen);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.akcc((global::OcaNative.OcaStringSensor*)this.Native, (ushort)maxLen);
             System.GC.KeepAlive(this);
             // Native status is narrowed to its low byte, so values above 255 wrap.
             return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)status;

@@ -1,4 +1,4 @@
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.ControlClasses.Workers.Sensors
@@ -12,7 +12,7 @@ namespace Oca.Occ.ControlClasses.Workers.Sensors
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)Module1.akck();
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.akck();
             }
         }
     

@@ -16,7 +16,7 @@ namespace Oca.Occ.DataTypes.Network.Media
         /// Native endpoint that every getter and comparison reads through. It stays null until
         /// creation succeeds.
         /// </summary>
-        unsafe private global::OcaNetworkMediaEndPoint* m_native;
+        unsafe private global::OcaNative.OcaNetworkMediaEndPoint* m_native;
 
         // Dispose method.
         [HandleProcessCorruptedStateExceptions]
@@ -33,7 +33,7 @@ namespace Oca.Occ.DataTypes.Network.Media
         {
             // Cleared before anything can throw, so a failed construction never leaves an
             // uninitialised pointer behind.
-            m_native = (global::OcaNetworkMediaEndPoint*)0;
+            m_native = (global::OcaNative.OcaNetworkMediaEndPoint*)0;
 
             // These keys must match the names GetObjectData writes. A mismatch makes GetValue
             // throw for the missing entry.
@@ -45,8 +45,8 @@ namespace Oca.Occ.DataTypes.Network.Media
 
             try
             {
-                m_native = NativeMethods.OcaNetworkMediaEndPoint_Create(
-                    (global::OcaNetworkMediaEndPointType)type,
+                m_native = global::OcaNative.NativeMethods.OcaNetworkMediaEndPoint_Create(
+                    (global::OcaNative.OcaNetworkMediaEndPointType)type,
                     networkAddress.op_Implicit(),
                     hostID.op_Implicit(),
                     nodeID.op_Implicit(),
@@ -54,7 +54,7 @@ namespace Oca.Occ.DataTypes.Network.Media
             }
             catch
             {
-                NativeMethods.OcaNetworkMediaEndPoint_Dispose(m_native);
+                global::OcaNative.NativeMethods.OcaNetworkMediaEndPoint_Dispose(m_native);
                 throw;
             }
 
@@ -74,7 +74,7 @@ namespace Oca.Occ.DataTypes.Network.Media
         /// </summary>
         unsafe public OcaNetworkMediaEndPoint(OcaNetworkMediaEndPointType type, OcaNetworkAddress networkAddress, OcaNetworkHostID hostID, OcaNetworkNodeID nodeID, OcaNetworkMediaPortID portID)
         {
-            m_native = (global::OcaNetworkMediaEndPoint*)0;
+            m_native = (global::OcaNative.OcaNetworkMediaEndPoint*)0;
 
             if (null == networkAddress)
             {
@@ -98,8 +98,8 @@ namespace Oca.Occ.DataTypes.Network.Media
 
             try
             {
-                m_native = NativeMethods.OcaNetworkMediaEndPoint_Create(
-                    (global::OcaNetworkMediaEndPointType)type,
+                m_native = global::OcaNative.NativeMethods.OcaNetworkMediaEndPoint_Create(
+                    (global::OcaNative.OcaNetworkMediaEndPointType)type,
                     networkAddress.op_Implicit(),
                     hostID.op_Implicit(),
                     nodeID.op_Implicit(),
@@ -107,7 +107,7 @@ namespace Oca.Occ.DataTypes.Network.Media
             }
             catch
             {
-                NativeMethods.OcaNetworkMediaEndPoint_Dispose(m_native);
+                global::OcaNative.NativeMethods.OcaNetworkMediaEndPoint_Dispose(m_native);
                 throw;
             }
 
@@ -122,12 +122,12 @@ namespace Oca.Occ.DataTypes.Network.Media
 
         #region Explicit Operators
         [SpecialName()]
-        unsafe public global::OcaNetworkMediaEndPoint* op_Implicit()
+        unsafe public global::OcaNative.OcaNetworkMediaEndPoint* op_Implicit()
         {
             return m_native;
         }
 
-        unsafe public static explicit operator OcaNetworkMediaEndPoint(global::OcaNetworkMediaEndPoint* value)
+        unsafe public static explicit operator OcaNetworkMediaEndPoint(global::OcaNative.OcaNetworkMediaEndPoint* value)
         {
             return new OcaNetworkMediaEndPoint(value);
         }
@@ -138,7 +138,7 @@ namespace Oca.Occ.DataTypes.Network.Media
         {
             get
             {
-                OcaNetworkMediaEndPointType value = (OcaNetworkMediaEndPointType)NativeMethods.OcaNetworkMediaEndPoint_get_EndPointType(m_native);
+                OcaNetworkMediaEndPointType value = (OcaNetworkMediaEndPointType)global::OcaNative.NativeMethods.OcaNetworkMediaEndPoint_get_EndPointType(m_native);
                 // Keeps this wrapper reachable until the native read has returned, so it cannot be
                 // collected while m_native is in use.
                 GC.KeepAlive(this);
@@ -150,7 +150,7 @@ namespace Oca.Occ.DataTypes.Network.Media
         {
             get
             {
-                OcaNetworkAddress value = (OcaNetworkAddress)NativeMethods.OcaNetworkMediaEndPoint_get_NetworkAddress(m_native);
+                OcaNetworkAddress value = (OcaNetworkAddress)global::OcaNative.NativeMethods.OcaNetworkMediaEndPoint_get_NetworkAddress(m_native);
                 GC.KeepAlive(this);
                 return value;
             }
@@ -160,7 +160,7 @@ namespace Oca.Occ.DataTypes.Network.Media
         {
             get
             {
-                OcaNetworkHostID value = (OcaNetworkHostID)NativeMethods.OcaNetworkMediaEndPoint_get_HostID(m_native);
+                OcaNetworkHostID value = (OcaNetworkHostID)global::OcaNative.NativeMethods.OcaNetworkMediaEndPoint_get_HostID(m_native);
                 GC.KeepAlive(this);
                 return value;
             }
@@ -170,7 +170,7 @@ namespace Oca.Occ.DataTypes.Network.Media
         {
             get
             {
-                OcaNetworkNodeID value = (OcaNetworkNodeID)NativeMethods.OcaNetworkMediaEndPoint_get_NodeID(m_native);
+                OcaNetworkNodeID value = (OcaNetworkNodeID)global::OcaNative.NativeMethods.OcaNetworkMediaEndPoint_get_NodeID(m_native);
                 GC.KeepAlive(this);
                 return value;
             }
@@ -180,7 +180,7 @@ namespace Oca.Occ.DataTypes.Network.Media
         {
             get
             {
-                OcaNetworkMediaPortID value = (OcaNetworkMediaPortID)NativeMethods.OcaNetworkMediaEndPoint_get_PortID(m_native);
+                OcaNetworkMediaPortID value = (OcaNetworkMediaPortID)global::OcaNative.NativeMethods.OcaNetworkMediaEndPoint_get_PortID(m_native);
                 GC.KeepAlive(this);
                 return value;
             }
@@ -208,7 +208,7 @@ namespace Oca.Occ.DataTypes.Network.Media
 
         unsafe sealed public override int GetHashCode()
         {
-            OcaNetworkMediaEndPointType endPointType = ((OcaNetworkMediaEndPointType)NativeMethods.OcaNetworkMediaEndPoint_get_EndPointType(m_native));
+            OcaNetworkMediaEndPointType endPointType = ((OcaNetworkMediaEndPointType)global::OcaNative.NativeMethods.OcaNetworkMediaEndPoint_get_EndPointType(m_native));
             // Reading the type directly needs the same keep-alive as the property getters.
             GC.KeepAlive(this);
 
@@ -230,7 +230,7 @@ namespace Oca.Occ.DataTypes.Network.Media
         /// </summary>
         unsafe public void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
         {
-            OcaNetworkMediaEndPointType type = (OcaNetworkMediaEndPointType)NativeMethods.OcaNetworkMediaEndPoint_get_EndPointType(m_native);
+            OcaNetworkMediaEndPointType type = (OcaNetworkMediaEndPointType)global::OcaNative.NativeMethods.OcaNetworkMediaEndPoint_get_EndPointType(m_native);
             GC.KeepAlive(this);
 
             info.AddValue("Type", (object)type);
@@ -253,7 +253,7 @@ namespace Oca.Occ.DataTypes.Network.Media
             {
                 if (null != (object)rhs)
                 {
-                    areEqual = NativeMethods.OcaNetworkMediaEndPoint_op_Equal(lhs.m_native, rhs.m_native);
+                    areEqual = global::OcaNative.NativeMethods.OcaNetworkMediaEndPoint_op_Equal(lhs.m_native, rhs.m_native);
                 }
             }
             else if (null == (object)rhs)

@@ -10,14 +10,14 @@ namespace Oca.Occ.DataTypes.Network.Media
         /// The native handle is not serialized; GetObjectData writes ChannelID in its place.
         /// </summary>
         [NonSerialized]
-        private unsafe global::OcaNetworkSignalChannelDanteID* m_native;
-        public unsafe Interop.DataTypes.OcaString ChannelID
+        private unsafe global::OcaNative.OcaNetworkSignalChannelDanteID* m_native;
+        public unsafe Oca.Occ.DataTypes.OcaString ChannelID
         {
             get
             {
                 // Reads through the native handle, so the wrapper is kept alive until the string
                 // has been built.
-                Interop.DataTypes.OcaString channelID = (Interop.DataTypes.OcaString)Module1.jhx(this.m_native);
+                Oca.Occ.DataTypes.OcaString channelID = (Oca.Occ.DataTypes.OcaString)global::OcaNative.Module1.jhx(this.m_native);
                 System.GC.KeepAlive(this);
                 return channelID;
             }
@@ -47,11 +47,11 @@ namespace Oca.Occ.DataTypes.Network.Media
             info.AddValue("ChannelID", this.ChannelID);
         }
         [global::System.Runtime.CompilerServices.SpecialName()]
-        public unsafe global::OcaNetworkSignalChannelDanteID* op_Implicit()
+        public unsafe global::OcaNative.OcaNetworkSignalChannelDanteID* op_Implicit()
         {
             return this.m_native;
         }
-        public static unsafe explicit operator OcaNetworkSignalChannelDanteID(global::OcaNetworkSignalChannelDanteID* value)
+        public static unsafe explicit operator OcaNetworkSignalChannelDanteID(global::OcaNative.OcaNetworkSignalChannelDanteID* value)
         {
             return new OcaNetworkSignalChannelDanteID(value);
         }
@@ -65,7 +65,7 @@ namespace Oca.Occ.DataTypes.Network.Media
                 if (null != (object)rhs)
                 {
                     // Both handles are compared as base channel IDs.
-                    result = Module1.amvf((global::OcaNetworkSignalChannelID*)lhs.m_native, (global::OcaNetworkSignalChannelID*)rhs.m_native);
+                    result = global::OcaNative.Module1.amvf((global::OcaNative.OcaNetworkSignalChannelID*)lhs.m_native, (global::OcaNative.OcaNetworkSignalChannelID*)rhs.m_native);
                 }
             }
             else
@@ -81,11 +81,11 @@ namespace Oca.Occ.DataTypes.Network.Media
             return !(lhs == rhs);
         }
     
-        protected override unsafe global::OcaNetworkSignalChannelID* Native
+        protected override unsafe global::OcaNative.OcaNetworkSignalChannelID* Native
         {
             get
             {
-                return (global::OcaNetworkSignalChannelID*)this.m_native;
+                return (global::OcaNative.OcaNetworkSignalChannelID*)this.m_native;
             }
         }
     

@@ -8,9 +8,6 @@ using Oca.Occ.ConstructionParameters;
 using Oca.Occ.ConstructionParameters.Workers;
 using Oca.Occ.ConstructionParameters.Workers.Actuators;
 using Oca.Occ.ConstructionParameters.Workers.Sensors;
-using Oca.Occ.Workers;
-using Oca.Occ.Workers.Actuators;
-using Oca.Occ.Workers.Sensors;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Oca.Occ.DataTypes.Network.MediaCoding
@@ -21,7 +18,7 @@ namespace Oca.Occ.DataTypes.Network.MediaCoding
         /// <summary>
         /// Native value owned by this wrapper. Length, Value and equality all read through it.
         /// </summary>
-        unsafe private global::OcaSDPString* m_native;
+        unsafe private global::OcaNative.OcaSDPString* m_native;
 
 
         #region ConstructWrap
@@ -33,7 +30,7 @@ namespace Oca.Occ.DataTypes.Network.MediaCoding
 			OcaString n = (OcaString)(info.GetValue("Value", typeof(OcaString)));
 			// The allocation and the cleanup in the finally block both use the size 64, so change
 			// them together.
-			global::OcaSDPString* native = (global::OcaSDPString *)Native_New(64);
+			global::OcaNative.OcaSDPString* native = (global::OcaNative.OcaSDPString *)global::OcaNative.NativeMethods.Native_New(64);
 			
 			try
 			{
@@ -41,7 +38,7 @@ namespace Oca.Occ.DataTypes.Network.MediaCoding
 				{
 					// Once wrapped, the storage belongs to m_native. Clearing the local stops the
 					// finally block from freeing it.
-					m_native = OcaSDPString_Wrap(native, n.op_Implicit());
+					m_native = global::OcaNative.NativeMethods.OcaSDPString_Wrap(native, n.op_Implicit());
 					native = null;
 				}
 				else
@@ -57,7 +54,7 @@ namespace Oca.Occ.DataTypes.Network.MediaCoding
 				// once.
 				if (native != null)
 				{
-					Native_Delete(native, 64);
+					global::OcaNative.NativeMethods.Native_Delete(native, 64);
 				}
 			}
 			// Keeps n reachable until Wrap has finished using its native pointer.
@@ -72,7 +69,7 @@ namespace Oca.Occ.DataTypes.Network.MediaCoding
             [SecuritySafeCritical]
             get
             {
-                OcaUint16 value = (OcaUint16)OcaSDPString_length_get(m_native);
+                OcaUint16 value = (OcaUint16)global::OcaNative.NativeMethods.OcaSDPString_length_get(m_native);
                 // Keeps this wrapper reachable until the native read finishes.
                 GC.KeepAlive(this);
                 return value;
@@ -84,7 +81,7 @@ namespace Oca.Occ.DataTypes.Network.MediaCoding
             [SecuritySafeCritical]
             get
             {
-                OcaString value = (OcaString)OcaSDPString_value_get(m_native);
+                OcaString value = (OcaString)global::OcaNative.NativeMethods.OcaSDPString_value_get(m_native);
                 GC.KeepAlive(this);
                 return value;
             }
@@ -131,12 +128,12 @@ namespace Oca.Occ.DataTypes.Network.MediaCoding
 
 
         #region Marshal Operators
-        public unsafe global::OcaSDPString* op_Implicit()
+        public unsafe global::OcaNative.OcaSDPString* op_Implicit()
         {
             return m_native;
         }
 
-        public unsafe static explicit operator OcaSDPString(global::OcaSDPString* value)
+        public unsafe static explicit operator OcaSDPString(global::OcaNative.OcaSDPString* value)
         {
             return new OcaSDPString( value );
         }
@@ -154,7 +151,7 @@ namespace Oca.Occ.DataTypes.Network.MediaCoding
             {
                 if ((object)rhs != null)
                 {
-                    result = OcaSDPString_Equality(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.NativeMethods.OcaSDPString_Equality(lhs.m_native, rhs.m_native);
                 }
             }
             else
@@ -188,7 +185,7 @@ namespace Oca.Occ.DataTypes.Network.MediaCoding
             }
             else
             {
-                OcaSDPString_Release(m_native);
+                global::OcaNative.NativeMethods.OcaSDPString_Release(m_native);
             }
         }
         #endregion

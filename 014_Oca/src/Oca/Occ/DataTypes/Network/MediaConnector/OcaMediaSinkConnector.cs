@@ -13,7 +13,7 @@ namespace Oca.Occ.DataTypes.Network.MediaConnector
     public sealed partial class OcaMediaSinkConnector : System.Runtime.Serialization.ISerializable, System.Runtime.Serialization.IDeserializationCallback
     {
         // members
-        private unsafe global::OcaMediaSinkConnector* m_native; // OCA native instance
+        private unsafe global::OcaNative.OcaMediaSinkConnector* m_native; // OCA native instance
 
 
         // attributes
@@ -169,7 +169,7 @@ namespace Oca.Occ.DataTypes.Network.MediaConnector
         /// this wrapper has not released it.
         /// </summary>
         [System.Runtime.CompilerServices.SpecialName]
-        public unsafe global::OcaMediaSinkConnector* op_Implicit()
+        public unsafe global::OcaNative.OcaMediaSinkConnector* op_Implicit()
         {
             return this.m_native;
         }
@@ -177,7 +177,7 @@ namespace Oca.Occ.DataTypes.Network.MediaConnector
         /// <summary>
         /// Each conversion creates a new managed wrapper around the given pointer.
         /// </summary>
-        public static unsafe explicit operator OcaMediaSinkConnector(global::OcaMediaSinkConnector* value)
+        public static unsafe explicit operator OcaMediaSinkConnector(global::OcaNative.OcaMediaSinkConnector* value)
         {
             return new OcaMediaSinkConnector(value);
         }
@@ -195,7 +195,7 @@ namespace Oca.Occ.DataTypes.Network.MediaConnector
             {
                 if (null != (object)rhs)
                 {
-                    bEqual = JniNative.OcaMediaSinkConnectorop_Equality(lhs.m_native, rhs.m_native);
+                    bEqual = global::OcaNative.JniNative.OcaMediaSinkConnectorop_Equality(lhs.m_native, rhs.m_native);
                 }
             }
             else

@@ -13,7 +13,7 @@ namespace Oca.Occ.DataTypes.Network.MediaConnector
     public sealed partial class OcaMediaSourceConnector : System.Runtime.Serialization.ISerializable, System.Runtime.Serialization.IDeserializationCallback
     {
         // members
-        private unsafe global::OcaMediaSourceConnector* m_native; // OCA native instance
+        private unsafe global::OcaNative.OcaMediaSourceConnector* m_native; // OCA native instance
 
 
         // attributes
@@ -36,7 +36,7 @@ namespace Oca.Occ.DataTypes.Network.MediaConnector
             protected ChannelMapElement(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
             {
                 this.m_pin = (OcaUint16)(ushort)0;
-                this.m_port = null;
+                this.m_port = default(OcaPortID);
                 this.m_pin = (OcaUint16)info.GetValue("Pin", typeof(OcaUint16));
                 this.m_port = (OcaPortID)info.GetValue("Port", typeof(OcaPortID));
                 return;
@@ -155,12 +155,12 @@ namespace Oca.Occ.DataTypes.Network.MediaConnector
         /// this wrapper has not released it.
         /// </summary>
         [System.Runtime.CompilerServices.SpecialName]
-        public unsafe global::OcaMediaSourceConnector* op_Implicit()
+        public unsafe global::OcaNative.OcaMediaSourceConnector* op_Implicit()
         {
             return this.m_native;
         }
 
-        public static unsafe explicit operator OcaMediaSourceConnector(global::OcaMediaSourceConnector* value)
+        public static unsafe explicit operator OcaMediaSourceConnector(global::OcaNative.OcaMediaSourceConnector* value)
         {
             return new OcaMediaSourceConnector(value);
         }
@@ -178,7 +178,7 @@ namespace Oca.Occ.DataTypes.Network.MediaConnector
             {
                 if (null != (object)rhs)
                 {
-                    bEqual = JniNative.OcaMediaSourceConnectorop_Equality(lhs.m_native, rhs.m_native);
+                    bEqual = global::OcaNative.JniNative.OcaMediaSourceConnectorop_Equality(lhs.m_native, rhs.m_native);
                 }
             }
             else

@@ -8,26 +8,26 @@ namespace Oca.Occ.DataTypes.Network.MediaStream
 	[Serializable()]
 	public partial class OcaMediaStreamParameters : ISerializable
 	{
-		private unsafe global::OcaMediaStreamParameters* m_native;
+		private unsafe global::OcaNative.OcaMediaStreamParameters* m_native;
 
 		/// <summary>
 		/// Reads back the "Value" entry that GetObjectData writes. Both names must match.
 		/// </summary>
 		protected unsafe OcaMediaStreamParameters(SerializationInfo info, StreamingContext context)
 		{
-			m_native = default(global::OcaMediaStreamParameters*);
+			m_native = default(global::OcaNative.OcaMediaStreamParameters*);
 			var temp = (OcaBlob)info.GetValue("Value", typeof(OcaBlob));
 			// Raw 32-byte allocation; the native constructor then runs inside it. If the
 			// allocation yields null, m_native stays null.
-			var temp0 = (global::OcaMediaStreamParameters*)cppinline.enternew(32);
+			var temp0 = (global::OcaNative.OcaMediaStreamParameters*)global::OcaNative.cppinline.enternew(32);
 			try
 			{
-				m_native = temp0 != null ? cpplib.OcaMediaStreamParameters_new_1(temp0, temp.op_Implicit()) : (global::OcaMediaStreamParameters*)(null);
+				m_native = temp0 != null ? global::OcaNative.cpplib.OcaMediaStreamParameters_new_1(temp0, temp.op_Implicit()) : (global::OcaNative.OcaMediaStreamParameters*)(null);
 			}
 			catch (Exception)
 			{
 				// Frees the same 32 bytes if construction throws, so the raw block does not leak.
-				cppinline.delete(temp0, 32);
+				global::OcaNative.cppinline.delete(temp0, 32);
 				throw;
 			}
 			// Keeps the source blob alive until the native constructor has read it.
@@ -39,25 +39,25 @@ namespace Oca.Occ.DataTypes.Network.MediaStream
 		/// </summary>
 		protected unsafe OcaMediaStreamParameters()
 		{
-			m_native = default(global::OcaMediaStreamParameters*);
+			m_native = default(global::OcaNative.OcaMediaStreamParameters*);
 		}
 
 		public unsafe OcaMediaStreamParameters(OcaBlob value)
 		{
-			m_native = default(global::OcaMediaStreamParameters*);
+			m_native = default(global::OcaNative.OcaMediaStreamParameters*);
 			// Null is rejected before any native memory is allocated.
 			if (null == (object)value)
 			{
 				throw new ArgumentNullException("value");
 			}
-			var temp = (global::OcaMediaStreamParameters*)cppinline.enternew(32);
+			var temp = (global::OcaNative.OcaMediaStreamParameters*)global::OcaNative.cppinline.enternew(32);
 			try
 			{
-				m_native = temp != null ? cpplib.OcaMediaStreamParameters_new_1(temp, value.op_Implicit()) : (global::OcaMediaStreamParameters*)(null);
+				m_native = temp != null ? global::OcaNative.cpplib.OcaMediaStreamParameters_new_1(temp, value.op_Implicit()) : (global::OcaNative.OcaMediaStreamParameters*)(null);
 			}
 			catch (Exception)
 			{
-				cppinline.delete(temp, 32);
+				global::OcaNative.cppinline.delete(temp, 32);
 				throw;
 			}
 			GC.KeepAlive(value);
@@ -85,14 +85,14 @@ namespace Oca.Occ.DataTypes.Network.MediaStream
 			info.AddValue("Value", Value, typeof(OcaBlob));
 		}
 
-		public unsafe global::OcaMediaStreamParameters* op_Implicit()
+		public unsafe global::OcaNative.OcaMediaStreamParameters* op_Implicit()
 		{
 			// Goes through the virtual Native, so a derived type's pointer is returned rather than
 			// m_native.
 			return Native;
 		}
 
-		public unsafe static explicit operator OcaMediaStreamParameters(global::OcaMediaStreamParameters* value)
+		public unsafe static explicit operator OcaMediaStreamParameters(global::OcaNative.OcaMediaStreamParameters* value)
 		{
 			return new OcaMediaStreamParameters(value);
 		}
@@ -106,7 +106,7 @@ namespace Oca.Occ.DataTypes.Network.MediaStream
 				{
 					// Compares through Native, so derived overrides decide which native objects
 					// are compared.
-					result = cpplib.OcaMediaStreamParameters_operator_eq_eq_1(lhs.Native, rhs.Native);
+					result = global::OcaNative.cpplib.OcaMediaStreamParameters_operator_eq_eq_1(lhs.Native, rhs.Native);
 				}
 			}
 			//both null are equal
@@ -126,7 +126,7 @@ namespace Oca.Occ.DataTypes.Network.MediaStream
 			return !(lhs == rhs);
 		}
 
-		protected virtual unsafe global::OcaMediaStreamParameters* Native
+		protected virtual unsafe global::OcaNative.OcaMediaStreamParameters* Native
 		{
 			get
 			{

@@ -1,6 +1,6 @@
 namespace Oca.Occ.Proxies.Agents.Events
 {
-	using Interop.DataTypes;
+	using Oca.Occ.DataTypes;
 	using Oca.Occ.DataTypes.EventSubscription;
 	using Oca.Occ.DataTypes.Framework;
 	using Oca.Occ.Proxies.Events;
@@ -36,7 +36,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// This pointer is separate from the grouper handler's field of the same name. Each class
 		/// level holds and disposes its own pointer.
 		/// </summary>
-		private unsafe global::OcaAgentProxy.EventHandler *m_native = null;
+		private unsafe global::OcaNative.OcaAgentProxy.EventHandler *m_native = null;
 		bool m_bDisposed = false;
 		#endregion
 		#region *** Public Properties ***********************************************************
@@ -62,11 +62,11 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// These functions are for internal use only and should *not* be called from user code.
 		/// </remarks>
 
-		protected unsafe override global::OcaRoot *Native
+		protected unsafe override global::OcaNative.OcaRoot *Native
 		{
 			// Derived handlers override this to expose their own pointer. The agent-level value is
 			// what Native returns only when the type is exactly this class.
-			get	{ return (global::OcaRoot *)m_native; }
+			get	{ return (global::OcaNative.OcaRoot *)m_native; }
 		}
 
 		/// <summary>
@@ -76,7 +76,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// These functions are for internal use only and should *not* be called from user code.
 		/// </remarks>
 
-		protected unsafe void OnLabelChanged(ushort sessionID, global::OcaBlob *context, uint emitterONo, global::OcaString *label, global::OcaPropertyChangeType changeType)
+		protected unsafe void OnLabelChanged(ushort sessionID, global::OcaNative.OcaBlob *context, uint emitterONo, global::OcaNative.OcaString *label, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			// Returns before building event args when there are no subscribers, so the native
 			// string is not converted.
@@ -92,7 +92,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// These functions are for internal use only and should *not* be called from user code.
 		/// </remarks>
 
-		protected unsafe void OnOwnerChanged(ushort sessionID, global::OcaBlob *context, uint emitterONo, uint owner, global::OcaPropertyChangeType changeType)
+		protected unsafe void OnOwnerChanged(ushort sessionID, global::OcaNative.OcaBlob *context, uint emitterONo, uint owner, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			if(null == OwnerChanged) return;
 			// The raw owner number is wrapped as an OcaONo, the same type as the emitter.
@@ -104,12 +104,12 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// These are internal forwarders that let callback code in this assembly raise the
 		/// protected handlers without changing any argument.
 		/// </summary>
-		internal unsafe void InternalOnLabelChanged(ushort sessionID, global::OcaBlob *context, uint emitterONo, global::OcaString *label, global::OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnLabelChanged(ushort sessionID, global::OcaNative.OcaBlob *context, uint emitterONo, global::OcaNative.OcaString *label, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			OnLabelChanged(sessionID, context, emitterONo, label, changeType);
 		}
 
-		internal unsafe void InternalOnOwnerChanged(ushort sessionID, global::OcaBlob *context, uint emitterONo, uint owner, global::OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnOwnerChanged(ushort sessionID, global::OcaNative.OcaBlob *context, uint emitterONo, uint owner, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			OnOwnerChanged(sessionID, context, emitterONo, owner, changeType);
 		}

@@ -1,4 +1,4 @@
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.Proxies.Events;
@@ -10,9 +10,9 @@ namespace Oca.Occ.Proxies.Agents.Events
     /// </summary>
     public class OcaAgentLabelChangedEventArgs : Oca.Occ.Proxies.Events.PropertyChangedEventArgs
     {
-        private Interop.DataTypes.OcaString m_label;
+        private Oca.Occ.DataTypes.OcaString m_label;
     
-        public Interop.DataTypes.OcaString Label
+        public Oca.Occ.DataTypes.OcaString Label
         {
             get
             {
@@ -23,7 +23,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <summary>
         /// Internal, so only this library creates these events from incoming notifications.
         /// </summary>
-        internal OcaAgentLabelChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, Oca.Occ.DataTypes.Framework.OcaONo emitterONo, Interop.DataTypes.OcaString label, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
+        internal OcaAgentLabelChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, Oca.Occ.DataTypes.Framework.OcaONo emitterONo, Oca.Occ.DataTypes.OcaString label, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
         {
             this.m_label = label;
             return;

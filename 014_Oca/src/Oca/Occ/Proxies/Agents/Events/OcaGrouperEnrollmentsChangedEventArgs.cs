@@ -1,7 +1,7 @@
 namespace Oca.Occ.Proxies.Agents.Events
 {
 	using System.Resources;
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Agent;
     using Oca.Occ.DataTypes.EventSubscription;
     using Oca.Occ.DataTypes.Framework;

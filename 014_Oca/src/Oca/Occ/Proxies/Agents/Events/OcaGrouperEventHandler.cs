@@ -1,6 +1,6 @@
 namespace Oca.Occ.Proxies.Agents.Events
 {
-	using Interop.DataTypes;
+	using Oca.Occ.DataTypes;
 	using Oca.Occ.DataTypes.Agent;
 	using Oca.Occ.DataTypes.EventSubscription;
 	using Oca.Occ.DataTypes.Framework;
@@ -36,7 +36,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// Each level of the handler hierarchy keeps its own native pointer under this same name.
 		/// Native below returns this one, not the agent-level one.
 		/// </summary>
-		private unsafe global::OcaGrouperProxy.EventHandler *m_native = null;
+		private unsafe global::OcaNative.OcaGrouperProxy.EventHandler *m_native = null;
 		/// <summary>
 		/// Set once the disposing path has run OnDispose, so a second Dispose(true) does not run it
 		/// again.
@@ -69,7 +69,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// </summary>
 		public unsafe static OcaEventID StatusChangeEventID
 		{
-			get	{ return (OcaEventID)native_Oca.Proxies.Agents.GrouperProxyEventHandler.StatusChangeEventID(); }
+			get	{ return (OcaEventID)global::OcaNative.native_Oca.Proxies.Agents.GrouperProxyEventHandler.StatusChangeEventID(); }
 		}
 
 		#endregion
@@ -79,9 +79,9 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// Overridden so that code in the base classes which reads Native gets this grouper-level
 		/// pointer, cast to OcaRoot.
 		/// </summary>
-		protected unsafe override global::OcaRoot *Native
+		protected unsafe override global::OcaNative.OcaRoot *Native
 		{
-			get	{ return (global::OcaRoot *)m_native; }
+			get	{ return (global::OcaNative.OcaRoot *)m_native; }
 		}
 
 		/// <summary>
@@ -91,14 +91,14 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// These functions are for internal use only and should *not* be called from user code.
 		/// </remarks>
 
-		protected unsafe void OnGroupsChanged(ushort sessionID, global::OcaBlob *context, uint emitterONo, OcaGrouperProxyGrouperGroupList *groups, global::OcaPropertyChangeType changeType)
+		protected unsafe void OnGroupsChanged(ushort sessionID, global::OcaNative.OcaBlob *context, uint emitterONo, global::OcaNative.OcaGrouperProxyGrouperGroupList *groups, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			// With no subscribers the handler returns before converting the native list, so a
 			// notification nobody listens to costs no marshalling.
 			if(null == GroupsChanged) return;
 			// The native group list is converted to a managed ReadOnlyCollection here, and
 			// subscribers receive only that converted value.
-			OcaGrouperGroupsChangedEventArgs e = new OcaGrouperGroupsChangedEventArgs((OcaSessionID)sessionID, (OcaBlob)context, (OcaONo)emitterONo, GrouperGroupConverter.ConvertNativeToManaged((NativeGrouperGroupList *)groups), (OcaPropertyChangeType)changeType);
+			OcaGrouperGroupsChangedEventArgs e = new OcaGrouperGroupsChangedEventArgs((OcaSessionID)sessionID, (OcaBlob)context, (OcaONo)emitterONo, GrouperGroupConverter.ConvertNativeToManaged((global::OcaNative.NativeGrouperGroupVector *)groups), (OcaPropertyChangeType)changeType);
 			GroupsChanged(this, e);
 		}
 
@@ -109,11 +109,11 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// These functions are for internal use only and should *not* be called from user code.
 		/// </remarks>
 			
-		protected unsafe void OnCitizensChanged(ushort sessionID, global::OcaBlob *context, uint emitterONo, OcaGrouperProxyGrouperCitizenList *citizens, global::OcaPropertyChangeType changeType)
+		protected unsafe void OnCitizensChanged(ushort sessionID, global::OcaNative.OcaBlob *context, uint emitterONo, global::OcaNative.OcaGrouperProxyGrouperCitizenList *citizens, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			// Returns before converting the native citizen list when nothing is subscribed.
 			if(null == CitizensChanged) return;
-			OcaGrouperCitizensChangedEventArgs e = new OcaGrouperCitizensChangedEventArgs((OcaSessionID)sessionID, (OcaBlob)context, (OcaONo)emitterONo, GrouperCitizenConverter.ConvertNativeToManaged((NativeGrouperCitizenList *)citizens), (OcaPropertyChangeType)changeType);
+			OcaGrouperCitizensChangedEventArgs e = new OcaGrouperCitizensChangedEventArgs((OcaSessionID)sessionID, (OcaBlob)context, (OcaONo)emitterONo, GrouperCitizenConverter.ConvertNativeToManaged((global::OcaNative.NativeGrouperCitizenVector *)citizens), (OcaPropertyChangeType)changeType);
 			CitizensChanged(this, e);
 		}
 
@@ -124,11 +124,11 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// These functions are for internal use only and should *not* be called from user code.
 		/// </remarks>
 			
-		protected unsafe void OnEnrollmentsChanged(ushort sessionID, global::OcaBlob *context, uint emitterONo, OcaGrouperProxyGrouperEnrollmentList *enrollments, global::OcaPropertyChangeType changeType)
+		protected unsafe void OnEnrollmentsChanged(ushort sessionID, global::OcaNative.OcaBlob *context, uint emitterONo, global::OcaNative.OcaGrouperProxyGrouperEnrollmentList *enrollments, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			// Returns before converting the native enrollment list when nothing is subscribed.
 			if(null == EnrollmentsChanged) return;
-			OcaGrouperEnrollmentsChangedEventArgs e = new OcaGrouperEnrollmentsChangedEventArgs((OcaSessionID)sessionID, (OcaBlob)context, (OcaONo)emitterONo, EnrollmentMarshaller.ConvertNativeToManaged((NativeEnrollmentList *)enrollments), (OcaPropertyChangeType)changeType);
+			OcaGrouperEnrollmentsChangedEventArgs e = new OcaGrouperEnrollmentsChangedEventArgs((OcaSessionID)sessionID, (OcaBlob)context, (OcaONo)emitterONo, EnrollmentMarshaller.ConvertNativeToManaged((global::OcaNative.NativeEnrollmentList *)enrollments), (OcaPropertyChangeType)changeType);
 			EnrollmentsChanged(this, e);
 		}
 
@@ -139,7 +139,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// These functions are for internal use only and should *not* be called from user code.
 		/// </remarks>
 
-		protected unsafe void OnActuatorOrSensorChanged(ushort sessionID, global::OcaBlob *context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool actuatorOrSensor, global::OcaPropertyChangeType changeType)
+		protected unsafe void OnActuatorOrSensorChanged(ushort sessionID, global::OcaNative.OcaBlob *context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool actuatorOrSensor, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			// The flag arrives as a one-byte boolean (U1), matching the attribute on the
 			// parameter.
@@ -155,7 +155,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// These functions are for internal use only and should *not* be called from user code.
 		/// </remarks>
 
-		protected unsafe void OnStatusChange(ushort sessionID, global::OcaBlob *context, uint emitterONo, ushort groupIndex, ushort citizenIndex, global::OcaGrouperStatusChangeType changeType)
+		protected unsafe void OnStatusChange(ushort sessionID, global::OcaNative.OcaBlob *context, uint emitterONo, ushort groupIndex, ushort citizenIndex, global::OcaNative.OcaGrouperStatusChangeType changeType)
 		{
 			// Unlike the property events, this carries a group index and a citizen index, and uses
 			// OcaGrouperStatusChangeType rather than a property change type.
@@ -168,27 +168,27 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// These internal entry points let callback code in this assembly reach the protected On*
 		/// handlers. Each one forwards its arguments unchanged.
 		/// </summary>
-		internal unsafe void InternalOnGroupsChanged(ushort sessionID, global::OcaBlob *context, uint emitterONo, OcaGrouperProxyGrouperGroupList *groups, global::OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnGroupsChanged(ushort sessionID, global::OcaNative.OcaBlob *context, uint emitterONo, global::OcaNative.OcaGrouperProxyGrouperGroupList *groups, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			OnGroupsChanged(sessionID, context, emitterONo, groups, changeType);
 		}
 
-		internal unsafe void InternalOnCitizensChanged(ushort sessionID, global::OcaBlob *context, uint emitterONo, OcaGrouperProxyGrouperCitizenList *citizens, global::OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnCitizensChanged(ushort sessionID, global::OcaNative.OcaBlob *context, uint emitterONo, global::OcaNative.OcaGrouperProxyGrouperCitizenList *citizens, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			OnCitizensChanged(sessionID, context, emitterONo, citizens, changeType);
 		}
 
-		internal unsafe void InternalOnEnrollmentsChanged(ushort sessionID, global::OcaBlob *context, uint emitterONo, OcaGrouperProxyGrouperEnrollmentList *enrollments, global::OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnEnrollmentsChanged(ushort sessionID, global::OcaNative.OcaBlob *context, uint emitterONo, global::OcaNative.OcaGrouperProxyGrouperEnrollmentList *enrollments, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			OnEnrollmentsChanged(sessionID, context, emitterONo, enrollments, changeType);
 		}
 
-		internal unsafe void InternalOnActuatorOrSensorChanged(ushort sessionID, global::OcaBlob *context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool actuatorOrSensor, global::OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnActuatorOrSensorChanged(ushort sessionID, global::OcaNative.OcaBlob *context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool actuatorOrSensor, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			OnActuatorOrSensorChanged(sessionID, context, emitterONo, actuatorOrSensor, changeType);
 		}
 
-		internal unsafe void InternalOnStatusChange(ushort sessionID, global::OcaBlob *context, uint emitterONo, ushort groupIndex, ushort citizenIndex, global::OcaGrouperStatusChangeType changeType)
+		internal unsafe void InternalOnStatusChange(ushort sessionID, global::OcaNative.OcaBlob *context, uint emitterONo, ushort groupIndex, ushort citizenIndex, global::OcaNative.OcaGrouperStatusChangeType changeType)
 		{
 			OnStatusChange(sessionID, context, emitterONo, groupIndex, citizenIndex, changeType);
 		}

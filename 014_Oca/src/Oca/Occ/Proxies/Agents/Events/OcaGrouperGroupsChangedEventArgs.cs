@@ -1,6 +1,6 @@
 namespace Oca.Occ.Proxies.Agents.Events
 {
-	using Interop.DataTypes;
+	using Oca.Occ.DataTypes;
 	using Oca.Occ.DataTypes.Agent;
     using Oca.Occ.DataTypes.EventSubscription;
 	using Oca.Occ.DataTypes.Framework;

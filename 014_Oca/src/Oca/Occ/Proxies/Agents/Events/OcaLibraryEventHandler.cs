@@ -3,7 +3,7 @@ namespace Oca.Occ.Proxies.Agents.Events
     using System;
     using System.Runtime.InteropServices;
 
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.EventSubscription;
     using Oca.Occ.DataTypes.Framework;
     using Oca.Occ.DataTypes.Library;
@@ -27,7 +27,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <summary>
         /// Exposed to the base class as a root pointer through Native.
         /// </summary>
-        private unsafe global::OcaAgentProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaAgentProxy.EventHandler* m_native;
 
         #endregion Instance variables
 
@@ -79,11 +79,11 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <summary>
         /// Gets the native instance.
         /// </summary>
-        protected override unsafe global::OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             // The base class works only with the root type, so the handler pointer is cast up
             // here.
-            get { return (global::OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         #endregion Accessors
@@ -119,7 +119,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <param name="changeType">
         /// The type of property change that occurred.
         /// </param>
-        protected unsafe void OnAccessChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaLibAccess access, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnAccessChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaLibAccess access, global::OcaNative.OcaPropertyChangeType changeType)
         {
             // Every native argument is wrapped in its managed type before the event data is built;
             // the sender passed to subscribers is this handler.
@@ -150,7 +150,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <param name="changeType">
         /// The type of property change that occurred.
         /// </param>
-        internal unsafe void InternalOnAccessChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaLibAccess access, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnAccessChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaLibAccess access, global::OcaNative.OcaPropertyChangeType changeType)
         {
             // Internal entry point; it forwards unchanged, so event data is built only in
             // OnAccessChanged.
@@ -169,7 +169,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <param name="changeType">
         /// The type of property change that occurred.
         /// </param>
-        internal unsafe void InternalOnVolumesChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, NativeVolumeMap* volumes, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnVolumesChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.NativeVolumeMap* volumes, global::OcaNative.OcaPropertyChangeType changeType)
         {
             // The map and list forms of the volume data each have an overload, and both route to
             // OnVolumesChanged.
@@ -188,7 +188,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <param name="changeType">
         /// The type of property change that occurred.
         /// </param>
-        internal unsafe void InternalOnVolumesChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, NativeVolumeList* volumes, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnVolumesChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.NativeVolumeList* volumes, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnVolumesChanged(sessionID, context, emitterONo, volumes, changeType);
         }

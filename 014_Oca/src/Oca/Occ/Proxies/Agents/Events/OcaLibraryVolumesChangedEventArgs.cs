@@ -4,7 +4,7 @@ namespace Oca.Occ.Proxies.Agents.Events
     using System.Collections;
     using System.Collections.Generic;
 
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.EventSubscription;
     using Oca.Occ.DataTypes.Framework;
     using Oca.Occ.DataTypes.Library;

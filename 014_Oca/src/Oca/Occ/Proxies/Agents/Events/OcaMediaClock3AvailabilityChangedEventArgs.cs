@@ -2,8 +2,6 @@ using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Clocking;
 using Oca.Occ.DataTypes.EventSubscription;
-using Oca.Occ.DataTypes.UnitManagement;
-using Oca.Occ.DataTypes.Transport.Stream;
 using Oca.Occ.Proxies.Events;
 
 namespace Oca.Occ.Proxies.Agents.Events

@@ -1,3 +1,4 @@
+using Oca.Occ.DataTypes.Sampling;
 namespace Oca.Occ.Proxies.Agents.Events
 {
     using Oca.Occ.DataTypes;

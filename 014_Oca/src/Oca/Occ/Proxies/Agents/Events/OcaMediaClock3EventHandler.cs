@@ -27,7 +27,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 
 		private bool m_bDisposed;
 
-		private unsafe global::OcaMediaClock3Proxy.EventHandler* m_native;
+		private unsafe global::OcaNative.OcaMediaClock3Proxy.EventHandler* m_native;
 
 		public event EventHandler<OcaMediaClock3AvailabilityChangedEventArgs> AvailabilityChanged
 		{
@@ -134,14 +134,14 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// <summary>
 		/// Hands the base class the native handler as an OcaRoot pointer.
 		/// </summary>
-		protected unsafe override OcaRoot* Native => (OcaRoot*)m_native;
+		protected unsafe override global::OcaNative.OcaRoot* Native => (global::OcaNative.OcaRoot*)m_native;
 
 		/// <summary>
 		/// Called from the native event path. The native arguments are converted to managed types
 		/// only when a subscriber exists, so no event args are built when nobody listens. A handler
 		/// removed after the snapshot is taken still receives this event.
 		/// </summary>
-		protected unsafe void OnAvailabilityChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaMediaClockAvailability availability, OcaPropertyChangeType changeType)
+		protected unsafe void OnAvailabilityChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaMediaClockAvailability availability, OcaPropertyChangeType changeType)
 		{
 			OcaSessionID sessionID2 = (OcaSessionID)sessionID;
 			EventHandler<OcaMediaClock3AvailabilityChangedEventArgs> availabilityChanged = m_availabilityChanged;
@@ -162,7 +162,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// Same pattern as OnAvailabilityChanged. The time source object number arrives as a plain
 		/// uint and is wrapped as an OcaONo.
 		/// </summary>
-		protected unsafe void OnTimeSourceONoChanged(ushort sessionID, OcaBlob* context, uint emitterONo, uint timeSourceONo, OcaPropertyChangeType changeType)
+		protected unsafe void OnTimeSourceONoChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, uint timeSourceONo, OcaPropertyChangeType changeType)
 		{
 			OcaSessionID sessionID2 = (OcaSessionID)sessionID;
 			EventHandler<OcaMediaClock3TimeSourceONoChangedEventArgs> timeSourceONoChanged = m_timeSourceONoChanged;
@@ -181,7 +181,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// The offset arrives by value as a ulong and is wrapped as an OcaTimeOffset before
 		/// dispatch.
 		/// </summary>
-		protected unsafe void OnOffsetChanged(ushort sessionID, OcaBlob* context, uint emitterONo, ulong offset, OcaPropertyChangeType changeType)
+		protected unsafe void OnOffsetChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, ulong offset, OcaPropertyChangeType changeType)
 		{
 			OcaSessionID sessionID2 = (OcaSessionID)sessionID;
 			EventHandler<OcaMediaClock3OffsetChangedEventArgs> offsetChanged = m_offsetChanged;
@@ -200,7 +200,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// The rate arrives as a pointer. It is converted here, inside the callback, so handlers
 		/// receive a managed OcaMediaClockRate and never the native pointer.
 		/// </summary>
-		protected unsafe void OnCurrentRateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaMediaClockRate* currentRate, OcaPropertyChangeType changeType)
+		protected unsafe void OnCurrentRateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaMediaClockRate* currentRate, OcaPropertyChangeType changeType)
 		{
 			OcaSessionID sessionID2 = (OcaSessionID)sessionID;
 			EventHandler<OcaMediaClock3CurrentRateChangedEventArgs> currentRateChanged = m_currentRateChanged;
@@ -208,7 +208,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 			{
 				Oca.Occ.DataTypes.OcaBlob context2 = (Oca.Occ.DataTypes.OcaBlob)context;
 				OcaONo emitterONo2 = (OcaONo)emitterONo;
-				Oca.Occ.DataTypes.Clocking.OcaMediaClockRate currentRate2 = (Oca.Occ.DataTypes.Clocking.OcaMediaClockRate)currentRate;
+				Oca.Occ.DataTypes.Sampling.OcaMediaClockRate currentRate2 = (Oca.Occ.DataTypes.Sampling.OcaMediaClockRate)currentRate;
 				Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType2 = (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType;
 				OcaMediaClock3CurrentRateChangedEventArgs oca = new OcaMediaClock3CurrentRateChangedEventArgs(sessionID2, context2, emitterONo2, currentRate2, changeType2);
 				currentRateChanged(this, oca);
@@ -219,22 +219,22 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// These internal forwarders give code in this assembly an entry point to the protected On*
 		/// methods. Each one forwards its arguments unchanged.
 		/// </summary>
-		internal unsafe void InternalOnAvailabilityChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaMediaClockAvailability availability, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnAvailabilityChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaMediaClockAvailability availability, OcaPropertyChangeType changeType)
 		{
 			OnAvailabilityChanged(sessionID, context, emitterONo, availability, changeType);
 		}
 
-		internal unsafe void InternalOnTimeSourceONoChanged(ushort sessionID, OcaBlob* context, uint emitterONo, uint timeSourceONo, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnTimeSourceONoChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, uint timeSourceONo, OcaPropertyChangeType changeType)
 		{
 			OnTimeSourceONoChanged(sessionID, context, emitterONo, timeSourceONo, changeType);
 		}
 
-		internal unsafe void InternalOnOffsetChanged(ushort sessionID, OcaBlob* context, uint emitterONo, ulong offset, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnOffsetChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, ulong offset, OcaPropertyChangeType changeType)
 		{
 			OnOffsetChanged(sessionID, context, emitterONo, offset, changeType);
 		}
 
-		internal unsafe void InternalOnCurrentRateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaMediaClockRate* currentRate, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnCurrentRateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaMediaClockRate* currentRate, OcaPropertyChangeType changeType)
 		{
 			OnCurrentRateChanged(sessionID, context, emitterONo, currentRate, changeType);
 		}

@@ -3,24 +3,15 @@ using System.Runtime.InteropServices;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.ExceptionServices;
 
-using Oca.Occ.ServiceModel;
-using Oca.Occ.ServiceModel.Dispatch;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Sampling;
 using Oca.Occ.DataTypes.EventSubscription;
-using Oca.Occ.DataTypes.ClassIdentification;
 using Oca.Occ.Proxies.Agents.Events;
 using Oca.Occ.Proxies.Events;
 
 
-using OcaMediaClockProxy;
-using OcaChannelProxy;
-using OcaDeviceProxy;
-using OcaManagerProxy;
-using OcaMediaNodeProxy;
-using OcaNetworkProxy;
 
 
 namespace Oca.Occ.Proxies.Agents.Events
@@ -76,13 +67,13 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// This is the native object behind this handler. The base class reaches it only through
 		/// Native, as an OcaRoot pointer.
 		/// </summary>
-		private unsafe global::OcaMediaClockProxy.EventHandler* m_native;
+		private unsafe global::OcaNative.OcaMediaClockProxy.EventHandler* m_native;
 		
-		protected unsafe override OcaRoot* Native
+		protected unsafe override global::OcaNative.OcaRoot* Native
 		{
 			get
 			{
-				return (OcaRoot*) m_native;
+				return (global::OcaNative.OcaRoot*) m_native;
 			}
 		}
 
@@ -92,7 +83,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// subscriber, context must point to a valid blob for the whole call.
 		/// </summary>
 		protected unsafe void OnTypeChanged(
-			ushort sessionID, OcaBlob* context, uint emitterONo, OcaMediaClockType type, OcaPropertyChangeType changeType)
+			ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaMediaClockType type, OcaPropertyChangeType changeType)
 		{
 			OcaSessionID managedSessionID = ((OcaSessionID)((UInt16) sessionID));
 			EventHandler<OcaMediaClockTypeChangedEventArgs> eh = this.TypeChanged;
@@ -101,7 +92,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 				// Enums cross as their byte value, so the managed and native enums must use the
 				// same numbers. changeType is converted the same way.
 				OcaMediaClockTypeChangedEventArgs args = new OcaMediaClockTypeChangedEventArgs(managedSessionID
-					, (Interop.DataTypes.OcaBlob)(*context)
+					, (Oca.Occ.DataTypes.OcaBlob)(*context)
 					, (OcaONo)((UInt32) emitterONo)
 					, (Oca.Occ.DataTypes.Sampling.OcaMediaClockType) ((Byte) type)
 					, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) ((Byte) changeType));
@@ -111,16 +102,16 @@ namespace Oca.Occ.Proxies.Agents.Events
 		}
 
 		protected unsafe void OnDomainIDChanged(
-			ushort sessionID, OcaBlob* context, uint emitterONo, ushort id, OcaPropertyChangeType changeType)
+			ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, ushort id, OcaPropertyChangeType changeType)
 		{
 			OcaSessionID managedSessionID = ((OcaSessionID)((UInt16) sessionID));
 			EventHandler<OcaMediaClockDomainIDChangedEventArgs> eh = this.DomainIDChanged;
 			if (null != eh)
 			{
 				OcaMediaClockDomainIDChangedEventArgs args = new OcaMediaClockDomainIDChangedEventArgs(managedSessionID
-					, (Interop.DataTypes.OcaBlob)(*context)
+					, (Oca.Occ.DataTypes.OcaBlob)(*context)
 					, (OcaONo)((UInt32) emitterONo)
-					, (Interop.DataTypes.OcaUint16) id
+					, (Oca.Occ.DataTypes.OcaUint16) id
 					, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) ((Byte) changeType));
 
 				eh(this, args); // dispatch event
@@ -132,14 +123,14 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// subscriber.
 		/// </summary>
 		protected unsafe void OnCurrentRateChanged(
-			ushort sessionID, OcaBlob* context, uint emitterONo, OcaMediaClockRate* rate, OcaPropertyChangeType changeType)
+			ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaMediaClockRate* rate, OcaPropertyChangeType changeType)
 		{
 			OcaSessionID managedSessionID = ((OcaSessionID)((UInt16) sessionID));
 			EventHandler<OcaMediaClockCurrentRateChangedEventArgs> eh = this.CurrentRateChanged;
 			if (null != eh)
 			{
 				OcaMediaClockCurrentRateChangedEventArgs args = new OcaMediaClockCurrentRateChangedEventArgs(managedSessionID
-					, (Interop.DataTypes.OcaBlob)(*context)
+					, (Oca.Occ.DataTypes.OcaBlob)(*context)
 					, (OcaONo)((UInt32) emitterONo)
 					, (Oca.Occ.DataTypes.Sampling.OcaMediaClockRate)(*rate)
 					, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) ((Byte) changeType));
@@ -149,14 +140,14 @@ namespace Oca.Occ.Proxies.Agents.Events
 		}
 
 		protected unsafe void OnLockStateChanged(
-			ushort sessionID, OcaBlob* context, uint emitterONo, OcaMediaClockLockState lockState, OcaPropertyChangeType changeType)
+			ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaMediaClockLockState lockState, OcaPropertyChangeType changeType)
 		{
 			OcaSessionID managedSessionID = ((OcaSessionID)((UInt16) sessionID));
 			EventHandler<OcaMediaClockLockStateChangedEventArgs> eh = this.LockStateChanged;
 			if (null != eh)
 			{
 				OcaMediaClockLockStateChangedEventArgs args = new OcaMediaClockLockStateChangedEventArgs(managedSessionID
-					, (Interop.DataTypes.OcaBlob)(*context)
+					, (Oca.Occ.DataTypes.OcaBlob)(*context)
 					, (OcaONo)((UInt32) emitterONo)
 					, (Oca.Occ.DataTypes.Sampling.OcaMediaClockLockState) ((Byte) lockState)
 					, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) ((Byte) changeType));
@@ -170,22 +161,22 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// protected On methods.
 		/// </summary>
 		internal unsafe void InternalOnTypeChanged(
-			ushort sessionID, OcaBlob* context, uint emitterONo, OcaMediaClockType type, OcaPropertyChangeType changeType)
+			ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaMediaClockType type, OcaPropertyChangeType changeType)
 		{
 			this.OnTypeChanged(sessionID, context, emitterONo, type, changeType);
 		}
 		internal unsafe void InternalOnDomainIDChanged(
-			ushort sessionID, OcaBlob* context, uint emitterONo, ushort id, OcaPropertyChangeType changeType)
+			ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, ushort id, OcaPropertyChangeType changeType)
 		{
 			this.OnDomainIDChanged(sessionID, context, emitterONo, id, changeType);
 		}
 		internal unsafe void InternalOnCurrentRateChanged(
-			ushort sessionID, OcaBlob* context, uint emitterONo, OcaMediaClockRate* rate, OcaPropertyChangeType changeType)
+			ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaMediaClockRate* rate, OcaPropertyChangeType changeType)
 		{
 			this.OnCurrentRateChanged(sessionID, context, emitterONo, rate, changeType);
 		}
 		internal unsafe void InternalOnLockStateChanged(
-			ushort sessionID, OcaBlob* context, uint emitterONo, OcaMediaClockLockState lockState, OcaPropertyChangeType changeType)
+			ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaMediaClockLockState lockState, OcaPropertyChangeType changeType)
 		{
 			this.OnLockStateChanged(sessionID, context, emitterONo, lockState, changeType);
 		}

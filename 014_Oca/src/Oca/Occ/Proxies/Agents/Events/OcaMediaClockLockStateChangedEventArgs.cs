@@ -2,7 +2,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 {
     using System;
 
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.EventSubscription;
     using Oca.Occ.DataTypes.Framework;
     using Oca.Occ.DataTypes.Sampling;

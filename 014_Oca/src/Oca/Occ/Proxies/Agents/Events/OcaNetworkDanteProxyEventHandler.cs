@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Runtime.InteropServices;
 using Oca.Occ.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Network;
 using Oca.Occ.DataTypes.Network.Media;
 using Oca.Occ.DataTypes.Worker;
@@ -35,7 +35,7 @@ public class OcaFlowsChangedEventArgs : Oca.Occ.Proxies.Events.PropertyChangedEv
     /// </summary>
     internal OcaFlowsChangedEventArgs(
             OcaSessionID sessionID,
-            Interop.DataTypes.OcaBlob context,
+            Oca.Occ.DataTypes.OcaBlob context,
             OcaONo emitterONo,
             IDictionary<OcaUint16, Oca.Occ.DataTypes.Network.OcaNetworkDanteFlow> flows,
             Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
@@ -65,7 +65,7 @@ public class OcaEncodingChangedEventArgs : Oca.Occ.Proxies.Events.PropertyChange
     /// </summary>
     internal OcaEncodingChangedEventArgs(
             OcaSessionID sessionID,
-            Interop.DataTypes.OcaBlob context,
+            Oca.Occ.DataTypes.OcaBlob context,
             OcaONo emitterONo,
             Oca.Occ.DataTypes.Network.Media.OcaEncoding encoding,
             Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
@@ -98,17 +98,17 @@ public partial class OcaNetworkDanteEventHandler : OcaNetworkEventHandler
 
     #region Event Handler protected functions
 
-    unsafe private global::OcaNetworkDanteProxy.EventHandler* m_native;
+    unsafe private global::OcaNative.OcaNetworkDanteProxy.EventHandler* m_native;
     /// <summary>
     /// Exposes the typed native handler to the base class as an OcaRoot pointer.
     /// </summary>
-    unsafe override protected OcaRoot* Native
+    unsafe override protected global::OcaNative.OcaRoot* Native
     {
         get
         {
             // A pointer cast reinterprets the address without adjusting it, so the native handler
             // must be usable as an OcaRoot at that same address.
-            return (OcaRoot*)m_native;
+            return (global::OcaNative.OcaRoot*)m_native;
         }
     }
 
@@ -118,10 +118,10 @@ public partial class OcaNetworkDanteEventHandler : OcaNetworkEventHandler
     /// </summary> 
     unsafe protected void OnFlowsChanged(
         ushort sessionID,
-        OcaBlob* context,
+        global::OcaNative.OcaBlob* context,
         uint emitterONo,
-        OcaNetworkDanteProxyNetworkDanteFlowMap *flows,
-        OcaPropertyChangeType changeType)
+        global::OcaNative.OcaNetworkDanteProxyNetworkDanteFlowMap *flows,
+        global::OcaNative.OcaPropertyChangeType changeType)
     {
         EventHandler<OcaFlowsChangedEventArgs> flowsChangedEvent;
 
@@ -131,11 +131,11 @@ public partial class OcaNetworkDanteEventHandler : OcaNetworkEventHandler
         OcaSessionID a0 = (OcaSessionID)sessionID;
         // The native context pointer is turned into a managed blob here, before any subscriber
         // runs.
-        Interop.DataTypes.OcaBlob a2 = (Interop.DataTypes.OcaBlob)context;
+        Oca.Occ.DataTypes.OcaBlob a2 = (Oca.Occ.DataTypes.OcaBlob)context;
         OcaONo a3 = (OcaONo)emitterONo;
         // The native flow map is converted inside the callback, so subscribers get a managed
         // dictionary and never the native pointer.
-        a1 = FlowMapConverter.ConvertNativeToManaged((NativeFlowMap*)flows);
+        a1 = FlowMapConverter.ConvertNativeToManaged((global::OcaNative.NativeFlowMap*)flows);
         // The constructor order is session, context, emitter, value; the a0 to a3 names do not
         // follow it.
         eventArgs = new OcaFlowsChangedEventArgs(
@@ -159,17 +159,17 @@ public partial class OcaNetworkDanteEventHandler : OcaNetworkEventHandler
     /// </summary> 
     unsafe protected void OnMaxLatencyChanged(
         ushort sessionID,
-        OcaBlob* context,
+        global::OcaNative.OcaBlob* context,
         uint emitterONo,
         float maxLatency,
-        OcaPropertyChangeType changeType)
+        global::OcaNative.OcaPropertyChangeType changeType)
     {
         EventHandler<OcaLatencyChangedEventArgs> maxLatencyChangedEvent;
 
         OcaLatencyChangedEventArgs eventArgs;        
  
         OcaSessionID a0 = (OcaSessionID)sessionID;
-        Interop.DataTypes.OcaBlob a2 = (Interop.DataTypes.OcaBlob)context;
+        Oca.Occ.DataTypes.OcaBlob a2 = (Oca.Occ.DataTypes.OcaBlob)context;
         OcaONo a3 = (OcaONo)emitterONo;
         OcaTimeInterval a1 = (OcaTimeInterval)maxLatency;
         eventArgs = new OcaLatencyChangedEventArgs(
@@ -189,17 +189,17 @@ public partial class OcaNetworkDanteEventHandler : OcaNetworkEventHandler
     /// </summary> 
     unsafe protected void OnLatencyChanged(
         ushort sessionID,
-        OcaBlob* context,
+        global::OcaNative.OcaBlob* context,
         uint emitterONo,
         float latency,
-        OcaPropertyChangeType changeType)
+        global::OcaNative.OcaPropertyChangeType changeType)
     {
         EventHandler<OcaLatencyChangedEventArgs> latencyChangedEvent;
 
         OcaLatencyChangedEventArgs eventArgs;        
  
         OcaSessionID a0 = (OcaSessionID)sessionID;
-        Interop.DataTypes.OcaBlob a2 = (Interop.DataTypes.OcaBlob)context;
+        Oca.Occ.DataTypes.OcaBlob a2 = (Oca.Occ.DataTypes.OcaBlob)context;
         OcaONo a3 = (OcaONo)emitterONo;
         OcaTimeInterval a1 = (OcaTimeInterval)latency;
         eventArgs = new OcaLatencyChangedEventArgs(
@@ -219,17 +219,17 @@ public partial class OcaNetworkDanteEventHandler : OcaNetworkEventHandler
     /// </summary> 
     unsafe protected void OnEncodingChanged(
         ushort sessionID,
-        OcaBlob* context,
+        global::OcaNative.OcaBlob* context,
         uint emitterONo,
         OcaEncoding encoding,
-        OcaPropertyChangeType changeType)
+        global::OcaNative.OcaPropertyChangeType changeType)
     {
         EventHandler<OcaEncodingChangedEventArgs> encodingChangedEvent;
 
         OcaEncodingChangedEventArgs eventArgs;        
  
         OcaSessionID a0 = (OcaSessionID)sessionID;
-        Interop.DataTypes.OcaBlob a2 = (Interop.DataTypes.OcaBlob)context;
+        Oca.Occ.DataTypes.OcaBlob a2 = (Oca.Occ.DataTypes.OcaBlob)context;
         OcaONo a3 = (OcaONo)emitterONo;
         // The native encoding is narrowed to a byte before the managed cast, so both enums must
         // use the same numbering.
@@ -253,37 +253,37 @@ public partial class OcaNetworkDanteEventHandler : OcaNetworkEventHandler
     // internal entry callbacks to events functions above
     internal unsafe void InternalOnFlowsChanged(
             ushort sessionID,
-            OcaBlob* context,
+            global::OcaNative.OcaBlob* context,
             uint emitterONo,
-            OcaNetworkDanteProxyNetworkDanteFlowMap *flows,
-            OcaPropertyChangeType changeType)
+            global::OcaNative.OcaNetworkDanteProxyNetworkDanteFlowMap *flows,
+            global::OcaNative.OcaPropertyChangeType changeType)
     {
         OnFlowsChanged(sessionID,context,emitterONo,flows,changeType);
     }
     internal unsafe void InternalOnMaxLatencyChanged(
             ushort sessionID,
-            OcaBlob* context,
+            global::OcaNative.OcaBlob* context,
             uint emitterONo,
             float maxLatency,
-            OcaPropertyChangeType changeType)
+            global::OcaNative.OcaPropertyChangeType changeType)
     {
         OnMaxLatencyChanged(sessionID,context,emitterONo,maxLatency,changeType);
     }
     internal unsafe void InternalOnLatencyChanged(
             ushort sessionID,
-            OcaBlob* context,
+            global::OcaNative.OcaBlob* context,
             uint emitterONo,
             float latency,
-            OcaPropertyChangeType changeType)
+            global::OcaNative.OcaPropertyChangeType changeType)
     {
         OnLatencyChanged(sessionID,context,emitterONo,latency,changeType);
     }
     internal unsafe void InternalOnEncodingChanged(
             ushort sessionID,
-            OcaBlob* context,
+            global::OcaNative.OcaBlob* context,
             uint emitterONo,
             OcaEncoding encoding,
-            OcaPropertyChangeType changeType)
+            global::OcaNative.OcaPropertyChangeType changeType)
     {
         OnEncodingChanged(sessionID,context,emitterONo,encoding,changeType);
     }

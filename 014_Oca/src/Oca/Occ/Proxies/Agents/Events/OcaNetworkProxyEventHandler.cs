@@ -4,8 +4,6 @@ using System.Runtime.ConstrainedExecution;
 using System.Runtime.ExceptionServices;
 using System.Collections.ObjectModel;
 
-using Oca.Occ.ServiceModel;
-using Oca.Occ.ServiceModel.Dispatch;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Network;
@@ -27,7 +25,7 @@ namespace Oca.Occ.Proxies.Agents.Events
             get { return m_idAdvertised; }
         }
         internal OcaNetworkIDAdvertisedChangedEventArgs(
-            OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo,
+            OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo,
             Oca.Occ.DataTypes.Network.OcaNetworkNodeID idAdvertised, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
                 : base(sessionID, context, emitterONo, changeType)
         {
@@ -47,7 +45,7 @@ namespace Oca.Occ.Proxies.Agents.Events
             get { return m_interfaces; }
         }
         internal OcaNetworkSystemInterfacesChangedEventArgs(
-            OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo,
+            OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo,
             ReadOnlyCollection<OcaNetworkSystemInterfaceID> interfaces, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
                 : base(sessionID, context, emitterONo, changeType)
         {
@@ -66,7 +64,7 @@ namespace Oca.Occ.Proxies.Agents.Events
             get { return m_mediaPorts; }
         }
         internal OcaNetworkMediaPortsChangedEventArgs(
-            OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo,
+            OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo,
             ReadOnlyCollection<OcaONo> mediaPorts, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
                 : base(sessionID, context, emitterONo, changeType)
         {
@@ -82,7 +80,7 @@ namespace Oca.Occ.Proxies.Agents.Events
             get { return m_statistics; }
         }
         internal OcaNetworkStatisticsChangedEventArgs(
-            OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo,
+            OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo,
             Oca.Occ.DataTypes.Network.OcaNetworkStatistics statistics, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
                 : base(sessionID, context, emitterONo, changeType)
         {
@@ -143,13 +141,13 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// This is the native object behind this handler, handed to the base class as an OcaRoot
 		/// pointer through Native.
 		/// </summary>
-		private unsafe global::OcaNetworkProxy.EventHandler* m_native;
+		private unsafe global::OcaNative.OcaNetworkProxy.EventHandler* m_native;
 		
-		protected unsafe override OcaRoot* Native
+		protected unsafe override global::OcaNative.OcaRoot* Native
 		{
 			get
 			{
-				return (OcaRoot*) m_native;
+				return (global::OcaNative.OcaRoot*) m_native;
 			}
 		}
 
@@ -158,14 +156,14 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// subscriber exists, so both must then be valid for the length of the call.
 		/// </summary>
 		protected unsafe void OnIDAdvertisedChanged(
-			ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkNodeID* idAdvertised, OcaPropertyChangeType changeType)
+			ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkNodeID* idAdvertised, OcaPropertyChangeType changeType)
 		{
 			OcaSessionID managedSessionID = ((OcaSessionID)((UInt16) sessionID));
 			EventHandler<OcaNetworkIDAdvertisedChangedEventArgs> eh = this.IDAdvertisedChanged;
 			if (null != eh)
 			{
 				OcaNetworkIDAdvertisedChangedEventArgs args = new OcaNetworkIDAdvertisedChangedEventArgs(managedSessionID
-					, (Interop.DataTypes.OcaBlob)(*context)
+					, (Oca.Occ.DataTypes.OcaBlob)(*context)
 					, (OcaONo)((UInt32) emitterONo)
 					, (Oca.Occ.DataTypes.Network.OcaNetworkNodeID)(*idAdvertised)
 					, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) ((Byte) changeType));
@@ -180,16 +178,16 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// so handlers get that collection, not the native pointer.
 		/// </summary>
 		protected unsafe void OnSystemInterfacesChanged(
-			ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkProxyNetworkSystemInterfaceIDList* interfaces, OcaPropertyChangeType changeType)
+			ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkProxyNetworkSystemInterfaceIDList* interfaces, OcaPropertyChangeType changeType)
 		{
 			OcaSessionID managedSessionID = ((OcaSessionID)((UInt16) sessionID));
 			EventHandler<OcaNetworkSystemInterfacesChangedEventArgs> eh = this.SystemInterfacesChanged;
 			if (null != eh)
 			{
 				OcaNetworkSystemInterfacesChangedEventArgs args = new OcaNetworkSystemInterfacesChangedEventArgs(managedSessionID
-					, (Interop.DataTypes.OcaBlob)(*context)
+					, (Oca.Occ.DataTypes.OcaBlob)(*context)
 					, (OcaONo)((UInt32) emitterONo)
-					, Interop.DataTypes.NetworkSystemInterfaceConverter.ConvertNativeToManaged((NativeNetworkSystemInterfaceList*) interfaces)
+					, Oca.Occ.DataTypes.NetworkSystemInterfaceConverter.ConvertNativeToManaged((global::OcaNative.NativeNetworkSystemInterfaceList*) interfaces)
 					, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) ((Byte) changeType));
 
 				eh(this, args); // dispatch event
@@ -201,16 +199,16 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// the converter runs before dispatch.
 		/// </summary>
 		protected unsafe void OnMediaPortsChanged(
-			ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkProxyONoList* mediaPorts, OcaPropertyChangeType changeType)
+			ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkProxyONoList* mediaPorts, OcaPropertyChangeType changeType)
 		{
 			OcaSessionID managedSessionID = ((OcaSessionID)((UInt16) sessionID));
 			EventHandler<OcaNetworkMediaPortsChangedEventArgs> eh = this.MediaPortsChanged;
 			if (null != eh)
 			{
 				OcaNetworkMediaPortsChangedEventArgs args = new OcaNetworkMediaPortsChangedEventArgs(managedSessionID
-					, (Interop.DataTypes.OcaBlob)(*context)
+					, (Oca.Occ.DataTypes.OcaBlob)(*context)
 					, (OcaONo)((UInt32) emitterONo)
-					, Interop.DataTypes.ONoListConverter.ConvertNativeToManaged((NativeONoList*) mediaPorts)
+					, Oca.Occ.DataTypes.ONoListConverter.ConvertNativeToManaged((global::OcaNative.NativeONoList*) mediaPorts)
 					, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) ((Byte) changeType));
 
 				eh(this, args); // dispatch event
@@ -222,14 +220,14 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// subscriber.
 		/// </summary>
 		protected unsafe void OnStatisticsChanged(
-			ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkStatistics* statistics, OcaPropertyChangeType changeType)
+			ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkStatistics* statistics, OcaPropertyChangeType changeType)
 		{
 			OcaSessionID managedSessionID = ((OcaSessionID)((UInt16) sessionID));
 			EventHandler<OcaNetworkStatisticsChangedEventArgs> eh = this.StatisticsChanged;
 			if (null != eh)
 			{
 				OcaNetworkStatisticsChangedEventArgs args = new OcaNetworkStatisticsChangedEventArgs(managedSessionID
-					, (Interop.DataTypes.OcaBlob)(*context)
+					, (Oca.Occ.DataTypes.OcaBlob)(*context)
 					, (OcaONo)((UInt32) emitterONo)
 					, (Oca.Occ.DataTypes.Network.OcaNetworkStatistics)(*statistics)
 					, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) ((Byte) changeType));
@@ -243,22 +241,22 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// protected On methods.
 		/// </summary>
 		internal unsafe void InternalOnIDAdvertisedChanged(
-			ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkNodeID* idAdvertised, OcaPropertyChangeType changeType)
+			ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkNodeID* idAdvertised, OcaPropertyChangeType changeType)
 		{
 			this.OnIDAdvertisedChanged(sessionID, context, emitterONo, idAdvertised, changeType);
 		}
 		internal unsafe void InternalOnSystemInterfacesChanged(
-			ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkProxyNetworkSystemInterfaceIDList* interfaces, OcaPropertyChangeType changeType)
+			ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkProxyNetworkSystemInterfaceIDList* interfaces, OcaPropertyChangeType changeType)
 		{
 			this.OnSystemInterfacesChanged(sessionID, context, emitterONo, interfaces, changeType);
 		}
 		internal unsafe void InternalOnMediaPortsChanged(
-			ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkProxyONoList* mediaPorts, OcaPropertyChangeType changeType)
+			ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkProxyONoList* mediaPorts, OcaPropertyChangeType changeType)
 		{
 			this.OnMediaPortsChanged(sessionID, context, emitterONo, mediaPorts, changeType);
 		}
 		internal unsafe void InternalOnStatisticsChanged(
-			ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkStatistics* statistics, OcaPropertyChangeType changeType)
+			ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkStatistics* statistics, OcaPropertyChangeType changeType)
 		{
 			this.OnStatisticsChanged(sessionID, context, emitterONo, statistics, changeType);
 		}

@@ -2,11 +2,11 @@ using System;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
-using Interop.DataTypes;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.Agent;
-using Interop.DataTypes.Worker;
-using Interop.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.Agent;
+using Oca.Occ.DataTypes.Worker;
+using Oca.Occ.DataTypes.EventSubscription;
 
 namespace Oca.Occ.Proxies.Agents.Events
 {
@@ -22,8 +22,8 @@ namespace Oca.Occ.Proxies.Agents.Events
         public OcaTimeInterval Period { get { return m_period; } }
 
         // Constructors
-        internal OcaNumericObserverPeriodChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo,
-                                                                                  OcaTimeInterval period, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaNumericObserverPeriodChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo,
+                                                                                  OcaTimeInterval period, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             :
             base(sessionID,  context, emitterONo, changeType)
         {
@@ -43,7 +43,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         public OcaFloat64 Reading { get { return m_reading; } }
 
         // Constructors
-        internal OcaNumericObserverObservationEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaFloat64 reading)
+        internal OcaNumericObserverObservationEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaFloat64 reading)
             :
             base(sessionID,  context, emitterONo)
         {
@@ -169,34 +169,34 @@ namespace Oca.Occ.Proxies.Agents.Events
         private bool m_bDisposed = false;
 
         // Properties
-        public unsafe static Interop.DataTypes.Framework.OcaEventID ObservationEventID
+        public unsafe static Oca.Occ.DataTypes.Framework.OcaEventID ObservationEventID
         {
             // Read from the native layer on every access and never cached here.
-            get { return (Interop.DataTypes.Framework.OcaEventID)OcaMessages.Native_OcaNumericObserverEventHandler_get_ObservationEventID(); }
+            get { return (Oca.Occ.DataTypes.Framework.OcaEventID)global::OcaNative.OcaMessages.Native_OcaNumericObserverEventHandler_get_ObservationEventID(); }
         }
 
         /// <summary>
         /// Hands the base class the native handler pointer reinterpreted as OcaRoot*. No check is
         /// made, so it is null while m_native is null.
         /// </summary>
-        protected unsafe override OcaRoot* Native
+        protected unsafe override global::OcaNative.OcaRoot* Native
         {
-            get { return (OcaRoot*) m_native; }
+            get { return (global::OcaNative.OcaRoot*) m_native; }
         }
 
         /// <summary>
         /// Starts null. Native stays null until this field is assigned.
         /// </summary>
-        private unsafe global::OcaNumericObserverProxy.EventHandler* m_native = null;
+        private unsafe global::OcaNative.OcaNumericObserverProxy.EventHandler* m_native = null;
 
         // Methods
-        protected unsafe void OnStateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaObserverState state, OcaPropertyChangeType changeType)
+        protected unsafe void OnStateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaObserverState state, OcaPropertyChangeType changeType)
         {
             // The event args are built even when nobody is subscribed. Each raw native argument is
             // converted to its wrapper type, so handlers receive the converted context blob, not
             // the OcaBlob pointer.
             OcaNumericObserverStateChangedEventArgs eventArgs =
-                new OcaNumericObserverStateChangedEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (Interop.DataTypes.Agent.OcaObserverState)state, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+                new OcaNumericObserverStateChangedEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (Oca.Occ.DataTypes.Agent.OcaObserverState)state, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
             // Make a temporary copy of the EventHandler reference.
             System.EventHandler<OcaNumericObserverStateChangedEventArgs> invocationList = StateChanged;
@@ -206,12 +206,12 @@ namespace Oca.Occ.Proxies.Agents.Events
                 invocationList(this, eventArgs);
             }
         }
-        protected unsafe void OnObservedPropertyChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaProperty* property, OcaPropertyChangeType changeType)
+        protected unsafe void OnObservedPropertyChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaProperty* property, OcaPropertyChangeType changeType)
         {
             // The property arrives as a native pointer and is converted to the managed OcaProperty
             // before handlers see it.
             OcaNumericObserverObservedPropertyChangedEventArgs eventArgs =
-                new OcaNumericObserverObservedPropertyChangedEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (Interop.DataTypes.Framework.OcaProperty)property, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+                new OcaNumericObserverObservedPropertyChangedEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (Oca.Occ.DataTypes.Framework.OcaProperty)property, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
             // Make a temporary copy of the EventHandler reference.
             System.EventHandler<OcaNumericObserverObservedPropertyChangedEventArgs> invocationList = ObservedPropertyChanged;
@@ -221,10 +221,10 @@ namespace Oca.Occ.Proxies.Agents.Events
                 invocationList(this, eventArgs);
             }
         }
-        protected unsafe void OnThresholdChanged(ushort sessionID, OcaBlob* context, uint emitterONo, double threshold, OcaPropertyChangeType changeType)
+        protected unsafe void OnThresholdChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, double threshold, OcaPropertyChangeType changeType)
         {
             OcaNumericObserverThresholdChangedEventArgs eventArgs =
-                new OcaNumericObserverThresholdChangedEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaFloat64)threshold, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+                new OcaNumericObserverThresholdChangedEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaFloat64)threshold, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
             // Make a temporary copy of the EventHandler reference.
             System.EventHandler<OcaNumericObserverThresholdChangedEventArgs> invocationList = ThresholdChanged;
@@ -234,10 +234,10 @@ namespace Oca.Occ.Proxies.Agents.Events
                 invocationList(this, eventArgs);
             }
         }
-        protected unsafe void OnOperatorChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaRelationalOperator oper, OcaPropertyChangeType changeType)
+        protected unsafe void OnOperatorChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaRelationalOperator oper, OcaPropertyChangeType changeType)
         {
             OcaNumericObserverOperatorChangedEventArgs eventArgs =
-                new OcaNumericObserverOperatorChangedEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (Interop.DataTypes.Agent.OcaRelationalOperator)oper, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+                new OcaNumericObserverOperatorChangedEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (Oca.Occ.DataTypes.Agent.OcaRelationalOperator)oper, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
             // Make a temporary copy of the EventHandler reference.
             System.EventHandler<OcaNumericObserverOperatorChangedEventArgs> invocationList = OperatorChanged;
@@ -251,10 +251,10 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// MarshalAs U1 marshals the bool as a single byte. Without it, interop would use the
         /// default four-byte BOOL layout.
         /// </summary>
-        protected unsafe void OnTwoWayChanged(ushort sessionID, OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool twoWay, OcaPropertyChangeType changeType)
+        protected unsafe void OnTwoWayChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool twoWay, OcaPropertyChangeType changeType)
         {
             OcaNumericObserverTwoWayChangedEventArgs eventArgs =
-                new OcaNumericObserverTwoWayChangedEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaBoolean)twoWay, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+                new OcaNumericObserverTwoWayChangedEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaBoolean)twoWay, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
             // Make a temporary copy of the EventHandler reference.
             System.EventHandler<OcaNumericObserverTwoWayChangedEventArgs> invocationList = TwoWayChanged;
@@ -264,10 +264,10 @@ namespace Oca.Occ.Proxies.Agents.Events
                 invocationList(this, eventArgs);
             }
         }
-        protected unsafe void OnHysteresisChanged(ushort sessionID, OcaBlob* context, uint emitterONo, double hysteresis, OcaPropertyChangeType changeType)
+        protected unsafe void OnHysteresisChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, double hysteresis, OcaPropertyChangeType changeType)
         {
             OcaNumericObserverHysteresisChangedEventArgs eventArgs =
-                new OcaNumericObserverHysteresisChangedEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaFloat64)hysteresis, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+                new OcaNumericObserverHysteresisChangedEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaFloat64)hysteresis, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
             // Make a temporary copy of the EventHandler reference.
             System.EventHandler<OcaNumericObserverHysteresisChangedEventArgs> invocationList = HysteresisChanged;
@@ -277,12 +277,12 @@ namespace Oca.Occ.Proxies.Agents.Events
                 invocationList(this, eventArgs);
             }
         }
-        protected unsafe void OnPeriodChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float period, OcaPropertyChangeType changeType)
+        protected unsafe void OnPeriodChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float period, OcaPropertyChangeType changeType)
         {
             // The period arrives as a float and is converted to OcaTimeInterval. The handler never
             // sees the raw float.
             OcaNumericObserverPeriodChangedEventArgs eventArgs =
-                new OcaNumericObserverPeriodChangedEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaTimeInterval)period, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+                new OcaNumericObserverPeriodChangedEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaTimeInterval)period, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
             // Make a temporary copy of the EventHandler reference.
             System.EventHandler<OcaNumericObserverPeriodChangedEventArgs> invocationList = PeriodChanged;
@@ -292,12 +292,12 @@ namespace Oca.Occ.Proxies.Agents.Events
                 invocationList(this, eventArgs);
             }
         }
-        protected unsafe void OnObservation(ushort sessionID, OcaBlob* context, uint emitterONo, double reading)
+        protected unsafe void OnObservation(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, double reading)
         {
             // No change type is passed, because observation events are readings, not property
             // changes.
             OcaNumericObserverObservationEventArgs eventArgs =
-                new OcaNumericObserverObservationEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaFloat64)reading);
+                new OcaNumericObserverObservationEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaFloat64)reading);
 
             // Make a temporary copy of the EventHandler reference.
             System.EventHandler<OcaNumericObserverObservationEventArgs> invocationList = Observation;
@@ -309,37 +309,37 @@ namespace Oca.Occ.Proxies.Agents.Events
         }
 
         // Interface methods for protected methods.
-        internal unsafe void InternalOnStateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaObserverState state, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnStateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaObserverState state, OcaPropertyChangeType changeType)
 		{
             // Internal entry points that let code elsewhere in this assembly fire the protected
             // OnX handlers. Each one forwards its arguments unchanged.
             OnStateChanged(sessionID, context, emitterONo, state, changeType);
 		}
-        internal unsafe void InternalOnObservedPropertyChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaProperty* property, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnObservedPropertyChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaProperty* property, OcaPropertyChangeType changeType)
 		{
             OnObservedPropertyChanged(sessionID, context, emitterONo, property, changeType);
 		}
-        internal unsafe void InternalOnThresholdChanged(ushort sessionID, OcaBlob* context, uint emitterONo, double threshold, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnThresholdChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, double threshold, OcaPropertyChangeType changeType)
 		{
             OnThresholdChanged(sessionID, context, emitterONo, threshold, changeType);
 		}
-        internal unsafe void InternalOnOperatorChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaRelationalOperator oper, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnOperatorChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaRelationalOperator oper, OcaPropertyChangeType changeType)
 		{
             OnOperatorChanged(sessionID, context, emitterONo, oper, changeType);
 		}
-        internal unsafe void InternalOnTwoWayChanged(ushort sessionID, OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool twoWay, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnTwoWayChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool twoWay, OcaPropertyChangeType changeType)
 		{
             OnTwoWayChanged(sessionID, context, emitterONo, twoWay, changeType);
 		}
-        internal unsafe void InternalOnHysteresisChanged(ushort sessionID, OcaBlob* context, uint emitterONo, double hysteresis, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnHysteresisChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, double hysteresis, OcaPropertyChangeType changeType)
 		{
             OnHysteresisChanged(sessionID, context, emitterONo, hysteresis, changeType);
 		}
-        internal unsafe void InternalOnPeriodChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float period, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnPeriodChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float period, OcaPropertyChangeType changeType)
 		{
             OnPeriodChanged(sessionID, context, emitterONo, period, changeType);
 		}
-        internal unsafe void InternalOnObservation(ushort sessionID, OcaBlob* context, uint emitterONo, double reading)
+        internal unsafe void InternalOnObservation(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, double reading)
 		{
             OnObservation(sessionID, context, emitterONo, reading);
 		}

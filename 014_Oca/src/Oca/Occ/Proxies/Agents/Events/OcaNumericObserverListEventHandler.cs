@@ -1,12 +1,11 @@
 using System;
 using System.Runtime.InteropServices;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Agent;
 using Oca.Occ.DataTypes.Worker;
-using Oca.Occ.Proxies.Framework;
 using Oca.Occ.Proxies.Agents;
 
 namespace Oca.Occ.Proxies.Agents.Events
@@ -134,26 +133,26 @@ namespace Oca.Occ.Proxies.Agents.Events
     /// <summary>
     /// The ID is read from the host interface on every access. Nothing in this class caches it.
     /// </summary>
-    public unsafe static Oca.Occ.DataTypes.Framework.OcaEventID ObservationsEventID { get { return (Oca.Occ.DataTypes.Framework.OcaEventID)OcaHostInterface.OcaNumericObserverListEventHandler_ObservationsEventID(); } }
+    public unsafe static Oca.Occ.DataTypes.Framework.OcaEventID ObservationsEventID { get { return (Oca.Occ.DataTypes.Framework.OcaEventID)global::OcaNative.OcaHostInterface.OcaNumericObserverListEventHandler_ObservationsEventID(); } }
     #endregion
 
-    #region protected override unsafe OcaRoot* Native { get; }
+    #region protected override unsafe global::OcaNative.OcaRoot* Native { get; }
     /// <summary>
     /// Gives the base class the native event handler as an OcaRoot*. It yields null while m_native
     /// holds null.
     /// </summary>
-    protected override unsafe OcaRoot* Native { get { return (OcaRoot*)m_native; } }
+    protected override unsafe global::OcaNative.OcaRoot* Native { get { return (global::OcaNative.OcaRoot*)m_native; } }
     #endregion
 
-    #region protected unsafe void OnStateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaObserverState state, OcaPropertyChangeType changeType);
+    #region protected unsafe void OnStateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaObserverState state, OcaPropertyChangeType changeType);
     /// <summary>
     /// Each native argument is converted to its managed type, then StateChanged is raised with this
     /// handler as the sender. The arguments are built before the subscriber check, so the
     /// conversion runs even when nobody is subscribed.
     /// </summary>
-    protected unsafe void OnStateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaObserverState state, OcaPropertyChangeType changeType)
+    protected unsafe void OnStateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaObserverState state, OcaPropertyChangeType changeType)
     {
-      OcaNumericObserverListStateChangedEventArgs args = new OcaNumericObserverListStateChangedEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (Oca.Occ.DataTypes.Agent.OcaObserverState)state, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+      OcaNumericObserverListStateChangedEventArgs args = new OcaNumericObserverListStateChangedEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (Oca.Occ.DataTypes.Agent.OcaObserverState)state, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
       EventHandler<OcaNumericObserverListStateChangedEventArgs> handlers = StateChanged;
       if(handlers != null)
       {
@@ -162,12 +161,12 @@ namespace Oca.Occ.Proxies.Agents.Events
     }
     #endregion
 
-    #region protected unsafe void OnObservedPropertiesChanged(ushort sessionID, OcaBlob* context, uint emitterONo, NativePropertyList* properties, OcaPropertyChangeType changeType);
-    protected unsafe void OnObservedPropertiesChanged(ushort sessionID, OcaBlob* context, uint emitterONo, NativePropertyList* properties, OcaPropertyChangeType changeType)
+    #region protected unsafe void OnObservedPropertiesChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.NativePropertyList* properties, OcaPropertyChangeType changeType);
+    protected unsafe void OnObservedPropertiesChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.NativePropertyList* properties, OcaPropertyChangeType changeType)
     {
       // The native property list is converted to a managed list before the subscriber check. The
       // pointer is therefore read on every call and must still be valid while this runs.
-      OcaNumericObserverListObservedPropertiesChangedEventArgs args = new OcaNumericObserverListObservedPropertiesChangedEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, NativePropertyListConverter.ConvertNativeToManaged(properties), (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+      OcaNumericObserverListObservedPropertiesChangedEventArgs args = new OcaNumericObserverListObservedPropertiesChangedEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, NativePropertyListConverter.ConvertNativeToManaged(properties), (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
       EventHandler<OcaNumericObserverListObservedPropertiesChangedEventArgs> handlers = ObservedPropertiesChanged;
       if(handlers != null)
       {
@@ -176,11 +175,11 @@ namespace Oca.Occ.Proxies.Agents.Events
     }
     #endregion
 
-    #region protected unsafe void OnThresholdChanged(ushort sessionID, OcaBlob* context, uint emitterONo, double threshold, OcaPropertyChangeType changeType);
-    protected unsafe void OnThresholdChanged(ushort sessionID, OcaBlob* context, uint emitterONo, double threshold, OcaPropertyChangeType changeType)
+    #region protected unsafe void OnThresholdChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, double threshold, OcaPropertyChangeType changeType);
+    protected unsafe void OnThresholdChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, double threshold, OcaPropertyChangeType changeType)
     {
       // threshold arrives as a double. OnHysteresisChanged takes the same path.
-      OcaNumericObserverListThresholdChangedEventArgs args = new OcaNumericObserverListThresholdChangedEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaFloat64)threshold, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+      OcaNumericObserverListThresholdChangedEventArgs args = new OcaNumericObserverListThresholdChangedEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaFloat64)threshold, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
       EventHandler<OcaNumericObserverListThresholdChangedEventArgs> handlers = ThresholdChanged;
       if(handlers != null)
       {
@@ -189,10 +188,10 @@ namespace Oca.Occ.Proxies.Agents.Events
     }
     #endregion
 
-    #region protected unsafe void OnOperatorChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaRelationalOperator oper, OcaPropertyChangeType changeType);
-    protected unsafe void OnOperatorChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaRelationalOperator oper, OcaPropertyChangeType changeType)
+    #region protected unsafe void OnOperatorChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaRelationalOperator oper, OcaPropertyChangeType changeType);
+    protected unsafe void OnOperatorChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaRelationalOperator oper, OcaPropertyChangeType changeType)
     {
-      OcaNumericObserverListOperatorChangedEventArgs args = new OcaNumericObserverListOperatorChangedEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (Oca.Occ.DataTypes.Agent.OcaRelationalOperator)oper, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+      OcaNumericObserverListOperatorChangedEventArgs args = new OcaNumericObserverListOperatorChangedEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (Oca.Occ.DataTypes.Agent.OcaRelationalOperator)oper, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
       EventHandler<OcaNumericObserverListOperatorChangedEventArgs> handlers = OperatorChanged;
       if(handlers != null)
       {
@@ -201,14 +200,14 @@ namespace Oca.Occ.Proxies.Agents.Events
     }
     #endregion
 
-    #region protected unsafe void OnTwoWayChanged(ushort sessionID, OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool twoWay, OcaPropertyChangeType changeType);
+    #region protected unsafe void OnTwoWayChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool twoWay, OcaPropertyChangeType changeType);
     /// <summary>
     /// MarshalAs U1 has the flag passed as a single byte: zero is false and any other value is
     /// true.
     /// </summary>
-    protected unsafe void OnTwoWayChanged(ushort sessionID, OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool twoWay, OcaPropertyChangeType changeType)
+    protected unsafe void OnTwoWayChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool twoWay, OcaPropertyChangeType changeType)
     {
-      OcaNumericObserverListTwoWayChangedEventArgs args = new OcaNumericObserverListTwoWayChangedEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaBoolean)twoWay, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+      OcaNumericObserverListTwoWayChangedEventArgs args = new OcaNumericObserverListTwoWayChangedEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaBoolean)twoWay, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
       EventHandler<OcaNumericObserverListTwoWayChangedEventArgs> handlers = TwoWayChanged;
       if(handlers != null)
       {
@@ -217,10 +216,10 @@ namespace Oca.Occ.Proxies.Agents.Events
     }
     #endregion
 
-    #region protected unsafe void OnHysteresisChanged(ushort sessionID, OcaBlob* context, uint emitterONo, double hysteresis, OcaPropertyChangeType changeType);
-    protected unsafe void OnHysteresisChanged(ushort sessionID, OcaBlob* context, uint emitterONo, double hysteresis, OcaPropertyChangeType changeType)
+    #region protected unsafe void OnHysteresisChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, double hysteresis, OcaPropertyChangeType changeType);
+    protected unsafe void OnHysteresisChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, double hysteresis, OcaPropertyChangeType changeType)
     {
-      OcaNumericObserverListHysteresisChangedEventArgs args = new OcaNumericObserverListHysteresisChangedEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaFloat64)hysteresis, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+      OcaNumericObserverListHysteresisChangedEventArgs args = new OcaNumericObserverListHysteresisChangedEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaFloat64)hysteresis, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
       EventHandler<OcaNumericObserverListHysteresisChangedEventArgs> handlers = HysteresisChanged;
       if(handlers != null)
       {
@@ -229,14 +228,14 @@ namespace Oca.Occ.Proxies.Agents.Events
     }
     #endregion
 
-    #region protected unsafe void OnPeriodChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float period, OcaPropertyChangeType changeType);
+    #region protected unsafe void OnPeriodChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float period, OcaPropertyChangeType changeType);
     /// <summary>
     /// period arrives as a single-precision float, unlike threshold and hysteresis, which arrive as
     /// double.
     /// </summary>
-    protected unsafe void OnPeriodChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float period, OcaPropertyChangeType changeType)
+    protected unsafe void OnPeriodChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float period, OcaPropertyChangeType changeType)
     {
-      OcaNumericObserverListPeriodChangedEventArgs args = new OcaNumericObserverListPeriodChangedEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaTimeInterval)period, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+      OcaNumericObserverListPeriodChangedEventArgs args = new OcaNumericObserverListPeriodChangedEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaTimeInterval)period, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
       EventHandler<OcaNumericObserverListPeriodChangedEventArgs> handlers = PeriodChanged;
       if(handlers != null)
       {
@@ -245,15 +244,15 @@ namespace Oca.Occ.Proxies.Agents.Events
     }
     #endregion
 
-    #region protected unsafe void OnObservations(ushort sessionID, OcaBlob* context, uint emitterONo, NativeFloat64List* readings);
+    #region protected unsafe void OnObservations(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.NativeFloat64List* readings);
     /// <summary>
     /// Observations carries no change type, unlike the property-change events. Its arguments hold
     /// the session, context, emitter and the converted list of readings.
     /// </summary>
-    protected unsafe void OnObservations(ushort sessionID, OcaBlob* context, uint emitterONo, NativeFloat64List* readings)
+    protected unsafe void OnObservations(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.NativeFloat64List* readings)
     {
       // The readings list is converted here even when Observations has no subscribers.
-      OcaNumericObserverListObservationsEventArgs args = new OcaNumericObserverListObservationsEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, NativeFloat64ListConverter.ConvertNativeToManaged(readings));
+      OcaNumericObserverListObservationsEventArgs args = new OcaNumericObserverListObservationsEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, NativeFloat64ListConverter.ConvertNativeToManaged(readings));
       EventHandler<OcaNumericObserverListObservationsEventArgs> handlers = Observations;
       if(handlers != null)
       {
@@ -262,40 +261,40 @@ namespace Oca.Occ.Proxies.Agents.Events
     }
     #endregion
 
-    #region internal unsafe void InternalOnStateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaObserverState state, OcaPropertyChangeType changeType);
+    #region internal unsafe void InternalOnStateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaObserverState state, OcaPropertyChangeType changeType);
     /// <summary>
     /// These internal entry points forward their arguments unchanged to the protected On* methods,
     /// so code elsewhere in this assembly can invoke them.
     /// </summary>
-    internal unsafe void InternalOnStateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaObserverState state, OcaPropertyChangeType changeType) { OnStateChanged(sessionID, context, emitterONo, state, changeType); }
+    internal unsafe void InternalOnStateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaObserverState state, OcaPropertyChangeType changeType) { OnStateChanged(sessionID, context, emitterONo, state, changeType); }
     #endregion
 
-    #region internal unsafe void InternalOnObservedPropertiesChanged(ushort sessionID, OcaBlob* context, uint emitterONo, NativePropertyList* properties, OcaPropertyChangeType changeType);
-    internal unsafe void InternalOnObservedPropertiesChanged(ushort sessionID, OcaBlob* context, uint emitterONo, NativePropertyList* properties, OcaPropertyChangeType changeType) { OnObservedPropertiesChanged(sessionID, context, emitterONo, properties, changeType); }
+    #region internal unsafe void InternalOnObservedPropertiesChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.NativePropertyList* properties, OcaPropertyChangeType changeType);
+    internal unsafe void InternalOnObservedPropertiesChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.NativePropertyList* properties, OcaPropertyChangeType changeType) { OnObservedPropertiesChanged(sessionID, context, emitterONo, properties, changeType); }
     #endregion
 
-    #region internal unsafe void InternalOnThresholdChanged(ushort sessionID, OcaBlob* context, uint emitterONo, double threshold, OcaPropertyChangeType changeType);
-    internal unsafe void InternalOnThresholdChanged(ushort sessionID, OcaBlob* context, uint emitterONo, double threshold, OcaPropertyChangeType changeType) { OnThresholdChanged(sessionID, context, emitterONo, threshold, changeType); }
+    #region internal unsafe void InternalOnThresholdChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, double threshold, OcaPropertyChangeType changeType);
+    internal unsafe void InternalOnThresholdChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, double threshold, OcaPropertyChangeType changeType) { OnThresholdChanged(sessionID, context, emitterONo, threshold, changeType); }
     #endregion
 
-    #region internal unsafe void InternalOnOperatorChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaRelationalOperator oper, OcaPropertyChangeType changeType);
-    internal unsafe void InternalOnOperatorChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaRelationalOperator oper, OcaPropertyChangeType changeType) { OnOperatorChanged(sessionID, context, emitterONo, oper, changeType); }
+    #region internal unsafe void InternalOnOperatorChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaRelationalOperator oper, OcaPropertyChangeType changeType);
+    internal unsafe void InternalOnOperatorChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaRelationalOperator oper, OcaPropertyChangeType changeType) { OnOperatorChanged(sessionID, context, emitterONo, oper, changeType); }
     #endregion
 
-    #region internal unsafe void InternalOnTwoWayChanged(ushort sessionID, OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool twoWay, OcaPropertyChangeType changeType);
-    internal unsafe void InternalOnTwoWayChanged(ushort sessionID, OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool twoWay, OcaPropertyChangeType changeType) { OnTwoWayChanged(sessionID, context, emitterONo, twoWay, changeType); }
+    #region internal unsafe void InternalOnTwoWayChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool twoWay, OcaPropertyChangeType changeType);
+    internal unsafe void InternalOnTwoWayChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool twoWay, OcaPropertyChangeType changeType) { OnTwoWayChanged(sessionID, context, emitterONo, twoWay, changeType); }
     #endregion
 
-    #region internal unsafe void InternalOnHysteresisChanged(ushort sessionID, OcaBlob* context, uint emitterONo, double hysteresis, OcaPropertyChangeType changeType);
-    internal unsafe void InternalOnHysteresisChanged(ushort sessionID, OcaBlob* context, uint emitterONo, double hysteresis, OcaPropertyChangeType changeType) { OnHysteresisChanged(sessionID, context, emitterONo, hysteresis, changeType); }
+    #region internal unsafe void InternalOnHysteresisChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, double hysteresis, OcaPropertyChangeType changeType);
+    internal unsafe void InternalOnHysteresisChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, double hysteresis, OcaPropertyChangeType changeType) { OnHysteresisChanged(sessionID, context, emitterONo, hysteresis, changeType); }
     #endregion
 
-    #region internal unsafe void InternalOnPeriodChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float period, OcaPropertyChangeType changeType);
-    internal unsafe void InternalOnPeriodChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float period, OcaPropertyChangeType changeType) { OnPeriodChanged(sessionID, context, emitterONo, period, changeType); }
+    #region internal unsafe void InternalOnPeriodChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float period, OcaPropertyChangeType changeType);
+    internal unsafe void InternalOnPeriodChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float period, OcaPropertyChangeType changeType) { OnPeriodChanged(sessionID, context, emitterONo, period, changeType); }
     #endregion
 
-    #region internal unsafe void InternalOnObservations(ushort sessionID, OcaBlob* context, uint emitterONo, NativeFloat64List* readings);
-    internal unsafe void InternalOnObservations(ushort sessionID, OcaBlob* context, uint emitterONo, NativeFloat64List* readings) { OnObservations(sessionID, context, emitterONo, readings); }
+    #region internal unsafe void InternalOnObservations(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.NativeFloat64List* readings);
+    internal unsafe void InternalOnObservations(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.NativeFloat64List* readings) { OnObservations(sessionID, context, emitterONo, readings); }
     #endregion
 
     /// <summary>
@@ -347,6 +346,6 @@ namespace Oca.Occ.Proxies.Agents.Events
     /// <summary>
     /// Starts as null. Native returns it cast to OcaRoot*.
     /// </summary>
-    private unsafe global::OcaNumericObserverListProxy.EventHandler* m_native = null;
+    private unsafe global::OcaNative.OcaNumericObserverListProxy.EventHandler* m_native = null;
   }
 }

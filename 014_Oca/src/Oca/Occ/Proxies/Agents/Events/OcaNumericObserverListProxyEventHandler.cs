@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
 using Oca.Occ.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Agent;
 using Oca.Occ.DataTypes.Worker;
 
@@ -31,7 +31,7 @@ public class OcaNumericObserverListStateChangedEventArgs : Oca.Occ.Proxies.Event
     /// </summary>
     internal OcaNumericObserverListStateChangedEventArgs(
             OcaSessionID sessionID,
-            Interop.DataTypes.OcaBlob context,
+            Oca.Occ.DataTypes.OcaBlob context,
             OcaONo emitterONo,
             Oca.Occ.DataTypes.Agent.OcaObserverState state,
             Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
@@ -66,7 +66,7 @@ public class OcaNumericObserverListObservedPropertiesChangedEventArgs : Oca.Occ.
     /// </summary>
     internal OcaNumericObserverListObservedPropertiesChangedEventArgs(
             OcaSessionID sessionID,
-            Interop.DataTypes.OcaBlob context,
+            Oca.Occ.DataTypes.OcaBlob context,
             OcaONo emitterONo,
             ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaProperty> properties,
             Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
@@ -96,7 +96,7 @@ public class OcaNumericObserverListThresholdChangedEventArgs : Oca.Occ.Proxies.E
     /// </summary>
     internal OcaNumericObserverListThresholdChangedEventArgs(
             OcaSessionID sessionID,
-            Interop.DataTypes.OcaBlob context,
+            Oca.Occ.DataTypes.OcaBlob context,
             OcaONo emitterONo,
             OcaFloat64 threshold,
             Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
@@ -130,7 +130,7 @@ public class OcaNumericObserverListOperatorChangedEventArgs : Oca.Occ.Proxies.Ev
     /// </summary>
     internal OcaNumericObserverListOperatorChangedEventArgs(
             OcaSessionID sessionID,
-            Interop.DataTypes.OcaBlob context,
+            Oca.Occ.DataTypes.OcaBlob context,
             OcaONo emitterONo,
             Oca.Occ.DataTypes.Agent.OcaRelationalOperator oper,
             Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
@@ -163,7 +163,7 @@ public class OcaNumericObserverListTwoWayChangedEventArgs : Oca.Occ.Proxies.Even
     /// </summary>
     internal OcaNumericObserverListTwoWayChangedEventArgs(
             OcaSessionID sessionID,
-            Interop.DataTypes.OcaBlob context,
+            Oca.Occ.DataTypes.OcaBlob context,
             OcaONo emitterONo,
             OcaBoolean twoWay,
             Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
@@ -193,7 +193,7 @@ public class OcaNumericObserverListHysteresisChangedEventArgs : Oca.Occ.Proxies.
     /// </summary>
     internal OcaNumericObserverListHysteresisChangedEventArgs(
             OcaSessionID sessionID,
-            Interop.DataTypes.OcaBlob context,
+            Oca.Occ.DataTypes.OcaBlob context,
             OcaONo emitterONo,
             OcaFloat64 hysteresis,
             Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
@@ -227,7 +227,7 @@ public class OcaNumericObserverListPeriodChangedEventArgs : Oca.Occ.Proxies.Even
     /// </summary>
     internal OcaNumericObserverListPeriodChangedEventArgs(
             OcaSessionID sessionID,
-            Interop.DataTypes.OcaBlob context,
+            Oca.Occ.DataTypes.OcaBlob context,
             OcaONo emitterONo,
             OcaTimeInterval period,
             Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
@@ -262,7 +262,7 @@ public class OcaNumericObserverListObservationsEventArgs : Oca.Occ.Proxies.Event
     /// </summary>
     internal OcaNumericObserverListObservationsEventArgs(
             OcaSessionID sessionID,
-            Interop.DataTypes.OcaBlob context,
+            Oca.Occ.DataTypes.OcaBlob context,
             OcaONo emitterONo,
             ReadOnlyCollection<OcaFloat64> readings)
                 : base(

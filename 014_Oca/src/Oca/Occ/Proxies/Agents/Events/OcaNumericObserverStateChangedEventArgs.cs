@@ -1,4 +1,4 @@
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Agent;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
@@ -19,7 +19,7 @@ namespace Oca.Occ.Proxies.Agents.Events
     #endregion
 
     #region internal OcaNumericObserverStateChangedEventArgs(OcaSessionID sessionID, OcaBlob context, OcaONo emitterONo, OcaObserverState state, OcaPropertyChangeType changeType);
-    internal OcaNumericObserverStateChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Agent.OcaObserverState state, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
+    internal OcaNumericObserverStateChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Agent.OcaObserverState state, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
     {
       m_state = state;
     }
@@ -40,7 +40,7 @@ namespace Oca.Occ.Proxies.Agents.Events
     #endregion
 
     #region internal OcaNumericObserverObservedPropertyChangedEventArgs(OcaSessionID sessionID, OcaBlob context, OcaONo emitterONo, OcaProperty property, OcaPropertyChangeType changeType);
-    internal OcaNumericObserverObservedPropertyChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Framework.OcaProperty property, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
+    internal OcaNumericObserverObservedPropertyChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Framework.OcaProperty property, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
     {
       m_observedProperty = property;
     }
@@ -61,7 +61,7 @@ namespace Oca.Occ.Proxies.Agents.Events
     #endregion
 
     #region internal OcaNumericObserverThresholdChangedEventArgs(OcaSessionID sessionID, OcaBlob context, OcaONo emitterONo, OcaFloat64 threshold, OcaPropertyChangeType changeType);
-    internal OcaNumericObserverThresholdChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaFloat64 threshold, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
+    internal OcaNumericObserverThresholdChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaFloat64 threshold, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
     {
       m_threshold = threshold;
     }
@@ -82,7 +82,7 @@ namespace Oca.Occ.Proxies.Agents.Events
     #endregion
 
     #region internal OcaNumericObserverOperatorChangedEventArgs(OcaSessionID sessionID, OcaBlob context, OcaONo emitterONo, OcaRelationalOperator oper, OcaPropertyChangeType changeType);
-    internal OcaNumericObserverOperatorChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Agent.OcaRelationalOperator oper, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
+    internal OcaNumericObserverOperatorChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Agent.OcaRelationalOperator oper, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
     {
       m_oper = oper;
     }
@@ -103,7 +103,7 @@ namespace Oca.Occ.Proxies.Agents.Events
     #endregion
 
     #region internal OcaNumericObserverTwoWayChangedEventArgs(OcaSessionID sessionID, OcaBlob context, OcaONo emitterONo, OcaBoolean twoWay, OcaPropertyChangeType changeType);
-    internal OcaNumericObserverTwoWayChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaBoolean twoWay, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
+    internal OcaNumericObserverTwoWayChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaBoolean twoWay, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
     {
       m_twoWay = twoWay;
     }
@@ -120,7 +120,7 @@ namespace Oca.Occ.Proxies.Agents.Events
     #endregion
 
     #region internal OcaNumericObserverHysteresisChangedEventArgs(OcaSessionID sessionID, OcaBlob context, OcaONo emitterONo, OcaFloat64 hysteresis, OcaPropertyChangeType changeType);
-    internal OcaNumericObserverHysteresisChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaFloat64 hysteresis, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
+    internal OcaNumericObserverHysteresisChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaFloat64 hysteresis, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
     {
       m_hysteresis = hysteresis;
     }

@@ -23,7 +23,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 
 		private bool m_bDisposed;
 
-		private unsafe global::OcaPhysicalPositionProxy.EventHandler* m_native;
+		private unsafe global::OcaNative.OcaPhysicalPositionProxy.EventHandler* m_native;
 
 		public event EventHandler<OcaPhysicalPositionPositionAndRotationChangedEventArgs> PositionAndRotationChanged
 		{
@@ -80,14 +80,14 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// <summary>
 		/// Hands the base class the native handler as an OcaRoot pointer.
 		/// </summary>
-		protected unsafe override OcaRoot* Native => (OcaRoot*)m_native;
+		protected unsafe override global::OcaNative.OcaRoot* Native => (global::OcaNative.OcaRoot*)m_native;
 
 		/// <summary>
 		/// Called from the native event path. Arguments are converted only when a subscriber
 		/// exists. The position arrives as a pointer and is copied into a managed object before
 		/// dispatch, so handlers never see the pointer.
 		/// </summary>
-		protected unsafe void OnPositionAndRotationChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaPositionAndRotation* positionAndRotation, OcaPropertyChangeType changeType)
+		protected unsafe void OnPositionAndRotationChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaPositionAndRotation* positionAndRotation, OcaPropertyChangeType changeType)
 		{
 			OcaSessionID sessionID2 = (OcaSessionID)sessionID;
 			EventHandler<OcaPhysicalPositionPositionAndRotationChangedEventArgs> positionAndRotationChanged = m_positionAndRotationChanged;
@@ -102,7 +102,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 			}
 		}
 
-		protected unsafe void OnPositionAndRotationFlagsChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaPositionAndRotationFlags positionAndRotationFlags, OcaPropertyChangeType changeType)
+		protected unsafe void OnPositionAndRotationFlagsChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaPositionAndRotationFlags positionAndRotationFlags, OcaPropertyChangeType changeType)
 		{
 			OcaSessionID sessionID2 = (OcaSessionID)sessionID;
 			EventHandler<OcaPhysicalPositionPositionAndRotationFlagsChangedEventArgs> positionAndRotationFlagsChanged = m_positionAndRotationFlagsChanged;
@@ -123,12 +123,12 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// These internal forwarders give code in this assembly an entry point to the protected On*
 		/// methods. Arguments pass through unchanged.
 		/// </summary>
-		internal unsafe void InternalOnPositionAndRotationChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaPositionAndRotation* positionAndRotation, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnPositionAndRotationChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaPositionAndRotation* positionAndRotation, OcaPropertyChangeType changeType)
 		{
 			OnPositionAndRotationChanged(sessionID, context, emitterONo, positionAndRotation, changeType);
 		}
 
-		internal unsafe void InternalOnPositionAndRotationFlagsChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaPositionAndRotationFlags positionAndRotationFlags, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnPositionAndRotationFlagsChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaPositionAndRotationFlags positionAndRotationFlags, OcaPropertyChangeType changeType)
 		{
 			OnPositionAndRotationFlagsChanged(sessionID, context, emitterONo, positionAndRotationFlags, changeType);
 		}

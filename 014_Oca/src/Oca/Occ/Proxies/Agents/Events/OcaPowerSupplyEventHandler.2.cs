@@ -3,13 +3,11 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 using System.Security.Permissions;
-using Oca.Occ.MarshalHelpers;
 using Oca.Occ.Proxies.Events;
-using Interop.DataTypes;
-using Interop.DataTypes.Reflection;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.Management;
-using Interop.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.Management;
+using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.Proxies.Agents.Events;
 
 
@@ -137,9 +135,9 @@ namespace Oca.Occ.Proxies.Agents.Events
     /// The base class reaches the native object through this cast. The pointer is only as valid as
     /// m_native.
     /// </summary>
-    unsafe protected override OcaRoot* Native
+    unsafe protected override global::OcaNative.OcaRoot* Native
     {
-      get { return (OcaRoot*) m_native; }
+      get { return (global::OcaNative.OcaRoot*) m_native; }
     }
 
     private bool m_bDisposed = false;
@@ -199,16 +197,16 @@ namespace Oca.Occ.Proxies.Agents.Events
     /// </summary>
     unsafe protected void OnStateChanged(
       [MarshalAs(UnmanagedType.U2)] UInt16 sessionID,
-      OcaBlob* context,
+      global::OcaNative.OcaBlob* context,
       [MarshalAs(UnmanagedType.U4)] UInt32 emitterONo,
       OcaPowerSupplyState state,
       OcaPropertyChangeType changeType)
     {
       OcaSessionID castSessionID = (OcaSessionID)sessionID;
-      Interop.DataTypes.OcaBlob castContext = (Interop.DataTypes.OcaBlob)context;
+      Oca.Occ.DataTypes.OcaBlob castContext = (Oca.Occ.DataTypes.OcaBlob)context;
       OcaONo castEmitterONo = (OcaONo)emitterONo;
-      Interop.DataTypes.Management.OcaPowerSupplyState castStateValue = (Interop.DataTypes.Management.OcaPowerSupplyState)state;
-      Interop.DataTypes.EventSubscription.OcaPropertyChangeType castPropertyChangeType = (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
+      Oca.Occ.DataTypes.Management.OcaPowerSupplyState castStateValue = (Oca.Occ.DataTypes.Management.OcaPowerSupplyState)state;
+      Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType castPropertyChangeType = (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
 
       // The conversions above run even with no subscribers. Only building the event args is
       // skipped.
@@ -224,16 +222,16 @@ namespace Oca.Occ.Proxies.Agents.Events
     /// </summary>
     unsafe protected void OnChargingChanged(
       [MarshalAs(UnmanagedType.U2)] UInt16 sessionID,
-      OcaBlob* context,
+      global::OcaNative.OcaBlob* context,
       [MarshalAs(UnmanagedType.U4)] UInt32 emitterONo,
       [MarshalAs(UnmanagedType.U1)] System.Boolean charging,
       OcaPropertyChangeType changeType)
     {
       OcaSessionID castSessionID = (OcaSessionID)sessionID;
-      Interop.DataTypes.OcaBlob castContext = (Interop.DataTypes.OcaBlob)context;
+      Oca.Occ.DataTypes.OcaBlob castContext = (Oca.Occ.DataTypes.OcaBlob)context;
       OcaONo castEmitterONo = (OcaONo)emitterONo;
-      Interop.DataTypes.OcaBoolean castChargingValue = (Interop.DataTypes.OcaBoolean)charging;
-      Interop.DataTypes.EventSubscription.OcaPropertyChangeType castPropertyChangeType = (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
+      Oca.Occ.DataTypes.OcaBoolean castChargingValue = (Oca.Occ.DataTypes.OcaBoolean)charging;
+      Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType castPropertyChangeType = (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
 
       EventHandler<OcaPowerSupplyChargingChangedEventArgs> eh =
         m_chargingChanged;
@@ -247,16 +245,16 @@ namespace Oca.Occ.Proxies.Agents.Events
     /// </summary>
     unsafe protected void OnLoadFractionAvailableChanged(
       [MarshalAs(UnmanagedType.U2)] UInt16 sessionID,
-      OcaBlob* context,
+      global::OcaNative.OcaBlob* context,
       [MarshalAs(UnmanagedType.U4)] UInt32 emitterONo,
       float fraction,
       OcaPropertyChangeType changeType)
     {
       OcaSessionID castSessionID = (OcaSessionID)sessionID;
-      Interop.DataTypes.OcaBlob castContext = (Interop.DataTypes.OcaBlob)context;
+      Oca.Occ.DataTypes.OcaBlob castContext = (Oca.Occ.DataTypes.OcaBlob)context;
       OcaONo castEmitterONo = (OcaONo)emitterONo;
-      Interop.DataTypes.OcaFloat32 castFractionValue = (Interop.DataTypes.OcaFloat32)fraction;
-      Interop.DataTypes.EventSubscription.OcaPropertyChangeType castPropertyChangeType = (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
+      Oca.Occ.DataTypes.OcaFloat32 castFractionValue = (Oca.Occ.DataTypes.OcaFloat32)fraction;
+      Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType castPropertyChangeType = (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
 
       EventHandler<OcaPowerSupplyLoadFractionChangedEventArgs> eh =
         m_loadFractionChanged;
@@ -269,16 +267,16 @@ namespace Oca.Occ.Proxies.Agents.Events
     /// </summary>
     unsafe protected void OnStorageFractionAvailableChanged(
       [MarshalAs(UnmanagedType.U2)] UInt16 sessionID,
-      OcaBlob* context,
+      global::OcaNative.OcaBlob* context,
       [MarshalAs(UnmanagedType.U4)] UInt32 emitterONo,
       float fraction,
       OcaPropertyChangeType changeType)
     {
       OcaSessionID castSessionID = (OcaSessionID)sessionID;
-      Interop.DataTypes.OcaBlob castContext = (Interop.DataTypes.OcaBlob)context;
+      Oca.Occ.DataTypes.OcaBlob castContext = (Oca.Occ.DataTypes.OcaBlob)context;
       OcaONo castEmitterONo = (OcaONo)emitterONo;
-      Interop.DataTypes.OcaFloat32 castFractionValue = (Interop.DataTypes.OcaFloat32)fraction;
-      Interop.DataTypes.EventSubscription.OcaPropertyChangeType castPropertyChangeType = (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
+      Oca.Occ.DataTypes.OcaFloat32 castFractionValue = (Oca.Occ.DataTypes.OcaFloat32)fraction;
+      Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType castPropertyChangeType = (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
 
       EventHandler<OcaPowerSupplyStorageFractionChangedEventArgs> eh =
         m_storageFractionChanged;
@@ -294,7 +292,7 @@ namespace Oca.Occ.Proxies.Agents.Events
     /// </summary>
     unsafe internal void InternalOnStateChanged(
       [MarshalAs(UnmanagedType.U2)] UInt16 sessionID,
-      OcaBlob* context,
+      global::OcaNative.OcaBlob* context,
       [MarshalAs(UnmanagedType.U4)] UInt32 emitterONo,
       OcaPowerSupplyState state,
       OcaPropertyChangeType changeType)
@@ -303,7 +301,7 @@ namespace Oca.Occ.Proxies.Agents.Events
     }
     unsafe internal void InternalOnChargingChanged(
       [MarshalAs(UnmanagedType.U2)] UInt16 sessionID,
-      OcaBlob* context,
+      global::OcaNative.OcaBlob* context,
       [MarshalAs(UnmanagedType.U4)] UInt32 emitterONo,
       [MarshalAs(UnmanagedType.U1)] System.Boolean charging,
       OcaPropertyChangeType changeType)
@@ -312,7 +310,7 @@ namespace Oca.Occ.Proxies.Agents.Events
     }
     unsafe internal void InternalOnLoadFractionAvailableChanged(
       [MarshalAs(UnmanagedType.U2)] UInt16 sessionID,
-      OcaBlob* context,
+      global::OcaNative.OcaBlob* context,
       [MarshalAs(UnmanagedType.U4)] UInt32 emitterONo,
       float fraction,
       OcaPropertyChangeType changeType)
@@ -321,7 +319,7 @@ namespace Oca.Occ.Proxies.Agents.Events
     }
     unsafe internal void InternalOnStorageFractionAvailableChanged(
       [MarshalAs(UnmanagedType.U2)] UInt16 sessionID,
-      OcaBlob* context,
+      global::OcaNative.OcaBlob* context,
       [MarshalAs(UnmanagedType.U4)] UInt32 emitterONo,
       float fraction,
       OcaPropertyChangeType changeType)
@@ -333,7 +331,7 @@ namespace Oca.Occ.Proxies.Agents.Events
     /// <summary>
     /// Native event handler object that Native exposes as OcaRoot*.
     /// </summary>
-    unsafe private global::OcaPowerSupplyProxy.EventHandler* m_native;
+    unsafe private global::OcaNative.OcaPowerSupplyProxy.EventHandler* m_native;
     #endregion Field declarations
   }
 

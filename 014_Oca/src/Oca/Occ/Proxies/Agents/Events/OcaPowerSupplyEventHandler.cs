@@ -1,11 +1,11 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
-using Interop.DataTypes;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.Agent;
-using Interop.DataTypes.Worker;
-using Interop.DataTypes.EventSubscription;
-using Interop.DataTypes.Management;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.Agent;
+using Oca.Occ.DataTypes.Worker;
+using Oca.Occ.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes.Management;
 
 namespace Oca.Occ.Proxies.Agents.Events
 {
@@ -15,14 +15,14 @@ namespace Oca.Occ.Proxies.Agents.Events
     /// </summary>
     public class OcaPowerSupplyStateChangedEventArgs : Oca.Occ.Proxies.Events.PropertyChangedEventArgs
     {
-        private Interop.DataTypes.Management.OcaPowerSupplyState m_state;
+        private Oca.Occ.DataTypes.Management.OcaPowerSupplyState m_state;
 
         // Properties
-        public Interop.DataTypes.Management.OcaPowerSupplyState State { get { return m_state; } }
+        public Oca.Occ.DataTypes.Management.OcaPowerSupplyState State { get { return m_state; } }
 
         // Constructors
-        internal OcaPowerSupplyStateChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo,
-                                                                              Interop.DataTypes.Management.OcaPowerSupplyState state, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaPowerSupplyStateChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo,
+                                                                              Oca.Occ.DataTypes.Management.OcaPowerSupplyState state, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             :
             base(sessionID,  context, emitterONo, changeType)
         {
@@ -42,8 +42,8 @@ namespace Oca.Occ.Proxies.Agents.Events
         public OcaBoolean Charging { get { return m_charging; } }
 
         // Constructors
-        internal OcaPowerSupplyChargingChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo,
-                                                                                OcaBoolean charging, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaPowerSupplyChargingChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo,
+                                                                                OcaBoolean charging, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             :
             base(sessionID,  context, emitterONo, changeType)
         {
@@ -63,8 +63,8 @@ namespace Oca.Occ.Proxies.Agents.Events
         public OcaFloat32 Fraction { get { return m_fraction; } }
 
         // Constructors
-        internal OcaPowerSupplyLoadFractionChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo,
-                                                                                    OcaFloat32 fraction, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaPowerSupplyLoadFractionChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo,
+                                                                                    OcaFloat32 fraction, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             :
             base(sessionID,  context, emitterONo, changeType)
         {
@@ -84,8 +84,8 @@ namespace Oca.Occ.Proxies.Agents.Events
         public OcaFloat32 Fraction { get { return m_fraction; } }
 
         // Constructors
-        internal OcaPowerSupplyStorageFractionChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo,
-                                                                                       OcaFloat32 fraction, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaPowerSupplyStorageFractionChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo,
+                                                                                       OcaFloat32 fraction, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             :
             base(sessionID,  context, emitterONo, changeType)
         {

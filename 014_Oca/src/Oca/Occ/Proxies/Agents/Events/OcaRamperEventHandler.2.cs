@@ -4,21 +4,11 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 
 using Oca.Occ.Proxies.Events;
-using Interop.DataTypes;
-using Interop.DataTypes.Agent;
-using Interop.DataTypes.Collections;
-using Interop.DataTypes.EventSubscription;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.ParameterSet;
-using Interop.DataTypes.Worker;
-using Interop.DataTypes.Data.Monitoring;
-using Interop.DataTypes.Device;
-using Interop.DataTypes.DeviceManager;
-using Interop.DataTypes.Locks;
-using Interop.DataTypes.DeviceTime;
-using Interop.DataTypes.AudioProcessing.Dynamics;
-using Interop.DataTypes.AudioProcessing.EQ;
-using Interop.DataTypes.Numerics;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Agent;
+using Oca.Occ.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.Worker;
 
 namespace Oca.Occ.Proxies.Agents.Events
 {
@@ -32,7 +22,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <summary>
         /// Native event handler owned by this object; freed through FreeNative on disposal.
         /// </summary>
-        unsafe global::OcaRamperProxy.EventHandler* m_native;
+        unsafe global::OcaNative.OcaRamperProxy.EventHandler* m_native;
         private event EventHandler<OcaRamperStateChangedEventArgs> m_StateChangedListeners;
         public event EventHandler<OcaRamperStateChangedEventArgs> StateChanged
         {
@@ -156,22 +146,22 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// </summary>
         public static unsafe OcaEventID RampEndEventID
         {
-            get { return OcaProxyTypeConverter.OcaEventID(global::OcaRamperProxy.Event.RampEndEventID); }
+            get { return OcaProxyTypeConverter.OcaEventID(global::OcaNative.OcaRamperProxy.Event.RampEndEventID); }
         }
         /// <summary>
         /// Exposes the native handler as its OcaRoot base so the agent base class can work with it
         /// without knowing the ramper type.
         /// </summary>
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
-            get { return (OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
         /// <summary>
         /// The arguments are converted before checking for listeners, so the context pointer is
         /// read even when nobody is subscribed and must be valid for the whole call. Listeners run
         /// synchronously before this returns.
         /// </summary>
-        protected unsafe void OnStateChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaRamperState state, OcaPropertyChangeType changeType)
+        protected unsafe void OnStateChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, OcaRamperState state, OcaPropertyChangeType changeType)
         {
             EventHandler<OcaRamperStateChangedEventArgs> handler = m_StateChangedListeners;
             OcaRamperStateChangedEventArgs args =
@@ -185,7 +175,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// The property pointer is converted here as well as the context pointer, so both must stay
         /// valid until all listeners have returned.
         /// </summary>
-        protected unsafe void OnRampedPropertyChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaProperty* property, OcaPropertyChangeType changeType)
+        protected unsafe void OnRampedPropertyChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaProperty* property, OcaPropertyChangeType changeType)
         {
             EventHandler<OcaRamperRampedPropertyChangedEventArgs> handler = m_RampedPropertyChangedListeners;
             OcaRamperRampedPropertyChangedEventArgs args =
@@ -195,7 +185,7 @@ namespace Oca.Occ.Proxies.Agents.Events
                 handler(this, args);
             }
         }
-        protected unsafe void OnTimeModeChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaRamperTimeMode timeMode, OcaPropertyChangeType changeType)
+        protected unsafe void OnTimeModeChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, OcaRamperTimeMode timeMode, OcaPropertyChangeType changeType)
         {
             EventHandler<OcaRamperTimeModeChangedEventArgs> handler = m_TimeModeChangedListeners;
             OcaRamperTimeModeChangedEventArgs args =
@@ -209,7 +199,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// The raw 64-bit start time is wrapped in OcaTimeOfDay by explicit conversion; no range
         /// check is made here.
         /// </summary>
-        protected unsafe void OnStartTimeChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, UInt64 startTime, OcaPropertyChangeType changeType)
+        protected unsafe void OnStartTimeChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, UInt64 startTime, OcaPropertyChangeType changeType)
         {
             EventHandler<OcaRamperStartTimeChangedEventArgs> handler = m_StartTimeChangedListeners;
             OcaRamperStartTimeChangedEventArgs args =
@@ -223,7 +213,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// The single-precision duration is wrapped in OcaTimeInterval by explicit conversion and
         /// passed on unchanged.
         /// </summary>
-        protected unsafe void OnDurationChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, Single duration, OcaPropertyChangeType changeType)
+        protected unsafe void OnDurationChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, Single duration, OcaPropertyChangeType changeType)
         {
             EventHandler<OcaRamperDurationChangedEventArgs> handler = m_DurationChangedListeners;
             OcaRamperDurationChangedEventArgs args =
@@ -233,7 +223,7 @@ namespace Oca.Occ.Proxies.Agents.Events
                 handler(this, args);
             }
         }
-        protected unsafe void OnInterpolationLawChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaRamperInterpolationLaw law, OcaPropertyChangeType changeType)
+        protected unsafe void OnInterpolationLawChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, OcaRamperInterpolationLaw law, OcaPropertyChangeType changeType)
         {
             EventHandler<OcaRamperInterpolationLawChangedEventArgs> handler = m_InterpolationLawChangedListeners;
             OcaRamperInterpolationLawChangedEventArgs args =
@@ -246,7 +236,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <summary>
         /// The goal arrives as a double and is wrapped in OcaFloat64 before listeners see it.
         /// </summary>
-        protected unsafe void OnGoalChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, double goal, OcaPropertyChangeType changeType)
+        protected unsafe void OnGoalChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, double goal, OcaPropertyChangeType changeType)
         {
             EventHandler<OcaRamperGoalChangedEventArgs> handler = m_GoalChangedListeners;
             OcaRamperGoalChangedEventArgs args =
@@ -260,7 +250,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// The flag is marshalled as one byte, where zero means false and any other value means
         /// true. It tells listeners whether the ramp completed.
         /// </summary>
-        protected unsafe void OnRampEnd(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, [MarshalAs(UnmanagedType.U1)] bool complete)
+        protected unsafe void OnRampEnd(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, [MarshalAs(UnmanagedType.U1)] bool complete)
         {
             EventHandler<OcaRamperRampEndEventArgs> handler = m_RampEndListeners;
             OcaRamperRampEndEventArgs args =
@@ -274,35 +264,35 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// Internal entry points that only forward to the protected handlers. They let code in this
         /// assembly raise events without deriving from this class.
         /// </summary>
-        internal unsafe void InternalOnStateChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaRamperState state, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnStateChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, OcaRamperState state, OcaPropertyChangeType changeType)
         {
             OnStateChanged(sessionID, context, emitterONo, state, changeType);
         }
-        internal unsafe void InternalOnRampedPropertyChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaProperty* property, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnRampedPropertyChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaProperty* property, OcaPropertyChangeType changeType)
         {
             OnRampedPropertyChanged(sessionID, context, emitterONo, property, changeType);
         }
-        internal unsafe void InternalOnTimeModeChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaRamperTimeMode timeMode, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnTimeModeChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, OcaRamperTimeMode timeMode, OcaPropertyChangeType changeType)
         {
             OnTimeModeChanged(sessionID, context, emitterONo, timeMode, changeType);
         }
-        internal unsafe void InternalOnStartTimeChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, UInt64 startTime, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnStartTimeChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, UInt64 startTime, OcaPropertyChangeType changeType)
         {
             OnStartTimeChanged(sessionID, context, emitterONo, startTime, changeType);
         }
-        internal unsafe void InternalOnDurationChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, Single duration, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnDurationChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, Single duration, OcaPropertyChangeType changeType)
         {
             OnDurationChanged(sessionID, context, emitterONo, duration, changeType);
         }
-        internal unsafe void InternalOnInterpolationLawChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaRamperInterpolationLaw law, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnInterpolationLawChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, OcaRamperInterpolationLaw law, OcaPropertyChangeType changeType)
         {
             OnInterpolationLawChanged(sessionID, context, emitterONo, law, changeType);
         }
-        internal unsafe void InternalOnGoalChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, double goal, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnGoalChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, double goal, OcaPropertyChangeType changeType)
         {
             OnGoalChanged(sessionID, context, emitterONo, goal, changeType);
         }
-        internal unsafe void InternalOnRampEnd(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, [MarshalAs(UnmanagedType.U1)] bool complete)
+        internal unsafe void InternalOnRampEnd(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, [MarshalAs(UnmanagedType.U1)] bool complete)
         {
             OnRampEnd(sessionID, context, emitterONo, complete);
         }

@@ -1,12 +1,10 @@
 using System.Runtime.ExceptionServices;
 using System.Security.Permissions;
-using Oca.Occ.MarshalHelpers;
 using Oca.Occ.Proxies.Events;
-using Interop.DataTypes;
-using Interop.DataTypes.Reflection;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.Agent;
-using Interop.DataTypes.Worker;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.Agent;
+using Oca.Occ.DataTypes.Worker;
 
 
 namespace Oca.Occ.Proxies.Agents.Events
@@ -17,18 +15,18 @@ namespace Oca.Occ.Proxies.Agents.Events
   /// </summary>
   public class OcaRamperStateChangedEventArgs : PropertyChangedEventArgs
   {
-    Interop.DataTypes.Agent.OcaRamperState m_state;
-    public Interop.DataTypes.Agent.OcaRamperState State { get { return m_state; } }
+    Oca.Occ.DataTypes.Agent.OcaRamperState m_state;
+    public Oca.Occ.DataTypes.Agent.OcaRamperState State { get { return m_state; } }
 
     /// <summary>
     /// Internal, so only this assembly creates these args. Subscribers can only read them.
     /// </summary>
     internal OcaRamperStateChangedEventArgs(
       OcaSessionID sessionID,
-      Interop.DataTypes.OcaBlob context,
+      Oca.Occ.DataTypes.OcaBlob context,
       OcaONo emitterONo,
-      Interop.DataTypes.Agent.OcaRamperState state,
-      Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+      Oca.Occ.DataTypes.Agent.OcaRamperState state,
+      Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
       : base (sessionID, context, emitterONo, changeType)
     {
       m_state = state;
@@ -41,15 +39,15 @@ namespace Oca.Occ.Proxies.Agents.Events
   /// </summary>
   public class OcaRamperRampedPropertyChangedEventArgs : PropertyChangedEventArgs
   {
-    Interop.DataTypes.Framework.OcaProperty m_rampedProperty;
-    public Interop.DataTypes.Framework.OcaProperty RampedProperty { get { return m_rampedProperty; } }
+    Oca.Occ.DataTypes.Framework.OcaProperty m_rampedProperty;
+    public Oca.Occ.DataTypes.Framework.OcaProperty RampedProperty { get { return m_rampedProperty; } }
 
     internal OcaRamperRampedPropertyChangedEventArgs(
       OcaSessionID sessionID,
-      Interop.DataTypes.OcaBlob context,
+      Oca.Occ.DataTypes.OcaBlob context,
       OcaONo emitterONo,
-      Interop.DataTypes.Framework.OcaProperty property,
-      Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+      Oca.Occ.DataTypes.Framework.OcaProperty property,
+      Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
       : base (sessionID, context, emitterONo, changeType)
     {
       m_rampedProperty = property;
@@ -59,15 +57,15 @@ namespace Oca.Occ.Proxies.Agents.Events
 
   public class OcaRamperTimeModeChangedEventArgs : PropertyChangedEventArgs
   {
-    Interop.DataTypes.Agent.OcaRamperTimeMode m_timeMode;
-    public Interop.DataTypes.Agent.OcaRamperTimeMode TimeMode { get { return m_timeMode; } }
+    Oca.Occ.DataTypes.Agent.OcaRamperTimeMode m_timeMode;
+    public Oca.Occ.DataTypes.Agent.OcaRamperTimeMode TimeMode { get { return m_timeMode; } }
 
     internal OcaRamperTimeModeChangedEventArgs(
       OcaSessionID sessionID,
-      Interop.DataTypes.OcaBlob context,
+      Oca.Occ.DataTypes.OcaBlob context,
       OcaONo emitterONo,
-      Interop.DataTypes.Agent.OcaRamperTimeMode timeMode,
-      Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+      Oca.Occ.DataTypes.Agent.OcaRamperTimeMode timeMode,
+      Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
       : base (sessionID, context, emitterONo, changeType)
     {
       m_timeMode = timeMode;
@@ -85,10 +83,10 @@ namespace Oca.Occ.Proxies.Agents.Events
 
     internal OcaRamperStartTimeChangedEventArgs(
       OcaSessionID sessionID,
-      Interop.DataTypes.OcaBlob context,
+      Oca.Occ.DataTypes.OcaBlob context,
       OcaONo emitterONo,
       OcaTimeOfDay startTime,
-      Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+      Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
       : base (sessionID, context, emitterONo, changeType)
     {
       m_startTime = startTime;
@@ -106,10 +104,10 @@ namespace Oca.Occ.Proxies.Agents.Events
 
     internal OcaRamperDurationChangedEventArgs(
       OcaSessionID sessionID,
-      Interop.DataTypes.OcaBlob context,
+      Oca.Occ.DataTypes.OcaBlob context,
       OcaONo emitterONo,
       OcaTimeInterval duration,
-      Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+      Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
       : base (sessionID, context, emitterONo, changeType)
     {
       m_duration = duration;
@@ -119,15 +117,15 @@ namespace Oca.Occ.Proxies.Agents.Events
 
   public class OcaRamperInterpolationLawChangedEventArgs : PropertyChangedEventArgs
   {
-    Interop.DataTypes.Agent.OcaRamperInterpolationLaw m_interpolationLaw;
-    public Interop.DataTypes.Agent.OcaRamperInterpolationLaw InterpolationLaw { get { return m_interpolationLaw; } }
+    Oca.Occ.DataTypes.Agent.OcaRamperInterpolationLaw m_interpolationLaw;
+    public Oca.Occ.DataTypes.Agent.OcaRamperInterpolationLaw InterpolationLaw { get { return m_interpolationLaw; } }
 
     internal OcaRamperInterpolationLawChangedEventArgs(
       OcaSessionID sessionID,
-      Interop.DataTypes.OcaBlob context,
+      Oca.Occ.DataTypes.OcaBlob context,
       OcaONo emitterONo,
-      Interop.DataTypes.Agent.OcaRamperInterpolationLaw law,
-      Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+      Oca.Occ.DataTypes.Agent.OcaRamperInterpolationLaw law,
+      Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
       : base (sessionID, context, emitterONo, changeType)
     {
       m_interpolationLaw = law;
@@ -142,10 +140,10 @@ namespace Oca.Occ.Proxies.Agents.Events
 
     internal OcaRamperGoalChangedEventArgs(
       OcaSessionID sessionID,
-      Interop.DataTypes.OcaBlob context,
+      Oca.Occ.DataTypes.OcaBlob context,
       OcaONo emitterONo,
       OcaFloat64 goal,
-      Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+      Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
       : base (sessionID, context, emitterONo, changeType)
     {
       m_goal = goal;
@@ -167,7 +165,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 
     internal OcaRamperRampEndEventArgs(
       OcaSessionID sessionID,
-      Interop.DataTypes.OcaBlob context,
+      Oca.Occ.DataTypes.OcaBlob context,
       OcaONo emitterONo,
       OcaBoolean complete)
       : base (sessionID, context, emitterONo)

@@ -6,9 +6,8 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
 using Oca.Occ.DataTypes.Framework;
-using Oca.Occ.Core.Framework;
 using Oca.Occ.DataTypes.EventSubscription;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Network.Media;
 using System.Runtime.ExceptionServices;
 
@@ -22,7 +21,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 		private EventHandler<OcaStreamConnectorPinsChangedEventArgs> PinsChangedImpl;
 		private EventHandler<OcaStreamConnectorStatusChangedEventArgs> StatusChangedImpl;
 		private bool m_bDisposed = false;
-		unsafe private global::OcaStreamConnectorProxy.EventHandler* m_native = (global::OcaStreamConnectorProxy.EventHandler*)0;
+		unsafe private global::OcaNative.OcaStreamConnectorProxy.EventHandler* m_native = (global::OcaNative.OcaStreamConnectorProxy.EventHandler*)0;
 
 		private void OnShutdown() {
 			if (!m_bDisposed) {
@@ -133,13 +132,13 @@ namespace Oca.Occ.Proxies.Agents.Events
 			}
 		}
 
-		protected override unsafe OcaRoot* Native { get { return (OcaRoot*)m_native; } }
+		protected override unsafe global::OcaNative.OcaRoot* Native { get { return (global::OcaNative.OcaRoot*)m_native; } }
 
-		protected unsafe void OnIDAdvertisedChanged (ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamConnectorID* idAdvertised, OcaPropertyChangeType changeType) {
+		protected unsafe void OnIDAdvertisedChanged (ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaStreamConnectorID* idAdvertised, OcaPropertyChangeType changeType) {
 			OcaSessionID ocasessionID = (OcaSessionID)sessionID;
 			OcaONo ocaemitterONo = (OcaONo)emitterONo;
 			Oca.Occ.DataTypes.Network.Media.OcaStreamConnectorID ocaidAdvertised = (Oca.Occ.DataTypes.Network.Media.OcaStreamConnectorID)idAdvertised;
-			Interop.DataTypes.OcaBlob ocacontext = (Interop.DataTypes.OcaBlob)context;
+			Oca.Occ.DataTypes.OcaBlob ocacontext = (Oca.Occ.DataTypes.OcaBlob)context;
 			OcaStreamConnectorIDAdvertisedChangedEventArgs eventArgs = new OcaStreamConnectorIDAdvertisedChangedEventArgs (ocasessionID, ocacontext, ocaemitterONo, ocaidAdvertised, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 			EventHandler<OcaStreamConnectorIDAdvertisedChangedEventArgs> eventHandler = System.Threading.Interlocked.CompareExchange(ref this.IDAdvertisedChangedImpl, null, null);
 			if (eventHandler != null) {
@@ -147,11 +146,11 @@ namespace Oca.Occ.Proxies.Agents.Events
 			}
 		}
 
-		protected unsafe void OnOwnerNetworkChanged (ushort sessionID, OcaBlob* context, uint emitterONo, uint ownerNetwork, OcaPropertyChangeType changeType) {
+		protected unsafe void OnOwnerNetworkChanged (ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, uint ownerNetwork, OcaPropertyChangeType changeType) {
 			OcaSessionID ocasessionID = (OcaSessionID)sessionID;
 			OcaONo ocaemitterONo = (OcaONo)emitterONo;
 			OcaONo ocaownerNetwork = (OcaONo)ownerNetwork;
-			Interop.DataTypes.OcaBlob ocacontext = (Interop.DataTypes.OcaBlob)context;
+			Oca.Occ.DataTypes.OcaBlob ocacontext = (Oca.Occ.DataTypes.OcaBlob)context;
 			OcaStreamConnectorOwnerNetworkChangedEventArgs eventArgs = new OcaStreamConnectorOwnerNetworkChangedEventArgs (ocasessionID, ocacontext, ocaemitterONo, ocaownerNetwork, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 			EventHandler<OcaStreamConnectorOwnerNetworkChangedEventArgs> eventHandler = System.Threading.Interlocked.CompareExchange(ref this.OwnerNetworkChangedImpl, null, null);
 			if (eventHandler != null) {
@@ -159,11 +158,11 @@ namespace Oca.Occ.Proxies.Agents.Events
 			}
 		}
 
-		protected unsafe void OnSourceOrSinkChanged (ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkMediaSourceOrSink sourceOrSink, OcaPropertyChangeType changeType) {
+		protected unsafe void OnSourceOrSinkChanged (ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaNetworkMediaSourceOrSink sourceOrSink, OcaPropertyChangeType changeType) {
 			OcaSessionID ocasessionID = (OcaSessionID)sessionID;
 			OcaONo ocaemitterONo = (OcaONo)emitterONo;
 			Oca.Occ.DataTypes.Network.Media.OcaNetworkMediaSourceOrSink ocasourceOrSink = (Oca.Occ.DataTypes.Network.Media.OcaNetworkMediaSourceOrSink)sourceOrSink;
-			Interop.DataTypes.OcaBlob ocacontext = (Interop.DataTypes.OcaBlob)context;
+			Oca.Occ.DataTypes.OcaBlob ocacontext = (Oca.Occ.DataTypes.OcaBlob)context;
 			OcaStreamConnectorSourceOrSinkChangedEventArgs eventArgs = new OcaStreamConnectorSourceOrSinkChangedEventArgs (ocasessionID, ocacontext, ocaemitterONo, ocasourceOrSink, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 			EventHandler<OcaStreamConnectorSourceOrSinkChangedEventArgs> eventHandler = System.Threading.Interlocked.CompareExchange(ref this.SourceOrSinkChangedImpl, null, null);
 			if (eventHandler != null) {
@@ -171,11 +170,11 @@ namespace Oca.Occ.Proxies.Agents.Events
 			}
 		}
 
-		protected unsafe void OnStreamsChanged (ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamConnectorProxyOcaStreamList* streams, OcaPropertyChangeType changeType) {
+		protected unsafe void OnStreamsChanged (ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaStreamConnectorProxyOcaStreamList* streams, OcaPropertyChangeType changeType) {
 			OcaSessionID ocasessionID = (OcaSessionID)sessionID;
 			OcaONo ocaemitterONo = (OcaONo)emitterONo;
-			ReadOnlyCollection<Oca.Occ.DataTypes.Network.Media.OcaStream> ocastreams = StreamConverter.ConvertNativeToManaged ((NativeStreamList*)streams);
-			Interop.DataTypes.OcaBlob ocacontext = (Interop.DataTypes.OcaBlob)context;
+			ReadOnlyCollection<Oca.Occ.DataTypes.Network.Media.OcaStream> ocastreams = StreamConverter.ConvertNativeToManaged ((global::OcaNative.NativeStreamList*)streams);
+			Oca.Occ.DataTypes.OcaBlob ocacontext = (Oca.Occ.DataTypes.OcaBlob)context;
 			OcaStreamConnectorStreamsChangedEventArgs eventArgs = new OcaStreamConnectorStreamsChangedEventArgs (ocasessionID, ocacontext, ocaemitterONo, ocastreams, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 			EventHandler<OcaStreamConnectorStreamsChangedEventArgs> eventHandler = System.Threading.Interlocked.CompareExchange(ref this.StreamsChangedImpl, null, null);
 			if (eventHandler != null) {
@@ -183,11 +182,11 @@ namespace Oca.Occ.Proxies.Agents.Events
 			}
 		}
 
-		protected unsafe void OnPinsChanged (ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamConnectorProxyPinIndexONoMap* pins, OcaPropertyChangeType changeType) {
+		protected unsafe void OnPinsChanged (ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaStreamConnectorProxyPinIndexONoMap* pins, OcaPropertyChangeType changeType) {
 			OcaSessionID ocasessionID = (OcaSessionID)sessionID;
 			OcaONo ocaemitterONo = (OcaONo)emitterONo;
-			IDictionary<Oca.Occ.DataTypes.Network.Media.OcaStreamConnectorPinIndex, OcaONo> ocapins = PinMapConverter.ConvertNativeToManaged ((NativePinIndexONoMap*)pins);
-			Interop.DataTypes.OcaBlob ocacontext = (Interop.DataTypes.OcaBlob)context;
+			IDictionary<Oca.Occ.DataTypes.Network.Media.OcaStreamConnectorPinIndex, OcaONo> ocapins = PinMapConverter.ConvertNativeToManaged ((global::OcaNative.NativePinIndexONoMap*)pins);
+			Oca.Occ.DataTypes.OcaBlob ocacontext = (Oca.Occ.DataTypes.OcaBlob)context;
 			OcaStreamConnectorPinsChangedEventArgs eventArgs = new OcaStreamConnectorPinsChangedEventArgs (ocasessionID, ocacontext, ocaemitterONo, ocapins, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 			EventHandler<OcaStreamConnectorPinsChangedEventArgs> eventHandler = System.Threading.Interlocked.CompareExchange(ref this.PinsChangedImpl, null, null);
 			if (eventHandler != null) {
@@ -195,10 +194,10 @@ namespace Oca.Occ.Proxies.Agents.Events
 			}
 		}
 
-		protected unsafe void OnStatusChanged (ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamConnectorStatus status, OcaPropertyChangeType changeType) {
+		protected unsafe void OnStatusChanged (ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaStreamConnectorStatus status, OcaPropertyChangeType changeType) {
 			OcaSessionID ocasessionID = (OcaSessionID)sessionID;
 			OcaONo ocaemitterONo = (OcaONo)emitterONo;
-			Interop.DataTypes.OcaBlob ocacontext = (Interop.DataTypes.OcaBlob)context;
+			Oca.Occ.DataTypes.OcaBlob ocacontext = (Oca.Occ.DataTypes.OcaBlob)context;
 			OcaStreamConnectorStatusChangedEventArgs eventArgs = new OcaStreamConnectorStatusChangedEventArgs (ocasessionID, ocacontext, ocaemitterONo, (Oca.Occ.DataTypes.Network.Media.OcaStreamConnectorStatus)status, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 			EventHandler<OcaStreamConnectorStatusChangedEventArgs> eventHandler = System.Threading.Interlocked.CompareExchange(ref this.StatusChangedImpl, null, null);
 			if (eventHandler != null) {
@@ -206,22 +205,22 @@ namespace Oca.Occ.Proxies.Agents.Events
 			}
 		}
 
-		internal unsafe void InternalOnIDAdvertisedChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamConnectorID* idAdvertised, OcaPropertyChangeType changeType) {
+		internal unsafe void InternalOnIDAdvertisedChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaStreamConnectorID* idAdvertised, OcaPropertyChangeType changeType) {
 			OnIDAdvertisedChanged(sessionID, context, emitterONo, idAdvertised, changeType);
 		}
-		internal unsafe void InternalOnOwnerNetworkChanged(ushort sessionID, OcaBlob* context, uint emitterONo, uint ownerNetwork, OcaPropertyChangeType changeType) {
+		internal unsafe void InternalOnOwnerNetworkChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, uint ownerNetwork, OcaPropertyChangeType changeType) {
 			OnOwnerNetworkChanged(sessionID, context, emitterONo, ownerNetwork, changeType);
 		}
-		internal unsafe void InternalOnSourceOrSinkChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkMediaSourceOrSink sourceOrSink, OcaPropertyChangeType changeType) {
+		internal unsafe void InternalOnSourceOrSinkChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaNetworkMediaSourceOrSink sourceOrSink, OcaPropertyChangeType changeType) {
 			OnSourceOrSinkChanged(sessionID, context, emitterONo, sourceOrSink, changeType);
 		}
-		internal unsafe void InternalOnStreamsChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamConnectorProxyOcaStreamList* streams, OcaPropertyChangeType changeType) {
+		internal unsafe void InternalOnStreamsChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaStreamConnectorProxyOcaStreamList* streams, OcaPropertyChangeType changeType) {
 			OnStreamsChanged(sessionID, context, emitterONo, streams, changeType);
 		}
-		internal unsafe void InternalOnPinsChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamConnectorProxyPinIndexONoMap* pins, OcaPropertyChangeType changeType) {
+		internal unsafe void InternalOnPinsChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaStreamConnectorProxyPinIndexONoMap* pins, OcaPropertyChangeType changeType) {
 			OnPinsChanged(sessionID, context, emitterONo, pins, changeType);
 		}
-		internal unsafe void InternalOnStatusChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamConnectorStatus status, OcaPropertyChangeType changeType) {
+		internal unsafe void InternalOnStatusChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaStreamConnectorStatus status, OcaPropertyChangeType changeType) {
 			OnStatusChanged(sessionID, context, emitterONo, status, changeType);
 		}
 

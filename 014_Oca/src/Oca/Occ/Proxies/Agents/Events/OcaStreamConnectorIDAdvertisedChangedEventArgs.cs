@@ -1,10 +1,8 @@
 using Oca.Occ.Proxies.Events;
-using Interop.DataTypes;
-using Interop.DataTypes.EventSubscription;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.Collections;
-using Interop.DataTypes.Network.Media;
-using Interop.DataTypes.Device;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.Network.Media;
 
 namespace Oca.Occ.Proxies.Agents.Events
 {
@@ -23,7 +21,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// Internal, so only this assembly creates these arguments. The remaining values go to the
         /// shared property-change base.
         /// </summary>
-        internal OcaStreamConnectorIDAdvertisedChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaStreamConnectorID idAdvertised, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
+        internal OcaStreamConnectorIDAdvertisedChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaStreamConnectorID idAdvertised, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
         base (sessionID, context, emitterONo, changeType)
         {
             m_idAdvertised = idAdvertised;

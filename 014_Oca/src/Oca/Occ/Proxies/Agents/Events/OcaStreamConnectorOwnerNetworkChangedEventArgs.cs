@@ -1,10 +1,8 @@
 using Oca.Occ.Proxies.Events;
-using Interop.DataTypes;
-using Interop.DataTypes.EventSubscription;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.Collections;
-using Interop.DataTypes.Network.Media;
-using Interop.DataTypes.Device;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.Network.Media;
 
 namespace Oca.Occ.Proxies.Agents.Events
 {
@@ -22,7 +20,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// Internal constructor. The owner network is stored as given, and the other values go to
         /// the base.
         /// </summary>
-        internal OcaStreamConnectorOwnerNetworkChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaONo ownerNetwork, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
+        internal OcaStreamConnectorOwnerNetworkChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaONo ownerNetwork, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
         base (sessionID, context, emitterONo, changeType)
         {
             m_ownerNetwork = ownerNetwork;

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 
 using Oca.Occ.Proxies.Events;
-using Interop.DataTypes;
-using Interop.DataTypes.EventSubscription;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.Collections;
-using Interop.DataTypes.Network.Media;
-using Interop.DataTypes.Device;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.Network.Media;
 
 namespace Oca.Occ.Proxies.Agents.Events
 {
@@ -24,7 +22,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <summary>
         /// Internal constructor. The pins are stored as passed, with no copy and no null check.
         /// </summary>
-        internal OcaStreamConnectorPinsChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, IDictionary<OcaStreamConnectorPinIndex, OcaONo> pins, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
+        internal OcaStreamConnectorPinsChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, IDictionary<OcaStreamConnectorPinIndex, OcaONo> pins, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
         base (sessionID, context, emitterONo, changeType)
         {
             m_pins = pins;

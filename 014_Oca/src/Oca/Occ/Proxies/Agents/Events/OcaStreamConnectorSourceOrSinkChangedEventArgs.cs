@@ -1,10 +1,8 @@
 using Oca.Occ.Proxies.Events;
-using Interop.DataTypes;
-using Interop.DataTypes.EventSubscription;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.Collections;
-using Interop.DataTypes.Network.Media;
-using Interop.DataTypes.Device;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.Network.Media;
 
 namespace Oca.Occ.Proxies.Agents.Events
 {
@@ -14,8 +12,8 @@ namespace Oca.Occ.Proxies.Agents.Events
     /// </summary>
     public class OcaStreamConnectorSourceOrSinkChangedEventArgs: PropertyChangedEventArgs
     {
-        Interop.DataTypes.Network.Media.OcaNetworkMediaSourceOrSink m_sourceOrSink;
-        public Interop.DataTypes.Network.Media.OcaNetworkMediaSourceOrSink SourceOrSink
+        Oca.Occ.DataTypes.Network.Media.OcaNetworkMediaSourceOrSink m_sourceOrSink;
+        public Oca.Occ.DataTypes.Network.Media.OcaNetworkMediaSourceOrSink SourceOrSink
         {
             get { return m_sourceOrSink; }
         }
@@ -23,7 +21,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// Internal constructor. The role is stored as given, and session, context, emitter and
         /// change type go to the base.
         /// </summary>
-        internal OcaStreamConnectorSourceOrSinkChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Interop.DataTypes.Network.Media.OcaNetworkMediaSourceOrSink sourceOrSink, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
+        internal OcaStreamConnectorSourceOrSinkChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Network.Media.OcaNetworkMediaSourceOrSink sourceOrSink, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
         base (sessionID, context, emitterONo, changeType)
         {
             m_sourceOrSink = sourceOrSink;

@@ -1,10 +1,8 @@
 using Oca.Occ.Proxies.Events;
-using Interop.DataTypes;
-using Interop.DataTypes.EventSubscription;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.Collections;
-using Interop.DataTypes.Network.Media;
-using Interop.DataTypes.Device;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.Network.Media;
 
 namespace Oca.Occ.Proxies.Agents.Events
 {
@@ -23,7 +21,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// Internal constructor. The status is stored, and the other values go to the
         /// property-change base.
         /// </summary>
-        internal OcaStreamConnectorStatusChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaStreamConnectorStatus status, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
+        internal OcaStreamConnectorStatusChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaStreamConnectorStatus status, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
         base (sessionID, context, emitterONo, changeType)
         {
             m_status = status;

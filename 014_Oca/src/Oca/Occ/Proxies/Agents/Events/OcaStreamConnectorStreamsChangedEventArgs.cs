@@ -1,10 +1,8 @@
 using Oca.Occ.Proxies.Events;
-using Interop.DataTypes;
-using Interop.DataTypes.EventSubscription;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.Collections;
-using Interop.DataTypes.Network.Media;
-using Interop.DataTypes.Device;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.Network.Media;
 
 namespace Oca.Occ.Proxies.Agents.Events
 {
@@ -24,7 +22,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// Internal constructor. The streams collection is stored as passed, so null or empty
         /// values reach listeners as they are.
         /// </summary>
-        internal OcaStreamConnectorStreamsChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<OcaStream> streams, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
+        internal OcaStreamConnectorStreamsChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<OcaStream> streams, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
         base (sessionID, context, emitterONo, changeType)
         {
             m_streams = streams;

@@ -21,7 +21,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// Native below returns this pointer, so the base class works on this handler rather than
         /// its own.
         /// </summary>
-        private unsafe global::OcaStreamNetworkDanteProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaStreamNetworkDanteProxy.EventHandler* m_native;
 
         private void Destroy()
         {
@@ -52,35 +52,35 @@ namespace Oca.Occ.Proxies.Agents.Events
                 handler(value0, value1);
         }
 
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
 
         /// <summary>
         /// Latency arrives as a plain float and is wrapped as an OcaTimeInterval for subscribers.
         /// </summary>
-        protected unsafe void OnLatencyChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float latency, OcaPropertyChangeType changeType)
+        protected unsafe void OnLatencyChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float latency, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            Interop.DataTypes.Framework.OcaSessionID session = (Interop.DataTypes.Framework.OcaSessionID)sessionID;
+            Oca.Occ.DataTypes.Framework.OcaSessionID session = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
             EventHandler<OcaLatencyChangedEventArgs> handler;
             OcaLatencyChangedEventArgs evt;
-            Interop.DataTypes.Worker.OcaTimeInterval value;
-            Interop.DataTypes.Framework.OcaONo emitter;
-            Interop.DataTypes.OcaBlob blob;
-            blob = (Interop.DataTypes.OcaBlob)context;
-            emitter = (Interop.DataTypes.Framework.OcaONo)emitterONo;
-            value = (Interop.DataTypes.Worker.OcaTimeInterval)latency;
-            evt = new OcaLatencyChangedEventArgs(session, blob, emitter, value, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
+            Oca.Occ.DataTypes.Worker.OcaTimeInterval value;
+            Oca.Occ.DataTypes.Framework.OcaONo emitter;
+            Oca.Occ.DataTypes.OcaBlob blob;
+            blob = (Oca.Occ.DataTypes.OcaBlob)context;
+            emitter = (Oca.Occ.DataTypes.Framework.OcaONo)emitterONo;
+            value = (Oca.Occ.DataTypes.Worker.OcaTimeInterval)latency;
+            evt = new OcaLatencyChangedEventArgs(session, blob, emitter, value, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
             handler = m_latencyChanged;
             if (handler != null)
                 handler(this, evt);
         }
 
-        internal unsafe void InternalOnLatencyChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float latency, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnLatencyChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float latency, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnLatencyChanged(sessionID, context, emitterONo, latency, changeType);
         }

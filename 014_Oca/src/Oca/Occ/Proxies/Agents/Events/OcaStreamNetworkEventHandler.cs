@@ -28,7 +28,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// Native handler held by this level of the hierarchy. Native returns it to the base class
         /// as an OcaRoot*.
         /// </summary>
-        private unsafe global::OcaStreamNetworkProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaStreamNetworkProxy.EventHandler* m_native;
 
         /// <summary>
         /// Only the first call releases the native handler. Later calls just leave the flag set.
@@ -166,11 +166,11 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// Each subclass overrides this with its own handler pointer, so the base class works on
         /// the most derived native object.
         /// </summary>
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
 
@@ -179,20 +179,20 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// becomes a managed value before any subscriber runs, so subscribers never touch a native
         /// pointer.
         /// </summary>
-        protected unsafe void OnIDAdvertisedChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkNodeID* idAdvertised, OcaPropertyChangeType changeType)
+        protected unsafe void OnIDAdvertisedChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkNodeID* idAdvertised, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            Interop.DataTypes.Framework.OcaSessionID session = (Interop.DataTypes.Framework.OcaSessionID)sessionID;
+            Oca.Occ.DataTypes.Framework.OcaSessionID session = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
             EventHandler<OcaStreamNetworkIDAdvertisedChangedEventArgs> handler;
             OcaStreamNetworkIDAdvertisedChangedEventArgs evt;
-            Interop.DataTypes.Network.OcaNetworkNodeID value;
-            Interop.DataTypes.Framework.OcaONo emitter;
-            Interop.DataTypes.OcaBlob blob;
-            blob = (Interop.DataTypes.OcaBlob)context;
-            emitter = (Interop.DataTypes.Framework.OcaONo)emitterONo;
-            value = (Interop.DataTypes.Network.OcaNetworkNodeID)idAdvertised;
+            Oca.Occ.DataTypes.Network.OcaNetworkNodeID value;
+            Oca.Occ.DataTypes.Framework.OcaONo emitter;
+            Oca.Occ.DataTypes.OcaBlob blob;
+            blob = (Oca.Occ.DataTypes.OcaBlob)context;
+            emitter = (Oca.Occ.DataTypes.Framework.OcaONo)emitterONo;
+            value = (Oca.Occ.DataTypes.Network.OcaNetworkNodeID)idAdvertised;
             // changeType is narrowed to a byte before the managed enum cast, so the native and
             // managed enums must share the same values within that range.
-            evt = new OcaStreamNetworkIDAdvertisedChangedEventArgs(session, blob, emitter, value, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
+            evt = new OcaStreamNetworkIDAdvertisedChangedEventArgs(session, blob, emitter, value, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
             // Read the field once, so an unsubscribe during this call cannot clear it between the
             // check and the invocation.
             handler = m_idAdvertisedChanged;
@@ -203,18 +203,18 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <summary>
         /// Subscribers receive the interface list as a read-only collection and cannot modify it.
         /// </summary>
-        protected unsafe void OnSystemInterfacesChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyNetworkSystemInterfaceIDList* interfaces, OcaPropertyChangeType changeType)
+        protected unsafe void OnSystemInterfacesChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaStreamNetworkProxyNetworkSystemInterfaceIDList* interfaces, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            Interop.DataTypes.Framework.OcaSessionID session = (Interop.DataTypes.Framework.OcaSessionID)sessionID;
+            Oca.Occ.DataTypes.Framework.OcaSessionID session = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
             EventHandler<OcaStreamNetworkSystemInterfacesChangedEventArgs> handler;
             OcaStreamNetworkSystemInterfacesChangedEventArgs evt;
-            System.Collections.ObjectModel.ReadOnlyCollection<Interop.DataTypes.Network.OcaNetworkSystemInterfaceID> value;
-            Interop.DataTypes.Framework.OcaONo emitter;
-            Interop.DataTypes.OcaBlob blob;
-            blob = (Interop.DataTypes.OcaBlob)context;
-            emitter = (Interop.DataTypes.Framework.OcaONo)emitterONo;
-            value = Interop.DataTypes.NetworkSystemInterfaceConverter.ConvertNativeToManaged((NativeNetworkSystemInterfaceList*)interfaces);
-            evt = new OcaStreamNetworkSystemInterfacesChangedEventArgs(session, blob, emitter, value, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
+            System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Network.OcaNetworkSystemInterfaceID> value;
+            Oca.Occ.DataTypes.Framework.OcaONo emitter;
+            Oca.Occ.DataTypes.OcaBlob blob;
+            blob = (Oca.Occ.DataTypes.OcaBlob)context;
+            emitter = (Oca.Occ.DataTypes.Framework.OcaONo)emitterONo;
+            value = Oca.Occ.DataTypes.NetworkSystemInterfaceConverter.ConvertNativeToManaged((global::OcaNative.NativeNetworkSystemInterfaceList*)interfaces);
+            evt = new OcaStreamNetworkSystemInterfacesChangedEventArgs(session, blob, emitter, value, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
             handler = m_systemInterfacesChanged;
             if (handler != null)
                 handler(this, evt);
@@ -224,35 +224,35 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// The source and sink variants share one event-args type. Only the event that fires tells
         /// them apart.
         /// </summary>
-        protected unsafe void OnStreamConnectorsSourceChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyONoList* streamConnectors, OcaPropertyChangeType changeType)
+        protected unsafe void OnStreamConnectorsSourceChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaStreamNetworkProxyONoList* streamConnectors, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            Interop.DataTypes.Framework.OcaSessionID session = (Interop.DataTypes.Framework.OcaSessionID)sessionID;
+            Oca.Occ.DataTypes.Framework.OcaSessionID session = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
             EventHandler<OcaStreamNetworkStreamConnectorsChangedEventArgs> handler;
             OcaStreamNetworkStreamConnectorsChangedEventArgs evt;
-            System.Collections.ObjectModel.ReadOnlyCollection<Interop.DataTypes.Framework.OcaONo> value;
-            Interop.DataTypes.Framework.OcaONo emitter;
-            Interop.DataTypes.OcaBlob blob;
-            blob = (Interop.DataTypes.OcaBlob)context;
-            emitter = (Interop.DataTypes.Framework.OcaONo)emitterONo;
-            value = Interop.DataTypes.ONoListConverter.ConvertNativeToManaged((NativeONoList*)streamConnectors);
-            evt = new OcaStreamNetworkStreamConnectorsChangedEventArgs(session, blob, emitter, value, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
+            System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaONo> value;
+            Oca.Occ.DataTypes.Framework.OcaONo emitter;
+            Oca.Occ.DataTypes.OcaBlob blob;
+            blob = (Oca.Occ.DataTypes.OcaBlob)context;
+            emitter = (Oca.Occ.DataTypes.Framework.OcaONo)emitterONo;
+            value = Oca.Occ.DataTypes.ONoListConverter.ConvertNativeToManaged((global::OcaNative.NativeONoList*)streamConnectors);
+            evt = new OcaStreamNetworkStreamConnectorsChangedEventArgs(session, blob, emitter, value, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
             handler = m_streamConnectorsSourceChanged;
             if (handler != null)
                 handler(this, evt);
         }
 
-        protected unsafe void OnStreamConnectorsSinkChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyONoList* streamConnectors, OcaPropertyChangeType changeType)
+        protected unsafe void OnStreamConnectorsSinkChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaStreamNetworkProxyONoList* streamConnectors, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            Interop.DataTypes.Framework.OcaSessionID session = (Interop.DataTypes.Framework.OcaSessionID)sessionID;
+            Oca.Occ.DataTypes.Framework.OcaSessionID session = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
             EventHandler<OcaStreamNetworkStreamConnectorsChangedEventArgs> handler;
             OcaStreamNetworkStreamConnectorsChangedEventArgs evt;
-            System.Collections.ObjectModel.ReadOnlyCollection<Interop.DataTypes.Framework.OcaONo> value;
-            Interop.DataTypes.Framework.OcaONo emitter;
-            Interop.DataTypes.OcaBlob blob;
-            blob = (Interop.DataTypes.OcaBlob)context;
-            emitter = (Interop.DataTypes.Framework.OcaONo)emitterONo;
-            value = Interop.DataTypes.ONoListConverter.ConvertNativeToManaged((NativeONoList*)streamConnectors);
-            evt = new OcaStreamNetworkStreamConnectorsChangedEventArgs(session, blob, emitter, value, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
+            System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaONo> value;
+            Oca.Occ.DataTypes.Framework.OcaONo emitter;
+            Oca.Occ.DataTypes.OcaBlob blob;
+            blob = (Oca.Occ.DataTypes.OcaBlob)context;
+            emitter = (Oca.Occ.DataTypes.Framework.OcaONo)emitterONo;
+            value = Oca.Occ.DataTypes.ONoListConverter.ConvertNativeToManaged((global::OcaNative.NativeONoList*)streamConnectors);
+            evt = new OcaStreamNetworkStreamConnectorsChangedEventArgs(session, blob, emitter, value, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
             handler = m_streamConnectorsSinkChanged;
             if (handler != null)
                 handler(this, evt);
@@ -262,35 +262,35 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// Same pattern as the connector callbacks. Source and sink channels share one event-args
         /// type and differ only in which event is raised.
         /// </summary>
-        protected unsafe void OnSignalChannelsSourceChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyONoList* signalChannels, OcaPropertyChangeType changeType)
+        protected unsafe void OnSignalChannelsSourceChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaStreamNetworkProxyONoList* signalChannels, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            Interop.DataTypes.Framework.OcaSessionID session = (Interop.DataTypes.Framework.OcaSessionID)sessionID;
+            Oca.Occ.DataTypes.Framework.OcaSessionID session = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
             EventHandler<OcaStreamNetworkSignalChannelsChangedEventArgs> handler;
             OcaStreamNetworkSignalChannelsChangedEventArgs evt;
-            System.Collections.ObjectModel.ReadOnlyCollection<Interop.DataTypes.Framework.OcaONo> value;
-            Interop.DataTypes.Framework.OcaONo emitter;
-            Interop.DataTypes.OcaBlob blob;
-            blob = (Interop.DataTypes.OcaBlob)context;
-            emitter = (Interop.DataTypes.Framework.OcaONo)emitterONo;
-            value = Interop.DataTypes.ONoListConverter.ConvertNativeToManaged((NativeONoList*)signalChannels);
-            evt = new OcaStreamNetworkSignalChannelsChangedEventArgs(session, blob, emitter, value, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
+            System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaONo> value;
+            Oca.Occ.DataTypes.Framework.OcaONo emitter;
+            Oca.Occ.DataTypes.OcaBlob blob;
+            blob = (Oca.Occ.DataTypes.OcaBlob)context;
+            emitter = (Oca.Occ.DataTypes.Framework.OcaONo)emitterONo;
+            value = Oca.Occ.DataTypes.ONoListConverter.ConvertNativeToManaged((global::OcaNative.NativeONoList*)signalChannels);
+            evt = new OcaStreamNetworkSignalChannelsChangedEventArgs(session, blob, emitter, value, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
             handler = m_signalChannelsSourceChanged;
             if (handler != null)
                 handler(this, evt);
         }
 
-        protected unsafe void OnSignalChannelsSinkChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyONoList* signalChannels, OcaPropertyChangeType changeType)
+        protected unsafe void OnSignalChannelsSinkChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaStreamNetworkProxyONoList* signalChannels, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            Interop.DataTypes.Framework.OcaSessionID session = (Interop.DataTypes.Framework.OcaSessionID)sessionID;
+            Oca.Occ.DataTypes.Framework.OcaSessionID session = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
             EventHandler<OcaStreamNetworkSignalChannelsChangedEventArgs> handler;
             OcaStreamNetworkSignalChannelsChangedEventArgs evt;
-            System.Collections.ObjectModel.ReadOnlyCollection<Interop.DataTypes.Framework.OcaONo> value;
-            Interop.DataTypes.Framework.OcaONo emitter;
-            Interop.DataTypes.OcaBlob blob;
-            blob = (Interop.DataTypes.OcaBlob)context;
-            emitter = (Interop.DataTypes.Framework.OcaONo)emitterONo;
-            value = Interop.DataTypes.ONoListConverter.ConvertNativeToManaged((NativeONoList*)signalChannels);
-            evt = new OcaStreamNetworkSignalChannelsChangedEventArgs(session, blob, emitter, value, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
+            System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaONo> value;
+            Oca.Occ.DataTypes.Framework.OcaONo emitter;
+            Oca.Occ.DataTypes.OcaBlob blob;
+            blob = (Oca.Occ.DataTypes.OcaBlob)context;
+            emitter = (Oca.Occ.DataTypes.Framework.OcaONo)emitterONo;
+            value = Oca.Occ.DataTypes.ONoListConverter.ConvertNativeToManaged((global::OcaNative.NativeONoList*)signalChannels);
+            evt = new OcaStreamNetworkSignalChannelsChangedEventArgs(session, blob, emitter, value, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
             handler = m_signalChannelsSinkChanged;
             if (handler != null)
                 handler(this, evt);
@@ -299,18 +299,18 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <summary>
         /// The statistics struct is converted by an explicit cast before the event args are built.
         /// </summary>
-        protected unsafe void OnStatisticsChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkStatistics* statistics, OcaPropertyChangeType changeType)
+        protected unsafe void OnStatisticsChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkStatistics* statistics, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            Interop.DataTypes.Framework.OcaSessionID session = (Interop.DataTypes.Framework.OcaSessionID)sessionID;
+            Oca.Occ.DataTypes.Framework.OcaSessionID session = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
             EventHandler<OcaStreamNetworkStatisticsChangedEventArgs> handler;
             OcaStreamNetworkStatisticsChangedEventArgs evt;
-            Interop.DataTypes.Network.OcaNetworkStatistics value;
-            Interop.DataTypes.Framework.OcaONo emitter;
-            Interop.DataTypes.OcaBlob blob;
-            blob = (Interop.DataTypes.OcaBlob)context;
-            emitter = (Interop.DataTypes.Framework.OcaONo)emitterONo;
-            value = (Interop.DataTypes.Network.OcaNetworkStatistics)statistics;
-            evt = new OcaStreamNetworkStatisticsChangedEventArgs(session, blob, emitter, value, (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
+            Oca.Occ.DataTypes.Network.OcaNetworkStatistics value;
+            Oca.Occ.DataTypes.Framework.OcaONo emitter;
+            Oca.Occ.DataTypes.OcaBlob blob;
+            blob = (Oca.Occ.DataTypes.OcaBlob)context;
+            emitter = (Oca.Occ.DataTypes.Framework.OcaONo)emitterONo;
+            value = (Oca.Occ.DataTypes.Network.OcaNetworkStatistics)statistics;
+            evt = new OcaStreamNetworkStatisticsChangedEventArgs(session, blob, emitter, value, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
             handler = m_statisticsChanged;
             if (handler != null)
                 handler(this, evt);
@@ -320,37 +320,37 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// These internal entry points give the native callback bridge access to the protected
         /// handlers. They only forward their arguments.
         /// </summary>
-        internal unsafe void InternalOnIDAdvertisedChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkNodeID* idAdvertised, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnIDAdvertisedChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkNodeID* idAdvertised, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnIDAdvertisedChanged(sessionID, context, emitterONo, idAdvertised, changeType);
         }
 
-        internal unsafe void InternalOnSystemInterfacesChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyNetworkSystemInterfaceIDList* interfaces, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnSystemInterfacesChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaStreamNetworkProxyNetworkSystemInterfaceIDList* interfaces, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnSystemInterfacesChanged(sessionID, context, emitterONo, interfaces, changeType);
         }
 
-        internal unsafe void InternalOnStreamConnectorsSourceChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyONoList* streamConnectors, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnStreamConnectorsSourceChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaStreamNetworkProxyONoList* streamConnectors, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnStreamConnectorsSourceChanged(sessionID, context, emitterONo, streamConnectors, changeType);
         }
 
-        internal unsafe void InternalOnStreamConnectorsSinkChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyONoList* streamConnectors, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnStreamConnectorsSinkChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaStreamNetworkProxyONoList* streamConnectors, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnStreamConnectorsSinkChanged(sessionID, context, emitterONo, streamConnectors, changeType);
         }
 
-        internal unsafe void InternalOnSignalChannelsSourceChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyONoList* signalChannels, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnSignalChannelsSourceChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaStreamNetworkProxyONoList* signalChannels, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnSignalChannelsSourceChanged(sessionID, context, emitterONo, signalChannels, changeType);
         }
 
-        internal unsafe void InternalOnSignalChannelsSinkChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaStreamNetworkProxyONoList* signalChannels, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnSignalChannelsSinkChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaStreamNetworkProxyONoList* signalChannels, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnSignalChannelsSinkChanged(sessionID, context, emitterONo, signalChannels, changeType);
         }
 
-        internal unsafe void InternalOnStatisticsChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkStatistics* statistics, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnStatisticsChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkStatistics* statistics, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnStatisticsChanged(sessionID, context, emitterONo, statistics, changeType);
         }

@@ -1,9 +1,8 @@
 using System.Collections.ObjectModel;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Network;
-using Oca.Occ.Core.Framework;
 using Oca.Occ.DataTypes.Network.Media;
 
 namespace Oca.Occ.Proxies.Agents.Events
@@ -13,7 +12,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 		Oca.Occ.DataTypes.Network.OcaNetworkNodeID m_idAdvertised;
 		public Oca.Occ.DataTypes.Network.OcaNetworkNodeID IDAdvertised { get { return m_idAdvertised; } }
 
-		internal OcaStreamNetworkIDAdvertisedChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Network.OcaNetworkNodeID idAdvertised, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+		internal OcaStreamNetworkIDAdvertisedChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Network.OcaNetworkNodeID idAdvertised, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
 			: base (sessionID, context, emitterONo, changeType) {
 			m_idAdvertised = idAdvertised;
 		}
@@ -24,7 +23,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 		ReadOnlyCollection<Oca.Occ.DataTypes.Network.OcaNetworkSystemInterfaceID> m_interfaces;
 		public ReadOnlyCollection<Oca.Occ.DataTypes.Network.OcaNetworkSystemInterfaceID> Interfaces { get { return m_interfaces; } }
 
-		internal OcaStreamNetworkSystemInterfacesChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<Oca.Occ.DataTypes.Network.OcaNetworkSystemInterfaceID> interfaces, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+		internal OcaStreamNetworkSystemInterfacesChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<Oca.Occ.DataTypes.Network.OcaNetworkSystemInterfaceID> interfaces, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
 			: base (sessionID, context, emitterONo, changeType) {
 			m_interfaces = interfaces;
 		}
@@ -35,7 +34,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 		ReadOnlyCollection<OcaONo> m_streamConnectors;
 		public ReadOnlyCollection<OcaONo> StreamConnectors { get { return m_streamConnectors; } }
 
-		internal OcaStreamNetworkStreamConnectorsChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<OcaONo> streamConnectors, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+		internal OcaStreamNetworkStreamConnectorsChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<OcaONo> streamConnectors, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
 			: base (sessionID, context, emitterONo, changeType) {
 			m_streamConnectors = streamConnectors;
 		}
@@ -46,7 +45,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 		ReadOnlyCollection<OcaONo> m_signalChannels;
 		public ReadOnlyCollection<OcaONo> SignalChannels { get { return m_signalChannels; } }
 
-		internal OcaStreamNetworkSignalChannelsChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<OcaONo> signalChannels, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+		internal OcaStreamNetworkSignalChannelsChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<OcaONo> signalChannels, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
 			: base (sessionID, context, emitterONo, changeType) {
 			m_signalChannels = signalChannels;
 		}
@@ -57,7 +56,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 		Oca.Occ.DataTypes.Network.OcaNetworkStatistics m_statistics;
 		public Oca.Occ.DataTypes.Network.OcaNetworkStatistics Statistics { get { return m_statistics; } }
 
-		internal OcaStreamNetworkStatisticsChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Network.OcaNetworkStatistics statistics, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+		internal OcaStreamNetworkStatisticsChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Network.OcaNetworkStatistics statistics, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
 			: base (sessionID, context, emitterONo, changeType) {
 			m_statistics = statistics;
 		}

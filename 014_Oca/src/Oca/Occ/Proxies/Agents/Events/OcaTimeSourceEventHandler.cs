@@ -1,5 +1,6 @@
 using Oca.Occ.DataTypes;
 using System;
+using Oca.Occ.DataTypes.Clocking;
 
 namespace Oca.Occ.Proxies.Agents.Events
 {
@@ -13,7 +14,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <summary>
         /// Handed to the base class through Native as an OcaRoot* pointer.
         /// </summary>
-        private unsafe global::OcaTimeSourceProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaTimeSourceProxy.EventHandler* m_native;
 
         /// <summary>
         /// Runs DisposeUnmanaged only on the first call. If DisposeUnmanaged throws, the flag stays
@@ -62,13 +63,13 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <summary>
         /// Gets the native object.
         /// </summary>
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
                 // This is a plain pointer cast with no conversion or check, so a null m_native
                 // gives a null OcaRoot*.
-                return (OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
 
@@ -81,7 +82,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <param name="emitterONo">OcaONo: the ONo of the emitter of the event</param> 
         /// <param name="availability">OcaTimeSourceAvailability: the new value for the Availability property</param>
         /// <param name="changeType">OcaPropertyChangeType: the type of change</param>
-        protected unsafe void OnAvailabilityChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaTimeSourceAvailability availability, OcaPropertyChangeType changeType)
+        protected unsafe void OnAvailabilityChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaTimeSourceAvailability availability, global::OcaNative.OcaPropertyChangeType changeType)
         {
             // The arguments are built before the subscriber check, so every casted value is
             // converted on each notice even when nobody listens.
@@ -106,7 +107,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <param name="emitterONo">OcaONo: the ONo of the emitter of the event</param> 
         /// <param name="protocol">OcaTimeProtocol: the new value for the Protocol property</param>
         /// <param name="changeType">OcaPropertyChangeType: the type of change</param>
-        protected unsafe void OnProtocolChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaTimeProtocol protocol, OcaPropertyChangeType changeType)
+        protected unsafe void OnProtocolChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaTimeProtocol protocol, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaTimeSourceProtocolChangedEventArgs e = new OcaTimeSourceProtocolChangedEventArgs((DataTypes.Framework.OcaSessionID)sessionID, (DataTypes.OcaBlob)context, (DataTypes.Framework.OcaONo)emitterONo, (DataTypes.Clocking.OcaTimeProtocol)protocol, (DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
             EventHandler<OcaTimeSourceProtocolChangedEventArgs> protocolChanged = ProtocolChanged;
@@ -124,7 +125,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <param name="emitterONo">OcaONo: the ONo of the emitter of the event</param> 
         /// <param name="parameters">OcaSDPString: the new value for the Parameters property</param>
         /// <param name="changeType">OcaPropertyChangeType: the type of change</param>
-        protected unsafe void OnParametersChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaSDPString* parameters, OcaPropertyChangeType changeType)
+        protected unsafe void OnParametersChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaSDPString* parameters, global::OcaNative.OcaPropertyChangeType changeType)
         {
             // The native SDP string pointer is cast to its managed wrapper here, while the pointer
             // is still in hand during this call.
@@ -144,7 +145,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <param name="emitterONo">OcaONo: the ONo of the emitter of the event</param> 
         /// <param name="referenceType">OcaTimeReferenceType: the new value for the ReferenceType property</param>
         /// <param name="changeType">OcaPropertyChangeType: the type of change</param>
-        protected unsafe void OnReferenceTypeChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaTimeReferenceType referenceType, OcaPropertyChangeType changeType)
+        protected unsafe void OnReferenceTypeChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaTimeReferenceType referenceType, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaTimeSourceReferenceTypeChangedEventArgs e = new OcaTimeSourceReferenceTypeChangedEventArgs((DataTypes.Framework.OcaSessionID)sessionID, (DataTypes.OcaBlob)context, (DataTypes.Framework.OcaONo)emitterONo, (DataTypes.Clocking.OcaTimeReferenceType)referenceType, (DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
             EventHandler<OcaTimeSourceReferenceTypeChangedEventArgs> referenceTypeChanged = ReferenceTypeChanged;
@@ -162,7 +163,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <param name="emitterONo">OcaONo: the ONo of the emitter of the event</param> 
         /// <param name="id">OcaString: the new value for the ID property</param>
         /// <param name="changeType">OcaPropertyChangeType: the type of change</param>
-        protected unsafe void OnReferenceIDChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaString* id, OcaPropertyChangeType changeType)
+        protected unsafe void OnReferenceIDChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaString* id, global::OcaNative.OcaPropertyChangeType changeType)
         {
             // The native string pointer is cast to the managed OcaString here, in the same way as
             // the parameters pointer above.
@@ -182,7 +183,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <param name="emitterONo">OcaONo: the ONo of the emitter of the event</param> 
         /// <param name="syncStatus">OcaTimeSourceSyncStatus: the new value for the SyncStatus property</param>
         /// <param name="changeType">OcaPropertyChangeType: the type of change</param>
-        protected unsafe void OnSyncStatusChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaTimeSourceSyncStatus syncStatus, OcaPropertyChangeType changeType)
+        protected unsafe void OnSyncStatusChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaTimeSourceSyncStatus syncStatus, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaTimeSourceSyncStatusChangedEventArgs e = new OcaTimeSourceSyncStatusChangedEventArgs((DataTypes.Framework.OcaSessionID)sessionID, (DataTypes.OcaBlob)context, (DataTypes.Framework.OcaONo)emitterONo, (DataTypes.Clocking.OcaTimeSourceSyncStatus)syncStatus, (DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
             EventHandler<OcaTimeSourceSyncStatusChangedEventArgs> syncStatusChanged = SyncStatusChanged;
@@ -196,27 +197,27 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// These internal forwarders let code in this assembly reach the protected On methods.
         /// Arguments, including the native pointers, are passed through unchanged.
         /// </summary>
-        internal unsafe void InternalOnAvailabilityChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaTimeSourceAvailability availability, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnAvailabilityChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaTimeSourceAvailability availability, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnAvailabilityChanged(sessionID, context, emitterONo, availability, changeType);
         }
-        internal unsafe void InternalOnProtocolChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaTimeProtocol protocol, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnProtocolChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaTimeProtocol protocol, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnProtocolChanged(sessionID, context, emitterONo, protocol, changeType);
         }
-        internal unsafe void InternalOnParametersChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaSDPString* parameters, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnParametersChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaSDPString* parameters, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnParametersChanged(sessionID, context, emitterONo, parameters, changeType);
         }
-        internal unsafe void InternalOnReferenceTypeChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaTimeReferenceType referenceType, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnReferenceTypeChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaTimeReferenceType referenceType, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnReferenceTypeChanged(sessionID, context, emitterONo, referenceType, changeType);
         }
-        internal unsafe void InternalOnReferenceIDChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaString* id, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnReferenceIDChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaString* id, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnReferenceIDChanged(sessionID, context, emitterONo, id, changeType);
         }
-        internal unsafe void InternalOnSyncStatusChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaTimeSourceSyncStatus syncStatus, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnSyncStatusChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaTimeSourceSyncStatus syncStatus, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnSyncStatusChanged(sessionID, context, emitterONo, syncStatus, changeType);
         }

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.ObjectModel;
-using Interop.DataTypes;
-using Interop.DataTypes.EventSubscription;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.Management;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.Management;
 using Oca.Occ.Proxies.Events;
 
 namespace Oca.Occ.Proxies.Managers.Events

@@ -16,7 +16,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <summary>
         /// Native below returns this pointer, so the base class works on this handler.
         /// </summary>
-        private unsafe global::OcaAudioProcessingManagerProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaAudioProcessingManagerProxy.EventHandler* m_native;
 
         private void Destroy()
         {
@@ -27,11 +27,11 @@ namespace Oca.Occ.Proxies.Managers.Events
             m_bDisposed = true;
         }
 
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
 

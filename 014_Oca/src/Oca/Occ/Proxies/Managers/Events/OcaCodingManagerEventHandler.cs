@@ -43,7 +43,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// DisposeUnmanaged.
         /// </summary>
         private bool m_bDisposed;
-        private unsafe global::OcaCodingManagerProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaCodingManagerProxy.EventHandler* m_native;
 
         /// <summary>
         /// Runs DisposeUnmanaged only on the first call. If DisposeUnmanaged throws, the flag stays
@@ -72,13 +72,13 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <summary>
         /// Gets the native object.
         /// </summary>
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
                 // This is a plain pointer cast with no check, so a null m_native gives a null
                 // OcaRoot*.
-                return (OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
 
@@ -91,11 +91,11 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <param name="emitterONo">OcaONo: the ONo of the emitter of the event</param> 
         /// <param name="schemes">OcaMap&lt;OcaMediaCodingSchemeID, OcaString&gt;: the new value for the Schemes property</param>
         /// <param name="changeType">OcaPropertyChangeType: the type of change</param>
-        protected unsafe void OnAvailableEncodingSchemesChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaCodingManagerProxySchemesList* schemes, OcaPropertyChangeType changeType)
+        protected unsafe void OnAvailableEncodingSchemesChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaCodingManagerProxySchemesList* schemes, global::OcaNative.OcaPropertyChangeType changeType)
         {
             // The proxy's scheme list pointer is reinterpreted as a NativeMediaCodingSchemeMap*
             // and converted before the subscriber check, so the conversion runs on every notice.
-            OcaCodingManagerAvailableSchemesChangedEventArgs e = new OcaCodingManagerAvailableSchemesChangedEventArgs((DataTypes.Framework.OcaSessionID)sessionID, (DataTypes.OcaBlob)context, (DataTypes.Framework.OcaONo)emitterONo, OcaMediaCodingSchemeMapConverter.ConvertNativeToManaged((NativeMediaCodingSchemeMap*)schemes), (DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+            OcaCodingManagerAvailableSchemesChangedEventArgs e = new OcaCodingManagerAvailableSchemesChangedEventArgs((DataTypes.Framework.OcaSessionID)sessionID, (DataTypes.OcaBlob)context, (DataTypes.Framework.OcaONo)emitterONo, OcaMediaCodingSchemeMapConverter.ConvertNativeToManaged((global::OcaNative.NativeMediaCodingSchemeMap*)schemes), (DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
             // The delegate is copied to a local so that a concurrent unsubscribe cannot null it
             // between the check and the call.
             EventHandler<OcaCodingManagerAvailableSchemesChangedEventArgs> availableEncodingSchemesChanged = AvailableEncodingSchemesChanged;
@@ -113,10 +113,10 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <param name="emitterONo">OcaONo: the ONo of the emitter of the event</param> 
         /// <param name="schemes">OcaMap&lt;OcaMediaCodingSchemeID, OcaString&gt;: the new value for the Schemes property</param>
         /// <param name="changeType">OcaPropertyChangeType: the type of change</param>
-        protected unsafe void OnAvailableDecodingSchemesChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaCodingManagerProxySchemesList* schemes, OcaPropertyChangeType changeType)
+        protected unsafe void OnAvailableDecodingSchemesChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaCodingManagerProxySchemesList* schemes, global::OcaNative.OcaPropertyChangeType changeType)
         {
             // This has the same conversion as the encoding path. Only the event raised differs.
-            OcaCodingManagerAvailableSchemesChangedEventArgs e = new OcaCodingManagerAvailableSchemesChangedEventArgs((DataTypes.Framework.OcaSessionID)sessionID, (DataTypes.OcaBlob)context, (DataTypes.Framework.OcaONo)emitterONo, OcaMediaCodingSchemeMapConverter.ConvertNativeToManaged((NativeMediaCodingSchemeMap*)schemes), (DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+            OcaCodingManagerAvailableSchemesChangedEventArgs e = new OcaCodingManagerAvailableSchemesChangedEventArgs((DataTypes.Framework.OcaSessionID)sessionID, (DataTypes.OcaBlob)context, (DataTypes.Framework.OcaONo)emitterONo, OcaMediaCodingSchemeMapConverter.ConvertNativeToManaged((global::OcaNative.NativeMediaCodingSchemeMap*)schemes), (DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
             EventHandler<OcaCodingManagerAvailableSchemesChangedEventArgs> availableDecodingSchemesChanged = AvailableDecodingSchemesChanged;
             if(availableDecodingSchemesChanged != null)
             {
@@ -127,11 +127,11 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// These internal forwarders let code in this assembly reach the protected On methods, with
         /// the pointers passed through unchanged.
         /// </summary>
-        internal unsafe void InternalOnAvailableEncodingSchemesChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaCodingManagerProxySchemesList* schemes, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnAvailableEncodingSchemesChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaCodingManagerProxySchemesList* schemes, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnAvailableEncodingSchemesChanged(sessionID, context, emitterONo, schemes, changeType);
         }
-        internal unsafe void InternalOnAvailableDecodingSchemesChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaCodingManagerProxySchemesList* schemes, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnAvailableDecodingSchemesChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaCodingManagerProxySchemesList* schemes, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnAvailableDecodingSchemesChanged(sessionID, context, emitterONo, schemes, changeType);
         }

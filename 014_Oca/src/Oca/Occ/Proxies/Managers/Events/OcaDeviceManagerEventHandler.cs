@@ -1,7 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Runtime.InteropServices;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Management;
@@ -177,11 +177,11 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// Gets the native event handler.
         /// </summary>
         /// <value>A pointer to the native event handler.</value>
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             // This is a pointer cast, not a conversion. No null check is made, so whatever
             // m_native holds is handed to the base class as an OcaRoot pointer.
-            get { return (OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// </summary>
         private bool m_bDisposed;
 
-        private unsafe global::OcaDeviceManagerProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaDeviceManagerProxy.EventHandler* m_native;
 
         /// <summary>
         /// Only Dispose(true) calls this. Repeated calls do nothing after the first.
@@ -212,11 +212,11 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <param name="deviceName">The device name.</param>
         /// <param name="changeType">The change type.</param>
         /// <seealso cref="OcaPropertyChangeType" />
-        protected unsafe void OnDeviceNameChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaString* deviceName, OcaPropertyChangeType changeType)
+        protected unsafe void OnDeviceNameChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaString* deviceName, OcaPropertyChangeType changeType)
         {
             // The args are built before the subscriber check, so the native values are converted,
             // and any conversion exception thrown, even when no handler is attached.
-            OcaDeviceManagerDeviceNameChangedEventArgs args = new OcaDeviceManagerDeviceNameChangedEventArgs((OcaSessionID)sessionID, (global::Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (global::Interop.DataTypes.OcaString)deviceName, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+            OcaDeviceManagerDeviceNameChangedEventArgs args = new OcaDeviceManagerDeviceNameChangedEventArgs((OcaSessionID)sessionID, (global::Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (global::Oca.Occ.DataTypes.OcaString)deviceName, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
             // This takes a local copy of the event, so a concurrent unsubscribe cannot null it
             // between the check and the call.
             EventHandler<OcaDeviceManagerDeviceNameChangedEventArgs> handler = DeviceNameChanged;
@@ -237,11 +237,11 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <param name="deviceRole">The device role.</param>
         /// <param name="changeType">The change type.</param>
         /// <seealso cref="OcaPropertyChangeType" />
-        protected unsafe void OnDeviceRoleChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaString* deviceRole, OcaPropertyChangeType changeType)
+        protected unsafe void OnDeviceRoleChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaString* deviceRole, OcaPropertyChangeType changeType)
         {
             // The args are built, and the native role string converted, whether or not anyone
             // subscribes.
-            OcaDeviceManagerDeviceRoleChangedEventArgs args = new OcaDeviceManagerDeviceRoleChangedEventArgs((OcaSessionID)sessionID, (global::Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (global::Interop.DataTypes.OcaString)deviceRole, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+            OcaDeviceManagerDeviceRoleChangedEventArgs args = new OcaDeviceManagerDeviceRoleChangedEventArgs((OcaSessionID)sessionID, (global::Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (global::Oca.Occ.DataTypes.OcaString)deviceRole, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
             // The local copy guards against a concurrent unsubscribe.
             EventHandler<OcaDeviceManagerDeviceRoleChangedEventArgs> handler = DeviceRoleChanged;
             if(null != handler)
@@ -259,11 +259,11 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <param name="userInventoryCode">The user inventory code.</param>
         /// <param name="changeType">The change type.</param>
         /// <seealso cref="OcaPropertyChangeType" />
-        protected unsafe void OnUserInventoryCodeChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaString* userInventoryCode, OcaPropertyChangeType changeType)
+        protected unsafe void OnUserInventoryCodeChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaString* userInventoryCode, OcaPropertyChangeType changeType)
         {
             // The native string is converted before the handler check, so the conversion runs on
             // every notification.
-            OcaDeviceManagerUserInventoryCodeChangedEventArgs args = new OcaDeviceManagerUserInventoryCodeChangedEventArgs((OcaSessionID)sessionID, (global::Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (global::Interop.DataTypes.OcaString)userInventoryCode, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+            OcaDeviceManagerUserInventoryCodeChangedEventArgs args = new OcaDeviceManagerUserInventoryCodeChangedEventArgs((OcaSessionID)sessionID, (global::Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (global::Oca.Occ.DataTypes.OcaString)userInventoryCode, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
             // Local delegate copy, as in the other handlers.
             EventHandler<OcaDeviceManagerUserInventoryCodeChangedEventArgs> handler = UserInventoryCodeChanged;
             if(null != handler)
@@ -281,11 +281,11 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <param name="enabled">if set to <c>true</c> [enabled].</param>
         /// <param name="changeType">The change type.</param>
         /// <seealso cref="OcaPropertyChangeType" />
-        protected unsafe void OnEnabledChanged(ushort sessionID, OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool enabled, OcaPropertyChangeType changeType)
+        protected unsafe void OnEnabledChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool enabled, OcaPropertyChangeType changeType)
         {
             // The one-byte marshaled bool is wrapped as OcaBoolean. The args are built whether or
             // not anyone subscribes.
-            OcaDeviceManagerEnabledChangedEventArgs args = new OcaDeviceManagerEnabledChangedEventArgs((OcaSessionID)sessionID, (global::Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaBoolean)enabled, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+            OcaDeviceManagerEnabledChangedEventArgs args = new OcaDeviceManagerEnabledChangedEventArgs((OcaSessionID)sessionID, (global::Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaBoolean)enabled, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
             // Local delegate copy, as in the other handlers.
             EventHandler<OcaDeviceManagerEnabledChangedEventArgs> handler = EnabledChanged;
             if(null != handler)
@@ -303,11 +303,11 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <param name="state">The state.</param>
         /// <param name="changeType">The change type.</param>
         /// <seealso cref="OcaPropertyChangeType" />
-        protected unsafe void OnStateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaDeviceState state, OcaPropertyChangeType changeType)
+        protected unsafe void OnStateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaDeviceState state, OcaPropertyChangeType changeType)
         {
             // The native enum is cast to the managed OcaDeviceState by value. An unknown numeric
             // state passes through uncast-checked.
-            OcaDeviceManagerStateChangedEventArgs args = new OcaDeviceManagerStateChangedEventArgs((OcaSessionID)sessionID, (global::Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (Oca.Occ.DataTypes.Management.OcaDeviceState)state, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+            OcaDeviceManagerStateChangedEventArgs args = new OcaDeviceManagerStateChangedEventArgs((OcaSessionID)sessionID, (global::Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (Oca.Occ.DataTypes.Management.OcaDeviceState)state, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
             // Local delegate copy, as in the other handlers.
             EventHandler<OcaDeviceManagerStateChangedEventArgs> handler = StateChanged;
             if(null != handler)
@@ -325,11 +325,11 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <param name="resetCause">The reset cause.</param>
         /// <param name="changeType">The change type.</param>
         /// <seealso cref="OcaPropertyChangeType" />
-        protected unsafe void OnResetCauseChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaResetCause resetCause, OcaPropertyChangeType changeType)
+        protected unsafe void OnResetCauseChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaResetCause resetCause, OcaPropertyChangeType changeType)
         {
             // The reset cause is cast by value to the managed enum. Values outside the named
             // members are kept as numbers.
-            OcaDeviceManagerResetCauseChangedEventArgs args = new OcaDeviceManagerResetCauseChangedEventArgs((OcaSessionID)sessionID, (global::Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (Oca.Occ.DataTypes.Management.OcaResetCause)resetCause, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+            OcaDeviceManagerResetCauseChangedEventArgs args = new OcaDeviceManagerResetCauseChangedEventArgs((OcaSessionID)sessionID, (global::Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (Oca.Occ.DataTypes.Management.OcaResetCause)resetCause, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
             // Local delegate copy, as in the other handlers.
             EventHandler<OcaDeviceManagerResetCauseChangedEventArgs> handler = ResetCauseChanged;
             if(null != handler)
@@ -347,11 +347,11 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <param name="message">The message.</param>
         /// <param name="changeType">The change type.</param>
         /// <seealso cref="OcaPropertyChangeType" />
-        protected unsafe void OnMessageChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaString* message, OcaPropertyChangeType changeType)
+        protected unsafe void OnMessageChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaString* message, OcaPropertyChangeType changeType)
         {
             // The message string is converted before the handler check, so this runs even with no
             // subscribers.
-            OcaDeviceManagerMessageChangedEventArgs args = new OcaDeviceManagerMessageChangedEventArgs((OcaSessionID)sessionID, (global::Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (global::Interop.DataTypes.OcaString)message, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+            OcaDeviceManagerMessageChangedEventArgs args = new OcaDeviceManagerMessageChangedEventArgs((OcaSessionID)sessionID, (global::Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (global::Oca.Occ.DataTypes.OcaString)message, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
             // Local delegate copy, as in the other handlers.
             EventHandler<OcaDeviceManagerMessageChangedEventArgs> handler = MessageChanged;
             if(null != handler)
@@ -369,17 +369,17 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <param name="managers">The managers.</param>
         /// <param name="changeType">The change type.</param>
         /// <seealso cref="OcaPropertyChangeType" />
-        protected unsafe void OnManagersChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaDeviceManagerProxyManagerDescriptorList* managers, OcaPropertyChangeType changeType)
+        protected unsafe void OnManagersChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaDeviceManagerProxyManagerDescriptorList* managers, OcaPropertyChangeType changeType)
         {
             // Unlike the other handlers, each argument is converted into its own local before the
             // args are built.
             OcaSessionID session = (OcaSessionID)sessionID;
-            global::Interop.DataTypes.OcaBlob subscriptionContext = (global::Interop.DataTypes.OcaBlob)context;
+            global::Oca.Occ.DataTypes.OcaBlob subscriptionContext = (global::Oca.Occ.DataTypes.OcaBlob)context;
             OcaONo emitter = (OcaONo)emitterONo;
             // The list pointer is reinterpreted as a NativeManagerDescriptorVector pointer, and
             // the converter turns it into a read-only collection. Subscribers cannot modify the
             // managers list they receive.
-            ReadOnlyCollection<Oca.Occ.DataTypes.Management.OcaManagerDescriptor> p2 = ManagerDescriptorConverter.ConvertNativeToManaged((NativeManagerDescriptorVector*)managers);
+            ReadOnlyCollection<Oca.Occ.DataTypes.Management.OcaManagerDescriptor> p2 = ManagerDescriptorConverter.ConvertNativeToManaged((global::OcaNative.NativeManagerDescriptorVector*)managers);
             OcaDeviceManagerManagersChangedEventArgs args = new OcaDeviceManagerManagersChangedEventArgs(session, subscriptionContext, emitter, p2, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
             // Local delegate copy, as in the other handlers.
             EventHandler<OcaDeviceManagerManagersChangedEventArgs> handler = ManagersChanged;
@@ -397,7 +397,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <param name="emitterONo">The ONo of the object that raised the event.</param>
         /// <param name="deviceName">The device name.</param>
         /// <param name="changeType">The change type.</param>
-        internal unsafe void InternalOnDeviceNameChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaString* deviceName, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnDeviceNameChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaString* deviceName, OcaPropertyChangeType changeType)
         {
             // This is an assembly-internal entry point to the protected handler. The arguments are
             // forwarded unchanged.
@@ -412,7 +412,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <param name="emitterONo">The ONo of the object that raised the event.</param>
         /// <param name="deviceRole">The device role.</param>
         /// <param name="changeType">The change type.</param>
-        internal unsafe void InternalOnDeviceRoleChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaString* deviceRole, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnDeviceRoleChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaString* deviceRole, OcaPropertyChangeType changeType)
         {
             // Forwards unchanged to the protected OnDeviceRoleChanged.
             this.OnDeviceRoleChanged(sessionID, context, emitterONo, deviceRole, changeType);
@@ -426,7 +426,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <param name="emitterONo">The ONo of the object that raised the event.</param>
         /// <param name="userInventoryCode">The user inventory code.</param>
         /// <param name="changeType">The change type.</param>
-        internal unsafe void InternalOnUserInventoryCodeChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaString* userInventoryCode, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnUserInventoryCodeChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaString* userInventoryCode, OcaPropertyChangeType changeType)
         {
             // Forwards unchanged to the protected OnUserInventoryCodeChanged.
             this.OnUserInventoryCodeChanged(sessionID, context, emitterONo, userInventoryCode, changeType);
@@ -440,7 +440,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <param name="emitterONo">The ONo of the object that raised the event.</param>
         /// <param name="enabled">if set to <c>true</c> [enabled].</param>
         /// <param name="changeType">The change type.</param>
-        internal unsafe void InternalOnEnabledChanged(ushort sessionID, OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool enabled, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnEnabledChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool enabled, OcaPropertyChangeType changeType)
         {
             // The bool keeps its one-byte marshaling here as well, matching OnEnabledChanged.
             this.OnEnabledChanged(sessionID, context, emitterONo, enabled, changeType);
@@ -454,7 +454,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <param name="emitterONo">The ONo of the object that raised the event.</param>
         /// <param name="state">The state.</param>
         /// <param name="changeType">The change type.</param>
-        internal unsafe void InternalOnStateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaDeviceState state, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnStateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaDeviceState state, OcaPropertyChangeType changeType)
         {
             // Forwards unchanged to the protected OnStateChanged.
             this.OnStateChanged(sessionID, context, emitterONo, state, changeType);
@@ -468,7 +468,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <param name="emitterONo">The ONo of the object that raised the event.</param>
         /// <param name="resetCause">The reset cause.</param>
         /// <param name="changeType">The change type.</param>
-        internal unsafe void InternalOnResetCauseChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaResetCause resetCause, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnResetCauseChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaResetCause resetCause, OcaPropertyChangeType changeType)
         {
             // Forwards unchanged to the protected OnResetCauseChanged.
             this.OnResetCauseChanged(sessionID, context, emitterONo, resetCause, changeType);
@@ -482,7 +482,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <param name="emitterONo">The ONo of the object that raised the event.</param>
         /// <param name="message">The message.</param>
         /// <param name="changeType">The change type.</param>
-        internal unsafe void InternalOnMessageChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaString* message, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnMessageChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaString* message, OcaPropertyChangeType changeType)
         {
             // Forwards unchanged to the protected OnMessageChanged.
             this.OnMessageChanged(sessionID, context, emitterONo, message, changeType);
@@ -496,7 +496,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <param name="emitterONo">The ONo of the object that raised the event.</param>
         /// <param name="managers">The managers.</param>
         /// <param name="changeType">The change type.</param>
-        internal unsafe void InternalOnManagersChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaDeviceManagerProxyManagerDescriptorList* managers, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnManagersChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaDeviceManagerProxyManagerDescriptorList* managers, OcaPropertyChangeType changeType)
         {
             // Forwards the raw native list. Conversion happens in OnManagersChanged.
             this.OnManagersChanged(sessionID, context, emitterONo, managers, changeType);

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using System.Security;
 using System.Security.Permissions;
 using Oca.Occ.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 
 namespace Oca.Occ.Proxies.Managers.Events
 {
@@ -21,7 +21,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <summary>
         /// Native implementation 
         /// </summary>
-        private unsafe global::OcaDeviceTimeManagerProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaDeviceTimeManagerProxy.EventHandler* m_native;
 
 		/// <summary>
 		/// Dependencies destruction
@@ -42,13 +42,13 @@ namespace Oca.Occ.Proxies.Managers.Events
 		/// <summary>
 		/// The native event handler
 		/// </summary>
-		protected override unsafe global::OcaRoot* Native
+		protected override unsafe global::OcaNative.OcaRoot* Native
 		{
 			get
 			{
 				// The handler pointer is exposed as OcaRoot* so the base class can reach it
 				// through this override.
-				return (global::OcaRoot*) m_native;
+				return (global::OcaNative.OcaRoot*) m_native;
 			}
 		}
 

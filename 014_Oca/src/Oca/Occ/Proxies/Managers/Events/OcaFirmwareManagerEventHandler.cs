@@ -7,7 +7,7 @@ using System.Security.Permissions;
 
 namespace Oca.Occ.Proxies.Managers.Events
 {
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Framework;
     using Oca.Occ.DataTypes.EventSubscription;
 
@@ -61,7 +61,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <summary>
         /// Native implementation 
         /// </summary>
-        private unsafe global::OcaFirmwareManagerProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaFirmwareManagerProxy.EventHandler* m_native;
 
 		/// <summary>
 		/// A list of the Firmware Manager Versioning for all of the remote device's components.
@@ -87,12 +87,12 @@ namespace Oca.Occ.Proxies.Managers.Events
 		/// <summary>
 		/// The native event handler
 		/// </summary>
-		protected override unsafe global::OcaRoot* Native
+		protected override unsafe global::OcaNative.OcaRoot* Native
 		{
 			get
 			{
 				// The handler pointer is exposed as OcaRoot* for the base class.
-				return (global::OcaRoot*) m_native;
+				return (global::OcaNative.OcaRoot*) m_native;
 			}
 		}
 
@@ -104,7 +104,7 @@ namespace Oca.Occ.Proxies.Managers.Events
 		/// <param name="emitterONo">ONo of the emitting object</param>
 		/// <param name="componentVersions">Native list of the component versions</param>
 		/// <param name="changeType">The type of the change</param>
-		protected unsafe void OnComponentVersionsChanged( UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaFirmwareManagerProxyVersionList* componentVersions, global::OcaPropertyChangeType changeType )
+		protected unsafe void OnComponentVersionsChanged( UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaFirmwareManagerProxyVersionList* componentVersions, global::OcaNative.OcaPropertyChangeType changeType )
 		{
             // convert params
             OcaSessionID params0 = (OcaSessionID) sessionID;
@@ -113,7 +113,7 @@ namespace Oca.Occ.Proxies.Managers.Events
             OcaONo params2 = (OcaONo) emitterONo;
             // The native list is converted to a managed ReadOnlyCollection before the event is
             // raised, so handlers never receive the native pointer.
-            ReadOnlyCollection< OcaVersion > params3 = VersionListConverter.ConvertNativeToManaged( (NativeVersionList*) componentVersions );
+            ReadOnlyCollection< OcaVersion > params3 = VersionListConverter.ConvertNativeToManaged( (global::OcaNative.NativeVersionList*) componentVersions );
             // The event-args constructor takes the context and emitter ONo before the versions,
             // which is a different order from this method's parameters.
             OcaFirmwareManagerComponentVersionsChangedEventArgs params4 = new OcaFirmwareManagerComponentVersionsChangedEventArgs( params0, params1, params2, params3, (OcaPropertyChangeType) changeType );
@@ -137,7 +137,7 @@ namespace Oca.Occ.Proxies.Managers.Events
 		/// <param name="emitterONo">ONo of the emitting object</param>
 		/// <param name="componentVersions">Native list of the component versions</param>
 		/// <param name="changeType">The type of the change</param>
-		internal unsafe void InternalOnComponentVersionsChanged( UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaFirmwareManagerProxyVersionList* componentVersions, global::OcaPropertyChangeType changeType )
+		internal unsafe void InternalOnComponentVersionsChanged( UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaFirmwareManagerProxyVersionList* componentVersions, global::OcaNative.OcaPropertyChangeType changeType )
 		{
             // This internal entry point only forwards its arguments unchanged to
             // OnComponentVersionsChanged.

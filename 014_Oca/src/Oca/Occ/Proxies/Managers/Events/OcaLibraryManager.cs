@@ -17,7 +17,7 @@ namespace Oca.Occ.Proxies.Managers.Events
       }
     }
     
-    internal OcaLibraryManagerLibrariesChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, Oca.Occ.DataTypes.Framework.OcaONo emitterONo, System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaONo> libraries, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+    internal OcaLibraryManagerLibrariesChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, Oca.Occ.DataTypes.Framework.OcaONo emitterONo, System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaONo> libraries, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
     : base(sessionID, context, emitterONo, changeType)
     {
       // Keeps the given collection as is, without copying it.
@@ -36,7 +36,7 @@ namespace Oca.Occ.Proxies.Managers.Events
       }
     }
     
-    internal OcaLibraryManagerCurrentPatchChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, Oca.Occ.DataTypes.Framework.OcaONo emitterONo, Oca.Occ.DataTypes.Library.OcaLibVolIdentifier currentPatch, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+    internal OcaLibraryManagerCurrentPatchChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, Oca.Occ.DataTypes.Framework.OcaONo emitterONo, Oca.Occ.DataTypes.Library.OcaLibVolIdentifier currentPatch, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
     : base(sessionID, context, emitterONo, changeType)
     {
       this.m_currentPatch = currentPatch;
@@ -52,7 +52,7 @@ namespace Oca.Occ.Proxies.Managers.Events
     /// Set by ReleaseOnce so that disposing releases the native handler only once.
     /// </summary>
     private bool m_bDisposed;
-    private unsafe global::OcaLibraryManagerProxy.EventHandler* m_native;
+    private unsafe global::OcaNative.OcaLibraryManagerProxy.EventHandler* m_native;
 
     /// <summary>
     /// The flag is set after ReleaseNative, so if the release throws, the flag stays false and a
@@ -140,11 +140,11 @@ namespace Oca.Occ.Proxies.Managers.Events
     /// <summary>
     /// Exposes the native handler as its root type for the base class.
     /// </summary>
-    protected override unsafe global::OcaRoot* Native
+    protected override unsafe global::OcaNative.OcaRoot* Native
     {
       get
       {
-        return (global::OcaRoot*)m_native;
+        return (global::OcaNative.OcaRoot*)m_native;
       }
     }
 
@@ -153,12 +153,12 @@ namespace Oca.Occ.Proxies.Managers.Events
     /// never see raw pointers. The conversion happens even when there are no subscribers. The
     /// sender is always this handler, and changeType is narrowed to one byte.
     /// </summary>
-    protected unsafe void OnPatchLibrariesChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaLibraryManagerProxyONoList* patchLibraries, global::OcaPropertyChangeType changeType)
+    protected unsafe void OnPatchLibrariesChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaLibraryManagerProxyONoList* patchLibraries, global::OcaNative.OcaPropertyChangeType changeType)
     {
       Oca.Occ.DataTypes.Framework.OcaSessionID session = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
-      Interop.DataTypes.OcaBlob blob = (Interop.DataTypes.OcaBlob)context;
+      Oca.Occ.DataTypes.OcaBlob blob = (Oca.Occ.DataTypes.OcaBlob)context;
       Oca.Occ.DataTypes.Framework.OcaONo emitter = (Oca.Occ.DataTypes.Framework.OcaONo)emitterONo;
-      System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaONo> libraries = Interop.DataTypes.ONoListConverter.ConvertNativeToManaged((global::NativeONoList*)patchLibraries);
+      System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaONo> libraries = Oca.Occ.DataTypes.ONoListConverter.ConvertNativeToManaged((global::OcaNative.NativeONoList*)patchLibraries);
       Oca.Occ.Proxies.Managers.Events.OcaLibraryManagerLibrariesChangedEventArgs args = new Oca.Occ.Proxies.Managers.Events.OcaLibraryManagerLibrariesChangedEventArgs(session, blob, emitter, libraries, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
       // Read once into a local so that an unsubscribe during the call cannot cause a null
       // invocation.
@@ -167,22 +167,22 @@ namespace Oca.Occ.Proxies.Managers.Events
         handler(this, args);
     }
     
-    protected unsafe void OnParsetLibrariesChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaLibraryManagerProxyONoList* parsetLibraries, global::OcaPropertyChangeType changeType)
+    protected unsafe void OnParsetLibrariesChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaLibraryManagerProxyONoList* parsetLibraries, global::OcaNative.OcaPropertyChangeType changeType)
     {
       Oca.Occ.DataTypes.Framework.OcaSessionID session = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
-      Interop.DataTypes.OcaBlob blob = (Interop.DataTypes.OcaBlob)context;
+      Oca.Occ.DataTypes.OcaBlob blob = (Oca.Occ.DataTypes.OcaBlob)context;
       Oca.Occ.DataTypes.Framework.OcaONo emitter = (Oca.Occ.DataTypes.Framework.OcaONo)emitterONo;
-      System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaONo> libraries = Interop.DataTypes.ONoListConverter.ConvertNativeToManaged((global::NativeONoList*)parsetLibraries);
+      System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaONo> libraries = Oca.Occ.DataTypes.ONoListConverter.ConvertNativeToManaged((global::OcaNative.NativeONoList*)parsetLibraries);
       Oca.Occ.Proxies.Managers.Events.OcaLibraryManagerLibrariesChangedEventArgs args = new Oca.Occ.Proxies.Managers.Events.OcaLibraryManagerLibrariesChangedEventArgs(session, blob, emitter, libraries, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
       System.EventHandler<Oca.Occ.Proxies.Managers.Events.OcaLibraryManagerLibrariesChangedEventArgs> handler = m_parsetLibrariesChanged;
       if (handler != null)
         handler(this, args);
     }
     
-    protected unsafe void OnCurrentPatchChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaLibVolIdentifier* currentPatch, global::OcaPropertyChangeType changeType)
+    protected unsafe void OnCurrentPatchChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaLibVolIdentifier* currentPatch, global::OcaNative.OcaPropertyChangeType changeType)
     {
       Oca.Occ.DataTypes.Framework.OcaSessionID session = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
-      Interop.DataTypes.OcaBlob blob = (Interop.DataTypes.OcaBlob)context;
+      Oca.Occ.DataTypes.OcaBlob blob = (Oca.Occ.DataTypes.OcaBlob)context;
       Oca.Occ.DataTypes.Framework.OcaONo emitter = (Oca.Occ.DataTypes.Framework.OcaONo)emitterONo;
       // The explicit conversion wraps the native identifier. Whether the pointer is copied depends
       // on that conversion.
@@ -197,15 +197,15 @@ namespace Oca.Occ.Proxies.Managers.Events
     /// Internal entry points that forward to the protected handlers, so code elsewhere in this
     /// assembly can raise the events.
     /// </summary>
-    internal unsafe void InternalOnPatchLibrariesChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaLibraryManagerProxyONoList* patchLibraries, global::OcaPropertyChangeType changeType)
+    internal unsafe void InternalOnPatchLibrariesChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaLibraryManagerProxyONoList* patchLibraries, global::OcaNative.OcaPropertyChangeType changeType)
     {
       this.OnPatchLibrariesChanged(sessionID, context, emitterONo, patchLibraries, changeType);
     }
-    internal unsafe void InternalOnParsetLibrariesChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaLibraryManagerProxyONoList* parsetLibraries, global::OcaPropertyChangeType changeType)
+    internal unsafe void InternalOnParsetLibrariesChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaLibraryManagerProxyONoList* parsetLibraries, global::OcaNative.OcaPropertyChangeType changeType)
     {
       this.OnParsetLibrariesChanged(sessionID, context, emitterONo, parsetLibraries, changeType);
     }
-    internal unsafe void InternalOnCurrentPatchChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaLibVolIdentifier* currentPatch, global::OcaPropertyChangeType changeType)
+    internal unsafe void InternalOnCurrentPatchChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaLibVolIdentifier* currentPatch, global::OcaNative.OcaPropertyChangeType changeType)
     {
       this.OnCurrentPatchChanged(sessionID, context, emitterONo, currentPatch, changeType);
     }

@@ -9,16 +9,16 @@ namespace Oca.Occ.Proxies.Managers.Events
     public partial class OcaManagerEventHandler : Oca.Occ.Proxies.Events.OcaRootEventHandler
     {
         private bool m_bDisposed;
-        private unsafe global::OcaManagerProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaManagerProxy.EventHandler* m_native;
 
         /// <summary>
         /// role must not be null. If anything fails, the already built base part is disposed before
         /// the exception leaves.
         /// </summary>
-        public unsafe OcaManagerEventHandler(Interop.DataTypes.Framework.OcaONo objectNumber, Interop.DataTypes.OcaBoolean lockable, Interop.DataTypes.OcaString role) : base(objectNumber, lockable, role)
+        public unsafe OcaManagerEventHandler(Oca.Occ.DataTypes.Framework.OcaONo objectNumber, Oca.Occ.DataTypes.OcaBoolean lockable, Oca.Occ.DataTypes.OcaString role) : base(objectNumber, lockable, role)
         {
             m_bDisposed = false;
-            m_native = default(global::OcaManagerProxy.EventHandler*);
+            m_native = default(global::OcaNative.OcaManagerProxy.EventHandler*);
             bool constructed = false;
             try
             {
@@ -26,23 +26,23 @@ namespace Oca.Occ.Proxies.Managers.Events
                 // outer finally is what cleans up the base part.
                 if ((object)role == null)
                     throw new System.ArgumentNullException("role");
-                global::OcaManagerProxy.EventHandler* memory;
+                global::OcaNative.OcaManagerProxy.EventHandler* memory;
                 // Raw native block. It is freed below only if initializing it throws.
-                memory = (global::OcaManagerProxy.EventHandler*)Module1.@new(92u);
+                memory = (global::OcaNative.OcaManagerProxy.EventHandler*)global::OcaNative.Module1.@new(92u);
                 bool initialized = false;
-                global::OcaManagerProxy.EventHandler* handler;
+                global::OcaNative.OcaManagerProxy.EventHandler* handler;
                 try
                 {
                     // If allocation returns null, handler stays null and construction still counts
                     // as complete, which leaves Native null.
                     if (memory != null)
                     {
-                        handler = Module1.alaj(memory, (uint)objectNumber, (byte)lockable, role.op_Implicit());
+                        handler = global::OcaNative.Module1.alaj(memory, (uint)objectNumber, (byte)lockable, role.op_Implicit());
                         initialized = true;
                     }
                     else
                     {
-                        handler = default(global::OcaManagerProxy.EventHandler*);
+                        handler = default(global::OcaNative.OcaManagerProxy.EventHandler*);
                         initialized = true;
                     }
                 }
@@ -51,7 +51,7 @@ namespace Oca.Occ.Proxies.Managers.Events
                     // initialized is false only when alaj throws. The block is then deleted so it
                     // does not leak.
                     if (!(initialized))
-                        Module1.delete((void*)memory);
+                        global::OcaNative.Module1.delete((void*)memory);
                 }
                 m_native = handler;
                 // Keeps role reachable until the native call that uses its converted value has
@@ -77,11 +77,11 @@ namespace Oca.Occ.Proxies.Managers.Events
             m_bDisposed = true;
         }
 
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
 

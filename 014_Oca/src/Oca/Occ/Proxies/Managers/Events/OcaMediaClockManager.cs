@@ -16,7 +16,7 @@ namespace Oca.Occ.Proxies.Managers.Events
       }
     }
     
-    internal OcaMediaClockManagerClocksChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, Oca.Occ.DataTypes.Framework.OcaONo emitterONo, System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaONo> clocks, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+    internal OcaMediaClockManagerClocksChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, Oca.Occ.DataTypes.Framework.OcaONo emitterONo, System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaONo> clocks, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
     : base(sessionID, context, emitterONo, changeType)
     {
       // Keeps the given collection as is, without copying it.
@@ -38,7 +38,7 @@ namespace Oca.Occ.Proxies.Managers.Events
       }
     }
     
-    internal OcaMediaClockManagerSupportedClockTypesChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, Oca.Occ.DataTypes.Framework.OcaONo emitterONo, System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Sampling.OcaMediaClockType> clockTypes, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+    internal OcaMediaClockManagerSupportedClockTypesChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, Oca.Occ.DataTypes.Framework.OcaONo emitterONo, System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Sampling.OcaMediaClockType> clockTypes, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
     : base(sessionID, context, emitterONo, changeType)
     {
       this.m_supportedClockTypes = clockTypes;
@@ -53,7 +53,7 @@ namespace Oca.Occ.Proxies.Managers.Events
     /// Set by ReleaseOnce so that disposing releases the native handler only once.
     /// </summary>
     private bool m_bDisposed;
-    private unsafe global::OcaMediaClockManagerProxy.EventHandler* m_native;
+    private unsafe global::OcaNative.OcaMediaClockManagerProxy.EventHandler* m_native;
 
     /// <summary>
     /// The flag is set after ReleaseNative, so if the release throws, a later call retries the
@@ -119,11 +119,11 @@ namespace Oca.Occ.Proxies.Managers.Events
     /// <summary>
     /// Exposes the native handler as its root type for the base class.
     /// </summary>
-    protected override unsafe global::OcaRoot* Native
+    protected override unsafe global::OcaNative.OcaRoot* Native
     {
       get
       {
-        return (global::OcaRoot*)m_native;
+        return (global::OcaNative.OcaRoot*)m_native;
       }
     }
 
@@ -131,12 +131,12 @@ namespace Oca.Occ.Proxies.Managers.Events
     /// Converts the native list before invoking handlers, whether or not anyone is subscribed. The
     /// sender is always this handler.
     /// </summary>
-    protected unsafe void OnClocksChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaMediaClockManagerProxyONoList* clockList, global::OcaPropertyChangeType changeType)
+    protected unsafe void OnClocksChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaMediaClockManagerProxyONoList* clockList, global::OcaNative.OcaPropertyChangeType changeType)
     {
       Oca.Occ.DataTypes.Framework.OcaSessionID session = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
-      Interop.DataTypes.OcaBlob blob = (Interop.DataTypes.OcaBlob)context;
+      Oca.Occ.DataTypes.OcaBlob blob = (Oca.Occ.DataTypes.OcaBlob)context;
       Oca.Occ.DataTypes.Framework.OcaONo emitter = (Oca.Occ.DataTypes.Framework.OcaONo)emitterONo;
-      System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaONo> clocks = Interop.DataTypes.ONoListConverter.ConvertNativeToManaged((global::NativeONoList*)clockList);
+      System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaONo> clocks = Oca.Occ.DataTypes.ONoListConverter.ConvertNativeToManaged((global::OcaNative.NativeONoList*)clockList);
       Oca.Occ.Proxies.Managers.Events.OcaMediaClockManagerClocksChangedEventArgs args = new Oca.Occ.Proxies.Managers.Events.OcaMediaClockManagerClocksChangedEventArgs(session, blob, emitter, clocks, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
       System.EventHandler<Oca.Occ.Proxies.Managers.Events.OcaMediaClockManagerClocksChangedEventArgs> handler = m_clocksChanged;
       if (handler != null)
@@ -147,12 +147,12 @@ namespace Oca.Occ.Proxies.Managers.Events
     /// Raises SupportedClockTypesChanged even though this method is named after clock source types.
     /// The native clock-type list is converted by MediaClockTypeListConverter.
     /// </summary>
-    protected unsafe void OnClockSourceTypesSupportedChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaMediaClockManagerProxyMediaClockTypeList* clockTypes, global::OcaPropertyChangeType changeType)
+    protected unsafe void OnClockSourceTypesSupportedChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaMediaClockManagerProxyMediaClockTypeList* clockTypes, global::OcaNative.OcaPropertyChangeType changeType)
     {
       Oca.Occ.DataTypes.Framework.OcaSessionID session = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
-      Interop.DataTypes.OcaBlob blob = (Interop.DataTypes.OcaBlob)context;
+      Oca.Occ.DataTypes.OcaBlob blob = (Oca.Occ.DataTypes.OcaBlob)context;
       Oca.Occ.DataTypes.Framework.OcaONo emitter = (Oca.Occ.DataTypes.Framework.OcaONo)emitterONo;
-      System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Sampling.OcaMediaClockType> types = Interop.DataTypes.MediaClockTypeListConverter.ConvertNativeToManaged((global::NativeMediaClockTypeList*)clockTypes);
+      System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Sampling.OcaMediaClockType> types = Oca.Occ.DataTypes.MediaClockTypeListConverter.ConvertNativeToManaged((global::OcaNative.NativeMediaClockTypeList*)clockTypes);
       Oca.Occ.Proxies.Managers.Events.OcaMediaClockManagerSupportedClockTypesChangedEventArgs args = new Oca.Occ.Proxies.Managers.Events.OcaMediaClockManagerSupportedClockTypesChangedEventArgs(session, blob, emitter, types, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)(byte)changeType);
       // Read once into a local so that a concurrent unsubscribe cannot cause a null invocation.
       System.EventHandler<Oca.Occ.Proxies.Managers.Events.OcaMediaClockManagerSupportedClockTypesChangedEventArgs> handler = m_supportedClockTypesChanged;
@@ -164,11 +164,11 @@ namespace Oca.Occ.Proxies.Managers.Events
     /// Internal entry points that forward to the protected handlers, so code elsewhere in this
     /// assembly can raise the events.
     /// </summary>
-    internal unsafe void InternalOnClocksChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaMediaClockManagerProxyONoList* clockList, global::OcaPropertyChangeType changeType)
+    internal unsafe void InternalOnClocksChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaMediaClockManagerProxyONoList* clockList, global::OcaNative.OcaPropertyChangeType changeType)
     {
       this.OnClocksChanged(sessionID, context, emitterONo, clockList, changeType);
     }
-    internal unsafe void InternalOnClockSourceTypesSupportedChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaMediaClockManagerProxyMediaClockTypeList* clockTypes, global::OcaPropertyChangeType changeType)
+    internal unsafe void InternalOnClockSourceTypesSupportedChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaMediaClockManagerProxyMediaClockTypeList* clockTypes, global::OcaNative.OcaPropertyChangeType changeType)
     {
       this.OnClockSourceTypesSupportedChanged(sessionID, context, emitterONo, clockTypes, changeType);
     }

@@ -1,6 +1,6 @@
 namespace Oca.Occ.Proxies.Managers.Events
 {
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.EventSubscription;
     using Oca.Occ.DataTypes.Framework;
 
@@ -19,7 +19,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// This is exposed as Native by casting to OcaRoot*, so the base class works on the same
         /// native handler.
         /// </summary>
-        private unsafe global::OcaNetworkManagerProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaNetworkManagerProxy.EventHandler* m_native;
 
 
         #region OcaNetworkManager's Event 'NetworksChanged'
@@ -73,9 +73,9 @@ namespace Oca.Occ.Proxies.Managers.Events
         #endregion
 
 
-        protected override unsafe global::OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
-            get { return (global::OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
 
@@ -83,7 +83,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// Converts the native arguments into managed values first, then raises NetworksChanged
         /// with this handler as sender.
         /// </summary>
-        protected unsafe void OnNetworksChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaNetworkManagerProxyONoList* networks, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnNetworksChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkManagerProxyONoList* networks, global::OcaNative.OcaPropertyChangeType changeType)
         {
             #region Convert from native to managed
             OcaSessionID managedSessionID = sessionID;
@@ -91,11 +91,11 @@ namespace Oca.Occ.Proxies.Managers.Events
             OcaNetworkManagerNetworksChangedEventArgs managedE0;
             System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaONo> managedP0;
             OcaONo managedP1_emitterONo = emitterONo;
-            OcaBlob managedP1_context = context;
+            OcaBlob managedP1_context = (OcaBlob)context;
 
             // The native list is converted into a managed read-only collection before the event
             // args are built.
-            managedP0 = ONoListConverter.ConvertNativeToManaged((global::NativeONoList*)networks);
+            managedP0 = ONoListConverter.ConvertNativeToManaged((global::OcaNative.NativeONoList*)networks);
 
             managedE0 = new OcaNetworkManagerNetworksChangedEventArgs(managedSessionID, managedP1_context, managedP1_emitterONo, managedP0, (OcaPropertyChangeType)changeType);
 
@@ -109,7 +109,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// Uses the same event args type as NetworksChanged, so subscribers tell the two apart only
         /// by which event they joined.
         /// </summary>
-        protected unsafe void OnStreamNetworksChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaNetworkManagerProxyONoList* networks, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnStreamNetworksChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkManagerProxyONoList* networks, global::OcaNative.OcaPropertyChangeType changeType)
         {
             #region Convert from native to managed
             OcaSessionID managedSessionID = sessionID;
@@ -117,9 +117,9 @@ namespace Oca.Occ.Proxies.Managers.Events
             OcaNetworkManagerNetworksChangedEventArgs managedE0;
             System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaONo> managedP0;
             OcaONo managedP1_emitterONo = emitterONo;
-            OcaBlob managedP1_context = context;
+            OcaBlob managedP1_context = (OcaBlob)context;
 
-            managedP0 = ONoListConverter.ConvertNativeToManaged((global::NativeONoList*)networks);
+            managedP0 = ONoListConverter.ConvertNativeToManaged((global::OcaNative.NativeONoList*)networks);
 
             managedE0 = new OcaNetworkManagerNetworksChangedEventArgs(managedSessionID, managedP1_context, managedP1_emitterONo, managedP0, (OcaPropertyChangeType)changeType);
 
@@ -131,12 +131,12 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <summary>
         /// These internal entry points let code in this assembly reach the protected On* methods.
         /// </summary>
-        internal unsafe void InternalOnNetworksChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaNetworkManagerProxyONoList* networks, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnNetworksChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkManagerProxyONoList* networks, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnNetworksChanged(sessionID, context, emitterONo, networks, changeType);
         }
 
-        internal unsafe void InternalOnStreamNetworksChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaNetworkManagerProxyONoList* networks, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnStreamNetworksChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkManagerProxyONoList* networks, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnStreamNetworksChanged(sessionID, context, emitterONo, networks, changeType);
         }

@@ -1,5 +1,5 @@
 using Oca;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Management;
@@ -16,13 +16,13 @@ namespace Oca.Occ.Proxies.Managers.Events
     /// </summary>
     private bool m_bDisposed = false;
 
-    private unsafe global::OcaPowerManagerProxy.EventHandler* m_native = null;
+    private unsafe global::OcaNative.OcaPowerManagerProxy.EventHandler* m_native = null;
     /// <summary>
     /// The base class reaches the native power manager handler only through this cast to OcaRoot*.
     /// </summary>
-    protected override unsafe OcaRoot* Native
+    protected override unsafe global::OcaNative.OcaRoot* Native
     {
-      get { return (OcaRoot*)(m_native); }
+      get { return (global::OcaNative.OcaRoot*)(m_native); }
     }
 
     #region StateChanged
@@ -48,10 +48,10 @@ namespace Oca.Occ.Proxies.Managers.Events
     /// Converts every native callback argument to its managed type before any listener runs. With
     /// no listeners, the conversion still happens but nothing is raised.
     /// </summary>
-    protected unsafe void OnStateChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaPowerState state, OcaPropertyChangeType changeType)
+    protected unsafe void OnStateChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, OcaPowerState state, OcaPropertyChangeType changeType)
     {
       OcaSessionID tmpSessionID = (OcaSessionID)sessionID;
-      Interop.DataTypes.OcaBlob blob = (Interop.DataTypes.OcaBlob)context;
+      Oca.Occ.DataTypes.OcaBlob blob = (Oca.Occ.DataTypes.OcaBlob)context;
       OcaONo tmpEmitterONo;
       tmpEmitterONo = (OcaONo)emitterONo;
       OcaPowerManagerStateChangedEventArgs args = new OcaPowerManagerStateChangedEventArgs
@@ -66,7 +66,7 @@ namespace Oca.Occ.Proxies.Managers.Events
     /// Internal entry point that takes native arguments and forwards them unchanged to the
     /// protected handler.
     /// </summary>
-    internal unsafe void InternalOnStateChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaPowerState state, OcaPropertyChangeType changeType)
+    internal unsafe void InternalOnStateChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, OcaPowerState state, OcaPropertyChangeType changeType)
     {
       OnStateChanged(sessionID, context, emitterONo, state, changeType);
     }
@@ -85,15 +85,15 @@ namespace Oca.Occ.Proxies.Managers.Events
     }
     #endregion EventHandlers
 
-    protected unsafe void OnPowerSuppliesChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaPowerManagerProxyONoList* psuList, OcaPropertyChangeType changeType)
+    protected unsafe void OnPowerSuppliesChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaPowerManagerProxyONoList* psuList, OcaPropertyChangeType changeType)
     {
       OcaSessionID tmpSessionID = (OcaSessionID)sessionID;
-      Interop.DataTypes.OcaBlob blob = (Interop.DataTypes.OcaBlob)context;
+      Oca.Occ.DataTypes.OcaBlob blob = (Oca.Occ.DataTypes.OcaBlob)context;
       OcaONo tmpEmitterONo;
       tmpEmitterONo = (OcaONo)emitterONo;
       // The native ONo list becomes a read-only managed collection, so listeners get OcaONo values
       // rather than the native list pointer.
-      ReadOnlyCollection<OcaONo> psuReadOnlyCollection = ONoListConverter.ConvertNativeToManaged((NativeONoList*)psuList);
+      ReadOnlyCollection<OcaONo> psuReadOnlyCollection = ONoListConverter.ConvertNativeToManaged((global::OcaNative.NativeONoList*)psuList);
       OcaPowerManagerPowerSuppliesChangedEventArgs args = new OcaPowerManagerPowerSuppliesChangedEventArgs
         (tmpSessionID, blob, tmpEmitterONo, psuReadOnlyCollection, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
       EventHandler<OcaPowerManagerPowerSuppliesChangedEventArgs> handler = PowerSuppliesChanged;
@@ -105,7 +105,7 @@ namespace Oca.Occ.Proxies.Managers.Events
     /// <summary>
     /// Forwards the native supplies list pointer to the protected handler, which converts it.
     /// </summary>
-    internal unsafe void InternalOnPowerSuppliesChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaPowerManagerProxyONoList* psuList, OcaPropertyChangeType changeType)
+    internal unsafe void InternalOnPowerSuppliesChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaPowerManagerProxyONoList* psuList, OcaPropertyChangeType changeType)
     {
       OnPowerSuppliesChanged(sessionID, context, emitterONo, psuList, changeType);
     }
@@ -124,14 +124,14 @@ namespace Oca.Occ.Proxies.Managers.Events
     }
     #endregion EventHandlers
 
-    protected unsafe void OnActivePowerSuppliesChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaPowerManagerProxyONoList* psuList, OcaPropertyChangeType changeType)
+    protected unsafe void OnActivePowerSuppliesChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaPowerManagerProxyONoList* psuList, OcaPropertyChangeType changeType)
     {
       OcaSessionID tmpSessionID = (OcaSessionID)sessionID;
-      Interop.DataTypes.OcaBlob blob = (Interop.DataTypes.OcaBlob)context;
+      Oca.Occ.DataTypes.OcaBlob blob = (Oca.Occ.DataTypes.OcaBlob)context;
       OcaONo tmpEmitterONo;
       tmpEmitterONo = (OcaONo)emitterONo;
       // The active supplies list is converted the same way as in OnPowerSuppliesChanged.
-      ReadOnlyCollection<OcaONo> psuReadOnlyCollection = ONoListConverter.ConvertNativeToManaged((NativeONoList*)psuList);
+      ReadOnlyCollection<OcaONo> psuReadOnlyCollection = ONoListConverter.ConvertNativeToManaged((global::OcaNative.NativeONoList*)psuList);
       OcaPowerManagerActivePowerSuppliesChangedEventArgs args = new OcaPowerManagerActivePowerSuppliesChangedEventArgs
         (tmpSessionID, blob, tmpEmitterONo, psuReadOnlyCollection, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
       EventHandler<OcaPowerManagerActivePowerSuppliesChangedEventArgs> handler = ActivePowerSuppliesChanged;
@@ -140,7 +140,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         handler(this, args);
       }
     }
-    internal unsafe void InternalOnActivePowerSuppliesChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaPowerManagerProxyONoList* psuList, OcaPropertyChangeType changeType)
+    internal unsafe void InternalOnActivePowerSuppliesChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaPowerManagerProxyONoList* psuList, OcaPropertyChangeType changeType)
     {
       OnActivePowerSuppliesChanged(sessionID, context, emitterONo, psuList, changeType);
     }
@@ -163,10 +163,10 @@ namespace Oca.Occ.Proxies.Managers.Events
     /// autoState is marshalled as a one-byte boolean (U1), and the same must hold in
     /// InternalOnAutoStateChanged.
     /// </summary>
-    protected unsafe void OnAutoStateChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, [MarshalAs(UnmanagedType.U1)] Boolean autoState, OcaPropertyChangeType changeType)
+    protected unsafe void OnAutoStateChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, [MarshalAs(UnmanagedType.U1)] Boolean autoState, OcaPropertyChangeType changeType)
     {
       OcaSessionID tmpSessionID = (OcaSessionID)sessionID;
-      Interop.DataTypes.OcaBlob blob = (Interop.DataTypes.OcaBlob)context;
+      Oca.Occ.DataTypes.OcaBlob blob = (Oca.Occ.DataTypes.OcaBlob)context;
       OcaONo tmpEmitterONo;
       tmpEmitterONo = (OcaONo)emitterONo;
       OcaBoolean tmpAutoState;
@@ -180,7 +180,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         handler(this, args);
       }
     }
-    internal unsafe void InternalOnAutoStateChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, [MarshalAs(UnmanagedType.U1)] Boolean autoState, OcaPropertyChangeType changeType)
+    internal unsafe void InternalOnAutoStateChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, [MarshalAs(UnmanagedType.U1)] Boolean autoState, OcaPropertyChangeType changeType)
     {
       OnAutoStateChanged(sessionID, context, emitterONo, autoState, changeType);
     }
@@ -199,10 +199,10 @@ namespace Oca.Occ.Proxies.Managers.Events
     }
     #endregion EventHandlers
 
-    protected unsafe void OnTargetStateChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaPowerState targetState, OcaPropertyChangeType changeType)
+    protected unsafe void OnTargetStateChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, OcaPowerState targetState, OcaPropertyChangeType changeType)
     {
       OcaSessionID tmpSessionID = (OcaSessionID)sessionID;
-      Interop.DataTypes.OcaBlob blob = (Interop.DataTypes.OcaBlob)context;
+      Oca.Occ.DataTypes.OcaBlob blob = (Oca.Occ.DataTypes.OcaBlob)context;
       OcaONo tmpEmitterONo;
       tmpEmitterONo = (OcaONo)emitterONo;
       OcaPowerManagerTargetStateChangedEventArgs args = new OcaPowerManagerTargetStateChangedEventArgs
@@ -213,7 +213,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         handler(this, args);
       }
     }
-    internal unsafe void InternalOnTargetStateChanged(UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaPowerState targetState, OcaPropertyChangeType changeType)
+    internal unsafe void InternalOnTargetStateChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, OcaPowerState targetState, OcaPropertyChangeType changeType)
     {
       OnTargetStateChanged(sessionID, context, emitterONo, targetState, changeType);
     }

@@ -50,7 +50,7 @@ namespace Oca.Occ.Proxies.Networks.Events
         /// Native event handler behind this wrapper. The Native property exposes it to the base
         /// class as an OcaRoot pointer.
         /// </summary>
-        private unsafe global::OcaApplicationNetworkProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaApplicationNetworkProxy.EventHandler* m_native;
 
         //"LabelChanged" event
         private event System.EventHandler<OcaApplicationNetworkLabelChangedEventArgs> LabelChangedEvent;        
@@ -144,13 +144,13 @@ namespace Oca.Occ.Proxies.Networks.Events
         /// <summary>
         /// The base class reaches this handler's native object only through this pointer cast.
         /// </summary>
-        protected override unsafe global::OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
-            get { return (global::OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         //"LabelChanged" event handler
-        protected unsafe void OnLabelChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaString* label, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnLabelChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaString* label, global::OcaNative.OcaPropertyChangeType changeType)
         {
             Oca.Occ.DataTypes.Framework.OcaSessionID modSessionID = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
 
@@ -176,7 +176,7 @@ namespace Oca.Occ.Proxies.Networks.Events
         }
         
         //"OwnerChanged" event handler
-        protected unsafe void OnOwnerChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, uint owner, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnOwnerChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, uint owner, global::OcaNative.OcaPropertyChangeType changeType)
         {
             Oca.Occ.DataTypes.Framework.OcaSessionID modSessionID = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
 
@@ -195,7 +195,7 @@ namespace Oca.Occ.Proxies.Networks.Events
         }
         
                 //"ServiceIDChanged" event handler
-        protected unsafe void OnServiceIDChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaApplicationNetworkServiceID* name, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnServiceIDChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaApplicationNetworkServiceID* name, global::OcaNative.OcaPropertyChangeType changeType)
         {
             Oca.Occ.DataTypes.Framework.OcaSessionID modSessionID = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
 
@@ -214,7 +214,7 @@ namespace Oca.Occ.Proxies.Networks.Events
         }
 
         //"SystemInterfacesChanged" event handler
-        protected unsafe void OnSystemInterfacesChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaApplicationNetworkProxySystemInterfaceList* interfaces, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnSystemInterfacesChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaApplicationNetworkProxySystemInterfaceList* interfaces, global::OcaNative.OcaPropertyChangeType changeType)
         {
             Oca.Occ.DataTypes.Framework.OcaSessionID modSessionID = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
 
@@ -225,7 +225,7 @@ namespace Oca.Occ.Proxies.Networks.Events
                     modSessionID
                     , (Oca.Occ.DataTypes.OcaBlob)context
                     , (Oca.Occ.DataTypes.Framework.OcaONo)emitterONo
-                    , OcaApplicationNetworkProxySystemInterfaceList.ConvertNativeToManaged(interfaces)//converts from c++ 'OcaApplicationNetworkProxySystemInterfaceList' to c# 'OcaMap<OcaUint32, OcaNetworkSystemInterfaceDescriptor>', converting to a ReadOnlyCollection;
+                    , Oca.Occ.DataTypes.OcaApplicationNetworkProxySystemInterfaceList.ConvertNativeToManaged(interfaces)//converts from c++ 'OcaApplicationNetworkProxySystemInterfaceList' to c# 'OcaMap<OcaUint32, OcaNetworkSystemInterfaceDescriptor>', converting to a ReadOnlyCollection;
                     , (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType
                 );
                 handler(this, e);
@@ -233,7 +233,7 @@ namespace Oca.Occ.Proxies.Networks.Events
         }
 
         //"StateChanged" event handler
-        protected unsafe void OnStateChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaApplicationNetworkState state, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnStateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaApplicationNetworkState state, global::OcaNative.OcaPropertyChangeType changeType)
         {
             Oca.Occ.DataTypes.Framework.OcaSessionID modSessionID = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
 
@@ -252,7 +252,7 @@ namespace Oca.Occ.Proxies.Networks.Events
         }
         
         //"ErrorCodeChanged" event handler
-        protected unsafe void OnErrorCodeChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, ushort errorCode, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnErrorCodeChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, ushort errorCode, global::OcaNative.OcaPropertyChangeType changeType)
         {
             Oca.Occ.DataTypes.Framework.OcaSessionID modSessionID = (Oca.Occ.DataTypes.Framework.OcaSessionID)sessionID;
 
@@ -274,29 +274,29 @@ namespace Oca.Occ.Proxies.Networks.Events
         /// Internal entry points that let the native callback layer in this assembly reach the
         /// protected On* methods.
         /// </summary>
-        internal unsafe void InternalOnLabelChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaString* label, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnLabelChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaString* label, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnLabelChanged(sessionID, context, emitterONo, label, changeType);
         }
-        internal unsafe void InternalOnOwnerChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, uint owner, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnOwnerChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, uint owner, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnOwnerChanged(sessionID, context, emitterONo, owner, changeType);
         }
-        internal unsafe void InternalOnServiceIDChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaApplicationNetworkServiceID* name, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnServiceIDChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaApplicationNetworkServiceID* name, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnServiceIDChanged(sessionID, context, emitterONo, name, changeType);
         }
 
-        internal unsafe void InternalOnSystemInterfacesChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaApplicationNetworkProxySystemInterfaceList* interfaces, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnSystemInterfacesChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaApplicationNetworkProxySystemInterfaceList* interfaces, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnSystemInterfacesChanged(sessionID, context, emitterONo, interfaces, changeType);
         }
 
-        internal unsafe void InternalOnStateChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaApplicationNetworkState state, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnStateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaApplicationNetworkState state, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnStateChanged(sessionID, context, emitterONo, state, changeType);
         }
-        internal unsafe void InternalOnErrorCodeChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, ushort errorCode, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnErrorCodeChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, ushort errorCode, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnErrorCodeChanged(sessionID, context, emitterONo, errorCode, changeType);
         }        

@@ -5,7 +5,7 @@ namespace Oca.Occ.Proxies.Networks.Events
     public partial class OcaControlNetworkEventHandler : Oca.Occ.Proxies.Networks.Events.OcaApplicationNetworkEventHandler
     {
         private bool m_bDisposed;
-        private unsafe global::OcaControlNetworkProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaControlNetworkProxy.EventHandler* m_native;
         
 		/// <summary>
 		/// Destructor2 runs only on the first call. Later calls just set the flag, so repeated
@@ -23,11 +23,11 @@ namespace Oca.Occ.Proxies.Networks.Events
 		/// <summary>
 		/// Exposes the native handler to the base class as an OcaRoot pointer.
 		/// </summary>
-		protected override unsafe global::OcaRoot* Native
+		protected override unsafe global::OcaNative.OcaRoot* Native
 		{
 			get
 			{
-				return (global::OcaRoot*)m_native;
+				return (global::OcaNative.OcaRoot*)m_native;
 			}
 		}
 		

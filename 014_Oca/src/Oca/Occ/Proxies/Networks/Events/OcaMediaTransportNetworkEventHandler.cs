@@ -13,7 +13,7 @@ namespace Oca.Occ.Proxies.Networks.Events
         private System.EventHandler<Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkSinkConnectorChangedEventArgs> SinkConnectorChangedEvent;
         private System.EventHandler<Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkConnectorStatusChangedEventArgs> ConnectorStatusChangedEvent;
         private bool m_bDisposed;
-        private unsafe global::OcaMediaTransportNetworkProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaMediaTransportNetworkProxy.EventHandler* m_native;
         
 		public event System.EventHandler<Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkPortsChangedEventArgs> PortsChanged
 		{
@@ -128,7 +128,7 @@ namespace Oca.Occ.Proxies.Networks.Events
 		{
 			get
 			{
-				return ((Oca.Occ.DataTypes.Framework.OcaEventID)(global::Module1.clxy()));
+				return ((Oca.Occ.DataTypes.Framework.OcaEventID)(global::OcaNative.Module1.clxy()));
 			}
 		}
 		
@@ -136,7 +136,7 @@ namespace Oca.Occ.Proxies.Networks.Events
 		{
 			get
 			{
-				return ((Oca.Occ.DataTypes.Framework.OcaEventID)(global::Module1.clxz()));
+				return ((Oca.Occ.DataTypes.Framework.OcaEventID)(global::OcaNative.Module1.clxz()));
 			}
 		}
 		
@@ -144,15 +144,15 @@ namespace Oca.Occ.Proxies.Networks.Events
 		{
 			get
 			{
-				return ((Oca.Occ.DataTypes.Framework.OcaEventID)(global::Module1.clya()));
+				return ((Oca.Occ.DataTypes.Framework.OcaEventID)(global::OcaNative.Module1.clya()));
 			}
 		}
 		
-		protected override unsafe global::OcaRoot* Native
+		protected override unsafe global::OcaNative.OcaRoot* Native
 		{
 			get
 			{
-				return (global::OcaRoot*)m_native;
+				return (global::OcaNative.OcaRoot*)m_native;
 			}
 		}
 		
@@ -160,13 +160,13 @@ namespace Oca.Occ.Proxies.Networks.Events
 		/// Native arguments are turned into managed event args before subscribers are checked, so
 		/// the conversion runs even when no one is subscribed.
 		/// </summary>
-		protected unsafe void OnPortsChanged(System.UInt16 sessionID, global::OcaBlob* context, System.UInt32 emitterONo, OcaMediaTransportNetworkProxyPortList* ports, global::OcaPropertyChangeType changeType)
+		protected unsafe void OnPortsChanged(System.UInt16 sessionID, global::OcaNative.OcaBlob* context, System.UInt32 emitterONo, global::OcaNative.OcaMediaTransportNetworkProxyPortList* ports, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			Oca.Occ.DataTypes.Framework.OcaSessionID arg_0 = ((Oca.Occ.DataTypes.Framework.OcaSessionID)(sessionID));
 			// The session ID, context, emitter and change type each go through a cast to their
 			// managed type. The native port list is converted by
 			// OcaPortList.ConvertNativeToManaged.
-			Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkPortsChangedEventArgs args = new Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkPortsChangedEventArgs(arg_0, ((Oca.Occ.DataTypes.OcaBlob)(context)), ((Oca.Occ.DataTypes.Framework.OcaONo)(emitterONo)), Oca.Occ.DataTypes.OcaPortList.ConvertNativeToManaged(((global::OcaPortList*)(ports))), ((Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)(changeType)));
+			Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkPortsChangedEventArgs args = new Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkPortsChangedEventArgs(arg_0, ((Oca.Occ.DataTypes.OcaBlob)(context)), ((Oca.Occ.DataTypes.Framework.OcaONo)(emitterONo)), Oca.Occ.DataTypes.OcaPortList.ConvertNativeToManaged(((global::OcaNative.OcaPortList*)(ports))), ((Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)(changeType)));
 			// Local copy for the same reason as in the raise methods.
 			System.EventHandler<Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkPortsChangedEventArgs> handler = this.PortsChangedEvent;
 			if ((handler != null))
@@ -175,7 +175,7 @@ namespace Oca.Occ.Proxies.Networks.Events
 			}
 		}
 		
-		protected unsafe void OnSourceConnectorChanged(System.UInt16 sessionID, global::OcaBlob* context, System.UInt32 emitterONo, OcaMediaSourceConnector* sourceConnector, global::OcaPropertyChangeType changeType, global::OcaMediaConnectorElement changedElement)
+		protected unsafe void OnSourceConnectorChanged(System.UInt16 sessionID, global::OcaNative.OcaBlob* context, System.UInt32 emitterONo, global::OcaNative.OcaMediaSourceConnector* sourceConnector, global::OcaNative.OcaPropertyChangeType changeType, global::OcaNative.OcaMediaConnectorElement changedElement)
 		{
 			Oca.Occ.DataTypes.Framework.OcaSessionID arg_0 = ((Oca.Occ.DataTypes.Framework.OcaSessionID)(sessionID));
 			// The changed element tells subscribers which part of the source connector changed.
@@ -187,7 +187,7 @@ namespace Oca.Occ.Proxies.Networks.Events
 			}
 		}
 		
-		protected unsafe void OnSinkConnectorChanged(System.UInt16 sessionID, global::OcaBlob* context, System.UInt32 emitterONo, OcaMediaSinkConnector* sinkConnector, global::OcaPropertyChangeType changeType, global::OcaMediaConnectorElement changedElement)
+		protected unsafe void OnSinkConnectorChanged(System.UInt16 sessionID, global::OcaNative.OcaBlob* context, System.UInt32 emitterONo, global::OcaNative.OcaMediaSinkConnector* sinkConnector, global::OcaNative.OcaPropertyChangeType changeType, global::OcaNative.OcaMediaConnectorElement changedElement)
 		{
 			Oca.Occ.DataTypes.Framework.OcaSessionID arg_0 = ((Oca.Occ.DataTypes.Framework.OcaSessionID)(sessionID));
 			// Same shape as the source case, for a sink connector.
@@ -199,7 +199,7 @@ namespace Oca.Occ.Proxies.Networks.Events
 			}
 		}
 		
-		protected unsafe void OnConnectorStatusChanged(System.UInt16 sessionID, global::OcaBlob* context, System.UInt32 emitterONo, OcaMediaConnectorStatus* connectorStatus)
+		protected unsafe void OnConnectorStatusChanged(System.UInt16 sessionID, global::OcaNative.OcaBlob* context, System.UInt32 emitterONo, global::OcaNative.OcaMediaConnectorStatus* connectorStatus)
 		{
 			Oca.Occ.DataTypes.Framework.OcaSessionID arg_0 = ((Oca.Occ.DataTypes.Framework.OcaSessionID)(sessionID));
 			// Carries no change type, only the new connector status.
@@ -215,22 +215,22 @@ namespace Oca.Occ.Proxies.Networks.Events
 		/// Internal entry points for the library's native side. They forward to the protected On
 		/// methods, which run subscribers synchronously on the calling thread.
 		/// </summary>
-		internal unsafe void InternalOnPortsChanged(System.UInt16 sessionID, global::OcaBlob* context, System.UInt32 emitterONo, OcaMediaTransportNetworkProxyPortList* ports, global::OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnPortsChanged(System.UInt16 sessionID, global::OcaNative.OcaBlob* context, System.UInt32 emitterONo, global::OcaNative.OcaMediaTransportNetworkProxyPortList* ports, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			this.OnPortsChanged(sessionID, context, emitterONo, ports, changeType);
 		}
 		
-		internal unsafe void InternalOnSourceConnectorChanged(System.UInt16 sessionID, global::OcaBlob* context, System.UInt32 emitterONo, OcaMediaSourceConnector* sourceConnector, global::OcaPropertyChangeType changeType, global::OcaMediaConnectorElement changedElement)
+		internal unsafe void InternalOnSourceConnectorChanged(System.UInt16 sessionID, global::OcaNative.OcaBlob* context, System.UInt32 emitterONo, global::OcaNative.OcaMediaSourceConnector* sourceConnector, global::OcaNative.OcaPropertyChangeType changeType, global::OcaNative.OcaMediaConnectorElement changedElement)
 		{
 			this.OnSourceConnectorChanged(sessionID, context, emitterONo, sourceConnector, changeType, changedElement);
 		}
 		
-		internal unsafe void InternalOnSinkConnectorChanged(System.UInt16 sessionID, global::OcaBlob* context, System.UInt32 emitterONo, OcaMediaSinkConnector* sinkConnector, global::OcaPropertyChangeType changeType, global::OcaMediaConnectorElement changedElement)
+		internal unsafe void InternalOnSinkConnectorChanged(System.UInt16 sessionID, global::OcaNative.OcaBlob* context, System.UInt32 emitterONo, global::OcaNative.OcaMediaSinkConnector* sinkConnector, global::OcaNative.OcaPropertyChangeType changeType, global::OcaNative.OcaMediaConnectorElement changedElement)
 		{
 			this.OnSinkConnectorChanged(sessionID, context, emitterONo, sinkConnector, changeType, changedElement);
 		}
 		
-		internal unsafe void InternalOnConnectorStatusChanged(System.UInt16 sessionID, global::OcaBlob* context, System.UInt32 emitterONo, OcaMediaConnectorStatus* connectorStatus)
+		internal unsafe void InternalOnConnectorStatusChanged(System.UInt16 sessionID, global::OcaNative.OcaBlob* context, System.UInt32 emitterONo, global::OcaNative.OcaMediaConnectorStatus* connectorStatus)
 		{
 			this.OnConnectorStatusChanged(sessionID, context, emitterONo, connectorStatus);
 		}

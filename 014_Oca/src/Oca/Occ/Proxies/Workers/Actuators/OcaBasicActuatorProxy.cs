@@ -1,8 +1,8 @@
 namespace Oca.Occ.Proxies.Workers.Actuators
 {
-    using Interop.DataTypes;
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.Worker;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.Worker;
     using Oca.Occ.Proxies;
 
     /// <summary>

@@ -6,7 +6,7 @@ using System.Runtime.ExceptionServices;
 using System.Security;
 using System.Security.Permissions;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.DataTypes.Network.Media;
@@ -31,7 +31,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             OcaONo targetONo = this.TargetONo;
             // All arguments cross as plain numbers, so no wrapper needs keeping alive.
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)NativeMethods.OcaBitstringActuatorProxy_SetBit(
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.OcaBitstringActuatorProxy_SetBit(
                 (ushort)SessionID,
                 (uint)targetONo,
                 (ushort)bitNr,
@@ -42,12 +42,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             // Completion is identified by session and handle alone; no target object number is
             // passed.
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)NativeMethods.OcaBitstringActuatorProxy_EndSetBit(
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.OcaBitstringActuatorProxy_EndSetBit(
                 (ushort)SessionID,
                 (uint)handle);
         }
 
-        unsafe public Oca.Occ.DataTypes.Framework.OcaStatus SetBitstring(Interop.DataTypes.OcaBitstring bitString)
+        unsafe public Oca.Occ.DataTypes.Framework.OcaStatus SetBitstring(Oca.Occ.DataTypes.OcaBitstring bitString)
         {
             // Checked here because op_Implicit is called on it below.
             if (null == bitString)
@@ -56,7 +56,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             }
 
             OcaONo targetONo = this.TargetONo;
-            global::OcaStatus value = NativeMethods.OcaBitstringActuatorProxy_SetBitstring(
+            global::OcaNative.OcaStatus value = global::OcaNative.NativeMethods.OcaBitstringActuatorProxy_SetBitstring(
                 (ushort)SessionID,
                 (uint)targetONo,
                 bitString.op_Implicit());
@@ -68,7 +68,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
 
         unsafe public Oca.Occ.DataTypes.Framework.OcaStatus EndSetBitstring(OcaUint32 handle)
         {
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)NativeMethods.OcaBitstringActuatorProxy_EndSetBitstring(
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.OcaBitstringActuatorProxy_EndSetBitstring(
                 (ushort)SessionID,
                 (uint)handle);
         }

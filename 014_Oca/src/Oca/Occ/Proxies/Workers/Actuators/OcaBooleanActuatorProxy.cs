@@ -1,8 +1,8 @@
 namespace Oca.Occ.Proxies.Workers.Actuators
 {
-    using Interop.DataTypes;
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.Worker;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.Worker;
     using Oca.Occ.Proxies;
 
     public class OcaBooleanActuatorProxy : Oca.Occ.Proxies.Workers.Actuators.OcaBasicActuatorProxy
@@ -28,7 +28,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             )
         {
             OcaONo targetONo = TargetONo;
-            return (OcaStatus)global::OcaBooleanActuatorProxy.SetSetting(
+            return (OcaStatus)global::OcaNative.OcaBooleanActuatorProxy.SetSetting(
                 (ushort)SessionID,
                 (uint)targetONo,
                 (bool)setting
@@ -44,7 +44,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaUint32 handle
             )
         {
-            return (OcaStatus)global::OcaBooleanActuatorProxy.EndSetSetting(
+            return (OcaStatus)global::OcaNative.OcaBooleanActuatorProxy.EndSetSetting(
                 (ushort)SessionID,
                 (uint)handle
                 );

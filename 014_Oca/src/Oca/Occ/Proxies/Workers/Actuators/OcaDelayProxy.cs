@@ -1,8 +1,8 @@
 namespace Oca.Occ.Proxies.Workers.Actuators
 {
-    using Interop.DataTypes;
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.Worker;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.Worker;
     using Oca.Occ.Proxies;
 
     public class OcaDelayProxy : Oca.Occ.Proxies.Workers.Actuators.OcaActuatorProxy
@@ -28,7 +28,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             )
         {
             OcaONo targetONo = TargetONo;
-            return (OcaStatus)global::OcaDelayProxy.SetDelayTime(
+            return (OcaStatus)global::OcaNative.OcaDelayProxy.SetDelayTime(
                 (ushort)SessionID,
                 (uint)targetONo,
                 (float)time
@@ -43,7 +43,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaUint32 handle
             )
         {
-            return (OcaStatus)global::OcaDelayProxy.EndSetDelayTime(
+            return (OcaStatus)global::OcaNative.OcaDelayProxy.EndSetDelayTime(
                 (ushort)SessionID,
                 (uint)handle
                 );

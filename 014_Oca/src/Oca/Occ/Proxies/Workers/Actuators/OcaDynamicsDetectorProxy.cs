@@ -2,7 +2,7 @@ using System;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.ExceptionServices;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 
@@ -43,7 +43,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaONo targetONo = TargetONo;
             // The law enum passes straight through to the device. A failing status comes back as
             // the return value; this method does not turn it into an exception itself.
-            OcaStatus __retVal = NativeMethods.DynamicsDetectorSetLaw((ushort)SessionID, (uint)targetONo, (OcaLevelDetectionLaw)law);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsDetectorSetLaw((ushort)SessionID, (uint)targetONo, (OcaLevelDetectionLaw)law);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -52,12 +52,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <param name="handle">Start processing handle.</param>
         /// <returns>Operation status.</returns>
         /// <exception cref="ArgumentException">Unknown handle.</exception>
-        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetLaw(Interop.DataTypes.OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetLaw(Oca.Occ.DataTypes.OcaUint32 handle)
         {
             // End calls send only the session and the handle, not the target number. The handle is
             // looked up within this proxy's session, so it has to come from a call on that
             // session.
-            OcaStatus __retVal = NativeMethods.DynamicsDetectorEndSetLaw((ushort)SessionID, (uint)handle);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsDetectorEndSetLaw((ushort)SessionID, (uint)handle);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -73,7 +73,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaONo targetONo = TargetONo;
             // OcaTimeInterval's explicit conversion turns the attack time into the 32-bit float
             // that the native entry takes.
-            OcaStatus __retVal = NativeMethods.DynamicsDetectorSetAttackTime((ushort)SessionID, (uint)targetONo, (float)time);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsDetectorSetAttackTime((ushort)SessionID, (uint)targetONo, (float)time);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -82,11 +82,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <param name="handle">Start processing handle.</param>
         /// <returns>Operation status.</returns>
         /// <exception cref="ArgumentException">Unknown handle.</exception>
-        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetAttackTime(Interop.DataTypes.OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetAttackTime(Oca.Occ.DataTypes.OcaUint32 handle)
         {
             // Finishes a pending SetAttackTime by its handle. Like every End call here, it does
             // not use TargetONo.
-            OcaStatus __retVal = NativeMethods.DynamicsDetectorEndSetAttackTime((ushort)SessionID, (uint)handle);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsDetectorEndSetAttackTime((ushort)SessionID, (uint)handle);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -102,7 +102,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaONo targetONo = TargetONo;
             // The release time goes through the same float conversion as the attack time, but to
             // its own native entry.
-            OcaStatus __retVal = NativeMethods.DynamicsDetectorSetReleaseTime((ushort)SessionID, (uint)targetONo, (float)time);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsDetectorSetReleaseTime((ushort)SessionID, (uint)targetONo, (float)time);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -111,10 +111,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <param name="handle">Start processing handle.</param>
         /// <returns>Operation status.</returns>
         /// <exception cref="ArgumentException">Unknown handle.</exception>
-        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetReleaseTime(Interop.DataTypes.OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetReleaseTime(Oca.Occ.DataTypes.OcaUint32 handle)
         {
             // Finishes a pending SetReleaseTime by its handle within this session.
-            OcaStatus __retVal = NativeMethods.DynamicsDetectorEndSetReleaseTime((ushort)SessionID, (uint)handle);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsDetectorEndSetReleaseTime((ushort)SessionID, (uint)handle);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -129,7 +129,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             OcaONo targetONo = TargetONo;
             // The hold time is sent as a 32-bit float, the same way as attack and release.
-            OcaStatus __retVal = NativeMethods.DynamicsDetectorSetHoldTime((ushort)SessionID, (uint)targetONo, (float)time);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsDetectorSetHoldTime((ushort)SessionID, (uint)targetONo, (float)time);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -138,10 +138,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <param name="handle">Start processing handle.</param>
         /// <returns>Operation status.</returns>
         /// <exception cref="ArgumentException">Unknown handle.</exception>
-        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetHoldTime(Interop.DataTypes.OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetHoldTime(Oca.Occ.DataTypes.OcaUint32 handle)
         {
             // Finishes a pending SetHoldTime by its handle within this session.
-            OcaStatus __retVal = NativeMethods.DynamicsDetectorEndSetHoldTime((ushort)SessionID, (uint)handle);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsDetectorEndSetHoldTime((ushort)SessionID, (uint)handle);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         #endregion

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.ExceptionServices;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 
@@ -42,7 +42,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaONo targetONo = TargetONo;
             // The function enum passes through unchanged. The returned status is the device's
             // result and is not turned into an exception here.
-            OcaStatus __retVal = NativeMethods.DynamicsSetFunction((ushort)SessionID, (uint)targetONo, (OcaDynamicsFunction)dynamicsFunction);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsSetFunction((ushort)SessionID, (uint)targetONo, (OcaDynamicsFunction)dynamicsFunction);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -51,11 +51,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <param name="handle">Start processing handle.</param>
         /// <returns>Operation status.</returns>
         /// <exception cref="ArgumentException">Unknown handle.</exception>
-        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetFunction(Interop.DataTypes.OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetFunction(Oca.Occ.DataTypes.OcaUint32 handle)
         {
             // Sends only the session and the handle, with no target number. The handle has to come
             // from a call on this session.
-            OcaStatus __retVal = NativeMethods.DynamicsEndSetFunction((ushort)SessionID, (uint)handle);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsEndSetFunction((ushort)SessionID, (uint)handle);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -66,12 +66,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <exception cref="ArgumentException">Invalid SessionID</exception>
         /// <exception cref="InvalidOperationException">Proxy isn't registered</exception>
         /// <exception cref="OcaRemoteException">Error from native code (probably marshaled into a specific exception type)</exception>
-        public Oca.Occ.DataTypes.Framework.OcaStatus SetRatio(Interop.DataTypes.OcaFloat32 ratio)
+        public Oca.Occ.DataTypes.Framework.OcaStatus SetRatio(Oca.Occ.DataTypes.OcaFloat32 ratio)
         {
             OcaONo targetONo = TargetONo;
             // The ratio is sent as a plain 32-bit float. No range check is made on this side, so
             // the device decides which values are accepted.
-            OcaStatus __retVal = NativeMethods.DynamicsSetRatio((ushort)SessionID, (uint)targetONo, (float)ratio);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsSetRatio((ushort)SessionID, (uint)targetONo, (float)ratio);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -80,10 +80,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <param name="handle">Start processing handle.</param>
         /// <returns>Operation status.</returns>
         /// <exception cref="ArgumentException">Unknown handle.</exception>
-        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetRatio(Interop.DataTypes.OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetRatio(Oca.Occ.DataTypes.OcaUint32 handle)
         {
             // Finishes a pending SetRatio by its handle within this session.
-            OcaStatus __retVal = NativeMethods.DynamicsEndSetRatio((ushort)SessionID, (uint)handle);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsEndSetRatio((ushort)SessionID, (uint)handle);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -104,7 +104,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaONo targetONo = TargetONo;
             // Unlike the other setters, the threshold object is handed over whole instead of being
             // cast to float first.
-            OcaStatus __retVal = NativeMethods.DynamicsSetThreshold((ushort)SessionID, (uint)targetONo, threshold);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsSetThreshold((ushort)SessionID, (uint)targetONo, threshold);
             // KeepAlive keeps the threshold reachable until the native call has returned, so it
             // cannot be collected or finalized while native code may still read from it.
             GC.KeepAlive(threshold);
@@ -116,11 +116,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <param name="handle">Start processing handle.</param>
         /// <returns>Operation status.</returns>
         /// <exception cref="ArgumentException">Unknown handle.</exception>
-        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetThreshold(Interop.DataTypes.OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetThreshold(Oca.Occ.DataTypes.OcaUint32 handle)
         {
             // Finishes a pending SetThreshold by its handle. The threshold object is not needed
             // here.
-            OcaStatus __retVal = NativeMethods.DynamicsEndSetThreshold((ushort)SessionID, (uint)handle);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsEndSetThreshold((ushort)SessionID, (uint)handle);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -136,7 +136,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaONo targetONo = TargetONo;
             // The presentation-unit enum passes straight through. It is set by its own call,
             // separate from the threshold value.
-            OcaStatus __retVal = NativeMethods.DynamicsSetThresholdPresentationUnits((ushort)SessionID, (uint)targetONo, (OcaPresentationUnit)units);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsSetThresholdPresentationUnits((ushort)SessionID, (uint)targetONo, (OcaPresentationUnit)units);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -145,10 +145,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <param name="handle">Start processing handle.</param>
         /// <returns>Operation status.</returns>
         /// <exception cref="ArgumentException">Unknown handle.</exception>
-        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetThresholdPresentationUnits(Interop.DataTypes.OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetThresholdPresentationUnits(Oca.Occ.DataTypes.OcaUint32 handle)
         {
             // Finishes a pending SetThresholdPresentationUnits by its handle within this session.
-            OcaStatus __retVal = NativeMethods.DynamicsEndSetThresholdPresentationUnits((ushort)SessionID, (uint)handle);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsEndSetThresholdPresentationUnits((ushort)SessionID, (uint)handle);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -164,7 +164,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaONo targetONo = TargetONo;
             // This uses the Dynamics entry for detection law, not the DynamicsDetector SetLaw
             // entry, even though both take the same enum.
-            OcaStatus __retVal = NativeMethods.DynamicsSetDetectionLaw((ushort)SessionID, (uint)targetONo, (OcaLevelDetectionLaw)law);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsSetDetectionLaw((ushort)SessionID, (uint)targetONo, (OcaLevelDetectionLaw)law);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -173,10 +173,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <param name="handle">Start processing handle.</param>
         /// <returns>Operation status.</returns>
         /// <exception cref="ArgumentException">Unknown handle.</exception>
-        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetDetectionLaw(Interop.DataTypes.OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetDetectionLaw(Oca.Occ.DataTypes.OcaUint32 handle)
         {
             // Finishes a pending SetDetectionLaw by its handle within this session.
-            OcaStatus __retVal = NativeMethods.DynamicsEndSetDetectionLaw((ushort)SessionID, (uint)handle);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsEndSetDetectionLaw((ushort)SessionID, (uint)handle);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -192,7 +192,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaONo targetONo = TargetONo;
             // The attack time is converted from OcaTimeInterval to a 32-bit float, the same as in
             // the detector proxy.
-            OcaStatus __retVal = NativeMethods.DynamicsSetAttackTime((ushort)SessionID, (uint)targetONo, (float)time);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsSetAttackTime((ushort)SessionID, (uint)targetONo, (float)time);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -201,10 +201,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <param name="handle">Start processing handle.</param>
         /// <returns>Operation status.</returns>
         /// <exception cref="ArgumentException">Unknown handle.</exception>
-        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetAttackTime(Interop.DataTypes.OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetAttackTime(Oca.Occ.DataTypes.OcaUint32 handle)
         {
             // Finishes a pending SetAttackTime by its handle within this session.
-            OcaStatus __retVal = NativeMethods.DynamicsEndSetAttackTime((ushort)SessionID, (uint)handle);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsEndSetAttackTime((ushort)SessionID, (uint)handle);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -219,7 +219,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             OcaONo targetONo = TargetONo;
             // The release time is sent as a 32-bit float through its own native entry.
-            OcaStatus __retVal = NativeMethods.DynamicsSetReleaseTime((ushort)SessionID, (uint)targetONo, (float)time);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsSetReleaseTime((ushort)SessionID, (uint)targetONo, (float)time);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -228,10 +228,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <param name="handle">Start processing handle.</param>
         /// <returns>Operation status.</returns>
         /// <exception cref="ArgumentException">Unknown handle.</exception>
-        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetReleaseTime(Interop.DataTypes.OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetReleaseTime(Oca.Occ.DataTypes.OcaUint32 handle)
         {
             // Finishes a pending SetReleaseTime by its handle within this session.
-            OcaStatus __retVal = NativeMethods.DynamicsEndSetReleaseTime((ushort)SessionID, (uint)handle);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsEndSetReleaseTime((ushort)SessionID, (uint)handle);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -246,7 +246,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             OcaONo targetONo = TargetONo;
             // The hold time is sent as a 32-bit float through its own native entry.
-            OcaStatus __retVal = NativeMethods.DynamicsSetHoldTime((ushort)SessionID, (uint)targetONo, (float)time);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsSetHoldTime((ushort)SessionID, (uint)targetONo, (float)time);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -255,10 +255,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <param name="handle">Start processing handle.</param>
         /// <returns>Operation status.</returns>
         /// <exception cref="ArgumentException">Unknown handle.</exception>
-        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetHoldTime(Interop.DataTypes.OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetHoldTime(Oca.Occ.DataTypes.OcaUint32 handle)
         {
             // Finishes a pending SetHoldTime by its handle within this session.
-            OcaStatus __retVal = NativeMethods.DynamicsEndSetHoldTime((ushort)SessionID, (uint)handle);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsEndSetHoldTime((ushort)SessionID, (uint)handle);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -274,7 +274,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaONo targetONo = TargetONo;
             // The floor is converted from OcaDB to a 32-bit float. Floor and ceiling are sent
             // separately, and no ordering between them is checked here.
-            OcaStatus __retVal = NativeMethods.DynamicsSetDynamicGainFloor((ushort)SessionID, (uint)targetONo, (float)limit);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsSetDynamicGainFloor((ushort)SessionID, (uint)targetONo, (float)limit);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -283,10 +283,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <param name="handle">Start processing handle.</param>
         /// <returns>Operation status.</returns>
         /// <exception cref="ArgumentException">Unknown handle.</exception>
-        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetDynamicGainFloor(Interop.DataTypes.OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetDynamicGainFloor(Oca.Occ.DataTypes.OcaUint32 handle)
         {
             // Finishes a pending SetDynamicGainFloor by its handle within this session.
-            OcaStatus __retVal = NativeMethods.DynamicsEndSetDynamicGainFloor((ushort)SessionID, (uint)handle);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsEndSetDynamicGainFloor((ushort)SessionID, (uint)handle);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -302,7 +302,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaONo targetONo = TargetONo;
             // The ceiling is converted from OcaDB to a 32-bit float and goes to its own entry,
             // independent of the floor.
-            OcaStatus __retVal = NativeMethods.DynamicsSetDynamicGainCeiling((ushort)SessionID, (uint)targetONo, (float)limit);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsSetDynamicGainCeiling((ushort)SessionID, (uint)targetONo, (float)limit);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -311,10 +311,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <param name="handle">Start processing handle.</param>
         /// <returns>Operation status.</returns>
         /// <exception cref="ArgumentException">Unknown handle.</exception>
-        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetDynamicGainCeiling(Interop.DataTypes.OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetDynamicGainCeiling(Oca.Occ.DataTypes.OcaUint32 handle)
         {
             // Finishes a pending SetDynamicGainCeiling by its handle within this session.
-            OcaStatus __retVal = NativeMethods.DynamicsEndSetDynamicGainCeiling((ushort)SessionID, (uint)handle);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsEndSetDynamicGainCeiling((ushort)SessionID, (uint)handle);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -325,12 +325,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <exception cref="ArgumentException">Invalid SessionID</exception>
         /// <exception cref="InvalidOperationException">Proxy isn't registered</exception>
         /// <exception cref="OcaRemoteException">Error from native code (probably marshaled into a specific exception type)</exception>
-        public Oca.Occ.DataTypes.Framework.OcaStatus SetKneeParameter(Interop.DataTypes.OcaFloat32 parameter)
+        public Oca.Occ.DataTypes.Framework.OcaStatus SetKneeParameter(Oca.Occ.DataTypes.OcaFloat32 parameter)
         {
             OcaONo targetONo = TargetONo;
             // The knee parameter is passed as a bare 32-bit float with no range check on this
             // side.
-            OcaStatus __retVal = NativeMethods.DynamicsSetKneeParameter((ushort)SessionID, (uint)targetONo, (float)parameter);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsSetKneeParameter((ushort)SessionID, (uint)targetONo, (float)parameter);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         /// <summary>
@@ -339,10 +339,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <param name="handle">Start processing handle.</param>
         /// <returns>Operation status.</returns>
         /// <exception cref="ArgumentException">Unknown handle.</exception>
-        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetKneeParameter(Interop.DataTypes.OcaUint32 handle)
+        public Oca.Occ.DataTypes.Framework.OcaStatus EndSetKneeParameter(Oca.Occ.DataTypes.OcaUint32 handle)
         {
             // Finishes a pending SetKneeParameter by its handle within this session.
-            OcaStatus __retVal = NativeMethods.DynamicsEndSetKneeParameter((ushort)SessionID, (uint)handle);
+            OcaStatus __retVal = (OcaStatus)global::OcaNative.NativeMethods.DynamicsEndSetKneeParameter((ushort)SessionID, (uint)handle);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)__retVal;
         }
         #endregion

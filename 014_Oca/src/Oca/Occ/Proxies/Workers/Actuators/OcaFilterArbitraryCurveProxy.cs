@@ -1,8 +1,8 @@
 namespace Oca.Occ.Proxies.Workers.Actuators
 {
-    using Interop.DataTypes;
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.Worker;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.Worker;
 
     /// <summary>
     /// Proxy class for the OcaFilterArbitraryCurve class in the (OCP.1).<br/>
@@ -47,8 +47,8 @@ namespace Oca.Occ.Proxies.Workers.Actuators
 
             // The native status is cast by numeric value to the managed OcaStatus, so the two
             // enums must keep the same values.
-            global::OcaStatus status = 
-                ProxyInterop.OcaFilterArbitraryCurveSetTransferFunction(
+            global::OcaNative.OcaStatus status = 
+                global::OcaNative.ProxyInterop.OcaFilterArbitraryCurveSetTransferFunction(
                     (ushort)SessionID, (uint)TargetONo, transferFunction);
 
             // Keep the variable alive so that its finalizer does not run.
@@ -67,7 +67,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             // No object number is sent here. Within this session, the handle from the matching
             // BeginSetTransferFunction call identifies the call being completed.
-            return (OcaStatus)ProxyInterop.OcaFilterArbitraryCurveEndSetTransferFunction((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.ProxyInterop.OcaFilterArbitraryCurveEndSetTransferFunction((ushort)SessionID, (uint)handle);
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             // OcaFrequency is narrowed to a float for the native call, so the rate is sent in
             // single precision. No range check is made here.
-            return (OcaStatus)ProxyInterop.OcaFilterArbitraryCurveSetSampleRate((ushort)SessionID, (uint)TargetONo, (float)rate);
+            return (OcaStatus)global::OcaNative.ProxyInterop.OcaFilterArbitraryCurveSetSampleRate((ushort)SessionID, (uint)TargetONo, (float)rate);
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <returns></returns>
         public OcaStatus EndSetSampleRate(OcaUint32 handle)
         {
-            return (OcaStatus)ProxyInterop.OcaFilterArbitraryCurveEndSetSampleRate((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.ProxyInterop.OcaFilterArbitraryCurveEndSetSampleRate((ushort)SessionID, (uint)handle);
         }
 
 

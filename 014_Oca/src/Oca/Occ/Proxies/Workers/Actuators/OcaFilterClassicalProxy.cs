@@ -1,8 +1,8 @@
 namespace Oca.Occ.Proxies.Workers.Actuators
 {
-    using Interop.DataTypes;
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.Worker;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.Worker;
 
     /// <summary>
     /// Proxy class for the OcaFilterClassical class in the (OCP.1).
@@ -39,7 +39,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             // The frequency is narrowed to a float for the native call. No range check is made
             // here, so the value goes to the device as given.
-            return (OcaStatus)ProxyInterop.OcaFilterClassicalSetFrequency((ushort)SessionID, (uint)TargetONo, (float)frequency);
+            return (OcaStatus)global::OcaNative.ProxyInterop.OcaFilterClassicalSetFrequency((ushort)SessionID, (uint)TargetONo, (float)frequency);
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             // No object number is sent. Within this session, the handle from the matching
             // BeginSetFrequency call identifies the call.
-            return (OcaStatus)ProxyInterop.OcaFilterClassicalEndSetFrequency((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.ProxyInterop.OcaFilterClassicalEndSetFrequency((ushort)SessionID, (uint)handle);
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             // The passband is cast by numeric value to the native enum, so the managed and native
             // values must stay aligned.
-            return (OcaStatus)ProxyInterop.OcaFilterClassicalSetPassband((ushort)SessionID, (uint)TargetONo, (global::OcaFilterPassband)passband);
+            return (OcaStatus)global::OcaNative.ProxyInterop.OcaFilterClassicalSetPassband((ushort)SessionID, (uint)TargetONo, (global::OcaNative.OcaFilterPassband)passband);
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <returns></returns>
         public OcaStatus EndSetPassband(OcaUint32 handle)
         {
-            return (OcaStatus)ProxyInterop.OcaFilterClassicalEndSetPassband((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.ProxyInterop.OcaFilterClassicalEndSetPassband((ushort)SessionID, (uint)handle);
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             // The shape is cast by numeric value to the native enum, so both enums must keep the
             // same numbering.
-            return (OcaStatus)ProxyInterop.OcaFilterClassicalSetShape((ushort)SessionID, (uint)TargetONo, (global::OcaClassicalFilterShape)shape);
+            return (OcaStatus)global::OcaNative.ProxyInterop.OcaFilterClassicalSetShape((ushort)SessionID, (uint)TargetONo, (global::OcaNative.OcaClassicalFilterShape)shape);
         }
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <returns></returns>
         public OcaStatus EndSetShape(OcaUint32 handle)
         {
-            return (OcaStatus)ProxyInterop.OcaFilterClassicalEndSetShape((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.ProxyInterop.OcaFilterClassicalEndSetShape((ushort)SessionID, (uint)handle);
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             // The order is unwrapped to a ushort. Every OcaUint16 from 0 to 65535 fits, and no
             // range check is made here.
-            return (OcaStatus)ProxyInterop.OcaFilterClassicalSetOrder((ushort)SessionID, (uint)TargetONo, (ushort)order);
+            return (OcaStatus)global::OcaNative.ProxyInterop.OcaFilterClassicalSetOrder((ushort)SessionID, (uint)TargetONo, (ushort)order);
         }
 
         /// <summary>
@@ -140,7 +140,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// <returns></returns>
         public OcaStatus EndSetOrder(OcaUint32 handle)
         {
-            return (OcaStatus)ProxyInterop.OcaFilterClassicalEndSetOrder((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.ProxyInterop.OcaFilterClassicalEndSetOrder((ushort)SessionID, (uint)handle);
         }
 
         /// <summary>
@@ -157,7 +157,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             // The parameter goes to the device as a float with no local check. Its accepted range
             // is decided by the device.
-            return (OcaStatus)ProxyInterop.OcaFilterClassicalSetParameter((ushort)SessionID, (uint)TargetONo, (float)parameter);
+            return (OcaStatus)global::OcaNative.ProxyInterop.OcaFilterClassicalSetParameter((ushort)SessionID, (uint)TargetONo, (float)parameter);
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         public OcaStatus EndSetParameter(OcaUint32 handle)
         {
             // As with the other End methods, only the session and handle are passed.
-            return (OcaStatus)ProxyInterop.OcaFilterClassicalEndSetParameter((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.ProxyInterop.OcaFilterClassicalEndSetParameter((ushort)SessionID, (uint)handle);
         }
 
         #endregion

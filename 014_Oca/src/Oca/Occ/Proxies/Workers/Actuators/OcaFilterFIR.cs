@@ -1,6 +1,6 @@
-using Interop.DataTypes.Worker;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes.Worker;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes;
 using Oca.Occ.Proxies.Workers.Actuators.Events;
 using System;
 using System.Collections.ObjectModel;
@@ -27,7 +27,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             // End methods pass only the session and the call handle, never the target object, so
             // the handle alone selects which pending call is finished. The native status byte is
             // cast to OcaStatus by value.
-            return (OcaStatus)(byte)OcaFilterFIRProxyLibrary.EndSetCoefficients((UInt16)SessionID, (UInt32)handle);
+            return (OcaStatus)(byte)global::OcaNative.OcaFilterFIRProxyLibrary.EndSetCoefficients((UInt16)SessionID, (UInt32)handle);
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             // TargetONo is read once into a local. Session and object numbers are narrowed to the
             // UInt16 and UInt32 the native library takes.
             OcaONo cTargetONo = TargetONo;
-            return (OcaStatus)(byte)OcaFilterFIRProxyLibrary.SetSampleRate((UInt16)SessionID, (UInt32)cTargetONo, (float)rate);
+            return (OcaStatus)(byte)global::OcaNative.OcaFilterFIRProxyLibrary.SetSampleRate((UInt16)SessionID, (UInt32)cTargetONo, (float)rate);
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// </summary>
         public OcaStatus EndSetSampleRate(OcaUint32 handle)
         {
-            return (OcaStatus)(byte)OcaFilterFIRProxyLibrary.EndSetSampleRate((UInt16)SessionID, (UInt32)handle);
+            return (OcaStatus)(byte)global::OcaNative.OcaFilterFIRProxyLibrary.EndSetSampleRate((UInt16)SessionID, (UInt32)handle);
         }
     }
 }
@@ -74,7 +74,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// The constructor is internal, so only this assembly creates these args. Subscribers can
         /// only read them.
         /// </summary>
-        internal OcaFilterFIRLengthChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaUint16 length, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
+        internal OcaFilterFIRLengthChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaUint16 length, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
         {
             m_length = length;
         }
@@ -102,7 +102,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
 
-        internal OcaFilterFIRCoefficientsChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<OcaFloat32> coefficients, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
+        internal OcaFilterFIRCoefficientsChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<OcaFloat32> coefficients, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
         {
             m_coefficients = coefficients;
         }
@@ -126,7 +126,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
 
-        internal OcaFilterFIRSampleRateChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaFrequency sampleRate, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
+        internal OcaFilterFIRSampleRateChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaFrequency sampleRate, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
         {
             m_sampleRate = sampleRate;
         }

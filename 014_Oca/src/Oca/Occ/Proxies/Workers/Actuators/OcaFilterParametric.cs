@@ -1,6 +1,6 @@
-using Interop.DataTypes.Worker;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes.Worker;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes;
 using Oca.Occ.Proxies.Workers.Actuators.Events;
 using System;
 
@@ -28,7 +28,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaONo cTargetONo = TargetONo;
             // The native result byte is cast straight to OcaStatus, so the two must agree on every
             // status value.
-            return (OcaStatus)(byte)OcaFilterParametricProxyLibrary.SetFrequency((UInt16)SessionID, (UInt32)cTargetONo, (float)frequency);
+            return (OcaStatus)(byte)global::OcaNative.OcaFilterParametricProxyLibrary.SetFrequency((UInt16)SessionID, (UInt32)cTargetONo, (float)frequency);
         }
 
         /// <summary>
@@ -38,18 +38,18 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             // Only the session and handle reach the native library, so the handle must come from a
             // call on this same session.
-            return (OcaStatus)(byte)OcaFilterParametricProxyLibrary.EndSetFrequency((UInt16)SessionID, (UInt32)handle);
+            return (OcaStatus)(byte)global::OcaNative.OcaFilterParametricProxyLibrary.EndSetFrequency((UInt16)SessionID, (UInt32)handle);
         }
 
         /// <summary>
         /// Sets the filter shape.
         /// </summary>
-        public OcaStatus SetShape(Interop.DataTypes.Worker.OcaParametricEQShape shape)
+        public OcaStatus SetShape(Oca.Occ.DataTypes.Worker.OcaParametricEQShape shape)
         {
             OcaONo cTargetONo = TargetONo;
             // The enum cast converts by numeric value, so the managed and native
             // OcaParametricEQShape must keep identical member values.
-            return (OcaStatus)(byte)OcaFilterParametricProxyLibrary.SetShape((UInt16)SessionID, (UInt32)cTargetONo, (OcaParametricEQShape)shape);
+            return (OcaStatus)(byte)global::OcaNative.OcaFilterParametricProxyLibrary.SetShape((UInt16)SessionID, (UInt32)cTargetONo, (OcaParametricEQShape)shape);
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// </summary>
         public OcaStatus EndSetShape(OcaUint32 handle)
         {
-            return (OcaStatus)(byte)OcaFilterParametricProxyLibrary.EndSetShape((UInt16)SessionID, (UInt32)handle);
+            return (OcaStatus)(byte)global::OcaNative.OcaFilterParametricProxyLibrary.EndSetShape((UInt16)SessionID, (UInt32)handle);
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaONo cTargetONo = TargetONo;
             // Q is passed as a plain float with no range check here, so any value, zero or
             // negative included, goes to the device as given.
-            return (OcaStatus)(byte)OcaFilterParametricProxyLibrary.SetQ((UInt16)SessionID, (UInt32)cTargetONo, (float)q);
+            return (OcaStatus)(byte)global::OcaNative.OcaFilterParametricProxyLibrary.SetQ((UInt16)SessionID, (UInt32)cTargetONo, (float)q);
         }
 
         /// <summary>
@@ -76,7 +76,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// </summary>
         public OcaStatus EndSetQ(OcaUint32 handle)
         {
-            return (OcaStatus)(byte)OcaFilterParametricProxyLibrary.EndSetQ((UInt16)SessionID, (UInt32)handle);
+            return (OcaStatus)(byte)global::OcaNative.OcaFilterParametricProxyLibrary.EndSetQ((UInt16)SessionID, (UInt32)handle);
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaONo cTargetONo = TargetONo;
             // The gain in OcaDB is sent as a raw float. This method does no limiting or unit
             // conversion.
-            return (OcaStatus)(byte)OcaFilterParametricProxyLibrary.SetPassbandGain((UInt16)SessionID, (UInt32)cTargetONo, (float)gain);
+            return (OcaStatus)(byte)global::OcaNative.OcaFilterParametricProxyLibrary.SetPassbandGain((UInt16)SessionID, (UInt32)cTargetONo, (float)gain);
         }
 
         /// <summary>
@@ -95,7 +95,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// </summary>
         public OcaStatus EndSetPassbandGain(OcaUint32 handle)
         {
-            return (OcaStatus)(byte)OcaFilterParametricProxyLibrary.EndSetPassbandGain((UInt16)SessionID, (UInt32)handle);
+            return (OcaStatus)(byte)global::OcaNative.OcaFilterParametricProxyLibrary.EndSetPassbandGain((UInt16)SessionID, (UInt32)handle);
         }
     }
 }
@@ -123,7 +123,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Internal, so only this assembly creates frequency-change args. Subscribers get a
         /// read-only value.
         /// </summary>
-        internal OcaFilterParametricFrequencyChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaFrequency frequency, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
+        internal OcaFilterParametricFrequencyChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaFrequency frequency, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
         {
             m_frequency = frequency;
         }
@@ -134,12 +134,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     /// </summary>
     public class OcaFilterParametricShapeChangedEventArgs : Oca.Occ.Proxies.Events.PropertyChangedEventArgs
     {
-        private Interop.DataTypes.Worker.OcaParametricEQShape m_shape;
+        private Oca.Occ.DataTypes.Worker.OcaParametricEQShape m_shape;
 
         /// <summary>
         /// The new shape.
         /// </summary>
-        public Interop.DataTypes.Worker.OcaParametricEQShape Shape
+        public Oca.Occ.DataTypes.Worker.OcaParametricEQShape Shape
         {
             get
             {
@@ -151,7 +151,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// The shape is stored as the managed enum. Consumers see exactly the value passed in by
         /// the creating code.
         /// </summary>
-        internal OcaFilterParametricShapeChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Interop.DataTypes.Worker.OcaParametricEQShape shape, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
+        internal OcaFilterParametricShapeChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaParametricEQShape shape, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
         {
             m_shape = shape;
         }

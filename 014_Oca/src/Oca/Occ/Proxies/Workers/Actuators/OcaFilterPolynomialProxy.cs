@@ -4,7 +4,7 @@ using System.Runtime.ExceptionServices;
 namespace Oca.Occ.Proxies.Workers.Actuators
 {
   using Oca.Occ.DataTypes.Framework;
-  using Interop.DataTypes;
+  using Oca.Occ.DataTypes;
 
   /// <summary>
   /// The OcaFilterPolynomialProxy class implements the polynomial filter interface.
@@ -32,7 +32,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
 	{
             // Only the session and the handle reach the native call; no target object number is
             // passed.
-            OcaStatus status = (OcaStatus) Native_OcaFilterPolynomialProxy_EndSetCoefficients(SessionID, handle);
+            OcaStatus status = (OcaStatus) global::OcaNative.NativeMethods.Native_OcaFilterPolynomialProxy_EndSetCoefficients(SessionID, handle);
 	    return status;
 	}
 
@@ -48,7 +48,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaONo targetONo = TargetONo;
             // The native result is only cast and returned; nothing here examines it, so callers
             // must check the status.
-            OcaStatus status = (OcaStatus) Native_OcaFilterPolynomialProxy_SetSampleRate(SessionID, targetONo, rate);
+            OcaStatus status = (OcaStatus) global::OcaNative.NativeMethods.Native_OcaFilterPolynomialProxy_SetSampleRate(SessionID, targetONo, rate);
 	    return status;
 	}
 
@@ -58,7 +58,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
     /// <returns>The result of the operation.</returns>
     public OcaStatus EndSetSampleRate(OcaUint32 handle)
 	{
-            OcaStatus status = (OcaStatus) Native_OcaFilterPolynomialProxy_EndSetSampleRate(SessionID, handle);
+            OcaStatus status = (OcaStatus) global::OcaNative.NativeMethods.Native_OcaFilterPolynomialProxy_EndSetSampleRate(SessionID, handle);
 	    return status;
 	}
     #endregion

@@ -4,7 +4,7 @@ using System.Runtime.ExceptionServices;
 namespace Oca.Occ.Proxies.Workers.Actuators
 {
   using Oca.Occ.DataTypes.Framework;
-  using Interop.DataTypes;
+  using Oca.Occ.DataTypes;
 
   /// <summary>
   /// The OcaFloat32ActuatorProxy class implements the 32-bit floating-point actuator interface.
@@ -30,7 +30,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             // The target object number is read once for the native call.
             OcaONo targetONo = TargetONo;
             // The native result is only cast and returned; callers must check the status.
-            OcaStatus status = (OcaStatus) Native_OcaFloat32ActuatorProxy_SetSetting(SessionID, targetONo, setting);
+            OcaStatus status = (OcaStatus) global::OcaNative.NativeMethods.Native_OcaFloat32ActuatorProxy_SetSetting(SessionID, targetONo, setting);
         return status;
     }
 
@@ -42,7 +42,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
       {
             // Only the session and the handle reach the native call; no target object number is
             // passed.
-            OcaStatus status = (OcaStatus) Native_OcaFloat32ActuatorProxy_EndSetSetting(SessionID, handle);
+            OcaStatus status = (OcaStatus) global::OcaNative.NativeMethods.Native_OcaFloat32ActuatorProxy_EndSetSetting(SessionID, handle);
 	    return status;
       }
     #endregion

@@ -5,9 +5,9 @@ namespace Oca.Occ.Proxies.Workers.Actuators
     using System.Runtime.ExceptionServices;
     using Oca.Occ.Proxies;
     using Oca.Occ.Proxies.Events;
-    using Interop.DataTypes;
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.Worker;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.Worker;
 
     public unsafe class OcaFrequencyActuatorProxy : OcaActuatorProxy
     {
@@ -24,7 +24,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         public OcaStatus SetFrequency(OcaFrequency frequency)
         {
             var targetONo = TargetONo;
-            return (OcaStatus)NativeMethods.FrequencyActuatorSetFrequency((System.UInt16)SessionID, (System.UInt32)targetONo, (System.Single)frequency);
+            return (OcaStatus)global::OcaNative.NativeMethods.FrequencyActuatorSetFrequency((System.UInt16)SessionID, (System.UInt32)targetONo, (System.Single)frequency);
         }
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// </summary>
         public OcaStatus EndSetFrequency(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.FrequencyActuatorEndSetFrequency((System.UInt16)SessionID, (global::System.UInt32)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.FrequencyActuatorEndSetFrequency((System.UInt16)SessionID, (global::System.UInt32)handle);
         }
     }
 }

@@ -4,7 +4,7 @@ using System.Runtime.ExceptionServices;
 using System.Security;
 using System.Security.Permissions;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.DataTypes.Network.Media;
@@ -27,7 +27,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         unsafe public Oca.Occ.DataTypes.Framework.OcaStatus SetGain(OcaDB gain)
         {
             OcaONo targetONo = this.TargetONo;
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)NativeMethods.OcaGainProxy_SetGain((ushort)SessionID,
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.OcaGainProxy_SetGain((ushort)SessionID,
                                                             (uint)targetONo,
                                                             (float)gain);
         }
@@ -37,7 +37,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// </summary>
         unsafe public Oca.Occ.DataTypes.Framework.OcaStatus EndSetGain(OcaUint32 handle)
         {
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)NativeMethods.OcaGainProxy_EndSetGain((ushort)SessionID, (uint)handle);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.OcaGainProxy_EndSetGain((ushort)SessionID, (uint)handle);
         }
     }
 }

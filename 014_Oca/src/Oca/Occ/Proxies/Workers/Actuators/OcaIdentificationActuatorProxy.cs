@@ -5,8 +5,8 @@ namespace Oca.Occ.Proxies.Workers.Actuators
     using System.Runtime.ExceptionServices;
     using Oca.Occ.Proxies;
     using Oca.Occ.Proxies.Events;
-    using Interop.DataTypes;
-    using Interop.DataTypes.Framework;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.Framework;
 
     public unsafe class OcaIdentificationActuatorProxy : OcaActuatorProxy
     {
@@ -23,7 +23,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         public OcaStatus SetActive(OcaBoolean active)
         {
             var targetONo = TargetONo;
-            return (OcaStatus)NativeMethods.IdentificationActuatorSetActive((System.UInt16)SessionID, (System.UInt32)targetONo, (System.Boolean)active);
+            return (OcaStatus)global::OcaNative.NativeMethods.IdentificationActuatorSetActive((System.UInt16)SessionID, (System.UInt32)targetONo, (System.Boolean)active);
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// </summary>
         public OcaStatus EndSetActive(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.IdentificationActuatorEndSetActive((System.UInt16)SessionID, (global::System.UInt32)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.IdentificationActuatorEndSetActive((System.UInt16)SessionID, (global::System.UInt32)handle);
         }
     }
 }

@@ -5,8 +5,8 @@ namespace Oca.Occ.Proxies.Workers.Actuators
     using System.Runtime.ExceptionServices;
     using Oca.Occ.Proxies;
     using Oca.Occ.Proxies.Events;
-    using Interop.DataTypes;
-    using Interop.DataTypes.Framework;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.Framework;
 
     public unsafe class OcaInt16ActuatorProxy : OcaBasicActuatorProxy
     {
@@ -23,7 +23,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         public OcaStatus SetSetting(OcaInt16 setting)
         {
             var targetONo = TargetONo;
-            return (OcaStatus)NativeMethods.Int16ActuatorSetSetting((System.UInt16)SessionID, (System.UInt32)targetONo, (System.Int16)setting);
+            return (OcaStatus)global::OcaNative.NativeMethods.Int16ActuatorSetSetting((System.UInt16)SessionID, (System.UInt32)targetONo, (System.Int16)setting);
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// </summary>
         public OcaStatus EndSetSetting(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.Int16ActuatorEndSetSetting((System.UInt16)SessionID, (global::System.UInt32)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.Int16ActuatorEndSetSetting((System.UInt16)SessionID, (global::System.UInt32)handle);
         }
     }
 
@@ -50,7 +50,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         public OcaStatus SetSetting(OcaInt32 setting)
         {
             var targetONo = TargetONo;
-            return (OcaStatus)NativeMethods.Int32ActuatorSetSetting((System.UInt16)SessionID, (System.UInt32)targetONo, (System.Int32)setting);
+            return (OcaStatus)global::OcaNative.NativeMethods.Int32ActuatorSetSetting((System.UInt16)SessionID, (System.UInt32)targetONo, (System.Int32)setting);
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// </summary>
         public OcaStatus EndSetSetting(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.Int32ActuatorEndSetSetting((System.UInt16)SessionID, (global::System.UInt32)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.Int32ActuatorEndSetSetting((System.UInt16)SessionID, (global::System.UInt32)handle);
         }
     }
 }

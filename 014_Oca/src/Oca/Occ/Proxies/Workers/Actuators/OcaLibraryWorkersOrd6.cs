@@ -5,8 +5,8 @@ namespace Oca.Occ.Proxies.Workers.Actuators
     using System.Runtime.ExceptionServices;
     using Oca.Occ.Proxies;
     using Oca.Occ.Proxies.Events;
-    using Interop.DataTypes;
-    using Interop.DataTypes.Framework;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.Framework;
 
     public unsafe class OcaInt64ActuatorProxy : OcaBasicActuatorProxy
     {
@@ -23,7 +23,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         public OcaStatus SetSetting(OcaInt64 setting)
         {
             var targetONo = TargetONo;
-            return (OcaStatus)NativeMethods.Int64ActuatorSetSetting((System.UInt16)SessionID, (System.UInt32)targetONo, (System.Int64)setting);
+            return (OcaStatus)global::OcaNative.NativeMethods.Int64ActuatorSetSetting((System.UInt16)SessionID, (System.UInt32)targetONo, (System.Int64)setting);
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// </summary>
         public OcaStatus EndSetSetting(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.Int64ActuatorEndSetSetting((System.UInt16)SessionID, (global::System.UInt32)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.Int64ActuatorEndSetSetting((System.UInt16)SessionID, (global::System.UInt32)handle);
         }
     }
 
@@ -49,7 +49,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         public OcaStatus SetSetting(OcaInt8 setting)
         {
             var targetONo = TargetONo;
-            return (OcaStatus)NativeMethods.Int8ActuatorSetSetting((System.UInt16)SessionID, (System.UInt32)targetONo, (System.SByte)setting);
+            return (OcaStatus)global::OcaNative.NativeMethods.Int8ActuatorSetSetting((System.UInt16)SessionID, (System.UInt32)targetONo, (System.SByte)setting);
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// </summary>
         public OcaStatus EndSetSetting(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.Int8ActuatorEndSetSetting((System.UInt16)SessionID, (global::System.UInt32)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.Int8ActuatorEndSetSetting((System.UInt16)SessionID, (global::System.UInt32)handle);
         }
     }
 }

@@ -1,4 +1,4 @@
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
@@ -22,7 +22,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             OcaONo var_targetONo = TargetONo;
 
-            return (OcaStatus)NativeMethods.OcaMuteProxy_SetState((ushort)SessionID, (uint)var_targetONo, (OcaMuteState)(state));
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaMuteProxy_SetState((ushort)SessionID, (uint)var_targetONo, (OcaMuteState)(state));
         }
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// </summary>
         public OcaStatus EndSetState(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.OcaMuteProxy_EndSetState((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaMuteProxy_EndSetState((ushort)SessionID, (uint)handle);
         }
     }
 }

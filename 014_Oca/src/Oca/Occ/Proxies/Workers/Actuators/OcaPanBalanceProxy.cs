@@ -1,4 +1,4 @@
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
@@ -22,7 +22,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             OcaONo var_targetONo = TargetONo;
 
-            return (OcaStatus)NativeMethods.OcaPanBalanceProxy_SetPosition((ushort)SessionID, (uint)var_targetONo, (float)(float)(position));
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaPanBalanceProxy_SetPosition((ushort)SessionID, (uint)var_targetONo, (float)(float)(position));
         }
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// </summary>
         public OcaStatus EndSetPosition(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.OcaPanBalanceProxy_EndSetPosition((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaPanBalanceProxy_EndSetPosition((ushort)SessionID, (uint)handle);
         }
 
         public OcaStatus SetMidpointGain(OcaDB midpointGain)
@@ -38,7 +38,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaONo var_targetONo = TargetONo;
 
             // The OcaDB gain is passed as a plain float, with no clamping here.
-            return (OcaStatus)NativeMethods.OcaPanBalanceProxy_SetMidpointGain((ushort)SessionID, (uint)var_targetONo, (float)(float)(midpointGain));
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaPanBalanceProxy_SetMidpointGain((ushort)SessionID, (uint)var_targetONo, (float)(float)(midpointGain));
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// </summary>
         public OcaStatus EndSetMidpointGain(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.OcaPanBalanceProxy_EndSetMidpointGain((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaPanBalanceProxy_EndSetMidpointGain((ushort)SessionID, (uint)handle);
         }
     }
 }

@@ -1,4 +1,4 @@
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
@@ -24,7 +24,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             OcaONo var_targetONo = TargetONo;
 
-            return (OcaStatus)NativeMethods.OcaSignalGeneratorProxy_SetFrequency1((ushort)SessionID, (uint)var_targetONo, (float)(float)(frequency));
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaSignalGeneratorProxy_SetFrequency1((ushort)SessionID, (uint)var_targetONo, (float)(float)(frequency));
         }
 
         /// <summary>
@@ -33,19 +33,19 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         /// </summary>
         public OcaStatus EndSetFrequency1(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.OcaSignalGeneratorProxy_EndSetFrequency1((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaSignalGeneratorProxy_EndSetFrequency1((ushort)SessionID, (uint)handle);
         }
 
         public OcaStatus SetFrequency2(OcaFrequency frequency)
         {
             OcaONo var_targetONo = TargetONo;
 
-            return (OcaStatus)NativeMethods.OcaSignalGeneratorProxy_SetFrequency2((ushort)SessionID, (uint)var_targetONo, (float)(float)(frequency));
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaSignalGeneratorProxy_SetFrequency2((ushort)SessionID, (uint)var_targetONo, (float)(float)(frequency));
         }
 
         public OcaStatus EndSetFrequency2(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.OcaSignalGeneratorProxy_EndSetFrequency2((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaSignalGeneratorProxy_EndSetFrequency2((ushort)SessionID, (uint)handle);
         }
 
         /// <summary>
@@ -55,12 +55,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             OcaONo var_targetONo = TargetONo;
 
-            return (OcaStatus)NativeMethods.OcaSignalGeneratorProxy_SetLevel((ushort)SessionID, (uint)var_targetONo, (float)(float)(level));
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaSignalGeneratorProxy_SetLevel((ushort)SessionID, (uint)var_targetONo, (float)(float)(level));
         }
 
         public OcaStatus EndSetLevel(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.OcaSignalGeneratorProxy_EndSetLevel((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaSignalGeneratorProxy_EndSetLevel((ushort)SessionID, (uint)handle);
         }
 
         /// <summary>
@@ -70,24 +70,24 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             OcaONo var_targetONo = TargetONo;
 
-            return (OcaStatus)NativeMethods.OcaSignalGeneratorProxy_SetWaveform((ushort)SessionID, (uint)var_targetONo, (OcaWaveformType)(waveform));
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaSignalGeneratorProxy_SetWaveform((ushort)SessionID, (uint)var_targetONo, (OcaWaveformType)(waveform));
         }
 
         public OcaStatus EndSetWaveform(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.OcaSignalGeneratorProxy_EndSetWaveform((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaSignalGeneratorProxy_EndSetWaveform((ushort)SessionID, (uint)handle);
         }
 
         public OcaStatus SetSweepType(Oca.Occ.DataTypes.Worker.OcaSweepType sweepType)
         {
             OcaONo var_targetONo = TargetONo;
 
-            return (OcaStatus)NativeMethods.OcaSignalGeneratorProxy_SetSweepType((ushort)SessionID, (uint)var_targetONo, (OcaSweepType)(sweepType));
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaSignalGeneratorProxy_SetSweepType((ushort)SessionID, (uint)var_targetONo, (OcaSweepType)(sweepType));
         }
 
         public OcaStatus EndSetSweepType(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.OcaSignalGeneratorProxy_EndSetSweepType((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaSignalGeneratorProxy_EndSetSweepType((ushort)SessionID, (uint)handle);
         }
 
         /// <summary>
@@ -97,12 +97,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             OcaONo var_targetONo = TargetONo;
 
-            return (OcaStatus)NativeMethods.OcaSignalGeneratorProxy_SetSweepTime((ushort)SessionID, (uint)var_targetONo, (float)(float)(sweepTime));
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaSignalGeneratorProxy_SetSweepTime((ushort)SessionID, (uint)var_targetONo, (float)(float)(sweepTime));
         }
 
         public OcaStatus EndSetSweepTime(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.OcaSignalGeneratorProxy_EndSetSweepTime((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaSignalGeneratorProxy_EndSetSweepTime((ushort)SessionID, (uint)handle);
         }
 
         /// <summary>
@@ -112,12 +112,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             OcaONo var_targetONo = TargetONo;
 
-            return (OcaStatus)NativeMethods.OcaSignalGeneratorProxy_SetSweepRepeat((ushort)SessionID, (uint)var_targetONo, sweepRepeat);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaSignalGeneratorProxy_SetSweepRepeat((ushort)SessionID, (uint)var_targetONo, sweepRepeat);
         }
 
         public OcaStatus EndSetSweepRepeat(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.OcaSignalGeneratorProxy_EndSetSweepRepeat((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaSignalGeneratorProxy_EndSetSweepRepeat((ushort)SessionID, (uint)handle);
         }
 
         /// <summary>
@@ -127,24 +127,24 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             OcaONo var_targetONo = TargetONo;
 
-            return (OcaStatus)NativeMethods.OcaSignalGeneratorProxy_Start((ushort)SessionID, (uint)var_targetONo);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaSignalGeneratorProxy_Start((ushort)SessionID, (uint)var_targetONo);
         }
 
         public OcaStatus EndStart(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.OcaSignalGeneratorProxy_EndStart((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaSignalGeneratorProxy_EndStart((ushort)SessionID, (uint)handle);
         }
 
         public OcaStatus Stop()
         {
             OcaONo var_targetONo = TargetONo;
 
-            return (OcaStatus)NativeMethods.OcaSignalGeneratorProxy_Stop((ushort)SessionID, (uint)var_targetONo);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaSignalGeneratorProxy_Stop((ushort)SessionID, (uint)var_targetONo);
         }
 
         public OcaStatus EndStop(OcaUint32 handle)
         {
-            return (OcaStatus)NativeMethods.OcaSignalGeneratorProxy_EndStop((ushort)SessionID, (uint)handle);
+            return (OcaStatus)global::OcaNative.NativeMethods.OcaSignalGeneratorProxy_EndStop((ushort)SessionID, (uint)handle);
         }
     }
 }

@@ -1,11 +1,11 @@
-using Interop.DataTypes.Framework;
+using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.Proxies.Events;
 
 using System.Security;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
-using Interop.DataTypes;
-using Interop.DataTypes.Framework;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.Proxies.Workers.Actuators {
 	/// <summary>

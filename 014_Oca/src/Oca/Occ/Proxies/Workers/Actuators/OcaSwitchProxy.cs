@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.ExceptionServices;
 using System.Security;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.Proxies;
 
@@ -26,7 +26,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
     public Oca.Occ.DataTypes.Framework.OcaStatus SetPosition(OcaUint16 position)
     {
       OcaONo targetONo = this.TargetONo;
-      return (Oca.Occ.DataTypes.Framework.OcaStatus) NativeMethods.SwitchSetPosition(
+      return (Oca.Occ.DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.SwitchSetPosition(
         (ushort) this.SessionID,
         (uint) targetONo,
         (ushort) position);
@@ -38,19 +38,19 @@ namespace Oca.Occ.Proxies.Workers.Actuators
     /// </summary>
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetPosition(OcaUint32 handle)
     {
-      return (Oca.Occ.DataTypes.Framework.OcaStatus) NativeMethods.SwitchEndSetPosition(
+      return (Oca.Occ.DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.SwitchEndSetPosition(
         (ushort) this.SessionID,
         (uint) handle);
     }
 
-    public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetPositionName(OcaUint16 index, Interop.DataTypes.OcaString name)
+    public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetPositionName(OcaUint16 index, Oca.Occ.DataTypes.OcaString name)
     {
       // The cast to object makes this a reference check, so an overloaded == on OcaString cannot
       // change its result. A null name throws before any native call.
       if (null == (object) name)
         throw new ArgumentNullException(nameof (name));
       OcaONo targetONo = this.TargetONo;
-      OcaStatus ocaStatus = NativeMethods.SwitchSetPositionName((ushort) this.SessionID, (uint) targetONo, (ushort) index, name.op_Implicit());
+      OcaStatus ocaStatus = (OcaStatus)global::OcaNative.NativeMethods.SwitchSetPositionName((ushort) this.SessionID, (uint) targetONo, (ushort) index, name.op_Implicit());
       // Keeps name reachable until the native call returns. Only its converted form is passed, so
       // without this the object could be collected during the call.
       GC.KeepAlive((object) name);
@@ -59,14 +59,14 @@ namespace Oca.Occ.Proxies.Workers.Actuators
 
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetPositionName(OcaUint32 handle)
     {
-      return (Oca.Occ.DataTypes.Framework.OcaStatus) NativeMethods.SwitchEndSetPositionName(
+      return (Oca.Occ.DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.SwitchEndSetPositionName(
         (ushort) this.SessionID,
         (uint) handle);
     }
 
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetPositionNames(OcaUint32 handle)
     {
-      return (Oca.Occ.DataTypes.Framework.OcaStatus) NativeMethods.SwitchEndSetPositionNames(
+      return (Oca.Occ.DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.SwitchEndSetPositionNames(
         (ushort) this.SessionID,
         (uint) handle);
     }
@@ -78,23 +78,23 @@ namespace Oca.Occ.Proxies.Workers.Actuators
     public Oca.Occ.DataTypes.Framework.OcaStatus SetPositionEnabled(OcaUint16 index, OcaBoolean enabled)
     {
       OcaONo targetONo = this.TargetONo;
-      return (Oca.Occ.DataTypes.Framework.OcaStatus) NativeMethods.SwitchSetPositionEnabled(
+      return (Oca.Occ.DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.SwitchSetPositionEnabled(
         (ushort) this.SessionID,
         (uint) targetONo,
         (ushort) index,
-        OcaBoolean.op_Implicit(enabled));
+        (bool)enabled);
     }
 
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetPositionEnabled(OcaUint32 handle)
     {
-      return (Oca.Occ.DataTypes.Framework.OcaStatus) NativeMethods.SwitchEndSetPositionEnabled(
+      return (Oca.Occ.DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.SwitchEndSetPositionEnabled(
         (ushort) this.SessionID,
         (uint) handle);
     }
 
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetPositionEnableds(OcaUint32 handle)
     {
-      return (Oca.Occ.DataTypes.Framework.OcaStatus) NativeMethods.SwitchEndSetPositionEnableds(
+      return (Oca.Occ.DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.SwitchEndSetPositionEnableds(
         (ushort) this.SessionID,
         (uint) handle);
     }

@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.ExceptionServices;
 using System.Security;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.Proxies;
@@ -26,7 +26,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
     public Oca.Occ.DataTypes.Framework.OcaStatus SetTemperature(OcaTemperature temperature)
     {
       OcaONo targetONo = this.TargetONo;
-      return (Oca.Occ.DataTypes.Framework.OcaStatus) NativeMethods.TemperatureActuatorSetTemperature(
+      return (Oca.Occ.DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.TemperatureActuatorSetTemperature(
         (ushort) this.SessionID,
         (uint) targetONo,
         (float) temperature);
@@ -37,7 +37,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
     /// </summary>
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetTemperature(OcaUint32 handle)
     {
-      return (Oca.Occ.DataTypes.Framework.OcaStatus) NativeMethods.TemperatureActuatorEndSetTemperature(
+      return (Oca.Occ.DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.TemperatureActuatorEndSetTemperature(
         (ushort) this.SessionID,
         (uint) handle);
     }

@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.ExceptionServices;
 using System.Security;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.Proxies.Workers.Actuators
@@ -23,7 +23,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
     public Oca.Occ.DataTypes.Framework.OcaStatus SetSetting(OcaUint32 setting)
     {
       OcaONo targetONo = this.TargetONo;
-      return (Oca.Occ.DataTypes.Framework.OcaStatus) NativeMethods.Uint32ActuatorSetSetting(
+      return (Oca.Occ.DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.Uint32ActuatorSetSetting(
         (ushort) this.SessionID,
         (uint) targetONo,
         (uint) setting);
@@ -35,7 +35,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
     /// </summary>
     public Oca.Occ.DataTypes.Framework.OcaStatus EndSetSetting(OcaUint32 handle)
     {
-      return (Oca.Occ.DataTypes.Framework.OcaStatus) NativeMethods.Uint32ActuatorEndSetSetting(
+      return (Oca.Occ.DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.Uint32ActuatorEndSetSetting(
         (ushort) this.SessionID,
         (uint) handle);
     }

@@ -21,12 +21,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators
       /// </summary>
       /// <param name="setting">New setting value</param>
       /// <returns>Method status</returns>
-      public DataTypes.Framework.OcaStatus SetSetting (Interop.DataTypes.OcaUint64 setting)
+      public DataTypes.Framework.OcaStatus SetSetting (Oca.Occ.DataTypes.OcaUint64 setting)
       {
          OcaONo targetONo = TargetONo;
          // Parameters go to the native call as plain integers. The native status code is cast
          // straight to OcaStatus with no range check.
-         return (DataTypes.Framework.OcaStatus) OcaUint64ActuatorProxy_SetSetting ((UInt16)SessionID, (UInt32)targetONo, (UInt64)setting);
+         return (DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.OcaUint64ActuatorProxy_SetSetting ((UInt16)SessionID, (UInt32)targetONo, (UInt64)setting);
       }
 
       /// <summary>
@@ -34,11 +34,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators
       /// </summary>
       /// <param name="handle">Method call identification returned by event handler</param>
       /// <returns>Method status</returns>
-      public DataTypes.Framework.OcaStatus EndSetSetting (Interop.DataTypes.OcaUint32 handle)
+      public DataTypes.Framework.OcaStatus EndSetSetting (Oca.Occ.DataTypes.OcaUint32 handle)
       {
          // Only the session and handle are passed, not the target object number, so the handle
          // alone identifies the pending call in that session.
-         return (DataTypes.Framework.OcaStatus) OcaUint64ActuatorProxy_EndSetSetting ((UInt16)SessionID, (UInt32)handle);
+         return (DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.OcaUint64ActuatorProxy_EndSetSetting ((UInt16)SessionID, (UInt32)handle);
       }
 
    }

@@ -21,12 +21,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators
       /// </summary>
       /// <param name="setting">New setting value</param>
       /// <returns>Method status</returns>
-      public DataTypes.Framework.OcaStatus SetSetting (Interop.DataTypes.OcaUint8 setting)
+      public DataTypes.Framework.OcaStatus SetSetting (Oca.Occ.DataTypes.OcaUint8 setting)
       {
          OcaONo targetONo = TargetONo;
          // The OcaUint8 is passed as a byte, so the value sent lies in 0 to 255. The native status
          // code is cast straight to OcaStatus.
-         return (DataTypes.Framework.OcaStatus) OcaUint8ActuatorProxy_SetSetting ((UInt16)SessionID, (UInt32)targetONo, (byte)setting);
+         return (DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.OcaUint8ActuatorProxy_SetSetting ((UInt16)SessionID, (UInt32)targetONo, (byte)setting);
       }
 
       /// <summary>
@@ -34,11 +34,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators
       /// </summary>
       /// <param name="handle">Method call identification returned by event handler</param>
       /// <returns>Method status</returns>
-      public DataTypes.Framework.OcaStatus EndSetSetting (Interop.DataTypes.OcaUint32 handle)
+      public DataTypes.Framework.OcaStatus EndSetSetting (Oca.Occ.DataTypes.OcaUint32 handle)
       {
          // Only the session and handle reach the native call, so the handle alone identifies the
          // pending call in that session.
-         return (DataTypes.Framework.OcaStatus) OcaUint8ActuatorProxy_EndSetSetting ((UInt16)SessionID, (UInt32)handle);
+         return (DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.OcaUint8ActuatorProxy_EndSetSetting ((UInt16)SessionID, (UInt32)handle);
       }
 
    }

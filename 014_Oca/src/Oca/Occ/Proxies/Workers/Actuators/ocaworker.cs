@@ -1,7 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Runtime.InteropServices;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.Proxies;
 using Oca.Occ.DataTypes.Worker;
@@ -23,7 +23,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaStatus retVal;
             // The session ID goes to native code as 16 bits and the target object number as 32
             // bits. The status that comes back is returned unchanged.
-            retVal = (OcaStatus)ocaSetDelayValue(((UInt16)this.SessionID), ((UInt32)this.TargetONo), value);
+            retVal = (OcaStatus)global::OcaNative.NativeMethods.ocaSetDelayValue(((UInt16)this.SessionID), ((UInt32)this.TargetONo), value);
             // Keeps value reachable until the native call above has returned, so the collector
             // cannot reclaim it while native code may still be reading it. Without this it may be
             // collected as soon as its last managed use has passed.
@@ -36,7 +36,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaStatus retVal;
             // Only the session and the handle are sent, not the target object number, so the
             // handle alone has to identify which operation is being ended within the session.
-            retVal = (OcaStatus)ocaEndSetDelayValue(((UInt16)this.SessionID), ((UInt32)handle));
+            retVal = (OcaStatus)global::OcaNative.NativeMethods.ocaEndSetDelayValue(((UInt16)this.SessionID), ((UInt32)handle));
             return retVal;
         }
     }
@@ -78,17 +78,17 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Typed pointer to this handler's native object. Native hands it to the base class as
         /// OcaRoot*.
         /// </summary>
-        private unsafe global::OcaDelayExtendedProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaDelayExtendedProxy.EventHandler* m_native;
 
         /// <summary>
         /// The base class works through this pointer, so it must return this handler's own native
         /// object viewed as its OcaRoot.
         /// </summary>
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
         /// <summary>
@@ -96,9 +96,9 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// synchronously on the calling thread.
         /// </summary>
         protected unsafe void  OnDelayValueChanged ( UInt16 sessionID               , 
-                                                    OcaBlob* context                , 
+                                                    global::OcaNative.OcaBlob* context                , 
                                                     UInt32 emitterONo               , 
-                                                    OcaDelayValue* value            ,
+                                                    global::OcaNative.OcaDelayValue* value            ,
                                                     OcaPropertyChangeType changeType )
         {
             OcaSessionID sessionID_conversion;
@@ -124,9 +124,9 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
         internal unsafe void  InternalOnDelayValueChanged ( UInt16 sessionID              , 
-                                                            OcaBlob* context              , 
+                                                            global::OcaNative.OcaBlob* context              , 
                                                             UInt32 emitterONo             , 
-                                                            OcaDelayValue* value          ,
+                                                            global::OcaNative.OcaDelayValue* value          ,
                                                             OcaPropertyChangeType changeType )
         {
             // Other types in the assembly cannot call the protected OnDelayValueChanged unless
@@ -212,7 +212,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaStatus retVal;
             // n goes out as a single byte, so the segment count is bounded to 0 through 255 by the
             // type.
-            retVal = (OcaStatus)ocaDynamicsCurveSetNSegments(((UInt16)this.SessionID), ((UInt32)this.TargetONo), ((Byte)n));
+            retVal = (OcaStatus)global::OcaNative.NativeMethods.ocaDynamicsCurveSetNSegments(((UInt16)this.SessionID), ((UInt32)this.TargetONo), ((Byte)n));
             return retVal;
         }
 
@@ -221,28 +221,28 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaStatus retVal;
             // Like the other End calls, only the session and the handle are passed, never the
             // target object number.
-            retVal = (OcaStatus)ocaDynamicsCurveEndSetNSegments(((UInt16)this.SessionID), ((UInt32)handle));
+            retVal = (OcaStatus)global::OcaNative.NativeMethods.ocaDynamicsCurveEndSetNSegments(((UInt16)this.SessionID), ((UInt32)handle));
             return retVal;
         }
 
         public OcaStatus EndSetThreshold(OcaUint32 handle)
         {
             OcaStatus retVal;
-            retVal = (OcaStatus)ocaDynamicsCurveEndSetThreshold(((UInt16)this.SessionID), ((UInt32)handle));
+            retVal = (OcaStatus)global::OcaNative.NativeMethods.ocaDynamicsCurveEndSetThreshold(((UInt16)this.SessionID), ((UInt32)handle));
             return retVal;
         }
 
         public OcaStatus EndSetSlope(OcaUint32 handle)
         {
             OcaStatus retVal;
-            retVal = (OcaStatus)ocaDynamicsCurveEndSetSlope(((UInt16)this.SessionID), ((UInt32)handle));
+            retVal = (OcaStatus)global::OcaNative.NativeMethods.ocaDynamicsCurveEndSetSlope(((UInt16)this.SessionID), ((UInt32)handle));
             return retVal;
         }
 
         public OcaStatus EndSetKneeParameter(OcaUint32 handle)
         {
             OcaStatus retVal;
-            retVal = (OcaStatus)ocaDynamicsCurveEndSetKneeParameter(((UInt16)this.SessionID), ((UInt32)handle));
+            retVal = (OcaStatus)global::OcaNative.NativeMethods.ocaDynamicsCurveEndSetKneeParameter(((UInt16)this.SessionID), ((UInt32)handle));
             return retVal;
         }
 
@@ -250,14 +250,14 @@ namespace Oca.Occ.Proxies.Workers.Actuators
         {
             OcaStatus retVal;
             // The limit is sent to native code as a 32-bit float, so -6.5 dB arrives as -6.5f.
-            retVal = (OcaStatus)ocaDynamicsCurveSetDynamicGainCeiling(((UInt16)this.SessionID), ((UInt32)this.TargetONo), ((Single)limit));
+            retVal = (OcaStatus)global::OcaNative.NativeMethods.ocaDynamicsCurveSetDynamicGainCeiling(((UInt16)this.SessionID), ((UInt32)this.TargetONo), ((Single)limit));
             return retVal;
         }
 
         public OcaStatus EndSetDynamicGainCeiling(OcaUint32 handle)
         {
             OcaStatus retVal;
-            retVal = (OcaStatus)ocaDynamicsCurveEndSetDynamicGainCeiling(((UInt16)this.SessionID), ((UInt32)handle));
+            retVal = (OcaStatus)global::OcaNative.NativeMethods.ocaDynamicsCurveEndSetDynamicGainCeiling(((UInt16)this.SessionID), ((UInt32)handle));
             return retVal;
         }
 
@@ -266,14 +266,14 @@ namespace Oca.Occ.Proxies.Workers.Actuators
             OcaStatus retVal;
             // Same conversion as the ceiling. Floor and ceiling go to separate native calls and
             // are not compared with each other here.
-            retVal = (OcaStatus)ocaDynamicsCurveSetDynamicGainFloor(((UInt16)this.SessionID), ((UInt32)this.TargetONo), ((Single)limit));
+            retVal = (OcaStatus)global::OcaNative.NativeMethods.ocaDynamicsCurveSetDynamicGainFloor(((UInt16)this.SessionID), ((UInt32)this.TargetONo), ((Single)limit));
             return retVal;
         }
 
         public OcaStatus EndSetDynamicGainFloor(OcaUint32 handle)
         {
             OcaStatus retVal;
-            retVal = (OcaStatus)ocaDynamicsCurveEndSetDynamicGainFloor(((UInt16)this.SessionID), ((UInt32)handle));
+            retVal = (OcaStatus)global::OcaNative.NativeMethods.ocaDynamicsCurveEndSetDynamicGainFloor(((UInt16)this.SessionID), ((UInt32)handle));
             return retVal;
         }
     }
@@ -401,13 +401,13 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 
     public partial class OcaDynamicsCurveEventHandler : OcaActuatorEventHandler
     {
-        private unsafe global::OcaDynamicsCurveProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaDynamicsCurveProxy.EventHandler* m_native;
 
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
         /// <summary>
@@ -415,7 +415,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// OcaUint8 without a range check.
         /// </summary>
         protected unsafe void  OnNSegmentsChanged ( UInt16 sessionID      , 
-                                                    OcaBlob* context      , 
+                                                    global::OcaNative.OcaBlob* context      , 
                                                     UInt32 emitterONo     , 
                                                     Byte n                ,
                                                     OcaPropertyChangeType changeType )
@@ -444,9 +444,9 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// before any subscriber sees it.
         /// </summary>
         protected unsafe void  OnThresholdChanged ( UInt16 sessionID              , 
-                                                   OcaBlob* context              , 
+                                                   global::OcaNative.OcaBlob* context              , 
                                                    UInt32 emitterONo             , 
-                                                   OcaDynamicsCurveProxyDBrList* threshold ,
+                                                   global::OcaNative.OcaDynamicsCurveProxyDBrList* threshold ,
                                                    OcaPropertyChangeType changeType )
         {
             OcaSessionID sessionID_conversion;
@@ -459,7 +459,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             // The native list pointer is reinterpreted as NativeDBrList* for the shared converter,
             // so OcaDynamicsCurveProxyDBrList must keep the same memory layout. This conversion
             // runs even with no subscribers.
-            threshold_conversion = DBrListConverter.ConvertNativeToManaged((NativeDBrList*)threshold);
+            threshold_conversion = DBrListConverter.ConvertNativeToManaged((global::OcaNative.NativeDBrList*)threshold);
             context_conversion = (OcaBlob)context;
             sessionID_conversion = (OcaSessionID)sessionID;
             ___ThresholdChangedEventArgs = new OcaDynamicsCurveThresholdChangedEventArgs(sessionID_conversion, context_conversion, emitterONo_conversion, threshold_conversion, (OcaPropertyChangeType)changeType);
@@ -470,9 +470,9 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
         protected unsafe void  OnSlopeChanged ( UInt16 sessionID           , 
-                                               OcaBlob* context           , 
+                                               global::OcaNative.OcaBlob* context           , 
                                                UInt32 emitterONo          , 
-                                               OcaDynamicsCurveProxyFloat32List* slope ,
+                                               global::OcaNative.OcaDynamicsCurveProxyFloat32List* slope ,
                                                OcaPropertyChangeType changeType )
         {
             OcaSessionID sessionID_conversion;
@@ -484,7 +484,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             emitterONo_conversion = (OcaONo)emitterONo;
             // Same reinterpretation as for thresholds, here relying on the Float32 list layout
             // matching NativeFloat32List.
-            slope_conversion = Float32ListConverter.ConvertNativeToManaged((NativeFloat32List*)slope);
+            slope_conversion = Float32ListConverter.ConvertNativeToManaged((global::OcaNative.NativeFloat32List*)slope);
             context_conversion = (OcaBlob)context;
             sessionID_conversion = (OcaSessionID)sessionID;
             ___SlopeChangedEventArgs = new OcaDynamicsCurveSlopeChangedEventArgs(sessionID_conversion, context_conversion, emitterONo_conversion, slope_conversion, (OcaPropertyChangeType)changeType);
@@ -495,9 +495,9 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
         protected unsafe void  OnKneeParameterChanged ( UInt16 sessionID            , 
-                                                       OcaBlob* context            , 
+                                                       global::OcaNative.OcaBlob* context            , 
                                                        UInt32 emitterONo           , 
-                                                       OcaDynamicsCurveProxyFloat32List* parameter ,
+                                                       global::OcaNative.OcaDynamicsCurveProxyFloat32List* parameter ,
                                                        OcaPropertyChangeType changeType )
         {
             OcaSessionID sessionID_conversion;
@@ -508,7 +508,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             OcaBlob context_conversion;
             emitterONo_conversion = (OcaONo)emitterONo;
             // Same Float32 list reinterpretation as for slopes.
-            parameter_conversion = Float32ListConverter.ConvertNativeToManaged((NativeFloat32List*)parameter);
+            parameter_conversion = Float32ListConverter.ConvertNativeToManaged((global::OcaNative.NativeFloat32List*)parameter);
             context_conversion = (OcaBlob)context;
             sessionID_conversion = (OcaSessionID)sessionID;
             ___KneeParameterChangedEventArgs = new OcaDynamicsCurveKneeParameterChangedEventArgs(sessionID_conversion, context_conversion, emitterONo_conversion, parameter_conversion, (OcaPropertyChangeType)changeType);
@@ -519,7 +519,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
         protected unsafe void  OnDynamicGainFloorChanged ( UInt16 sessionID    , 
-                                                          OcaBlob* context    , 
+                                                          global::OcaNative.OcaBlob* context    , 
                                                           UInt32 emitterONo   , 
                                                           float limit         ,
                                                           OcaPropertyChangeType changeType )
@@ -546,7 +546,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
         protected unsafe void  OnDynamicGainCeilingChanged ( UInt16 sessionID   , 
-                                                            OcaBlob* context   , 
+                                                            global::OcaNative.OcaBlob* context   , 
                                                             UInt32 emitterONo  , 
                                                             float limit        ,
                                                             OcaPropertyChangeType changeType )
@@ -575,7 +575,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// unchanged to the matching protected On method.
         /// </summary>
         internal unsafe void  InternalOnNSegmentsChanged ( UInt16 sessionID      , 
-                                                         OcaBlob* context      , 
+                                                         global::OcaNative.OcaBlob* context      , 
                                                          UInt32 emitterONo     , 
                                                          Byte n                ,
                                                          OcaPropertyChangeType changeType )
@@ -583,31 +583,31 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             OnNSegmentsChanged( sessionID , context , emitterONo , n , changeType );
         }
         internal unsafe void  InternalOnThresholdChanged ( UInt16 sessionID              , 
-                                                          OcaBlob* context              , 
+                                                          global::OcaNative.OcaBlob* context              , 
                                                           UInt32 emitterONo             , 
-                                                          OcaDynamicsCurveProxyDBrList* threshold ,
+                                                          global::OcaNative.OcaDynamicsCurveProxyDBrList* threshold ,
                                                           OcaPropertyChangeType changeType )
         {
             OnThresholdChanged( sessionID , context , emitterONo , threshold , changeType );
         }
         internal unsafe void  InternalOnSlopeChanged ( UInt16 sessionID           , 
-                                                      OcaBlob* context           , 
+                                                      global::OcaNative.OcaBlob* context           , 
                                                       UInt32 emitterONo          , 
-                                                      OcaDynamicsCurveProxyFloat32List* slope ,
+                                                      global::OcaNative.OcaDynamicsCurveProxyFloat32List* slope ,
                                                       OcaPropertyChangeType changeType )
         {
             OnSlopeChanged( sessionID , context , emitterONo , slope , changeType );
         }
         internal unsafe void  InternalOnKneeParameterChanged ( UInt16 sessionID            , 
-                                                              OcaBlob* context            , 
+                                                              global::OcaNative.OcaBlob* context            , 
                                                               UInt32 emitterONo           , 
-                                                              OcaDynamicsCurveProxyFloat32List* parameter ,
+                                                              global::OcaNative.OcaDynamicsCurveProxyFloat32List* parameter ,
                                                               OcaPropertyChangeType changeType )
         {
             OnKneeParameterChanged( sessionID , context , emitterONo , parameter , changeType );
         }
         internal unsafe void  InternalOnDynamicGainFloorChanged ( UInt16 sessionID    , 
-                                                                 OcaBlob* context    , 
+                                                                 global::OcaNative.OcaBlob* context    , 
                                                                  UInt32 emitterONo   , 
                                                                  float limit         ,
                                                                  OcaPropertyChangeType changeType )
@@ -615,7 +615,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             OnDynamicGainFloorChanged( sessionID , context , emitterONo , limit , changeType );
         }
         internal unsafe void  InternalOnDynamicGainCeilingChanged ( UInt16 sessionID   , 
-                                                                  OcaBlob* context   , 
+                                                                  global::OcaNative.OcaBlob* context   , 
                                                                   UInt32 emitterONo  , 
                                                                   float limit        ,
                                                                   OcaPropertyChangeType changeType )

@@ -1,5 +1,5 @@
 using System;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.BlockMatrix;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.Proxies.Workers.BlockMatrix.Events;
@@ -35,7 +35,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
          OcaONo targetONo = TargetONo;
          // The pointer comes from protoPortID, so that object must stay reachable for as long as
          // the native call uses it.
-         OcaStatus result = OcaBlockFactoryProxy_UndefineProtoPort ((UInt16)SessionID, (UInt32)targetONo, (OcaProtoPortIDStruct*)protoPortID);
+         OcaStatus result = (OcaStatus)global::OcaNative.NativeMethods.OcaBlockFactoryProxy_UndefineProtoPort ((UInt16)SessionID, (UInt32)targetONo, (global::OcaNative.OcaProtoPortIDStruct*)protoPortID);
          // GC.KeepAlive holds protoPortID reachable until the native call has returned. Without
          // it, the collector could reclaim the object during the call, since nothing reads it
          // after the conversion.
@@ -50,7 +50,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
       /// <returns>Method status</returns>
       public DataTypes.Framework.OcaStatus EndUndefineProtoPort (OcaUint32 handle)
       {
-         return (DataTypes.Framework.OcaStatus) OcaBlockFactoryProxy_EndUndefineProtoPort ((UInt16)SessionID, (UInt32)handle);
+         return (DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.OcaBlockFactoryProxy_EndUndefineProtoPort ((UInt16)SessionID, (UInt32)handle);
       }
 
       /// <summary>
@@ -63,7 +63,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
          OcaONo targetONo = TargetONo;
          // The proto object number goes to the native call as a plain 32-bit value, so no pointer
          // into a managed object is involved.
-         return (DataTypes.Framework.OcaStatus) OcaBlockFactoryProxy_UndefineProtoMember ((UInt16)SessionID, (UInt32)targetONo, (UInt32)protoObjectNumber);
+         return (DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.OcaBlockFactoryProxy_UndefineProtoMember ((UInt16)SessionID, (UInt32)targetONo, (UInt32)protoObjectNumber);
       }
 
       /// <summary>
@@ -73,7 +73,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
       /// <returns>Method status</returns>
       public DataTypes.Framework.OcaStatus EndUndefineProtoMember (OcaUint32 handle)
       {
-         return (DataTypes.Framework.OcaStatus) OcaBlockFactoryProxy_EndUndefineProtoMember ((UInt16)SessionID, (UInt32)handle);
+         return (DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.OcaBlockFactoryProxy_EndUndefineProtoMember ((UInt16)SessionID, (UInt32)handle);
       }
 
       /// <summary>
@@ -86,7 +86,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
          OcaONo targetONo = TargetONo;
          // idx has the same OcaUint16 type as the keys of the ProtoSignalPaths dictionary
          // delivered by the block factory event handler.
-         return (DataTypes.Framework.OcaStatus) OcaBlockFactoryProxy_UndefineProtoSignalPath ((UInt16)SessionID, (UInt32)targetONo, (UInt16)idx);
+         return (DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.OcaBlockFactoryProxy_UndefineProtoSignalPath ((UInt16)SessionID, (UInt32)targetONo, (UInt16)idx);
       }
 
       /// <summary>
@@ -98,7 +98,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
       {
          // Only the session and handle reach the native call, so the handle alone identifies the
          // pending call in that session.
-         return (DataTypes.Framework.OcaStatus) OcaBlockFactoryProxy_EndUndefineProtoSignalPath ((UInt16)SessionID, (UInt32)handle);
+         return (DataTypes.Framework.OcaStatus) global::OcaNative.NativeMethods.OcaBlockFactoryProxy_EndUndefineProtoSignalPath ((UInt16)SessionID, (UInt32)handle);
       }
 
    }

@@ -1,7 +1,7 @@
 namespace Oca.Occ.Proxies.Workers.BlockMatrix
 {
     using System;
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.BlockMatrix;
     using Oca.Occ.DataTypes.Framework;
     using Oca.Occ.DataTypes.Library;
@@ -11,7 +11,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
     /// Proxy for a remote block object. Every call goes to native code, addressed by the session ID
     /// and target object number held by the base class.
     /// </summary>
-    public class OcaBlockProxy : OcaWorkerProxy
+    public partial class OcaBlockProxy : OcaWorkerProxy
     {
         public OcaBlockProxy
         (
@@ -39,7 +39,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
             {
                 // The wrapper types are narrowed to the primitive widths the native entry point
                 // takes: a 16-bit session and 32-bit object numbers.
-                _result = UnsafeNativeMethods.OcaBlockProxy_DeleteMember
+                _result = global::OcaNative.UnsafeNativeMethods.OcaBlockProxy_DeleteMember
                 (
                     (UInt16)SessionID,
                     (UInt32)TargetONo,
@@ -67,7 +67,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
             {
                 unsafe
                 {
-                    _result = UnsafeNativeMethods.OcaBlockProxy_EndDeleteMember
+                    _result = global::OcaNative.UnsafeNativeMethods.OcaBlockProxy_EndDeleteMember
                     (
                         (UInt16)SessionID,
                         (UInt32)handle
@@ -94,7 +94,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
             // Call into OcaBlockProxy
             unsafe
             {
-                _result = UnsafeNativeMethods.OcaBlockProxy_DeleteSignalPath
+                _result = global::OcaNative.UnsafeNativeMethods.OcaBlockProxy_DeleteSignalPath
                 (
                     (UInt16)SessionID,
                     (UInt32)TargetONo,
@@ -118,7 +118,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
             {
                 unsafe
                 {
-                    _result = UnsafeNativeMethods.OcaBlockProxy_EndDeleteSignalPath
+                    _result = global::OcaNative.UnsafeNativeMethods.OcaBlockProxy_EndDeleteSignalPath
                     (
                         (UInt16)SessionID,
                         (UInt32)handle
@@ -147,7 +147,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
             // Call into OcaBlockProxy
             unsafe
             {
-                _result = UnsafeNativeMethods.OcaBlockProxy_ApplyParamSet
+                _result = global::OcaNative.UnsafeNativeMethods.OcaBlockProxy_ApplyParamSet
                 (
                     (UInt16)SessionID,
                     (UInt32)TargetONo,
@@ -174,7 +174,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
             {
                 unsafe
                 {
-                    _result = UnsafeNativeMethods.OcaBlockProxy_EndApplyParamSet
+                    _result = global::OcaNative.UnsafeNativeMethods.OcaBlockProxy_EndApplyParamSet
                     (
                         (UInt16)SessionID,
                         (UInt32)handle
@@ -209,7 +209,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
             // Call into OcaBlockProxy
             unsafe
             {
-                _result = UnsafeNativeMethods.OcaBlockProxy_StoreCurrentParamSetData
+                _result = global::OcaNative.UnsafeNativeMethods.OcaBlockProxy_StoreCurrentParamSetData
                 (
                     (UInt16)SessionID,
                     (UInt32)TargetONo,
@@ -239,7 +239,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
             {
                 unsafe
                 {
-                    _result = UnsafeNativeMethods.OcaBlockProxy_EndStoreCurrentParamSetData
+                    _result = global::OcaNative.UnsafeNativeMethods.OcaBlockProxy_EndStoreCurrentParamSetData
                     (
                         (UInt16)SessionID,
                         (UInt32)handle

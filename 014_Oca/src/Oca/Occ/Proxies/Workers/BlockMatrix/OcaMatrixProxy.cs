@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
 using Oca.Occ.Proxies.Workers;
-using Interop.DataTypes.BlockMatrix;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes.BlockMatrix;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes;
 
 namespace Oca.Occ.Proxies.Workers.BlockMatrix
 {
@@ -34,7 +34,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
             OCALib_Retvals retVal;
 
             // Call the C wrapper excepts object number cast to a u_long 
-            retVal = (OCALib_Retvals)OcaLibNative.OcaMatrix_SetCurrentXY(
+            retVal = (OCALib_Retvals)global::OcaNative.OcaLibNative.OcaMatrix_SetCurrentXY(
                                         (UInt16)SessionID,
                                         (UInt32)ono,
                                         (UInt16)x,
@@ -61,7 +61,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
         {
             OCALib_Retvals retVal;
 
-            retVal = (OCALib_Retvals)OcaLibNative.OcaMatrix_EndSetCurrentXY(
+            retVal = (OCALib_Retvals)global::OcaNative.OcaLibNative.OcaMatrix_EndSetCurrentXY(
                                         (UInt16)SessionID, (UInt32)handle);
 
 
@@ -86,7 +86,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
             OCALib_Retvals retVal;
 
             // Call the C wrapper excepts object number cast to a u_long 
-            retVal = (OCALib_Retvals)OcaLibNative.OcaMatrix_SetSize(
+            retVal = (OCALib_Retvals)global::OcaNative.OcaLibNative.OcaMatrix_SetSize(
                                         (UInt16)SessionID,
                                         (UInt32)ono,
                                         (UInt16)xSize,
@@ -108,7 +108,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
         {
             OCALib_Retvals retVal;
 
-            retVal = (OCALib_Retvals)OcaLibNative.OcaMatrix_EndSetSize(
+            retVal = (OCALib_Retvals)global::OcaNative.OcaLibNative.OcaMatrix_EndSetSize(
                                         (UInt16)SessionID, (UInt32)handle);
 
 
@@ -126,7 +126,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
         {
             OCALib_Retvals retVal;
 
-            retVal = (OCALib_Retvals)OcaLibNative.OcaMatrix_EndSetMembers(
+            retVal = (OCALib_Retvals)global::OcaNative.OcaLibNative.OcaMatrix_EndSetMembers(
                                         (UInt16)SessionID, (UInt32)handle);
 
 
@@ -152,7 +152,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
             OCALib_Retvals retVal;
 
             // Call the C wrapper excepts object number cast to a u_long 
-            retVal = (OCALib_Retvals)OcaLibNative.OcaMatrix_SetMember(
+            retVal = (OCALib_Retvals)global::OcaNative.OcaLibNative.OcaMatrix_SetMember(
                                         (UInt16)SessionID,
                                         (UInt32)ono,
                                         (UInt16)x,
@@ -171,7 +171,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
         {
             OCALib_Retvals retVal;
 
-            retVal = (OCALib_Retvals)OcaLibNative.OcaMatrix_EndSetMember(
+            retVal = (OCALib_Retvals)global::OcaNative.OcaLibNative.OcaMatrix_EndSetMember(
                                         (UInt16)SessionID, (UInt32)handle);
 
 
@@ -197,7 +197,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
             OCALib_Retvals retVal;
 
             // Call the C wrapper excepts object number cast to a u_long 
-            retVal = (OCALib_Retvals)OcaLibNative.OcaMatrix_SetProxy(
+            retVal = (OCALib_Retvals)global::OcaNative.OcaLibNative.OcaMatrix_SetProxy(
                                         (UInt16)SessionID,
                                         (UInt32)ono,
                                         (UInt32)oNo);
@@ -214,7 +214,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
         {
             OCALib_Retvals retVal;
 
-            retVal = (OCALib_Retvals)OcaLibNative.OcaMatrix_EndSetProxy(
+            retVal = (OCALib_Retvals)global::OcaNative.OcaLibNative.OcaMatrix_EndSetProxy(
                                         (UInt16)SessionID, (UInt32)handle);
 
 
@@ -238,7 +238,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
             OCALib_Retvals retVal;
 
             // Call the C wrapper excepts object number cast to a u_long 
-            retVal = (OCALib_Retvals)OcaLibNative.OcaMatrix_SetPortsPerRow(
+            retVal = (OCALib_Retvals)global::OcaNative.OcaLibNative.OcaMatrix_SetPortsPerRow(
                                         (UInt16)SessionID,
                                         (UInt32)ono,
                                         (byte)ports);
@@ -259,7 +259,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
         {
             OCALib_Retvals retVal;
 
-            retVal = (OCALib_Retvals)OcaLibNative.OcaMatrix_EndSetPortsPerRow(
+            retVal = (OCALib_Retvals)global::OcaNative.OcaLibNative.OcaMatrix_EndSetPortsPerRow(
                                         (UInt16)SessionID, (UInt32)handle);
 
 
@@ -282,7 +282,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
             OCALib_Retvals retVal;
 
             // Call the C wrapper excepts object number cast to a u_long 
-            retVal = (OCALib_Retvals)OcaLibNative.OcaMatrix_SetPortsPerColumn(
+            retVal = (OCALib_Retvals)global::OcaNative.OcaLibNative.OcaMatrix_SetPortsPerColumn(
                                         (UInt16)SessionID,
                                         (UInt32)ono,
                                         (byte)ports);
@@ -298,7 +298,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix
         {
             OCALib_Retvals retVal;
 
-            retVal = (OCALib_Retvals)OcaLibNative.OcaMatrix_EndSetPortsPerColumn(
+            retVal = (OCALib_Retvals)global::OcaNative.OcaLibNative.OcaMatrix_EndSetPortsPerColumn(
                                         (UInt16)SessionID, (UInt32)handle);
 
 

@@ -2,11 +2,11 @@ namespace Oca.Occ.Proxies.Workers.Events
 {
     using System;
     using System.Runtime.InteropServices;
-    using Interop.DataTypes;
-    using Interop.DataTypes.BlockMatrix;
-    using Interop.DataTypes.EventSubscription;
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.Worker;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.BlockMatrix;
+    using Oca.Occ.DataTypes.EventSubscription;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.Worker;
     using Oca.Occ.Proxies.Events;
 
     /// <summary>
@@ -278,10 +278,10 @@ namespace Oca.Occ.Proxies.Workers.Events
         /// class's native event handler as an OcaRoot pointer.
         /// </summary>
         bool m_bDisposed = false;
-        unsafe global::OcaWorkerProxy.EventHandler* m_native;
-        protected override unsafe global::OcaRoot* Native
+        unsafe global::OcaNative.OcaWorkerProxy.EventHandler* m_native;
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
-            get { return (global::OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         /// <summary>
@@ -291,10 +291,10 @@ namespace Oca.Occ.Proxies.Workers.Events
         /// </summary>
         protected unsafe void OnEnabledChanged(
             ushort sessionID,
-            global::OcaBlob* context,
+            global::OcaNative.OcaBlob* context,
             uint emitterONo,
             [MarshalAs(UnmanagedType.U1)] bool enabled,
-            global::OcaPropertyChangeType changeType
+            global::OcaNative.OcaPropertyChangeType changeType
             )
         {
             // Read once, as in raise_EnabledChanged. The native values are converted to managed
@@ -320,10 +320,10 @@ namespace Oca.Occ.Proxies.Workers.Events
         /// </summary>
         protected unsafe void OnPortsChanged(
             ushort sessionID,
-            global::OcaBlob* context,
+            global::OcaNative.OcaBlob* context,
             uint emitterONo,
-            OcaWorkerProxyPortList* ports,
-            global::OcaPropertyChangeType changeType
+            global::OcaNative.OcaWorkerProxyPortList* ports,
+            global::OcaNative.OcaPropertyChangeType changeType
             )
         {
             EventHandler<OcaWorkerPortsChangedEventArgs> l_Handler = m_PortsChangedHandlers;
@@ -336,7 +336,7 @@ namespace Oca.Occ.Proxies.Workers.Events
                     (OcaSessionID)sessionID,
                     (OcaBlob)context,
                     (OcaONo)emitterONo,
-                    NativeConverter.ConvertNativeToManaged((NativeVector*)ports),
+                    NativeConverter.ConvertNativeToManaged((global::OcaNative.NativeVector*)ports),
                     (OcaPropertyChangeType)changeType
                     );
 
@@ -348,10 +348,10 @@ namespace Oca.Occ.Proxies.Workers.Events
         /// </summary>
         protected unsafe void OnLabelChanged(
             ushort sessionID,
-            global::OcaBlob* context,
+            global::OcaNative.OcaBlob* context,
             uint emitterONo,
-            global::OcaString* label,
-            global::OcaPropertyChangeType changeType
+            global::OcaNative.OcaString* label,
+            global::OcaNative.OcaPropertyChangeType changeType
             )
         {
             EventHandler<OcaWorkerLabelChangedEventArgs> l_Handler = m_LabelChangedHandlers;
@@ -374,10 +374,10 @@ namespace Oca.Occ.Proxies.Workers.Events
         /// </summary>
         protected unsafe void OnOwnerChanged(
             ushort sessionID,
-            global::OcaBlob* context,
+            global::OcaNative.OcaBlob* context,
             uint emitterONo,
             uint owner,
-            global::OcaPropertyChangeType changeType
+            global::OcaNative.OcaPropertyChangeType changeType
             )
         {
             EventHandler<OcaWorkerOwnerChangedEventArgs> l_Handler = m_OwnerChangedHandlers;
@@ -400,10 +400,10 @@ namespace Oca.Occ.Proxies.Workers.Events
         /// </summary>
         protected unsafe void OnLatencyChanged(
             ushort sessionID,
-            global::OcaBlob* context,
+            global::OcaNative.OcaBlob* context,
             uint emitterONo,
             float latency,
-            global::OcaPropertyChangeType changeType
+            global::OcaNative.OcaPropertyChangeType changeType
             )
         {
             EventHandler<OcaWorkerLatencyChangedEventArgs> l_Handler = m_LatencyChangedHandlers;
@@ -429,10 +429,10 @@ namespace Oca.Occ.Proxies.Workers.Events
         /// </summary>
         internal unsafe void InternalOnEnabledChanged(
             ushort sessionID,
-            global::OcaBlob* context,
+            global::OcaNative.OcaBlob* context,
             uint emitterONo,
             [MarshalAs(UnmanagedType.U1)] bool enabled,
-            global::OcaPropertyChangeType changeType
+            global::OcaNative.OcaPropertyChangeType changeType
             )
         {
             OnEnabledChanged(
@@ -447,10 +447,10 @@ namespace Oca.Occ.Proxies.Workers.Events
 
         internal unsafe void InternalOnPortsChanged(
             ushort sessionID,
-            global::OcaBlob* context,
+            global::OcaNative.OcaBlob* context,
             uint emitterONo,
-            OcaWorkerProxyPortList* ports,
-            global::OcaPropertyChangeType changeType
+            global::OcaNative.OcaWorkerProxyPortList* ports,
+            global::OcaNative.OcaPropertyChangeType changeType
             )
         {
             OnPortsChanged(
@@ -465,10 +465,10 @@ namespace Oca.Occ.Proxies.Workers.Events
 
         internal unsafe void InternalOnLabelChanged(
             ushort sessionID,
-            global::OcaBlob* context,
+            global::OcaNative.OcaBlob* context,
             uint emitterONo,
-            global::OcaString* label,
-            global::OcaPropertyChangeType changeType
+            global::OcaNative.OcaString* label,
+            global::OcaNative.OcaPropertyChangeType changeType
             )
         {
             OnLabelChanged(
@@ -483,10 +483,10 @@ namespace Oca.Occ.Proxies.Workers.Events
 
         internal unsafe void InternalOnOwnerChanged(
             ushort sessionID,
-            global::OcaBlob* context,
+            global::OcaNative.OcaBlob* context,
             uint emitterONo,
             uint owner,
-            global::OcaPropertyChangeType changeType
+            global::OcaNative.OcaPropertyChangeType changeType
             )
         {
             OnOwnerChanged(
@@ -501,10 +501,10 @@ namespace Oca.Occ.Proxies.Workers.Events
 
         internal unsafe void InternalOnLatencyChanged(
             ushort sessionID,
-            global::OcaBlob* context,
+            global::OcaNative.OcaBlob* context,
             uint emitterONo,
             float latency,
-            global::OcaPropertyChangeType changeType
+            global::OcaNative.OcaPropertyChangeType changeType
             )
         {
             OnLatencyChanged(

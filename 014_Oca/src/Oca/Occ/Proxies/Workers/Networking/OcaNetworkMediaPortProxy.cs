@@ -2,7 +2,7 @@ using System;
 
 namespace Oca.Occ.Proxies.Workers.Networking
 {
-	using Interop.DataTypes;
+	using Oca.Occ.DataTypes;
 	using Oca.Occ.DataTypes.Framework;
 	using Oca.Occ.DataTypes.Network.Media;
 	using Oca.Occ.DataTypes.BlockMatrix;
@@ -22,7 +22,7 @@ namespace Oca.Occ.Proxies.Workers.Networking
 		
 			// Reads TargetONo once, so the value checked and the value sent are the same.
 			OcaONo tempTargetONo = this.TargetONo;
-			return (OcaStatus)NativeMethods.OcaNetworkMediaPortProxy_SetNetwork((ushort)this.SessionID, (uint)tempTargetONo, (uint)network);
+			return (OcaStatus)global::OcaNative.NativeMethods.OcaNetworkMediaPortProxy_SetNetwork((ushort)this.SessionID, (uint)tempTargetONo, (uint)network);
 		}
 
 		/// <summary>
@@ -31,7 +31,7 @@ namespace Oca.Occ.Proxies.Workers.Networking
 		public OcaStatus EndSetNetwork(OcaUint32 handle)
 		{
 		
-			return (OcaStatus)NativeMethods.OcaNetworkMediaPortProxy_EndSetNetwork((ushort)this.SessionID, (uint)handle);
+			return (OcaStatus)global::OcaNative.NativeMethods.OcaNetworkMediaPortProxy_EndSetNetwork((ushort)this.SessionID, (uint)handle);
 		}
 
  		public unsafe OcaStatus SetIDAdvertised(OcaNetworkMediaPortID idAdvertised)
@@ -45,32 +45,32 @@ namespace Oca.Occ.Proxies.Workers.Networking
 			}
 
 			OcaONo tempTargetONo = this.TargetONo;
-			return (OcaStatus)NativeMethods.OcaNetworkMediaPortProxy_SetIDAdvertised((ushort)this.SessionID, (uint)tempTargetONo, idAdvertised);
+			return (OcaStatus)global::OcaNative.NativeMethods.OcaNetworkMediaPortProxy_SetIDAdvertised((ushort)this.SessionID, (uint)tempTargetONo, idAdvertised);
 		}
 
 		public OcaStatus EndSetIDAdvertised(OcaUint32 handle)
 		{
 		
-			return (OcaStatus)NativeMethods.OcaNetworkMediaPortProxy_EndSetIDAdvertised((ushort)this.SessionID, (uint)handle);
+			return (OcaStatus)global::OcaNative.NativeMethods.OcaNetworkMediaPortProxy_EndSetIDAdvertised((ushort)this.SessionID, (uint)handle);
 		}
 
  		public OcaStatus SetSourceOrSink(OcaNetworkMediaSourceOrSink sourceOrSink)
 		{
 		
 			OcaONo tempTargetONo = this.TargetONo;
-			return (OcaStatus)NativeMethods.OcaNetworkMediaPortProxy_SetSourceOrSink((ushort)this.SessionID, (uint)tempTargetONo, (global::OcaNetworkMediaSourceOrSink)sourceOrSink);
+			return (OcaStatus)global::OcaNative.NativeMethods.OcaNetworkMediaPortProxy_SetSourceOrSink((ushort)this.SessionID, (uint)tempTargetONo, (global::OcaNative.OcaNetworkMediaSourceOrSink)sourceOrSink);
 		}
 
 		public OcaStatus EndSetSourceOrSink(OcaUint32 handle)
 		{
 		
-			return (OcaStatus)NativeMethods.OcaNetworkMediaPortProxy_EndSetSourceOrSink((ushort)this.SessionID, (uint)handle);
+			return (OcaStatus)global::OcaNative.NativeMethods.OcaNetworkMediaPortProxy_EndSetSourceOrSink((ushort)this.SessionID, (uint)handle);
 		}
 
 
 		public OcaStatus EndSetMap(OcaUint32 handle)
 		{
-			return (OcaStatus)NativeMethods.OcaNetworkMediaPortProxy_EndSetMap((ushort)this.SessionID, (uint)handle);
+			return (OcaStatus)global::OcaNative.NativeMethods.OcaNetworkMediaPortProxy_EndSetMap((ushort)this.SessionID, (uint)handle);
 		}
 
  		/// <summary>
@@ -80,13 +80,13 @@ namespace Oca.Occ.Proxies.Workers.Networking
 		{
 		
 			OcaONo tempTargetONo = this.TargetONo;
-			return (OcaStatus)NativeMethods.OcaNetworkMediaPortProxy_DeleteConnection((ushort)this.SessionID, (uint)tempTargetONo, (ushort)id);
+			return (OcaStatus)global::OcaNative.NativeMethods.OcaNetworkMediaPortProxy_DeleteConnection((ushort)this.SessionID, (uint)tempTargetONo, (ushort)id);
 		}
 
 		public OcaStatus EndDeleteConnection(OcaUint32 handle)
 		{
 		
-			return (OcaStatus)NativeMethods.OcaNetworkMediaPortProxy_EndDeleteConnection((ushort)this.SessionID, (uint)handle);
+			return (OcaStatus)global::OcaNative.NativeMethods.OcaNetworkMediaPortProxy_EndDeleteConnection((ushort)this.SessionID, (uint)handle);
 		}
 	}
 }

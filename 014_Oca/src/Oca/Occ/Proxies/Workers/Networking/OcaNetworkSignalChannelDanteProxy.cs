@@ -1,8 +1,8 @@
 namespace Oca.Occ.Proxies.Workers.Networking
 {
 	using System;
-	using Interop.DataTypes;
-	using Interop.DataTypes.Framework;
+	using Oca.Occ.DataTypes;
+	using Oca.Occ.DataTypes.Framework;
 
 	[global::System.Reflection.ObfuscationAttribute (ApplyToMembers=false, Exclude=true, Feature="renaming")]
 	public class OcaNetworkSignalChannelDanteProxy : OcaNetworkSignalChannelProxy 
@@ -19,13 +19,13 @@ namespace Oca.Occ.Proxies.Workers.Networking
 
 			OcaSessionID sessionID_0;
 			OcaONo targetONo_1;
-			global::OcaStatus result;
+			global::OcaNative.OcaStatus result;
 			
 
 			sessionID_0 = SessionID;
 			targetONo_1 = TargetONo;
 			
-			result = Module1.amfx((ushort)sessionID_0,(uint)targetONo_1,channelLabel.op_Implicit());
+			result = global::OcaNative.Module1.amfx((ushort)sessionID_0,(uint)targetONo_1,channelLabel.op_Implicit());
 			// Keeps the label alive until the native call returns, since only its native pointer
 			// was passed.
 			GC.KeepAlive(channelLabel);
@@ -44,7 +44,7 @@ namespace Oca.Occ.Proxies.Workers.Networking
 			sessionID_0 = SessionID;
 			handle_1 = (OcaUint32)(handle);
 			
-			result = (OcaStatus)Module1.amfz((ushort)sessionID_0,(uint)handle_1);
+			result = (OcaStatus)global::OcaNative.Module1.amfz((ushort)sessionID_0,(uint)handle_1);
 			return result;
 		}
 	}

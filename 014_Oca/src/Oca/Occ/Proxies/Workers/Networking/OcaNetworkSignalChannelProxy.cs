@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Oca.Occ.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Network.Media;
 using Oca.Occ.Proxies.Workers.Networking.Events;
 
@@ -27,7 +27,7 @@ namespace Oca.Occ.Proxies.Workers.Networking
             // TargetONo is read once into a local so that the same value is the one passed to the
             // native call.
             OcaONo targetONo = this.TargetONo;
-            global::OcaStatus status = Module1.NetworkSignalChannelSetNetwork((ushort)this.SessionID, (uint)targetONo, (uint)network);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.NetworkSignalChannelSetNetwork((ushort)this.SessionID, (uint)targetONo, (uint)network);
             return (OcaStatus)status;
         }
         /// <summary>
@@ -36,7 +36,7 @@ namespace Oca.Occ.Proxies.Workers.Networking
         /// </summary>
         public OcaStatus EndSetNetwork(OcaUint32 handle)
         {
-            global::OcaStatus status = Module1.NetworkSignalChannelEndSetNetwork((ushort)this.SessionID, (uint)handle);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.NetworkSignalChannelEndSetNetwork((ushort)this.SessionID, (uint)handle);
             return (OcaStatus)status;
         }
 
@@ -54,12 +54,12 @@ namespace Oca.Occ.Proxies.Workers.Networking
             OcaONo targetONo = this.TargetONo;
             // The ID is passed as the managed object, not cast to an integer the way the other
             // arguments are.
-            global::OcaStatus status = Module1.NetworkSignalChannelSetIDAdvertised((ushort)this.SessionID, (uint)targetONo, idAdvertised);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.NetworkSignalChannelSetIDAdvertised((ushort)this.SessionID, (uint)targetONo, idAdvertised);
             return (OcaStatus)status;
         }
         public OcaStatus EndSetIDAdvertised(OcaUint32 handle)
         {
-            global::OcaStatus status = Module1.NetworkSignalChannelEndSetIDAdvertised((ushort)this.SessionID, (uint)handle);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.NetworkSignalChannelEndSetIDAdvertised((ushort)this.SessionID, (uint)handle);
             return (OcaStatus)status;
         }
 
@@ -73,12 +73,12 @@ namespace Oca.Occ.Proxies.Workers.Networking
             OcaONo targetONo = this.TargetONo;
             // The pin index is narrowed to ushort and the connector to uint, so values must fit
             // those native widths.
-            global::OcaStatus status = Module1.NetworkSignalChannelAddToConnector((ushort)this.SessionID, (uint)targetONo, (uint)connector, (ushort)index);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.NetworkSignalChannelAddToConnector((ushort)this.SessionID, (uint)targetONo, (uint)connector, (ushort)index);
             return (OcaStatus)status;
         }
         public OcaStatus EndAddToConnector(OcaUint32 handle)
         {
-            global::OcaStatus status = Module1.NetworkSignalChannelEndAddToConnector((ushort)this.SessionID, (uint)handle);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.NetworkSignalChannelEndAddToConnector((ushort)this.SessionID, (uint)handle);
             return (OcaStatus)status;
         }
 
@@ -89,12 +89,12 @@ namespace Oca.Occ.Proxies.Workers.Networking
         public OcaStatus RemoveFromConnector(OcaONo connector)
         {
             OcaONo targetONo = this.TargetONo;
-            global::OcaStatus status = Module1.NetworkSignalChannelRemoveFromConnector((ushort)this.SessionID, (uint)targetONo, (uint)connector);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.NetworkSignalChannelRemoveFromConnector((ushort)this.SessionID, (uint)targetONo, (uint)connector);
             return (OcaStatus)status;
         }
         public OcaStatus EndRemoveFromConnector(OcaUint32 handle)
         {
-            global::OcaStatus status = Module1.NetworkSignalChannelEndRemoveFromConnector((ushort)this.SessionID, (uint)handle);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.NetworkSignalChannelEndRemoveFromConnector((ushort)this.SessionID, (uint)handle);
             return (OcaStatus)status;
         }
 
@@ -110,12 +110,12 @@ namespace Oca.Occ.Proxies.Workers.Networking
                 throw new ArgumentNullException("remoteChannelId");
             }
             OcaONo targetONo = this.TargetONo;
-            global::OcaStatus status = Module1.NetworkSignalChannelSetRemoteChannelID((ushort)this.SessionID, (uint)targetONo, remoteChannelId);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.NetworkSignalChannelSetRemoteChannelID((ushort)this.SessionID, (uint)targetONo, remoteChannelId);
             return (OcaStatus)status;
         }
         public OcaStatus EndSetRemoteChannelID(OcaUint32 handle)
         {
-            global::OcaStatus status = Module1.NetworkSignalChannelEndSetRemoteChannelID((ushort)this.SessionID, (uint)handle);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.NetworkSignalChannelEndSetRemoteChannelID((ushort)this.SessionID, (uint)handle);
             return (OcaStatus)status;
         }
     }

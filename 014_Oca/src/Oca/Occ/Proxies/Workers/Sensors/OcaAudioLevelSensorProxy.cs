@@ -1,8 +1,6 @@
-using Oca.Occ.ControlClasses.Workers.Sensors.Events;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
-using Oca.Occ.Proxies.Factory;
 using Oca.Occ.Proxies.Workers.Sensors.Events;
 
 namespace Oca.Occ.Proxies.Workers.Sensors
@@ -33,7 +31,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors
         {
             // Read once so the whole call uses a single target number.
             OcaONo targetONo = TargetONo;
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)OcaAudioLevelSensorProxy_Native.oca_audio_level_sensor_proxy_set_law((ushort)SessionID, (uint)targetONo, (OcaLevelMeterLaw)law);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.OcaAudioLevelSensorProxy_Native.oca_audio_level_sensor_proxy_set_law((ushort)SessionID, (uint)targetONo, (OcaLevelMeterLaw)law);
         }
 
         /// <summary>
@@ -45,7 +43,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors
         {
             // Only the session and the handle identify the pending change; the target number is
             // not sent again.
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)OcaAudioLevelSensorProxy_Native.oca_audio_level_sensor_proxy_end_set_law((ushort)SessionID, (uint)handle);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.OcaAudioLevelSensorProxy_Native.oca_audio_level_sensor_proxy_end_set_law((ushort)SessionID, (uint)handle);
         }
     }
 }

@@ -1,4 +1,4 @@
-using Interop.DataTypes.Framework;
+using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.Proxies.Workers.Sensors
 {

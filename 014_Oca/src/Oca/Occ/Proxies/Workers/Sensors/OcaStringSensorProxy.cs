@@ -1,7 +1,7 @@
 #region Using Directives
 
 using System.Security;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 
@@ -23,11 +23,11 @@ namespace Oca.Occ.Proxies.Workers.Sensors
 		public Oca.Occ.DataTypes.Framework.OcaStatus SetMaxLen(OcaUint16 maxLen)
 		{
 			var targetONo = base.TargetONo;
-			return (Oca.Occ.DataTypes.Framework.OcaStatus)((byte)((int)NativeMethods.OcaStringSensor_SetMaxLen((ushort)base.SessionID, (uint)targetONo, (ushort)maxLen)));
+			return (Oca.Occ.DataTypes.Framework.OcaStatus)((byte)((int)global::OcaNative.NativeMethods.OcaStringSensor_SetMaxLen((ushort)base.SessionID, (uint)targetONo, (ushort)maxLen)));
 		}
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndSetMaxLen(OcaUint32 handle)
 		{
-			return (Oca.Occ.DataTypes.Framework.OcaStatus)((byte)((int)NativeMethods.OcaStringSensor_EndSetMaxLen((ushort)base.SessionID, (uint)handle)));
+			return (Oca.Occ.DataTypes.Framework.OcaStatus)((byte)((int)global::OcaNative.NativeMethods.OcaStringSensor_EndSetMaxLen((ushort)base.SessionID, (uint)handle)));
 		}
 	}
 }

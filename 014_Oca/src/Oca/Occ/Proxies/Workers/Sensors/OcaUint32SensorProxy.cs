@@ -1,5 +1,5 @@
-using Interop.DataTypes;
-using Interop.DataTypes.Framework;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.Proxies.Workers.Sensors
 {

@@ -5,7 +5,7 @@ using System.Drawing;
 
 #endregion
 
-namespace Ixdalin.Dalrenex.MelriRia.GUI.Dialogs
+namespace Ixdalin.Omneo.MelriRia.GUI.Dialogs
 {
     partial class DeviceOverviewWindow
     {
@@ -31,11 +31,11 @@ namespace Ixdalin.Dalrenex.MelriRia.GUI.Dialogs
 			this.lblNoDevicesFound = new System.Windows.Forms.Label();
 			this.pbLocked = new System.Windows.Forms.PictureBox();
 			this.pbDanteOnly = new System.Windows.Forms.PictureBox();
-			this.deviceNameSettings = new Ixdalin.Dalrenex.MelriRia.GUI.Controls.DeviceNameSettings();
-			this.deviceSampleRateSettings = new Ixdalin.Dalrenex.MelriRia.GUI.Controls.DeviceSampleRateSettings();
-			this.deviceNetworkModeSelection = new Ixdalin.Dalrenex.MelriRia.GUI.Controls.DeviceNetworkModeSelection();
-			this.deviceLatencySettings = new Ixdalin.Dalrenex.MelriRia.GUI.Controls.DeviceLatencySettings();
-			this.ipSettingsControl = new Ixdalin.Dalrenex.MelriRia.GUI.Controls.IpSettingsControl();
+			this.deviceNameSettings = new Ixdalin.Omneo.MelriRia.GUI.Controls.DeviceNameSettings();
+			this.deviceSampleRateSettings = new Ixdalin.Omneo.MelriRia.GUI.Controls.DeviceSampleRateSettings();
+			this.deviceNetworkModeSelection = new Ixdalin.Omneo.MelriRia.GUI.Controls.DeviceNetworkModeSelection();
+			this.deviceLatencySettings = new Ixdalin.Omneo.MelriRia.GUI.Controls.DeviceLatencySettings();
+			this.ipSettingsControl = new Ixdalin.Omneo.MelriRia.GUI.Controls.IpSettingsControl();
 			((System.ComponentModel.ISupportInitialize)(this.pbLocked)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.pbDanteOnly)).BeginInit();
 			this.SuspendLayout();
@@ -110,7 +110,7 @@ namespace Ixdalin.Dalrenex.MelriRia.GUI.Dialogs
 			// 
 			// pbLocked
 			// 
-			this.pbLocked.Image = global::Ixdalin.Dalrenex.MelriRia.Properties.Resources.Locked;
+			this.pbLocked.Image = global::Ixdalin.Omneo.MelriRia.Properties.Resources.Locked;
 			this.pbLocked.Location = new System.Drawing.Point(837, 3);
 			this.pbLocked.Name = "pbLocked";
 			this.pbLocked.Size = new System.Drawing.Size(62, 66);
@@ -119,7 +119,7 @@ namespace Ixdalin.Dalrenex.MelriRia.GUI.Dialogs
 			// 
 			// pbDanteOnly
 			// 
-			this.pbDanteOnly.Image = global::Ixdalin.Dalrenex.MelriRia.Properties.Resources.DanteOnly;
+			this.pbDanteOnly.Image = global::Ixdalin.Omneo.MelriRia.Properties.Resources.DanteOnly;
 			this.pbDanteOnly.Location = new System.Drawing.Point(280, 23);
 			this.pbDanteOnly.Name = "pbDanteOnly";
 			this.pbDanteOnly.Size = new System.Drawing.Size(19, 27);

@@ -4,18 +4,17 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Ixdalin.Dalrenex.MelriRia.ApplicationLayer;
-using Ixdalin.Dalrenex.MelriRia.Business.Services;
-using Ixdalin.Dalrenex.MelriRia.Domain.EventArgs;
-using Ixdalin.Dalrenex.MelriRia.GUI.Controls;
-using Ixdalin.Dalrenex.MelriRia.Properties;
-using Ixdalin.Dalrenex.MelriRia.ViewModel.EventArgs;
-using Ixdalin.Dalrenex.MelriRia.ViewModel.ViewModels;
-using DalrenexHelpers;
+using Ixdalin.Omneo.MelriRia.ApplicationLayer;
+using Ixdalin.Omneo.MelriRia.Business.Services;
+using Ixdalin.Omneo.MelriRia.Domain.EventArgs;
+using Ixdalin.Omneo.MelriRia.GUI.Controls;
+using Ixdalin.Omneo.MelriRia.Properties;
+using Ixdalin.Omneo.MelriRia.ViewModel.EventArgs;
+using Ixdalin.Omneo.MelriRia.ViewModel.ViewModels;
 
 #endregion
 
-namespace Ixdalin.Dalrenex.MelriRia.GUI.Dialogs
+namespace Ixdalin.Omneo.MelriRia.GUI.Dialogs
 {
 	public partial class DeviceOverviewWindow : Form
 	{

@@ -2,11 +2,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 {
     using System;
     using System.Runtime.InteropServices;
-    using Interop.DataTypes;
-    using Interop.DataTypes.BlockMatrix;
-    using Interop.DataTypes.EventSubscription;
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.Worker;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.BlockMatrix;
+    using Oca.Occ.DataTypes.EventSubscription;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.Worker;
     using Oca.Occ.Proxies.Workers.Actuators.Events;
     public partial class OcaBasicActuatorEventHandler : OcaActuatorEventHandler
     {
@@ -17,10 +17,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// works with the basic actuator's native event handler.
         /// </summary>
         bool m_bDisposed = false;
-        unsafe global::OcaBasicActuatorProxy.EventHandler* m_native;
-        protected override unsafe global::OcaRoot* Native
+        unsafe global::OcaNative.OcaBasicActuatorProxy.EventHandler* m_native;
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
-            get { return (global::OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
 

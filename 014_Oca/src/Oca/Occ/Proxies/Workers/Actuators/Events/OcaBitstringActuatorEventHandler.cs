@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 using System.Security;
 using System.Security.Permissions;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Worker;
@@ -23,14 +23,14 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     /// </summary>
     public class OcaBitstringChangedEventArgs : Occ.Proxies.Events.PropertyChangedEventArgs
     {
-        private Interop.DataTypes.OcaBitstring m_bitString;
+        private Oca.Occ.DataTypes.OcaBitstring m_bitString;
 
-        public Interop.DataTypes.OcaBitstring Bitstring
+        public Oca.Occ.DataTypes.OcaBitstring Bitstring
         {
             get { return m_bitString; }
         }
 
-        internal OcaBitstringChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Interop.DataTypes.OcaBitstring bitString, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaBitstringChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.OcaBitstring bitString, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_bitString = bitString;
@@ -71,11 +71,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
 
-        unsafe protected override global::OcaRoot* Native
+        unsafe protected override global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (global::OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
 
@@ -83,14 +83,14 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Native arguments are converted to managed types before checking for subscribers, so
         /// conversion runs even when nobody listens. The sender passed on is this handler.
         /// </summary>
-        unsafe protected void OnBitstringChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaBitstring* bitString, global::OcaPropertyChangeType changeType)
+        unsafe protected void OnBitstringChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaBitstring* bitString, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID CSSessionID = (OcaSessionID)sessionID;
             EventHandler<OcaBitstringChangedEventArgs> eventHandler = m_BitstringChangedEvent;
-            Interop.DataTypes.OcaBlob CScontext = (Interop.DataTypes.OcaBlob)context;
+            Oca.Occ.DataTypes.OcaBlob CScontext = (Oca.Occ.DataTypes.OcaBlob)context;
 
             OcaONo CSemitterONo = (OcaONo)emitterONo;
-            Interop.DataTypes.OcaBitstring CSbitString = (Interop.DataTypes.OcaBitstring)bitString;
+            Oca.Occ.DataTypes.OcaBitstring CSbitString = (Oca.Occ.DataTypes.OcaBitstring)bitString;
             OcaBitstringChangedEventArgs CSEventArgs = new OcaBitstringChangedEventArgs(CSSessionID, CScontext, CSemitterONo, CSbitString, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
             if (null != eventHandler)
@@ -102,7 +102,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Internal entry point that only forwards to OnBitstringChanged.
         /// </summary>
-        internal void InternalOnBitstringChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaBitstring* bitString, global::OcaPropertyChangeType changeType)
+        internal void InternalOnBitstringChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaBitstring* bitString, global::OcaNative.OcaPropertyChangeType changeType)
         {
             unsafe
             {
@@ -111,7 +111,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         }
 
         private bool m_bDisposed = false;
-        private unsafe global::OcaBitstringActuatorProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaBitstringActuatorProxy.EventHandler* m_native;
 
         // Dispose method.
         [HandleProcessCorruptedStateExceptions]

@@ -2,11 +2,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 {
     using System;
     using System.Runtime.InteropServices;
-    using Interop.DataTypes;
-    using Interop.DataTypes.BlockMatrix;
-    using Interop.DataTypes.EventSubscription;
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.Worker;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.BlockMatrix;
+    using Oca.Occ.DataTypes.EventSubscription;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.Worker;
     using Oca.Occ.Proxies.Workers.Actuators.Events;
     /// <summary>
     /// Arguments for a change of a boolean actuator's on/off setting. The new setting is kept here
@@ -79,10 +79,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Native is overridden with this level's pointer, so the base levels see the boolean
         /// actuator's native event handler.
         /// </summary>
-        unsafe global::OcaBooleanActuatorProxy.EventHandler* m_native;
-        protected override unsafe global::OcaRoot* Native
+        unsafe global::OcaNative.OcaBooleanActuatorProxy.EventHandler* m_native;
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
-            get { return (global::OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         /// <summary>
@@ -92,10 +92,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// </summary>
         protected unsafe void OnSettingChanged(
             ushort sessionID,
-            global::OcaBlob* context,
+            global::OcaNative.OcaBlob* context,
             uint emitterONo,
             [MarshalAs(UnmanagedType.U1)] bool setting,
-            global::OcaPropertyChangeType changeType
+            global::OcaNative.OcaPropertyChangeType changeType
             )
         {
             EventHandler<OcaBooleanChangedEventArgs> l_Handler = m_SettingChangedHandlers;
@@ -121,10 +121,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// </summary>
         internal unsafe void InternalOnSettingChanged(
             ushort sessionID,
-            global::OcaBlob* context,
+            global::OcaNative.OcaBlob* context,
             uint emitterONo,
             [MarshalAs(UnmanagedType.U1)] bool setting,
-            global::OcaPropertyChangeType changeType
+            global::OcaNative.OcaPropertyChangeType changeType
             )
         {
             OnSettingChanged(

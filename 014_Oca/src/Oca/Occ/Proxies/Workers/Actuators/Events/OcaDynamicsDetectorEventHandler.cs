@@ -2,7 +2,7 @@ using System;
 using System.Runtime;
 using System.Runtime.ExceptionServices;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.DataTypes.EventSubscription;
@@ -31,7 +31,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Internal, so only code in this assembly can create these args. Session, context, emitter
         /// and change type are stored by the base class.
         /// </summary>
-        internal OcaDynamicsDetectorLawChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaLevelDetectionLaw law, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaDynamicsDetectorLawChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaLevelDetectionLaw law, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_law = law;
@@ -59,7 +59,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Stores a time that was already converted from the native float by the raiser.
         /// </summary>
-        internal OcaDynamicsDetectorTimeChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaTimeInterval time, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaDynamicsDetectorTimeChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaTimeInterval time, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_time = time;
@@ -138,18 +138,18 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// The native event handler this object wraps. The base class reaches it only through the
         /// Native property.
         /// </summary>
-        unsafe global::OcaDynamicsDetectorProxy.EventHandler* m_native;
+        unsafe global::OcaNative.OcaDynamicsDetectorProxy.EventHandler* m_native;
 
         /// <summary>
         /// Returns the root object associated with this proxy object.
         /// </summary>
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
                 // The base class works in terms of OcaRoot, so the handler pointer is given to it
                 // as that root type.
-                return (OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
 
@@ -165,7 +165,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// It constructs event specific arguments and performs the standard .NET event swizzle.
         /// </para>
         /// </remarks>
-        protected unsafe void OnLawChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaLevelDetectionLaw law, OcaPropertyChangeType changeType)
+        protected unsafe void OnLawChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaLevelDetectionLaw law, OcaPropertyChangeType changeType)
         {
             // The native callback passes a 16-bit session number, and it is turned into the
             // managed session type here.
@@ -173,7 +173,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             // The args are built before the subscriber check, so the context pointer is converted
             // to a managed blob even when nobody is listening. Handlers only ever see managed
             // values.
-            OcaDynamicsDetectorLawChangedEventArgs args = new OcaDynamicsDetectorLawChangedEventArgs(session, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (Oca.Occ.DataTypes.Worker.OcaLevelDetectionLaw)law, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+            OcaDynamicsDetectorLawChangedEventArgs args = new OcaDynamicsDetectorLawChangedEventArgs(session, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (Oca.Occ.DataTypes.Worker.OcaLevelDetectionLaw)law, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
             // Copying the delegate first means that a handler removed on another thread after the
             // null check cannot leave a null to invoke.
@@ -193,11 +193,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// It constructs event specific arguments and performs the standard .NET event swizzle.
         /// </para>
         /// </remarks>
-        protected unsafe void OnAttackTimeChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float time, OcaPropertyChangeType changeType)
+        protected unsafe void OnAttackTimeChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float time, OcaPropertyChangeType changeType)
         {
             OcaSessionID session = (OcaSessionID)sessionID;
             // The native float time becomes an OcaTimeInterval before any handler sees it.
-            OcaDynamicsDetectorTimeChangedEventArgs args = new OcaDynamicsDetectorTimeChangedEventArgs(session, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaTimeInterval)time, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+            OcaDynamicsDetectorTimeChangedEventArgs args = new OcaDynamicsDetectorTimeChangedEventArgs(session, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaTimeInterval)time, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
             // Snapshot of the subscribers, for the same reason as in OnLawChanged.
             EventHandler<OcaDynamicsDetectorTimeChangedEventArgs> eventHandler = AttackTimeChanged;
@@ -216,10 +216,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// It constructs event specific arguments and performs the standard .NET event swizzle.
         /// </para>
         /// </remarks>
-        protected unsafe void OnReleaseTimeChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float time, OcaPropertyChangeType changeType)
+        protected unsafe void OnReleaseTimeChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float time, OcaPropertyChangeType changeType)
         {
             OcaSessionID session = (OcaSessionID)sessionID;
-            OcaDynamicsDetectorTimeChangedEventArgs args = new OcaDynamicsDetectorTimeChangedEventArgs(session, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaTimeInterval)time, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+            OcaDynamicsDetectorTimeChangedEventArgs args = new OcaDynamicsDetectorTimeChangedEventArgs(session, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaTimeInterval)time, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
             // Snapshot of the subscribers, so removal on another thread cannot null the delegate
             // between the check and the call.
@@ -239,10 +239,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// It constructs event specific arguments and performs the standard .NET event swizzle.
         /// </para>
         /// </remarks>
-        protected unsafe void OnHoldTimeChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float time, OcaPropertyChangeType changeType)
+        protected unsafe void OnHoldTimeChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float time, OcaPropertyChangeType changeType)
         {
             OcaSessionID session = (OcaSessionID)sessionID;
-            OcaDynamicsDetectorTimeChangedEventArgs args = new OcaDynamicsDetectorTimeChangedEventArgs(session, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaTimeInterval)time, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+            OcaDynamicsDetectorTimeChangedEventArgs args = new OcaDynamicsDetectorTimeChangedEventArgs(session, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaTimeInterval)time, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
             // Snapshot of the subscribers, so removal on another thread cannot null the delegate
             // between the check and the call.
@@ -255,19 +255,19 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Internal pass-through, so native-callback code in this assembly can reach the protected
         /// raiser. It adds no checks or conversions of its own.
         /// </summary>
-        internal unsafe void InternalOnLawChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaLevelDetectionLaw law, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnLawChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaLevelDetectionLaw law, OcaPropertyChangeType changeType)
         {
             OnLawChanged(sessionID, context, emitterONo, law, changeType);
         }
-        internal unsafe void InternalOnAttackTimeChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float time, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnAttackTimeChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float time, OcaPropertyChangeType changeType)
         {
             OnAttackTimeChanged(sessionID, context, emitterONo, time, changeType);
         }
-        internal unsafe void InternalOnReleaseTimeChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float time, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnReleaseTimeChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float time, OcaPropertyChangeType changeType)
         {
             OnReleaseTimeChanged(sessionID, context, emitterONo, time, changeType);
         }
-        internal unsafe void InternalOnHoldTimeChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float time, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnHoldTimeChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float time, OcaPropertyChangeType changeType)
         {
             OnHoldTimeChanged(sessionID, context, emitterONo, time, changeType);
         }

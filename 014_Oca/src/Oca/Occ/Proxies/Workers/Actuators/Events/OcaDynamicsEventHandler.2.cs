@@ -1,10 +1,10 @@
 namespace Oca.Occ.Proxies.Workers.Actuators.Events
 {
     using System;
-    using Interop.DataTypes;
-    using Interop.DataTypes.EventSubscription;
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.Worker;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.EventSubscription;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.Worker;
 
     public partial class OcaDynamicsEventHandler : OcaActuatorEventHandler
     {
@@ -13,7 +13,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// This is the native event handler that this object releases through ReleaseNative on
         /// dispose or finalization.
         /// </summary>
-        unsafe private global::OcaDynamicsProxy.EventHandler* m_native;
+        unsafe private global::OcaNative.OcaDynamicsProxy.EventHandler* m_native;
 
         /// <summary>
         /// Only the disposing path of Dispose(bool) calls this method.
@@ -186,11 +186,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// The base class reaches the native object through this property. It returns the handler
         /// pointer cast to the root type, and it is null whenever m_native has not been set.
         /// </summary>
-        protected override unsafe global::OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (global::OcaRoot*)this.m_native;
+                return (global::OcaNative.OcaRoot*)this.m_native;
             }
         }
 
@@ -198,7 +198,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// MarshalAs U1 passes the flag as a single byte. Without it, a Boolean is marshalled as a
         /// four-byte BOOL, which would not match a one-byte native bool.
         /// </summary>
-        protected unsafe void OnTriggeredChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] Boolean triggered, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnTriggeredChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] Boolean triggered, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID p0 = (OcaSessionID)sessionID;
             // The delegate is read into a local before the arguments are built. A subscriber
@@ -227,7 +227,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
 
-        protected unsafe void OnDynamicGainChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float gain, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnDynamicGainChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float gain, global::OcaNative.OcaPropertyChangeType changeType)
         {
             // The session identifier is converted first, and every callback here follows the same
             // order.
@@ -251,7 +251,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
 
-        protected unsafe void OnFunctionChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaDynamicsFunction dynamicsFunction, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnFunctionChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaDynamicsFunction dynamicsFunction, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID p0 = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsFunctionChangedEventArgs> handler = this.FunctionChanged;
@@ -271,7 +271,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
 
-        protected unsafe void OnRatioChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float ratio, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnRatioChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float ratio, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID p0 = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsRatioChangedEventArgs> handler = this.RatioChanged;
@@ -296,7 +296,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// The threshold arrives as a pointer, unlike the other values, which arrive by value. It
         /// is converted into the managed OcaDBr before the args are built.
         /// </summary>
-        protected unsafe void OnThresholdChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaDBr* threshold, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnThresholdChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaDBr* threshold, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID p0 = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsThresholdChangedEventArgs> handler = this.ThresholdChanged;
@@ -318,7 +318,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
 
-        protected unsafe void OnThresholdPresentationUnitsChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaPresentationUnit thresholdPresentationUnits, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnThresholdPresentationUnitsChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaPresentationUnit thresholdPresentationUnits, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID p0 = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsThresholdPresentationUnitsChangedEventArgs> handler = this.ThresholdPresentationUnitsChanged;
@@ -338,7 +338,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
 
-        protected unsafe void OnDetectionLawChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaLevelDetectionLaw detectionLaw, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnDetectionLawChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaLevelDetectionLaw detectionLaw, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID p0 = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsDetectionLawChangedEventArgs> handler = this.DetectionLawChanged;
@@ -358,7 +358,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
 
-        protected unsafe void OnAttackTimeChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float time, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnAttackTimeChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float time, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID p0 = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsTimeChangedEventArgs> handler = this.AttackTimeChanged;
@@ -379,7 +379,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
 
-        protected unsafe void OnReleaseTimeChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float time, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnReleaseTimeChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float time, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID p0 = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsTimeChangedEventArgs> handler = this.ReleaseTimeChanged;
@@ -399,7 +399,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
 
-        protected unsafe void OnHoldTimeChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float time, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnHoldTimeChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float time, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID p0 = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsTimeChangedEventArgs> handler = this.HoldTimeChanged;
@@ -419,7 +419,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
 
-        protected unsafe void OnDynamicGainCeilingChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float gain, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnDynamicGainCeilingChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float gain, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID p0 = (OcaSessionID)sessionID;
             // This is the same conversion as for dynamic gain, but it raises
@@ -441,7 +441,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
 
-        protected unsafe void OnDynamicGainFloorChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float gain, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnDynamicGainFloorChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float gain, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID p0 = (OcaSessionID)sessionID;
             // This is the same conversion as for dynamic gain, but it raises
@@ -463,7 +463,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
 
-        protected unsafe void OnKneeParameterChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float kneeParameter, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnKneeParameterChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float kneeParameter, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID p0 = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsKneeParameterChangedEventArgs> handler = this.KneeParameterChanged;
@@ -488,67 +488,67 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// The internal entry points forward their arguments unchanged to the protected On methods.
         /// They must keep the same signatures, including the U1 marshalling of the flag.
         /// </summary>
-        internal unsafe void InternalOnTriggeredChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] Boolean triggered, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnTriggeredChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] Boolean triggered, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnTriggeredChanged(sessionID, context, emitterONo, triggered, changeType);
         }
 
-        internal unsafe void InternalOnDynamicGainChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float gain, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnDynamicGainChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float gain, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnDynamicGainChanged(sessionID, context, emitterONo, gain, changeType);
         }
 
-        internal unsafe void InternalOnFunctionChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaDynamicsFunction dynamicsFunction, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnFunctionChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaDynamicsFunction dynamicsFunction, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnFunctionChanged(sessionID, context, emitterONo, dynamicsFunction, changeType);
         }
 
-        internal unsafe void InternalOnRatioChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float ratio, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnRatioChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float ratio, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnRatioChanged(sessionID, context, emitterONo, ratio, changeType);
         }
 
-        internal unsafe void InternalOnThresholdChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaDBr* threshold, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnThresholdChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaDBr* threshold, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnThresholdChanged(sessionID, context, emitterONo, threshold, changeType);
         }
 
-        internal unsafe void InternalOnThresholdPresentationUnitsChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaPresentationUnit thresholdPresentationUnits, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnThresholdPresentationUnitsChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaPresentationUnit thresholdPresentationUnits, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnThresholdPresentationUnitsChanged(sessionID, context, emitterONo, thresholdPresentationUnits, changeType);
         }
 
-        internal unsafe void InternalOnDetectionLawChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaLevelDetectionLaw detectionLaw, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnDetectionLawChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaLevelDetectionLaw detectionLaw, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnDetectionLawChanged(sessionID, context, emitterONo, detectionLaw, changeType);
         }
 
-        internal unsafe void InternalOnAttackTimeChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float time, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnAttackTimeChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float time, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnAttackTimeChanged(sessionID, context, emitterONo, time, changeType);
         }
 
-        internal unsafe void InternalOnReleaseTimeChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float time, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnReleaseTimeChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float time, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnReleaseTimeChanged(sessionID, context, emitterONo, time, changeType);
         }
 
-        internal unsafe void InternalOnHoldTimeChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float time, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnHoldTimeChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float time, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnHoldTimeChanged(sessionID, context, emitterONo, time, changeType);
         }
 
-        internal unsafe void InternalOnDynamicGainCeilingChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float gain, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnDynamicGainCeilingChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float gain, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnDynamicGainCeilingChanged(sessionID, context, emitterONo, gain, changeType);
         }
 
-        internal unsafe void InternalOnDynamicGainFloorChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float gain, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnDynamicGainFloorChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float gain, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnDynamicGainFloorChanged(sessionID, context, emitterONo, gain, changeType);
         }
 
-        internal unsafe void InternalOnKneeParameterChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, float kneeParameter, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnKneeParameterChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float kneeParameter, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnKneeParameterChanged(sessionID, context, emitterONo, kneeParameter, changeType);
         }

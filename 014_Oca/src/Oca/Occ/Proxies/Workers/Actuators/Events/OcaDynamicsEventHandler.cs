@@ -1,7 +1,7 @@
 using System.Runtime;
 using System.Runtime.ExceptionServices;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.DataTypes.EventSubscription;
@@ -30,7 +30,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Internal, so only this assembly creates these args. The shared event fields are stored
         /// by the base class.
         /// </summary>
-        internal OcaDynamicsTriggeredChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaBoolean triggered, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaDynamicsTriggeredChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaBoolean triggered, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_triggered = triggered;
@@ -57,7 +57,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Internal constructor; the dynamic gain arrives already in its managed OcaDB form.
         /// </summary>
-        internal OcaDynamicsDynamicGainChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaDB dynamicGain, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaDynamicsDynamicGainChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaDB dynamicGain, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_dynamicGain = dynamicGain;
@@ -82,7 +82,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// </summary>
         public Oca.Occ.DataTypes.Worker.OcaDynamicsFunction Function { get { return m_dynamicsFunction; } }
 
-        internal OcaDynamicsFunctionChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaDynamicsFunction dynamicsFunction, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaDynamicsFunctionChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaDynamicsFunction dynamicsFunction, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_dynamicsFunction = dynamicsFunction;
@@ -106,7 +106,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// </summary>
         public OcaFloat32 Ratio { get { return m_ratio; } }
 
-        internal OcaDynamicsRatioChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaFloat32 ratio, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaDynamicsRatioChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaFloat32 ratio, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_ratio = ratio;
@@ -130,7 +130,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// </summary>
         public Oca.Occ.DataTypes.Worker.OcaDBr Threshold { get { return m_threshold; } }
 
-        internal OcaDynamicsThresholdChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaDBr threshold, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaDynamicsThresholdChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaDBr threshold, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_threshold = threshold;
@@ -155,7 +155,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// </summary>
         public Oca.Occ.DataTypes.Worker.OcaPresentationUnit ThresholdPresentationUnits { get { return m_thresholdPresentationUnits; } }
 
-        internal OcaDynamicsThresholdPresentationUnitsChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaPresentationUnit thresholdPresentationUnits, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaDynamicsThresholdPresentationUnitsChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaPresentationUnit thresholdPresentationUnits, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_thresholdPresentationUnits = thresholdPresentationUnits;
@@ -179,7 +179,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// </summary>
         public Oca.Occ.DataTypes.Worker.OcaLevelDetectionLaw DetectionLaw { get { return m_detectionLaw; } }
 
-        internal OcaDynamicsDetectionLawChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaLevelDetectionLaw detectionLaw, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaDynamicsDetectionLawChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaLevelDetectionLaw detectionLaw, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_detectionLaw = detectionLaw;
@@ -208,7 +208,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Internal, so only this assembly creates these args. The time arrives already as an
         /// OcaTimeInterval.
         /// </summary>
-        internal OcaDynamicsTimeChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaTimeInterval time, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaDynamicsTimeChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaTimeInterval time, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_time = time;

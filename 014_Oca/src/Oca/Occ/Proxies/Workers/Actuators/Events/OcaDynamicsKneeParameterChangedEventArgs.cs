@@ -1,4 +1,4 @@
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.Proxies.Events;

@@ -1,10 +1,10 @@
 namespace Oca.Occ.Proxies.Workers.Actuators.Events
 {
     using System;
-    using Interop.DataTypes;
-    using Interop.DataTypes.EventSubscription;
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.Worker;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.EventSubscription;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.Worker;
     using Oca.Occ.Proxies.Events;
 
     /// <summary>
@@ -142,15 +142,15 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Pointer to the native event handler this object owns. It is released through
         /// ReleaseNative.
         /// </summary>
-        private unsafe global::OcaFilterArbitraryCurveProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaFilterArbitraryCurveProxy.EventHandler* m_native;
         
-        protected override unsafe global::OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
                 
                 // The base class sees the native handler only through this OcaRoot pointer.
-                return (global::OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
 
@@ -172,7 +172,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Raiser for a native notification. The raw pointers are converted to managed types before
         /// any handler runs, and handlers receive only those managed types.
         /// </summary>
-        protected unsafe void OnTransferFunctionChanged(System.UInt16 sessionID, global::OcaBlob* context, uint emitterONo, global::OcaTransferFunction* transferFunction, global::OcaPropertyChangeType changeType) {
+        protected unsafe void OnTransferFunctionChanged(System.UInt16 sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaTransferFunction* transferFunction, global::OcaNative.OcaPropertyChangeType changeType) {
             OcaSessionID _sessionID = (OcaSessionID)sessionID;
             // The subscriber list is read before conversion. A handler added while converting is
             // not called for this notification.
@@ -193,7 +193,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Unlike the transfer function, the sample rate arrives as a plain float and is wrapped in
         /// OcaFrequency.
         /// </summary>
-        protected unsafe void OnSampleRateChanged(System.UInt16 sessionID, global::OcaBlob* context, uint emitterONo, float sampleRate, global::OcaPropertyChangeType changeType) {
+        protected unsafe void OnSampleRateChanged(System.UInt16 sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float sampleRate, global::OcaNative.OcaPropertyChangeType changeType) {
             OcaSessionID _sessionID = (OcaSessionID)sessionID;
             EventHandler<OcaFilterArbitraryCurveSampleRateChangedEventArgs> _OnSampleRateChangedHandler = SampleRateChanged;
             OcaFilterArbitraryCurveSampleRateChangedEventArgs e = null;
@@ -213,11 +213,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Internal entry points, so code in this assembly can reach the protected raisers without
         /// widening their access.
         /// </summary>
-        internal unsafe void InternalOnTransferFunctionChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaTransferFunction* transferFunction, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnTransferFunctionChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaTransferFunction* transferFunction, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnTransferFunctionChanged(sessionID, context, emitterONo, transferFunction, changeType);
         }
-        internal unsafe void InternalOnSampleRateChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, float sampleRate, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnSampleRateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float sampleRate, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnSampleRateChanged(sessionID, context, emitterONo, sampleRate, changeType);
         }

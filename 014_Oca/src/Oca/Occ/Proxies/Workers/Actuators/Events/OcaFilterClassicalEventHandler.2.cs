@@ -1,6 +1,6 @@
-using Interop.DataTypes.Worker;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes.Worker;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes;
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
@@ -31,7 +31,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Native unmanaged event handler.
         /// </summary>
-        unsafe private global::OcaFilterClassicalProxy.EventHandler* m_native;
+        unsafe private global::OcaNative.OcaFilterClassicalProxy.EventHandler* m_native;
 
         /// <summary>
         /// Releases the native resources unless this has already been done.
@@ -191,28 +191,28 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Unmanaged Native pointer.
         /// </summary>
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
                 // The typed native handler is handed out as OcaRoot* so the base class can work
                 // with it without knowing the filter type.
-                return (OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
 
         /// <summary>
         /// Raised when the emitter's Frequency property has changed.
         /// </summary>
-        protected unsafe void OnFrequencyChanged(UInt16 /* OcaSessionID */ sessionID, OcaBlob* context, UInt32 /* OcaONo */ emitterONo, float /* OcaFrequency */ frequency, OcaPropertyChangeType changeType)
+        protected unsafe void OnFrequencyChanged(UInt16 /* OcaSessionID */ sessionID, global::OcaNative.OcaBlob* context, UInt32 /* OcaONo */ emitterONo, float /* OcaFrequency */ frequency, global::OcaNative.OcaPropertyChangeType changeType)
         {
             // Every native argument is converted before the subscriber check, so the event args
             // are built even when nobody listens.
             OcaSessionID csessionID = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob ccontext = (Interop.DataTypes.OcaBlob)context;
+            Oca.Occ.DataTypes.OcaBlob ccontext = (Oca.Occ.DataTypes.OcaBlob)context;
             OcaONo cemitterONo = (OcaONo)emitterONo;
             OcaFrequency cfrequency = (OcaFrequency)frequency;
-            Interop.DataTypes.EventSubscription.OcaPropertyChangeType cchangeType = (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
+            Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType cchangeType = (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
             OcaFilterClassicalFrequencyChangedEventArgs ev = new OcaFilterClassicalFrequencyChangedEventArgs(csessionID, ccontext, cemitterONo, cfrequency, cchangeType);
 
             EventHandler<OcaFilterClassicalFrequencyChangedEventArgs> handler = m_FrequencyChanged;
@@ -227,13 +227,13 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Raised when the emitter's Passband property has changed.
         /// </summary>
-        protected unsafe void OnPassbandChanged(UInt16 /* OcaSessionID */ sessionID, OcaBlob* context, UInt32 /* OcaONo */ emitterONo, OcaFilterPassband passband, OcaPropertyChangeType changeType)
+        protected unsafe void OnPassbandChanged(UInt16 /* OcaSessionID */ sessionID, global::OcaNative.OcaBlob* context, UInt32 /* OcaONo */ emitterONo, OcaFilterPassband passband, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID csessionID = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob ccontext = (Interop.DataTypes.OcaBlob)context;
+            Oca.Occ.DataTypes.OcaBlob ccontext = (Oca.Occ.DataTypes.OcaBlob)context;
             OcaONo cemitterONo = (OcaONo)emitterONo;
-            Interop.DataTypes.Worker.OcaFilterPassband cpassband = (Interop.DataTypes.Worker.OcaFilterPassband)passband;
-            Interop.DataTypes.EventSubscription.OcaPropertyChangeType cchangeType = (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
+            Oca.Occ.DataTypes.Worker.OcaFilterPassband cpassband = (Oca.Occ.DataTypes.Worker.OcaFilterPassband)passband;
+            Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType cchangeType = (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
             OcaFilterClassicalPassbandChangedEventArgs ev = new OcaFilterClassicalPassbandChangedEventArgs(csessionID, ccontext, cemitterONo, cpassband, cchangeType);
 
             EventHandler<OcaFilterClassicalPassbandChangedEventArgs> handler = m_PassbandChanged;
@@ -246,13 +246,13 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Raised when the emitter's Shape property has changed.
         /// </summary>
-        protected unsafe void OnShapeChanged(UInt16 /* OcaSessionID */ sessionID, OcaBlob* context, UInt32 /* OcaONo */ emitterONo, OcaClassicalFilterShape shape, OcaPropertyChangeType changeType)
+        protected unsafe void OnShapeChanged(UInt16 /* OcaSessionID */ sessionID, global::OcaNative.OcaBlob* context, UInt32 /* OcaONo */ emitterONo, OcaClassicalFilterShape shape, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID csessionID = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob ccontext = (Interop.DataTypes.OcaBlob)context;
+            Oca.Occ.DataTypes.OcaBlob ccontext = (Oca.Occ.DataTypes.OcaBlob)context;
             OcaONo cemitterONo = (OcaONo)emitterONo;
-            Interop.DataTypes.Worker.OcaClassicalFilterShape cshape = (Interop.DataTypes.Worker.OcaClassicalFilterShape)shape;
-            Interop.DataTypes.EventSubscription.OcaPropertyChangeType cchangeType = (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
+            Oca.Occ.DataTypes.Worker.OcaClassicalFilterShape cshape = (Oca.Occ.DataTypes.Worker.OcaClassicalFilterShape)shape;
+            Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType cchangeType = (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
             OcaFilterClassicalShapeChangedEventArgs ev = new OcaFilterClassicalShapeChangedEventArgs(csessionID, ccontext, cemitterONo, cshape, cchangeType);
 
             EventHandler<OcaFilterClassicalShapeChangedEventArgs> handler = m_ShapeChanged;
@@ -265,14 +265,14 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Raised when the emitter's Order property has changed.
         /// </summary>
-        protected unsafe void OnOrderChanged(UInt16 /* OcaSessionID */ sessionID, OcaBlob* context, UInt32 /* OcaONo */ emitterONo, ushort order, OcaPropertyChangeType changeType)
+        protected unsafe void OnOrderChanged(UInt16 /* OcaSessionID */ sessionID, global::OcaNative.OcaBlob* context, UInt32 /* OcaONo */ emitterONo, ushort order, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID csessionID = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob ccontext = (Interop.DataTypes.OcaBlob)context;
+            Oca.Occ.DataTypes.OcaBlob ccontext = (Oca.Occ.DataTypes.OcaBlob)context;
             OcaONo cemitterONo = (OcaONo)emitterONo;
             // The order arrives as a plain ushort, so only values 0 to 65535 can be reported.
             OcaUint16 corder = (OcaUint16)order;
-            Interop.DataTypes.EventSubscription.OcaPropertyChangeType cchangeType = (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
+            Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType cchangeType = (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
             OcaFilterClassicalOrderChangedEventArgs ev = new OcaFilterClassicalOrderChangedEventArgs(csessionID, ccontext, cemitterONo, corder, cchangeType);
 
             EventHandler<OcaFilterClassicalOrderChangedEventArgs> handler = m_OrderChanged;
@@ -285,13 +285,13 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Raised when the emitter's Parameter property has changed.
         /// </summary>
-        protected unsafe void OnParameterChanged(UInt16 /* OcaSessionID */ sessionID, OcaBlob* context, UInt32 /* OcaONo */ emitterONo, float parameter, OcaPropertyChangeType changeType)
+        protected unsafe void OnParameterChanged(UInt16 /* OcaSessionID */ sessionID, global::OcaNative.OcaBlob* context, UInt32 /* OcaONo */ emitterONo, float parameter, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID csessionID = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob ccontext = (Interop.DataTypes.OcaBlob)context;
+            Oca.Occ.DataTypes.OcaBlob ccontext = (Oca.Occ.DataTypes.OcaBlob)context;
             OcaONo cemitterONo = (OcaONo)emitterONo;
             OcaFloat32 cparameter = (OcaFloat32)parameter;
-            Interop.DataTypes.EventSubscription.OcaPropertyChangeType cchangeType = (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
+            Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType cchangeType = (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
             OcaFilterClassicalParameterChangedEventArgs ev = new OcaFilterClassicalParameterChangedEventArgs(csessionID, ccontext, cemitterONo, cparameter, cchangeType);
 
             EventHandler<OcaFilterClassicalParameterChangedEventArgs> handler = m_ParameterChanged;
@@ -304,7 +304,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Raised when the emitter's Frequency property has changed.
         /// </summary>
-        internal unsafe void InternalOnFrequencyChanged(UInt16 /* OcaSessionID */ sessionID, OcaBlob* context, UInt32 /* OcaONo */ emitterONo, float /* OcaFrequency */ frequency, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnFrequencyChanged(UInt16 /* OcaSessionID */ sessionID, global::OcaNative.OcaBlob* context, UInt32 /* OcaONo */ emitterONo, float /* OcaFrequency */ frequency, global::OcaNative.OcaPropertyChangeType changeType)
         {
             // The On methods are not virtual, so this always reaches this class's own conversion
             // and dispatch. It exists to give code elsewhere in the assembly access to the
@@ -315,7 +315,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Raised when the emitter's Passband property has changed.
         /// </summary>
-        internal unsafe void InternalOnPassbandChanged(UInt16 /* OcaSessionID */ sessionID, OcaBlob* context, UInt32 /* OcaONo */ emitterONo, OcaFilterPassband passband, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnPassbandChanged(UInt16 /* OcaSessionID */ sessionID, global::OcaNative.OcaBlob* context, UInt32 /* OcaONo */ emitterONo, OcaFilterPassband passband, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnPassbandChanged(sessionID, context, emitterONo, passband, changeType);
         }
@@ -323,7 +323,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Raised when the emitter's Shape property has changed.
         /// </summary>
-        internal unsafe void InternalOnShapeChanged(UInt16 /* OcaSessionID */ sessionID, OcaBlob* context, UInt32 /* OcaONo */ emitterONo, OcaClassicalFilterShape shape, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnShapeChanged(UInt16 /* OcaSessionID */ sessionID, global::OcaNative.OcaBlob* context, UInt32 /* OcaONo */ emitterONo, OcaClassicalFilterShape shape, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnShapeChanged(sessionID, context, emitterONo, shape, changeType);
         }
@@ -331,7 +331,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Raised when the emitter's Order property has changed.
         /// </summary>
-        internal unsafe void InternalOnOrderChanged(UInt16 /* OcaSessionID */ sessionID, OcaBlob* context, UInt32 /* OcaONo */ emitterONo, ushort order, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnOrderChanged(UInt16 /* OcaSessionID */ sessionID, global::OcaNative.OcaBlob* context, UInt32 /* OcaONo */ emitterONo, ushort order, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnOrderChanged(sessionID, context, emitterONo, order, changeType);
         }
@@ -339,7 +339,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Raised when the emitter's Parameter property has changed.
         /// </summary>
-        internal unsafe void InternalOnParameterChanged(UInt16 /* OcaSessionID */ sessionID, OcaBlob* context, UInt32 /* OcaONo */ emitterONo, float parameter, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnParameterChanged(UInt16 /* OcaSessionID */ sessionID, global::OcaNative.OcaBlob* context, UInt32 /* OcaONo */ emitterONo, float parameter, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnParameterChanged(sessionID, context, emitterONo, parameter, changeType);
         }

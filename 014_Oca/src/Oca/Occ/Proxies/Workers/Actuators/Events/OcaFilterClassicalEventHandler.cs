@@ -1,10 +1,10 @@
 namespace Oca.Occ.Proxies.Workers.Actuators.Events
 {
     using System;
-    using Interop.DataTypes;
-    using Interop.DataTypes.EventSubscription;
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.Worker;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.EventSubscription;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.Worker;
     using Oca.Occ.Proxies.Events;
 
     /// <summary>

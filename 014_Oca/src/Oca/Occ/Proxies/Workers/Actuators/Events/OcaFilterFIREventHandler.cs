@@ -1,6 +1,6 @@
-using Interop.DataTypes.Worker;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes.Worker;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes;
 using System;
 using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
@@ -30,7 +30,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Native unmanaged event handler.
         /// </summary>
-        unsafe private global::OcaFilterFIRProxy.EventHandler* m_native;
+        unsafe private global::OcaNative.OcaFilterFIRProxy.EventHandler* m_native;
 
         /// <summary>
         /// Releases the native resources unless this has already been done.
@@ -135,26 +135,26 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Unmanaged Native pointer.
         /// </summary>
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
                 // The cast gives the base class an OcaRoot* view of the FIR-specific native
                 // handler.
-                return (OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
 
         /// <summary>
         /// Raised when the emitter's Length property has changed.
         /// </summary>
-        protected unsafe void OnLengthChanged(UInt16 /* OcaSessionID */ sessionID, OcaBlob* context, UInt32 /* OcaONo */ emitterONo, ushort length, OcaPropertyChangeType changeType)
+        protected unsafe void OnLengthChanged(UInt16 /* OcaSessionID */ sessionID, global::OcaNative.OcaBlob* context, UInt32 /* OcaONo */ emitterONo, ushort length, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID csessionID = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob ccontext = (Interop.DataTypes.OcaBlob)context;
+            Oca.Occ.DataTypes.OcaBlob ccontext = (Oca.Occ.DataTypes.OcaBlob)context;
             OcaONo cemitterONo = (OcaONo)emitterONo;
             OcaUint16 clength = (OcaUint16)length;
-            Interop.DataTypes.EventSubscription.OcaPropertyChangeType cchangeType = (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
+            Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType cchangeType = (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
             OcaFilterFIRLengthChangedEventArgs ev = new OcaFilterFIRLengthChangedEventArgs(csessionID, ccontext, cemitterONo, clength, cchangeType);
 
             EventHandler<OcaFilterFIRLengthChangedEventArgs> handler = m_LengthChanged;
@@ -167,15 +167,15 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Raised when the emitter's Coefficients property has changed.
         /// </summary>
-        protected unsafe void OnCoefficientsChanged(UInt16 /* OcaSessionID */ sessionID, OcaBlob* context, UInt32 /* OcaONo */ emitterONo, OcaFilterFIRProxyFloat32List* coefficients, OcaPropertyChangeType changeType)
+        protected unsafe void OnCoefficientsChanged(UInt16 /* OcaSessionID */ sessionID, global::OcaNative.OcaBlob* context, UInt32 /* OcaONo */ emitterONo, global::OcaNative.OcaFilterFIRProxyFloat32List* coefficients, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID csessionID = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob ccontext = (Interop.DataTypes.OcaBlob)context;
+            Oca.Occ.DataTypes.OcaBlob ccontext = (Oca.Occ.DataTypes.OcaBlob)context;
             OcaONo cemitterONo = (OcaONo)emitterONo;
             // The native coefficient list is converted here, inside the callback, before the
             // subscriber check. The conversion runs even when no one has subscribed.
-            ReadOnlyCollection<OcaFloat32> ccoefficients = Float32ListConverter.ConvertNativeToManaged((NativeFloat32List*)coefficients);
-            Interop.DataTypes.EventSubscription.OcaPropertyChangeType cchangeType = (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
+            ReadOnlyCollection<OcaFloat32> ccoefficients = Float32ListConverter.ConvertNativeToManaged((global::OcaNative.NativeFloat32List*)coefficients);
+            Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType cchangeType = (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
             OcaFilterFIRCoefficientsChangedEventArgs ev = new OcaFilterFIRCoefficientsChangedEventArgs(csessionID, ccontext, cemitterONo, ccoefficients, cchangeType);
 
             EventHandler<OcaFilterFIRCoefficientsChangedEventArgs> handler = m_CoefficientsChanged;
@@ -190,13 +190,13 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Raised when the emitter's SampleRate property has changed.
         /// </summary>
-        protected unsafe void OnSampleRateChanged(UInt16 /* OcaSessionID */ sessionID, OcaBlob* context, UInt32 /* OcaONo */ emitterONo, float /* OcaFrequency */ sampleRate, OcaPropertyChangeType changeType)
+        protected unsafe void OnSampleRateChanged(UInt16 /* OcaSessionID */ sessionID, global::OcaNative.OcaBlob* context, UInt32 /* OcaONo */ emitterONo, float /* OcaFrequency */ sampleRate, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID csessionID = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob ccontext = (Interop.DataTypes.OcaBlob)context;
+            Oca.Occ.DataTypes.OcaBlob ccontext = (Oca.Occ.DataTypes.OcaBlob)context;
             OcaONo cemitterONo = (OcaONo)emitterONo;
             OcaFrequency csampleRate = (OcaFrequency)sampleRate;
-            Interop.DataTypes.EventSubscription.OcaPropertyChangeType cchangeType = (Interop.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
+            Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType cchangeType = (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
             OcaFilterFIRSampleRateChangedEventArgs ev = new OcaFilterFIRSampleRateChangedEventArgs(csessionID, ccontext, cemitterONo, csampleRate, cchangeType);
 
             EventHandler<OcaFilterFIRSampleRateChangedEventArgs> handler = m_SampleRateChanged;
@@ -209,7 +209,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Raised when the emitter's Length property has changed.
         /// </summary>
-        internal unsafe void InternalOnLengthChanged(UInt16 /* OcaSessionID */ sessionID, OcaBlob* context, UInt32 /* OcaONo */ emitterONo, ushort length, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnLengthChanged(UInt16 /* OcaSessionID */ sessionID, global::OcaNative.OcaBlob* context, UInt32 /* OcaONo */ emitterONo, ushort length, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnLengthChanged(sessionID, context, emitterONo, length, changeType);
         }
@@ -217,7 +217,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Raised when the emitter's Coefficients property has changed.
         /// </summary>
-        internal unsafe void InternalOnCoefficientsChanged(UInt16 /* OcaSessionID */ sessionID, OcaBlob* context, UInt32 /* OcaONo */ emitterONo, OcaFilterFIRProxyFloat32List* coefficients, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnCoefficientsChanged(UInt16 /* OcaSessionID */ sessionID, global::OcaNative.OcaBlob* context, UInt32 /* OcaONo */ emitterONo, global::OcaNative.OcaFilterFIRProxyFloat32List* coefficients, global::OcaNative.OcaPropertyChangeType changeType)
         {
             // Gives assembly code access to the protected, non-virtual On method, so dispatch is
             // always this class's own.
@@ -227,7 +227,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Raised when the emitter's SampleRate property has changed.
         /// </summary>
-        internal unsafe void InternalOnSampleRateChanged(UInt16 /* OcaSessionID */ sessionID, OcaBlob* context, UInt32 /* OcaONo */ emitterONo, float /* OcaFrequency */ sampleRate, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnSampleRateChanged(UInt16 /* OcaSessionID */ sessionID, global::OcaNative.OcaBlob* context, UInt32 /* OcaONo */ emitterONo, float /* OcaFrequency */ sampleRate, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnSampleRateChanged(sessionID, context, emitterONo, sampleRate, changeType);
         }

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Security;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
+using Oca.Occ.DataTypes.Worker;
 
 namespace Oca.Occ.Proxies.Workers.Actuators.Events
 {
@@ -32,7 +33,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       /// Native counterpart that delivers the property-change callbacks; the Native property hands
       /// it to the base handler as its common root type.
       /// </summary>
-      private global::OcaFilterParametricProxy.EventHandler* m_native;
+      private global::OcaNative.OcaFilterParametricProxy.EventHandler* m_native;
       #endregion
 
       #region Destructors and Finalization
@@ -53,9 +54,9 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       /// <summary>
       /// The C++ side representation of this instance.
       /// </summary>
-      protected override OcaRoot* Native
+      protected override global::OcaNative.OcaRoot* Native
       {
-          get { return (OcaRoot*)m_native; }
+          get { return (global::OcaNative.OcaRoot*)m_native; }
       }
       #endregion
 
@@ -92,12 +93,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 	  /// <summary>
 	  /// Called when the Frequency property changes.
 	  /// </summary>
-	  protected void OnFrequencyChanged(ushort sessionID, OcaBlob* context,uint emitterONo, float frequency, OcaPropertyChangeType changeType)
+	  protected void OnFrequencyChanged(ushort sessionID, global::OcaNative.OcaBlob* context,uint emitterONo, float frequency, global::OcaNative.OcaPropertyChangeType changeType)
 	  {
             // Every raw native value is converted before any handler runs, so subscribers only
             // ever see managed types.
             OcaSessionID sessionIDmg = (OcaSessionID) sessionID;
-            Interop.DataTypes.OcaBlob contextmg = (Interop.DataTypes.OcaBlob) context;
+            Oca.Occ.DataTypes.OcaBlob contextmg = (Oca.Occ.DataTypes.OcaBlob) context;
             OcaONo emitterONomg = (OcaONo) emitterONo;
             Oca.Occ.DataTypes.Worker.OcaFrequency frequencymg = (Oca.Occ.DataTypes.Worker.OcaFrequency)frequency;
             // The change type passes through its raw byte, so the managed enum must keep the same
@@ -138,10 +139,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 	  /// <summary>
 	  /// Called when the Shape property changes.
 	  /// </summary>
-	  protected void OnShapeChanged(ushort sessionID, OcaBlob* context,uint emitterONo, OcaParametricEQShape shape, OcaPropertyChangeType changeType)
+	  protected void OnShapeChanged(ushort sessionID, global::OcaNative.OcaBlob* context,uint emitterONo, global::OcaNative.OcaParametricEQShape shape, global::OcaNative.OcaPropertyChangeType changeType)
 	  {
             OcaSessionID sessionIDmg = (OcaSessionID) sessionID;
-            Interop.DataTypes.OcaBlob contextmg = (Interop.DataTypes.OcaBlob) context;
+            Oca.Occ.DataTypes.OcaBlob contextmg = (Oca.Occ.DataTypes.OcaBlob) context;
             OcaONo emitterONomg = (OcaONo) emitterONo;
             // Shape is also converted through its byte value, so both shape enums must share their
             // numbering.
@@ -180,14 +181,14 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 	  /// <summary>
 	  /// Called when the Q property changes.
 	  /// </summary>
-	  protected void OnQChanged(ushort sessionID, OcaBlob* context,uint emitterONo, float q, OcaPropertyChangeType changeType)
+	  protected void OnQChanged(ushort sessionID, global::OcaNative.OcaBlob* context,uint emitterONo, float q, global::OcaNative.OcaPropertyChangeType changeType)
 	  {
             OcaSessionID sessionIDmg = (OcaSessionID) sessionID;
-            Interop.DataTypes.OcaBlob contextmg = (Interop.DataTypes.OcaBlob) context;
+            Oca.Occ.DataTypes.OcaBlob contextmg = (Oca.Occ.DataTypes.OcaBlob) context;
             OcaONo emitterONomg = (OcaONo) emitterONo;
             // Q arrives as a bare float and stays an OcaFloat32, while frequency and gain get
             // their own unit types.
-            Interop.DataTypes.OcaFloat32 qmg = (Interop.DataTypes.OcaFloat32)q;
+            Oca.Occ.DataTypes.OcaFloat32 qmg = (Oca.Occ.DataTypes.OcaFloat32)q;
             OcaFilterParametricQChangedEventArgs args = new OcaFilterParametricQChangedEventArgs(sessionIDmg, contextmg, emitterONomg, qmg, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) (Byte)changeType);
             EventHandler<OcaFilterParametricQChangedEventArgs> eventHandler = null;
             eventHandler = m_QChanged;
@@ -222,10 +223,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 	  /// <summary>
 	  /// Called when the PassbandGain property changes.
 	  /// </summary>
-	  protected void OnPassbandGainChanged(ushort sessionID, OcaBlob* context,uint emitterONo, float gain, OcaPropertyChangeType changeType)
+	  protected void OnPassbandGainChanged(ushort sessionID, global::OcaNative.OcaBlob* context,uint emitterONo, float gain, global::OcaNative.OcaPropertyChangeType changeType)
 	  {
             OcaSessionID sessionIDmg = (OcaSessionID) sessionID;
-            Interop.DataTypes.OcaBlob contextmg = (Interop.DataTypes.OcaBlob) context;
+            Oca.Occ.DataTypes.OcaBlob contextmg = (Oca.Occ.DataTypes.OcaBlob) context;
             OcaONo emitterONomg = (OcaONo) emitterONo;
             Oca.Occ.DataTypes.Worker.OcaDB gainmg = (Oca.Occ.DataTypes.Worker.OcaDB)gain;
             OcaFilterParametricPassbandGainChangedEventArgs args = new OcaFilterParametricPassbandGainChangedEventArgs(sessionIDmg, contextmg, emitterONomg, gainmg, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) (Byte)changeType);
@@ -236,19 +237,19 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 	  }
 
 	  /// \cond Doxygen_Suppress
-	  internal void InternalOnFrequencyChanged(ushort sessionID, OcaBlob* context,uint emitterONo, float frequency, OcaPropertyChangeType changeType)
+	  internal void InternalOnFrequencyChanged(ushort sessionID, global::OcaNative.OcaBlob* context,uint emitterONo, float frequency, global::OcaNative.OcaPropertyChangeType changeType)
 	  {
               OnFrequencyChanged(sessionID, context, emitterONo, frequency, changeType);
 	  }
-	  internal void InternalOnShapeChanged(ushort sessionID, OcaBlob* context,uint emitterONo, OcaParametricEQShape shape, OcaPropertyChangeType changeType)
+	  internal void InternalOnShapeChanged(ushort sessionID, global::OcaNative.OcaBlob* context,uint emitterONo, global::OcaNative.OcaParametricEQShape shape, global::OcaNative.OcaPropertyChangeType changeType)
 	  {
               OnShapeChanged(sessionID, context, emitterONo, shape, changeType);
 	  }
-	  internal void InternalOnQChanged(ushort sessionID, OcaBlob* context,uint emitterONo, float q, OcaPropertyChangeType changeType)
+	  internal void InternalOnQChanged(ushort sessionID, global::OcaNative.OcaBlob* context,uint emitterONo, float q, global::OcaNative.OcaPropertyChangeType changeType)
 	  {
               OnQChanged(sessionID, context, emitterONo, q, changeType);
 	  }
-	  internal void InternalOnPassbandGainChanged(ushort sessionID, OcaBlob* context,uint emitterONo, float gain, OcaPropertyChangeType changeType)
+	  internal void InternalOnPassbandGainChanged(ushort sessionID, global::OcaNative.OcaBlob* context,uint emitterONo, float gain, global::OcaNative.OcaPropertyChangeType changeType)
 	  {
               OnPassbandGainChanged(sessionID, context, emitterONo, gain, changeType);
 	  }

@@ -1,6 +1,6 @@
 namespace Oca.Occ.Proxies.Workers.Actuators.Events
 {
-  using Interop.DataTypes;
+  using Oca.Occ.DataTypes;
 
 /// <summary>
 /// The OcaFilterParametricPassbandGainChangedEventArgs class holds event information of type OcaDB.
@@ -26,7 +26,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     /// Only this assembly constructs these arguments; the gain is stored once and never changed
     /// afterwards, so all subscribers of one raise see one value.
     /// </summary>
-    internal OcaFilterParametricPassbandGainChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Interop.DataTypes.OcaBlob context,Oca.Occ.DataTypes.Framework.OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaDB gain, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
+    internal OcaFilterParametricPassbandGainChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context,Oca.Occ.DataTypes.Framework.OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaDB gain, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
       {
         m_gain = gain;
     }

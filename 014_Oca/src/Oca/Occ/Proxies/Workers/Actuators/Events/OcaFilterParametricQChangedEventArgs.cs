@@ -1,6 +1,6 @@
 namespace Oca.Occ.Proxies.Workers.Actuators.Events
 {
-  using Interop.DataTypes;
+  using Oca.Occ.DataTypes;
 
 /// <summary>
 /// The OcaFilterParametricQChangedEventArgs class holds event information of type OcaFloat32.
@@ -16,7 +16,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     #endregion
 #region Properties
 
-    public Interop.DataTypes.OcaFloat32 Q
+    public Oca.Occ.DataTypes.OcaFloat32 Q
 		{
       get { return m_q; }
 		}
@@ -27,7 +27,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     /// Only code in this assembly can build these arguments, from a native notification already
     /// converted to managed types.
     /// </summary>
-    internal OcaFilterParametricQChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Interop.DataTypes.OcaBlob context,Oca.Occ.DataTypes.Framework.OcaONo emitterONo, Interop.DataTypes.OcaFloat32 q, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
+    internal OcaFilterParametricQChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context,Oca.Occ.DataTypes.Framework.OcaONo emitterONo, Oca.Occ.DataTypes.OcaFloat32 q, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
       {
         m_q = q;
     }

@@ -31,7 +31,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       /// Native counterpart that delivers the callbacks; the Native property exposes it to the base
       /// handler as its root type.
       /// </summary>
-      private global::OcaFilterPolynomialProxy.EventHandler* m_native;
+      private global::OcaNative.OcaFilterPolynomialProxy.EventHandler* m_native;
       #endregion
 
       #region Destructors and Finalization
@@ -52,9 +52,9 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       /// <summary>
       /// The C++ side representation of this instance.
       /// </summary>
-      protected override OcaRoot* Native
+      protected override global::OcaNative.OcaRoot* Native
       {
-          get { return (OcaRoot*)m_native; }
+          get { return (global::OcaNative.OcaRoot*)m_native; }
       }
       #endregion
 
@@ -91,14 +91,14 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 	  /// <summary>
 	  /// Called when the A property changes.
 	  /// </summary>
-	  protected void OnAChanged(ushort sessionID, OcaBlob* context,uint emitterONo,OcaFilterPolynomialProxyFloat32List* a, OcaPropertyChangeType changeType)
+	  protected void OnAChanged(ushort sessionID, global::OcaNative.OcaBlob* context,uint emitterONo,global::OcaNative.OcaFilterPolynomialProxyFloat32List* a, global::OcaNative.OcaPropertyChangeType changeType)
 	  {
             OcaSessionID sessionIDmg = (OcaSessionID) sessionID;
-            Interop.DataTypes.OcaBlob contextmg = (Interop.DataTypes.OcaBlob) context;
+            Oca.Occ.DataTypes.OcaBlob contextmg = (Oca.Occ.DataTypes.OcaBlob) context;
             OcaONo emitterONomg = (OcaONo) emitterONo;
             // The native list is converted into a read-only managed collection before any handler
             // runs.
-            System.Collections.ObjectModel.ReadOnlyCollection<Interop.DataTypes.OcaFloat32> amg = Interop.DataTypes.Float32ListConverter.ConvertNativeToManaged((NativeFloat32List*)a);
+            System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.OcaFloat32> amg = Oca.Occ.DataTypes.Float32ListConverter.ConvertNativeToManaged((global::OcaNative.NativeFloat32List*)a);
             // The change type passes through its raw byte, so the managed and native enums must
             // share numeric values.
             OcaFilterPolynomialCoefficientsChangedEventArgs args = new OcaFilterPolynomialCoefficientsChangedEventArgs(sessionIDmg, contextmg, emitterONomg, amg, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) (Byte)changeType);
@@ -137,13 +137,13 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 	  /// <summary>
 	  /// Called when the B property changes.
 	  /// </summary>
-	  protected void OnBChanged(ushort sessionID, OcaBlob* context,uint emitterONo,OcaFilterPolynomialProxyFloat32List* b, OcaPropertyChangeType changeType)
+	  protected void OnBChanged(ushort sessionID, global::OcaNative.OcaBlob* context,uint emitterONo,global::OcaNative.OcaFilterPolynomialProxyFloat32List* b, global::OcaNative.OcaPropertyChangeType changeType)
 	  {
             OcaSessionID sessionIDmg = (OcaSessionID) sessionID;
-            Interop.DataTypes.OcaBlob contextmg = (Interop.DataTypes.OcaBlob) context;
+            Oca.Occ.DataTypes.OcaBlob contextmg = (Oca.Occ.DataTypes.OcaBlob) context;
             OcaONo emitterONomg = (OcaONo) emitterONo;
             // Same conversion as for A; the B list also ends up in a read-only collection.
-            System.Collections.ObjectModel.ReadOnlyCollection<Interop.DataTypes.OcaFloat32> bmg = Interop.DataTypes.Float32ListConverter.ConvertNativeToManaged((NativeFloat32List*)b);
+            System.Collections.ObjectModel.ReadOnlyCollection<Oca.Occ.DataTypes.OcaFloat32> bmg = Oca.Occ.DataTypes.Float32ListConverter.ConvertNativeToManaged((global::OcaNative.NativeFloat32List*)b);
             OcaFilterPolynomialCoefficientsChangedEventArgs args = new OcaFilterPolynomialCoefficientsChangedEventArgs(sessionIDmg, contextmg, emitterONomg, bmg, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) (Byte)changeType);
             EventHandler<OcaFilterPolynomialCoefficientsChangedEventArgs> eventHandler = null;
             eventHandler = m_BChanged;
@@ -178,10 +178,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 	  /// <summary>
 	  /// Called when the SampleRate property changes.
 	  /// </summary>
-	  protected void OnSampleRateChanged(ushort sessionID, OcaBlob* context,uint emitterONo, float sampleRate, OcaPropertyChangeType changeType)
+	  protected void OnSampleRateChanged(ushort sessionID, global::OcaNative.OcaBlob* context,uint emitterONo, float sampleRate, global::OcaNative.OcaPropertyChangeType changeType)
 	  {
             OcaSessionID sessionIDmg = (OcaSessionID) sessionID;
-            Interop.DataTypes.OcaBlob contextmg = (Interop.DataTypes.OcaBlob) context;
+            Oca.Occ.DataTypes.OcaBlob contextmg = (Oca.Occ.DataTypes.OcaBlob) context;
             OcaONo emitterONomg = (OcaONo) emitterONo;
             // The raw float is wrapped in the frequency type, matching the sample rate event
             // arguments.
@@ -194,15 +194,15 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 	  }
 
 	  /// \cond Doxygen_Suppress
-	  internal void InternalOnAChanged(ushort sessionID, OcaBlob* context,uint emitterONo, OcaFilterPolynomialProxyFloat32List* a, OcaPropertyChangeType changeType)
+	  internal void InternalOnAChanged(ushort sessionID, global::OcaNative.OcaBlob* context,uint emitterONo, global::OcaNative.OcaFilterPolynomialProxyFloat32List* a, global::OcaNative.OcaPropertyChangeType changeType)
 	  {
               OnAChanged(sessionID, context, emitterONo, a, changeType);
 	  }
-	  internal void InternalOnBChanged(ushort sessionID, OcaBlob* context,uint emitterONo, OcaFilterPolynomialProxyFloat32List* b, OcaPropertyChangeType changeType)
+	  internal void InternalOnBChanged(ushort sessionID, global::OcaNative.OcaBlob* context,uint emitterONo, global::OcaNative.OcaFilterPolynomialProxyFloat32List* b, global::OcaNative.OcaPropertyChangeType changeType)
 	  {
               OnBChanged(sessionID, context, emitterONo, b, changeType);
 	  }
-	  internal void InternalOnSampleRateChanged(ushort sessionID, OcaBlob* context,uint emitterONo, float sampleRate, OcaPropertyChangeType changeType)
+	  internal void InternalOnSampleRateChanged(ushort sessionID, global::OcaNative.OcaBlob* context,uint emitterONo, float sampleRate, global::OcaNative.OcaPropertyChangeType changeType)
 	  {
               OnSampleRateChanged(sessionID, context, emitterONo, sampleRate, changeType);
 	  }

@@ -1,6 +1,6 @@
 namespace Oca.Occ.Proxies.Workers.Actuators.Events
 {
-  using Interop.DataTypes;
+  using Oca.Occ.DataTypes;
 
 /// <summary>
 /// The OcaFilterPolynomialSampleRateChangedEventArgs class holds event information of type OcaFrequency.
@@ -26,7 +26,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     /// Only this assembly creates these arguments; the sample rate is fixed at construction, so all
     /// subscribers of one raise see one value.
     /// </summary>
-    internal OcaFilterPolynomialSampleRateChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Interop.DataTypes.OcaBlob context,Oca.Occ.DataTypes.Framework.OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaFrequency sampleRate, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
+    internal OcaFilterPolynomialSampleRateChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context,Oca.Occ.DataTypes.Framework.OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaFrequency sampleRate, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
       {
         m_sampleRate = sampleRate;
     }

@@ -20,7 +20,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       /// </summary>
       private EventHandler<OcaFloat32ChangedEventArgs> m_SettingChanged;
       private bool m_bDisposed;
-      private global::OcaFloat32ActuatorProxy.EventHandler* m_native;
+      private global::OcaNative.OcaFloat32ActuatorProxy.EventHandler* m_native;
       #endregion
 
       #region Destructors and Finalization
@@ -41,9 +41,9 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       /// <summary>
       /// The C++ side representation of this instance.
       /// </summary>
-      protected override OcaRoot* Native
+      protected override global::OcaNative.OcaRoot* Native
       {
-          get { return (OcaRoot*)m_native; }
+          get { return (global::OcaNative.OcaRoot*)m_native; }
       }
       #endregion
 
@@ -79,12 +79,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 	  /// <summary>
 	  /// Called when the Setting property changes.
 	  /// </summary>
-	  protected void OnSettingChanged(ushort sessionID, OcaBlob* context,uint emitterONo, float setting, OcaPropertyChangeType changeType)
+	  protected void OnSettingChanged(ushort sessionID, global::OcaNative.OcaBlob* context,uint emitterONo, float setting, global::OcaNative.OcaPropertyChangeType changeType)
 	  {
             OcaSessionID sessionIDmg = (OcaSessionID) sessionID;
-            Interop.DataTypes.OcaBlob contextmg = (Interop.DataTypes.OcaBlob) context;
+            Oca.Occ.DataTypes.OcaBlob contextmg = (Oca.Occ.DataTypes.OcaBlob) context;
             OcaONo emitterONomg = (OcaONo) emitterONo;
-            Interop.DataTypes.OcaFloat32 settingmg = (Interop.DataTypes.OcaFloat32)setting;
+            Oca.Occ.DataTypes.OcaFloat32 settingmg = (Oca.Occ.DataTypes.OcaFloat32)setting;
             // The change type passes through its byte value, so both enums must share numbering.
             OcaFloat32ChangedEventArgs args = new OcaFloat32ChangedEventArgs(sessionIDmg, contextmg, emitterONomg, settingmg, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) (Byte)changeType);
             EventHandler<OcaFloat32ChangedEventArgs> eventHandler = null;
@@ -95,7 +95,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 	  }
 
 	  /// \cond Doxygen_Suppress
-	  internal void InternalOnSettingChanged(ushort sessionID, OcaBlob* context,uint emitterONo, float setting, OcaPropertyChangeType changeType)
+	  internal void InternalOnSettingChanged(ushort sessionID, global::OcaNative.OcaBlob* context,uint emitterONo, float setting, global::OcaNative.OcaPropertyChangeType changeType)
 	  {
               OnSettingChanged(sessionID, context, emitterONo, setting, changeType);
 	  }

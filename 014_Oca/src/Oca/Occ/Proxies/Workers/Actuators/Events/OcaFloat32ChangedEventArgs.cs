@@ -1,6 +1,6 @@
 namespace Oca.Occ.Proxies.Workers.Actuators.Events
 {
-  using Interop.DataTypes;
+  using Oca.Occ.DataTypes;
 
 /// <summary>
 /// The OcaFloat32ChangedEventArgs class holds event information of type OcaFloat32.
@@ -12,7 +12,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     #endregion
 #region Properties
 
-    public Interop.DataTypes.OcaFloat32 Setting
+    public Oca.Occ.DataTypes.OcaFloat32 Setting
 		{
       get { return m_setting; }
 		}
@@ -23,7 +23,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     /// Only this assembly creates these arguments; the setting is fixed at construction, so every
     /// subscriber of one raise sees the same value.
     /// </summary>
-    internal OcaFloat32ChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Interop.DataTypes.OcaBlob context,Oca.Occ.DataTypes.Framework.OcaONo emitterONo, Interop.DataTypes.OcaFloat32 setting, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
+    internal OcaFloat32ChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context,Oca.Occ.DataTypes.Framework.OcaONo emitterONo, Oca.Occ.DataTypes.OcaFloat32 setting, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base(sessionID, context, emitterONo, changeType)
       {
         m_setting = setting;
     }

@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 using System.Security;
 using System.Security.Permissions;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Worker;
@@ -29,7 +29,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             get { return m_gain; }
         }
 
-        internal OcaGainChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaDB gain, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaGainChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaDB gain, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_gain = gain;
@@ -70,11 +70,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
 
-        unsafe protected override global::OcaRoot* Native
+        unsafe protected override global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (global::OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
 
@@ -82,11 +82,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Converts every native argument before checking for subscribers, so that work happens
         /// even with none. The sender passed on is this handler.
         /// </summary>
-        unsafe protected void OnGainChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, float gain, global::OcaPropertyChangeType changeType)
+        unsafe protected void OnGainChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float gain, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID CSSessionID = (OcaSessionID)sessionID;
             EventHandler<OcaGainChangedEventArgs> eventHandler = m_GainChangedEvent;
-            Interop.DataTypes.OcaBlob CScontext = (Interop.DataTypes.OcaBlob)context;
+            Oca.Occ.DataTypes.OcaBlob CScontext = (Oca.Occ.DataTypes.OcaBlob)context;
 
             OcaONo CSemitterONo = (OcaONo)emitterONo;
             OcaDB CSgain = (OcaDB)gain;
@@ -101,7 +101,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Internal entry point that only forwards to OnGainChanged.
         /// </summary>
-        internal void InternalOnGainChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, float gain, global::OcaPropertyChangeType changeType)
+        internal void InternalOnGainChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float gain, global::OcaNative.OcaPropertyChangeType changeType)
         {
             unsafe
             {
@@ -110,7 +110,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         }
 
         private bool m_bDisposed = false;
-        private unsafe global::OcaGainProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaGainProxy.EventHandler* m_native;
 
         // Dispose method.
         [HandleProcessCorruptedStateExceptions]

@@ -5,14 +5,14 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     using System.Runtime.ExceptionServices;
     using Oca.Occ.Proxies;
     using Oca.Occ.Proxies.Events;
-    using Interop.DataTypes;
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.EventSubscription;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.EventSubscription;
 
     public unsafe partial class OcaInt64ActuatorEventHandler : OcaBasicActuatorEventHandler
     {
         private bool m_bDisposed;
-        private global::OcaInt64ActuatorProxy.EventHandler* m_native;
+        private global::OcaNative.OcaInt64ActuatorProxy.EventHandler* m_native;
 
         /// <summary>
         /// Setting the flag after the first call makes repeated Dispose(true) calls skip
@@ -38,16 +38,16 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             if (handler != null) handler(value0, value1);
         }
 
-        protected override global::OcaRoot* Native
+        protected override global::OcaNative.OcaRoot* Native
         {
-            get { return (global::OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         /// <summary>
         /// The native Int64 setting is wrapped unchanged. The change type is narrowed through byte
         /// to the managed enum.
         /// </summary>
-        protected void OnSettingChanged(global::System.UInt16 sessionID, global::OcaBlob* context, global::System.UInt32 emitterONo, global::System.Int64 setting, global::OcaPropertyChangeType changeType)
+        protected void OnSettingChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Int64 setting, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID parameter0 = (OcaSessionID)sessionID;
             OcaBlob parameter1 = (OcaBlob)context;
@@ -60,7 +60,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             if (handler != null) handler(this, evtArgs);
         }
 
-        internal void InternalOnSettingChanged(global::System.UInt16 sessionID, global::OcaBlob* context, global::System.UInt32 emitterONo, global::System.Int64 setting, global::OcaPropertyChangeType changeType)
+        internal void InternalOnSettingChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Int64 setting, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnSettingChanged(sessionID, context, emitterONo, setting, changeType);
         }

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.Proxies.Events;
@@ -24,7 +24,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
                 return m_setting;
             }
         }
-        internal OcaInt8ChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaInt8 setting, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaInt8ChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaInt8 setting, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_setting = setting;
@@ -38,7 +38,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// neither checks nor sets it.
         /// </summary>
         private bool m_bDisposed;
-        private unsafe global::OcaInt8ActuatorProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaInt8ActuatorProxy.EventHandler* m_native;
 
         /// <summary>
         /// A repeated Dispose skips ReleaseNative, so the native handler is released at most once
@@ -63,11 +63,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Hands the native handler to the base class as its OcaRoot view.
         /// </summary>
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
 
@@ -75,12 +75,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Wraps the raw native values in managed types before any subscriber runs. changeType is
         /// cast through byte, so the native and managed enums are matched only by numeric value.
         /// </summary>
-        protected unsafe void OnSettingChanged(ushort sessionID, OcaBlob* context, uint emitterONo, sbyte setting, OcaPropertyChangeType changeType)
+        protected unsafe void OnSettingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, sbyte setting, OcaPropertyChangeType changeType)
         {
             System.EventHandler<OcaInt8ChangedEventArgs> handler;
             OcaInt8ChangedEventArgs args;
             OcaSessionID var_sessionID = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob var_context = (Interop.DataTypes.OcaBlob)context;
+            Oca.Occ.DataTypes.OcaBlob var_context = (Oca.Occ.DataTypes.OcaBlob)context;
             OcaONo var_emitterONo = (OcaONo)emitterONo;
             OcaInt8 var_setting = (OcaInt8)setting;
             args = new OcaInt8ChangedEventArgs(var_sessionID, var_context, var_emitterONo, var_setting, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)((byte)changeType));
@@ -97,7 +97,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Internal, so forwarding of notifications stays inside this assembly while
         /// OnSettingChanged remains protected.
         /// </summary>
-        internal unsafe void InternalOnSettingChanged(ushort sessionID, OcaBlob* context, uint emitterONo, sbyte setting, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnSettingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, sbyte setting, OcaPropertyChangeType changeType)
         {
             OnSettingChanged(sessionID, context, emitterONo, setting, changeType);
         }

@@ -5,10 +5,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     using System.Runtime.ExceptionServices;
     using Oca.Occ.Proxies;
     using Oca.Occ.Proxies.Events;
-    using Interop.DataTypes;
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.EventSubscription;
-    using Interop.DataTypes.Worker;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.EventSubscription;
+    using Oca.Occ.DataTypes.Worker;
 
     /// <summary>
     /// Carries the new Float64 setting along with the session, context, emitter and change type
@@ -38,7 +38,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     public unsafe partial class OcaFloat64ActuatorEventHandler : OcaBasicActuatorEventHandler
     {
         private bool m_bDisposed;
-        private global::OcaFloat64ActuatorProxy.EventHandler* m_native;
+        private global::OcaNative.OcaFloat64ActuatorProxy.EventHandler* m_native;
 
         /// <summary>
         /// Through this path ReleaseNative runs at most once. The flag is set after the first call,
@@ -67,16 +67,16 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Exposes the native handler to the base class as its root type.
         /// </summary>
-        protected override global::OcaRoot* Native
+        protected override global::OcaNative.OcaRoot* Native
         {
-            get { return (global::OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         /// <summary>
         /// Wraps each native argument in its managed type before raising the event. The change type
         /// goes through byte to match the managed enum.
         /// </summary>
-        protected void OnSettingChanged(global::System.UInt16 sessionID, global::OcaBlob* context, global::System.UInt32 emitterONo, global::System.Double setting, global::OcaPropertyChangeType changeType)
+        protected void OnSettingChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Double setting, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID parameter0 = (OcaSessionID)sessionID;
             OcaBlob parameter1 = (OcaBlob)context;
@@ -89,7 +89,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             if (handler != null) handler(this, evtArgs);
         }
 
-        internal void InternalOnSettingChanged(global::System.UInt16 sessionID, global::OcaBlob* context, global::System.UInt32 emitterONo, global::System.Double setting, global::OcaPropertyChangeType changeType)
+        internal void InternalOnSettingChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Double setting, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnSettingChanged(sessionID, context, emitterONo, setting, changeType);
         }

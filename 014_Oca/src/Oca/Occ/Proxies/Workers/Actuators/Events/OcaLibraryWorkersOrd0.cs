@@ -5,10 +5,10 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     using System.Runtime.ExceptionServices;
     using Oca.Occ.Proxies;
     using Oca.Occ.Proxies.Events;
-    using Interop.DataTypes;
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.EventSubscription;
-    using Interop.DataTypes.Worker;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.EventSubscription;
+    using Oca.Occ.DataTypes.Worker;
 
     /// <summary>
     /// Carries the new frequency with the base notification fields. The value is fixed at
@@ -37,7 +37,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     public unsafe partial class OcaFrequencyActuatorEventHandler : OcaActuatorEventHandler
     {
         private bool m_bDisposed;
-        private global::OcaFrequencyActuatorProxy.EventHandler* m_native;
+        private global::OcaNative.OcaFrequencyActuatorProxy.EventHandler* m_native;
 
         /// <summary>
         /// The flag is set after the first call, so repeated Dispose(true) calls release native
@@ -66,16 +66,16 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Exposes the native frequency handler to the base class as its root type.
         /// </summary>
-        protected override global::OcaRoot* Native
+        protected override global::OcaNative.OcaRoot* Native
         {
-            get { return (global::OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         /// <summary>
         /// The native frequency arrives as a 32-bit float and is wrapped unchanged. The change type
         /// is narrowed through byte to the managed enum.
         /// </summary>
-        protected void OnFrequencyChanged(global::System.UInt16 sessionID, global::OcaBlob* context, global::System.UInt32 emitterONo, global::System.Single frequency, global::OcaPropertyChangeType changeType)
+        protected void OnFrequencyChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Single frequency, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID parameter0 = (OcaSessionID)sessionID;
             OcaBlob parameter1 = (OcaBlob)context;
@@ -88,7 +88,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             if (handler != null) handler(this, evtArgs);
         }
 
-        internal void InternalOnFrequencyChanged(global::System.UInt16 sessionID, global::OcaBlob* context, global::System.UInt32 emitterONo, global::System.Single frequency, global::OcaPropertyChangeType changeType)
+        internal void InternalOnFrequencyChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Single frequency, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnFrequencyChanged(sessionID, context, emitterONo, frequency, changeType);
         }

@@ -6,9 +6,9 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     using System.Runtime.InteropServices;
     using Oca.Occ.Proxies;
     using Oca.Occ.Proxies.Events;
-    using Interop.DataTypes;
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.EventSubscription;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.EventSubscription;
 
     /// <summary>
     /// Carries the new identify state with the base notification fields. The value is fixed at
@@ -37,7 +37,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     public unsafe partial class OcaIdentificationActuatorEventHandler : OcaActuatorEventHandler
     {
         private bool m_bDisposed;
-        private global::OcaIdentificationActuatorProxy.EventHandler* m_native;
+        private global::OcaNative.OcaIdentificationActuatorProxy.EventHandler* m_native;
 
         /// <summary>
         /// The flag is set after the first call, so repeated Dispose(true) calls release native
@@ -63,16 +63,16 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             if (handler != null) handler(value0, value1);
         }
 
-        protected override global::OcaRoot* Native
+        protected override global::OcaNative.OcaRoot* Native
         {
-            get { return (global::OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         /// <summary>
         /// U1 marshals the flag as a single byte, not the default four-byte Win32 BOOL. The native
         /// callback signature must keep that width.
         /// </summary>
-        protected void OnActiveChanged(global::System.UInt16 sessionID, global::OcaBlob* context, global::System.UInt32 emitterONo, [MarshalAs(UnmanagedType.U1)] global::System.Boolean active, global::OcaPropertyChangeType changeType)
+        protected void OnActiveChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, [MarshalAs(UnmanagedType.U1)] global::System.Boolean active, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID parameter0 = (OcaSessionID)sessionID;
             OcaBlob parameter1 = (OcaBlob)context;
@@ -88,7 +88,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Keeps the same one-byte marshalling as the handler it forwards to.
         /// </summary>
-        internal void InternalOnActiveChanged(global::System.UInt16 sessionID, global::OcaBlob* context, global::System.UInt32 emitterONo, [MarshalAs(UnmanagedType.U1)] global::System.Boolean active, global::OcaPropertyChangeType changeType)
+        internal void InternalOnActiveChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, [MarshalAs(UnmanagedType.U1)] global::System.Boolean active, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnActiveChanged(sessionID, context, emitterONo, active, changeType);
         }

@@ -4,9 +4,9 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     using System.Runtime.ExceptionServices;
     using Oca.Occ.Proxies;
     using Oca.Occ.Proxies.Events;
-    using Interop.DataTypes;
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.EventSubscription;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.EventSubscription;
 
     /// <summary>
     /// Carries the new 16-bit setting with the base notification fields. It is fixed at

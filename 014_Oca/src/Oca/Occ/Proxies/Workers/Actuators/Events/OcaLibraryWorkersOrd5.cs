@@ -5,14 +5,14 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     using System.Runtime.ExceptionServices;
     using Oca.Occ.Proxies;
     using Oca.Occ.Proxies.Events;
-    using Interop.DataTypes;
-    using Interop.DataTypes.Framework;
-    using Interop.DataTypes.EventSubscription;
+    using Oca.Occ.DataTypes;
+    using Oca.Occ.DataTypes.Framework;
+    using Oca.Occ.DataTypes.EventSubscription;
 
     public unsafe partial class OcaInt16ActuatorEventHandler : OcaBasicActuatorEventHandler
     {
         private bool m_bDisposed;
-        private global::OcaInt16ActuatorProxy.EventHandler* m_native;
+        private global::OcaNative.OcaInt16ActuatorProxy.EventHandler* m_native;
 
         /// <summary>
         /// The flag is set after the first call, so repeated Dispose(true) calls release native
@@ -41,16 +41,16 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Exposes the native Int16 handler to the base class as its root type.
         /// </summary>
-        protected override global::OcaRoot* Native
+        protected override global::OcaNative.OcaRoot* Native
         {
-            get { return (global::OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         /// <summary>
         /// The native Int16 setting is wrapped unchanged. The change type is narrowed through byte
         /// to match the managed enum.
         /// </summary>
-        protected void OnSettingChanged(global::System.UInt16 sessionID, global::OcaBlob* context, global::System.UInt32 emitterONo, global::System.Int16 setting, global::OcaPropertyChangeType changeType)
+        protected void OnSettingChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Int16 setting, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID parameter0 = (OcaSessionID)sessionID;
             OcaBlob parameter1 = (OcaBlob)context;
@@ -63,7 +63,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             if (handler != null) handler(this, evtArgs);
         }
 
-        internal void InternalOnSettingChanged(global::System.UInt16 sessionID, global::OcaBlob* context, global::System.UInt32 emitterONo, global::System.Int16 setting, global::OcaPropertyChangeType changeType)
+        internal void InternalOnSettingChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Int16 setting, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnSettingChanged(sessionID, context, emitterONo, setting, changeType);
         }
@@ -94,7 +94,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     public unsafe partial class OcaInt32ActuatorEventHandler : OcaBasicActuatorEventHandler
     {
         private bool m_bDisposed;
-        private global::OcaInt32ActuatorProxy.EventHandler* m_native;
+        private global::OcaNative.OcaInt32ActuatorProxy.EventHandler* m_native;
 
         /// <summary>
         /// Setting the flag after the first call makes repeated Dispose(true) calls skip
@@ -122,16 +122,16 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Exposes the native Int32 handler to the base class as its root type.
         /// </summary>
-        protected override global::OcaRoot* Native
+        protected override global::OcaNative.OcaRoot* Native
         {
-            get { return (global::OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         /// <summary>
         /// The native Int32 setting is wrapped unchanged. The change type is narrowed through byte
         /// to the managed enum.
         /// </summary>
-        protected void OnSettingChanged(global::System.UInt16 sessionID, global::OcaBlob* context, global::System.UInt32 emitterONo, global::System.Int32 setting, global::OcaPropertyChangeType changeType)
+        protected void OnSettingChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Int32 setting, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID parameter0 = (OcaSessionID)sessionID;
             OcaBlob parameter1 = (OcaBlob)context;
@@ -144,7 +144,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             if (handler != null) handler(this, evtArgs);
         }
 
-        internal void InternalOnSettingChanged(global::System.UInt16 sessionID, global::OcaBlob* context, global::System.UInt32 emitterONo, global::System.Int32 setting, global::OcaPropertyChangeType changeType)
+        internal void InternalOnSettingChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Int32 setting, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnSettingChanged(sessionID, context, emitterONo, setting, changeType);
         }

@@ -2,10 +2,11 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.Proxies.Workers.Actuators.Events;
+using Oca.Occ.DataTypes.Worker;
 
 namespace Oca.Occ.Proxies.Workers.Actuators.Events
 {
@@ -15,7 +16,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Guards only the managed dispose path against a second ReleaseNative.
         /// </summary>
         private bool m_bDisposed;
-        private unsafe global::OcaMuteProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaMuteProxy.EventHandler* m_native;
 
         /// <summary>
         /// The flag is set even when it was already true, so repeated calls are harmless.
@@ -36,23 +37,23 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         [method: MethodImplAttribute(MethodImplOptions.Synchronized)]
         public event EventHandler<OcaMuteStateChangedEventArgs> StateChanged;
 
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
 
         /// <summary>
         /// All arguments are converted to managed types before StateChanged is raised.
         /// </summary>
-        protected unsafe void OnStateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaMuteState state, OcaPropertyChangeType changeType)
+        protected unsafe void OnStateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaMuteState state, OcaPropertyChangeType changeType)
         {
             System.EventHandler<OcaMuteStateChangedEventArgs> handler;
             OcaMuteStateChangedEventArgs args;
             OcaSessionID var_sessionID = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob var_context = (Interop.DataTypes.OcaBlob)context;
+            Oca.Occ.DataTypes.OcaBlob var_context = (Oca.Occ.DataTypes.OcaBlob)context;
             OcaONo var_emitterONo = (OcaONo)emitterONo;
             // Through byte, a native value with no matching managed member still survives as its
             // number.
@@ -66,7 +67,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
 
-        internal unsafe void InternalOnStateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaMuteState state, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnStateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaMuteState state, OcaPropertyChangeType changeType)
         {
             OnStateChanged(sessionID, context, emitterONo, state, changeType);
         }

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
@@ -16,7 +16,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Covers only the managed dispose path. The finalizer releases without consulting it.
         /// </summary>
         private bool m_bDisposed;
-        private unsafe global::OcaPanBalanceProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaPanBalanceProxy.EventHandler* m_native;
 
         /// <summary>
         /// ReleaseNative runs at most once through here, however often Dispose is called.
@@ -40,11 +40,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         [method: MethodImplAttribute(MethodImplOptions.Synchronized)]
         public event EventHandler<OcaMidpointGainChangedEventArgs> MidpointGainChanged;
 
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
 
@@ -52,12 +52,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// The float is wrapped as OcaFloat32 unchanged. changeType is mapped between the two enums
         /// by byte value.
         /// </summary>
-        protected unsafe void OnPositionChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float position, OcaPropertyChangeType changeType)
+        protected unsafe void OnPositionChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float position, OcaPropertyChangeType changeType)
         {
             System.EventHandler<OcaPositionChangedEventArgs> handler;
             OcaPositionChangedEventArgs args;
             OcaSessionID var_sessionID = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob var_context = (Interop.DataTypes.OcaBlob)context;
+            Oca.Occ.DataTypes.OcaBlob var_context = (Oca.Occ.DataTypes.OcaBlob)context;
             OcaONo var_emitterONo = (OcaONo)emitterONo;
             OcaFloat32 var_position = (OcaFloat32)position;
             args = new OcaPositionChangedEventArgs(var_sessionID, var_context, var_emitterONo, var_position, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)((byte)changeType));
@@ -74,12 +74,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Same flow as OnPositionChanged, but the float is wrapped as OcaDB and
         /// MidpointGainChanged is raised.
         /// </summary>
-        protected unsafe void OnMidpointGainChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float midpointGain, OcaPropertyChangeType changeType)
+        protected unsafe void OnMidpointGainChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float midpointGain, OcaPropertyChangeType changeType)
         {
             System.EventHandler<OcaMidpointGainChangedEventArgs> handler;
             OcaMidpointGainChangedEventArgs args;
             OcaSessionID var_sessionID = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob var_context = (Interop.DataTypes.OcaBlob)context;
+            Oca.Occ.DataTypes.OcaBlob var_context = (Oca.Occ.DataTypes.OcaBlob)context;
             OcaONo var_emitterONo = (OcaONo)emitterONo;
             OcaDB var_midpointGain = (OcaDB)midpointGain;
             args = new OcaMidpointGainChangedEventArgs(var_sessionID, var_context, var_emitterONo, var_midpointGain, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)((byte)changeType));
@@ -95,12 +95,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// The internal forwarders let this assembly raise notifications while the On methods stay
         /// protected.
         /// </summary>
-        internal unsafe void InternalOnPositionChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float position, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnPositionChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float position, OcaPropertyChangeType changeType)
         {
             OnPositionChanged(sessionID, context, emitterONo, position, changeType);
         }
 
-        internal unsafe void InternalOnMidpointGainChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float midpointGain, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnMidpointGainChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float midpointGain, OcaPropertyChangeType changeType)
         {
             OnMidpointGainChanged(sessionID, context, emitterONo, midpointGain, changeType);
         }

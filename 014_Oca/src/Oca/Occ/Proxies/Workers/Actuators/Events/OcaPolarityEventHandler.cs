@@ -2,10 +2,11 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.Proxies.Workers.Actuators.Events;
+using Oca.Occ.DataTypes.Worker;
 
 namespace Oca.Occ.Proxies.Workers.Actuators.Events
 {
@@ -15,7 +16,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Read and set only on the managed dispose path.
         /// </summary>
         private bool m_bDisposed;
-        private unsafe global::OcaPolarityProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaPolarityProxy.EventHandler* m_native;
 
         /// <summary>
         /// A second Dispose finds the flag set and skips ReleaseNative.
@@ -35,11 +36,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         [method: MethodImplAttribute(MethodImplOptions.Synchronized)]
         public event EventHandler<OcaPolarityStateChangedEventArgs> StateChanged;
 
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (OcaRoot*)m_native;
+                return (global::OcaNative.OcaRoot*)m_native;
             }
         }
 
@@ -47,12 +48,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// Raw native arguments become managed types before StateChanged fires. Both enums are
         /// mapped by their byte value.
         /// </summary>
-        protected unsafe void OnStateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaPolarityState state, OcaPropertyChangeType changeType)
+        protected unsafe void OnStateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaPolarityState state, OcaPropertyChangeType changeType)
         {
             System.EventHandler<OcaPolarityStateChangedEventArgs> handler;
             OcaPolarityStateChangedEventArgs args;
             OcaSessionID var_sessionID = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob var_context = (Interop.DataTypes.OcaBlob)context;
+            Oca.Occ.DataTypes.OcaBlob var_context = (Oca.Occ.DataTypes.OcaBlob)context;
             OcaONo var_emitterONo = (OcaONo)emitterONo;
             // An undefined native value survives the cast as its number.
             Oca.Occ.DataTypes.Worker.OcaPolarityState var_state = (Oca.Occ.DataTypes.Worker.OcaPolarityState)((byte)state);
@@ -65,7 +66,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             }
         }
 
-        internal unsafe void InternalOnStateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaPolarityState state, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnStateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaPolarityState state, OcaPropertyChangeType changeType)
         {
             OnStateChanged(sessionID, context, emitterONo, state, changeType);
         }

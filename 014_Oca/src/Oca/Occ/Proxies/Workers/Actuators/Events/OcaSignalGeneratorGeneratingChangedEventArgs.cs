@@ -1,6 +1,6 @@
-using Interop.DataTypes;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.Proxies.Events;
 
 namespace Oca.Occ.Proxies.Workers.Actuators.Events {
@@ -11,6 +11,6 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events {
 	public class OcaSignalGeneratorGeneratingChangedEventArgs : PropertyChangedEventArgs {
 		private OcaBoolean m_generating;
 		public OcaBoolean Generating { get { return m_generating; } }
-		internal OcaSignalGeneratorGeneratingChangedEventArgs (OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaBoolean generating, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType) { m_generating = generating; }
+		internal OcaSignalGeneratorGeneratingChangedEventArgs (OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaBoolean generating, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType) { m_generating = generating; }
 	}
 }

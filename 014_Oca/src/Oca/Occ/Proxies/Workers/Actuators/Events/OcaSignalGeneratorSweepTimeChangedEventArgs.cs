@@ -1,7 +1,7 @@
-using Interop.DataTypes;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.EventSubscription;
-using Interop.DataTypes.Worker;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.Proxies.Events;
 
 namespace Oca.Occ.Proxies.Workers.Actuators.Events {
@@ -12,6 +12,6 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events {
 	public class OcaSignalGeneratorSweepTimeChangedEventArgs : PropertyChangedEventArgs {
 		private OcaTimeInterval m_sweepTime;
 		public OcaTimeInterval SweepTime { get { return m_sweepTime; } }
-		internal OcaSignalGeneratorSweepTimeChangedEventArgs (OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaTimeInterval sweepTime, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType) { m_sweepTime = sweepTime; }
+		internal OcaSignalGeneratorSweepTimeChangedEventArgs (OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaTimeInterval sweepTime, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType) { m_sweepTime = sweepTime; }
 	}
 }

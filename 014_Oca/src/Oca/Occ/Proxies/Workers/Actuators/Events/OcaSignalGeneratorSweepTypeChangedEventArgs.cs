@@ -1,7 +1,7 @@
-using Interop.DataTypes;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.EventSubscription;
-using Interop.DataTypes.Worker;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.Proxies.Events;
 
 namespace Oca.Occ.Proxies.Workers.Actuators.Events {
@@ -10,8 +10,8 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events {
 	/// and they are read-only once built.
 	/// </summary>
 	public class OcaSignalGeneratorSweepTypeChangedEventArgs : PropertyChangedEventArgs {
-		private Interop.DataTypes.Worker.OcaSweepType m_sweepType;
-		public Interop.DataTypes.Worker.OcaSweepType SweepType { get { return m_sweepType; } }
-		internal OcaSignalGeneratorSweepTypeChangedEventArgs (OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Interop.DataTypes.Worker.OcaSweepType sweepType, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType) { m_sweepType = sweepType; }
+		private Oca.Occ.DataTypes.Worker.OcaSweepType m_sweepType;
+		public Oca.Occ.DataTypes.Worker.OcaSweepType SweepType { get { return m_sweepType; } }
+		internal OcaSignalGeneratorSweepTypeChangedEventArgs (OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaSweepType sweepType, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType) { m_sweepType = sweepType; }
 	}
 }

@@ -1,7 +1,7 @@
-using Interop.DataTypes;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.EventSubscription;
-using Interop.DataTypes.Worker;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.Proxies.Events;
 
 namespace Oca.Occ.Proxies.Workers.Actuators.Events {
@@ -10,8 +10,8 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events {
 	/// this assembly creates it, and the value cannot change afterwards.
 	/// </summary>
 	public class OcaSignalGeneratorWaveformChangedEventArgs : PropertyChangedEventArgs {
-		private Interop.DataTypes.Worker.OcaWaveformType m_waveform;
-		public Interop.DataTypes.Worker.OcaWaveformType Waveform { get { return m_waveform; } }
-		internal OcaSignalGeneratorWaveformChangedEventArgs (OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Interop.DataTypes.Worker.OcaWaveformType waveform, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType) { m_waveform = waveform; }
+		private Oca.Occ.DataTypes.Worker.OcaWaveformType m_waveform;
+		public Oca.Occ.DataTypes.Worker.OcaWaveformType Waveform { get { return m_waveform; } }
+		internal OcaSignalGeneratorWaveformChangedEventArgs (OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaWaveformType waveform, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType) { m_waveform = waveform; }
 	}
 }

@@ -3,19 +3,19 @@ using System.Runtime.InteropServices;
 using System.Security.Permissions;
 using Microsoft.Win32.SafeHandles;
 
-using Interop.DataTypes;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.EventSubscription;
 
 using System.Runtime.ExceptionServices;
 
 namespace Oca.Occ.Proxies.Workers.Actuators.Events {
 	public partial class OcaSignalOutputEventHandler : OcaActuatorEventHandler {
 		private bool m_bDisposed = false;
-		private unsafe global::OcaSignalOutputProxy.EventHandler* m_native;
-		protected override unsafe global::OcaRoot* Native {
+		private unsafe global::OcaNative.OcaSignalOutputProxy.EventHandler* m_native;
+		protected override unsafe global::OcaNative.OcaRoot* Native {
 			get {
-				return (global::OcaRoot*)m_native;
+				return (global::OcaNative.OcaRoot*)m_native;
 			}
 		}
 		/// <summary>

@@ -6,7 +6,7 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Security;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.Proxies.Events;
 
@@ -20,7 +20,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     /// </summary>
     private EventHandler<OcaStringChangedEventArgs> m_settingChanged;
     private bool m_bDisposed;
-    private unsafe global::OcaStringActuatorProxy.EventHandler* m_native;
+    private unsafe global::OcaNative.OcaStringActuatorProxy.EventHandler* m_native;
 
     /// <summary>
     /// Releases the native handler at most once. The flag is set on every call, so any later call
@@ -53,18 +53,18 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       eventHandler(value0, value1);
     }
 
-    protected override unsafe OcaRoot* Native => (OcaRoot*) this.m_native;
+    protected override unsafe global::OcaNative.OcaRoot* Native => (global::OcaNative.OcaRoot*) this.m_native;
 
     /// <summary>
     /// The arguments are converted from the native pointers before the subscriber check, so
     /// conversion runs even when no one listens. The sender is this handler.
     /// </summary>
-    protected unsafe void OnSettingChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaString* setting, OcaPropertyChangeType changeType)
+    protected unsafe void OnSettingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaString* setting, global::OcaNative.OcaPropertyChangeType changeType)
     {
       OcaSessionID sessionId = (OcaSessionID) sessionID;
-      Interop.DataTypes.OcaBlob context1 = (Interop.DataTypes.OcaBlob) context;
+      Oca.Occ.DataTypes.OcaBlob context1 = (Oca.Occ.DataTypes.OcaBlob) context;
       OcaONo emitterONo1 = (OcaONo) emitterONo;
-      Interop.DataTypes.OcaString setting1 = (Interop.DataTypes.OcaString) setting;
+      Oca.Occ.DataTypes.OcaString setting1 = (Oca.Occ.DataTypes.OcaString) setting;
       OcaStringChangedEventArgs e = new OcaStringChangedEventArgs(sessionId, context1, emitterONo1, setting1, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) changeType);
       EventHandler<OcaStringChangedEventArgs> settingChanged = this.m_settingChanged;
       if (settingChanged == null)
@@ -72,7 +72,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       settingChanged((object) this, e);
     }
 
-    internal unsafe void InternalOnSettingChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaString* setting, OcaPropertyChangeType changeType) => this.OnSettingChanged(sessionID, context, emitterONo, setting, changeType);
+    internal unsafe void InternalOnSettingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaString* setting, global::OcaNative.OcaPropertyChangeType changeType) => this.OnSettingChanged(sessionID, context, emitterONo, setting, changeType);
 
     /// <summary>
     /// Both branches use finally so the base class still disposes when releasing the native handler

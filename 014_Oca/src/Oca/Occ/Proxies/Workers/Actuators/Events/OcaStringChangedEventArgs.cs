@@ -1,6 +1,6 @@
-using Interop.DataTypes;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.Proxies.Events;
 
 namespace Oca.Occ.Proxies.Workers.Actuators.Events {
@@ -9,8 +9,8 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events {
 	/// is read-only afterwards.
 	/// </summary>
 	public class OcaStringChangedEventArgs : PropertyChangedEventArgs {
-		private Interop.DataTypes.OcaString m_setting;
-		public Interop.DataTypes.OcaString Setting { get { return m_setting; } }
-		internal OcaStringChangedEventArgs (OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Interop.DataTypes.OcaString setting, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType) { m_setting = setting; }
+		private Oca.Occ.DataTypes.OcaString m_setting;
+		public Oca.Occ.DataTypes.OcaString Setting { get { return m_setting; } }
+		internal OcaStringChangedEventArgs (OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.OcaString setting, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType) { m_setting = setting; }
 	}
 }

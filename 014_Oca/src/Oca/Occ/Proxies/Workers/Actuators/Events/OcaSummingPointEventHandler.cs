@@ -5,7 +5,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     public partial class OcaSummingPointEventHandler : Oca.Occ.Proxies.Workers.Actuators.Events.OcaActuatorEventHandler
     {
         private bool m_bDisposed;
-        private unsafe global::OcaSummingPointProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaSummingPointProxy.EventHandler* m_native;
         
 		/// <summary>
 		/// Destructor2 runs only on the first call, so repeated Dispose(true) does not release the
@@ -20,11 +20,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 			m_bDisposed = true;
 		}
 		
-		protected override unsafe global::OcaRoot* Native
+		protected override unsafe global::OcaNative.OcaRoot* Native
 		{
 			get
 			{
-				return (global::OcaRoot*)m_native;
+				return (global::OcaNative.OcaRoot*)m_native;
 			}
 		}
 		

@@ -7,7 +7,7 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Security;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.Proxies.Events;
 
@@ -23,7 +23,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 
     public OcaUint16 Position => this.m_position;
 
-    internal OcaSwitchPositionChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaUint16 position, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType):base(sessionID, context, emitterONo, changeType)
+    internal OcaSwitchPositionChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaUint16 position, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType):base(sessionID, context, emitterONo, changeType)
     {
       this.m_position = position;
     }
@@ -35,11 +35,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
   /// </summary>
   public class OcaSwitchPositionNamesChangedEventArgs: Oca.Occ.Proxies.Events.PropertyChangedEventArgs
   {
-    private ReadOnlyCollection<Interop.DataTypes.OcaString> m_positionNames;
+    private ReadOnlyCollection<Oca.Occ.DataTypes.OcaString> m_positionNames;
 
-    public ReadOnlyCollection<Interop.DataTypes.OcaString> PositionNames => this.m_positionNames;
+    public ReadOnlyCollection<Oca.Occ.DataTypes.OcaString> PositionNames => this.m_positionNames;
 
-    internal OcaSwitchPositionNamesChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<Interop.DataTypes.OcaString> positionNames, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType):base(sessionID, context, emitterONo, changeType)
+    internal OcaSwitchPositionNamesChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<Oca.Occ.DataTypes.OcaString> positionNames, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType):base(sessionID, context, emitterONo, changeType)
     {
       this.m_positionNames = positionNames;
     }
@@ -54,7 +54,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 
     public ReadOnlyCollection<OcaBoolean> PositionEnableds => this.m_positionEnableds;
 
-    internal OcaSwitchPositionEnabledsChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<OcaBoolean> positionEnableds, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType):base(sessionID, context, emitterONo, changeType)
+    internal OcaSwitchPositionEnabledsChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<OcaBoolean> positionEnableds, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType):base(sessionID, context, emitterONo, changeType)
     {
       this.m_positionEnableds = positionEnableds;
     }
@@ -70,7 +70,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     private EventHandler<OcaSwitchPositionNamesChangedEventArgs> m_positionNamesChanged;
     private EventHandler<OcaSwitchPositionEnabledsChangedEventArgs> m_positionEnabledsChanged;
     private bool m_bDisposed;
-    private unsafe global::OcaSwitchProxy.EventHandler* m_native;
+    private unsafe global::OcaNative.OcaSwitchProxy.EventHandler* m_native;
 
     /// <summary>
     /// Releases the native handler at most once. Repeated calls only set the flag again.
@@ -136,12 +136,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     /// <summary>
     /// Exposes the native handler to the base class through its common root type.
     /// </summary>
-    protected override unsafe OcaRoot* Native => (OcaRoot*) this.m_native;
+    protected override unsafe global::OcaNative.OcaRoot* Native => (global::OcaNative.OcaRoot*) this.m_native;
 
-    protected unsafe void OnPositionChanged(ushort sessionID, OcaBlob* context, uint emitterONo, ushort position, OcaPropertyChangeType changeType)
+    protected unsafe void OnPositionChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, ushort position, global::OcaNative.OcaPropertyChangeType changeType)
     {
       OcaSessionID sessionId = (OcaSessionID) sessionID;
-      Interop.DataTypes.OcaBlob context1 = (Interop.DataTypes.OcaBlob) context;
+      Oca.Occ.DataTypes.OcaBlob context1 = (Oca.Occ.DataTypes.OcaBlob) context;
       OcaONo emitterONo1 = (OcaONo) emitterONo;
       OcaUint16 position1 = (OcaUint16) position;
       OcaSwitchPositionChangedEventArgs e = new OcaSwitchPositionChangedEventArgs(sessionId, context1, emitterONo1, position1, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) changeType);
@@ -155,14 +155,14 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     /// The native list is converted to a managed collection before the subscriber check, so the
     /// conversion runs on every notification.
     /// </summary>
-    protected unsafe void OnPositionNamesChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaSwitchProxyStringList* positionNames, OcaPropertyChangeType changeType)
+    protected unsafe void OnPositionNamesChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaSwitchProxyStringList* positionNames, global::OcaNative.OcaPropertyChangeType changeType)
     {
       OcaSessionID sessionId = (OcaSessionID) sessionID;
-      Interop.DataTypes.OcaBlob context1 = (Interop.DataTypes.OcaBlob) context;
+      Oca.Occ.DataTypes.OcaBlob context1 = (Oca.Occ.DataTypes.OcaBlob) context;
       OcaONo emitterONo1 = (OcaONo) emitterONo;
       // The converter reads the switch-specific list through NativeStringList, so the two types
       // must share a layout.
-      ReadOnlyCollection<Interop.DataTypes.OcaString> positionNames1 = NativeStringListConverter.ConvertNativeToManaged((NativeStringList*) positionNames);
+      ReadOnlyCollection<Oca.Occ.DataTypes.OcaString> positionNames1 = NativeStringListConverter.ConvertNativeToManaged((global::OcaNative.NativeStringList*) positionNames);
       OcaSwitchPositionNamesChangedEventArgs e = new OcaSwitchPositionNamesChangedEventArgs(sessionId, context1, emitterONo1, positionNames1, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) changeType);
       EventHandler<OcaSwitchPositionNamesChangedEventArgs> positionNamesChanged = this.m_positionNamesChanged;
       if (positionNamesChanged == null)
@@ -170,13 +170,13 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       positionNamesChanged((object) this, e);
     }
 
-    protected unsafe void OnPositionEnabledsChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaSwitchProxyBooleanList* positionEnableds, OcaPropertyChangeType changeType)
+    protected unsafe void OnPositionEnabledsChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaSwitchProxyBooleanList* positionEnableds, global::OcaNative.OcaPropertyChangeType changeType)
     {
       OcaSessionID sessionId = (OcaSessionID) sessionID;
-      Interop.DataTypes.OcaBlob context1 = (Interop.DataTypes.OcaBlob) context;
+      Oca.Occ.DataTypes.OcaBlob context1 = (Oca.Occ.DataTypes.OcaBlob) context;
       OcaONo emitterONo1 = (OcaONo) emitterONo;
       // Same reinterpretation as for names, here through NativeBoolList.
-      ReadOnlyCollection<OcaBoolean> positionEnableds1 = NativeBoolListConverter.ConvertNativeToManaged((NativeBoolList*) positionEnableds);
+      ReadOnlyCollection<OcaBoolean> positionEnableds1 = NativeBoolListConverter.ConvertNativeToManaged((global::OcaNative.NativeBoolList*) positionEnableds);
       OcaSwitchPositionEnabledsChangedEventArgs e = new OcaSwitchPositionEnabledsChangedEventArgs(sessionId, context1, emitterONo1, positionEnableds1, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) changeType);
       EventHandler<OcaSwitchPositionEnabledsChangedEventArgs> positionEnabledsChanged = this.m_positionEnabledsChanged;
       if (positionEnabledsChanged == null)
@@ -187,17 +187,17 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
     /// <summary>
     /// Internal entry points that forward their arguments unchanged to the protected On methods.
     /// </summary>
-    internal unsafe void InternalOnPositionChanged(ushort sessionID, OcaBlob* context, uint emitterONo, ushort position, OcaPropertyChangeType changeType)
+    internal unsafe void InternalOnPositionChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, ushort position, global::OcaNative.OcaPropertyChangeType changeType)
     {
       this.OnPositionChanged(sessionID, context, emitterONo, position, changeType);
     }
 
-    internal unsafe void InternalOnPositionNamesChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaSwitchProxyStringList* positionNames, OcaPropertyChangeType changeType)
+    internal unsafe void InternalOnPositionNamesChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaSwitchProxyStringList* positionNames, global::OcaNative.OcaPropertyChangeType changeType)
     {
       this.OnPositionNamesChanged(sessionID, context, emitterONo, positionNames, changeType);
     }
 
-    internal unsafe void InternalOnPositionEnabledsChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaSwitchProxyBooleanList* positionEnableds, OcaPropertyChangeType changeType)
+    internal unsafe void InternalOnPositionEnabledsChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaSwitchProxyBooleanList* positionEnableds, global::OcaNative.OcaPropertyChangeType changeType)
     {
       this.OnPositionEnabledsChanged(sessionID, context, emitterONo, positionEnableds, changeType);
     }

@@ -6,7 +6,7 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Security;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.Proxies.Events;
@@ -23,7 +23,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 
     public OcaTemperature Temperature => this.m_temperature;
 
-    internal OcaTemperatureChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaTemperature temperature, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType):base(sessionID, context, emitterONo, changeType)
+    internal OcaTemperatureChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaTemperature temperature, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType):base(sessionID, context, emitterONo, changeType)
     {
       this.m_temperature = temperature;
     }
@@ -33,7 +33,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
   {
     private EventHandler<OcaTemperatureChangedEventArgs> m_temperatureChanged;
     private bool m_bDisposed;
-    private unsafe global::OcaTemperatureActuatorProxy.EventHandler* m_native;
+    private unsafe global::OcaNative.OcaTemperatureActuatorProxy.EventHandler* m_native;
 
     /// <summary>
     /// Releases the native handler at most once. Later calls only set the flag again.
@@ -64,16 +64,16 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       eventHandler(value0, value1);
     }
 
-    protected override unsafe OcaRoot* Native => (OcaRoot*) this.m_native;
+    protected override unsafe global::OcaNative.OcaRoot* Native => (global::OcaNative.OcaRoot*) this.m_native;
 
     /// <summary>
     /// The native float is wrapped in OcaTemperature. The arguments are built before the subscriber
     /// check, and the sender is this handler.
     /// </summary>
-    protected unsafe void OnTemperatureChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float temperature, OcaPropertyChangeType changeType)
+    protected unsafe void OnTemperatureChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float temperature, global::OcaNative.OcaPropertyChangeType changeType)
     {
       OcaSessionID sessionId = (OcaSessionID) sessionID;
-      Interop.DataTypes.OcaBlob context1 = (Interop.DataTypes.OcaBlob) context;
+      Oca.Occ.DataTypes.OcaBlob context1 = (Oca.Occ.DataTypes.OcaBlob) context;
       OcaONo emitterONo1 = (OcaONo) emitterONo;
       OcaTemperature temperature1 = (OcaTemperature) temperature;
       OcaTemperatureChangedEventArgs e = new OcaTemperatureChangedEventArgs(sessionId, context1, emitterONo1, temperature1, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) changeType);
@@ -83,7 +83,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       temperatureChanged((object) this, e);
     }
 
-    internal unsafe void InternalOnTemperatureChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float temperature, OcaPropertyChangeType changeType) => this.OnTemperatureChanged(sessionID, context, emitterONo, temperature, changeType);
+    internal unsafe void InternalOnTemperatureChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float temperature, global::OcaNative.OcaPropertyChangeType changeType) => this.OnTemperatureChanged(sessionID, context, emitterONo, temperature, changeType);
 
     /// <summary>
     /// Managed disposal uses the flag-guarded DisposeHandler, and finalization calls ReleaseNative

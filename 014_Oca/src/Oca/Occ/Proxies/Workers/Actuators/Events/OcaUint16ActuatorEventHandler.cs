@@ -6,7 +6,7 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Security;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.Proxies.Events;
 
@@ -22,7 +22,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 
     public OcaUint16 Setting => this.m_setting;
 
-    internal OcaUint16ChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaUint16 setting, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType):base(sessionID, context, emitterONo, changeType)
+    internal OcaUint16ChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaUint16 setting, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType):base(sessionID, context, emitterONo, changeType)
     {
       this.m_setting = setting;
     }
@@ -32,7 +32,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
   {
     private EventHandler<OcaUint16ChangedEventArgs> m_settingChanged;
     private bool m_bDisposed;
-    private unsafe global::OcaUint16ActuatorProxy.EventHandler* m_native;
+    private unsafe global::OcaNative.OcaUint16ActuatorProxy.EventHandler* m_native;
 
     /// <summary>
     /// Releases the native handler at most once. Later calls only set the flag again.
@@ -63,16 +63,16 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       eventHandler(value0, value1);
     }
 
-    protected override unsafe OcaRoot* Native => (OcaRoot*) this.m_native;
+    protected override unsafe global::OcaNative.OcaRoot* Native => (global::OcaNative.OcaRoot*) this.m_native;
 
     /// <summary>
     /// The arguments are built before the subscriber check, so conversion runs even with no
     /// listener. The sender is this handler.
     /// </summary>
-    protected unsafe void OnSettingChanged(ushort sessionID, OcaBlob* context, uint emitterONo, ushort setting, OcaPropertyChangeType changeType)
+    protected unsafe void OnSettingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, ushort setting, global::OcaNative.OcaPropertyChangeType changeType)
     {
       OcaSessionID sessionId = (OcaSessionID) sessionID;
-      Interop.DataTypes.OcaBlob context1 = (Interop.DataTypes.OcaBlob) context;
+      Oca.Occ.DataTypes.OcaBlob context1 = (Oca.Occ.DataTypes.OcaBlob) context;
       OcaONo emitterONo1 = (OcaONo) emitterONo;
       OcaUint16 setting1 = (OcaUint16) setting;
       OcaUint16ChangedEventArgs e = new OcaUint16ChangedEventArgs(sessionId, context1, emitterONo1, setting1, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) changeType);
@@ -82,7 +82,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       settingChanged((object) this, e);
     }
 
-    internal unsafe void InternalOnSettingChanged(ushort sessionID, OcaBlob* context, uint emitterONo, ushort setting, OcaPropertyChangeType changeType) => this.OnSettingChanged(sessionID, context, emitterONo, setting, changeType);
+    internal unsafe void InternalOnSettingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, ushort setting, global::OcaNative.OcaPropertyChangeType changeType) => this.OnSettingChanged(sessionID, context, emitterONo, setting, changeType);
 
     /// <summary>
     /// Managed disposal uses the flag-guarded DisposeHandler, and finalization calls ReleaseNative

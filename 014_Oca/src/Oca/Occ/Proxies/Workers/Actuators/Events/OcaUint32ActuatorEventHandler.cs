@@ -6,7 +6,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
    public partial class OcaUint32ActuatorEventHandler : OcaBasicActuatorEventHandler
    {
       private bool m_bDisposed;
-      private unsafe global::OcaUint32ActuatorProxy.EventHandler* m_native;
+      private unsafe global::OcaNative.OcaUint32ActuatorProxy.EventHandler* m_native;
 
       // SettingChanged event
       public event EventHandler<OcaUint32ChangedEventArgs> SettingChanged;
@@ -15,12 +15,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       /// Converts each native callback argument to its managed type, then raises SettingChanged.
       /// With no subscribers, the arguments are still built and then dropped.
       /// </summary>
-      protected unsafe void OnSettingChanged (UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, UInt32 setting, OcaPropertyChangeType changeType)
+      protected unsafe void OnSettingChanged (UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, UInt32 setting, global::OcaNative.OcaPropertyChangeType changeType)
       {
          DataTypes.Framework.OcaSessionID managedSessionID = (DataTypes.Framework.OcaSessionID)sessionID;
-         Interop.DataTypes.OcaBlob managedContext = (Interop.DataTypes.OcaBlob)context;
+         Oca.Occ.DataTypes.OcaBlob managedContext = (Oca.Occ.DataTypes.OcaBlob)context;
          DataTypes.Framework.OcaONo managedEmitterONo = (DataTypes.Framework.OcaONo)emitterONo;
-         Interop.DataTypes.OcaUint32 managedSetting = (Interop.DataTypes.OcaUint32)setting;
+         Oca.Occ.DataTypes.OcaUint32 managedSetting = (Oca.Occ.DataTypes.OcaUint32)setting;
          DataTypes.EventSubscription.OcaPropertyChangeType managedChangeType = (DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
          var eventArgs = new OcaUint32ChangedEventArgs (managedSessionID, managedContext, managedEmitterONo, managedSetting, managedChangeType);
          // Reading the event into a local first means a handler removed on another thread after
@@ -30,7 +30,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
             handler (this, eventArgs);
       }
 
-      internal unsafe void InternalOnSettingChanged (UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, UInt32 setting, OcaPropertyChangeType changeType)
+      internal unsafe void InternalOnSettingChanged (UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, UInt32 setting, global::OcaNative.OcaPropertyChangeType changeType)
       {
          OnSettingChanged (sessionID, context, emitterONo, setting, changeType);
       }
@@ -44,11 +44,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       }
 
       // Overrides
-      protected override unsafe OcaRoot* Native
+      protected override unsafe global::OcaNative.OcaRoot* Native
       {
          get
          {
-            return (OcaRoot*)m_native;
+            return (global::OcaNative.OcaRoot*)m_native;
          }
       }
 

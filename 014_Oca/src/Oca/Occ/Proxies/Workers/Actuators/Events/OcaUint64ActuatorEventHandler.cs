@@ -7,11 +7,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
    /// </summary>
    public class OcaUint64ChangedEventArgs : Occ.Proxies.Events.PropertyChangedEventArgs
    {
-      private Interop.DataTypes.OcaUint64 m_setting;
+      private Oca.Occ.DataTypes.OcaUint64 m_setting;
       /// <summary>
       /// Read the new setting
       /// </summary>
-      public Interop.DataTypes.OcaUint64 Setting
+      public Oca.Occ.DataTypes.OcaUint64 Setting
       {
          get
          {
@@ -23,7 +23,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       /// Internal so that only this framework creates these arguments. The setting is fixed from
       /// here on, since Setting has no setter.
       /// </summary>
-      internal OcaUint64ChangedEventArgs (DataTypes.Framework.OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, DataTypes.Framework.OcaONo emitterONo, Interop.DataTypes.OcaUint64 setting, DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType)
+      internal OcaUint64ChangedEventArgs (DataTypes.Framework.OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, DataTypes.Framework.OcaONo emitterONo, Oca.Occ.DataTypes.OcaUint64 setting, DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType)
       {
          m_setting = setting;
       }
@@ -35,7 +35,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
    public partial class OcaUint64ActuatorEventHandler : OcaBasicActuatorEventHandler
    {
       private bool m_bDisposed;
-      private unsafe global::OcaUint64ActuatorProxy.EventHandler* m_native;
+      private unsafe global::OcaNative.OcaUint64ActuatorProxy.EventHandler* m_native;
 
       /// <summary>
       /// Method setting has changed
@@ -46,12 +46,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       /// Maps the raw native callback arguments to managed types before raising SettingChanged. The
       /// 64-bit setting is carried over at full width.
       /// </summary>
-      protected unsafe void OnSettingChanged (UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, UInt64 setting, OcaPropertyChangeType changeType)
+      protected unsafe void OnSettingChanged (UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, UInt64 setting, global::OcaNative.OcaPropertyChangeType changeType)
       {
          DataTypes.Framework.OcaSessionID managedSessionID = (DataTypes.Framework.OcaSessionID)sessionID;
-         Interop.DataTypes.OcaBlob managedContext = (Interop.DataTypes.OcaBlob)context;
+         Oca.Occ.DataTypes.OcaBlob managedContext = (Oca.Occ.DataTypes.OcaBlob)context;
          DataTypes.Framework.OcaONo managedEmitterONo = (DataTypes.Framework.OcaONo)emitterONo;
-         Interop.DataTypes.OcaUint64 managedSetting = (Interop.DataTypes.OcaUint64)setting;
+         Oca.Occ.DataTypes.OcaUint64 managedSetting = (Oca.Occ.DataTypes.OcaUint64)setting;
          DataTypes.EventSubscription.OcaPropertyChangeType managedChangeType = (DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
          var eventArgs = new OcaUint64ChangedEventArgs (managedSessionID, managedContext, managedEmitterONo, managedSetting, managedChangeType);
          // Copying the event to a local before the null check keeps a concurrent unsubscribe from
@@ -65,7 +65,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       /// Lets code in this assembly reach the protected OnSettingChanged with the same native
       /// arguments.
       /// </summary>
-      internal unsafe void InternalOnSettingChanged (UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, UInt64 setting, OcaPropertyChangeType changeType)
+      internal unsafe void InternalOnSettingChanged (UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, UInt64 setting, global::OcaNative.OcaPropertyChangeType changeType)
       {
          OnSettingChanged (sessionID, context, emitterONo, setting, changeType);
       }
@@ -79,11 +79,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
       }
 
       // Overrides
-      protected override unsafe OcaRoot* Native
+      protected override unsafe global::OcaNative.OcaRoot* Native
       {
          get
          {
-            return (OcaRoot*)m_native;
+            return (global::OcaNative.OcaRoot*)m_native;
          }
       }
 

@@ -2,7 +2,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
 {
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.BlockMatrix;
     using Oca.Occ.DataTypes.EventSubscription;
     using Oca.Occ.DataTypes.Framework;

@@ -5,7 +5,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
     using System.Collections.ObjectModel;
     using System.Runtime.ExceptionServices;
     using System.Runtime.InteropServices;
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.BlockMatrix;
     using Oca.Occ.DataTypes.EventSubscription;
     using Oca.Occ.DataTypes.Framework;
@@ -22,7 +22,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
         /// <param name="emitterONo">Object Number of the event emitter</param>
         /// <param name="members">Members of the block</param>
         /// <param name="changeType">Change made to property that generated this event</param>
-        protected unsafe void OnMembersChanged( UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, OcaBlockProxyObjectIdentificationList* members, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnMembersChanged( UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaBlockProxyObjectIdentificationList* members, global::OcaNative.OcaPropertyChangeType changeType)
         {
             // Convert pointer and primitive type parameters to CLS-compliant formats
             OcaSessionID               convertSessionID  = (OcaSessionID)sessionID;
@@ -31,7 +31,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
             // The native list is converted before the args are built, so subscribers get a managed
             // read-only collection, never the pointer. Below, changeType is narrowed to byte
             // before the cast to the managed enum, so only its low 8 bits carry across.
-            ReadOnlyCollection<OcaObjectIdentification> convertMembers    = ObjectIdentificationMarshaller.ConvertNativeToManaged((NativeObjectIdentificationList2*)members);
+            ReadOnlyCollection<OcaObjectIdentification> convertMembers    = ObjectIdentificationMarshaller.ConvertNativeToManaged((global::OcaNative.NativeObjectIdentificationList2*)members);
 
             // Create event argument
             OcaBlockMembersChangedEventArgs e = new OcaBlockMembersChangedEventArgs(
@@ -63,7 +63,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
         /// <param name="emitterONo">Object Number of the event emitter</param>
         /// <param name="signalPaths">Signal paths of the active, connected state of the Block</param>
         /// <param name="changeType">Change made to property that generated this event</param>
-        protected unsafe void OnSignalPathsChanged( UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, OcaBlockProxySignalPathMap* signalPaths, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnSignalPathsChanged( UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaBlockProxySignalPathMap* signalPaths, global::OcaNative.OcaPropertyChangeType changeType)
         {
             // Convert pointer and primitive type parameters to CLS-compliant formats
             OcaSessionID                       convertSessionID  = (OcaSessionID)sessionID;
@@ -71,7 +71,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
             OcaONo                             convertEmitterONo = (OcaONo)emitterONo;
             // The native map is converted to an IDictionary keyed by 16-bit index before any
             // subscriber sees it.
-            IDictionary<OcaUint16, OcaSignalPath> convertSignalPaths = SignalPathMapConverter.ConvertNativeToManaged((NativeSignalPathMap*)signalPaths);
+            IDictionary<OcaUint16, OcaSignalPath> convertSignalPaths = SignalPathMapConverter.ConvertNativeToManaged((global::OcaNative.NativeSignalPathMap*)signalPaths);
 
             // Create event argument
             OcaBlockSignalPathsChangedEventArgs e = new OcaBlockSignalPathsChangedEventArgs(
@@ -100,7 +100,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
         /// <param name="emitterONo">Object Number of the event emitter</param>
         /// <param name="identifier">Identifier of the volume most recently manipulated through this Block</param>
         /// <param name="changeType">Change made to property that generated this event</param>
-        protected unsafe void OnMostRecentParamSetIdentifierChanged( UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaLibVolIdentifier* identifier, global::OcaPropertyChangeType changeType)
+        protected unsafe void OnMostRecentParamSetIdentifierChanged( UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaLibVolIdentifier* identifier, global::OcaNative.OcaPropertyChangeType changeType)
         {
             // Convert pointer and primitive type parameters to CLS-compliant formats
             OcaSessionID               convertSessionID  = (OcaSessionID)sessionID;
@@ -130,11 +130,11 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
         /// <summary>
         /// Exposes the native event-handler object to the base class as the common OcaRoot type.
         /// </summary>
-        protected override unsafe global::OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (global::OcaRoot*) m_native;
+                return (global::OcaNative.OcaRoot*) m_native;
             }
         }
 
@@ -142,17 +142,17 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
         /// Internal forwarders, so code elsewhere in this assembly can raise the three events
         /// through the protected On methods using native arguments.
         /// </summary>
-        internal unsafe void InternalOnMembersChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, OcaBlockProxyObjectIdentificationList* members, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnMembersChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaBlockProxyObjectIdentificationList* members, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnMembersChanged(sessionID, context, emitterONo, members, changeType);
         }
 
-        internal unsafe void InternalOnSignalPathsChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, OcaBlockProxySignalPathMap* signalPaths, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnSignalPathsChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaBlockProxySignalPathMap* signalPaths, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnSignalPathsChanged(sessionID, context, emitterONo, signalPaths, changeType);
         }
 
-        internal unsafe void InternalOnMostRecentParamSetIdentifierChanged(UInt16 sessionID, global::OcaBlob* context, UInt32 emitterONo, global::OcaLibVolIdentifier* identifier, global::OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnMostRecentParamSetIdentifierChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaLibVolIdentifier* identifier, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnMostRecentParamSetIdentifierChanged(sessionID, context, emitterONo, identifier, changeType);
         }
@@ -216,6 +216,6 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
         /// <summary>
         /// Native event-handler object. The Native property returns it cast to OcaRoot*.
         /// </summary>
-        private unsafe global::OcaBlockProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaBlockProxy.EventHandler* m_native;
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Runtime.InteropServices;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.BlockMatrix;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.Proxies.Workers.BlockMatrix;
@@ -33,7 +33,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
       /// <summary>
       /// Internal so only the framework builds these arguments. The list is stored as given.
       /// </summary>
-      internal OcaBlockFactoryProtoPortsChangedEventArgs (OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<OcaProtoPort> protoPorts, DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType)
+      internal OcaBlockFactoryProtoPortsChangedEventArgs (OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<OcaProtoPort> protoPorts, DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType)
       {
          m_protoPorts = protoPorts;
       }
@@ -56,7 +56,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
          }
       }
 
-      internal OcaBlockFactoryProtoMembersChangedEventArgs (OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<OcaProtoObjectIdentification> protoMembers, DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType)
+      internal OcaBlockFactoryProtoMembersChangedEventArgs (OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<OcaProtoObjectIdentification> protoMembers, DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType)
       {
          m_protoMembers = protoMembers;
       }
@@ -82,7 +82,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
          }
       }
 
-      internal OcaBlockFactoryProtoSignalPathsChangedEventArgs (OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, IDictionary<OcaUint16,OcaProtoSignalPath> protoSignalPaths, DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType)
+      internal OcaBlockFactoryProtoSignalPathsChangedEventArgs (OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, IDictionary<OcaUint16,OcaProtoSignalPath> protoSignalPaths, DataTypes.EventSubscription.OcaPropertyChangeType changeType) : base (sessionID, context, emitterONo, changeType)
       {
          m_protoSignalPaths = protoSignalPaths;
       }
@@ -94,7 +94,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
    public partial class OcaBlockFactoryEventHandler : OcaWorkerEventHandler
    {
       private bool m_bDisposed;
-      private unsafe global::OcaBlockFactoryProxy.EventHandler* m_native;
+      private unsafe global::OcaNative.OcaBlockFactoryProxy.EventHandler* m_native;
 
       /// <summary>
       /// Block proto ports has changed
@@ -105,14 +105,14 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
       /// Converts the native port list with NativePortConverter before building the args, so
       /// handlers see only managed types.
       /// </summary>
-      protected unsafe void OnProtoPortsChanged (UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaBlockFactoryProxyProtoPortList* protoPorts, OcaPropertyChangeType changeType)
+      protected unsafe void OnProtoPortsChanged (UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaBlockFactoryProxyProtoPortList* protoPorts, global::OcaNative.OcaPropertyChangeType changeType)
       {
          DataTypes.Framework.OcaSessionID managedSessionID = (DataTypes.Framework.OcaSessionID)sessionID;
-         Interop.DataTypes.OcaBlob managedContext = (Interop.DataTypes.OcaBlob)context;
+         Oca.Occ.DataTypes.OcaBlob managedContext = (Oca.Occ.DataTypes.OcaBlob)context;
          DataTypes.Framework.OcaONo managedEmitterONo = (DataTypes.Framework.OcaONo)emitterONo;
          // The proxy-specific list pointer is cast to NativePortList, the type the shared
          // converter accepts. Both types must therefore describe the same layout.
-         ReadOnlyCollection<DataTypes.BlockMatrix.OcaProtoPort> managedProtoPorts = Interop.DataTypes.NativePortConverter.ConvertNativeToManaged ((NativePortList*)protoPorts);
+         ReadOnlyCollection<DataTypes.BlockMatrix.OcaProtoPort> managedProtoPorts = Oca.Occ.DataTypes.NativePortConverter.ConvertNativeToManaged ((global::OcaNative.NativePortList*)protoPorts);
          DataTypes.EventSubscription.OcaPropertyChangeType managedChangeType = (DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
          var eventArgs = new OcaBlockFactoryProtoPortsChangedEventArgs (managedSessionID, managedContext, managedEmitterONo, managedProtoPorts, managedChangeType);
          // Copying the event to a local before the null check keeps a concurrent unsubscribe from
@@ -127,14 +127,14 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
       /// </summary>
       public event EventHandler<OcaBlockFactoryProtoMembersChangedEventArgs> ProtoMembersChanged;
 
-      protected unsafe void OnProtoMembersChanged (UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaBlockFactoryProxyProtoObjectIdentificationList* protoMembers, OcaPropertyChangeType changeType)
+      protected unsafe void OnProtoMembersChanged (UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaBlockFactoryProxyProtoObjectIdentificationList* protoMembers, global::OcaNative.OcaPropertyChangeType changeType)
       {
          DataTypes.Framework.OcaSessionID managedSessionID = (DataTypes.Framework.OcaSessionID)sessionID;
-         Interop.DataTypes.OcaBlob managedContext = (Interop.DataTypes.OcaBlob)context;
+         Oca.Occ.DataTypes.OcaBlob managedContext = (Oca.Occ.DataTypes.OcaBlob)context;
          DataTypes.Framework.OcaONo managedEmitterONo = (DataTypes.Framework.OcaONo)emitterONo;
          // Same pattern for members: the proxy-specific list pointer is reinterpreted as
          // NativeObjectIdentificationList for the shared converter.
-         ReadOnlyCollection<DataTypes.BlockMatrix.OcaProtoObjectIdentification> managedProtoMembers = Interop.DataTypes.NativeObjectIdentificationConverter.ConvertNativeToManaged ((NativeObjectIdentificationList*)protoMembers);
+         ReadOnlyCollection<DataTypes.BlockMatrix.OcaProtoObjectIdentification> managedProtoMembers = Oca.Occ.DataTypes.NativeObjectIdentificationConverter.ConvertNativeToManaged ((global::OcaNative.NativeObjectIdentificationList*)protoMembers);
          DataTypes.EventSubscription.OcaPropertyChangeType managedChangeType = (DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
          var eventArgs = new OcaBlockFactoryProtoMembersChangedEventArgs (managedSessionID, managedContext, managedEmitterONo, managedProtoMembers, managedChangeType);
          var handler = ProtoMembersChanged;
@@ -147,14 +147,14 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
       /// </summary>
       public event EventHandler<OcaBlockFactoryProtoSignalPathsChangedEventArgs> ProtoSignalPathsChanged;
 
-      protected unsafe void OnProtoSignalPathsChanged (UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaBlockFactoryProxyProtoSignalPathMap* protoSignalPaths, OcaPropertyChangeType changeType)
+      protected unsafe void OnProtoSignalPathsChanged (UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaBlockFactoryProxyProtoSignalPathMap* protoSignalPaths, global::OcaNative.OcaPropertyChangeType changeType)
       {
          DataTypes.Framework.OcaSessionID managedSessionID = (DataTypes.Framework.OcaSessionID)sessionID;
-         Interop.DataTypes.OcaBlob managedContext = (Interop.DataTypes.OcaBlob)context;
+         Oca.Occ.DataTypes.OcaBlob managedContext = (Oca.Occ.DataTypes.OcaBlob)context;
          DataTypes.Framework.OcaONo managedEmitterONo = (DataTypes.Framework.OcaONo)emitterONo;
          // Signal paths arrive as a native map, cast to NativeProtoSignalPathMap, and come back as
          // a dictionary keyed by 16-bit index.
-         IDictionary<Interop.DataTypes.OcaUint16,DataTypes.BlockMatrix.OcaProtoSignalPath> managedProtoSignalPaths = Interop.DataTypes.ProtoSignalPathConverter.ConvertNativeToManaged ((NativeProtoSignalPathMap*)protoSignalPaths);
+         IDictionary<Oca.Occ.DataTypes.OcaUint16,DataTypes.BlockMatrix.OcaProtoSignalPath> managedProtoSignalPaths = Oca.Occ.DataTypes.ProtoSignalPathConverter.ConvertNativeToManaged ((global::OcaNative.NativeProtoSignalPathMap*)protoSignalPaths);
          DataTypes.EventSubscription.OcaPropertyChangeType managedChangeType = (DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
          var eventArgs = new OcaBlockFactoryProtoSignalPathsChangedEventArgs (managedSessionID, managedContext, managedEmitterONo, managedProtoSignalPaths, managedChangeType);
          var handler = ProtoSignalPathsChanged;
@@ -166,17 +166,17 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
       /// These internal entry points let code in this assembly reach the protected On methods with
       /// the raw native arguments.
       /// </summary>
-      internal unsafe void InternalOnProtoPortsChanged (UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaBlockFactoryProxyProtoPortList* protoPorts, OcaPropertyChangeType changeType)
+      internal unsafe void InternalOnProtoPortsChanged (UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaBlockFactoryProxyProtoPortList* protoPorts, global::OcaNative.OcaPropertyChangeType changeType)
       {
          OnProtoPortsChanged (sessionID, context, emitterONo, protoPorts, changeType);
       }
 
-      internal unsafe void InternalOnProtoMembersChanged (UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaBlockFactoryProxyProtoObjectIdentificationList* protoMembers, OcaPropertyChangeType changeType)
+      internal unsafe void InternalOnProtoMembersChanged (UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaBlockFactoryProxyProtoObjectIdentificationList* protoMembers, global::OcaNative.OcaPropertyChangeType changeType)
       {
          OnProtoMembersChanged (sessionID, context, emitterONo, protoMembers, changeType);
       }
 
-      internal unsafe void InternalOnProtoSignalPathsChanged (UInt16 sessionID, OcaBlob* context, UInt32 emitterONo, OcaBlockFactoryProxyProtoSignalPathMap* protoSignalPaths, OcaPropertyChangeType changeType)
+      internal unsafe void InternalOnProtoSignalPathsChanged (UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaBlockFactoryProxyProtoSignalPathMap* protoSignalPaths, global::OcaNative.OcaPropertyChangeType changeType)
       {
          OnProtoSignalPathsChanged (sessionID, context, emitterONo, protoSignalPaths, changeType);
       }
@@ -190,13 +190,13 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
       }
 
       // Overrides
-      protected override unsafe OcaRoot* Native
+      protected override unsafe global::OcaNative.OcaRoot* Native
       {
          get
          {
             // Overrides the base Native to return this handler's native object viewed as its
             // OcaRoot base.
-            return (OcaRoot*)m_native;
+            return (global::OcaNative.OcaRoot*)m_native;
          }
       }
 

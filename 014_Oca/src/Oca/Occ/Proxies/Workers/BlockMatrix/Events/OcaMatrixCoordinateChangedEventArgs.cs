@@ -1,4 +1,4 @@
-using Interop.DataTypes.Framework;
+using Oca.Occ.DataTypes.Framework;
 
 namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
 {
@@ -8,9 +8,9 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
     /// </summary>
     public class OcaMatrixCoordinateChangedEventArgs : Oca.Occ.Proxies.Events.PropertyChangedEventArgs
     {
-        private Interop.DataTypes.BlockMatrix.OcaMatrixCoordinate m_matrixCoordinate;
+        private Oca.Occ.DataTypes.BlockMatrix.OcaMatrixCoordinate m_matrixCoordinate;
 
-        public Interop.DataTypes.BlockMatrix.OcaMatrixCoordinate MatrixCoordinate
+        public Oca.Occ.DataTypes.BlockMatrix.OcaMatrixCoordinate MatrixCoordinate
         {
             get { return m_matrixCoordinate; }
         }
@@ -19,8 +19,8 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
         /// Internal, so only this assembly builds these from incoming notifications. Session,
         /// context, emitter and change type go to the base class.
         /// </summary>
-        internal OcaMatrixCoordinateChangedEventArgs(Interop.DataTypes.Framework.OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, Interop.DataTypes.Framework.OcaONo emitterONo,
-            Interop.DataTypes.BlockMatrix.OcaMatrixCoordinate matrixCoordinate, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaMatrixCoordinateChangedEventArgs(Oca.Occ.DataTypes.Framework.OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, Oca.Occ.DataTypes.Framework.OcaONo emitterONo,
+            Oca.Occ.DataTypes.BlockMatrix.OcaMatrixCoordinate matrixCoordinate, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_matrixCoordinate = matrixCoordinate;

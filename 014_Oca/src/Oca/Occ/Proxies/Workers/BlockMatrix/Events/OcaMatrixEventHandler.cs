@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.BlockMatrix;
 using Oca.Occ.DataTypes.EventSubscription;
@@ -335,11 +335,11 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
 		/// Native handler object for this instance. Native exposes it to the base class as an
 		/// OcaRoot pointer.
 		/// </summary>
-		private unsafe global::OcaMatrixProxy.EventHandler* m_native;
+		private unsafe global::OcaNative.OcaMatrixProxy.EventHandler* m_native;
 
-        unsafe protected override OcaRoot* Native
+        unsafe protected override global::OcaNative.OcaRoot* Native
     	{
-            get { return (OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
 /// <summary>
@@ -347,11 +347,11 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
 /// as sender. The args are built before the subscriber check, so the context conversion runs even
 /// when no one is listening.
 /// </summary>
-unsafe protected void OnXChanged(ushort sessionID, OcaBlob * context, uint emitterONo, ushort x, OcaPropertyChangeType changeType)
+unsafe protected void OnXChanged(ushort sessionID, global::OcaNative.OcaBlob * context, uint emitterONo, ushort x, OcaPropertyChangeType changeType)
 		{
             OcaSessionID sessionIDManaged = (OcaSessionID)sessionID;
 			EventHandler<OcaMatrixCoordinateChangedEventArgs> ev = this.XChangedEvent;
-			OcaMatrixCoordinateChangedEventArgs eventArgs = new OcaMatrixCoordinateChangedEventArgs(sessionIDManaged, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaMatrixCoordinate)x, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+			OcaMatrixCoordinateChangedEventArgs eventArgs = new OcaMatrixCoordinateChangedEventArgs(sessionIDManaged, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaMatrixCoordinate)x, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
 			if (ev != null)
 			{
@@ -362,11 +362,11 @@ unsafe protected void OnXChanged(ushort sessionID, OcaBlob * context, uint emitt
 /// <summary>
 /// Same as OnXChanged, for the y coordinate and YChanged.
 /// </summary>
-unsafe protected void OnYChanged(ushort sessionID, OcaBlob * context, uint emitterONo, ushort y, OcaPropertyChangeType changeType)
+unsafe protected void OnYChanged(ushort sessionID, global::OcaNative.OcaBlob * context, uint emitterONo, ushort y, OcaPropertyChangeType changeType)
 		{
             OcaSessionID sessionIDManaged = (OcaSessionID)sessionID;
 			EventHandler<OcaMatrixCoordinateChangedEventArgs> ev = this.YChangedEvent;
-			OcaMatrixCoordinateChangedEventArgs eventArgs = new OcaMatrixCoordinateChangedEventArgs(sessionIDManaged, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaMatrixCoordinate)y, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+			OcaMatrixCoordinateChangedEventArgs eventArgs = new OcaMatrixCoordinateChangedEventArgs(sessionIDManaged, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaMatrixCoordinate)y, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
 			if (ev != null)
 			{
@@ -378,11 +378,11 @@ unsafe protected void OnYChanged(ushort sessionID, OcaBlob * context, uint emitt
 /// Same pattern as OnXChanged, but the ushort is a size, not a position. It is wrapped as an
 /// OcaMatrixCoordinate all the same.
 /// </summary>
-unsafe protected void OnXSizeChanged(ushort sessionID, OcaBlob * context, uint emitterONo, ushort xSize, OcaPropertyChangeType changeType)
+unsafe protected void OnXSizeChanged(ushort sessionID, global::OcaNative.OcaBlob * context, uint emitterONo, ushort xSize, OcaPropertyChangeType changeType)
 		{
             OcaSessionID sessionIDManaged = (OcaSessionID)sessionID;
 			EventHandler<OcaMatrixCoordinateChangedEventArgs> ev = this.XSizeChangedEvent;
-			OcaMatrixCoordinateChangedEventArgs eventArgs = new OcaMatrixCoordinateChangedEventArgs(sessionIDManaged, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaMatrixCoordinate)xSize, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+			OcaMatrixCoordinateChangedEventArgs eventArgs = new OcaMatrixCoordinateChangedEventArgs(sessionIDManaged, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaMatrixCoordinate)xSize, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
 			if (ev != null)
 			{
@@ -393,11 +393,11 @@ unsafe protected void OnXSizeChanged(ushort sessionID, OcaBlob * context, uint e
 /// <summary>
 /// Same as OnXSizeChanged, for the y size and YSizeChanged.
 /// </summary>
-unsafe protected void OnYSizeChanged(ushort sessionID, OcaBlob * context, uint emitterONo, ushort ySize, OcaPropertyChangeType changeType)
+unsafe protected void OnYSizeChanged(ushort sessionID, global::OcaNative.OcaBlob * context, uint emitterONo, ushort ySize, OcaPropertyChangeType changeType)
 		{
             OcaSessionID sessionIDManaged = (OcaSessionID)sessionID;
 			EventHandler<OcaMatrixCoordinateChangedEventArgs> ev = this.YSizeChangedEvent;
-			OcaMatrixCoordinateChangedEventArgs eventArgs = new OcaMatrixCoordinateChangedEventArgs(sessionIDManaged, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaMatrixCoordinate)ySize, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+			OcaMatrixCoordinateChangedEventArgs eventArgs = new OcaMatrixCoordinateChangedEventArgs(sessionIDManaged, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaMatrixCoordinate)ySize, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
 			if (ev != null)
 			{
@@ -409,13 +409,13 @@ unsafe protected void OnYSizeChanged(ushort sessionID, OcaBlob * context, uint e
 /// The native member list is converted to a managed list before the subscriber check. That
 /// conversion always runs, even with no handlers attached.
 /// </summary>
-unsafe protected void OnMembersChanged(ushort sessionID, OcaBlob * context, uint emitterONo, NativeMatrixMembers * members, OcaPropertyChangeType changeType)
+unsafe protected void OnMembersChanged(ushort sessionID, global::OcaNative.OcaBlob * context, uint emitterONo, global::OcaNative.NativeMatrixMembers * members, OcaPropertyChangeType changeType)
 		{
             OcaSessionID sessionIDManaged = (OcaSessionID)sessionID;
 			EventHandler<OcaMatrixMembersChangedEventArgs> ev = this.MembersChangedEvent;
 			// The list conversion and the context cast both read through native pointers, so
 			// members and context must still be valid for the length of this call.
-			OcaMatrixMembersChangedEventArgs eventArgs = new OcaMatrixMembersChangedEventArgs(sessionIDManaged, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, NativeListConverter.ConvertNativeToManaged(members, true), (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+			OcaMatrixMembersChangedEventArgs eventArgs = new OcaMatrixMembersChangedEventArgs(sessionIDManaged, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, NativeListConverter.ConvertNativeToManaged(members, true), (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
 			if (ev != null)
 			{
@@ -426,11 +426,11 @@ unsafe protected void OnMembersChanged(ushort sessionID, OcaBlob * context, uint
 /// <summary>
 /// The uint proxy value is raised as an object number (OcaONo), the same type as the emitter.
 /// </summary>
-unsafe protected void OnProxyChanged(ushort sessionID, OcaBlob * context, uint emitterONo, uint proxy, OcaPropertyChangeType changeType)
+unsafe protected void OnProxyChanged(ushort sessionID, global::OcaNative.OcaBlob * context, uint emitterONo, uint proxy, OcaPropertyChangeType changeType)
 		{
             OcaSessionID sessionIDManaged = (OcaSessionID)sessionID;
 			EventHandler<OcaMatrixProxyChangedEventArgs> ev = this.ProxyChangedEvent;
-			OcaMatrixProxyChangedEventArgs eventArgs = new OcaMatrixProxyChangedEventArgs(sessionIDManaged, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaONo)proxy, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+			OcaMatrixProxyChangedEventArgs eventArgs = new OcaMatrixProxyChangedEventArgs(sessionIDManaged, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaONo)proxy, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
 			if (ev != null)
 			{
@@ -441,11 +441,11 @@ unsafe protected void OnProxyChanged(ushort sessionID, OcaBlob * context, uint e
 /// <summary>
 /// A byte count of ports per row, wrapped as OcaUint8 for the args.
 /// </summary>
-unsafe protected void OnPortsPerRowChanged(ushort sessionID, OcaBlob * context, uint emitterONo, byte portsPerRow, OcaPropertyChangeType changeType)
+unsafe protected void OnPortsPerRowChanged(ushort sessionID, global::OcaNative.OcaBlob * context, uint emitterONo, byte portsPerRow, OcaPropertyChangeType changeType)
 		{
             OcaSessionID sessionIDManaged = (OcaSessionID)sessionID;
 			EventHandler<OcaMatrixPortsChangedEventArgs> ev = this.PortsPerRowChangedEvent;
-			OcaMatrixPortsChangedEventArgs eventArgs = new OcaMatrixPortsChangedEventArgs(sessionIDManaged, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaUint8)portsPerRow, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+			OcaMatrixPortsChangedEventArgs eventArgs = new OcaMatrixPortsChangedEventArgs(sessionIDManaged, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaUint8)portsPerRow, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
 			if (ev != null)
 			{
@@ -456,11 +456,11 @@ unsafe protected void OnPortsPerRowChanged(ushort sessionID, OcaBlob * context, 
 /// <summary>
 /// Same as OnPortsPerRowChanged, for ports per column.
 /// </summary>
-unsafe protected void OnPortsPerColumnChanged(ushort sessionID, OcaBlob * context, uint emitterONo, byte portsPerColumn, OcaPropertyChangeType changeType)
+unsafe protected void OnPortsPerColumnChanged(ushort sessionID, global::OcaNative.OcaBlob * context, uint emitterONo, byte portsPerColumn, OcaPropertyChangeType changeType)
 		{
             OcaSessionID sessionIDManaged = (OcaSessionID)sessionID;
 			EventHandler<OcaMatrixPortsChangedEventArgs> ev = this.PortsPerColumnChangedEvent;
-			OcaMatrixPortsChangedEventArgs eventArgs = new OcaMatrixPortsChangedEventArgs(sessionIDManaged, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaUint8)portsPerColumn, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+			OcaMatrixPortsChangedEventArgs eventArgs = new OcaMatrixPortsChangedEventArgs(sessionIDManaged, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaUint8)portsPerColumn, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
 
 			if (ev != null)
 			{
@@ -472,42 +472,42 @@ unsafe protected void OnPortsPerColumnChanged(ushort sessionID, OcaBlob * contex
 /// Internal entry points that let code in this assembly reach the protected On handlers. Each
 /// forwards its arguments unchanged.
 /// </summary>
-unsafe internal void InternalOnXChanged(ushort sessionID, OcaBlob * context, uint emitterONo, ushort x, OcaPropertyChangeType changeType)
+unsafe internal void InternalOnXChanged(ushort sessionID, global::OcaNative.OcaBlob * context, uint emitterONo, ushort x, OcaPropertyChangeType changeType)
 		{
 			OnXChanged(sessionID, context, emitterONo, x, changeType);
 		}
 
-unsafe internal void InternalOnYChanged(ushort sessionID, OcaBlob * context, uint emitterONo, ushort y, OcaPropertyChangeType changeType)
+unsafe internal void InternalOnYChanged(ushort sessionID, global::OcaNative.OcaBlob * context, uint emitterONo, ushort y, OcaPropertyChangeType changeType)
 		{
 			OnYChanged(sessionID, context, emitterONo, y, changeType);
 		}
 
-unsafe internal void InternalOnXSizeChanged(ushort sessionID, OcaBlob * context, uint emitterONo, ushort xSize, OcaPropertyChangeType changeType)
+unsafe internal void InternalOnXSizeChanged(ushort sessionID, global::OcaNative.OcaBlob * context, uint emitterONo, ushort xSize, OcaPropertyChangeType changeType)
 		{
 			OnXSizeChanged(sessionID, context, emitterONo, xSize, changeType);
 		}
 
-unsafe internal void InternalOnYSizeChanged(ushort sessionID, OcaBlob * context, uint emitterONo, ushort ySize, OcaPropertyChangeType changeType)
+unsafe internal void InternalOnYSizeChanged(ushort sessionID, global::OcaNative.OcaBlob * context, uint emitterONo, ushort ySize, OcaPropertyChangeType changeType)
 		{
 			OnYSizeChanged(sessionID, context, emitterONo, ySize, changeType);
 		}
 
-unsafe internal void InternalOnMembersChanged(ushort sessionID, OcaBlob * context, uint emitterONo, NativeMatrixMembers * members, OcaPropertyChangeType changeType)
+unsafe internal void InternalOnMembersChanged(ushort sessionID, global::OcaNative.OcaBlob * context, uint emitterONo, global::OcaNative.NativeMatrixMembers * members, OcaPropertyChangeType changeType)
 		{
 			OnMembersChanged(sessionID, context, emitterONo, members, changeType);
 		}
 
-unsafe internal void InternalOnProxyChanged(ushort sessionID, OcaBlob * context, uint emitterONo, uint proxy, OcaPropertyChangeType changeType)
+unsafe internal void InternalOnProxyChanged(ushort sessionID, global::OcaNative.OcaBlob * context, uint emitterONo, uint proxy, OcaPropertyChangeType changeType)
 		{
 			OnProxyChanged(sessionID, context, emitterONo, proxy, changeType);
 		}
 
-unsafe internal void InternalOnPortsPerRowChanged(ushort sessionID, OcaBlob * context, uint emitterONo, byte portsPerRow, OcaPropertyChangeType changeType)
+unsafe internal void InternalOnPortsPerRowChanged(ushort sessionID, global::OcaNative.OcaBlob * context, uint emitterONo, byte portsPerRow, OcaPropertyChangeType changeType)
 		{
 			OnPortsPerRowChanged(sessionID, context, emitterONo, portsPerRow, changeType);
 		}
 
-unsafe internal void InternalOnPortsPerColumnChanged(ushort sessionID, OcaBlob * context, uint emitterONo, byte portsPerColumn, OcaPropertyChangeType changeType)
+unsafe internal void InternalOnPortsPerColumnChanged(ushort sessionID, global::OcaNative.OcaBlob * context, uint emitterONo, byte portsPerColumn, OcaPropertyChangeType changeType)
 		{
 			OnPortsPerColumnChanged(sessionID, context, emitterONo, portsPerColumn, changeType);
 		}

@@ -1,5 +1,5 @@
-using Interop.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes;
 
 namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
 {
@@ -16,8 +16,8 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
             get { return m_members; }
         }
 
-        internal OcaMatrixMembersChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, 
-            OcaList2D<OcaONo> members, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaMatrixMembersChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, 
+            OcaList2D<OcaONo> members, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_members = members;

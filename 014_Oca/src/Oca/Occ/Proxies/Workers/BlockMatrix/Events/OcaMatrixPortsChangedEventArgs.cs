@@ -1,5 +1,5 @@
-using Interop.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes;
 
 namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
 {
@@ -16,7 +16,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
         }
 
         internal OcaMatrixPortsChangedEventArgs(OcaSessionID sessionID, OcaBlob context, OcaONo emitterONo,
-            OcaUint8 ports, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+            OcaUint8 ports, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_ports = ports;

@@ -1,5 +1,5 @@
-using Interop.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes;
 
 namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
 {
@@ -15,7 +15,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
         }
 
         internal OcaMatrixProxyChangedEventArgs(OcaSessionID sessionID, OcaBlob context, OcaONo emitterONo,
-           OcaONo proxy, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+           OcaONo proxy, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_proxy = proxy;

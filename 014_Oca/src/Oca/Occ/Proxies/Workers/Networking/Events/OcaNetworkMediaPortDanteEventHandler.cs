@@ -1,10 +1,9 @@
 using System;
 using System.Runtime.ExceptionServices;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.DataTypes.Network.Media;
-using Oca.Occ.Proxies.Framework.EventHandler;
 
 namespace Oca.Occ.Proxies.Workers.Networking.Events
 {
@@ -21,7 +20,7 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
         /// This native event handler is the object that Native exposes to the base class as an
         /// OcaRoot pointer.
         /// </summary>
-        unsafe private global::OcaNetworkMediaPortDanteProxy.EventHandler* m_native;
+        unsafe private global::OcaNative.OcaNetworkMediaPortDanteProxy.EventHandler* m_native;
 
         public event EventHandler<OcaNetworkMediaPortDanteEncodingsChangedEventArgs> EncodingsChanged;
         public event EventHandler<OcaNetworkMediaPortDanteLabelsChangedEventArgs> LabelsChanged;
@@ -32,16 +31,16 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
         /// The base class reaches the native object only through this cast, so m_native must point
         /// to something usable as an OcaRoot.
         /// </summary>
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
-            get { return (OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
-        protected unsafe void OnEncodingsChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkMediaPortDanteProxyEncodingList* encodings, OcaPropertyChangeType changeType)
+        protected unsafe void OnEncodingsChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkMediaPortDanteProxyEncodingList* encodings, global::OcaNative.OcaPropertyChangeType changeType)
         {
             // The native list is converted into managed data before any handler runs. The pointer
             // is reinterpreted as the converter's list type, so both types must share a layout.
-            var e = new OcaNetworkMediaPortDanteEncodingsChangedEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, NativeEncodingListConverter.ConvertNativeToManaged((NativeEncodingList*)encodings), (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+            var e = new OcaNetworkMediaPortDanteEncodingsChangedEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, NativeEncodingListConverter.ConvertNativeToManaged((global::OcaNative.NativeEncodingList*)encodings), (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
             // The delegate is copied to a local first, so if a handler unsubscribes between the
             // null check and the call, the call does not hit null.
             var handler = EncodingsChanged;
@@ -49,25 +48,25 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
                 handler(this, e);
         }
 
-        protected unsafe void OnLabelsChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkMediaPortDanteProxyStringList* labels, OcaPropertyChangeType changeType)
+        protected unsafe void OnLabelsChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkMediaPortDanteProxyStringList* labels, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            var e = new OcaNetworkMediaPortDanteLabelsChangedEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, NativeStringListConverter.ConvertNativeToManaged((NativeStringList*)labels), (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+            var e = new OcaNetworkMediaPortDanteLabelsChangedEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, NativeStringListConverter.ConvertNativeToManaged((global::OcaNative.NativeStringList*)labels), (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
             var handler = LabelsChanged;
             if (null != handler)
                 handler(this, e);
         }
 
-        protected unsafe void OnMuteStateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaMuteState muteState, OcaPropertyChangeType changeType)
+        protected unsafe void OnMuteStateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaMuteState muteState, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            var e = new OcaNetworkMediaPortDanteMuteStateChangedEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (Oca.Occ.DataTypes.Worker.OcaMuteState)muteState, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+            var e = new OcaNetworkMediaPortDanteMuteStateChangedEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (Oca.Occ.DataTypes.Worker.OcaMuteState)muteState, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
             var handler = MuteStateChanged;
             if (null != handler)
                 handler(this, e);
         }
 
-        protected unsafe void OnSampleRateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float sampleRate, OcaPropertyChangeType changeType)
+        protected unsafe void OnSampleRateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float sampleRate, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            var e = new OcaNetworkMediaPortDanteSampleRateChangedEventArgs((OcaSessionID)sessionID, (Interop.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaFrequency)sampleRate, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+            var e = new OcaNetworkMediaPortDanteSampleRateChangedEventArgs((OcaSessionID)sessionID, (Oca.Occ.DataTypes.OcaBlob)context, (OcaONo)emitterONo, (OcaFrequency)sampleRate, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
             var handler = SampleRateChanged;
             if (null != handler)
                 handler(this, e);
@@ -77,22 +76,22 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
         /// These internal entry points let code elsewhere in the assembly raise the events without
         /// making the protected raisers public.
         /// </summary>
-        unsafe internal void InternalOnEncodingsChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkMediaPortDanteProxyEncodingList* encodings, OcaPropertyChangeType changeType)
+        unsafe internal void InternalOnEncodingsChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkMediaPortDanteProxyEncodingList* encodings, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnEncodingsChanged(sessionID, context, emitterONo, encodings, changeType);
         }
 
-        unsafe internal void InternalOnLabelsChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaNetworkMediaPortDanteProxyStringList* labels, OcaPropertyChangeType changeType)
+        unsafe internal void InternalOnLabelsChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkMediaPortDanteProxyStringList* labels, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnLabelsChanged(sessionID, context, emitterONo, labels, changeType);
         }
 
-        unsafe internal void InternalOnMuteStateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaMuteState muteState, OcaPropertyChangeType changeType)
+        unsafe internal void InternalOnMuteStateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaMuteState muteState, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnMuteStateChanged(sessionID, context, emitterONo, muteState, changeType);
         }
 
-        unsafe internal void InternalOnSampleRateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float sampleRate, OcaPropertyChangeType changeType)
+        unsafe internal void InternalOnSampleRateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float sampleRate, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OnSampleRateChanged(sessionID, context, emitterONo, sampleRate, changeType);
         }

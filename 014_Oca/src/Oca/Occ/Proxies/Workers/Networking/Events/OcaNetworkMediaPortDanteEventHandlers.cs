@@ -1,13 +1,13 @@
 using System.Collections.ObjectModel;
 
-using Interop.DataTypes;
-using Interop.DataTypes.Framework;
-using Interop.DataTypes.Worker;
-using DataTypesNetworkMedia = Interop.DataTypes.Network.Media;
-using Interop.DataTypes.EventSubscription;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Oca.Occ.DataTypes.Worker;
+using DataTypesNetworkMedia = Oca.Occ.DataTypes.Network.Media;
+using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.Proxies.Events;
 using System.Collections.ObjectModel;
-using Interop.DataTypes.Network.Media;
+using Oca.Occ.DataTypes.Network.Media;
 using Oca.Occ.Proxies.Workers.Networking.Events;
 
 namespace Oca.Occ.Proxies.Workers.Networking.Events
@@ -23,13 +23,13 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 	public class OcaNetworkMediaPortDanteEncodingsChangedEventArgs :
 		PropertyChangedEventArgs
 	{
-		private ReadOnlyCollection<Interop.DataTypes.Network.Media.OcaEncoding> m_encodings;
+		private ReadOnlyCollection<Oca.Occ.DataTypes.Network.Media.OcaEncoding> m_encodings;
 
 		/// <summary>
 		/// A read-only view. Handlers cannot add or remove items through it, but it reflects any
 		/// later change to the collection the caller passed.
 		/// </summary>
-		public ReadOnlyCollection<Interop.DataTypes.Network.Media.OcaEncoding> Encodings {
+		public ReadOnlyCollection<Oca.Occ.DataTypes.Network.Media.OcaEncoding> Encodings {
 			get {
 				return m_encodings;
 			}
@@ -37,7 +37,7 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 
 		#region Constructors
 
-		internal OcaNetworkMediaPortDanteEncodingsChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<Interop.DataTypes.Network.Media.OcaEncoding> encodings, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
+		internal OcaNetworkMediaPortDanteEncodingsChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<Oca.Occ.DataTypes.Network.Media.OcaEncoding> encodings, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
 			base(sessionID, context, emitterONo, changeType) {
 			m_encodings = encodings;
 		}
@@ -48,12 +48,12 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 	public class OcaNetworkMediaPortDanteLabelsChangedEventArgs :
 		PropertyChangedEventArgs
 	{
-		private ReadOnlyCollection<Interop.DataTypes.OcaString> m_labels;
+		private ReadOnlyCollection<Oca.Occ.DataTypes.OcaString> m_labels;
 
 		/// <summary>
 		/// A read-only view like Encodings. It is null if the caller passed null.
 		/// </summary>
-		public ReadOnlyCollection<Interop.DataTypes.OcaString> Labels {
+		public ReadOnlyCollection<Oca.Occ.DataTypes.OcaString> Labels {
 			get {
 				return m_labels;
 			}
@@ -61,7 +61,7 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 
 		#region Constructors
 
-		internal OcaNetworkMediaPortDanteLabelsChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<Interop.DataTypes.OcaString> labels, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
+		internal OcaNetworkMediaPortDanteLabelsChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, ReadOnlyCollection<Oca.Occ.DataTypes.OcaString> labels, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
 			base(sessionID, context, emitterONo, changeType) {
 			m_labels = labels;
 		}
@@ -72,9 +72,9 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 	public class OcaNetworkMediaPortDanteMuteStateChangedEventArgs :
 		PropertyChangedEventArgs
 	{
-		private Interop.DataTypes.Worker.OcaMuteState m_muteState;
+		private Oca.Occ.DataTypes.Worker.OcaMuteState m_muteState;
 
-		public Interop.DataTypes.Worker.OcaMuteState MuteState {
+		public Oca.Occ.DataTypes.Worker.OcaMuteState MuteState {
 			get {
 				return m_muteState;
 			}
@@ -82,7 +82,7 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 
 		#region Constructors
 
-		internal OcaNetworkMediaPortDanteMuteStateChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Interop.DataTypes.Worker.OcaMuteState muteState, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
+		internal OcaNetworkMediaPortDanteMuteStateChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaMuteState muteState, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
 			base(sessionID, context, emitterONo, changeType) {
 			m_muteState = muteState;
 		}
@@ -93,9 +93,9 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 	public class OcaNetworkMediaPortDanteSampleRateChangedEventArgs :
 		PropertyChangedEventArgs
 	{
-		private Interop.DataTypes.Worker.OcaFrequency m_sampleRate;
+		private Oca.Occ.DataTypes.Worker.OcaFrequency m_sampleRate;
 
-		public Interop.DataTypes.Worker.OcaFrequency SampleRate {
+		public Oca.Occ.DataTypes.Worker.OcaFrequency SampleRate {
 			get {
 				return m_sampleRate;
 			}
@@ -103,7 +103,7 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 
 		#region Constructors
 
-		internal OcaNetworkMediaPortDanteSampleRateChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Interop.DataTypes.Worker.OcaFrequency sampleRate, Interop.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
+		internal OcaNetworkMediaPortDanteSampleRateChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaFrequency sampleRate, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) :
 			base(sessionID, context, emitterONo, changeType) {
 			m_sampleRate = sampleRate;
 		}

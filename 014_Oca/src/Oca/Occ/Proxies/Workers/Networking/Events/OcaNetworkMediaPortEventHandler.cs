@@ -1,6 +1,6 @@
 namespace Oca.Occ.Proxies.Workers.Networking.Events
 {
-	using Interop.DataTypes;
+	using Oca.Occ.DataTypes;
 	using Oca.Occ.DataTypes.Framework;
 	using Oca.Occ.DataTypes.Network.Media;
 	using Oca.Occ.DataTypes.EventSubscription;

@@ -1,8 +1,8 @@
 namespace Oca.Occ.Proxies.Workers.Networking.Events
 {
-	using Interop.DataTypes;
-	using Interop.DataTypes.EventSubscription;
-	using Interop.DataTypes.Framework;
+	using Oca.Occ.DataTypes;
+	using Oca.Occ.DataTypes.EventSubscription;
+	using Oca.Occ.DataTypes.Framework;
 	using Proxies.Events;
 	using System.Reflection;
 

@@ -1,9 +1,9 @@
 namespace Oca.Occ.Proxies.Workers.Networking.Events
 {
 	using System;
-	using Interop.DataTypes;
-	using Interop.DataTypes.Framework;
-	using Interop.DataTypes.EventSubscription;
+	using Oca.Occ.DataTypes;
+	using Oca.Occ.DataTypes.Framework;
+	using Oca.Occ.DataTypes.EventSubscription;
 
 	[global::System.Reflection.ObfuscationAttribute (ApplyToMembers=false, Exclude=true, Feature="renaming")]
 	public partial class OcaNetworkSignalChannelDanteEventHandler : OcaNetworkSignalChannelEventHandler
@@ -12,13 +12,13 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 		/// Hides the base class's field of the same name. The Native override below makes the base
 		/// class work with this pointer instead.
 		/// </summary>
-		private unsafe global::OcaNetworkSignalChannelDanteProxy.EventHandler* m_native;
+		private unsafe global::OcaNative.OcaNetworkSignalChannelDanteProxy.EventHandler* m_native;
 
-		protected override unsafe OcaRoot* Native
+		protected override unsafe global::OcaNative.OcaRoot* Native
 		{
 			get
 			{
-				return (OcaRoot*)m_native;
+				return (global::OcaNative.OcaRoot*)m_native;
 			}
 		}
 		
@@ -55,7 +55,7 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 		/// Converts the native label pointer to an OcaString and raises ChannelLabelChanged with
 		/// this handler as sender.
 		/// </summary>
-		unsafe protected void OnChannelLabelChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaString* label, global::OcaPropertyChangeType changeType)
+		unsafe protected void OnChannelLabelChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaString* label, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			EventHandler<OcaNetworkSignalChannelDanteChannelLabelChangedEventArgs> handler;
 			OcaNetworkSignalChannelDanteChannelLabelChangedEventArgs eventArgs;
@@ -80,7 +80,7 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 				handler(this,eventArgs);
 		}
 
-		unsafe internal void InternalOnChannelLabelChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaString* channelLabel, global::OcaPropertyChangeType changeType)
+		unsafe internal void InternalOnChannelLabelChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaString* channelLabel, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			OnChannelLabelChanged( sessionID,context,emitterONo,channelLabel,changeType);
 		}

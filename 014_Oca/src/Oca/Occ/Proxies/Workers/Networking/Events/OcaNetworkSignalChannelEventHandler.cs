@@ -2,11 +2,11 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 {
 	using System;
 	using System.Collections.Generic;
-	using Interop.DataTypes;
-	using Interop.DataTypes.Framework;
-	using Interop.DataTypes.EventSubscription;
-	using Interop.DataTypes.Network;
-	using Interop.DataTypes.Network.Media;
+	using Oca.Occ.DataTypes;
+	using Oca.Occ.DataTypes.Framework;
+	using Oca.Occ.DataTypes.EventSubscription;
+	using Oca.Occ.DataTypes.Network;
+	using Oca.Occ.DataTypes.Network.Media;
 	using Proxies.Workers.Events;
 
 	[global::System.Reflection.ObfuscationAttribute (ApplyToMembers=false, Exclude=true, Feature="renaming")]
@@ -16,16 +16,16 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 		/// Native handler owned by this wrapper. The base class sees it only through Native, as an
 		/// OcaRoot pointer.
 		/// </summary>
-		private unsafe global::OcaNetworkSignalChannelProxy.EventHandler* m_native;
+		private unsafe global::OcaNative.OcaNetworkSignalChannelProxy.EventHandler* m_native;
 
 		/// <summary>
 		/// Overridden so the base class addresses and releases this class's native handler.
 		/// </summary>
-		protected override unsafe OcaRoot* Native
+		protected override unsafe global::OcaNative.OcaRoot* Native
 		{
 			get
 			{
-				return (OcaRoot*)m_native;
+				return (global::OcaNative.OcaRoot*)m_native;
 			}
 		}
 		
@@ -130,7 +130,7 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 		/// Converts the native notification to managed types and raises NetworkChanged with this
 		/// handler as sender. The network arrives as a plain uint and becomes an object number.
 		/// </summary>
-		unsafe protected void OnNetworkChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, uint network, global::OcaPropertyChangeType changeType)
+		unsafe protected void OnNetworkChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, uint network, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			EventHandler<OcaNetworkSignalChannelNetworkChangedEventArgs> handler;
 			OcaNetworkSignalChannelNetworkChangedEventArgs eventArgs;
@@ -158,7 +158,7 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 		/// The advertised ID arrives by pointer and is converted to a managed
 		/// OcaNetworkSignalChannelID before subscribers see it.
 		/// </summary>
-		unsafe protected void OnIDAdvertisedChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaNetworkSignalChannelID* idAdvertised, global::OcaPropertyChangeType changeType)
+		unsafe protected void OnIDAdvertisedChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkSignalChannelID* idAdvertised, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			EventHandler<OcaNetworkSignalChannelIDAdvertisedChangedEventArgs> handler;
 			OcaNetworkSignalChannelIDAdvertisedChangedEventArgs eventArgs;
@@ -166,13 +166,13 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 			OcaSessionID sessionID_0;
 			OcaBlob context_1;
 			OcaONo emitterONo_2;
-			Interop.DataTypes.Network.Media.OcaNetworkSignalChannelID idAdvertised_3;
+			Oca.Occ.DataTypes.Network.Media.OcaNetworkSignalChannelID idAdvertised_3;
 			OcaPropertyChangeType changeType_4;
 
 			sessionID_0 = (OcaSessionID)sessionID;
 			context_1 = (OcaBlob)context;
 			emitterONo_2 = (OcaONo)emitterONo;
-			idAdvertised_3 = (Interop.DataTypes.Network.Media.OcaNetworkSignalChannelID)idAdvertised;
+			idAdvertised_3 = (Oca.Occ.DataTypes.Network.Media.OcaNetworkSignalChannelID)idAdvertised;
 			changeType_4 = (OcaPropertyChangeType)changeType;
 			
 			eventArgs = new OcaNetworkSignalChannelIDAdvertisedChangedEventArgs( sessionID_0,context_1,emitterONo_2,idAdvertised_3,changeType_4);
@@ -182,7 +182,7 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 			if (null != handler)
 				handler(this,eventArgs);
 		}
-		unsafe protected void OnSourceOrSinkChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaNetworkMediaSourceOrSink sourceOrSink, global::OcaPropertyChangeType changeType)
+		unsafe protected void OnSourceOrSinkChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkMediaSourceOrSink sourceOrSink, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			EventHandler<OcaNetworkSignalChannelSourceOrSinkChangedEventArgs> handler;
 			OcaNetworkSignalChannelSourceOrSinkChangedEventArgs eventArgs;
@@ -190,13 +190,13 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 			OcaSessionID sessionID_0;
 			OcaBlob context_1;
 			OcaONo emitterONo_2;
-			Interop.DataTypes.Network.Media.OcaNetworkMediaSourceOrSink sourceOrSink_3;
+			Oca.Occ.DataTypes.Network.Media.OcaNetworkMediaSourceOrSink sourceOrSink_3;
 			OcaPropertyChangeType changeType_4;
 
 			sessionID_0 = (OcaSessionID)sessionID;
 			context_1 = (OcaBlob)context;
 			emitterONo_2 = (OcaONo)emitterONo;
-			sourceOrSink_3 = (Interop.DataTypes.Network.Media.OcaNetworkMediaSourceOrSink)sourceOrSink;
+			sourceOrSink_3 = (Oca.Occ.DataTypes.Network.Media.OcaNetworkMediaSourceOrSink)sourceOrSink;
 			changeType_4 = (OcaPropertyChangeType)changeType;
 			
 			eventArgs = new OcaNetworkSignalChannelSourceOrSinkChangedEventArgs( sessionID_0,context_1,emitterONo_2,sourceOrSink_3,changeType_4);
@@ -210,7 +210,7 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 		/// The native pin map is turned into a dictionary from object number to connector pin index
 		/// before the event is raised.
 		/// </summary>
-		unsafe protected void OnConnectorPinsChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo,  OcaNetworkSignalChannelProxyConnectorPinIndexMap* connectorPins, global::OcaPropertyChangeType changeType)
+		unsafe protected void OnConnectorPinsChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo,  global::OcaNative.OcaNetworkSignalChannelProxyConnectorPinIndexMap* connectorPins, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			EventHandler<OcaNetworkSignalChannelConnectorPinsChangedEventArgs> handler;
 			OcaNetworkSignalChannelConnectorPinsChangedEventArgs eventArgs;
@@ -226,7 +226,7 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 			emitterONo_2 = (OcaONo)emitterONo;
 			// The proxy's map pointer is reinterpreted as the converter's native map type, so the
 			// converter reads it correctly only while both types share one layout.
-			connectorPins_3 = PinIndexMapConverter.ConvertNativeToManaged((NativeConnectorPinIndexMap*)connectorPins);
+			connectorPins_3 = PinIndexMapConverter.ConvertNativeToManaged((global::OcaNative.NativeConnectorPinIndexMap*)connectorPins);
 			changeType_4 = (OcaPropertyChangeType)changeType;
 			eventArgs = new OcaNetworkSignalChannelConnectorPinsChangedEventArgs(sessionID_0, context_1, emitterONo_2, connectorPins_3, changeType_4);
 
@@ -235,7 +235,7 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 			if (null != handler)
 				handler(this, eventArgs);
 		}
-		unsafe protected void OnRemoteChannelIdChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaNetworkSignalChannelID* remoteChannelId, global::OcaPropertyChangeType changeType)
+		unsafe protected void OnRemoteChannelIdChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkSignalChannelID* remoteChannelId, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			EventHandler<OcaNetworkSignalChannelRemoteChannelIdChangedEventArgs> handler;
 			OcaNetworkSignalChannelRemoteChannelIdChangedEventArgs eventArgs;
@@ -243,13 +243,13 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 			OcaSessionID sessionID_0;
 			OcaBlob context_1;
 			OcaONo emitterONo_2;
-			Interop.DataTypes.Network.Media.OcaNetworkSignalChannelID remoteChannelId_3;
+			Oca.Occ.DataTypes.Network.Media.OcaNetworkSignalChannelID remoteChannelId_3;
 			OcaPropertyChangeType changeType_4;
 
 			sessionID_0 = (OcaSessionID)sessionID;
 			context_1 = (OcaBlob)context;
 			emitterONo_2 = (OcaONo)emitterONo;
-			remoteChannelId_3 = (Interop.DataTypes.Network.Media.OcaNetworkSignalChannelID)remoteChannelId;
+			remoteChannelId_3 = (Oca.Occ.DataTypes.Network.Media.OcaNetworkSignalChannelID)remoteChannelId;
 			changeType_4 = (OcaPropertyChangeType)changeType;
 			
 			eventArgs = new OcaNetworkSignalChannelRemoteChannelIdChangedEventArgs( sessionID_0,context_1,emitterONo_2,remoteChannelId_3,changeType_4);
@@ -259,7 +259,7 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 			if (null != handler)
 				handler(this,eventArgs);
 		}
-		unsafe protected void OnStatusChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaNetworkSignalChannelStatus status, global::OcaPropertyChangeType changeType)
+		unsafe protected void OnStatusChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkSignalChannelStatus status, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			EventHandler<OcaNetworkSignalChannelStatusChangedEventArgs> handler;
 			OcaNetworkSignalChannelStatusChangedEventArgs eventArgs;
@@ -267,13 +267,13 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 			OcaSessionID sessionID_0;
 			OcaBlob context_1;
 			OcaONo emitterONo_2;
-			Interop.DataTypes.Network.OcaNetworkSignalChannelStatus status_3;
+			Oca.Occ.DataTypes.Network.OcaNetworkSignalChannelStatus status_3;
 			OcaPropertyChangeType changeType_4;
 
 			sessionID_0 = (OcaSessionID)sessionID;
 			context_1 = (OcaBlob)context;
 			emitterONo_2 = (OcaONo)emitterONo;
-			status_3 = (Interop.DataTypes.Network.OcaNetworkSignalChannelStatus)status;
+			status_3 = (Oca.Occ.DataTypes.Network.OcaNetworkSignalChannelStatus)status;
 			changeType_4 = (OcaPropertyChangeType)changeType;
 			
 			eventArgs = new OcaNetworkSignalChannelStatusChangedEventArgs( sessionID_0,context_1,emitterONo_2,status_3,changeType_4);
@@ -288,27 +288,27 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 		/// Internal entry points that pass native callbacks on to the protected On methods,
 		/// unchanged.
 		/// </summary>
-		unsafe internal void InternalOnNetworkChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, uint network, global::OcaPropertyChangeType changeType)
+		unsafe internal void InternalOnNetworkChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, uint network, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			OnNetworkChanged( sessionID,context,emitterONo,network,changeType);
 		}
-		unsafe internal void InternalOnIDAdvertisedChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaNetworkSignalChannelID* idAdvertised, global::OcaPropertyChangeType changeType)
+		unsafe internal void InternalOnIDAdvertisedChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkSignalChannelID* idAdvertised, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			OnIDAdvertisedChanged( sessionID,context,emitterONo,idAdvertised,changeType);
 		}
-		unsafe internal void InternalOnSourceOrSinkChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaNetworkMediaSourceOrSink sourceOrSink, global::OcaPropertyChangeType changeType)
+		unsafe internal void InternalOnSourceOrSinkChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkMediaSourceOrSink sourceOrSink, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			OnSourceOrSinkChanged( sessionID,context,emitterONo,sourceOrSink,changeType);
 		}
-		unsafe internal void InternalOnConnectorPinsChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, OcaNetworkSignalChannelProxyConnectorPinIndexMap* connectorPins, global::OcaPropertyChangeType changeType)
+		unsafe internal void InternalOnConnectorPinsChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkSignalChannelProxyConnectorPinIndexMap* connectorPins, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			OnConnectorPinsChanged(sessionID, context, emitterONo, connectorPins, changeType);
 		}
-		unsafe internal void InternalOnRemoteChannelIdChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaNetworkSignalChannelID* remoteChannelId, global::OcaPropertyChangeType changeType)
+		unsafe internal void InternalOnRemoteChannelIdChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkSignalChannelID* remoteChannelId, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			OnRemoteChannelIdChanged( sessionID,context,emitterONo,remoteChannelId,changeType);
 		}
-		unsafe internal void InternalOnStatusChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, global::OcaNetworkSignalChannelStatus status, global::OcaPropertyChangeType changeType)
+		unsafe internal void InternalOnStatusChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaNetworkSignalChannelStatus status, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			OnStatusChanged( sessionID,context,emitterONo,status,changeType);
 		}

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Oca.Occ.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Network.Media;
 using Oca.Occ.DataTypes.Network;
@@ -8,7 +8,7 @@ using Oca.Occ.Proxies.Events;
 
 namespace Oca.Occ.Proxies.Workers.Networking.Events
 {
-    using OcaBlob = Interop.DataTypes.OcaBlob;
+    using OcaBlob = Oca.Occ.DataTypes.OcaBlob;
     using OcaPropertyChangeType = Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType;
     using OcaNetworkSignalChannelID = Oca.Occ.DataTypes.Network.Media.OcaNetworkSignalChannelID;
     using OcaNetworkMediaSourceOrSink = Oca.Occ.DataTypes.Network.Media.OcaNetworkMediaSourceOrSink;

@@ -1,5 +1,5 @@
 using Oca.Occ.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.DataTypes.EventSubscription;
 
@@ -18,7 +18,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// Built only by the audio level handler. The law is fixed at construction and is exposed
         /// read-only through Law.
         /// </summary>
-        internal OcaAudioLevelChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaLevelMeterLaw law, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaAudioLevelChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaLevelMeterLaw law, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_law = law;

@@ -1,10 +1,9 @@
 using System;
 
 using Oca.Occ.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.DataTypes.EventSubscription;
-using Oca.Occ.ControlClasses.Workers.Sensors.Events;
 
 namespace Oca.Occ.Proxies.Workers.Sensors.Events
 {
@@ -21,20 +20,20 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// Separate from the level handler's pointer. This level's Native override is the one
         /// base-class code uses.
         /// </summary>
-        private global::OcaAudioLevelSensorProxy.EventHandler* m_native = null;
+        private global::OcaNative.OcaAudioLevelSensorProxy.EventHandler* m_native = null;
 
-        protected override OcaRoot* Native
+        protected override global::OcaNative.OcaRoot* Native
         {
-            get { return (OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         #region Native Callback Invokers
 
-        protected void OnLawChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaLevelMeterLaw law, OcaPropertyChangeType changeType)
+        protected void OnLawChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaLevelMeterLaw law, OcaPropertyChangeType changeType)
         {
             OcaSessionID sid = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob ctx = (Interop.DataTypes.OcaBlob)context;
-            OcaONo oNo = null;
+            Oca.Occ.DataTypes.OcaBlob ctx = (Oca.Occ.DataTypes.OcaBlob)context;
+            OcaONo oNo = default(OcaONo);
 
             oNo = (OcaONo)emitterONo;
 
@@ -50,7 +49,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// <summary>
         /// Internal entry point for native callbacks, forwarding unchanged to the protected raiser.
         /// </summary>
-        internal void InternalOnLawChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaLevelMeterLaw law, OcaPropertyChangeType changeType)
+        internal void InternalOnLawChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaLevelMeterLaw law, OcaPropertyChangeType changeType)
         {
             OnLawChanged(sessionID, context, emitterONo, law, changeType);
         }

@@ -1,10 +1,9 @@
 using System;
 
 using Oca.Occ.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.DataTypes.EventSubscription;
-using Oca.Occ.ControlClasses.Workers.Sensors.Events;
 
 namespace Oca.Occ.Proxies.Workers.Sensors.Events
 {
@@ -15,11 +14,11 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// This level adds no events of its own. It carries its own native pointer and its place in
         /// the dispose chain between the bitstring and sensor handlers.
         /// </summary>
-        private global::OcaBasicSensorProxy.EventHandler* m_native = null;
+        private global::OcaNative.OcaBasicSensorProxy.EventHandler* m_native = null;
 
-        protected override OcaRoot* Native
+        protected override global::OcaNative.OcaRoot* Native
         {
-            get { return (OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         #region IDisposable Methods

@@ -1,10 +1,9 @@
 using System;
 
 using Oca.Occ.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.DataTypes.EventSubscription;
-using Oca.Occ.ControlClasses.Workers.Sensors.Events;
 
 namespace Oca.Occ.Proxies.Workers.Sensors.Events
 {
@@ -21,23 +20,23 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// Separate from the basic handler's pointer. This level's Native override is the one
         /// base-class code uses.
         /// </summary>
-        private global::OcaBitstringSensorProxy.EventHandler* m_native = null;
+        private global::OcaNative.OcaBitstringSensorProxy.EventHandler* m_native = null;
 
-        protected override OcaRoot* Native
+        protected override global::OcaNative.OcaRoot* Native
         {
-            get { return (OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         #region Native Callback Invokers
 
-        protected void OnBitstringChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaBitstring* bitString, OcaPropertyChangeType changeType)
+        protected void OnBitstringChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaBitstring* bitString, OcaPropertyChangeType changeType)
         {
             OcaSessionID sid = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob ctx = (Interop.DataTypes.OcaBlob)context;
-            OcaONo oNo = null;
+            Oca.Occ.DataTypes.OcaBlob ctx = (Oca.Occ.DataTypes.OcaBlob)context;
+            OcaONo oNo = default(OcaONo);
             // The native bitstring pointer is converted to the managed type before the event is
             // raised, so subscribers never receive the raw pointer.
-            Interop.DataTypes.OcaBitstring str = (Interop.DataTypes.OcaBitstring)bitString;
+            Oca.Occ.DataTypes.OcaBitstring str = (Oca.Occ.DataTypes.OcaBitstring)bitString;
 
             oNo = (OcaONo)emitterONo;
 
@@ -50,7 +49,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
                 handler(this, args);
         }
 
-        internal void InternalOnBitstringChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaBitstring* bitString, OcaPropertyChangeType changeType)
+        internal void InternalOnBitstringChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaBitstring* bitString, OcaPropertyChangeType changeType)
         {
             OnBitstringChanged(sessionID, context, emitterONo, bitString, changeType);
         }

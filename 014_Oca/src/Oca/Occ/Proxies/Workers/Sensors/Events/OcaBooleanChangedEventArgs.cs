@@ -1,7 +1,7 @@
 using System;
 
 using Oca.Occ.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.DataTypes.EventSubscription;
 
@@ -20,7 +20,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// Only code in this assembly builds these arguments. The reading is fixed at construction
         /// and read-only afterwards.
         /// </summary>
-        internal OcaBooleanChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaBoolean reading, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaBooleanChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaBoolean reading, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_reading = reading;

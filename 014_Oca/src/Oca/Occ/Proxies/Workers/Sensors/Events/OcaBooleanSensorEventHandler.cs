@@ -13,7 +13,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// </summary>
         private EventHandler<OcaBooleanChangedEventArgs> m_readingChanged;
         private bool m_bDisposed;
-        private unsafe global::OcaBooleanSensorProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaBooleanSensorProxy.EventHandler* m_native;
 
         /// <summary>
         /// Releases native state at most once across repeated disposing calls.
@@ -55,11 +55,11 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
             }
         }
 
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (OcaRoot*) this.m_native;
+                return (global::OcaNative.OcaRoot*) this.m_native;
             }
         }
 
@@ -67,12 +67,12 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// U1 matches a one-byte native bool. The change type is converted by numeric value, so
         /// both enums must keep the same numbering.
         /// </summary>
-        protected unsafe void OnReadingChanged(ushort sessionID, OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool reading, OcaPropertyChangeType changeType)
+        protected unsafe void OnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool reading, global::OcaNative.OcaPropertyChangeType changeType)
         {
             Oca.Occ.DataTypes.Framework.OcaSessionID sessionID2 = (Oca.Occ.DataTypes.Framework.OcaSessionID) sessionID;
             Oca.Occ.DataTypes.Framework.OcaONo emitterONo2 = (Oca.Occ.DataTypes.Framework.OcaONo) emitterONo;
-            Interop.DataTypes.OcaBoolean reading2 = (Interop.DataTypes.OcaBoolean) reading;
-            OcaBooleanChangedEventArgs eventArgs = new OcaBooleanChangedEventArgs(sessionID2, (Interop.DataTypes.OcaBlob) context, emitterONo2, reading2, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) changeType);
+            Oca.Occ.DataTypes.OcaBoolean reading2 = (Oca.Occ.DataTypes.OcaBoolean) reading;
+            OcaBooleanChangedEventArgs eventArgs = new OcaBooleanChangedEventArgs(sessionID2, (Oca.Occ.DataTypes.OcaBlob) context, emitterONo2, reading2, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType) changeType);
             EventHandler<OcaBooleanChangedEventArgs> handler = this.m_readingChanged;
             if (handler != null)
             {
@@ -80,7 +80,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
             }
         }
 
-        internal unsafe void InternalOnReadingChanged(ushort sessionID, OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool reading, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, [MarshalAs(UnmanagedType.U1)] bool reading, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnReadingChanged(sessionID, context, emitterONo, reading, changeType);
         }

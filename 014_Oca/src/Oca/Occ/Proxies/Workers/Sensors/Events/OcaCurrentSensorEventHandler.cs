@@ -27,8 +27,8 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 		public event EventHandler<OcaCurrentChangedEventArgs> ReadingChanged;
 
 		bool m_bDisposed;
-		private unsafe global::OcaCurrentSensorProxy.EventHandler* m_native;
-		protected override unsafe global::OcaRoot* Native { get { return (global::OcaRoot*)m_native; } }
+		private unsafe global::OcaNative.OcaCurrentSensorProxy.EventHandler* m_native;
+		protected override unsafe global::OcaNative.OcaRoot* Native { get { return (global::OcaNative.OcaRoot*)m_native; } }
 
 		unsafe void _Dispose()
 		{
@@ -70,7 +70,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 		}
 
 
-		protected unsafe void OnReadingChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float reading, OcaPropertyChangeType changeType)
+		protected unsafe void OnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float reading, OcaPropertyChangeType changeType)
 		{
 			OcaSessionID s = (OcaSessionID)sessionID;
 			Oca.Occ.DataTypes.OcaBlob t = (Oca.Occ.DataTypes.OcaBlob)context;
@@ -89,7 +89,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 		/// <summary>
 		/// Gives code in this assembly access to the protected event raiser.
 		/// </summary>
-		internal unsafe void InternalOnReadingChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float reading, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float reading, OcaPropertyChangeType changeType)
 			{
 			OnReadingChanged(sessionID, context, emitterONo, reading, changeType);
 			}

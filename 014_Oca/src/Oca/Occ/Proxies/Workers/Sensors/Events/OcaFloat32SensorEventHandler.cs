@@ -1,6 +1,6 @@
 namespace Oca.Occ.Proxies.Workers.Sensors.Events
 {
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Framework;
     using System;
     using System.Runtime.CompilerServices;
@@ -14,7 +14,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// </summary>
         private EventHandler<OcaFloat32ChangedEventArgs> m_readingChanged;
         private bool m_bDisposed;
-        private unsafe global::OcaFloat32SensorProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaFloat32SensorProxy.EventHandler* m_native;
 
         /// <summary>
         /// The flag ensures repeated disposing calls release native state only once.
@@ -58,11 +58,11 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// <summary>
         /// Hands the typed native handler to the base class as its root pointer.
         /// </summary>
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (OcaRoot*) this.m_native;
+                return (global::OcaNative.OcaRoot*) this.m_native;
             }
         }
 
@@ -70,7 +70,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// The sender is always this handler. The change type is cast by numeric value, so both
         /// enums must keep the same numbering.
         /// </summary>
-        protected unsafe void OnReadingChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, float reading, OcaPropertyChangeType changeType)
+        protected unsafe void OnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float reading, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID sessionID2 = (OcaSessionID) sessionID;
             OcaONo emitterONo2 = (OcaONo) emitterONo;
@@ -83,7 +83,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
             }
         }
 
-        internal unsafe void InternalOnReadingChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, float reading, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float reading, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnReadingChanged(sessionID, context, emitterONo, reading, changeType);
         }

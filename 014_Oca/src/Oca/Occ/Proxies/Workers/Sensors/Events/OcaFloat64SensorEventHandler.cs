@@ -1,6 +1,6 @@
 namespace Oca.Occ.Proxies.Workers.Sensors.Events
 {
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Framework;
     using System;
     using System.Runtime.CompilerServices;
@@ -14,7 +14,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// </summary>
         private EventHandler<OcaFloat64ChangedEventArgs> m_readingChanged;
         private bool m_bDisposed;
-        private unsafe global::OcaFloat64SensorProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaFloat64SensorProxy.EventHandler* m_native;
 
         /// <summary>
         /// Second and later disposing calls skip ReleaseNative because of the flag.
@@ -56,11 +56,11 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
             }
         }
 
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (OcaRoot*) this.m_native;
+                return (global::OcaNative.OcaRoot*) this.m_native;
             }
         }
 
@@ -68,7 +68,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// The double reading is wrapped as OcaFloat64. The change type converts by numeric value,
         /// so both enums must keep the same numbering.
         /// </summary>
-        protected unsafe void OnReadingChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, double reading, OcaPropertyChangeType changeType)
+        protected unsafe void OnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, double reading, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID sessionID2 = (OcaSessionID) sessionID;
             OcaONo emitterONo2 = (OcaONo) emitterONo;
@@ -84,7 +84,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// <summary>
         /// Internal bridge so that callers in this assembly can reach the protected handler.
         /// </summary>
-        internal unsafe void InternalOnReadingChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, double reading, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, double reading, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnReadingChanged(sessionID, context, emitterONo, reading, changeType);
         }

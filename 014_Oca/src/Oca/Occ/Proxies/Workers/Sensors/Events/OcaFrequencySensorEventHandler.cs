@@ -1,6 +1,6 @@
 namespace Oca.Occ.Proxies.Workers.Sensors.Events
 {
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Framework;
     using Oca.Occ.DataTypes.Worker;
     using System;
@@ -15,7 +15,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// </summary>
         private EventHandler<OcaFrequencyChangedEventArgs> m_readingChanged;
         private bool m_bDisposed;
-        private unsafe global::OcaFrequencySensorProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaFrequencySensorProxy.EventHandler* m_native;
 
         /// <summary>
         /// Native state is released only on the first disposing call; later calls only reset the
@@ -57,11 +57,11 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
             }
         }
 
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (OcaRoot*) this.m_native;
+                return (global::OcaNative.OcaRoot*) this.m_native;
             }
         }
 
@@ -69,7 +69,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// The frequency arrives as a float and is wrapped as OcaFrequency. The change type is cast
         /// by numeric value, so both enums must keep the same numbering.
         /// </summary>
-        protected unsafe void OnReadingChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, float reading, OcaPropertyChangeType changeType)
+        protected unsafe void OnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float reading, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID sessionID2 = (OcaSessionID) sessionID;
             OcaONo emitterONo2 = (OcaONo) emitterONo;
@@ -82,7 +82,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
             }
         }
 
-        internal unsafe void InternalOnReadingChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, float reading, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float reading, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnReadingChanged(sessionID, context, emitterONo, reading, changeType);
         }

@@ -8,7 +8,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
     {
         #region Private Fields
         private bool m_bDisposed = false;
-        unsafe global::OcaGainSensorProxy.EventHandler* m_native;
+        unsafe global::OcaNative.OcaGainSensorProxy.EventHandler* m_native;
         #endregion
 
         #region Destructor       
@@ -90,7 +90,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         #endregion
 
         #region Protected property for accessing m_native
-        protected override unsafe OcaRoot* Native { get { return (OcaRoot*)m_native; } }
+        protected override unsafe global::OcaNative.OcaRoot* Native { get { return (global::OcaNative.OcaRoot*)m_native; } }
         #endregion
 
         #region Protected event forwarders
@@ -98,7 +98,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// Converts the raw native callback arguments into managed types. The float reading becomes
         /// an OcaDB, and the args are built even when there are no subscribers.
         /// </summary>
-        protected unsafe void OnReadingChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float reading, OcaPropertyChangeType changeType)
+        protected unsafe void OnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float reading, global::OcaNative.OcaPropertyChangeType changeType)
         {
             DataTypes.Framework.OcaSessionID sessionIDCverted;
             System.EventHandler<OcaGainChangedEventArgs> eventHandler;
@@ -128,7 +128,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// Internal entry point for native callbacks. It forwards to the protected OnReadingChanged
         /// so that subclasses can override the behaviour.
         /// </summary>
-        internal unsafe void InternalOnReadingChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float reading, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float reading, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnReadingChanged(sessionID, context, emitterONo, reading, changeType);
         }

@@ -1,6 +1,6 @@
 namespace Oca.Occ.Proxies.Workers.Sensors.Events
 {
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Framework;
     using System;
     using System.Runtime.CompilerServices;
@@ -14,7 +14,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// </summary>
         private EventHandler<OcaIdentificationSensorIdentifyEventArgs> m_identify;
         private bool m_bDisposed;
-        private unsafe global::OcaIdentificationSensorProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaIdentificationSensorProxy.EventHandler* m_native;
 
         /// <summary>
         /// The flag limits the native release to the first disposing call.
@@ -63,22 +63,22 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         {
             get
             {
-                return (OcaEventID) NativeModule.GetIdentifyEventID();
+                return (OcaEventID) global::OcaNative.NativeModule.GetIdentifyEventID();
             }
         }
 
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (OcaRoot*) this.m_native;
+                return (global::OcaNative.OcaRoot*) this.m_native;
             }
         }
 
         /// <summary>
         /// Identify carries no reading or change type, only the session, context and emitter.
         /// </summary>
-        protected unsafe void OnIdentify(ushort sessionID, global::OcaBlob* context, uint emitterONo)
+        protected unsafe void OnIdentify(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo)
         {
             OcaSessionID sessionID2 = (OcaSessionID) sessionID;
             OcaONo emitterONo2 = (OcaONo) emitterONo;
@@ -93,7 +93,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// <summary>
         /// Internal bridge so that callers in this assembly can reach the protected handler.
         /// </summary>
-        internal unsafe void InternalOnIdentify(ushort sessionID, global::OcaBlob* context, uint emitterONo)
+        internal unsafe void InternalOnIdentify(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo)
         {
             this.OnIdentify(sessionID, context, emitterONo);
         }

@@ -1,5 +1,5 @@
 using framework = Oca.Occ.DataTypes.Framework;
-using dataTypes = Interop.DataTypes;
+using dataTypes = Oca.Occ.DataTypes;
 using Oca.Occ.Proxies.Events;
 
 namespace Oca.Occ.Proxies.Workers.Sensors.Events

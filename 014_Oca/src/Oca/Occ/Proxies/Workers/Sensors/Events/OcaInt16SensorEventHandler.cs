@@ -1,6 +1,6 @@
 namespace Oca.Occ.Proxies.Workers.Sensors.Events
 {
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Framework;
     using System;
     using System.Runtime.CompilerServices;
@@ -14,7 +14,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// </summary>
         private EventHandler<OcaInt16ChangedEventArgs> m_readingChanged;
         private bool m_bDisposed;
-        private unsafe global::OcaInt16SensorProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaInt16SensorProxy.EventHandler* m_native;
 
         /// <summary>
         /// Guarded so that repeated disposing calls release native state only once.
@@ -55,11 +55,11 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
             }
         }
 
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (OcaRoot*) this.m_native;
+                return (global::OcaNative.OcaRoot*) this.m_native;
             }
         }
 
@@ -67,7 +67,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// The short reading is wrapped as OcaInt16. The change type is cast by numeric value, so
         /// both enums must keep the same numbering.
         /// </summary>
-        protected unsafe void OnReadingChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, short reading, OcaPropertyChangeType changeType)
+        protected unsafe void OnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, short reading, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID sessionID2 = (OcaSessionID) sessionID;
             OcaONo emitterONo2 = (OcaONo) emitterONo;
@@ -80,7 +80,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
             }
         }
 
-        internal unsafe void InternalOnReadingChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, short reading, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, short reading, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnReadingChanged(sessionID, context, emitterONo, reading, changeType);
         }

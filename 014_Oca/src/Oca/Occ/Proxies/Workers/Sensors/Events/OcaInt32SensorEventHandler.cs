@@ -1,6 +1,6 @@
 namespace Oca.Occ.Proxies.Workers.Sensors.Events
 {
-    using Interop.DataTypes;
+    using Oca.Occ.DataTypes;
     using Oca.Occ.DataTypes.Framework;
     using System;
     using System.Runtime.CompilerServices;
@@ -14,7 +14,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// </summary>
         private EventHandler<OcaInt32ChangedEventArgs> m_readingChanged;
         private bool m_bDisposed;
-        private unsafe global::OcaInt32SensorProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaInt32SensorProxy.EventHandler* m_native;
 
         /// <summary>
         /// The flag makes second and later disposing calls skip ReleaseNative.
@@ -56,11 +56,11 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
             }
         }
 
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return (OcaRoot*) this.m_native;
+                return (global::OcaNative.OcaRoot*) this.m_native;
             }
         }
 
@@ -68,7 +68,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// The int reading is wrapped as OcaInt32. The change type converts by numeric value, so
         /// both enums must keep the same numbering.
         /// </summary>
-        protected unsafe void OnReadingChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, int reading, OcaPropertyChangeType changeType)
+        protected unsafe void OnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, int reading, global::OcaNative.OcaPropertyChangeType changeType)
         {
             OcaSessionID sessionID2 = (OcaSessionID) sessionID;
             OcaONo emitterONo2 = (OcaONo) emitterONo;
@@ -81,7 +81,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
             }
         }
 
-        internal unsafe void InternalOnReadingChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, int reading, OcaPropertyChangeType changeType)
+        internal unsafe void InternalOnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, int reading, global::OcaNative.OcaPropertyChangeType changeType)
         {
             this.OnReadingChanged(sessionID, context, emitterONo, reading, changeType);
         }

@@ -3,7 +3,7 @@
 using System;
 using System.Runtime.ExceptionServices;
 using System.Security;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.Proxies.Events;
@@ -16,7 +16,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 	{
 		private bool m_bDisposed;
 
-		private unsafe global::OcaInt64SensorProxy.EventHandler* m_native;
+		private unsafe global::OcaNative.OcaInt64SensorProxy.EventHandler* m_native;
 
 		/// <summary>
 		/// Releases the native handler at most once through this path; the flag is set afterwards,
@@ -72,17 +72,17 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 			}
 		}
 
-		protected override unsafe OcaRoot* Native
+		protected override unsafe global::OcaNative.OcaRoot* Native
 		{
 			get
 			{
-				return (OcaRoot*)this.m_native;
+				return (global::OcaNative.OcaRoot*)this.m_native;
 			}
 		}
-		protected unsafe void OnReadingChanged(ushort sessionID, OcaBlob* context, uint emitterONo, long reading, OcaPropertyChangeType changeType)
+		protected unsafe void OnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, long reading, OcaPropertyChangeType changeType)
 		{
 			OcaSessionID sessionID2 = (OcaSessionID)sessionID;
-			Interop.DataTypes.OcaBlob context2 = (Interop.DataTypes.OcaBlob)context;
+			Oca.Occ.DataTypes.OcaBlob context2 = (Oca.Occ.DataTypes.OcaBlob)context;
 			OcaONo emitterONo2 = (OcaONo)emitterONo;
 			OcaInt64 reading2 = (OcaInt64)reading;
 			// The change type goes through byte; in an unchecked context a value of 257 would
@@ -94,7 +94,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 				readingChanged(this, e);
 			}
 		}
-		internal unsafe void InternalOnReadingChanged(ushort sessionID, OcaBlob* context, uint emitterONo, long reading, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, long reading, OcaPropertyChangeType changeType)
 		{
 			this.OnReadingChanged(sessionID, context, emitterONo, reading, changeType);
 		}

@@ -1,7 +1,7 @@
 #region Using Directives
 using System;
 using System.Runtime.ExceptionServices;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.EventSubscription;
 #endregion
@@ -12,7 +12,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
     {
         private bool m_bDisposed;
 
-        private unsafe global::OcaInt8SensorProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaInt8SensorProxy.EventHandler* m_native;
 
         /// <summary>
         /// After the first call the flag stops further ReleaseNative calls from this method.
@@ -70,11 +70,11 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
             }
         }
 
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return ( OcaRoot* )( m_native );
+                return ( global::OcaNative.OcaRoot* )( m_native );
             }
         }
 
@@ -82,19 +82,19 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// The raw reading is an sbyte, so it is always between -128 and 127 before wrapping.
         /// </summary>
         protected unsafe void OnReadingChanged ( ushort sessionID,
-                                OcaBlob* context,
+                                global::OcaNative.OcaBlob* context,
                                 uint emitterONo,
                                 sbyte reading,  //OcaInt8
                                 OcaPropertyChangeType changeType )
         {
             OcaSessionID eSessionID;
-            Interop.DataTypes.OcaBlob eContext;
+            Oca.Occ.DataTypes.OcaBlob eContext;
             OcaONo eEmitterONo;
             OcaInt8 ereading;
 
             // Transform the args
             eSessionID = ( OcaSessionID )( sessionID );
-            eContext = ( Interop.DataTypes.OcaBlob )( context );
+            eContext = ( Oca.Occ.DataTypes.OcaBlob )( context );
             eEmitterONo = ( OcaONo )( emitterONo );
             ereading = ( OcaInt8 )( reading );
 
@@ -116,7 +116,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         }
 
         internal unsafe void InternalOnReadingChanged ( ushort sessionID,
-                             OcaBlob* context,
+                             global::OcaNative.OcaBlob* context,
                              uint emitterONo,
                              sbyte reading,
                              OcaPropertyChangeType changeType )

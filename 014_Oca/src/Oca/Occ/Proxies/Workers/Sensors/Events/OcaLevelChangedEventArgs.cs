@@ -1,5 +1,5 @@
 using Oca.Occ.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.DataTypes.EventSubscription;
 
@@ -18,7 +18,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// Built only by the level sensor handler. The reading is fixed at construction, so no
         /// subscriber can alter what later subscribers see.
         /// </summary>
-        internal OcaLevelChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaDB reading, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaLevelChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaDB reading, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_reading = reading;

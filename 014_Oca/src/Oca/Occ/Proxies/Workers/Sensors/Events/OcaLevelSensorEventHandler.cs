@@ -1,10 +1,9 @@
 using System;
 
 using Oca.Occ.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.DataTypes.EventSubscription;
-using Oca.Occ.ControlClasses.Workers.Sensors.Events;
 
 namespace Oca.Occ.Proxies.Workers.Sensors.Events
 {
@@ -21,20 +20,20 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// Separate from the base handler's pointer. Overriding Native makes base-class code use
         /// this one.
         /// </summary>
-        private global::OcaLevelSensorProxy.EventHandler* m_native = null;
+        private global::OcaNative.OcaLevelSensorProxy.EventHandler* m_native = null;
 
-        protected override OcaRoot* Native
+        protected override global::OcaNative.OcaRoot* Native
         {
-            get { return (OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         #region Native Callback Invokers
 
-        protected void OnReadingChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float reading, OcaPropertyChangeType changeType)
+        protected void OnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float reading, OcaPropertyChangeType changeType)
         {
             OcaSessionID sid = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob ctx = (Interop.DataTypes.OcaBlob)context;
-            OcaONo oNo = null;
+            Oca.Occ.DataTypes.OcaBlob ctx = (Oca.Occ.DataTypes.OcaBlob)context;
+            OcaONo oNo = default(OcaONo);
             // The raw float from native code becomes an OcaDB before it goes into the event
             // arguments.
             OcaDB db = (OcaDB)reading;
@@ -50,7 +49,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
                 handler(this, args);
         }
 
-        internal void InternalOnReadingChanged(ushort sessionID, OcaBlob* context, uint emitterONo, float reading, OcaPropertyChangeType changeType)
+        internal void InternalOnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, float reading, OcaPropertyChangeType changeType)
         {
             OnReadingChanged(sessionID, context, emitterONo, reading, changeType);
         }

@@ -1,6 +1,6 @@
 #region Using Directives
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.Proxies.Events;
@@ -16,7 +16,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 	public class OcaMaxLengthChangedEventArgs : PropertyChangedEventArgs
 	{
 		internal OcaMaxLengthChangedEventArgs(OcaSessionID sessionID, 
-				 Interop.DataTypes.OcaBlob context, 
+				 Oca.Occ.DataTypes.OcaBlob context, 
 				 OcaONo emitterONo, 
 				 OcaUint16 maxLength, 
 				 Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)

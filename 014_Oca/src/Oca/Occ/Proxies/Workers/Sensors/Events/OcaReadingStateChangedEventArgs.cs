@@ -1,5 +1,5 @@
 using Oca.Occ.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.DataTypes.EventSubscription;
 
@@ -18,7 +18,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// Only code in this assembly builds these arguments. The state is fixed at construction
         /// and is read-only afterwards.
         /// </summary>
-        internal OcaReadingStateChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context,  OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaSensorReadingState state, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
+        internal OcaReadingStateChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context,  OcaONo emitterONo, Oca.Occ.DataTypes.Worker.OcaSensorReadingState state, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {
             m_state = state;

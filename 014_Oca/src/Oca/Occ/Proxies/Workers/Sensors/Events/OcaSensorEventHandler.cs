@@ -1,10 +1,9 @@
 using System;
 
 using Oca.Occ.DataTypes.Framework;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.DataTypes.EventSubscription;
-using Oca.Occ.ControlClasses.Workers.Sensors.Events;
 
 namespace Oca.Occ.Proxies.Workers.Sensors.Events
 {
@@ -21,20 +20,20 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// Each handler level keeps its own native pointer. The most-derived Native override is the
         /// one base-class code sees.
         /// </summary>
-        private global::OcaSensorProxy.EventHandler* m_native = null;
+        private global::OcaNative.OcaSensorProxy.EventHandler* m_native = null;
 
-        protected override OcaRoot* Native
+        protected override global::OcaNative.OcaRoot* Native
         {
-            get { return (OcaRoot*)m_native; }
+            get { return (global::OcaNative.OcaRoot*)m_native; }
         }
 
         #region Native Callback Invokers
 
-        protected void OnReadingStateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaSensorReadingState state, OcaPropertyChangeType changeType)
+        protected void OnReadingStateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaSensorReadingState state, OcaPropertyChangeType changeType)
         {
             OcaSessionID sid = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob ctx = (Interop.DataTypes.OcaBlob)context;
-            OcaONo oNo = null;
+            Oca.Occ.DataTypes.OcaBlob ctx = (Oca.Occ.DataTypes.OcaBlob)context;
+            OcaONo oNo = default(OcaONo);
 
             oNo = (OcaONo)emitterONo;
 
@@ -51,7 +50,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// Internal entry point for native callbacks. The protected method stays reachable from
         /// derived handlers.
         /// </summary>
-        internal void InternalOnReadingStateChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaSensorReadingState state, OcaPropertyChangeType changeType)
+        internal void InternalOnReadingStateChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, OcaSensorReadingState state, OcaPropertyChangeType changeType)
         {
             OnReadingStateChanged(sessionID, context, emitterONo, state, changeType);
         }

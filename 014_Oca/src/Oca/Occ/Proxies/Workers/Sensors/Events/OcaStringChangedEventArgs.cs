@@ -2,7 +2,7 @@
 
 using System;
 using System.Security;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
@@ -19,15 +19,15 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 	public class OcaStringChangedEventArgs : PropertyChangedEventArgs
 	{
 				internal OcaStringChangedEventArgs(OcaSessionID sessionID, 
-				 Interop.DataTypes.OcaBlob context, 
+				 Oca.Occ.DataTypes.OcaBlob context, 
 				 OcaONo emitterONo, 
-				 Interop.DataTypes.OcaString stringData, 
+				 Oca.Occ.DataTypes.OcaString stringData, 
 				 Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
 			: base(sessionID, context, emitterONo, changeType)
 		{
 			this.m_string = stringData;
 		}
-		public Interop.DataTypes.OcaString String
+		public Oca.Occ.DataTypes.OcaString String
 		{
 			
 			get
@@ -35,6 +35,6 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 				return this.m_string;
 			}
 		}
-		private Interop.DataTypes.OcaString m_string;
+		private Oca.Occ.DataTypes.OcaString m_string;
 	}
 }

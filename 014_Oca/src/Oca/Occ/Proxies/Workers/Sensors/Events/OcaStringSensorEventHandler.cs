@@ -3,7 +3,7 @@
 using System;
 using System.Runtime.ExceptionServices;
 using System.Security;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Worker;
@@ -16,7 +16,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 	{
 		private bool m_bDisposed;
 
-		private unsafe global::OcaStringSensorProxy.EventHandler* m_native;
+		private unsafe global::OcaNative.OcaStringSensorProxy.EventHandler* m_native;
 
 		/// <summary>
 		/// After the first call the flag blocks further ReleaseNative calls from this method.
@@ -84,23 +84,23 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 			}
 		}
 
-		protected override unsafe OcaRoot* Native
+		protected override unsafe global::OcaNative.OcaRoot* Native
 		{
 			get
 			{
-				return (OcaRoot*)this.m_native;
+				return (global::OcaNative.OcaRoot*)this.m_native;
 			}
 		}
 		/// <summary>
 		/// The native string is converted to managed OcaString before any subscriber runs, so
 		/// handlers never see the raw pointer.
 		/// </summary>
-		protected unsafe void OnStringChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaString* stringData, OcaPropertyChangeType changeType)
+		protected unsafe void OnStringChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaString* stringData, OcaPropertyChangeType changeType)
 		{
 			OcaSessionID sessionID2 = (OcaSessionID)sessionID;
-			Interop.DataTypes.OcaBlob context2 = (Interop.DataTypes.OcaBlob)context;
+			Oca.Occ.DataTypes.OcaBlob context2 = (Oca.Occ.DataTypes.OcaBlob)context;
 			OcaONo emitterONo2 = (OcaONo)emitterONo;
-			Interop.DataTypes.OcaString stringData2 = (Interop.DataTypes.OcaString)stringData;
+			Oca.Occ.DataTypes.OcaString stringData2 = (Oca.Occ.DataTypes.OcaString)stringData;
 			OcaStringChangedEventArgs e = new OcaStringChangedEventArgs(sessionID2, context2, emitterONo2, stringData2, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)((byte)((int)changeType)));
 			EventHandler<OcaStringChangedEventArgs> stringChanged = this.StringChanged;
 			if (stringChanged != null)
@@ -112,10 +112,10 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 		/// The same pattern for the maximum length: the ushort limit, 0 to 65535, becomes OcaUint16
 		/// and is raised on MaxLenChanged, not StringChanged.
 		/// </summary>
-		protected unsafe void OnMaxLengthChanged(ushort sessionID, OcaBlob* context, uint emitterONo, ushort maxLength, OcaPropertyChangeType changeType)
+		protected unsafe void OnMaxLengthChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, ushort maxLength, OcaPropertyChangeType changeType)
 		{
 			OcaSessionID sessionID2 = (OcaSessionID)sessionID;
-			Interop.DataTypes.OcaBlob context2 = (Interop.DataTypes.OcaBlob)context;
+			Oca.Occ.DataTypes.OcaBlob context2 = (Oca.Occ.DataTypes.OcaBlob)context;
 			OcaONo emitterONo2 = (OcaONo)emitterONo;
 			OcaUint16 maxLength2 = (OcaUint16)maxLength;
 			OcaMaxLengthChangedEventArgs e = new OcaMaxLengthChangedEventArgs(sessionID2, context2, emitterONo2, maxLength2, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)((byte)((int)changeType)));
@@ -125,11 +125,11 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 				maxLenChanged(this, e);
 			}
 		}
-		internal unsafe void InternalOnStringChanged(ushort sessionID, OcaBlob* context, uint emitterONo, OcaString* stringData, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnStringChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, global::OcaNative.OcaString* stringData, OcaPropertyChangeType changeType)
 		{
 			this.OnStringChanged(sessionID, context, emitterONo, stringData, changeType);
 		}
-		internal unsafe void InternalOnMaxLengthChanged(ushort sessionID, OcaBlob* context, uint emitterONo, ushort maxLength, OcaPropertyChangeType changeType)
+		internal unsafe void InternalOnMaxLengthChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, ushort maxLength, OcaPropertyChangeType changeType)
 		{
 			this.OnMaxLengthChanged(sessionID, context, emitterONo, maxLength, changeType);
 		}

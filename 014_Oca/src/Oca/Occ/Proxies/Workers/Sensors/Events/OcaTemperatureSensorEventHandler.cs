@@ -1,7 +1,7 @@
 #region Using Directives
 using System;
 using System.Runtime.ExceptionServices;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.EventSubscription;
@@ -13,7 +13,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
     {
         private bool m_bDisposed;
 
-        private unsafe global::OcaTemperatureSensorProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaTemperatureSensorProxy.EventHandler* m_native;
 
         /// <summary>
         /// Releases the native handler at most once through this method; later calls only set the
@@ -72,28 +72,28 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
             }  
         }
 
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return ( OcaRoot* )(m_native);
+                return ( global::OcaNative.OcaRoot* )(m_native);
             }
         }
 
         protected unsafe void OnReadingChanged(ushort sessionID,
-                                OcaBlob* context,
+                                global::OcaNative.OcaBlob* context,
                                 uint emitterONo,
                                 float reading,  //OcaTemperature
                                 OcaPropertyChangeType changeType)
         {
             OcaSessionID eSessionID;
-            Interop.DataTypes.OcaBlob eContext;
+            Oca.Occ.DataTypes.OcaBlob eContext;
             OcaONo eEmitterONo;
             OcaTemperature ereading;
 
             // Transform the args
             eSessionID = (OcaSessionID)(sessionID);
-            eContext = (Interop.DataTypes.OcaBlob)(context);
+            eContext = (Oca.Occ.DataTypes.OcaBlob)(context);
             eEmitterONo = (OcaONo)(emitterONo);
             // The temperature arrives as a single-precision float; no range check is made on it in
             // this method.
@@ -117,7 +117,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         }
 
         internal unsafe void InternalOnReadingChanged(ushort sessionID,
-                             OcaBlob* context,
+                             global::OcaNative.OcaBlob* context,
                              uint emitterONo,
                              float reading,
                              OcaPropertyChangeType changeType)

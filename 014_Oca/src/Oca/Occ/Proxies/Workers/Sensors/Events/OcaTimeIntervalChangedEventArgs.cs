@@ -1,4 +1,4 @@
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.Proxies.Events;
@@ -12,7 +12,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
     /// </summary>
     public class OcaTimeIntervalChangedEventArgs : PropertyChangedEventArgs
     {
-        internal OcaTimeIntervalChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo,
+        internal OcaTimeIntervalChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo,
                                             OcaTimeInterval reading, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
             : base(sessionID, context, emitterONo, changeType)
         {

@@ -1,7 +1,7 @@
 #region Using Directives
 using System;
 using System.Runtime.ExceptionServices;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Worker;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.EventSubscription;
@@ -13,7 +13,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
     {
         private bool m_bDisposed;
 
-        private unsafe global::OcaTimeIntervalSensorProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaTimeIntervalSensorProxy.EventHandler* m_native;
 
         /// <summary>
         /// The flag makes repeated disposal from managed code release the native handler only once.
@@ -71,11 +71,11 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
             }  
         }
 
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return ( OcaRoot* )(m_native);
+                return ( global::OcaNative.OcaRoot* )(m_native);
             }
         }
 
@@ -84,19 +84,19 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// as sender.
         /// </summary>
         protected unsafe void OnReadingChanged(ushort sessionID,
-                                OcaBlob* context,
+                                global::OcaNative.OcaBlob* context,
                                 uint emitterONo,
                                 float reading,  //OcaTimeInterval
                                 OcaPropertyChangeType changeType)
         {
             OcaSessionID eSessionID;
-            Interop.DataTypes.OcaBlob eContext;
+            Oca.Occ.DataTypes.OcaBlob eContext;
             OcaONo eEmitterONo;
             OcaTimeInterval ereading;
 
             // Transform the args
             eSessionID = (OcaSessionID)(sessionID);
-            eContext = (Interop.DataTypes.OcaBlob)(context);
+            eContext = (Oca.Occ.DataTypes.OcaBlob)(context);
             eEmitterONo = (OcaONo)(emitterONo);
             // The interval arrives as a float, so fractional values survive; this method performs
             // no range check on it.
@@ -120,7 +120,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         }
 
         internal unsafe void InternalOnReadingChanged(ushort sessionID,
-                             OcaBlob* context,
+                             global::OcaNative.OcaBlob* context,
                              uint emitterONo,
                              float reading,
                              OcaPropertyChangeType changeType)

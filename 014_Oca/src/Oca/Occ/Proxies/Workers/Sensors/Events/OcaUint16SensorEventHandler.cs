@@ -1,7 +1,7 @@
 #region Using Directives
 using System;
 using System.Runtime.ExceptionServices;
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.EventSubscription;
 #endregion
@@ -12,7 +12,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
     {
         private bool m_bDisposed;
 
-        private unsafe global::OcaUint16SensorProxy.EventHandler* m_native;
+        private unsafe global::OcaNative.OcaUint16SensorProxy.EventHandler* m_native;
 
         /// <summary>
         /// After the first call the flag stops this method from releasing the native handler again.
@@ -70,28 +70,28 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
             }
         }
 
-        protected override unsafe OcaRoot* Native
+        protected override unsafe global::OcaNative.OcaRoot* Native
         {
             get
             {
-                return ( OcaRoot* )( m_native );
+                return ( global::OcaNative.OcaRoot* )( m_native );
             }
         }
 
         protected unsafe void OnReadingChanged ( ushort sessionID,
-                                OcaBlob* context,
+                                global::OcaNative.OcaBlob* context,
                                 uint emitterONo,
                                 ushort reading,  //OcaUint16
                                 OcaPropertyChangeType changeType )
         {
             OcaSessionID eSessionID;
-            Interop.DataTypes.OcaBlob eContext;
+            Oca.Occ.DataTypes.OcaBlob eContext;
             OcaONo eEmitterONo;
             OcaUint16 ereading;
 
             // Transform the args
             eSessionID = ( OcaSessionID )( sessionID );
-            eContext = ( Interop.DataTypes.OcaBlob )( context );
+            eContext = ( Oca.Occ.DataTypes.OcaBlob )( context );
             eEmitterONo = ( OcaONo )( emitterONo );
             // The raw reading is a ushort, so it always lies between 0 and 65535; no further check
             // is made.
@@ -119,7 +119,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// unchanged.
         /// </summary>
         internal unsafe void InternalOnReadingChanged ( ushort sessionID,
-                             OcaBlob* context,
+                             global::OcaNative.OcaBlob* context,
                              uint emitterONo,
                              ushort reading,
                              OcaPropertyChangeType changeType )

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.ExceptionServices;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.Proxies.Events;
@@ -15,19 +15,19 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 	{
 		public event EventHandler<OcaUint32ChangedEventArgs> ReadingChanged;
 
-        unsafe protected override global::OcaRoot* Native
+        unsafe protected override global::OcaNative.OcaRoot* Native
         {
-			get { return (global::OcaRoot*)m_native; }
+			get { return (global::OcaNative.OcaRoot*)m_native; }
 		}
 
 		/// <summary>
 		/// Turns the raw native callback arguments into managed wrapper types and raises
 		/// ReadingChanged. If no handler is attached, nothing is raised.
 		/// </summary>
-		unsafe protected void OnReadingChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, uint reading, global::OcaPropertyChangeType changeType)
+		unsafe protected void OnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, uint reading, global::OcaNative.OcaPropertyChangeType changeType)
 		{
             OcaSessionID csSessionID = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob csContext = (Interop.DataTypes.OcaBlob)context;
+            Oca.Occ.DataTypes.OcaBlob csContext = (Oca.Occ.DataTypes.OcaBlob)context;
             OcaONo csEmitterONo = (OcaONo)emitterONo;
             OcaUint32 csReading = (OcaUint32)reading;
 			OcaUint32ChangedEventArgs args = new OcaUint32ChangedEventArgs(csSessionID, csContext, csEmitterONo, csReading, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
@@ -41,7 +41,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 			}
 		}
 
-		unsafe internal void InternalOnReadingChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, uint reading, global::OcaPropertyChangeType changeType)
+		unsafe internal void InternalOnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, uint reading, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			OnReadingChanged(sessionID, context, emitterONo, reading, changeType);
 		}
@@ -89,7 +89,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 			m_bDisposed = true;
 		}
 
-		unsafe private global::OcaUint32SensorProxy.EventHandler* m_native;
+		unsafe private global::OcaNative.OcaUint32SensorProxy.EventHandler* m_native;
 	}
 
 }

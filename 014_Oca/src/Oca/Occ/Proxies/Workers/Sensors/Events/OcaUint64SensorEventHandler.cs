@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.ExceptionServices;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.Proxies.Events;
@@ -18,7 +18,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// </summary>
         OcaUint64		m_reading;
 
-        internal OcaUint64ChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaUint64 reading, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : 
+        internal OcaUint64ChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaUint64 reading, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : 
             base(sessionID, context, emitterONo, changeType)
         {
             m_reading = reading;
@@ -43,9 +43,9 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// <summary>
         /// Hands the handler pointer to the base class as the OcaRoot pointer it works with.
         /// </summary>
-        unsafe protected override global::OcaRoot* Native
+        unsafe protected override global::OcaNative.OcaRoot* Native
         {
-			get { return (global::OcaRoot*)m_native; }
+			get { return (global::OcaNative.OcaRoot*)m_native; }
 		}
 
 		/// <summary>
@@ -53,10 +53,10 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 		/// the change type enum. It then raises ReadingChanged, or does nothing when there are no
 		/// subscribers.
 		/// </summary>
-		unsafe protected void OnReadingChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, ulong reading, global::OcaPropertyChangeType changeType)
+		unsafe protected void OnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, ulong reading, global::OcaNative.OcaPropertyChangeType changeType)
 		{
             OcaSessionID csSessionID = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob csContext = (Interop.DataTypes.OcaBlob)context;
+            Oca.Occ.DataTypes.OcaBlob csContext = (Oca.Occ.DataTypes.OcaBlob)context;
             OcaONo csEmitterONo = (OcaONo)emitterONo;
             OcaUint64 csReading = (OcaUint64)reading;
             Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType csChangeType = (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
@@ -74,7 +74,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 		/// <summary>
 		/// Internal entry for the raw callback values. It forwards them unchanged.
 		/// </summary>
-		unsafe internal void InternalOnReadingChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, ulong reading, global::OcaPropertyChangeType changeType)
+		unsafe internal void InternalOnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, ulong reading, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			OnReadingChanged(sessionID, context, emitterONo, reading, changeType);
 		}
@@ -124,7 +124,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 			m_bDisposed = true;
 		}
 
-		unsafe private global::OcaUint64SensorProxy.EventHandler* m_native;
+		unsafe private global::OcaNative.OcaUint64SensorProxy.EventHandler* m_native;
 	}
 
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.ExceptionServices;
 
-using Interop.DataTypes;
+using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.Proxies.Events;
@@ -18,7 +18,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// </summary>
         OcaUint8		m_reading;
 
-        internal OcaUint8ChangedEventArgs(OcaSessionID sessionID, Interop.DataTypes.OcaBlob context, OcaONo emitterONo, OcaUint8 reading, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : 
+        internal OcaUint8ChangedEventArgs(OcaSessionID sessionID, Oca.Occ.DataTypes.OcaBlob context, OcaONo emitterONo, OcaUint8 reading, Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType) : 
             base(sessionID, context, emitterONo, changeType)
         {
             m_reading = reading;
@@ -43,19 +43,19 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         /// <summary>
         /// Exposes the typed handler pointer as the OcaRoot pointer expected by the base class.
         /// </summary>
-        unsafe protected override global::OcaRoot* Native
+        unsafe protected override global::OcaNative.OcaRoot* Native
         {
-			get { return (global::OcaRoot*)m_native; }
+			get { return (global::OcaNative.OcaRoot*)m_native; }
 		}
 
 		/// <summary>
 		/// Builds the managed event args from the native callback values. ReadingChanged is raised
 		/// only when at least one handler is attached.
 		/// </summary>
-		unsafe protected void OnReadingChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, byte reading, global::OcaPropertyChangeType changeType)
+		unsafe protected void OnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, byte reading, global::OcaNative.OcaPropertyChangeType changeType)
 		{
             OcaSessionID csSessionID = (OcaSessionID)sessionID;
-            Interop.DataTypes.OcaBlob csContext = (Interop.DataTypes.OcaBlob)context;
+            Oca.Occ.DataTypes.OcaBlob csContext = (Oca.Occ.DataTypes.OcaBlob)context;
             OcaONo csEmitterONo = (OcaONo)emitterONo;
             OcaUint8 csReading = (OcaUint8)reading;
             Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType csChangeType = (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType;
@@ -73,7 +73,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 		/// <summary>
 		/// Entry point for the raw native values. It forwards without change.
 		/// </summary>
-		unsafe internal void InternalOnReadingChanged(ushort sessionID, global::OcaBlob* context, uint emitterONo, byte reading, global::OcaPropertyChangeType changeType)
+		unsafe internal void InternalOnReadingChanged(ushort sessionID, global::OcaNative.OcaBlob* context, uint emitterONo, byte reading, global::OcaNative.OcaPropertyChangeType changeType)
 		{
 			OnReadingChanged(sessionID, context, emitterONo, reading, changeType);
 		}
@@ -123,7 +123,7 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 			m_bDisposed = true;
 		}
 
-		unsafe private global::OcaUint8SensorProxy.EventHandler* m_native;
+		unsafe private global::OcaNative.OcaUint8SensorProxy.EventHandler* m_native;
 	}
 
 }

@@ -1,0 +1,14 @@
+namespace Oca.Occ.DataTypes
+{
+    public sealed partial class OcaBitstring
+    {
+        private unsafe void anhp()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

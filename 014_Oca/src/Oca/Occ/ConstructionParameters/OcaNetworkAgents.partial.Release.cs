@@ -1,0 +1,14 @@
+namespace Oca.Occ.ConstructionParameters.Agents
+{
+    public partial class OcaNetworkDanteConstructionParameters
+    {
+        private unsafe void Finalize_Nn()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

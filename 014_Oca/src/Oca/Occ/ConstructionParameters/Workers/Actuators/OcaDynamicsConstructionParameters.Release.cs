@@ -1,0 +1,14 @@
+namespace Oca.Occ.ConstructionParameters.Workers.Actuators
+{
+    public partial class OcaDynamicsConstructionParameters
+    {
+        private unsafe void FreeNative()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

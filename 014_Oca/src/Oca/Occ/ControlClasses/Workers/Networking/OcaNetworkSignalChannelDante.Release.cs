@@ -1,0 +1,14 @@
+namespace Oca.Occ.ControlClasses.Workers.Networking
+{
+    public partial class OcaNetworkSignalChannelDante
+    {
+        private unsafe void anhn()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,104 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+
+namespace Oca.Occ.DataTypes.BlockMatrix
+{
+    /// <summary>
+    /// Identifies one port of a block prototype.
+    /// </summary>
+    [DebuggerDisplay("{m_value}")]
+    [Serializable]
+    public struct OcaProtoPortID : IFormattable, IComparable<OcaProtoPortID>, IEquatable<OcaProtoPortID>
+    {
+
+        public OcaProtoPortID(ushort value)
+        {
+            m_value = value;
+        }
+
+        public static explicit operator OcaProtoPortID(ushort value)
+        {
+            OcaProtoPortID value1 = new OcaProtoPortID(value);
+            return value1;
+        }
+
+        public static explicit operator ushort(OcaProtoPortID value)
+        {
+            ushort value1 = value.m_value;
+            return value1;
+        }
+
+        /// <summary>
+        /// The ID as the native calls take it.
+        /// </summary>
+        public static unsafe explicit operator global::OcaNative.OcaProtoPortIDStruct*(OcaProtoPortID value)
+        {
+            return (global::OcaNative.OcaProtoPortIDStruct*)global::OcaNative.ManagedAdditionsNative.OcaProtoPortID_Create(value.m_value);
+        }
+
+        public override string ToString()
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString();
+            return rvalue;
+        }
+
+        public string ToString(string format, IFormatProvider formatProvider)
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString(format, formatProvider);
+            return rvalue;
+        }
+
+        public int CompareTo(OcaProtoPortID other)
+        {
+            int rvalue;
+
+            rvalue = m_value.CompareTo(other.m_value);
+            return rvalue;
+        }
+
+        public bool Equals(OcaProtoPortID other)
+        {
+            bool rvalue;
+
+            rvalue = m_value == other.m_value;
+            return rvalue;
+        }
+
+        public override bool Equals(object obj)
+        {
+            bool rvalue = false;
+
+            if (obj is OcaProtoPortID)
+            {
+                rvalue = Equals((OcaProtoPortID)obj);
+            }
+
+            return rvalue;
+        }
+
+        public override int GetHashCode()
+        {
+            int rvalue;
+
+            rvalue = m_value.GetHashCode();
+            return rvalue;
+        }
+
+        public static bool operator ==(OcaProtoPortID lhs, OcaProtoPortID rhs)
+        {
+            return lhs.m_value == rhs.m_value;
+        }
+
+        public static bool operator !=(OcaProtoPortID lhs, OcaProtoPortID rhs)
+        {
+            return lhs.m_value != rhs.m_value;
+        }
+
+        private ushort m_value;
+    }
+}

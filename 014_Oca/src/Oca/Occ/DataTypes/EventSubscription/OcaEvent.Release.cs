@@ -1,0 +1,14 @@
+namespace Oca.Occ.DataTypes.EventSubscription
+{
+    public sealed partial class OcaEvent
+    {
+        private unsafe void ReleaseNative()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

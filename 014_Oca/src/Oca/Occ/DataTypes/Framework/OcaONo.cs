@@ -1,0 +1,100 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+
+namespace Oca.Occ.DataTypes.Framework
+{
+    /// <summary>
+    /// Object number: addresses one object within a device. Zero is never assigned to an object.
+    /// </summary>
+    [DebuggerDisplay("{m_value}")]
+    [Serializable]
+    public struct OcaONo : IFormattable, IComparable<OcaONo>, IEquatable<OcaONo>
+    {
+        /// <summary>
+        /// The object number that addresses no object.
+        /// </summary>
+        public static readonly OcaONo Invalid = new OcaONo(0u);
+
+        public OcaONo(uint value)
+        {
+            m_value = value;
+        }
+
+        public static implicit operator OcaONo(uint value)
+        {
+            OcaONo value1 = new OcaONo(value);
+            return value1;
+        }
+
+        public static implicit operator uint(OcaONo value)
+        {
+            uint value1 = value.m_value;
+            return value1;
+        }
+
+        public override string ToString()
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString();
+            return rvalue;
+        }
+
+        public string ToString(string format, IFormatProvider formatProvider)
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString(format, formatProvider);
+            return rvalue;
+        }
+
+        public int CompareTo(OcaONo other)
+        {
+            int rvalue;
+
+            rvalue = m_value.CompareTo(other.m_value);
+            return rvalue;
+        }
+
+        public bool Equals(OcaONo other)
+        {
+            bool rvalue;
+
+            rvalue = m_value == other.m_value;
+            return rvalue;
+        }
+
+        public override bool Equals(object obj)
+        {
+            bool rvalue = false;
+
+            if (obj is OcaONo)
+            {
+                rvalue = Equals((OcaONo)obj);
+            }
+
+            return rvalue;
+        }
+
+        public override int GetHashCode()
+        {
+            int rvalue;
+
+            rvalue = m_value.GetHashCode();
+            return rvalue;
+        }
+
+        public static bool operator ==(OcaONo lhs, OcaONo rhs)
+        {
+            return lhs.m_value == rhs.m_value;
+        }
+
+        public static bool operator !=(OcaONo lhs, OcaONo rhs)
+        {
+            return lhs.m_value != rhs.m_value;
+        }
+
+        private uint m_value;
+    }
+}

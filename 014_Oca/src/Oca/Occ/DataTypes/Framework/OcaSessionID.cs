@@ -1,0 +1,105 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+
+namespace Oca.Occ.DataTypes.Framework
+{
+    /// <summary>
+    /// Identifies one connection (session) to a remote device, as handed out when the connection is made.
+    /// </summary>
+    [DebuggerDisplay("{m_value}")]
+    [Serializable]
+    public struct OcaSessionID : IFormattable, IComparable<OcaSessionID>, IEquatable<OcaSessionID>
+    {
+        /// <summary>
+        /// No session; the default value of this type.
+        /// </summary>
+        public static readonly OcaSessionID Invalid = new OcaSessionID((ushort)0);
+
+        /// <summary>
+        /// Stands for this device itself rather than a remote one.
+        /// </summary>
+        public static readonly OcaSessionID Local = new OcaSessionID((ushort)0xFFFF);
+
+        public OcaSessionID(ushort value)
+        {
+            m_value = value;
+        }
+
+        public static implicit operator OcaSessionID(ushort value)
+        {
+            OcaSessionID value1 = new OcaSessionID(value);
+            return value1;
+        }
+
+        public static implicit operator ushort(OcaSessionID value)
+        {
+            ushort value1 = value.m_value;
+            return value1;
+        }
+
+        public override string ToString()
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString();
+            return rvalue;
+        }
+
+        public string ToString(string format, IFormatProvider formatProvider)
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString(format, formatProvider);
+            return rvalue;
+        }
+
+        public int CompareTo(OcaSessionID other)
+        {
+            int rvalue;
+
+            rvalue = m_value.CompareTo(other.m_value);
+            return rvalue;
+        }
+
+        public bool Equals(OcaSessionID other)
+        {
+            bool rvalue;
+
+            rvalue = m_value == other.m_value;
+            return rvalue;
+        }
+
+        public override bool Equals(object obj)
+        {
+            bool rvalue = false;
+
+            if (obj is OcaSessionID)
+            {
+                rvalue = Equals((OcaSessionID)obj);
+            }
+
+            return rvalue;
+        }
+
+        public override int GetHashCode()
+        {
+            int rvalue;
+
+            rvalue = m_value.GetHashCode();
+            return rvalue;
+        }
+
+        public static bool operator ==(OcaSessionID lhs, OcaSessionID rhs)
+        {
+            return lhs.m_value == rhs.m_value;
+        }
+
+        public static bool operator !=(OcaSessionID lhs, OcaSessionID rhs)
+        {
+            return lhs.m_value != rhs.m_value;
+        }
+
+        private ushort m_value;
+    }
+}

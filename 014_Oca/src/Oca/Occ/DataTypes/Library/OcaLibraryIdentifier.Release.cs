@@ -1,0 +1,14 @@
+namespace Oca.Occ.DataTypes.Library
+{
+    public sealed partial class OcaLibraryIdentifier
+    {
+        private unsafe void FreeNative()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

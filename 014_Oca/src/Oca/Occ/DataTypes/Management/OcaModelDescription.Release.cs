@@ -1,0 +1,14 @@
+namespace Oca.Occ.DataTypes.Management
+{
+    public sealed partial class OcaModelDescription
+    {
+        private unsafe void _Destruct_()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

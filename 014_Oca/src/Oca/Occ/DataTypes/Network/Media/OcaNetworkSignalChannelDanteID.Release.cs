@@ -1,0 +1,14 @@
+namespace Oca.Occ.DataTypes.Network.Media
+{
+    public sealed partial class OcaNetworkSignalChannelDanteID
+    {
+        private unsafe void anho()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,110 @@
+namespace Oca.Occ.DataTypes.Network.MediaConnector
+{
+    using System;
+    using System.Collections.Generic;
+    using Oca.Occ.DataTypes.BlockMatrix;
+    using Oca.Occ.DataTypes.Network.MediaCoding;
+    using Oca.Occ.DataTypes.Network.MediaConnection;
+    using Oca.Occ.DataTypes.Worker;
+
+    public sealed partial class OcaMediaSinkConnector
+    {
+        private unsafe OcaMediaSinkConnector(global::OcaNative.OcaMediaSinkConnector* value)
+        {
+            this.m_native = value;
+        }
+
+        public unsafe OcaMediaConnectorID IDInternal
+        {
+            get { OcaMediaConnectorID value = (OcaMediaConnectorID)global::OcaNative.ManagedAdditionsNative.OcaMediaSinkConnector_GetIDInternal(this.m_native); GC.KeepAlive(this); return value; }
+        }
+
+        public unsafe OcaString IDExternal
+        {
+            get { OcaString value = (OcaString)global::OcaNative.ManagedAdditionsNative.OcaMediaSinkConnector_GetIDExternal(this.m_native); GC.KeepAlive(this); return value; }
+        }
+
+        public unsafe OcaMediaConnection Connection
+        {
+            get { OcaMediaConnection value = (OcaMediaConnection)global::OcaNative.ManagedAdditionsNative.OcaMediaSinkConnector_GetConnection(this.m_native); GC.KeepAlive(this); return value; }
+        }
+
+        public unsafe OcaMediaCoding Coding
+        {
+            get { OcaMediaCoding value = (OcaMediaCoding)global::OcaNative.ManagedAdditionsNative.OcaMediaSinkConnector_GetCoding(this.m_native); GC.KeepAlive(this); return value; }
+        }
+
+        public unsafe OcaUint16 PinCount
+        {
+            get { OcaUint16 value = global::OcaNative.ManagedAdditionsNative.OcaMediaSinkConnector_GetPinCount(this.m_native); GC.KeepAlive(this); return value; }
+        }
+
+        /// <summary>
+        /// Pin to ports map, read from the native connector.
+        /// </summary>
+        public unsafe IDictionary<OcaUint16, HashSet<OcaPortID>> ChannelPinMap
+        {
+            get
+            {
+                IDictionary<OcaUint16, HashSet<OcaPortID>> value = new Dictionary<OcaUint16, HashSet<OcaPortID>>();
+                ushort[] pins;
+                byte[] modes;
+                ushort[] indexes;
+                global::OcaNative.ManagedAdditionsNative.OcaMediaSinkConnector_GetChannelPinMap(this.m_native, out pins, out modes, out indexes);
+                for (int i = 0; i < pins.Length; i++)
+                {
+                    OcaPortID port = new OcaPortID((OcaPortMode)modes[i], indexes[i]);
+                    if (!value.ContainsKey(pins[i]))
+                    {
+                        value.Add(pins[i], new HashSet<OcaPortID>());
+                    }
+                    value[pins[i]].Add(port);
+                }
+                GC.KeepAlive(this);
+                return value;
+            }
+        }
+
+        public unsafe OcaDBfs AlignmentLevel
+        {
+            get { OcaDBfs value = (OcaDBfs)global::OcaNative.ManagedAdditionsNative.OcaMediaSinkConnector_GetAlignmentLevel(this.m_native); GC.KeepAlive(this); return value; }
+        }
+
+        public unsafe OcaDB AlignmentGain
+        {
+            get { OcaDB value = (OcaDB)global::OcaNative.ManagedAdditionsNative.OcaMediaSinkConnector_GetAlignmentGain(this.m_native); GC.KeepAlive(this); return value; }
+        }
+
+        /// <summary>
+        /// Builds the native connector from the fields the deserialization constructor read.
+        /// </summary>
+        public unsafe void OnDeserialization(object sender)
+        {
+            List<ushort> pins = new List<ushort>();
+            List<byte> modes = new List<byte>();
+            List<ushort> indexes = new List<ushort>();
+            foreach (ChannelMapElement element in this.m_channelPinMap)
+            {
+                foreach (OcaPortID port in element.Ports)
+                {
+                    pins.Add(element.Pin);
+                    modes.Add((byte)port.Mode);
+                    indexes.Add(port.Index);
+                }
+            }
+            this.m_native = global::OcaNative.ManagedAdditionsNative.OcaMediaSinkConnector_Create((ushort)this.m_idInternal, null == (object)this.m_idExternal ? null : this.m_idExternal.op_Implicit(),
+                null == (object)this.m_connection ? null : this.m_connection.op_Implicit(), null == (object)this.m_coding ? null : this.m_coding.op_Implicit(),
+                this.m_pinCount, pins.ToArray(), modes.ToArray(), indexes.ToArray(), (float)this.m_alignmentLevel, (float)this.m_alignmentGain);
+            GC.KeepAlive(this);
+        }
+
+        private unsafe void ReleaseNative()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.ManagedAdditionsNative.OcaMediaSinkConnector_Destroy(this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Oca.Occ.DataTypes.Network.MediaStream
+{
+    public partial class OcaMediaStreamParameters
+    {
+        private unsafe void native_Dispose()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

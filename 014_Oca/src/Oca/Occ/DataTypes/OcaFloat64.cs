@@ -1,0 +1,178 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+
+namespace Oca.Occ.DataTypes
+{
+    /// <summary>
+    /// OCA 64-bit floating point number. Converts to and from double implicitly, so it can be used wherever the
+    /// plain value is expected.
+    /// </summary>
+    [DebuggerDisplay("{m_value}")]
+    [Serializable]
+    public struct OcaFloat64 : IFormattable, IComparable, IComparable<OcaFloat64>, IEquatable<OcaFloat64>
+    {
+        public OcaFloat64(double value)
+        {
+            m_value = value;
+        }
+
+        public static implicit operator OcaFloat64(double value)
+        {
+            OcaFloat64 value1 = new OcaFloat64(value);
+            return value1;
+        }
+
+        public static implicit operator double(OcaFloat64 value)
+        {
+            double value1 = value.m_value;
+            return value1;
+        }
+
+        public static OcaFloat64 Parse(string s)
+        {
+            OcaFloat64 rvalue;
+
+            rvalue.m_value = Double.Parse(s, CultureInfo.CurrentCulture);
+            return rvalue;
+        }
+
+        public static OcaFloat64 Parse(string s, IFormatProvider formatProvider)
+        {
+            OcaFloat64 rvalue;
+
+            rvalue.m_value = Double.Parse(s, formatProvider);
+            return rvalue;
+        }
+
+        public static bool TryParse(string s, out OcaFloat64 result)
+        {
+            bool rvalue;
+
+            rvalue = OcaFloat64.TryParse(s, CultureInfo.CurrentCulture, out result);
+            return rvalue;
+        }
+
+        /// <summary>
+        /// On failure, result holds the value Double.TryParse left (zero).
+        /// </summary>
+        public static bool TryParse(string s, IFormatProvider formatProvider, out OcaFloat64 result)
+        {
+            bool rvalue;
+
+            double parsedValue;
+            rvalue = Double.TryParse(s, NumberStyles.Float | NumberStyles.AllowThousands, formatProvider, out parsedValue);
+            result.m_value = parsedValue;
+
+            return rvalue;
+        }
+
+        public override string ToString()
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString();
+            return rvalue;
+        }
+
+        public string ToString(IFormatProvider formatProvider)
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString(formatProvider);
+            return rvalue;
+        }
+
+        public string ToString(string format, IFormatProvider formatProvider)
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString(format, formatProvider);
+            return rvalue;
+        }
+
+        public int CompareTo(OcaFloat64 other)
+        {
+            int rvalue;
+
+            rvalue = m_value.CompareTo(other.m_value);
+            return rvalue;
+        }
+
+        public int CompareTo(object obj)
+        {
+            int rvalue;
+
+            if (obj is OcaFloat64)
+            {
+                rvalue = CompareTo((OcaFloat64)obj);
+            }
+            else
+            {
+                rvalue = m_value.CompareTo(obj);
+            }
+
+            return rvalue;
+        }
+
+        public bool Equals(OcaFloat64 other)
+        {
+            bool rvalue;
+
+            rvalue = m_value.Equals(other.m_value);
+            return rvalue;
+        }
+
+        public override bool Equals(object obj)
+        {
+            bool rvalue = false;
+
+            if (obj is OcaFloat64)
+            {
+                rvalue = Equals((OcaFloat64)obj);
+            }
+
+            return rvalue;
+        }
+
+        public override int GetHashCode()
+        {
+            int rvalue;
+
+            rvalue = m_value.GetHashCode();
+            return rvalue;
+        }
+
+        public static bool operator ==(OcaFloat64 lhs, OcaFloat64 rhs)
+        {
+            return lhs.m_value == rhs.m_value;
+        }
+
+        public static bool operator !=(OcaFloat64 lhs, OcaFloat64 rhs)
+        {
+            return lhs.m_value != rhs.m_value;
+        }
+
+        public static bool operator <(OcaFloat64 lhs, OcaFloat64 rhs)
+        {
+            return lhs.m_value < rhs.m_value;
+        }
+
+        public static bool operator <=(OcaFloat64 lhs, OcaFloat64 rhs)
+        {
+            return lhs.m_value <= rhs.m_value;
+        }
+
+        public static bool operator >(OcaFloat64 lhs, OcaFloat64 rhs)
+        {
+            return lhs.m_value > rhs.m_value;
+        }
+
+        public static bool operator >=(OcaFloat64 lhs, OcaFloat64 rhs)
+        {
+            return lhs.m_value >= rhs.m_value;
+        }
+
+        private double m_value;
+    }
+}

@@ -1,0 +1,178 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+
+namespace Oca.Occ.DataTypes
+{
+    /// <summary>
+    /// OCA 32-bit signed integer. Converts to and from int implicitly, so it can be used wherever the
+    /// plain value is expected.
+    /// </summary>
+    [DebuggerDisplay("{m_value}")]
+    [Serializable]
+    public struct OcaInt32 : IFormattable, IComparable, IComparable<OcaInt32>, IEquatable<OcaInt32>
+    {
+        public OcaInt32(int value)
+        {
+            m_value = value;
+        }
+
+        public static implicit operator OcaInt32(int value)
+        {
+            OcaInt32 value1 = new OcaInt32(value);
+            return value1;
+        }
+
+        public static implicit operator int(OcaInt32 value)
+        {
+            int value1 = value.m_value;
+            return value1;
+        }
+
+        public static OcaInt32 Parse(string s)
+        {
+            OcaInt32 rvalue;
+
+            rvalue.m_value = Int32.Parse(s, CultureInfo.CurrentCulture);
+            return rvalue;
+        }
+
+        public static OcaInt32 Parse(string s, IFormatProvider formatProvider)
+        {
+            OcaInt32 rvalue;
+
+            rvalue.m_value = Int32.Parse(s, formatProvider);
+            return rvalue;
+        }
+
+        public static bool TryParse(string s, out OcaInt32 result)
+        {
+            bool rvalue;
+
+            rvalue = OcaInt32.TryParse(s, CultureInfo.CurrentCulture, out result);
+            return rvalue;
+        }
+
+        /// <summary>
+        /// On failure, result holds the value Int32.TryParse left (zero).
+        /// </summary>
+        public static bool TryParse(string s, IFormatProvider formatProvider, out OcaInt32 result)
+        {
+            bool rvalue;
+
+            int parsedValue;
+            rvalue = Int32.TryParse(s, NumberStyles.Integer, formatProvider, out parsedValue);
+            result.m_value = parsedValue;
+
+            return rvalue;
+        }
+
+        public override string ToString()
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString();
+            return rvalue;
+        }
+
+        public string ToString(IFormatProvider formatProvider)
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString(formatProvider);
+            return rvalue;
+        }
+
+        public string ToString(string format, IFormatProvider formatProvider)
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString(format, formatProvider);
+            return rvalue;
+        }
+
+        public int CompareTo(OcaInt32 other)
+        {
+            int rvalue;
+
+            rvalue = m_value.CompareTo(other.m_value);
+            return rvalue;
+        }
+
+        public int CompareTo(object obj)
+        {
+            int rvalue;
+
+            if (obj is OcaInt32)
+            {
+                rvalue = CompareTo((OcaInt32)obj);
+            }
+            else
+            {
+                rvalue = m_value.CompareTo(obj);
+            }
+
+            return rvalue;
+        }
+
+        public bool Equals(OcaInt32 other)
+        {
+            bool rvalue;
+
+            rvalue = m_value.Equals(other.m_value);
+            return rvalue;
+        }
+
+        public override bool Equals(object obj)
+        {
+            bool rvalue = false;
+
+            if (obj is OcaInt32)
+            {
+                rvalue = Equals((OcaInt32)obj);
+            }
+
+            return rvalue;
+        }
+
+        public override int GetHashCode()
+        {
+            int rvalue;
+
+            rvalue = m_value.GetHashCode();
+            return rvalue;
+        }
+
+        public static bool operator ==(OcaInt32 lhs, OcaInt32 rhs)
+        {
+            return lhs.m_value == rhs.m_value;
+        }
+
+        public static bool operator !=(OcaInt32 lhs, OcaInt32 rhs)
+        {
+            return lhs.m_value != rhs.m_value;
+        }
+
+        public static bool operator <(OcaInt32 lhs, OcaInt32 rhs)
+        {
+            return lhs.m_value < rhs.m_value;
+        }
+
+        public static bool operator <=(OcaInt32 lhs, OcaInt32 rhs)
+        {
+            return lhs.m_value <= rhs.m_value;
+        }
+
+        public static bool operator >(OcaInt32 lhs, OcaInt32 rhs)
+        {
+            return lhs.m_value > rhs.m_value;
+        }
+
+        public static bool operator >=(OcaInt32 lhs, OcaInt32 rhs)
+        {
+            return lhs.m_value >= rhs.m_value;
+        }
+
+        private int m_value;
+    }
+}

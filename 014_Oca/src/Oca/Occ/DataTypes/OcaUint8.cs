@@ -1,0 +1,178 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+
+namespace Oca.Occ.DataTypes
+{
+    /// <summary>
+    /// OCA 8-bit unsigned integer. Converts to and from byte implicitly, so it can be used wherever the
+    /// plain value is expected.
+    /// </summary>
+    [DebuggerDisplay("{m_value}")]
+    [Serializable]
+    public struct OcaUint8 : IFormattable, IComparable, IComparable<OcaUint8>, IEquatable<OcaUint8>
+    {
+        public OcaUint8(byte value)
+        {
+            m_value = value;
+        }
+
+        public static implicit operator OcaUint8(byte value)
+        {
+            OcaUint8 value1 = new OcaUint8(value);
+            return value1;
+        }
+
+        public static implicit operator byte(OcaUint8 value)
+        {
+            byte value1 = value.m_value;
+            return value1;
+        }
+
+        public static OcaUint8 Parse(string s)
+        {
+            OcaUint8 rvalue;
+
+            rvalue.m_value = Byte.Parse(s, CultureInfo.CurrentCulture);
+            return rvalue;
+        }
+
+        public static OcaUint8 Parse(string s, IFormatProvider formatProvider)
+        {
+            OcaUint8 rvalue;
+
+            rvalue.m_value = Byte.Parse(s, formatProvider);
+            return rvalue;
+        }
+
+        public static bool TryParse(string s, out OcaUint8 result)
+        {
+            bool rvalue;
+
+            rvalue = OcaUint8.TryParse(s, CultureInfo.CurrentCulture, out result);
+            return rvalue;
+        }
+
+        /// <summary>
+        /// On failure, result holds the value Byte.TryParse left (zero).
+        /// </summary>
+        public static bool TryParse(string s, IFormatProvider formatProvider, out OcaUint8 result)
+        {
+            bool rvalue;
+
+            byte parsedValue;
+            rvalue = Byte.TryParse(s, NumberStyles.Integer, formatProvider, out parsedValue);
+            result.m_value = parsedValue;
+
+            return rvalue;
+        }
+
+        public override string ToString()
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString();
+            return rvalue;
+        }
+
+        public string ToString(IFormatProvider formatProvider)
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString(formatProvider);
+            return rvalue;
+        }
+
+        public string ToString(string format, IFormatProvider formatProvider)
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString(format, formatProvider);
+            return rvalue;
+        }
+
+        public int CompareTo(OcaUint8 other)
+        {
+            int rvalue;
+
+            rvalue = m_value.CompareTo(other.m_value);
+            return rvalue;
+        }
+
+        public int CompareTo(object obj)
+        {
+            int rvalue;
+
+            if (obj is OcaUint8)
+            {
+                rvalue = CompareTo((OcaUint8)obj);
+            }
+            else
+            {
+                rvalue = m_value.CompareTo(obj);
+            }
+
+            return rvalue;
+        }
+
+        public bool Equals(OcaUint8 other)
+        {
+            bool rvalue;
+
+            rvalue = m_value.Equals(other.m_value);
+            return rvalue;
+        }
+
+        public override bool Equals(object obj)
+        {
+            bool rvalue = false;
+
+            if (obj is OcaUint8)
+            {
+                rvalue = Equals((OcaUint8)obj);
+            }
+
+            return rvalue;
+        }
+
+        public override int GetHashCode()
+        {
+            int rvalue;
+
+            rvalue = m_value.GetHashCode();
+            return rvalue;
+        }
+
+        public static bool operator ==(OcaUint8 lhs, OcaUint8 rhs)
+        {
+            return lhs.m_value == rhs.m_value;
+        }
+
+        public static bool operator !=(OcaUint8 lhs, OcaUint8 rhs)
+        {
+            return lhs.m_value != rhs.m_value;
+        }
+
+        public static bool operator <(OcaUint8 lhs, OcaUint8 rhs)
+        {
+            return lhs.m_value < rhs.m_value;
+        }
+
+        public static bool operator <=(OcaUint8 lhs, OcaUint8 rhs)
+        {
+            return lhs.m_value <= rhs.m_value;
+        }
+
+        public static bool operator >(OcaUint8 lhs, OcaUint8 rhs)
+        {
+            return lhs.m_value > rhs.m_value;
+        }
+
+        public static bool operator >=(OcaUint8 lhs, OcaUint8 rhs)
+        {
+            return lhs.m_value >= rhs.m_value;
+        }
+
+        private byte m_value;
+    }
+}

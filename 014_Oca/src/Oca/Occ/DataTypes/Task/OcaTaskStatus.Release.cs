@@ -1,0 +1,14 @@
+namespace Oca.Occ.DataTypes.Task
+{
+    public sealed partial class OcaTaskStatus
+    {
+        private unsafe void FinalizeNative()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

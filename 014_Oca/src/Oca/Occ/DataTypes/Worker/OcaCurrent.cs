@@ -1,0 +1,164 @@
+using System;
+using System.Diagnostics;
+using Oca.Occ.DataTypes;
+
+namespace Oca.Occ.DataTypes.Worker
+{
+    /// <summary>
+    /// Strongly typed OCA current in amperes over a 32-bit float.
+    /// </summary>
+    [DebuggerDisplay("{m_value.m_value}")]
+    [Serializable]
+    public struct OcaCurrent : IFormattable, IComparable<OcaCurrent>,
+        IEquatable<OcaCurrent>
+    {
+        private OcaCurrent(OcaFloat32 value)
+        {
+            m_value = value;
+        }
+
+        private OcaCurrent(float value)
+        {
+            OcaFloat32 value1 = value;
+            m_value = value1;
+        }
+
+        public static explicit operator OcaCurrent(float value)
+        {
+            OcaCurrent value1 = new OcaCurrent(value);
+            return value1;
+        }
+
+        public static implicit operator float(OcaCurrent value)
+        {
+            float value1 = value.m_value;
+            return value1;
+        }
+
+        public static OcaCurrent Parse(string s, IFormatProvider formatProvider)
+        {
+            OcaCurrent rvalue;
+
+            OcaFloat32 parseReturn = OcaFloat32.Parse(s, formatProvider);
+            rvalue.m_value = parseReturn;
+
+            return rvalue;
+        }
+
+        public static bool TryParse(string s, IFormatProvider formatProvider,
+            out OcaCurrent result)
+        {
+            OcaFloat32 parsedValue;
+            bool rvalue;
+
+            OcaFloat32 parsedValueLocal;
+            rvalue = OcaFloat32.TryParse(s, formatProvider, out parsedValueLocal);
+            parsedValue = parsedValueLocal;
+
+            OcaCurrent lastParameter;
+
+            lastParameter.m_value = parsedValue;
+            result = lastParameter;
+
+            return rvalue;
+        }
+
+        public override string ToString()
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString();
+            return rvalue;
+        }
+
+        public string ToString(IFormatProvider formatProvider)
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString(formatProvider);
+            return rvalue;
+        }
+
+        public string ToString(string format, IFormatProvider formatProvider)
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString(format, formatProvider);
+            return rvalue;
+        }
+
+        public int CompareTo(OcaCurrent other)
+        {
+            int rvalue;
+
+            rvalue = m_value.CompareTo(other.m_value);
+            return rvalue;
+        }
+
+        public bool Equals(OcaCurrent other)
+        {
+            bool rvalue;
+
+            rvalue = m_value.Equals(other.m_value);
+            return rvalue;
+        }
+
+        public override int GetHashCode()
+        {
+            int rvalue;
+
+            rvalue = m_value.GetHashCode();
+            return rvalue;
+        }
+
+        public static bool operator ==(OcaCurrent lhs, OcaCurrent rhs)
+        {
+            bool rvalue;
+
+            rvalue = lhs.m_value == rhs.m_value;
+            return rvalue;
+        }
+
+        public static bool operator !=(OcaCurrent lhs, OcaCurrent rhs)
+        {
+            bool rvalue;
+
+            rvalue = lhs.m_value != rhs.m_value;
+            return rvalue;
+        }
+
+        public static bool operator <(OcaCurrent lhs, OcaCurrent rhs)
+        {
+            bool rvalue;
+
+            rvalue = lhs.m_value < rhs.m_value;
+            return rvalue;
+        }
+
+        public static bool operator <=(OcaCurrent lhs, OcaCurrent rhs)
+        {
+            bool rvalue;
+
+            rvalue = lhs.m_value <= rhs.m_value;
+            return rvalue;
+        }
+
+        public static bool operator >(OcaCurrent lhs, OcaCurrent rhs)
+        {
+            bool rvalue;
+
+            rvalue = lhs.m_value > rhs.m_value;
+            return rvalue;
+        }
+
+        public static bool operator >=(OcaCurrent lhs, OcaCurrent rhs)
+        {
+            bool rvalue;
+
+            rvalue = lhs.m_value >= rhs.m_value;
+            return rvalue;
+        }
+
+        private OcaFloat32 m_value;
+    }
+}

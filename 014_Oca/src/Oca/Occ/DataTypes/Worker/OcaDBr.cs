@@ -1,0 +1,173 @@
+using System;
+using System.Diagnostics;
+using Oca.Occ.DataTypes;
+
+namespace Oca.Occ.DataTypes.Worker
+{
+    /// <summary>
+    /// Strongly typed OCA level ratio in decibels over a 32-bit float.
+    /// </summary>
+    [DebuggerDisplay("{m_value.m_value}")]
+    [Serializable]
+    public struct OcaDBr : IFormattable, IComparable<OcaDBr>,
+        IEquatable<OcaDBr>
+    {
+        private OcaDBr(OcaFloat32 value)
+        {
+            m_value = value;
+        }
+
+        private OcaDBr(float value)
+        {
+            OcaFloat32 value1 = value;
+            m_value = value1;
+        }
+
+        public static explicit operator OcaDBr(float value)
+        {
+            OcaDBr value1 = new OcaDBr(value);
+            return value1;
+        }
+
+        /// <summary>
+        /// A level the native side hands over by pointer.
+        /// </summary>
+        public static unsafe explicit operator OcaDBr(global::OcaNative.OcaDBr* value)
+        {
+            OcaDBr value1 = new OcaDBr(*(float*)value);
+            return value1;
+        }
+
+        public static implicit operator float(OcaDBr value)
+        {
+            float value1 = value.m_value;
+            return value1;
+        }
+
+        public static OcaDBr Parse(string s, IFormatProvider formatProvider)
+        {
+            OcaDBr rvalue;
+
+            OcaFloat32 parseReturn = OcaFloat32.Parse(s, formatProvider);
+            rvalue.m_value = parseReturn;
+
+            return rvalue;
+        }
+
+        public static bool TryParse(string s, IFormatProvider formatProvider,
+            out OcaDBr result)
+        {
+            OcaFloat32 parsedValue;
+            bool rvalue;
+
+            OcaFloat32 parsedValueLocal;
+            rvalue = OcaFloat32.TryParse(s, formatProvider, out parsedValueLocal);
+            parsedValue = parsedValueLocal;
+
+            OcaDBr lastParameter;
+
+            lastParameter.m_value = parsedValue;
+            result = lastParameter;
+
+            return rvalue;
+        }
+
+        public override string ToString()
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString();
+            return rvalue;
+        }
+
+        public string ToString(IFormatProvider formatProvider)
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString(formatProvider);
+            return rvalue;
+        }
+
+        public string ToString(string format, IFormatProvider formatProvider)
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString(format, formatProvider);
+            return rvalue;
+        }
+
+        public int CompareTo(OcaDBr other)
+        {
+            int rvalue;
+
+            rvalue = m_value.CompareTo(other.m_value);
+            return rvalue;
+        }
+
+        public bool Equals(OcaDBr other)
+        {
+            bool rvalue;
+
+            rvalue = m_value.Equals(other.m_value);
+            return rvalue;
+        }
+
+        public override int GetHashCode()
+        {
+            int rvalue;
+
+            rvalue = m_value.GetHashCode();
+            return rvalue;
+        }
+
+        public static bool operator ==(OcaDBr lhs, OcaDBr rhs)
+        {
+            bool rvalue;
+
+            rvalue = lhs.m_value == rhs.m_value;
+            return rvalue;
+        }
+
+        public static bool operator !=(OcaDBr lhs, OcaDBr rhs)
+        {
+            bool rvalue;
+
+            rvalue = lhs.m_value != rhs.m_value;
+            return rvalue;
+        }
+
+        public static bool operator <(OcaDBr lhs, OcaDBr rhs)
+        {
+            bool rvalue;
+
+            rvalue = lhs.m_value < rhs.m_value;
+            return rvalue;
+        }
+
+        public static bool operator <=(OcaDBr lhs, OcaDBr rhs)
+        {
+            bool rvalue;
+
+            rvalue = lhs.m_value <= rhs.m_value;
+            return rvalue;
+        }
+
+        public static bool operator >(OcaDBr lhs, OcaDBr rhs)
+        {
+            bool rvalue;
+
+            rvalue = lhs.m_value > rhs.m_value;
+            return rvalue;
+        }
+
+        public static bool operator >=(OcaDBr lhs, OcaDBr rhs)
+        {
+            bool rvalue;
+
+            rvalue = lhs.m_value >= rhs.m_value;
+            return rvalue;
+        }
+
+        private OcaFloat32 m_value;
+    }
+}

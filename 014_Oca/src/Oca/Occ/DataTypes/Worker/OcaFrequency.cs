@@ -1,0 +1,164 @@
+using System;
+using System.Diagnostics;
+using Oca.Occ.DataTypes;
+
+namespace Oca.Occ.DataTypes.Worker
+{
+    /// <summary>
+    /// Strongly typed OCA frequency in hertz over a 32-bit float.
+    /// </summary>
+    [DebuggerDisplay("{m_value.m_value}")]
+    [Serializable]
+    public struct OcaFrequency : IFormattable, IComparable<OcaFrequency>,
+        IEquatable<OcaFrequency>
+    {
+        private OcaFrequency(OcaFloat32 value)
+        {
+            m_value = value;
+        }
+
+        private OcaFrequency(float value)
+        {
+            OcaFloat32 value1 = value;
+            m_value = value1;
+        }
+
+        public static explicit operator OcaFrequency(float value)
+        {
+            OcaFrequency value1 = new OcaFrequency(value);
+            return value1;
+        }
+
+        public static implicit operator float(OcaFrequency value)
+        {
+            float value1 = value.m_value;
+            return value1;
+        }
+
+        public static OcaFrequency Parse(string s, IFormatProvider formatProvider)
+        {
+            OcaFrequency rvalue;
+
+            OcaFloat32 parseReturn = OcaFloat32.Parse(s, formatProvider);
+            rvalue.m_value = parseReturn;
+
+            return rvalue;
+        }
+
+        public static bool TryParse(string s, IFormatProvider formatProvider,
+            out OcaFrequency result)
+        {
+            OcaFloat32 parsedValue;
+            bool rvalue;
+
+            OcaFloat32 parsedValueLocal;
+            rvalue = OcaFloat32.TryParse(s, formatProvider, out parsedValueLocal);
+            parsedValue = parsedValueLocal;
+
+            OcaFrequency lastParameter;
+
+            lastParameter.m_value = parsedValue;
+            result = lastParameter;
+
+            return rvalue;
+        }
+
+        public override string ToString()
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString();
+            return rvalue;
+        }
+
+        public string ToString(IFormatProvider formatProvider)
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString(formatProvider);
+            return rvalue;
+        }
+
+        public string ToString(string format, IFormatProvider formatProvider)
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString(format, formatProvider);
+            return rvalue;
+        }
+
+        public int CompareTo(OcaFrequency other)
+        {
+            int rvalue;
+
+            rvalue = m_value.CompareTo(other.m_value);
+            return rvalue;
+        }
+
+        public bool Equals(OcaFrequency other)
+        {
+            bool rvalue;
+
+            rvalue = m_value.Equals(other.m_value);
+            return rvalue;
+        }
+
+        public override int GetHashCode()
+        {
+            int rvalue;
+
+            rvalue = m_value.GetHashCode();
+            return rvalue;
+        }
+
+        public static bool operator ==(OcaFrequency lhs, OcaFrequency rhs)
+        {
+            bool rvalue;
+
+            rvalue = lhs.m_value == rhs.m_value;
+            return rvalue;
+        }
+
+        public static bool operator !=(OcaFrequency lhs, OcaFrequency rhs)
+        {
+            bool rvalue;
+
+            rvalue = lhs.m_value != rhs.m_value;
+            return rvalue;
+        }
+
+        public static bool operator <(OcaFrequency lhs, OcaFrequency rhs)
+        {
+            bool rvalue;
+
+            rvalue = lhs.m_value < rhs.m_value;
+            return rvalue;
+        }
+
+        public static bool operator <=(OcaFrequency lhs, OcaFrequency rhs)
+        {
+            bool rvalue;
+
+            rvalue = lhs.m_value <= rhs.m_value;
+            return rvalue;
+        }
+
+        public static bool operator >(OcaFrequency lhs, OcaFrequency rhs)
+        {
+            bool rvalue;
+
+            rvalue = lhs.m_value > rhs.m_value;
+            return rvalue;
+        }
+
+        public static bool operator >=(OcaFrequency lhs, OcaFrequency rhs)
+        {
+            bool rvalue;
+
+            rvalue = lhs.m_value >= rhs.m_value;
+            return rvalue;
+        }
+
+        private OcaFloat32 m_value;
+    }
+}

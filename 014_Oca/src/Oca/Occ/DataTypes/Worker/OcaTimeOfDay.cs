@@ -1,0 +1,96 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+
+namespace Oca.Occ.DataTypes.Worker
+{
+    /// <summary>
+    /// An absolute time of day, as the 64-bit value OCP.1 carries.
+    /// </summary>
+    [DebuggerDisplay("{m_value}")]
+    [Serializable]
+    public struct OcaTimeOfDay : IFormattable, IComparable<OcaTimeOfDay>, IEquatable<OcaTimeOfDay>
+    {
+
+        public OcaTimeOfDay(ulong value)
+        {
+            m_value = value;
+        }
+
+        public static explicit operator OcaTimeOfDay(ulong value)
+        {
+            OcaTimeOfDay value1 = new OcaTimeOfDay(value);
+            return value1;
+        }
+
+        public static explicit operator ulong(OcaTimeOfDay value)
+        {
+            ulong value1 = value.m_value;
+            return value1;
+        }
+
+        public override string ToString()
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString();
+            return rvalue;
+        }
+
+        public string ToString(string format, IFormatProvider formatProvider)
+        {
+            string rvalue;
+
+            rvalue = m_value.ToString(format, formatProvider);
+            return rvalue;
+        }
+
+        public int CompareTo(OcaTimeOfDay other)
+        {
+            int rvalue;
+
+            rvalue = m_value.CompareTo(other.m_value);
+            return rvalue;
+        }
+
+        public bool Equals(OcaTimeOfDay other)
+        {
+            bool rvalue;
+
+            rvalue = m_value == other.m_value;
+            return rvalue;
+        }
+
+        public override bool Equals(object obj)
+        {
+            bool rvalue = false;
+
+            if (obj is OcaTimeOfDay)
+            {
+                rvalue = Equals((OcaTimeOfDay)obj);
+            }
+
+            return rvalue;
+        }
+
+        public override int GetHashCode()
+        {
+            int rvalue;
+
+            rvalue = m_value.GetHashCode();
+            return rvalue;
+        }
+
+        public static bool operator ==(OcaTimeOfDay lhs, OcaTimeOfDay rhs)
+        {
+            return lhs.m_value == rhs.m_value;
+        }
+
+        public static bool operator !=(OcaTimeOfDay lhs, OcaTimeOfDay rhs)
+        {
+            return lhs.m_value != rhs.m_value;
+        }
+
+        private ulong m_value;
+    }
+}

@@ -1,0 +1,14 @@
+namespace Oca.Occ.Proxies.Agents.Events
+{
+    public partial class OcaAgentEventHandler
+    {
+        private unsafe void OnDispose()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

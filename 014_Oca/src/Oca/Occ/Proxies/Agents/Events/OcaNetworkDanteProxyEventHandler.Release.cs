@@ -1,0 +1,14 @@
+namespace Oca.Occ.Proxies.Agents.Events
+{
+    public partial class OcaNetworkDanteEventHandler
+    {
+        private unsafe void __Dispose()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

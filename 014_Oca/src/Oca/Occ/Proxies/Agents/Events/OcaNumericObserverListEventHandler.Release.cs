@@ -1,0 +1,14 @@
+namespace Oca.Occ.Proxies.Agents.Events
+{
+    public partial class OcaNumericObserverListEventHandler
+    {
+        private unsafe void DestroyNativeEventHandler()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Oca.Occ.Proxies.Agents.Events
+{
+    public partial class OcaStreamConnectorEventHandler
+    {
+        public unsafe OcaStreamConnectorEventHandler(Oca.Occ.DataTypes.Framework.OcaONo objectNumber, Oca.Occ.DataTypes.OcaBoolean lockable, Oca.Occ.DataTypes.OcaString role)
+            : base(objectNumber, lockable, role)
+        {
+        }
+    }
+}

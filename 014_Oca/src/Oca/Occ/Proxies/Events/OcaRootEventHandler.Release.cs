@@ -1,0 +1,14 @@
+namespace Oca.Occ.Proxies.Events
+{
+    public partial class OcaRootEventHandler
+    {
+        private unsafe void anhu()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Oca.Occ.Proxies.Managers.Events
+{
+    public partial class OcaCodingManagerEventHandler
+    {
+        private unsafe void DisposeUnmanaged()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Oca.Occ.Proxies.Managers.Events
+{
+    public partial class OcaFirmwareManagerEventHandler
+    {
+        private unsafe void _Finalize_()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Oca.Occ.Proxies.Networks.Events
+{
+    public partial class OcaMediaTransportNetworkEventHandler
+    {
+        private unsafe void Destructor2()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

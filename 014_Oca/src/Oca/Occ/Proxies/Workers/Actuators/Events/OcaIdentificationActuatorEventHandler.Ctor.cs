@@ -1,0 +1,13 @@
+namespace Oca.Occ.Proxies.Workers.Actuators.Events
+{
+    public partial class OcaIdentificationActuatorEventHandler
+    {
+        public unsafe OcaIdentificationActuatorEventHandler(Oca.Occ.DataTypes.Framework.OcaONo objectNumber, Oca.Occ.DataTypes.OcaBoolean lockable, Oca.Occ.DataTypes.OcaString role)
+            : base(objectNumber, lockable, role)
+        {
+            // The handler's own native object, made with the same object number, lockability and role.
+            this.m_native = (global::OcaNative.OcaIdentificationActuatorProxy.EventHandler*)global::OcaNative.ManagedAdditionsNative.EventHandler_Construct((uint)objectNumber, (bool)lockable, role.op_Implicit());
+            System.GC.KeepAlive(role);
+        }
+    }
+}

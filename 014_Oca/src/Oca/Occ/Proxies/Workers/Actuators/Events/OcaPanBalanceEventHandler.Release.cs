@@ -1,0 +1,14 @@
+namespace Oca.Occ.Proxies.Workers.Actuators.Events
+{
+    public partial class OcaPanBalanceEventHandler
+    {
+        private unsafe void ReleaseNative()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

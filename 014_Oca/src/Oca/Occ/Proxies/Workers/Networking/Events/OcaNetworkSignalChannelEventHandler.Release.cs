@@ -1,0 +1,14 @@
+namespace Oca.Occ.Proxies.Workers.Networking.Events
+{
+    public partial class OcaNetworkSignalChannelEventHandler
+    {
+        private unsafe void DisposeNative()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

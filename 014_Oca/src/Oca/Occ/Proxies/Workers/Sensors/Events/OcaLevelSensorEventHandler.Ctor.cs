@@ -1,0 +1,10 @@
+namespace Oca.Occ.Proxies.Workers.Sensors.Events
+{
+    public partial class OcaLevelSensorEventHandler
+    {
+        public unsafe OcaLevelSensorEventHandler(Oca.Occ.DataTypes.Framework.OcaONo objectNumber, Oca.Occ.DataTypes.OcaBoolean lockable, Oca.Occ.DataTypes.OcaString role)
+            : base(objectNumber, lockable, role)
+        {
+        }
+    }
+}

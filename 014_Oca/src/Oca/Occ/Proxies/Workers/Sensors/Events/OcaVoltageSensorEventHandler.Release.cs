@@ -1,0 +1,14 @@
+namespace Oca.Occ.Proxies.Workers.Sensors.Events
+{
+    public partial class OcaVoltageSensorEventHandler
+    {
+        private unsafe void native_Dispose()
+        {
+            if (null != this.m_native)
+            {
+                global::OcaNative.Module1.delete((void*)this.m_native);
+                this.m_native = null;
+            }
+        }
+    }
+}

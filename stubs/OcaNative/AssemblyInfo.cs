@@ -1,0 +1,9 @@
+// Stand-in for the native OCA/OCP stack (shared/GUIDE.md, stand-in 1): the native placeholder structs of the
+// first commit are built here and stay visible to the managed wrapper assemblies that use them.
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("Oca")]
+[assembly: InternalsVisibleTo("Oca.Ocp1")]
+[assembly: InternalsVisibleTo("Ixdalin.CAP.OCP")]
+[assembly: InternalsVisibleTo("Ixdalin.Omneo")]
+[assembly: InternalsVisibleTo("Ixdalin.Omneo.HostInterface.Windows")]

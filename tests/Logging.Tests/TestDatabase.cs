@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using Ixdalin.PRAESENSA.LoggingApplication.Server;
+using OleDbSqlite;
+
+namespace Logging.Tests
+{
+    /// <summary>
+    /// A logging database made from the server's schema file in a folder of its own.
+    /// </summary>
+    sealed class TestDatabase : IDisposable
+    {
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "logging-tests-" + Guid.NewGuid().ToString("N"));
+
+        public TestDatabase()
+        {
+            Directory.CreateDirectory(Folder);
+            DatabaseSchema.Create(File);
+        }
+
+        public string File { get { return Path.Combine(Folder, "Logging.mdb"); } }
+
+        public ExpirationInformation Expiration(int days)
+        {
+            return new ExpirationInformation(days, (int)ExpirationUnit.Day, true, Folder + Path.DirectorySeparatorChar, 1000);
+        }
+
+        public int Execute(string sql, params object[] values)
+        {
+            using (OleDbConnection connection = new OleDbConnection("Data Source=" + File))
+            {
+                connection.Open();
+                OleDbCommand command = new OleDbCommand(sql, connection);
+                foreach (object value in values)
+                {
+                    command.Parameters.AddWithValue("?", value);
+                }
+                return Convert.ToInt32(command.ExecuteScalar() ?? 0);
+            }
+        }
+
+        public void AddGeneralEvent(string system, DateTime time, int id)
+        {
+            Execute("INSERT INTO [General Events] VALUES (?, 'Test', ?, '', '', ?)", system, time, id);
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(Folder, true); } catch (IOException) { }
+        }
+    }
+}

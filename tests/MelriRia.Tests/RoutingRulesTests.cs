@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using Ixdalin.Omneo.MelriRia.Business.Services;
+using Ixdalin.Omneo.MelriRia.Domain.Enums;
+using Ixdalin.Omneo.MelriRia.Domain.Models;
+using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.Framework;
+using Xunit;
+
+namespace MelriRia.Tests
+{
+    /// <summary>The rules the routing rests on, without devices.</summary>
+    public class RoutingRulesTests : IDisposable
+    {
+        private readonly Guid m_deviceA = Guid.NewGuid();
+        private readonly Guid m_deviceB = Guid.NewGuid();
+        private readonly Guid m_deviceC = Guid.NewGuid();
+
+        public void Dispose()
+        {
+            FlowManager.Instance.Shutdown();
+        }
+
+        [Fact]
+        public void FlowManager_PairsUnicastTxAndRxFlowsByReceiverAddressAndPort()
+        {
+            var tx = Channels.Tx(m_deviceA, 101);
+            var rx = Channels.Rx(m_deviceB, 201);
+            var otherRx = Channels.Rx(m_deviceB, 202);
+            var txFlow = Channels.TxFlow(m_deviceA, 1, "127.0.0.2", "127.0.0.3", 4440, tx, null);
+            var rxFlow = Channels.RxFlow(m_deviceB, 7, "127.0.0.3", "127.0.0.2", 4440, rx, null);
+            var otherPortFlow = Channels.RxFlow(m_deviceB, 8, "127.0.0.3", "127.0.0.2", 4441, otherRx, null);
+
+            FlowManager.Instance.AddUnicastFlow(txFlow);
+            FlowManager.Instance.AddUnicastFlow(otherPortFlow);
+            FlowManager.Instance.AddUnicastFlow(rxFlow);
+
+            Assert.Equal(RoutingStates.Connected, rx.ChannelConnectionInformation.RoutingState);
+            Assert.Equal(tx.ReferenceId, rx.ChannelConnectionInformation.TransmitterConnectionReferenceId);
+            Assert.Equal(RoutingStates.Connecting, otherRx.ChannelConnectionInformation.RoutingState);
+            Assert.True(FlowManager.Instance.HasUnicastConnectionToDevice(m_deviceB, tx.ReferenceId));
+            Assert.False(FlowManager.Instance.HasUnicastConnectionToDevice(m_deviceC, tx.ReferenceId));
+            Assert.Equal(1, FlowManager.Instance.GetUnicastFlowCount(tx.ReferenceId));
+
+            // The transmitter goes away: the receiver waits for it again.
+            FlowManager.Instance.RemoveUnicastFlow(txFlow);
+            Assert.Equal(RoutingStates.Connecting, rx.ChannelConnectionInformation.RoutingState);
+            Assert.Equal(0, FlowManager.Instance.GetUnicastFlowCount(tx.ReferenceId));
+            FlowManager.Instance.RemoveUnicastFlow(rxFlow);
+            Assert.Equal(RoutingStates.NoConnection, rx.ChannelConnectionInformation.RoutingState);
+        }
+
+        [Fact]
+        public void FlowManager_JoinsMulticastReceiversOfOneGroupToItsTransmitter()
+        {
+            var tx = Channels.Tx(m_deviceA, 101);
+            var rxB = Channels.Rx(m_deviceB, 201);
+            var rxC = Channels.Rx(m_deviceC, 301);
+            var txFlow = Channels.TxFlow(m_deviceA, 1, "127.0.0.2", "239.255.0.1", 4321, null, tx);
+
+            FlowManager.Instance.AddMulticastFlow(Channels.RxFlow(m_deviceB, 3, "127.0.0.3", "239.255.0.1", 4321, null, rxB));
+            FlowManager.Instance.AddMulticastFlow(txFlow);
+            FlowManager.Instance.AddMulticastFlow(Channels.RxFlow(m_deviceC, 4, "127.0.0.4", "239.255.0.1", 4321, null, rxC));
+
+            Assert.Equal(tx.ReferenceId, rxB.ChannelConnectionInformation.TransmitterConnectionReferenceId);
+            Assert.Equal(tx.ReferenceId, rxC.ChannelConnectionInformation.TransmitterConnectionReferenceId);
+            Assert.Equal(ConnectionType.Multicast, rxC.ChannelConnectionInformation.ConnectionType);
+            // A multicast link is no unicast link: the changeover count stays 0.
+            Assert.Equal(0, FlowManager.Instance.GetUnicastFlowCount(tx.ReferenceId));
+
+            FlowManager.Instance.RemoveMulticastFlow(txFlow);
+            Assert.Equal(RoutingStates.Connecting, rxB.ChannelConnectionInformation.RoutingState);
+        }
+
+        [Fact]
+        public void FlowManager_RemovedLocalFlowDisconnectsItsChannels()
+        {
+            var tx = Channels.Tx(m_deviceA, 101);
+            var rx = Channels.Rx(m_deviceA, 201);
+            var localFlow = new LocalFlowModel();
+            localFlow.Initialize(new List<TransmitAudioChannelModel> { tx }, new List<ReceiveAudioChannelModel> { rx }, new List<ushort> { 1 }, 5);
+
+            FlowManager.Instance.AddLocalFlow(localFlow);
+            Assert.Equal(ConnectionType.Local, rx.ChannelConnectionInformation.ConnectionType);
+
+            FlowManager.Instance.RemoveLocalFlow(localFlow);
+            Assert.False(rx.ChannelConnectionInformation.IsChannelReceiving());
+            Assert.False(tx.IsChannelTransmitting());
+        }
+
+        [Fact]
+        public void RxChannels_RemovingTheLastListenerOfASlotFreesIt()
+        {
+            var rxA = Channels.Rx(m_deviceB, 201);
+            var rxB = Channels.Rx(m_deviceB, 202);
+            var rxChannels = new RxChannelsModel(2, 1, new List<ReceiveAudioChannelModel> { rxA });
+            rxChannels.AddListenChannels(1, new List<ReceiveAudioChannelModel> { rxB });
+
+            Assert.Equal(1, rxChannels.RemoveChannel(rxA));
+            Assert.True(rxChannels.HasListenersAtIndex(1));
+            rxChannels.RemoveChannel(rxB);
+            Assert.False(rxChannels.HasListenersAtIndex(1));
+            Assert.Equal(0, rxChannels.ChannelsInFlow);
+        }
+
+        [Fact]
+        public void TxChannels_NewChannelTakesTheFirstEmptySlot()
+        {
+            var txChannels = new TxChannelsModel(new List<OcaONo> { new OcaONo(101), OcaONo.Invalid, OcaONo.Invalid });
+            Assert.Equal(1, txChannels.AddChannel(Channels.Tx(m_deviceA, 102)));
+            Assert.Equal(2, txChannels.AddChannel(Channels.Tx(m_deviceA, 103)));
+            Assert.Equal(-1, txChannels.AddChannel(Channels.Tx(m_deviceA, 104)));
+        }
+
+        [Fact]
+        public void ActiveConnections_RestoreFindsMissingAndExtraConnections()
+        {
+            var kept = new SingleConnection("AMP-2", new OcaONo(201), 0, "AMP-1", new OcaONo(101), 0);
+            var removed = new SingleConnection("AMP-2", new OcaONo(202), 1, "AMP-1", new OcaONo(101), 0);
+            var added = new SingleConnection("MIX-1", new OcaONo(301), 0, "AMP-1", new OcaONo(102), 1);
+            var locked = new ActiveConnections();
+            locked.AddConnection(kept);
+            locked.AddConnection(removed);
+            var current = new ActiveConnections();
+            current.AddConnection(new SingleConnection("AMP-2", new OcaONo(201), 0, "AMP-1", new OcaONo(101), 0));
+            current.AddConnection(added);
+
+            ActiveConnections missing, extra, same;
+            ActiveConnections.DetermineIntersection(locked, current, out missing, out extra, out same);
+
+            Assert.Equal(new[] { removed }, missing.Connections);
+            Assert.Equal(new[] { added }, extra.Connections);
+            Assert.Equal(new[] { kept }, same.Connections);
+        }
+    }
+}
