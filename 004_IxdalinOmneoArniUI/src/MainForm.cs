@@ -10,21 +10,15 @@ using System.Net.NetworkInformation;
 using Ixdalin.Omneo.Gui;
 using Ixdalin.Omneo.Gui.Wizard;
 using System.IO;
-using Ixdalin.Omneo.Windows;
 using Ixdalin.Omneo.Arni.UI.Controls;
 using Ixdalin.Omneo.Arni.UI.Properties;
 using System.Reflection;
 using System.Threading;
 using Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard;
-using Windows.OcaClassLibrary;
 using Ixdalin.Omneo.Helpers;
 using Oca.HostInterface.Interfaces;
-using OcaLibrary;
 using Oca.Occ.ControlClasses.Workers.BlockMatrix;
 using Ixdalin.Omneo.HostInterface.Interfaces;
-using Ocp1Library;
-using Windows.OmneoHostInterfaceLibrary;
-using Windows.OcaHostInterfaceLibrary;
 using Ixdalin.Omneo.HostInterface.Windows;
 using Oca.HostInterface.Windows;
 using Oca.Occ.ControlClasses;
@@ -229,7 +223,7 @@ namespace Ixdalin.Omneo.Arni.UI
             List<Ocp1NetworkSystemInterfaceID> systemInterface = new List<Ocp1NetworkSystemInterfaceID>();
             List<OmneoDeviceType> omneoDeviceTypes = new List<OmneoDeviceType>();
             omneoDeviceTypes.Add(OmneoDeviceType.Node);
-            systemInterface.Add(new Ocp1NetworkSystemInterfaceID((OcaUint32)nicIndex));
+            systemInterface.Add(new Ocp1NetworkSystemInterfaceID((OcaUint32)(uint)nicIndex));
             // The network object uses object number 9500 and a single system interface built from
             // the chosen NIC. Its device list starts empty and is filled through RegisterDevice.
             m_network = new OmneoOcp1Network((OcaONo)9500, (OcaBoolean)true, systemInterface, arniList, (OcaBoolean)false, omneoDeviceTypes);

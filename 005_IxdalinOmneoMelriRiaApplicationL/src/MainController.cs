@@ -17,7 +17,6 @@ using Ixdalin.Omneo.MelriRia.Business.Services;
 using Ixdalin.Omneo.MelriRia.Domain;
 using Ixdalin.Omneo.MelriRia.Domain.EventArgs;
 using Ixdalin.Omneo.MelriRia.ViewModel;
-using Ixdalin.Omneo.Windows;
 using Oca.HostInterface.Interfaces;
 using Oca.HostInterface.Windows;
 using Oca.Ocf;

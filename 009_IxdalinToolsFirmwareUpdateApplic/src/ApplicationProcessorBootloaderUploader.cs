@@ -11,7 +11,6 @@ using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Management;
 using Oca.Occ.Proxies.Managers;
 using Oca.HostInterface.Interfaces;
-using Ixdalin.Omneo.FirmwareUploadTool.Device;
 using Oca.Ocp1;
 
 namespace Ixdalin.Tools.FirmwareUpdate.ApplicationProcessorBootloaderUploadPlugin

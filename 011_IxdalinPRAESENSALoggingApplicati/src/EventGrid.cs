@@ -336,5 +336,17 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Client
 				m_bResetHorizontalScrollPosition = false;
 			}
 		}
+
+		// Mono: the grid starts an edit of its current cell on enter and ends it on leave, also when
+		// it is read only, and fails when the rows of the view changed in between.
+		protected override void OnEnter(EventArgs e)
+		{
+			if (!ReadOnly) base.OnEnter(e);
+		}
+
+		protected override void OnLeave(EventArgs e)
+		{
+			if (!ReadOnly) base.OnLeave(e);
+		}
 	}
 }

@@ -818,7 +818,7 @@ namespace Ixdalin.Tools.FirmwareUpdate.TftpUploadPlugin
                 // The empty blob and empty network address are passed through as subscription
                 // arguments. A failure here only costs state-change events, and the upgrade still
                 // goes ahead, with state polled instead.
-                var rc = OcaSubscriptionManagerProxy.AddSubscription(OcaEvent, Method, new OcaBlob(new OcaUint8[0]), OcaNotificationDeliveryMode.Normal, new Ocp1NetworkAddress(new OcaString(""), (ushort)0));
+                var rc = OcaSubscriptionManagerProxy.AddSubscription(OcaEvent, Method, new OcaBlob(new OcaUint8[0]), OcaNotificationDeliveryMode.Reliable, new Ocp1NetworkAddress(new OcaString(""), (ushort)0));
                 if (rc != OcaStatus.OK)
                 {
                     OcfHostInterface.LogWarning("Failed to add subscription for {0} on {1}:{2}. Trying to continue with the upgrade...", OmneoComponentType, HostOrIpAddress, Port);

@@ -130,7 +130,7 @@ namespace Ixdalin.Tools.FirmwareUpdate.TftpUploadPlugin
                             // phase two; reset to MinValue on failure so the next call retries
                             // phase one.
                             StartCommandTime = DateTime.Now;
-                            if (!((OcaFirmwareManagerProxy)OcaFirmwareManagerProxy).BeginUnlock(out OcaUint32 ocaCommandHandle))
+                            if (((OcaFirmwareManagerProxy)OcaFirmwareManagerProxy).BeginUnlock(out OcaUint32 ocaCommandHandle) != OcaStatus.OK)
                             {
                                 StartCommandTime = DateTime.MinValue;
                                 // After a failed BeginUnlock the next attempt polls the device

@@ -126,7 +126,7 @@ namespace Ixdalin.Tools.FirmwareUpdate.TftpUploadPlugin
                             // Recorded before BeginUnlock so the matching response can be awaited;
                             // reset to MinValue if the request cannot be sent.
                             StartCommandTime = System.DateTime.Now;
-                            if (!((OcaFirmwareManagerProxy)OcaFirmwareManagerProxy).BeginUnlock(out OcaUint32 ocaCommandHandle))
+                            if (((OcaFirmwareManagerProxy)OcaFirmwareManagerProxy).BeginUnlock(out OcaUint32 ocaCommandHandle) != OcaStatus.OK)
                             {
                                 StartCommandTime = System.DateTime.MinValue;
                                 OcfHostInterface.LogWarning("ACTIVE: Unable to unlock OcaFirmwareManager with session {0} on {1}:{2} device state now {3}.", OcaSessionId, HostOrIpAddress, Port, OcaDeviceState);
@@ -293,9 +293,9 @@ namespace Ixdalin.Tools.FirmwareUpdate.TftpUploadPlugin
                         {
                             if (GetActualVersion(out OcaVersion actualVersion))
                             {
-                                if ((int)actualVersion.Major != expectedVersion.Major ||
-                                    (int)actualVersion.Minor != expectedVersion.Minor ||
-                                    (int)actualVersion.Build != expectedVersion.Build)
+                                if ((int)(uint)actualVersion.Major != expectedVersion.Major ||
+                                    (int)(uint)actualVersion.Minor != expectedVersion.Minor ||
+                                    (int)(uint)actualVersion.Build != expectedVersion.Build)
                                 {
                                     OcfHostInterface.LogError("Incorrect version after upgrade of {0} on {1}:{2}.", OmneoComponentType, HostOrIpAddress, Port);
                                     HasFailed = true;
@@ -349,7 +349,7 @@ namespace Ixdalin.Tools.FirmwareUpdate.TftpUploadPlugin
                 {
                     // The first entry for this component type is used; any later duplicate is
                     // ignored.
-                    if (version.Component == ComponentType)
+                    if ((ushort)version.Component == (ushort)ComponentType)
                     {
                         actualVersion = version;
                         return true;

@@ -3,7 +3,6 @@ using Ixdalin.Omneo.Cryptography;
 using Ixdalin.Omneo.DataTypes;
 using Ixdalin.Omneo.HostInterface.Interfaces;
 using Ixdalin.Omneo.HostInterface.Windows;
-using Ixdalin.Omneo.Windows;
 using Oca.HostInterface.Interfaces;
 using Oca.HostInterface.Windows;
 using Oca.Occ.ControlClasses.Managers;

@@ -189,6 +189,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
 				// the column types the DataGrid picks for the bound table.
 				DataGridBoolColumn enableColumnStyle			= (DataGridBoolColumn)viewConnections.TableStyles[dataConnectionsName].GridColumnStyles[0];
 				enableColumnStyle.AllowNull						= false;
+				ActiveControl									= viewConnections;	// Mono: the check box of row 0 keeps its value only once the focused grid has edited it
 				enableColumnStyle.HeaderText					= ServerApplication.getInstance().GetResourceString( ENABLED );
 				//
 				DataGridTextBoxColumn systemNameColumnStyle		= (DataGridTextBoxColumn)viewConnections.TableStyles[dataConnectionsName].GridColumnStyles[1];

@@ -8,6 +8,11 @@ namespace Ixdalin.Dalrenex.Events
     {
         private bool m_bDisposed;
 
+        public Mcu2FirmwareManagerEventHandler(Oca.Occ.DataTypes.Framework.OcaONo objectNumber, Oca.Occ.DataTypes.OcaBoolean bAutoReconnect, Oca.Occ.DataTypes.OcaString deviceName)
+            : base(objectNumber, bAutoReconnect, deviceName)
+        {
+        }
+
         /// <summary>
         /// Releases the native MCU2 handler; this handler creates none of its own, so there is
         /// nothing beyond what the base handler releases.

@@ -8,6 +8,11 @@ namespace Ixdalin.Dalrenex.Events
     {
         private bool m_bDisposed;
 
+        public OKPOCAFirmwareManagerEventHandler(Oca.Occ.DataTypes.Framework.OcaONo objectNumber, Oca.Occ.DataTypes.OcaBoolean bAutoReconnect, Oca.Occ.DataTypes.OcaString deviceName)
+            : base(objectNumber, bAutoReconnect, deviceName)
+        {
+        }
+
         /// <summary>
         /// Releases the native OKP handler; this handler creates none of its own, so there is
         /// nothing beyond what the base handler releases.

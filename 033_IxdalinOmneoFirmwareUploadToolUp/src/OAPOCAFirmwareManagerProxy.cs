@@ -3,12 +3,10 @@ using System.IO.Ports;
 using Oca.Occ;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Management;
-using Oca.Occ.DataTypes.Primitive;
 using Oca.Occ.DataTypes;
 using Oca.Occ.Proxies;
 using Oca.Ocf;
 using Oca.Occ.Proxies.Managers;
-using Oca.Occ.DataTypes.Media_Transport;
 
 
 namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.OAP

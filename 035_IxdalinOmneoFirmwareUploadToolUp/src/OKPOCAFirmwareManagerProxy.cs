@@ -70,8 +70,8 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.Okp
             {
                 // The buffer is sized by the writer for a ushort, so it holds exactly the encoded
                 // component.
-                var memoryStream = new OcaUint8[(uint)writer.GetSize((ushort)componentType)];
-                writer.Write((ushort)componentType, memoryStream, ref indezx);
+                var memoryStream = new OcaUint8[(uint)writer.GetSize((OcaUint16)(ushort)componentType)];
+                writer.Write((OcaUint16)(ushort)componentType, memoryStream, ref indezx);
                 status = SendCommandWithResponse(id, (OcaUint8)(byte)1, memoryStream, out var returnCode, out var value);
             }
             return status;

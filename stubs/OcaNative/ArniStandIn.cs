@@ -336,7 +336,7 @@ namespace OcaNative
             }
             uint answered = handle;
             IntPtr answerContext = (IntPtr)context;
-            CommandCallbackDelegate callback = ManagedAdditionsNative.OcaRootProxyAsyncDelegate_GetCallback(asyncDelegate);
+            CommandCallbackDelegate callback = ProxyCallbackOf((IntPtr)asyncDelegate);
             ThreadPool.QueueUserWorkItem(_ =>
             {
                 Thread.Sleep(AnswerDelayMilliseconds);
@@ -350,6 +350,18 @@ namespace OcaNative
                 }
             });
             return OcaStatus.OK;
+        }
+
+        /// <summary>The callback the proxy registered with DeviceNetwork under the key its async delegate points at.</summary>
+        private static CommandCallbackDelegate ProxyCallbackOf(IntPtr key)
+        {
+            System.Collections.IDictionary callbacks = (System.Collections.IDictionary)typeof(DeviceNetwork)
+                .GetField("s_proxyCallbacks", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            lock (callbacks)
+            {
+                object entry = callbacks.Contains(key) ? callbacks[key] : null;
+                return null == entry ? null : (CommandCallbackDelegate)entry.GetType().GetField("Callback").GetValue(entry);
+            }
         }
 
         private static OcaStatus End(uint handle)

@@ -46,6 +46,8 @@ namespace OcaNative
         public readonly SortedDictionary<ushort, string> ComponentVersions = new SortedDictionary<ushort, string>();
         /// <summary>The version an update brings, per component (updateVersion in the data file).</summary>
         public readonly Dictionary<ushort, string> UpdateVersions = new Dictionary<ushort, string>();
+        /// <summary>Components that take a passive update without a restart (reboot="false").</summary>
+        public readonly HashSet<ushort> NoRebootComponents = new HashSet<ushort>();
         /// <summary>Versions installed by an update, taken at the next restart.</summary>
         public readonly Dictionary<ushort, string> PendingVersions = new Dictionary<ushort, string>();
         /// <summary>The device manager state the device has after a start.</summary>
@@ -178,6 +180,10 @@ namespace OcaNative
                 {
                     ushort component = ushort.Parse(Attribute(c, "id"), CultureInfo.InvariantCulture);
                     device.ComponentVersions[component] = Attribute(c, "version");
+                    if ("false" == Attribute(c, "reboot"))
+                    {
+                        device.NoRebootComponents.Add(component);
+                    }
                     if (null != Attribute(c, "updateVersion"))
                     {
                         device.UpdateVersions[component] = Attribute(c, "updateVersion");
@@ -373,41 +379,49 @@ namespace OcaNative
         // Locks: an object locked by one session refuses another session's lock until it is unlocked or the
         // session ends.
 
-        private static readonly Dictionary<SimulatedObject, ushort> s_locks = new Dictionary<SimulatedObject, ushort>();
+        private static readonly Dictionary<KeyValuePair<SimulatedDevice, uint>, ushort> s_locks = new Dictionary<KeyValuePair<SimulatedDevice, uint>, ushort>();
+
+        /// <summary>A device whose ARNI settings say locked="true" is locked by another controller.</summary>
+        private static bool LockedElsewhere(SimulatedDevice device)
+        {
+            return null != device.Arni && "true" == (string)device.Arni.Attribute("locked");
+        }
 
         public static bool LockedByOther(ushort sessionID, uint objectNumber)
         {
             SimulatedDevice device = Session(sessionID);
-            SimulatedObject simulatedObject = (null == device) ? null : device.Object(objectNumber);
+            if (null == device)
+            {
+                return false;
+            }
             lock (s_lock)
             {
                 ushort owner;
-                return null != simulatedObject && s_locks.TryGetValue(simulatedObject, out owner) && owner != sessionID && s_sessions.ContainsKey(owner);
+                return LockedElsewhere(device) || (s_locks.TryGetValue(new KeyValuePair<SimulatedDevice, uint>(device, objectNumber), out owner) && owner != sessionID && s_sessions.ContainsKey(owner));
             }
         }
 
+        /// <summary>Lock (or unlock) an object of the device for the session.</summary>
         public static OcaStatus Lock(ushort sessionID, uint objectNumber, bool locking)
         {
             SimulatedDevice device = Session(sessionID);
-            SimulatedObject simulatedObject = (null == device) ? null : device.Object(objectNumber);
-            if (null == simulatedObject)
+            if (null == device)
             {
-                return (null == device) ? OcaStatus.DeviceError : OcaStatus.BadONo;
+                return OcaStatus.DeviceError;
             }
+            if (LockedByOther(sessionID, objectNumber))
+            {
+                return OcaStatus.Locked;
+            }
+            KeyValuePair<SimulatedDevice, uint> key = new KeyValuePair<SimulatedDevice, uint>(device, objectNumber);
             lock (s_lock)
             {
-                ushort owner;
-                bool held = s_locks.TryGetValue(simulatedObject, out owner) && s_sessions.ContainsKey(owner);
-                if (held && owner != sessionID)
-                {
-                    return OcaStatus.Locked;
-                }
                 if (locking)
                 {
-                    s_locks[simulatedObject] = sessionID;
+                    s_locks[key] = sessionID;
                     return OcaStatus.OK;
                 }
-                return held && s_locks.Remove(simulatedObject) ? OcaStatus.OK : OcaStatus.InvalidRequest;
+                return s_locks.Remove(key) ? OcaStatus.OK : OcaStatus.InvalidRequest;
             }
         }
 
@@ -721,7 +735,8 @@ namespace OcaNative
             }
             object value = NativeValue(text, parameters[3].ParameterType);
             object changeType = Enum.ToObject(parameters[4].ParameterType, (byte)OcaPropertyChangeType.CurrentChanged);
-            method.Invoke(handler, new object[] { subscription.SessionID, Pointer.Box(blob, typeof(OcaBlob*)), subscription.EmitterONo, value, changeType });
+            // Pointer arguments go through reflection as IntPtr (Mono does not take boxed pointers).
+            method.Invoke(handler, new object[] { subscription.SessionID, (IntPtr)blob, subscription.EmitterONo, value, changeType });
         }
 
         /// <summary>A property value in the native type of a callback parameter.</summary>
@@ -729,7 +744,7 @@ namespace OcaNative
         {
             if (type == typeof(OcaString*))
             {
-                return Pointer.Box(ManagedAdditionsNative.OcaString_Create(text), typeof(OcaString*));
+                return (IntPtr)ManagedAdditionsNative.OcaString_Create(text);
             }
             return Parse(text, type);
         }

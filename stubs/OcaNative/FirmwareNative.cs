@@ -3,8 +3,9 @@
 // (4 bytes, big-endian) and takes the new version at its next restart. Passive update: the device fetches the
 // named file over TFTP (RFC 1350, octet mode) for real, from DeviceNetwork.TftpServerAddress (127.0.0.1) at the
 // port it was given, whatever address it was given, and moves through its states: updating, rebooting (the
-// session drops), operational again with the new version. The new version of a component is its updateVersion
-// in the data file, else its build number plus one.
+// session drops), operational again with the new version (components marked reboot="false" take it without a
+// restart). The new version is the image's "VER:" trailer, else the component's updateVersion in the data file,
+// else its build number plus one.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -101,18 +102,21 @@ namespace OcaNative
             });
         }
 
+        /// <summary>Starts taking an image for the component; the device is updating from here on.</summary>
         public static OcaStatus BeginActiveImageUpdate(ushort sessionID, ushort component)
         {
             return Command(sessionID, (device, update) =>
             {
-                if (!update.Updating || !device.ComponentVersions.ContainsKey(component))
+                if (!device.ComponentVersions.ContainsKey(component))
                 {
-                    return update.Updating ? OcaStatus.ParameterError : OcaStatus.InvalidRequest;
+                    return OcaStatus.ParameterError;
                 }
+                update.Updating = true;
                 update.ActiveComponent = component;
                 update.Image = new MemoryStream();
-                update.NextId = -1;
+                update.NextId = 1;
                 update.Verified = false;
+                SetState(device, StateUpdating);
                 return OcaStatus.OK;
             });
         }
@@ -125,10 +129,10 @@ namespace OcaNative
                 {
                     return OcaStatus.InvalidRequest;
                 }
-                // Packets come in order: each id follows the one before.
-                if (-1 != update.NextId && id != update.NextId)
+                // Packets come in order, numbered from 1: a gap fails.
+                if (id != update.NextId)
                 {
-                    return OcaStatus.ParameterError;
+                    return OcaStatus.ProcessingFailed;
                 }
                 update.Image.Write(data, 0, data.Length);
                 update.NextId = (long)id + 1;
@@ -159,9 +163,13 @@ namespace OcaNative
                 {
                     return (null == update.Image) ? OcaStatus.InvalidRequest : OcaStatus.ProcessingFailed;
                 }
-                device.PendingVersions[(ushort)update.ActiveComponent] = NewVersion(device, (ushort)update.ActiveComponent);
+                ushort component = (ushort)update.ActiveComponent;
+                device.PendingVersions[component] = NewVersion(device, component, update.Image.ToArray());
                 update.Image = null;
                 update.ActiveComponent = -1;
+                update.Updating = false;
+                // The device restarts with the new image.
+                Reboot(device);
                 return OcaStatus.OK;
             });
         }
@@ -216,8 +224,16 @@ namespace OcaNative
                 SetState(device, StateOperational | StateError);
                 return;
             }
-            device.PendingVersions[component] = NewVersion(device, component);
-            Reboot(device);
+            device.PendingVersions[component] = NewVersion(device, component, image);
+            if (!device.NoRebootComponents.Contains(component))
+            {
+                Reboot(device);
+                return;
+            }
+            // A component that needs no restart takes the new version at once.
+            device.ComponentVersions[component] = device.PendingVersions[component];
+            device.PendingVersions.Remove(component);
+            SetState(device, StateOperational);
         }
 
         private static void Reboot(SimulatedDevice device)
@@ -230,9 +246,18 @@ namespace OcaNative
             });
         }
 
-        private static string NewVersion(SimulatedDevice device, ushort component)
+        /// <summary>
+        /// The version an image brings: its trailer "VER:" + major, minor, build (u16 each, big-endian) when it ends
+        /// with one, else the component's updateVersion from the data file, else the build number plus one.
+        /// </summary>
+        private static string NewVersion(SimulatedDevice device, ushort component, byte[] image)
         {
             string version;
+            int t = image.Length - 10;
+            if (t >= 0 && 'V' == image[t] && 'E' == image[t + 1] && 'R' == image[t + 2] && ':' == image[t + 3])
+            {
+                return string.Format(CultureInfo.InvariantCulture, "{0}.{1}.{2}", (image[t + 4] << 8) | image[t + 5], (image[t + 6] << 8) | image[t + 7], (image[t + 8] << 8) | image[t + 9]);
+            }
             if (device.UpdateVersions.TryGetValue(component, out version))
             {
                 return version;

@@ -1033,7 +1033,6 @@ namespace OcaNative
             public ushort NrSlots;
             public byte SourceOrSink;
             public uint[] SourceMediaPorts = new uint[0];
-            public uint[] SinkMediaPorts = new uint[0];
 
             public DanteFlowState Copy()
             {

@@ -180,25 +180,27 @@ namespace OcaNative
         }
 
         /// <summary>
-        /// The async delegate of a proxy: holds the callback that receives its responses
-        /// ([+0] GCHandle of the CommandCallbackDelegate).
+        /// The async delegate of a proxy (the block ProxyNative.OcaRootProxy_Create hands out) holds,
+        /// at [+0], a GCHandle of the callback that receives the proxy's responses.
         /// </summary>
-        public static OcaRootProxyAsyncDelegate* OcaRootProxyAsyncDelegate_Create(CommandCallbackDelegate callback)
+        public static void OcaRootProxyAsyncDelegate_Attach(OcaRootProxyAsyncDelegate* asyncDelegate, CommandCallbackDelegate callback)
         {
-            IntPtr* native = (IntPtr*)Marshal.AllocHGlobal(IntPtr.Size);
-            *native = GCHandle.ToIntPtr(GCHandle.Alloc(callback));
-            return (OcaRootProxyAsyncDelegate*)native;
+            *(IntPtr*)asyncDelegate = GCHandle.ToIntPtr(GCHandle.Alloc(callback));
         }
 
         public static CommandCallbackDelegate OcaRootProxyAsyncDelegate_GetCallback(void* asyncDelegate)
         {
-            return null == asyncDelegate ? null : (CommandCallbackDelegate)GCHandle.FromIntPtr(*(IntPtr*)asyncDelegate).Target;
+            return (null == asyncDelegate || IntPtr.Zero == *(IntPtr*)asyncDelegate) ? null : (CommandCallbackDelegate)GCHandle.FromIntPtr(*(IntPtr*)asyncDelegate).Target;
         }
 
-        public static void OcaRootProxyAsyncDelegate_Destroy(OcaRootProxyAsyncDelegate* native)
+        public static void OcaRootProxyAsyncDelegate_Detach(OcaRootProxyAsyncDelegate* asyncDelegate)
         {
-            GCHandle.FromIntPtr(*(IntPtr*)native).Free();
-            Marshal.FreeHGlobal((IntPtr)native);
+            IntPtr handle = *(IntPtr*)asyncDelegate;
+            *(IntPtr*)asyncDelegate = IntPtr.Zero;
+            if (IntPtr.Zero != handle)
+            {
+                GCHandle.FromIntPtr(handle).Free();
+            }
         }
 
         public static OcaStatus OcaRootProxy_SendCommandWithResponse(ushort sessionID, uint targetONo, ushort defLevel, ushort methodIndex, byte parameterCount, byte[] parameters,
@@ -243,13 +245,12 @@ namespace OcaNative
 
         public static OcaStatus OcaNetworkProxy_GetSystemInterfaces(ushort sessionID, uint targetONo, out NativeNetworkSystemInterfaceList* systemInterfaces)
         {
-            systemInterfaces = null;
-            return OcaStatus.NotImplemented;
+            return NetworkConfiguratorStandIn.GetSystemInterfaces(sessionID, targetONo, out systemInterfaces);
         }
 
         public static OcaStatus OcaNetworkProxy_SetSystemInterfaces(ushort sessionID, uint targetONo, IntPtr[] systemInterfaces)
         {
-            return OcaStatus.NotImplemented;
+            return NetworkConfiguratorStandIn.SetSystemInterfaces(sessionID, targetONo, systemInterfaces);
         }
 
         public static OcaStatus OcaMediaClockProxy_GetRate(ushort sessionID, uint targetONo, out OcaMediaClockRate* rate)

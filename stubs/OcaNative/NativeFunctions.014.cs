@@ -81,7 +81,7 @@ namespace OcaNative
     }
     public unsafe static partial class Methods
     {
-        public static global::OcaNative.OcaManagerDescriptor* ConstructManagerDescriptor(global::OcaNative.OcaManagerDescriptor* p0, uint p1, global::OcaNative.OcaString* p2, void* p3, ushort p4) { return p0; }
+        public static global::OcaNative.OcaManagerDescriptor* ConstructManagerDescriptor(global::OcaNative.OcaManagerDescriptor* p0, uint p1, global::OcaNative.OcaString* p2, global::OcaNative.OcaClassID* p3, ushort p4) { return p0; }
         public static global::OcaNative.OcaModelDescription* ConstructModelDescription(global::OcaNative.OcaModelDescription* p0, global::OcaNative.OcaString* p1, global::OcaNative.OcaString* p2, global::OcaNative.OcaString* p3) { return p0; }
         public static global::OcaNative.OcaStatus DeviceTimeManagerEndSetDeviceTime(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus DeviceTimeManagerSetDeviceTime(ushort p0, ulong p1) { return OcaStatus.NotImplemented; }
@@ -131,11 +131,11 @@ namespace OcaNative
         public static global::OcaNative.OcaPropertyDescriptor* akco() { return default(global::OcaNative.OcaPropertyDescriptor*); }
         public static global::OcaNative.OcaPropertyDescriptor* akcq() { return default(global::OcaNative.OcaPropertyDescriptor*); }
         public static global::OcaNative.OcaStatus akcu(ushort p0, uint p1, global::OcaNative.OcaString* p2) { return OcaStatus.NotImplemented; }
-        public static int akcw(ushort p0, uint p1) { return default(int); }
-        public static byte aksp(ushort p0, uint p1, uint p2) { return default(byte); }
-        public static byte aksr(ushort p0, uint p1) { return default(byte); }
-        public static byte aksy(ushort p0, uint p1, float p2) { return default(byte); }
-        public static byte akta(ushort p0, uint p1) { return default(byte); }
+        public static int akcw(ushort p0, uint p1) { return (int)OcaStatus.NotImplemented; }
+        public static byte aksp(ushort p0, uint p1, uint p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte aksr(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte aksy(ushort p0, uint p1, float p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte akta(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus amfx(ushort p0, uint p1, global::OcaNative.OcaString* p2) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus amfz(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus amjm(global::OcaNative.OcaNetwork* p0, global::OcaNative.OcaNetworkNodeID* p1) { return OcaStatus.NotImplemented; }
@@ -187,10 +187,10 @@ namespace OcaNative
         public static global::OcaNative.OcaNetworkHostID* ConstructOcaNetworkHostID(global::OcaNative.OcaNetworkHostID* p0, global::OcaNative.OcaBlob* p1) { return p0; }
         public static global::OcaNative.OcaOPath* ConstructOcaOPath(global::OcaNative.OcaOPath* p0, global::OcaNative.OcaNetworkHostID* p1, uint p2) { return p0; }
         public static global::OcaNative.OcaTimePTP* ConstructTimePTP(global::OcaNative.OcaTimePTP* p0, ushort p1, byte p2, byte p3, byte p4, byte p5, byte p6, uint p7) { return p0; }
-        public static global::OcaNative.OcaTimePTP* ConstructTimePTP(global::OcaNative.OcaTimePTP* p0, bool p1, void* p2, uint p3) { return p0; }
+        public static global::OcaNative.OcaTimePTP* ConstructTimePTP(global::OcaNative.OcaTimePTP* p0, bool p1, global::OcaNative.OcaPTPSeconds* p2, uint p3) { return p0; }
         public static void Delete(void* p0) {  }
         public static void Delete(void* p0, int p1) {  }
-        public static byte DeleteLibrary(ushort p0, uint p1) { return default(byte); }
+        public static byte DeleteLibrary(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus DynamicsDetectorEndSetAttackTime(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus DynamicsDetectorEndSetHoldTime(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus DynamicsDetectorEndSetLaw(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
@@ -221,8 +221,8 @@ namespace OcaNative
         public static global::OcaNative.OcaStatus DynamicsSetReleaseTime(ushort p0, uint p1, float p2) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus DynamicsSetThreshold(ushort p0, uint p1, float p2) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus DynamicsSetThresholdPresentationUnits(ushort p0, uint p1, object p2) { return OcaStatus.NotImplemented; }
-        public static byte EndDeleteLibrary(ushort p0, uint p1) { return default(byte); }
-        public static byte EndSetCurrentPatch(ushort p0, uint p1) { return default(byte); }
+        public static byte EndDeleteLibrary(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte EndSetCurrentPatch(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus FrequencyActuatorEndSetFrequency(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus FrequencyActuatorSetFrequency(ushort p0, uint p1, float p2) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaPropertyDescriptor* GetAvailableDecodingSchemesPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
@@ -347,12 +347,12 @@ namespace OcaNative
         public static global::OcaNative.OcaStatus OcaMuteProxy_SetState(ushort p0, uint p1, object p2) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaPropertyDescriptor* OcaMute_GetStatePropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
         public static global::OcaNative.OcaStatus OcaMute_SetState(global::OcaNative.OcaMute* p0, global::OcaNative.OcaMuteState p1) { return OcaStatus.NotImplemented; }
-        public static byte OcaNetworkDanteProxy_DeleteFlow(ushort p0, uint p1, ushort p2) { return default(byte); }
-        public static byte OcaNetworkDanteProxy_EndDeleteFlow(ushort p0, uint p1) { return default(byte); }
-        public static byte OcaNetworkDanteProxy_EndSetEncoding(ushort p0, uint p1) { return default(byte); }
-        public static byte OcaNetworkDanteProxy_EndSetRxLatency(ushort p0, uint p1) { return default(byte); }
-        public static byte OcaNetworkDanteProxy_SetEncoding(ushort p0, uint p1, object p2) { return default(byte); }
-        public static byte OcaNetworkDanteProxy_SetRxLatency(ushort p0, uint p1, float p2) { return default(byte); }
+        public static byte OcaNetworkDanteProxy_DeleteFlow(ushort p0, uint p1, ushort p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNetworkDanteProxy_EndDeleteFlow(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNetworkDanteProxy_EndSetEncoding(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNetworkDanteProxy_EndSetRxLatency(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNetworkDanteProxy_SetEncoding(ushort p0, uint p1, object p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNetworkDanteProxy_SetRxLatency(ushort p0, uint p1, float p2) { return (byte)OcaStatus.NotImplemented; }
         public static bool OcaNetworkHostIDEquals(global::OcaNative.OcaNetworkHostID* p0, global::OcaNative.OcaNetworkHostID* p1) { return default(bool); }
         public static global::OcaNative.OcaRoot* OcaNetworkManagerCreate() { return default(global::OcaNative.OcaRoot*); }
         public static void OcaNetworkManagerNetworksPropertyDescriptor(global::OcaNative.OcaPropertyDescriptor* p0) {  }
@@ -366,10 +366,10 @@ namespace OcaNative
         public static global::OcaNative.OcaNetworkMediaPortID* OcaNetworkMediaEndPoint_get_PortID(global::OcaNative.OcaNetworkMediaEndPoint* p0) { return default(global::OcaNative.OcaNetworkMediaPortID*); }
         public static bool OcaNetworkMediaEndPoint_op_Equal(global::OcaNative.OcaNetworkMediaEndPoint* p0, global::OcaNative.OcaNetworkMediaEndPoint* p1) { return default(bool); }
         public static global::OcaNative.OcaStatus OcaNetworkMediaPortDanteProxy_AddLabel(ushort p0, uint p1, global::OcaNative.OcaString* p2) { return OcaStatus.NotImplemented; }
-        public static int OcaNetworkMediaPortDanteProxy_EndAddLabel(ushort p0, uint p1) { return default(int); }
-        public static int OcaNetworkMediaPortDanteProxy_EndRemoveLabel(ushort p0, uint p1) { return default(int); }
-        public static int OcaNetworkMediaPortDanteProxy_EndReplaceLabel(ushort p0, uint p1) { return default(int); }
-        public static int OcaNetworkMediaPortDanteProxy_EndSetMuteState(ushort p0, uint p1) { return default(int); }
+        public static int OcaNetworkMediaPortDanteProxy_EndAddLabel(ushort p0, uint p1) { return (int)OcaStatus.NotImplemented; }
+        public static int OcaNetworkMediaPortDanteProxy_EndRemoveLabel(ushort p0, uint p1) { return (int)OcaStatus.NotImplemented; }
+        public static int OcaNetworkMediaPortDanteProxy_EndReplaceLabel(ushort p0, uint p1) { return (int)OcaStatus.NotImplemented; }
+        public static int OcaNetworkMediaPortDanteProxy_EndSetMuteState(ushort p0, uint p1) { return (int)OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus OcaNetworkMediaPortDanteProxy_RemoveLabel(ushort p0, uint p1, global::OcaNative.OcaString* p2) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus OcaNetworkMediaPortDanteProxy_ReplaceLabel(ushort p0, uint p1, global::OcaNative.OcaString* p2, global::OcaNative.OcaString* p3) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus OcaNetworkMediaPortDanteProxy_SetMuteState(ushort p0, uint p1, global::OcaNative.OcaMuteState p2) { return OcaStatus.NotImplemented; }
@@ -382,17 +382,17 @@ namespace OcaNative
         public static global::OcaNative.OcaStatus OcaNetworkMediaPortProxy_SetIDAdvertised(ushort p0, uint p1, object p2) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus OcaNetworkMediaPortProxy_SetNetwork(ushort p0, uint p1, uint p2) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus OcaNetworkMediaPortProxy_SetSourceOrSink(ushort p0, uint p1, global::OcaNative.OcaNetworkMediaSourceOrSink p2) { return OcaStatus.NotImplemented; }
-        public static byte OcaNumericObserverListProxy_EndSetHysteresis(ushort p0, uint p1) { return default(byte); }
-        public static byte OcaNumericObserverListProxy_EndSetObservedProperties(ushort p0, uint p1) { return default(byte); }
-        public static byte OcaNumericObserverListProxy_EndSetOperator(ushort p0, uint p1) { return default(byte); }
-        public static byte OcaNumericObserverListProxy_EndSetPeriod(ushort p0, uint p1) { return default(byte); }
-        public static byte OcaNumericObserverListProxy_EndSetThreshold(ushort p0, uint p1) { return default(byte); }
-        public static byte OcaNumericObserverListProxy_EndSetTwoWay(ushort p0, uint p1) { return default(byte); }
-        public static byte OcaNumericObserverListProxy_SetHysteresis(ushort p0, uint p1, double p2) { return default(byte); }
-        public static byte OcaNumericObserverListProxy_SetOperator(ushort p0, uint p1, object p2) { return default(byte); }
-        public static byte OcaNumericObserverListProxy_SetPeriod(ushort p0, uint p1, float p2) { return default(byte); }
-        public static byte OcaNumericObserverListProxy_SetThreshold(ushort p0, uint p1, double p2) { return default(byte); }
-        public static byte OcaNumericObserverListProxy_SetTwoWay(ushort p0, uint p1, bool p2) { return default(byte); }
+        public static byte OcaNumericObserverListProxy_EndSetHysteresis(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNumericObserverListProxy_EndSetObservedProperties(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNumericObserverListProxy_EndSetOperator(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNumericObserverListProxy_EndSetPeriod(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNumericObserverListProxy_EndSetThreshold(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNumericObserverListProxy_EndSetTwoWay(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNumericObserverListProxy_SetHysteresis(ushort p0, uint p1, double p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNumericObserverListProxy_SetOperator(ushort p0, uint p1, object p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNumericObserverListProxy_SetPeriod(ushort p0, uint p1, float p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNumericObserverListProxy_SetThreshold(ushort p0, uint p1, double p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNumericObserverListProxy_SetTwoWay(ushort p0, uint p1, bool p2) { return (byte)OcaStatus.NotImplemented; }
         public static bool OcaOPathEquals(global::OcaNative.OcaOPath* p0, global::OcaNative.OcaOPath* p1) { return default(bool); }
         public static global::OcaNative.OcaStatus OcaPanBalanceProxy_EndSetMidpointGain(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus OcaPanBalanceProxy_EndSetPosition(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
@@ -478,8 +478,8 @@ namespace OcaNative
         public static global::OcaNative.OcaStatus OcaSignalGenerator_SetSweepTime(global::OcaNative.OcaSignalGenerator* p0, float p1) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus OcaSignalGenerator_SetSweepType(global::OcaNative.OcaSignalGenerator* p0, global::OcaNative.OcaSweepType p1) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus OcaSignalGenerator_SetWaveform(global::OcaNative.OcaSignalGenerator* p0, global::OcaNative.OcaWaveformType p1) { return OcaStatus.NotImplemented; }
-        public static int OcaStringSensor_EndSetMaxLen(ushort p0, uint p1) { return default(int); }
-        public static int OcaStringSensor_SetMaxLen(ushort p0, uint p1, ushort p2) { return default(int); }
+        public static int OcaStringSensor_EndSetMaxLen(ushort p0, uint p1) { return (int)OcaStatus.NotImplemented; }
+        public static int OcaStringSensor_SetMaxLen(ushort p0, uint p1, ushort p2) { return (int)OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus OcaSubscriptionManagerProxy_DisableNotifications(ushort p0) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus OcaSubscriptionManagerProxy_EndAddSubscription(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus OcaSubscriptionManagerProxy_EndDisableNotifications(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
@@ -514,10 +514,10 @@ namespace OcaNative
         public static bool PTPSecondsLessOrEqual(global::OcaNative.OcaPTPSeconds* p0, global::OcaNative.OcaPTPSeconds* p1) { return default(bool); }
         public static void PTPSecondsSubtract(global::OcaNative.OcaPTPSeconds* p0, ulong p1) {  }
         public static void PTPSecondsSubtract(global::OcaNative.OcaPTPSeconds* p0, global::OcaNative.OcaPTPSeconds* p1) {  }
-        public static byte PhysicalPositionEndSetPositionAndRotation(ushort p0, uint p1) { return default(byte); }
-        public static byte PhysicalPositionEndSetPositionAndRotationFlags(ushort p0, uint p1) { return default(byte); }
-        public static byte PhysicalPositionSetPositionAndRotation(ushort p0, uint p1, global::OcaNative.OcaPositionAndRotation* p2) { return default(byte); }
-        public static byte PhysicalPositionSetPositionAndRotationFlags(ushort p0, uint p1, object p2) { return default(byte); }
+        public static byte PhysicalPositionEndSetPositionAndRotation(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte PhysicalPositionEndSetPositionAndRotationFlags(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte PhysicalPositionSetPositionAndRotation(ushort p0, uint p1, global::OcaNative.OcaPositionAndRotation* p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte PhysicalPositionSetPositionAndRotationFlags(ushort p0, uint p1, object p2) { return (byte)OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus SetCurrentPatch(ushort p0, global::OcaNative.OcaLibVolIdentifier* p1) { return OcaStatus.NotImplemented; }
         public static void SetMaxNSegments(global::OcaNative.OcaDynamicsCurveConstructionParameters* p0, byte p1) {  }
         public static void SetMinNSegments(global::OcaNative.OcaDynamicsCurveConstructionParameters* p0, byte p1) {  }
@@ -535,16 +535,16 @@ namespace OcaNative
         public static global::OcaNative.OcaStatus TemperatureActuatorEndSetTemperature(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus TemperatureActuatorSetTemperature(ushort p0, uint p1, float p2) { return OcaStatus.NotImplemented; }
         public static bool TimePTPEquals(global::OcaNative.OcaTimePTP* p0, global::OcaNative.OcaTimePTP* p1) { return default(bool); }
-        public static byte TimeSourceEndReset(ushort p0, uint p1) { return default(byte); }
-        public static byte TimeSourceEndSetParameters(ushort p0, uint p1) { return default(byte); }
-        public static byte TimeSourceEndSetProtocol(ushort p0, uint p1) { return default(byte); }
-        public static byte TimeSourceEndSetReferenceID(ushort p0, uint p1) { return default(byte); }
-        public static byte TimeSourceEndSetReferenceType(ushort p0, uint p1) { return default(byte); }
-        public static byte TimeSourceReset(ushort p0, uint p1) { return default(byte); }
-        public static byte TimeSourceSetParameters(ushort p0, uint p1, global::OcaNative.OcaSDPString* p2) { return default(byte); }
-        public static byte TimeSourceSetProtocol(ushort p0, uint p1, object p2) { return default(byte); }
-        public static byte TimeSourceSetReferenceID(ushort p0, uint p1, global::OcaNative.OcaString* p2) { return default(byte); }
-        public static byte TimeSourceSetReferenceType(ushort p0, uint p1, object p2) { return default(byte); }
+        public static byte TimeSourceEndReset(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte TimeSourceEndSetParameters(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte TimeSourceEndSetProtocol(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte TimeSourceEndSetReferenceID(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte TimeSourceEndSetReferenceType(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte TimeSourceReset(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte TimeSourceSetParameters(ushort p0, uint p1, global::OcaNative.OcaSDPString* p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte TimeSourceSetProtocol(ushort p0, uint p1, object p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte TimeSourceSetReferenceID(ushort p0, uint p1, global::OcaNative.OcaString* p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte TimeSourceSetReferenceType(ushort p0, uint p1, object p2) { return (byte)OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus Uint16ActuatorEndSetSetting(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus Uint16ActuatorSetSetting(ushort p0, uint p1, ushort p2) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus Uint32ActuatorEndSetSetting(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
@@ -647,20 +647,20 @@ namespace OcaNative
     }
     public unsafe static partial class OcaFilterFIRProxyLibrary
     {
-        public static byte EndSetCoefficients(ushort p0, uint p1) { return default(byte); }
-        public static byte EndSetSampleRate(ushort p0, uint p1) { return default(byte); }
-        public static byte SetSampleRate(ushort p0, uint p1, float p2) { return default(byte); }
+        public static byte EndSetCoefficients(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte EndSetSampleRate(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte SetSampleRate(ushort p0, uint p1, float p2) { return (byte)OcaStatus.NotImplemented; }
     }
     public unsafe static partial class OcaFilterParametricProxyLibrary
     {
-        public static byte EndSetFrequency(ushort p0, uint p1) { return default(byte); }
-        public static byte EndSetPassbandGain(ushort p0, uint p1) { return default(byte); }
-        public static byte EndSetQ(ushort p0, uint p1) { return default(byte); }
-        public static byte EndSetShape(ushort p0, uint p1) { return default(byte); }
-        public static byte SetFrequency(ushort p0, uint p1, float p2) { return default(byte); }
-        public static byte SetPassbandGain(ushort p0, uint p1, float p2) { return default(byte); }
-        public static byte SetQ(ushort p0, uint p1, float p2) { return default(byte); }
-        public static byte SetShape(ushort p0, uint p1, object p2) { return default(byte); }
+        public static byte EndSetFrequency(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte EndSetPassbandGain(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte EndSetQ(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte EndSetShape(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte SetFrequency(ushort p0, uint p1, float p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte SetPassbandGain(ushort p0, uint p1, float p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte SetQ(ushort p0, uint p1, float p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte SetShape(ushort p0, uint p1, object p2) { return (byte)OcaStatus.NotImplemented; }
     }
     public unsafe static partial class OcaHostInterface
     {
@@ -758,15 +758,15 @@ namespace OcaNative
     }
     public unsafe partial struct OcaNetworkProxy
     {
-        public static byte OcaNetwork_EndResetStatistics(ushort p0, uint p1) { return default(byte); }
-        public static byte OcaNetwork_EndSetIDAdvertised(ushort p0, uint p1) { return default(byte); }
-        public static byte OcaNetwork_EndSetSystemInterfaces(ushort p0, uint p1) { return default(byte); }
-        public static byte OcaNetwork_EndShutdown(ushort p0, uint p1) { return default(byte); }
-        public static byte OcaNetwork_EndStartup(ushort p0, uint p1) { return default(byte); }
-        public static byte OcaNetwork_ResetStatistics(ushort p0, uint p1) { return default(byte); }
-        public static byte OcaNetwork_SetIDAdvertised(ushort p0, uint p1, global::OcaNative.OcaString* p2) { return default(byte); }
-        public static byte OcaNetwork_Shutdown(ushort p0, uint p1) { return default(byte); }
-        public static byte OcaNetwork_Startup(ushort p0, uint p1) { return default(byte); }
+        public static byte OcaNetwork_EndResetStatistics(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNetwork_EndSetIDAdvertised(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNetwork_EndSetSystemInterfaces(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNetwork_EndShutdown(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNetwork_EndStartup(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNetwork_ResetStatistics(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNetwork_SetIDAdvertised(ushort p0, uint p1, global::OcaNative.OcaString* p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNetwork_Shutdown(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNetwork_Startup(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
     }
     public unsafe partial struct OcaNetworkSystemInterfaceDescriptor
     {

@@ -14,8 +14,8 @@ namespace OcaNative
         public static bool dum(global::OcaNative.OcpVersion* p0, global::OcaNative.OcpVersion* p1) { return default(bool); }
         public static global::OcaNative.OcpRoot* dun() { return default(global::OcaNative.OcpRoot*); }
         public static void duo() {  }
-        public static global::OcaNative.OcpStatus dva(global::OcaNative.OcpRoot* p0, bool p1) { return default(global::OcaNative.OcpStatus); }
-        public static global::OcaNative.OcpStatus dve(global::OcaNative.OcpRoot* p0) { return default(global::OcaNative.OcpStatus); }
+        public static global::OcaNative.OcpStatus dva(global::OcaNative.OcpRoot* p0, bool p1) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus dve(global::OcaNative.OcpRoot* p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
         public static void dvj(global::OcaNative.OcpRoot* p0, bool p1) {  }
         public static void dvk(global::OcaNative.OcpRoot* p0, global::OcaNative.OcpDeviceManager.OperationalState p1) {  }
         public static void dvl(global::OcaNative.OcpRoot* p0) {  }
@@ -23,8 +23,8 @@ namespace OcaNative
         public static byte dvo() { return default(byte); }
         public static global::OcaNative.OcpRoot* dvp() { return default(global::OcaNative.OcpRoot*); }
         public static void dvq() {  }
-        public static global::OcaNative.OcpStatus dvs(global::OcaNative.OcpRoot* p0) { return default(global::OcaNative.OcpStatus); }
-        public static global::OcaNative.OcpStatus dvu(global::OcaNative.OcpRoot* p0, uint p1) { return default(global::OcaNative.OcpStatus); }
+        public static global::OcaNative.OcpStatus dvs(global::OcaNative.OcpRoot* p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus dvu(global::OcaNative.OcpRoot* p0, uint p1) { return global::OcaNative.OcpStatus.DeviceSpecific; }
         public static void dvv(global::OcaNative.OcpRoot* p0) {  }
         public static byte dvy() { return default(byte); }
         public static byte dwa() { return default(byte); }
@@ -34,21 +34,16 @@ namespace OcaNative
         public static byte dwg() { return default(byte); }
         public static global::OcaNative.OcpRoot* dwh() { return default(global::OcaNative.OcpRoot*); }
         public static void dwi() {  }
-        public static global::OcaNative.OcpStatus dwj(global::OcaNative.OcpRoot* p0, ushort p1, global::OcaNative.OcpSubscription* p2) { return default(global::OcaNative.OcpStatus); }
-        public static global::OcaNative.OcpStatus dwk(global::OcaNative.OcpRoot* p0, ushort p1, global::OcaNative.OcpSubscription* p2) { return default(global::OcaNative.OcpStatus); }
-        public static global::OcaNative.OcpStatus dwl(global::OcaNative.OcpRoot* p0, ushort p1, global::OcaNative.OcpPeriodicSubscription* p2) { return default(global::OcaNative.OcpStatus); }
-        public static global::OcaNative.OcpStatus dwm(global::OcaNative.OcpRoot* p0, global::OcaNative.OcpPeriodicSubscription* p1) { return default(global::OcaNative.OcpStatus); }
+        public static global::OcaNative.OcpStatus dwj(global::OcaNative.OcpRoot* p0, ushort p1, global::OcaNative.OcpSubscription* p2) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus dwk(global::OcaNative.OcpRoot* p0, ushort p1, global::OcaNative.OcpSubscription* p2) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus dwl(global::OcaNative.OcpRoot* p0, ushort p1, global::OcaNative.OcpPeriodicSubscription* p2) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus dwm(global::OcaNative.OcpRoot* p0, global::OcaNative.OcpPeriodicSubscription* p1) { return global::OcaNative.OcpStatus.DeviceSpecific; }
         public static byte dwo() { return default(byte); }
         public static byte bwh { get { return default(byte); } }
-    }
-    public unsafe static partial class OCPArniManagerProxy_Helper
-    {
-        public static uint OBJECT_NUMBER { get { return default(uint); } }
     }
     public unsafe static partial class OCPDeviceManagerProxy_Helper
     {
         public static string ConvertString(global::OcaNative.NativeString* p0) { return default(string); }
-        public static uint OBJECT_NUMBER { get { return default(uint); } }
     }
     public unsafe static partial class Operators
     {
@@ -57,20 +52,20 @@ namespace OcaNative
     }
     public unsafe static partial class UnsafeNativeMethods
     {
-        public static global::OcaNative.OcpStatus Managers_FirmwareManager_BeginHostProcessorImageUpdate(ushort p0) { return default(global::OcaNative.OcpStatus); }
-        public static global::OcaNative.OcpStatus Managers_FirmwareManager_EndAddHostProcessorImageData(uint p0) { return default(global::OcaNative.OcpStatus); }
-        public static global::OcaNative.OcpStatus Managers_FirmwareManager_EndBeginCAPModuleUpdate(uint p0) { return default(global::OcaNative.OcpStatus); }
-        public static global::OcaNative.OcpStatus Managers_FirmwareManager_EndBeginHostProcessorImageUpdate(uint p0) { return default(global::OcaNative.OcpStatus); }
+        public static global::OcaNative.OcpStatus Managers_FirmwareManager_BeginHostProcessorImageUpdate(ushort p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus Managers_FirmwareManager_EndAddHostProcessorImageData(uint p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus Managers_FirmwareManager_EndBeginCAPModuleUpdate(uint p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus Managers_FirmwareManager_EndBeginHostProcessorImageUpdate(uint p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
         public static bool Managers_FirmwareManager_EndHostProcessorImageUpdate(ushort p0) { return default(bool); }
-        public static global::OcaNative.OcpStatus Managers_FirmwareManager_EndVerifyHostProcessorImage(uint p0) { return default(global::OcaNative.OcpStatus); }
-        public static global::OcaNative.OcpStatus Managers_FirmwareManager_VerifyHostProcessorImage(ushort p0, uint p1) { return default(global::OcaNative.OcpStatus); }
-        public static global::OcaNative.OcpStatus Managers_SubscriptionManager_AddPeriodicSubscriptionSingle(ushort p0, global::OcaNative.OcpPeriodicSubscription* p1) { return default(global::OcaNative.OcpStatus); }
-        public static global::OcaNative.OcpStatus Managers_SubscriptionManager_AddSubscription(ushort p0, global::OcaNative.OcpSubscription* p1) { return default(global::OcaNative.OcpStatus); }
-        public static global::OcaNative.OcpStatus Managers_SubscriptionManager_EndAddPeriodicSubscription(uint p0) { return default(global::OcaNative.OcpStatus); }
-        public static global::OcaNative.OcpStatus Managers_SubscriptionManager_EndAddSubscription(uint p0) { return default(global::OcaNative.OcpStatus); }
-        public static global::OcaNative.OcpStatus Managers_SubscriptionManager_EndRemovePeriodicSubscription(uint p0) { return default(global::OcaNative.OcpStatus); }
-        public static global::OcaNative.OcpStatus Managers_SubscriptionManager_EndRemoveSubscription(uint p0) { return default(global::OcaNative.OcpStatus); }
-        public static global::OcaNative.OcpStatus Managers_SubscriptionManager_RemovePeriodicSubscriptionSingle(ushort p0, global::OcaNative.OcpPeriodicSubscription* p1) { return default(global::OcaNative.OcpStatus); }
-        public static global::OcaNative.OcpStatus Managers_SubscriptionManager_RemoveSubscription(ushort p0, global::OcaNative.OcpSubscription* p1) { return default(global::OcaNative.OcpStatus); }
+        public static global::OcaNative.OcpStatus Managers_FirmwareManager_EndVerifyHostProcessorImage(uint p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus Managers_FirmwareManager_VerifyHostProcessorImage(ushort p0, uint p1) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus Managers_SubscriptionManager_AddPeriodicSubscriptionSingle(ushort p0, global::OcaNative.OcpPeriodicSubscription* p1) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus Managers_SubscriptionManager_AddSubscription(ushort p0, global::OcaNative.OcpSubscription* p1) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus Managers_SubscriptionManager_EndAddPeriodicSubscription(uint p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus Managers_SubscriptionManager_EndAddSubscription(uint p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus Managers_SubscriptionManager_EndRemovePeriodicSubscription(uint p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus Managers_SubscriptionManager_EndRemoveSubscription(uint p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus Managers_SubscriptionManager_RemovePeriodicSubscriptionSingle(ushort p0, global::OcaNative.OcpPeriodicSubscription* p1) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus Managers_SubscriptionManager_RemoveSubscription(ushort p0, global::OcaNative.OcpSubscription* p1) { return global::OcaNative.OcpStatus.DeviceSpecific; }
     }
 }

@@ -42,8 +42,6 @@ namespace OcaNative
         public static global::OcaNative.OcaStatus Construct(global::OcaNative.OmneoServiceCounter* p0, global::OcaNative.OmneoServiceCounter* p1) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OmneoMediaStreamParametersSt2110* ConstructSt2110Parameters(global::OcaNative.OmneoMediaStreamParametersSt2110* p0, ushort p1, global::OcaNative.OcaString* p2, ulong p3, ulong p4, global::OcaNative.Ocp1NetworkAddress* p5, global::OcaNative.OcaString* p6, global::OcaNative.Ocp1NetworkAddress* p7, byte p8, global::OcaNative.OcaString* p9, float p10, uint p11, float p12, byte p13) { return p0; }
         public static global::OcaNative.OmneoMediaStreamParametersSt2110* ConstructSt2110Parameters(global::OcaNative.OmneoMediaStreamParametersSt2110* p0, void* p1) { return p0; }
-        public static global::OcaNative.OmneoNetworkDanteFlow* CopyDanteFlow(global::OcaNative.OmneoNetworkDanteFlow* p0, global::OcaNative.OmneoNetworkDanteFlow* p1) { return p0; }
-        public static global::OcaNative.OmneoNetworkDanteLocalFlow* CopyDanteLocalFlow(global::OcaNative.OmneoNetworkDanteLocalFlow* p0, global::OcaNative.OmneoNetworkDanteLocalFlow* p1) { return p0; }
         public static void Delete(void* p0, ulong p1) {  }
         public static float GetLinkOffset(void* p0) { return default(float); }
         public static uint GetOffset(void* p0) { return default(uint); }

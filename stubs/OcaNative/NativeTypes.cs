@@ -2227,6 +2227,15 @@ namespace OcaNative
     }
     public enum OcpStatus
     {
+        OK = 0,
+        BadParameter = 1,
+        DeviceSpecific = 2,
+        RequestInProgress = 3,
+        OutOfMemory = 4,
+        AlreadyExists = 5,
+        BadState = 6,
+        NoConnection = 7,
+        WaitHandle = 8,
     }
     [StructLayout(LayoutKind.Sequential)]
     public unsafe partial struct OcpSubscription

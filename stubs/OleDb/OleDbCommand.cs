@@ -1,5 +1,6 @@
 // Stand-in for System.Data.OleDb.OleDbCommand (Jet provider): runs the Jet SQL, turned into
-// SQLite SQL by JetSql, on the SQLite connection; ? markers are bound by position.
+// SQLite SQL by JetSql, on the SQLite connection; ? markers are bound by position. Like a Jet
+// Date/Time field, a date and time value keeps whole seconds.
 using System;
 using System.Data;
 using System.Data.Common;
@@ -94,7 +95,13 @@ namespace OleDbSqlite
             foreach (OleDbParameter parameter in parameters)
             {
                 SqliteParameter sqliteParameter = command.CreateParameter();
-                sqliteParameter.Value = parameter.Value ?? DBNull.Value;
+                object value = parameter.Value ?? DBNull.Value;
+                if (value is DateTime)
+                {
+                    DateTime time = (DateTime)value;
+                    value = time.AddTicks(-(time.Ticks % TimeSpan.TicksPerSecond));
+                }
+                sqliteParameter.Value = value;
                 command.Parameters.Add(sqliteParameter);
             }
             return command;

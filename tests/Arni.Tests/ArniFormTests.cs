@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using Ixdalin.Omneo.Arni.Interfaces;
 using Ixdalin.Omneo.Arni.UI;
@@ -37,6 +38,16 @@ namespace Arni.Tests
                 Assert.Equal("172.16.0.11", form.Configuration.IPAddress);
                 Assert.Equal("arni-s", form.Configuration.HostNameRedundant);
             }
+        }
+
+        [Fact]
+        public void StartChoosesTheNetworkAdapter()
+        {
+            var type = Type.GetType("Ixdalin.Dalrenex.Arni.Program+ArniControllerFactory, Ixdalin.Dalrenex.Arni");
+            var factory = (IArniControllerFactory)Activator.CreateInstance(type, true);
+            string name, suffix;
+            System.Net.NetworkInformation.UnicastIPAddressInformationCollection addresses;
+            Assert.True(factory.GetNetworkInterfaceIndex(out name, out suffix, out addresses) > 0);
         }
 
         [Fact]

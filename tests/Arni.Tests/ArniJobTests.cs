@@ -20,7 +20,7 @@ namespace Arni.Tests
         static ArniJobTests()
         {
             Environment.SetEnvironmentVariable("OCA_STANDIN_DEVICES",
-                Path.Combine(Path.GetDirectoryName(typeof(ArniJobTests).Assembly.Location), "arni-devices.xml"));
+                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "arni-devices.xml"));
         }
 
         private static ArniConfiguration Read(string ip)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Ixdalin.Omneo.MelriRia.Business.Services;
 using Ixdalin.Omneo.MelriRia.Domain.Enums;
 using Ixdalin.Omneo.MelriRia.Domain.Models;
+using Ixdalin.Omneo.MelriRia.ViewModel.ViewModels;
 using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Xunit;
@@ -131,6 +132,29 @@ namespace MelriRia.Tests
             Assert.Equal(new[] { removed }, missing.Connections);
             Assert.Equal(new[] { added }, extra.Connections);
             Assert.Equal(new[] { kept }, same.Connections);
+        }
+
+        [Fact]
+        public void NewLinkSuggestsMulticastFromTheChangeoverAmountUnlessTheDeviceAlreadyGetsTheChannel()
+        {
+            SettingsRepository.Instance.ToolAutomaticLinkLimitHandling = false;
+            SettingsRepository.Instance.UnicastToMulticastChangeoverAmount = 3;
+            var tx = Channels.Tx(m_deviceA, 101);
+            FlowManager.Instance.AddUnicastFlow(Channels.TxFlow(m_deviceA, 1, "127.0.0.2", "127.0.0.3", 4440, tx));
+            FlowManager.Instance.AddUnicastFlow(Channels.RxFlow(m_deviceB, 1, "127.0.0.3", "127.0.0.2", 4440, Channels.Rx(m_deviceB, 201)));
+            FlowManager.Instance.AddUnicastFlow(Channels.TxFlow(m_deviceA, 2, "127.0.0.2", "127.0.0.4", 4440, tx));
+            FlowManager.Instance.AddUnicastFlow(Channels.RxFlow(m_deviceC, 1, "127.0.0.4", "127.0.0.2", 4440, Channels.Rx(m_deviceC, 301)));
+            var txView = new TransmitChannelViewModel();
+            txView.Initialize(tx);
+            var toNewDevice = new ReceiveChannelViewModel();
+            toNewDevice.Initialize(Channels.Rx(Guid.NewGuid(), 401));
+            var toDeviceB = new ReceiveChannelViewModel();
+            toDeviceB.Initialize(Channels.Rx(m_deviceB, 202));
+
+            // Two unicast links exist: the third reaches the changeover amount.
+            Assert.True(toNewDevice.CheckNewConnectionOptimization(txView));
+            // Device B already receives the channel over unicast: no new link is needed.
+            Assert.False(toDeviceB.CheckNewConnectionOptimization(txView));
         }
     }
 }

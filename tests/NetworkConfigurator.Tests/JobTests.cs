@@ -70,6 +70,17 @@ namespace NetworkConfigurator.Tests
         }
 
         [Fact]
+        public void StartWithIdentityAndPassphraseScansSecurely()
+        {
+            App app = Start("-u", "site-operator", "-p", "\"open sesame\"", "-ni", Adapter);
+            NetworkSettingsModel settings = app.Window.NetworkSettings.NetworkSettings;
+            Assert.Equal(SecurityOptions.Secure, settings.SecurityOption);
+            Assert.Equal("site-operator", settings.PskIdentity);
+            Device(app, "PRASCL-1");
+            Exit(app);
+        }
+
+        [Fact]
         public void BadOptionShowsTheUsageAndStops()
         {
             App app = Start("-q");

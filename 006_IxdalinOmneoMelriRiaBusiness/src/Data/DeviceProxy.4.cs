@@ -64,7 +64,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Data
                             if (success)
                             {
 
-                                OcaFrequency sampleRate = 0.0f;
+                                OcaFrequency sampleRate = (OcaFrequency)0.0f;
                                 success = (mediaPortProxy.GetSampleRate(out sampleRate)).Succeeded();
                                 ReadOnlyCollection<Oca.Occ.DataTypes.Network.Media.OcaEncoding> supportedEncodings = null;
                                 success = success && (mediaPortProxy.GetEncodings(out supportedEncodings)).Succeeded();

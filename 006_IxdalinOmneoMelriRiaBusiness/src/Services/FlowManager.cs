@@ -50,14 +50,16 @@ namespace Ixdalin.Omneo.MelriRia.Business.Services
         {
             get
             {
-                ActiveConnections connections = new ActiveConnections();
+                // The channel pairs are collected under the flow lock; the connections are made
+                // after it, since that looks the devices up (and takes their locks).
+                List<KeyValuePair<TransmitAudioChannelModel, ReceiveAudioChannelModel>> pairs = new List<KeyValuePair<TransmitAudioChannelModel, ReceiveAudioChannelModel>>();
                 lock (m_flowLocker)
                 {
                     foreach (UnicastNetworkFlowModel unicastNetworkFlow in m_unicastNetworkFlows.Values)
                     {
                         if (unicastNetworkFlow.IsValid())
                         {
-                            AddFlowConnections(connections, unicastNetworkFlow.TransmitFlowModel, unicastNetworkFlow.ReceiveFlowModel);
+                            AddFlowConnections(pairs, unicastNetworkFlow.TransmitFlowModel, unicastNetworkFlow.ReceiveFlowModel);
                         }
                     }
 
@@ -67,7 +69,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Services
                         {
                             foreach (ReceiveFlowModel receiveFlow in multicastNetworkFlow.ReceiveFlowModels)
                             {
-                                AddFlowConnections(connections, multicastNetworkFlow.TransmitFlowModel, receiveFlow);
+                                AddFlowConnections(pairs, multicastNetworkFlow.TransmitFlowModel, receiveFlow);
                             }
                         }
                     }
@@ -80,7 +82,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Services
                             {
                                 Guid transmitChannelId = receiveChannel.ChannelConnectionInformation.TransmitterConnectionReferenceId;
                                 TransmitAudioChannelModel transmitChannel = localFlow.TransmitChannels.FirstOrDefault(x => x != null && x.ReferenceId.Equals(transmitChannelId));
-                                connections.AddConnection(SingleConnectionHelper.CreateConnection(transmitChannel, receiveChannel));
+                                pairs.Add(new KeyValuePair<TransmitAudioChannelModel, ReceiveAudioChannelModel>(transmitChannel, receiveChannel));
                             }
                         }
                     }
@@ -89,9 +91,15 @@ namespace Ixdalin.Omneo.MelriRia.Business.Services
                     {
                         if (labelBasedConnection.IsValid())
                         {
-                            connections.AddConnection(SingleConnectionHelper.CreateConnection(labelBasedConnection.TransmitChannelModel, labelBasedConnection.ReceiveChannelModel));
+                            pairs.Add(new KeyValuePair<TransmitAudioChannelModel, ReceiveAudioChannelModel>(labelBasedConnection.TransmitChannelModel, labelBasedConnection.ReceiveChannelModel));
                         }
                     }
+                }
+
+                ActiveConnections connections = new ActiveConnections();
+                foreach (KeyValuePair<TransmitAudioChannelModel, ReceiveAudioChannelModel> pair in pairs)
+                {
+                    connections.AddConnection(SingleConnectionHelper.CreateConnection(pair.Key, pair.Value));
                 }
                 return connections;
             }
@@ -464,7 +472,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Services
 
         #region Private Methods
 
-        private static void AddFlowConnections(ActiveConnections connections, TransmitFlowModel transmitFlow, ReceiveFlowModel receiveFlow)
+        private static void AddFlowConnections(List<KeyValuePair<TransmitAudioChannelModel, ReceiveAudioChannelModel>> pairs, TransmitFlowModel transmitFlow, ReceiveFlowModel receiveFlow)
         {
             // Slots pair by index: transmit slot n feeds the receive channels of receive slot n.
             int slotCount = Math.Min(transmitFlow.SlotCount, receiveFlow.SlotCount);
@@ -475,7 +483,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Services
                 {
                     foreach (ReceiveAudioChannelModel receiveChannel in receiveFlow.Slots[i].ReceiveChannels)
                     {
-                        connections.AddConnection(SingleConnectionHelper.CreateConnection(transmitChannel, receiveChannel));
+                        pairs.Add(new KeyValuePair<TransmitAudioChannelModel, ReceiveAudioChannelModel>(transmitChannel, receiveChannel));
                     }
                 }
             }
@@ -544,7 +552,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Services
 
         private void OnDeviceRemoved(object sender, AudioDeviceReferenceEventArgs e)
         {
-            Guid deviceId = e.DeviceReferenceId;
+            Guid deviceId = e.DeviceReferenceID;
             lock (m_flowLocker)
             {
                 foreach (UnicastNetworkFlowModel unicastNetworkFlow in m_unicastNetworkFlows.Values.ToList())

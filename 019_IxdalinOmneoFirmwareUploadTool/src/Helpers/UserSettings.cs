@@ -6,9 +6,10 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Helpers
     public static class UserSettings
     {
         /// <summary>
-        /// PSK identity used for secure connections when none is given on the command line.
+        /// PSK identity used for secure connections when none is given on the command line: the
+        /// identity of the devices' factory default key.
         /// </summary>
-        public const string DEFAULT_PSK_ID_EXTERNAL = "FirmwareUploadTool";
+        public const string DEFAULT_PSK_ID_EXTERNAL = "OCA-PSK";
 
         /// <summary>
         /// PSK identity used in advanced mode when none is given on the command line.

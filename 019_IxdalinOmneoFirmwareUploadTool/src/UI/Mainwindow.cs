@@ -10,6 +10,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using Ixdalin.CAP.OCP.Data;
+using Ixdalin.Omneo.DataTypes;
 using Ixdalin.Omneo.FirmwareImageHandling;
 using Ixdalin.Omneo.FirmwareUploadTool.Helpers;
 using Ixdalin.Omneo.FirmwareUploadTool.Properties;
@@ -21,6 +22,7 @@ using Oca.HostInterface.Interfaces;
 using Oca.HostInterface.Windows;
 using Oca.Occ.ControlClasses;
 using Oca.Occ.ControlClasses.Agents;
+using Oca.Occ.ControlClasses.Workers.BlockMatrix;
 using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Ocf;
@@ -181,12 +183,20 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.UI
             OmneoHostInterfaceWindowsFactory omneoHostInterfaceFactory = new OmneoHostInterfaceWindowsFactory();
             OmneoHostInterface.Instance.Initialize(omneoHostInterfaceFactory, (uint)nicIndex, 0);
 
+            // The devices' factory default key under its identity, as the other OMNEO tools set it
+            byte[] psk = OcfHostInterface.Instance.GetPsk(OmneoHostInterface.DefaultPskIdentity);
+            if (psk != null)
+            {
+                OcfHostInterface.Instance.RemovePsk(OmneoHostInterface.DefaultPskIdentity, psk);
+            }
+            OcfHostInterface.Instance.AddPsk(OmneoHostInterface.DefaultPskIdentity, OmneoHostInterface.GetFactoryDefaultPsk());
+
             OcaBuilder builder = new OcaDeviceBuilder();
             m_director = new OcaDirector(builder, (OcaUint16)0, (OcaBoolean)false, (OcaBoolean)false);
             m_director.ConstructObjects();
 
             List<Ocp1NetworkSystemInterfaceID> systemInterface = new List<Ocp1NetworkSystemInterfaceID>();
-            systemInterface.Add(new Ocp1NetworkSystemInterfaceID((OcaUint32)nicIndex));
+            systemInterface.Add(new Ocp1NetworkSystemInterfaceID((OcaUint32)(uint)nicIndex));
             List<OmneoDeviceType> omneoDeviceTypes = new List<OmneoDeviceType>();
             omneoDeviceTypes.Add(OmneoDeviceType.Node);
             m_network = new OmneoOcp1Network(FirmwareUploadManagerHelpers.FWUT_OCA_NETWORK_ONO, (OcaBoolean)false, systemInterface, new List<string>(), (OcaBoolean)false, omneoDeviceTypes);
@@ -422,6 +432,12 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.UI
             {
                 BeginInvoke(new MethodInvoker(ShowLog));
             }
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            ShowLog();
         }
 
         private void OnComponentSelectionChanged(object sender, EventArgs e)

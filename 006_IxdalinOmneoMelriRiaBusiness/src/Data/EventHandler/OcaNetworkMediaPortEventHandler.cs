@@ -68,7 +68,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Data.EventHandler
                                                         (
                                                             OcaBlock.GetNewObjectNumber()
                                                             , false
-                                                            , name
+                                                            , new OcaString(name)
                                                         );
                 if (m_mediaPortEventHandler != null)
                 {

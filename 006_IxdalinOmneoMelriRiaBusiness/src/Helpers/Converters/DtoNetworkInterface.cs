@@ -30,7 +30,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Helpers.Converters
             string defaultGateway = ocp1NetworkInterface.DefaultGateway.Value;
             string dnsServer = ocp1NetworkInterface.DnsServer.Value;
             string dnsDomanName = ocp1NetworkInterface.DnsDomainName.Value;
-            NetworkSetting networkSetting = ocp1NetworkInterface.IpParametersType;
+            NetworkSetting networkSetting = (NetworkSetting)ocp1NetworkInterface.IpParametersType;
             // The interface index is read as an unsigned value and cast straight to the app enum,
             // so both must use the same numbering; an index above int.MaxValue makes
             // Convert.ToInt32 throw.
@@ -92,7 +92,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Helpers.Converters
 
             // GetBytes gives machine order, which is little-endian on the platform .NET Framework
             // runs on; reversing yields network order, so 0xFFFFFF00 becomes 255.255.255.0.
-            byte[] bytes = BitConverter.GetBytes(mask).Reverse().ToArray();
+            byte[] bytes = BitConverter.GetBytes(mask).AsEnumerable().Reverse().ToArray();
             try
             {
                 IPAddress ipAddr = new IPAddress(bytes);
@@ -119,7 +119,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Helpers.Converters
             {
                 // Reversed so the first octet becomes the highest bit of the int, mirroring
                 // ConvertSubnetLengthToMask.
-                byte[] bytes = (mask.GetAddressBytes()).Reverse().ToArray();
+                byte[] bytes = (mask.GetAddressBytes()).AsEnumerable().Reverse().ToArray();
                 try
                 {
                     // An IPv6 address gives 16 bytes, of which only the first four (the reversed

@@ -19,16 +19,16 @@ namespace Ixdalin.Omneo.MelriRia.Business.Helpers.Converters
 
             switch (status)
             {
-                case OcaNetworkMediaPortStatus.MediaPortClosed:
+                case OcaNetworkMediaPortStatus.Closed:
                     result = MediaPortClosed;
                     break;
-                case OcaNetworkMediaPortStatus.MediaPortConnected:
+                case OcaNetworkMediaPortStatus.Connected:
                     result = MediaPortConnected;
                     break;
-                case OcaNetworkMediaPortStatus.MediaPortInProgress:
+                case OcaNetworkMediaPortStatus.InProgress:
                     result = MediaPortInProgress;
                     break;
-                case OcaNetworkMediaPortStatus.MediaPortOpen:
+                case OcaNetworkMediaPortStatus.Open:
                     result = MediaPortOpen;
                     break;
                 default:

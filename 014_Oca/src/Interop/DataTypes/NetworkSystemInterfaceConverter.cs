@@ -23,11 +23,11 @@ namespace Oca.Occ.DataTypes
             // element size. For example, 24 apart with 8-byte elements gives 3, and equal pointers
             // give an empty collection. The ushort cast keeps only the low 16 bits of the count.
             for (ushort n_o_c_c_s_ns_j = 0;
-				 n_o_c_c_s_ns_j < (ushort)((native->pCurrentElement - native->pBase) / sizeof(OcaNetworkSystemInterfaceID));
+				 n_o_c_c_s_ns_j < (ushort)((native->pCurrentElement - native->pBase) / sizeof(global::OcaNative.OcaNetworkSystemInterfaceID));
 				 n_o_c_c_s_ns_j++)
             {
                 // The offset is the index times the element size, counted from pBase.
-                var n_o_c_c_s_ns_oo = native->pBase + n_o_c_c_s_ns_j * sizeof(OcaNetworkSystemInterfaceID);
+                var n_o_c_c_s_ns_oo = native->pBase + n_o_c_c_s_ns_j * sizeof(global::OcaNative.OcaNetworkSystemInterfaceID);
                 var n_o_c_c_s_ns_tmp_id = (global::OcaNative.OcaNetworkSystemInterfaceID*)n_o_c_c_s_ns_oo;
 
                 // The explicit conversion from the native pointer produces the managed identifier.

@@ -4,7 +4,7 @@ namespace Oca.Occ.DataTypes.Network
     {
         private unsafe void Finalize_Ns()
         {
-            if (null != this.m_native)
+            if (null != this.m_native && !this.m_borrowed)
             {
                 global::OcaNative.Module1.delete((void*)this.m_native);
                 this.m_native = null;
@@ -18,7 +18,7 @@ namespace Oca.Occ.DataTypes.Network
     {
         private unsafe void Finalize_Na()
         {
-            if (null != this.m_native)
+            if (null != this.m_native && !this.m_borrowed)
             {
                 global::OcaNative.Module1.delete((void*)this.m_native);
                 this.m_native = null;
@@ -32,7 +32,7 @@ namespace Oca.Occ.DataTypes.Network
     {
         private unsafe void Finalize_Nm()
         {
-            if (null != this.m_native)
+            if (null != this.m_native && !this.m_borrowed)
             {
                 global::OcaNative.Module1.delete((void*)this.m_native);
                 this.m_native = null;

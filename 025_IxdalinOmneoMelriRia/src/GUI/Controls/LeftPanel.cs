@@ -2,7 +2,6 @@ namespace Ixdalin.Omneo.MelriRia.GUI.Controls
 {
     using System;
     using System.Drawing;
-    using System.Linq;
     using System.Windows.Forms;
 
     using Ixdalin.Omneo.Gui;
@@ -118,6 +117,9 @@ namespace Ixdalin.Omneo.MelriRia.GUI.Controls
             button.TextImageRelation = TextImageRelation.ImageBeforeText;
         }
 
+        /// <summary> The main window's log window, shown by the Log button. </summary>
+        internal LoggingWindow LoggingWindow { get; set; }
+
         private bool IsLocked
         {
             get { return MainController.Instance.ViewModelController.LockAudioPresets; }
@@ -142,12 +144,10 @@ namespace Ixdalin.Omneo.MelriRia.GUI.Controls
 
         private void btnLog_Click(object sender, EventArgs e)
         {
-            // The main window owns the (hidden) log window.
-            LoggingWindow loggingWindow = Application.OpenForms.OfType<LoggingWindow>().FirstOrDefault();
-            if (loggingWindow != null)
+            if (this.LoggingWindow != null)
             {
-                loggingWindow.Show();
-                loggingWindow.BringToFront();
+                this.LoggingWindow.Show();
+                this.LoggingWindow.BringToFront();
             }
         }
 

@@ -7,6 +7,7 @@ namespace Oca.Occ.DataTypes.Management
     /// </summary>
     public enum OcaComponent : UInt16
     {
-        BootLoader = 0
+        BootLoader = 0,
+        ArniAgent = 10
     }
 }

@@ -28,6 +28,14 @@ namespace Oca.Occ.DataTypes
             m_ownsNative = true;
         }
 
+        /// <summary>
+        /// A copy of another string, with a native string of its own.
+        /// </summary>
+        public OcaString(OcaString value)
+            : this(null == (object)value ? null : value.Value)
+        {
+        }
+
         private unsafe OcaString(SerializationInfo info, StreamingContext context)
             : this((string)info.GetValue("Value", typeof(string)))
         {

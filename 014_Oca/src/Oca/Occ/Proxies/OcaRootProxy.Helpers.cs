@@ -22,12 +22,14 @@ namespace Oca.Occ.Proxies
             // Responses to Begin* commands come back through CommandCallback.
             this.m_commandCallback = new global::OcaNative.CommandCallbackDelegate(this.CommandCallback);
             this.m_asyncDelegate = global::OcaNative.ProxyNative.OcaRootProxy_Create((ushort)sessionID, (uint)targetONo, this.m_commandCallback);
+            global::OcaNative.ManagedAdditionsNative.OcaRootProxyAsyncDelegate_Attach(this.m_asyncDelegate, this.m_commandCallback);
         }
 
         private unsafe void anhs()
         {
             if (null != this.m_asyncDelegate)
             {
+                global::OcaNative.ManagedAdditionsNative.OcaRootProxyAsyncDelegate_Detach(this.m_asyncDelegate);
                 global::OcaNative.ProxyNative.OcaRootProxy_Destroy(this.m_asyncDelegate);
                 this.m_asyncDelegate = null;
             }

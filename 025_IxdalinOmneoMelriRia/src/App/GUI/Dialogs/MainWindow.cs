@@ -86,6 +86,7 @@ namespace Ixdalin.Omneo.MelriRia.App.GUI.Dialogs
                 // The top panel exists only after InitializeComponent, so this subscription has to
                 // follow it.
                 this.ixdalinTopPanel1.LogoClicked += this.ixdalinTopPanel1_LogoClicked;
+                this.leftPanel.LoggingWindow = this.m_loggingWindow;
 
                 ApplicationLayer.MainController.Instance.LogMessage += this.OnLoggingMessage;
             }

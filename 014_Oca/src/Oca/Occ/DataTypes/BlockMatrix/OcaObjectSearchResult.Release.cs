@@ -4,7 +4,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
     {
         private unsafe void native_Dispose()
         {
-            if (null != this.m_native)
+            if (null != this.m_native && !this.m_borrowed)
             {
                 global::OcaNative.Module1.delete((void*)this.m_native);
                 this.m_native = null;

@@ -122,8 +122,6 @@ namespace Ixdalin.Omneo.DataTypes.Network
 
         public unsafe ReadOnlyCollection<OcaONo> SourceMediaPorts => new ReadOnlyCollection<OcaONo>(HostInterfaceNative.DanteFlow_Get(m_native).SourceMediaPorts.Select(o => (OcaONo)o).ToList());
 
-        public unsafe ReadOnlyCollection<OcaONo> SinkMediaPorts => new ReadOnlyCollection<OcaONo>(HostInterfaceNative.DanteFlow_Get(m_native).SinkMediaPorts.Select(o => (OcaONo)o).ToList());
-
         public unsafe OcaFrequency SampleRate => (OcaFrequency)HostInterfaceNative.DanteFlow_Get(m_native).SampleRate;
 
         public unsafe ReadOnlyCollection<OcaUint16> NrMediaPortsPerSlot => new ReadOnlyCollection<OcaUint16>(HostInterfaceNative.DanteFlow_Get(m_native).MediaPortsPerSlot.Select(n => (OcaUint16)n).ToList());

@@ -178,7 +178,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.FpgaNIOS
                 {
                     // Any byte value is cast directly, so values outside the named states pass
                     // through unchanged.
-                    value = (OcpNiosFirmwareManagerState)ValueState;
+                    value = (OcpNiosFirmwareManagerState)(byte)ValueState;
                 }
             }
 

@@ -1,6 +1,6 @@
 using System;
 
-namespace Ixdalin.Omneo.FirmwareUploadTool.Upload
+namespace Ixdalin.Omneo.Helpers
 {
     /// <summary>
     /// Maps the progress of one upload phase into its part of the overall 0 - 100 progress.

@@ -1,0 +1,347 @@
+// Stand-in for the OMNEO network (Dante) object of the simulated audio devices (shared/GUIDE.md, stand-in 1; written
+// by helper "melriria"): the native functions behind Ixdalin.Omneo.OmneoNetworkDanteProxy (028). A device's media
+// ports are its <object class="OcaNetworkMediaPortDante"> objects; its flows are the <flow> elements of its <flows>
+// in the data file (DeviceNetwork):
+//   <flow id="1" kind="source|sink|local" address="127.0.0.3" port="4440" ports="0x2001,0,0,0" perSlot="1,1,1,1"
+//         sourcePorts="0x2001" latency="0.001" />
+// (ports: the media port per slot of a source flow, the receive ports of a sink or local flow, 0 = empty; perSlot: the
+// number of receive ports per slot; sourcePorts: the transmit ports of a local flow). Create, modify and delete
+// commands change the device's flows; their answer comes back asynchronously through the proxy's callback, and then the
+// event handlers subscribed to the object's property changes get DirectFlowsChanged or LocalFlowsChanged.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Xml.Linq;
+
+namespace OcaNative
+{
+    public static unsafe class MelriRiaNative
+    {
+        /// <summary>Milliseconds before the answer to a flow command arrives.</summary>
+        public static int AnswerDelayMilliseconds = 30;
+
+        /// <summary>Size of a native flow and of a native local flow.</summary>
+        private const int FlowSize = 208;
+        private const int LocalFlowSize = 192;
+
+        private sealed class DeviceFlows
+        {
+            public readonly List<HostInterfaceNative.DanteFlowState> Direct = new List<HostInterfaceNative.DanteFlowState>();
+            public readonly List<HostInterfaceNative.DanteFlowState> Local = new List<HostInterfaceNative.DanteFlowState>();
+        }
+
+        private static readonly object s_lock = new object();
+        private static readonly Dictionary<SimulatedDevice, DeviceFlows> s_flows = new Dictionary<SimulatedDevice, DeviceFlows>();
+        private static readonly Dictionary<uint, KeyValuePair<OcaStatus, ushort>> s_answers = new Dictionary<uint, KeyValuePair<OcaStatus, ushort>>();
+        private static uint s_lastHandle = 0x50000000;
+
+        // ---------------------------------------------------------------------------------------------------
+        // Reads
+
+        public static OcaStatus OmneoNetworkDante_GetEncoding(ushort sessionID, uint targetONo, out byte encoding)
+        {
+            ushort value;
+            OcaStatus status = DeviceNetwork.Read(sessionID, targetONo, "Encoding", out value);
+            encoding = (byte)value;
+            return status;
+        }
+
+        public static OcaStatus OmneoNetworkDante_GetMediaPorts(ushort sessionID, uint targetONo, out uint[] mediaPorts)
+        {
+            mediaPorts = new uint[0];
+            SimulatedDevice device = DeviceNetwork.Session(sessionID);
+            if (null == device || null == device.Object(targetONo))
+            {
+                return OcaStatus.BadONo;
+            }
+            lock (s_lock)
+            {
+                mediaPorts = device.Objects.Values.Where(o => "OcaNetworkMediaPortDante" == o.ClassName).Select(o => o.ObjectNumber).OrderBy(o => o).ToArray();
+            }
+            return OcaStatus.OK;
+        }
+
+        public static OcaStatus OmneoNetworkDante_GetFlows(ushort sessionID, uint targetONo, bool local, out ushort[] keys, out IntPtr[] flows)
+        {
+            keys = new ushort[0];
+            flows = new IntPtr[0];
+            SimulatedDevice device = DeviceNetwork.Session(sessionID);
+            if (null == device || null == device.Object(targetONo))
+            {
+                return OcaStatus.BadONo;
+            }
+            lock (s_lock)
+            {
+                List<HostInterfaceNative.DanteFlowState> list = local ? Flows(device).Local : Flows(device).Direct;
+                keys = list.Select(f => f.FlowId).ToArray();
+                flows = list.Select(f => (IntPtr)HostInterfaceNative.DanteFlow_Create(f.Copy(), local ? LocalFlowSize : FlowSize)).ToArray();
+            }
+            return OcaStatus.OK;
+        }
+
+        // Media ports (OcaNetworkMediaPortDanteProxy): the properties of the port object.
+
+        public static OcaStatus MediaPort_GetSourceOrSink(ushort sessionID, uint targetONo, out byte sourceOrSink)
+        {
+            string value;
+            OcaStatus status = DeviceNetwork.Read(sessionID, targetONo, "SourceOrSink", out value);
+            sourceOrSink = (byte)(OcaNetworkMediaSourceOrSink)Enum.Parse(typeof(OcaNetworkMediaSourceOrSink), value ?? "None");
+            return status;
+        }
+
+        public static OcaStatus MediaPort_GetSampleRate(ushort sessionID, uint targetONo, out float sampleRate)
+        {
+            return DeviceNetwork.Read(sessionID, targetONo, "SampleRate", out sampleRate);
+        }
+
+        public static OcaStatus MediaPort_GetEncodings(ushort sessionID, uint targetONo, out byte[] encodings)
+        {
+            string value;
+            OcaStatus status = DeviceNetwork.Read(sessionID, targetONo, "Encodings", out value);
+            encodings = Numbers(value).Select(n => (byte)n).ToArray();
+            return status;
+        }
+
+        // ---------------------------------------------------------------------------------------------------
+        // Commands
+
+        /// <summary>
+        /// Creates a source flow (sink false), a sink flow (sink true) or a local flow (sink null) with a new flow id.
+        /// </summary>
+        public static OcaStatus OmneoNetworkDante_BeginCreateFlow(ushort sessionID, uint targetONo, bool? sink, byte encoding, ushort numberOfChannels,
+            ushort[] channelsPerSlot, uint[] ports, uint[] sourcePorts, float sampleRate, float latency, string[] hosts, ushort[] addressPorts,
+            IAsyncDelegate* asyncDelegate, void* context, out uint handle)
+        {
+            return Begin(sessionID, targetONo, asyncDelegate, context, out handle, (device, flows) =>
+            {
+                bool local = !sink.HasValue;
+                List<HostInterfaceNative.DanteFlowState> list = local ? flows.Local : flows.Direct;
+                HostInterfaceNative.DanteFlowState flow = new HostInterfaceNative.DanteFlowState();
+                flow.FlowId = (ushort)(flows.Direct.Concat(flows.Local).Select(f => (int)f.FlowId).DefaultIfEmpty(0).Max() + 1);
+                flow.Encoding = encoding;
+                flow.SampleRate = sampleRate;
+                flow.Latency = latency;
+                flow.MediaPorts = ports ?? new uint[0];
+                flow.SourceMediaPorts = sourcePorts ?? new uint[0];
+                flow.MediaPortsPerSlot = (true == sink || local) ? (channelsPerSlot ?? new ushort[0]) : flow.MediaPorts.Select(p => (ushort)1).ToArray();
+                flow.NrSlots = (ushort)flow.MediaPortsPerSlot.Length;
+                flow.SourceOrSink = local ? (byte)0 : (byte)(sink.Value ? OcaNetworkMediaSourceOrSink.Sink : OcaNetworkMediaSourceOrSink.Source);
+                for (int i = 0; null != hosts && i < hosts.Length; i++)
+                {
+                    flow.Addresses.Add(new KeyValuePair<string, ushort>(hosts[i], addressPorts[i]));
+                }
+                if (!local && 0 == flow.Addresses.Count)
+                {
+                    return new KeyValuePair<OcaStatus, ushort>(OcaStatus.ParameterError, 0);
+                }
+                list.Add(flow);
+                Changed(device, targetONo, local, "ItemAdded", local ? new List<HostInterfaceNative.DanteFlowState> { flow } : flows.Direct);
+                return new KeyValuePair<OcaStatus, ushort>(OcaStatus.OK, flow.FlowId);
+            });
+        }
+
+        /// <summary>
+        /// Deletes a direct or a local flow.
+        /// </summary>
+        public static OcaStatus OmneoNetworkDante_BeginDeleteFlow(ushort sessionID, uint targetONo, ushort flowId, IAsyncDelegate* asyncDelegate, void* context, out uint handle)
+        {
+            return Begin(sessionID, targetONo, asyncDelegate, context, out handle, (device, flows) =>
+            {
+                bool local = flows.Local.Any(f => f.FlowId == flowId);
+                List<HostInterfaceNative.DanteFlowState> list = local ? flows.Local : flows.Direct;
+                if (0 == list.RemoveAll(f => f.FlowId == flowId))
+                {
+                    return new KeyValuePair<OcaStatus, ushort>(OcaStatus.ParameterError, flowId);
+                }
+                // A local flow deletion reports the flows that are left.
+                Changed(device, targetONo, local, "ItemDeleted", list);
+                return new KeyValuePair<OcaStatus, ushort>(OcaStatus.OK, flowId);
+            });
+        }
+
+        /// <summary>
+        /// Gives a direct flow other media ports (and, for a sink flow, another number of ports per slot).
+        /// </summary>
+        public static OcaStatus OmneoNetworkDante_BeginModifyFlow(ushort sessionID, uint targetONo, ushort flowId, ushort[] channelsPerSlot, uint[] ports,
+            IAsyncDelegate* asyncDelegate, void* context, out uint handle)
+        {
+            return Begin(sessionID, targetONo, asyncDelegate, context, out handle, (device, flows) =>
+            {
+                HostInterfaceNative.DanteFlowState flow = flows.Direct.FirstOrDefault(f => f.FlowId == flowId);
+                if (null == flow)
+                {
+                    return new KeyValuePair<OcaStatus, ushort>(OcaStatus.ParameterError, flowId);
+                }
+                flow.MediaPorts = ports ?? new uint[0];
+                if (null != channelsPerSlot)
+                {
+                    flow.MediaPortsPerSlot = channelsPerSlot;
+                    flow.NrSlots = (ushort)channelsPerSlot.Length;
+                }
+                Changed(device, targetONo, false, "ItemChanged", flows.Direct);
+                return new KeyValuePair<OcaStatus, ushort>(OcaStatus.OK, flowId);
+            });
+        }
+
+        /// <summary>The status of an answered flow command (once), with the id of the flow it made or changed.</summary>
+        public static OcaStatus OmneoNetworkDante_End(uint handle, out ushort flowId)
+        {
+            lock (s_answers)
+            {
+                KeyValuePair<OcaStatus, ushort> answer;
+                if (!s_answers.TryGetValue(handle, out answer))
+                {
+                    flowId = 0;
+                    return OcaStatus.InvalidRequest;
+                }
+                s_answers.Remove(handle);
+                flowId = answer.Value;
+                return answer.Key;
+            }
+        }
+
+        // ---------------------------------------------------------------------------------------------------
+        // Helpers
+
+        private static OcaStatus Begin(ushort sessionID, uint targetONo, IAsyncDelegate* asyncDelegate, void* context, out uint handle,
+            Func<SimulatedDevice, DeviceFlows, KeyValuePair<OcaStatus, ushort>> execute)
+        {
+            handle = 0;
+            SimulatedDevice device = DeviceNetwork.Session(sessionID);
+            if (null == device || null == device.Object(targetONo))
+            {
+                return OcaStatus.BadONo;
+            }
+            KeyValuePair<OcaStatus, ushort> answer;
+            lock (s_lock)
+            {
+                answer = execute(device, Flows(device));
+                handle = ++s_lastHandle;
+            }
+            uint answered = handle;
+            IntPtr answerContext = (IntPtr)context;
+            CommandCallbackDelegate callback = ManagedAdditionsNative.OcaRootProxyAsyncDelegate_GetCallback(asyncDelegate);
+            ThreadPool.QueueUserWorkItem(_ =>
+            {
+                Thread.Sleep(AnswerDelayMilliseconds);
+                lock (s_answers)
+                {
+                    s_answers[answered] = answer;
+                }
+                if (null != callback)
+                {
+                    callback(answered, (void*)answerContext);
+                }
+            });
+            return OcaStatus.OK;
+        }
+
+        /// <summary>The flows of a device, read from its data the first time.</summary>
+        private static DeviceFlows Flows(SimulatedDevice device)
+        {
+            DeviceFlows flows;
+            if (!s_flows.TryGetValue(device, out flows))
+            {
+                flows = new DeviceFlows();
+                foreach (XElement element in (null == device.Flows) ? new XElement[0] : device.Flows.Elements("flow"))
+                {
+                    string kind = (string)element.Attribute("kind") ?? "source";
+                    HostInterfaceNative.DanteFlowState flow = new HostInterfaceNative.DanteFlowState();
+                    flow.FlowId = (ushort)DeviceNetwork.ParseUInt64((string)element.Attribute("id"));
+                    flow.MediaPorts = Numbers((string)element.Attribute("ports")).Select(n => (uint)n).ToArray();
+                    flow.SourceMediaPorts = Numbers((string)element.Attribute("sourcePorts")).Select(n => (uint)n).ToArray();
+                    flow.MediaPortsPerSlot = ("source" == kind) ? flow.MediaPorts.Select(p => (ushort)1).ToArray() : Numbers((string)element.Attribute("perSlot")).Select(n => (ushort)n).ToArray();
+                    flow.NrSlots = (ushort)flow.MediaPortsPerSlot.Length;
+                    flow.Encoding = 0;
+                    flow.SampleRate = 48000f;
+                    flow.Latency = float.Parse((string)element.Attribute("latency") ?? "0.001", CultureInfo.InvariantCulture);
+                    flow.SourceOrSink = ("local" == kind) ? (byte)0 : (byte)(("sink" == kind) ? OcaNetworkMediaSourceOrSink.Sink : OcaNetworkMediaSourceOrSink.Source);
+                    if (null != element.Attribute("address"))
+                    {
+                        flow.Addresses.Add(new KeyValuePair<string, ushort>((string)element.Attribute("address"), (ushort)DeviceNetwork.ParseUInt64((string)element.Attribute("port") ?? "0")));
+                    }
+                    ("local" == kind ? flows.Local : flows.Direct).Add(flow);
+                }
+                s_flows[device] = flows;
+            }
+            return flows;
+        }
+
+        private static IEnumerable<ulong> Numbers(string text)
+        {
+            return (text ?? string.Empty).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(DeviceNetwork.ParseUInt64);
+        }
+
+        /// <summary>
+        /// Sends DirectFlowsChanged (all direct flows) or LocalFlowsChanged (the given local flows) to the event handlers
+        /// subscribed to the property changes of the device's OMNEO network object, after the command's answer.
+        /// </summary>
+        private static void Changed(SimulatedDevice device, uint targetONo, bool local, string changeType, List<HostInterfaceNative.DanteFlowState> flows)
+        {
+            ushort[] keys = flows.Select(f => f.FlowId).ToArray();
+            HostInterfaceNative.DanteFlowState[] states = flows.Select(f => f.Copy()).ToArray();
+            string method = local ? "OnLocalFlowsChanged" : "OnDirectFlowsChanged";
+            ThreadPool.QueueUserWorkItem(_ =>
+            {
+                Thread.Sleep(2 * AnswerDelayMilliseconds);
+                foreach (KeyValuePair<ushort, object> subscriber in Subscribers(device, targetONo))
+                {
+                    MethodInfo handlerMethod = null;
+                    for (Type type = subscriber.Value.GetType(); null != type && null == handlerMethod; type = type.BaseType)
+                    {
+                        handlerMethod = type.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
+                            .FirstOrDefault(m => m.Name == method && 5 == m.GetParameters().Length);
+                    }
+                    if (null == handlerMethod)
+                    {
+                        continue;
+                    }
+                    IntPtr[] natives = states.Select(s => (IntPtr)HostInterfaceNative.DanteFlow_Create(s.Copy(), local ? LocalFlowSize : FlowSize)).ToArray();
+                    void* map = HostInterfaceNative.DanteFlowMap_Create(keys, natives);
+                    ParameterInfo[] parameters = handlerMethod.GetParameters();
+                    OcaBlob* blob = ManagedAdditionsNative.OcaBlob_Create(null, 0);
+                    handlerMethod.Invoke(subscriber.Value, new object[] { subscriber.Key, Pointer.Box(blob, typeof(OcaBlob*)), targetONo,
+                        Pointer.Box(map, parameters[3].ParameterType), Enum.Parse(parameters[4].ParameterType, changeType) });
+                }
+            });
+        }
+
+        /// <summary>
+        /// The local event handlers (with their session) subscribed to the property changes (event 1.1) of the object.
+        /// </summary>
+        private static List<KeyValuePair<ushort, object>> Subscribers(SimulatedDevice device, uint emitterONo)
+        {
+            BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
+            IList subscriptions = (IList)typeof(DeviceNetwork).GetField("s_subscriptions", flags).GetValue(null);
+            IDictionary sessions = (IDictionary)typeof(DeviceNetwork).GetField("s_sessions", flags).GetValue(null);
+            IDictionary localObjects = (IDictionary)typeof(DeviceNetwork).GetField("s_localObjects", flags).GetValue(null);
+            object deviceLock = typeof(DeviceNetwork).GetField("s_lock", flags).GetValue(null);
+            List<KeyValuePair<ushort, object>> result = new List<KeyValuePair<ushort, object>>();
+            lock (deviceLock)
+            {
+                foreach (SimulatedSubscription subscription in subscriptions.Cast<SimulatedSubscription>().ToList())
+                {
+                    if (subscription.EmitterONo == emitterONo && 1 == subscription.EventDefLevel && 1 == subscription.EventIndex
+                        && sessions.Contains(subscription.SessionID) && sessions[subscription.SessionID] == device)
+                    {
+                        WeakReference reference;
+                        lock (localObjects)
+                        {
+                            reference = localObjects[subscription.SubscriberONo] as WeakReference;
+                        }
+                        object handler = (null == reference) ? null : reference.Target;
+                        if (null != handler)
+                        {
+                            result.Add(new KeyValuePair<ushort, object>(subscription.SessionID, handler));
+                        }
+                    }
+                }
+            }
+            return result;
+        }
+    }
+}
