@@ -4,7 +4,8 @@
 --   Logging Expiration: one row per event group in the order fault, general, call
 --     (1 year, overflow file on; the ? is the default overflow folder, given by the server);
 --   Security: row 0 the logging server (user admin, password admin, stored as its SHA-1 bytes),
---     row 1 the system controller and logging viewers (user admin, password admin, encoded);
+--     row 1 the system controller and logging viewers (user logging, password logging, encoded),
+--     the credentials of the Open Interface stand-in controller's data file (stubs/OiController);
 --   Database Version: 1.1.
 
 CREATE TABLE [Fault Events] (
@@ -68,5 +69,5 @@ INSERT INTO [Logging Expiration] VALUES (1, 0, 1, ?, 1000, 0);
 INSERT INTO [Logging Expiration] VALUES (1, 0, 1, ?, 1000, 1);
 INSERT INTO [Logging Expiration] VALUES (1, 0, 1, ?, 1000, 2);
 INSERT INTO [Security] VALUES ('admin', char(208,51,226,42,227,72,174,181,102,15,194,20,10,236,53,133,12,77,169,151), 0);
-INSERT INTO [Security] VALUES ('admin', char(194,32,199,32,216,32,207,32,216,32), 1);
+INSERT INTO [Security] VALUES ('logging', char(216,32,221,32,204,32,203,32,206,32,215,32,200,32), 1);
 INSERT INTO [Database Version] VALUES ('1.1');

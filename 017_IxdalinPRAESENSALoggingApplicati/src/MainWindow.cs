@@ -245,11 +245,11 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
 		#region Menu / Control Events
 		/// <summary>
 		/// Closing the window only hides it so the server keeps running in the background; the
-		/// close goes ahead only when Windows is ending the session or the application exits.
+		/// close goes ahead only when Windows is ending the session.
 		/// </summary>
 		private void MainWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-            if (systemShutdown || (e is FormClosingEventArgs && ((FormClosingEventArgs)e).CloseReason == CloseReason.ApplicationExitCall))
+            if (systemShutdown)
             {
                 e.Cancel = false;
                 return;

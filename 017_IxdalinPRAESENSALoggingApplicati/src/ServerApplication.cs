@@ -473,6 +473,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
 
             // Cleanup Windows resources
             components.Dispose();
+            mainWindow.Dispose(); // Mono: the hidden window would cancel the application exit in its Closing handler
         }
         #region EventHandlers
         /// <summary>

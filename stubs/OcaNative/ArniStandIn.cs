@@ -171,6 +171,11 @@ namespace OcaNative
             redundantIpAddress = Get(device, "redundantIpAddress");
             redundantSubnetMask = Get(device, "redundantSubnetMask");
             dnsDomain = Get(device, "dnsDomain");
+            // A Standard or Enterprise ARNI serves the fixed subdomain "parent"; the one it was given is ignored.
+            if ((1 == deviceType || 2 == deviceType) && dnsDomain.Contains("."))
+            {
+                dnsDomain = "parent" + dnsDomain.Substring(dnsDomain.IndexOf('.'));
+            }
             return OcaStatus.OK;
         }
 

@@ -19,7 +19,7 @@ using System.Xml.Linq;
 
 namespace OcaNative
 {
-    public static unsafe class MelriRiaNative
+    public static unsafe partial class MelriRiaNative
     {
         /// <summary>Milliseconds before the answer to a flow command arrives.</summary>
         public static int AnswerDelayMilliseconds = 30;
@@ -342,6 +342,36 @@ namespace OcaNative
                 }
             }
             return result;
+        }
+    }
+}
+
+namespace OcaNative
+{
+    public static unsafe partial class MelriRiaNative
+    {
+        // ---------------------------------------------------------------------------------------------------
+        // Media port IDs, node IDs and media connections carry their text as handle state (NativeHandles).
+
+        public static string MediaPortID_GetText(void* portID)
+        {
+            return NativeHandles.Get<string>((IntPtr)portID) ?? string.Empty;
+        }
+
+        public static string NodeID_GetText(void* nodeID)
+        {
+            return NativeHandles.Get<string>((IntPtr)nodeID) ?? string.Empty;
+        }
+
+        public static string MediaConnection_GetLabel(void* connection)
+        {
+            return NativeHandles.Get<string>((IntPtr)connection) ?? string.Empty;
+        }
+
+        /// <summary>The simulated connections keep no end point: they are label-based (see MediaConnection_GetLabel).</summary>
+        public static void* MediaConnection_GetExternalEndPoint(void* connection)
+        {
+            return null;
         }
     }
 }

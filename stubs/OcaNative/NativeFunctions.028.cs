@@ -38,8 +38,8 @@ namespace OcaNative
         public static global::OcaNative.OcaStatus AudioValidatorSetInputInterface(ushort p0, uint p1, object p2) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus AudioValidatorSetOutputAudioSignal(ushort p0, uint p1, global::OcaNative.OcaTransferFunction* p2) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus AudioValidatorSetOutputInterface(ushort p0, uint p1, object p2) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus Construct(global::OcaNative.OmneoServiceCounter* p0, global::OcaNative.OcaString* p1, uint p2) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus Construct(global::OcaNative.OmneoServiceCounter* p0, global::OcaNative.OmneoServiceCounter* p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OmneoServiceCounter* Construct(global::OcaNative.OmneoServiceCounter* p0, global::OcaNative.OcaString* p1, uint p2) { return p0; }
+        public static global::OcaNative.OmneoServiceCounter* Construct(global::OcaNative.OmneoServiceCounter* p0, global::OcaNative.OmneoServiceCounter* p1) { return p0; }
         public static global::OcaNative.OmneoMediaStreamParametersSt2110* ConstructSt2110Parameters(global::OcaNative.OmneoMediaStreamParametersSt2110* p0, ushort p1, global::OcaNative.OcaString* p2, ulong p3, ulong p4, global::OcaNative.Ocp1NetworkAddress* p5, global::OcaNative.OcaString* p6, global::OcaNative.Ocp1NetworkAddress* p7, byte p8, global::OcaNative.OcaString* p9, float p10, uint p11, float p12, byte p13) { return p0; }
         public static global::OcaNative.OmneoMediaStreamParametersSt2110* ConstructSt2110Parameters(global::OcaNative.OmneoMediaStreamParametersSt2110* p0, void* p1) { return p0; }
         public static void Delete(void* p0, ulong p1) {  }
@@ -62,7 +62,7 @@ namespace OcaNative
     }
     public unsafe partial struct OmneoNeighborDiscoveryProtocolMemoryStatistics
     {
-        public static global::OcaNative.OcaStatus Construct(global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics* p0, ushort p1, ushort p2, ushort p3, ushort p4, ushort p5, ushort p6, ushort p7, ushort p8, bool p9, ushort p10, ushort p11, ushort p12, ushort p13, ushort p14, ushort p15, ushort p16, ushort p17, bool p18) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus Construct(global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics* p0, global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics* p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics* Construct(global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics* p0, ushort p1, ushort p2, ushort p3, ushort p4, ushort p5, ushort p6, ushort p7, ushort p8, bool p9, ushort p10, ushort p11, ushort p12, ushort p13, ushort p14, ushort p15, ushort p16, ushort p17, bool p18) { return p0; }
+        public static global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics* Construct(global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics* p0, global::OcaNative.OmneoNeighborDiscoveryProtocolMemoryStatistics* p1) { return p0; }
     }
 }

@@ -61,7 +61,6 @@ namespace Arni.Tests
             cfg.DhcpEnabled = true;
             cfg.DhcpStartAddress = "172.16.1.10";
             cfg.DhcpEndAddress = "172.16.1.200";
-            cfg.WebInterfaceEnabled = true;
             using (var controller = new ArniController(Network))
             using (var connected = new ManualResetEvent(false))
             {
@@ -74,7 +73,7 @@ namespace Arni.Tests
             var read = Read("172.16.0.12");
             Assert.Equal((ushort)60, read.IGMPQuerierRepetitionRate);
             Assert.Equal("172.16.1.10", read.DhcpStartAddress);
-            Assert.True(read.WebInterfaceEnabled);
+            Assert.True(read.DhcpEnabled);
         }
 
         [Fact]

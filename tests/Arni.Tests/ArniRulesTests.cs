@@ -90,8 +90,11 @@ namespace Arni.Tests
             var loaded = ArniNetworkConfiguration.Load(file);
             File.Delete(file);
             Assert.Equal(1, loaded.DeviceCount);
-            Assert.True(net.Devices[0].EqualsPrimary(loaded.Devices[0]));
             Assert.Equal(OmneoArniDeviceType.Standard, loaded.Devices[0].DeviceType);
+            Assert.Equal("172.16.0.12", loaded.Devices[0].RedundancyPeerIP);
+            Assert.Equal((ushort)1, loaded.Devices[0].VirtualHostId);
+            // A Standard ARNI's subdomain is the fixed one, whatever was set.
+            Assert.Equal("parent" + ArniConfiguration.DNS_PARENT_DOMAIN, loaded.Devices[0].DnsDomain);
         }
     }
 }

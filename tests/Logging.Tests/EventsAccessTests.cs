@@ -8,6 +8,11 @@ namespace Logging.Tests
 {
     public class EventsAccessTests
     {
+        public EventsAccessTests()
+        {
+            TestDatabase.EnsureServerDatabase();
+        }
+
         private static readonly DateTime Day = DateTime.Today.AddDays(-10);
 
         [Fact]

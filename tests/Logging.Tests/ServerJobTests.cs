@@ -17,12 +17,17 @@ namespace Logging.Tests
 {
     public class ServerJobTests
     {
+        public ServerJobTests()
+        {
+            TestDatabase.EnsureServerDatabase();
+        }
+
         [Fact]
         public void ConnectToController_LogsItsExistingFaultsAndNewEvents()
         {
             string eventsFile = Path.GetTempFileName();
             File.WriteAllLines(eventsFile, new[] {
-                "login admin admin",
+                "login logging logging",
                 "exist | DET_Fan1Fault | 101 | UnitEventOriginator s:\"AMP-1\" |",
                 "+1 | DET_UserLogIn | 202 | UserEventOriginator s:\"CST-1\" s:\"operator\" |" });
             OiController.Controller controller = new OiController.Controller(eventsFile);
@@ -91,8 +96,8 @@ namespace Logging.Tests
                 Assert.Equal(EventGroup.Fault, pushed[0].Group);
                 Assert.Equal(new object[] { "System 1", DBNull.Value }, pushed[0].ItemArray);
                 Assert.Equal(TranslateEventItem.Status(EventState.Reset), server.TranslateResetStatus());
-                Assert.False(server.LogOn("admin", Sha1("wrong")));
-                Assert.True(server.LogOn("admin", Sha1("admin")));
+                Assert.False(server.LogOn("logging", Sha1("wrong")));
+                Assert.True(server.LogOn("logging", Sha1("logging")));
             }
             finally
             {

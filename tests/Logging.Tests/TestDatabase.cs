@@ -20,6 +20,14 @@ namespace Logging.Tests
 
         public string File { get { return Path.Combine(Folder, "Logging.mdb"); } }
 
+        /// <summary>
+        /// The server's own database (the one its options name) exists, as after a first start.
+        /// </summary>
+        public static void EnsureServerDatabase()
+        {
+            DatabaseSchema.Create(new DatabaseOptions().File);
+        }
+
         public ExpirationInformation Expiration(int days)
         {
             return new ExpirationInformation(days, (int)ExpirationUnit.Day, true, Folder + Path.DirectorySeparatorChar, 1000);

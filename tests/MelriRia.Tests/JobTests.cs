@@ -19,17 +19,28 @@ namespace MelriRia.Tests
         [Fact]
         public void SettingsWindowSavesTheMulticastChangeover()
         {
-            using (SettingsWindow window = new SettingsWindow(false))
+            int amount = SettingsRepository.Instance.UnicastToMulticastChangeoverAmount;
+            bool automatic = SettingsRepository.Instance.ToolAutomaticLinkLimitHandling;
+            try
             {
-                window.Show();
-                Find<NumericUpDown>(window, "nmbMinMulticastChangeOver").Value = 5;
-                Find<CheckBox>(window, "ckbAutomaticAction").Checked = true;
-                window.ValidateChildren();
-                Find<Button>(window, "btnOK").PerformClick();
-            }
+                using (SettingsWindow window = new SettingsWindow(false))
+                {
+                    window.Show();
+                    Find<NumericUpDown>(window, "nmbMinMulticastChangeOver").Value = 5;
+                    Find<CheckBox>(window, "ckbAutomaticAction").Checked = !automatic;
+                    window.ValidateChildren();
+                    Find<Button>(window, "btnOK").PerformClick();
+                }
 
-            Assert.Equal(5, SettingsRepository.Instance.UnicastToMulticastChangeoverAmount);
-            Assert.True(SettingsRepository.Instance.ToolAutomaticLinkLimitHandling);
+                Assert.Equal(5, SettingsRepository.Instance.UnicastToMulticastChangeoverAmount);
+                Assert.Equal(!automatic, SettingsRepository.Instance.ToolAutomaticLinkLimitHandling);
+            }
+            finally
+            {
+                SettingsRepository.Instance.UnicastToMulticastChangeoverAmount = amount;
+                SettingsRepository.Instance.ToolAutomaticLinkLimitHandling = automatic;
+                SettingsRepository.Instance.Store();
+            }
         }
 
         [Fact]

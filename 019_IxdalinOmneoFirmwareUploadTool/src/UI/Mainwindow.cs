@@ -305,7 +305,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.UI
                     FirmwareImage image = GetImage(componentVersion.Key);
                     item.SubItems[0].Text = device.Name;
                     item.SubItems[1].Text = device.HostIpAddress;
-                    item.SubItems[2].Text = ((OcpComponent)componentVersion.Key).ToString();
+                    item.SubItems[2].Text = Enum.IsDefined(typeof(OcpComponent), componentVersion.Key) ? ((OcpComponent)componentVersion.Key).ToString() : ((OmneoComponent)componentVersion.Key).ToString();
                     item.SubItems[3].Text = componentVersion.Value;
                     item.SubItems[4].Text = image != null ? image.Header.Version : string.Empty;
                     item.ForeColor = device.Online ? SystemColors.WindowText : SystemColors.GrayText;

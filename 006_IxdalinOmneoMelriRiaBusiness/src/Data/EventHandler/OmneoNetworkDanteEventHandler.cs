@@ -122,7 +122,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Data.EventHandler
                 // must have succeeded before this call.
                 OcaStatus subscriptionStatus = subsManager.AddSubscription(
                       new OcaEvent(m_owner.RemoteNetworkDanteONo, OcaRootEventHandler.PropertyChangedEventID),
-                      new OcaMethod(m_networkDanteEventHandler.ObjectNumber, OcaEventHandler.OnEventMethodID));
+                      new OcaMethod(m_networkDanteEventHandler.ObjectNumber, OcaEventHandler.OnEventMethodID), null, OcaNotificationDeliveryMode.Reliable, null);
                 if (subscriptionStatus != OcaStatus.OK)
                 {
                     OcfHostInterface.LogError("Failed to add subscription for Omneo network dante with ONo: {0} for device {1} won't be monitored.", m_owner.RemoteNetworkDanteONo, m_owner.AudioDevice.Name);

@@ -2,7 +2,7 @@ using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes;
 using Oca.Occ.Proxies.Agents;
 using OcaDataTypes = Oca.Occ.DataTypes.Framework;
-using DalrenexDataTypes = Ixdalin.Dalrenex.DataTypes;
+using DalrenexDataTypes = Ixdalin.Omneo.DataTypes;
 
 namespace Ixdalin.Dalrenex
 {
@@ -32,12 +32,12 @@ namespace Ixdalin.Dalrenex
         /// EntryPointNotFoundException.
         /// </summary>
         [System.Runtime.InteropServices.DllImport("ZenvaNix.Native.dll", EntryPoint = "DalrenexPtpV2TimeSourceProxy_SetModeWrapper")]
-        private static extern Oca.Occ.DataTypes.Framework.OcaStatus DalrenexPtpV2TimeSourceProxy_SetMode(ushort sessionID, uint targetONo, DalrenexDataTypes.DalrenexPtpv2Mode mode);
+        private static extern Oca.Occ.DataTypes.Framework.OcaStatus DalrenexPtpV2TimeSourceProxy_SetMode(ushort sessionID, uint targetONo, DalrenexDataTypes.OmneoPtpv2Mode mode);
 
         /// <summary>
         /// Sends the new mode and returns the device status without interpreting it.
         /// </summary>
-        public Oca.Occ.DataTypes.Framework.OcaStatus SetMode(DalrenexDataTypes.DalrenexPtpv2Mode mode)
+        public Oca.Occ.DataTypes.Framework.OcaStatus SetMode(DalrenexDataTypes.OmneoPtpv2Mode mode)
         {
             Oca.Occ.DataTypes.Framework.OcaStatus Status = DalrenexPtpV2TimeSourceProxy_SetMode((ushort)SessionID, (uint)TargetONo, mode);
             // Keeps this proxy reachable until the native call returns. SessionID and TargetONo
@@ -215,7 +215,7 @@ namespace Ixdalin.Dalrenex
         private static extern Oca.Occ.DataTypes.Framework.OcaStatus DalrenexPtpV2TimeSourceProxy_SetMultiple(ushort sessionID, 
             uint targetONo, 
             Oca.Occ.DataTypes.Framework.OcaParameterMask mask, 
-            DalrenexDataTypes.DalrenexPtpv2Mode mode, 
+            DalrenexDataTypes.OmneoPtpv2Mode mode, 
             System.Boolean slaveOnly, 
             byte priority11, 
             byte priority12, 
@@ -230,7 +230,7 @@ namespace Ixdalin.Dalrenex
         /// </summary>
         public Oca.Occ.DataTypes.Framework.OcaStatus SetMultiple(
             OcaDataTypes.OcaParameterMask mask,
-            DalrenexDataTypes.DalrenexPtpv2Mode mode, 
+            DalrenexDataTypes.OmneoPtpv2Mode mode, 
             Oca.Occ.DataTypes.OcaBoolean slaveOnly, 
             Oca.Occ.DataTypes.OcaUint8 priority11, 
             Oca.Occ.DataTypes.OcaUint8 priority12, 

@@ -23,7 +23,7 @@ namespace Ixdalin.Omneo
         {
             // The session ID is narrowed to ushort and the object number to uint to match the
             // native signature. Every request method below passes them the same way.
-            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = global::OcaNative.NativeMethods.AudioValidatorSetInputInterface(((ushort)(this.SessionID)), ((uint)(this.TargetONo)), ((Ixdalin.Omneo.OmneoAudioInterface)(audioInterface)));
+            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.AudioValidatorSetInputInterface(((ushort)(this.SessionID)), ((uint)(this.TargetONo)), ((global::OcaNative.OmneoAudioInterface)(audioInterface)));
             // Keeps this proxy reachable until the native call has returned. Only copied field
             // values reach native code, so without this the object could otherwise be collected
             // while the call is still running. The same holds for every method below.
@@ -38,7 +38,7 @@ namespace Ixdalin.Omneo
         /// </summary>
         public Oca.Occ.DataTypes.Framework.OcaStatus EndSetInputInterface(Oca.Occ.DataTypes.OcaUint32 handle)
         {
-            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = global::OcaNative.NativeMethods.AudioValidatorEndSetInputInterface(((ushort)(this.SessionID)), ((uint)(handle)));
+            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.AudioValidatorEndSetInputInterface(((ushort)(this.SessionID)), ((uint)(handle)));
             System.GC.KeepAlive(this);
             return ((Oca.Occ.DataTypes.Framework.OcaStatus)(returnvalue));
         }
@@ -47,70 +47,70 @@ namespace Ixdalin.Omneo
         {
             // The channel's object number goes alongside the validator's own number, so both must
             // belong to the same session.
-            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = global::OcaNative.NativeMethods.AudioValidatorAddInputChannel(((ushort)(this.SessionID)), ((uint)(this.TargetONo)), ((uint)(channel)));
+            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.AudioValidatorAddInputChannel(((ushort)(this.SessionID)), ((uint)(this.TargetONo)), ((uint)(channel)));
             System.GC.KeepAlive(this);
             return ((Oca.Occ.DataTypes.Framework.OcaStatus)(returnvalue));
         }
         
         public Oca.Occ.DataTypes.Framework.OcaStatus EndAddInputChannel(Oca.Occ.DataTypes.OcaUint32 handle)
         {
-            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = global::OcaNative.NativeMethods.AudioValidatorEndAddInputChannel(((ushort)(this.SessionID)), ((uint)(handle)));
+            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.AudioValidatorEndAddInputChannel(((ushort)(this.SessionID)), ((uint)(handle)));
             System.GC.KeepAlive(this);
             return ((Oca.Occ.DataTypes.Framework.OcaStatus)(returnvalue));
         }
         
         public Oca.Occ.DataTypes.Framework.OcaStatus RemoveInputChannel(Oca.Occ.DataTypes.Framework.OcaONo channel)
         {
-            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = global::OcaNative.NativeMethods.AudioValidatorRemoveInputChannel(((ushort)(this.SessionID)), ((uint)(this.TargetONo)), ((uint)(channel)));
+            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.AudioValidatorRemoveInputChannel(((ushort)(this.SessionID)), ((uint)(this.TargetONo)), ((uint)(channel)));
             System.GC.KeepAlive(this);
             return ((Oca.Occ.DataTypes.Framework.OcaStatus)(returnvalue));
         }
         
         public Oca.Occ.DataTypes.Framework.OcaStatus EndRemoveInputChannel(Oca.Occ.DataTypes.OcaUint32 handle)
         {
-            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = global::OcaNative.NativeMethods.AudioValidatorEndRemoveInputChannel(((ushort)(this.SessionID)), ((uint)(handle)));
+            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.AudioValidatorEndRemoveInputChannel(((ushort)(this.SessionID)), ((uint)(handle)));
             System.GC.KeepAlive(this);
             return ((Oca.Occ.DataTypes.Framework.OcaStatus)(returnvalue));
         }
         
         public Oca.Occ.DataTypes.Framework.OcaStatus SetOutputInterface(Ixdalin.Omneo.DataTypes.OmneoAudioInterface audioInterface)
         {
-            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = global::OcaNative.NativeMethods.AudioValidatorSetOutputInterface(((ushort)(this.SessionID)), ((uint)(this.TargetONo)), ((Ixdalin.Omneo.OmneoAudioInterface)(audioInterface)));
+            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.AudioValidatorSetOutputInterface(((ushort)(this.SessionID)), ((uint)(this.TargetONo)), ((global::OcaNative.OmneoAudioInterface)(audioInterface)));
             System.GC.KeepAlive(this);
             return ((Oca.Occ.DataTypes.Framework.OcaStatus)(returnvalue));
         }
         
         public Oca.Occ.DataTypes.Framework.OcaStatus EndSetOutputInterface(Oca.Occ.DataTypes.OcaUint32 handle)
         {
-            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = global::OcaNative.NativeMethods.AudioValidatorEndSetOutputInterface(((ushort)(this.SessionID)), ((uint)(handle)));
+            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.AudioValidatorEndSetOutputInterface(((ushort)(this.SessionID)), ((uint)(handle)));
             System.GC.KeepAlive(this);
             return ((Oca.Occ.DataTypes.Framework.OcaStatus)(returnvalue));
         }
         
         public Oca.Occ.DataTypes.Framework.OcaStatus AddOutputChannel(Oca.Occ.DataTypes.Framework.OcaONo channel)
         {
-            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = global::OcaNative.NativeMethods.AudioValidatorAddOutputChannel(((ushort)(this.SessionID)), ((uint)(this.TargetONo)), ((uint)(channel)));
+            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.AudioValidatorAddOutputChannel(((ushort)(this.SessionID)), ((uint)(this.TargetONo)), ((uint)(channel)));
             System.GC.KeepAlive(this);
             return ((Oca.Occ.DataTypes.Framework.OcaStatus)(returnvalue));
         }
         
         public Oca.Occ.DataTypes.Framework.OcaStatus EndAddOutputChannel(Oca.Occ.DataTypes.OcaUint32 handle)
         {
-            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = global::OcaNative.NativeMethods.AudioValidatorEndAddOutputChannel(((ushort)(this.SessionID)), ((uint)(handle)));
+            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.AudioValidatorEndAddOutputChannel(((ushort)(this.SessionID)), ((uint)(handle)));
             System.GC.KeepAlive(this);
             return ((Oca.Occ.DataTypes.Framework.OcaStatus)(returnvalue));
         }
         
         public Oca.Occ.DataTypes.Framework.OcaStatus RemoveOutputChannel(Oca.Occ.DataTypes.Framework.OcaONo channel)
         {
-            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = global::OcaNative.NativeMethods.AudioValidatorRemoveOutputChannel(((ushort)(this.SessionID)), ((uint)(this.TargetONo)), ((uint)(channel)));
+            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.AudioValidatorRemoveOutputChannel(((ushort)(this.SessionID)), ((uint)(this.TargetONo)), ((uint)(channel)));
             System.GC.KeepAlive(this);
             return ((Oca.Occ.DataTypes.Framework.OcaStatus)(returnvalue));
         }
         
         public Oca.Occ.DataTypes.Framework.OcaStatus EndRemoveOutputChannel(Oca.Occ.DataTypes.OcaUint32 handle)
         {
-            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = global::OcaNative.NativeMethods.AudioValidatorEndRemoveOutputChannel(((ushort)(this.SessionID)), ((uint)(handle)));
+            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.AudioValidatorEndRemoveOutputChannel(((ushort)(this.SessionID)), ((uint)(handle)));
             System.GC.KeepAlive(this);
             return ((Oca.Occ.DataTypes.Framework.OcaStatus)(returnvalue));
         }
@@ -127,7 +127,7 @@ namespace Ixdalin.Omneo
             // context.
             unsafe
             {
-                Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = global::OcaNative.NativeMethods.AudioValidatorSetOutputAudioSignal(((ushort)(this.SessionID)), ((uint)(this.TargetONo)), ((global::OcaNative.OcaTransferFunction*)(audioSignal)));
+                Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.AudioValidatorSetOutputAudioSignal(((ushort)(this.SessionID)), ((uint)(this.TargetONo)), audioSignal.op_Implicit());
                 System.GC.KeepAlive(this);
                 return ((Oca.Occ.DataTypes.Framework.OcaStatus)(returnvalue));
             }
@@ -135,7 +135,7 @@ namespace Ixdalin.Omneo
         
         public Oca.Occ.DataTypes.Framework.OcaStatus EndSetOutputAudioSignal(Oca.Occ.DataTypes.OcaUint32 handle)
         {
-            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = global::OcaNative.NativeMethods.AudioValidatorEndSetOutputAudioSignal(((ushort)(this.SessionID)), ((uint)(handle)));
+            Oca.Occ.DataTypes.Framework.OcaStatus returnvalue = (Oca.Occ.DataTypes.Framework.OcaStatus)global::OcaNative.NativeMethods.AudioValidatorEndSetOutputAudioSignal(((ushort)(this.SessionID)), ((uint)(handle)));
             System.GC.KeepAlive(this);
             return ((Oca.Occ.DataTypes.Framework.OcaStatus)(returnvalue));
         }

@@ -15,25 +15,25 @@ namespace Ixdalin.Omneo
     public unsafe partial class OmneoMediaTransportNetworkSt2110 : OcaMediaTransportNetwork, IDisposable
     {
         /// <summary>
-        /// Creates the native ST 2110 network object first and hands it to the base class, which
-        /// holds it as Native for every setter below.
+        /// Creates the native ST 2110 network object first and hands it to the private constructor,
+        /// which holds it as Native for every setter below.
         /// </summary>
         public OmneoMediaTransportNetworkSt2110()
-            : base(CreateNetworkSt2110())
+            : this(global::OcaNative.NativeMethods.CreateNetworkSt2110())
         {
         }
 
         private void DestroyNative()
         {
             // Frees the native object; Native must not be used after this.
-            OmneoMediaTransportNetworkSt2110_Destroy((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native);
+            global::OcaNative.NativeMethods.OmneoMediaTransportNetworkSt2110_Destroy((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native);
         }
 
         public OcaStatus SetSt2110Enabled(OcaBoolean enabled)
         {
             // Each setter returns the native status unchanged and throws nothing, so callers must
             // check the result themselves.
-            OcaStatus result = OmneoMediaTransportNetworkSt2110_SetSt2110Enabled((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native, enabled);
+            OcaStatus result = (OcaStatus)global::OcaNative.NativeMethods.OmneoMediaTransportNetworkSt2110_SetSt2110Enabled((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native, enabled);
             // Keeps this wrapper alive until the native call returns, so the GC cannot reclaim it
             // while the native object is still in use.
             GC.KeepAlive(this);
@@ -41,25 +41,25 @@ namespace Ixdalin.Omneo
         }
         public OcaStatus SetAddressPrefix(OcaUint32 prefix)
         {
-            OcaStatus result = OmneoMediaTransportNetworkSt2110_SetAddressPrefix((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native, prefix);
+            OcaStatus result = (OcaStatus)global::OcaNative.NativeMethods.OmneoMediaTransportNetworkSt2110_SetAddressPrefix((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native, prefix);
             GC.KeepAlive(this);
             return result;
         }
         public OcaStatus SetDestinationPort(OcaUint16 port)
         {
-            OcaStatus result = OmneoMediaTransportNetworkSt2110_SetDestinationPort((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native, port);
+            OcaStatus result = (OcaStatus)global::OcaNative.NativeMethods.OmneoMediaTransportNetworkSt2110_SetDestinationPort((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native, port);
             GC.KeepAlive(this);
             return result;
         }
         public OcaStatus SetTransmitFlowPacketTime(OcaUint16 framesPerPacket)
         {
-            OcaStatus result = OmneoMediaTransportNetworkSt2110_SetTransmitFlowPacketTime((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native, framesPerPacket);
+            OcaStatus result = (OcaStatus)global::OcaNative.NativeMethods.OmneoMediaTransportNetworkSt2110_SetTransmitFlowPacketTime((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native, framesPerPacket);
             GC.KeepAlive(this);
             return result;
         }
         public OcaStatus SetReceiveLatency(OcaUint32 latency)
         {
-            OcaStatus result = OmneoMediaTransportNetworkSt2110_SetReceiveLatency((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native, latency);
+            OcaStatus result = (OcaStatus)global::OcaNative.NativeMethods.OmneoMediaTransportNetworkSt2110_SetReceiveLatency((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native, latency);
             GC.KeepAlive(this);
             return result;
         }
@@ -69,7 +69,7 @@ namespace Ixdalin.Omneo
         /// </summary>
         public OcaStatus SetMultiple(OcaParameterMask mask, OcaUint32 prefix, OcaUint16 port, OcaUint16 framesPerPacket, OcaUint32 latency)
         {
-            OcaStatus result = OmneoMediaTransportNetworkSt2110_SetMultiple((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native, mask, prefix, port, framesPerPacket, latency);
+            OcaStatus result = (OcaStatus)global::OcaNative.NativeMethods.OmneoMediaTransportNetworkSt2110_SetMultiple((global::OcaNative.OmneoMediaTransportNetworkSt2110*)Native, mask, prefix, port, framesPerPacket, latency);
             GC.KeepAlive(this);
             return result;
         }

@@ -19,7 +19,7 @@ namespace Ixdalin.Omneo
         /// Native.
         /// </summary>
         public OmneoPtpV2TimeSource() : 
-            base(OmneoPtpV2TimeSource_CreateWithEventProcessorFactory())
+            this(global::OcaNative.NativeMethods.OmneoPtpV2TimeSource_CreateWithEventProcessorFactory())
         {
         }
 
@@ -27,39 +27,39 @@ namespace Ixdalin.Omneo
         {
             // Frees the native time source; any setter called afterwards would use a freed
             // pointer.
-            OmneoPtpV2TimeSource_Destroy((global::OcaNative.OmneoPtpV2TimeSource*)Native);
+            global::OcaNative.NativeMethods.OmneoPtpV2TimeSource_Destroy((global::OcaNative.OmneoPtpV2TimeSource*)Native);
         }
 
         public OcaStatus SetMode(OmneoPtpv2Mode mode)
         {
             // The status comes straight from native code; no exception is thrown when a value is
             // rejected.
-            OcaStatus result = OmneoPtpV2TimeSource_SetMode((global::OcaNative.OmneoPtpV2TimeSource*)Native, mode);
+            OcaStatus result = (OcaStatus)global::OcaNative.NativeMethods.OmneoPtpV2TimeSource_SetMode((global::OcaNative.OmneoPtpV2TimeSource*)Native, mode);
             // Keeps the wrapper reachable until the native call completes.
             GC.KeepAlive(this);
             return result;
         }
         public OcaStatus SetSlaveOnly(OcaBoolean slaveOnly)
         {
-            OcaStatus result = OmneoPtpV2TimeSource_SetSlaveOnly((global::OcaNative.OmneoPtpV2TimeSource*)Native, slaveOnly);
+            OcaStatus result = (OcaStatus)global::OcaNative.NativeMethods.OmneoPtpV2TimeSource_SetSlaveOnly((global::OcaNative.OmneoPtpV2TimeSource*)Native, slaveOnly);
             GC.KeepAlive(this);
             return result;
         }
         public OcaStatus SetPriority1(OcaUint8 priority)
         {
-            OcaStatus result = OmneoPtpV2TimeSource_SetPriority1((global::OcaNative.OmneoPtpV2TimeSource*)Native, priority);
+            OcaStatus result = (OcaStatus)global::OcaNative.NativeMethods.OmneoPtpV2TimeSource_SetPriority1((global::OcaNative.OmneoPtpV2TimeSource*)Native, priority);
             GC.KeepAlive(this);
             return result;
         }
         public OcaStatus SetPriority2(OcaUint8 priority)
         {
-            OcaStatus result = OmneoPtpV2TimeSource_SetPriority2((global::OcaNative.OmneoPtpV2TimeSource*)Native, priority);
+            OcaStatus result = (OcaStatus)global::OcaNative.NativeMethods.OmneoPtpV2TimeSource_SetPriority2((global::OcaNative.OmneoPtpV2TimeSource*)Native, priority);
             GC.KeepAlive(this);
             return result;
         }
         public OcaStatus SetDomainNumber(OcaUint8 domainNumber)
         {
-            OcaStatus result = OmneoPtpV2TimeSource_SetDomainNumber((global::OcaNative.OmneoPtpV2TimeSource*)Native, domainNumber);
+            OcaStatus result = (OcaStatus)global::OcaNative.NativeMethods.OmneoPtpV2TimeSource_SetDomainNumber((global::OcaNative.OmneoPtpV2TimeSource*)Native, domainNumber);
             GC.KeepAlive(this);
             return result;
         }
@@ -69,19 +69,19 @@ namespace Ixdalin.Omneo
         /// </summary>
         public OcaStatus SetSyncInterval(OcaInt8 syncInterval)
         {
-            OcaStatus result = OmneoPtpV2TimeSource_SetSyncInterval((global::OcaNative.OmneoPtpV2TimeSource*)Native, syncInterval);
+            OcaStatus result = (OcaStatus)global::OcaNative.NativeMethods.OmneoPtpV2TimeSource_SetSyncInterval((global::OcaNative.OmneoPtpV2TimeSource*)Native, syncInterval);
             GC.KeepAlive(this);
             return result;
         }
         public OcaStatus SetAnnounceInterval(OcaInt8 announceInterval)
         {
-            OcaStatus result = OmneoPtpV2TimeSource_SetAnnounceInterval((global::OcaNative.OmneoPtpV2TimeSource*)Native, announceInterval);
+            OcaStatus result = (OcaStatus)global::OcaNative.NativeMethods.OmneoPtpV2TimeSource_SetAnnounceInterval((global::OcaNative.OmneoPtpV2TimeSource*)Native, announceInterval);
             GC.KeepAlive(this);
             return result;
         }
         public OcaStatus SetMulticastPortTtl(OcaUint8 ttl)
         {
-            OcaStatus result = OmneoPtpV2TimeSource_SetMulticastPortTtl((global::OcaNative.OmneoPtpV2TimeSource*)Native, ttl);
+            OcaStatus result = (OcaStatus)global::OcaNative.NativeMethods.OmneoPtpV2TimeSource_SetMulticastPortTtl((global::OcaNative.OmneoPtpV2TimeSource*)Native, ttl);
             GC.KeepAlive(this);
             return result;
         }
@@ -91,7 +91,7 @@ namespace Ixdalin.Omneo
         /// </summary>
         public OcaStatus SetMultiple(OcaParameterMask mask, OmneoPtpv2Mode mode, OcaBoolean slaveOnly, OcaUint8 priority1, OcaUint8 priority2, OcaUint8 domainNumber, OcaInt8 syncInterval, OcaInt8 announceInterval, OcaUint8 ttl)
         {
-            OcaStatus result = OmneoPtpV2TimeSource_SetMultiple((global::OcaNative.OmneoPtpV2TimeSource*)Native, mask, mode, slaveOnly, priority1, priority2, domainNumber, syncInterval, announceInterval, ttl);
+            OcaStatus result = (OcaStatus)global::OcaNative.NativeMethods.OmneoPtpV2TimeSource_SetMultiple((global::OcaNative.OmneoPtpV2TimeSource*)Native, mask, mode, slaveOnly, priority1, priority2, domainNumber, syncInterval, announceInterval, ttl);
             GC.KeepAlive(this);
             return result;
         }

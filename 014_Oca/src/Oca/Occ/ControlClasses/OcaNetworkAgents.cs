@@ -20,6 +20,9 @@ namespace Agents
     /// </summary>
     public abstract class OcaNetwork : OcaAgent
     {
+        /// <summary>The AES70 class identification of the network (1.2.2).</summary>
+        public static OcaClassID ClassID => new OcaClassID(1, 2, 2);
+
         /// <summary>
         /// Defines the property descriptor of the LinkType property.
         /// </summary>

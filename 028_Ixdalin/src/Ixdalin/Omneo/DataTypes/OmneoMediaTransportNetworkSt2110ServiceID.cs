@@ -24,7 +24,7 @@ namespace Ixdalin.Omneo.DataTypes
             // than garbage.
             m_native = null;
             Oca.Occ.DataTypes.OcaString deviceName = (Oca.Occ.DataTypes.OcaString)info.GetValue("DeviceName", typeof(Oca.Occ.DataTypes.OcaString));
-            m_native = OmneoMediaTransportNetworkSt2110ServiceID_CreateFromString(deviceName.op_Implicit());
+            m_native = global::OcaNative.NativeMethods.OmneoMediaTransportNetworkSt2110ServiceID_CreateFromString(deviceName.op_Implicit());
             GC.KeepAlive(deviceName);
             GC.KeepAlive(this);
         }
@@ -40,7 +40,7 @@ namespace Ixdalin.Omneo.DataTypes
             }
             // The native ID is created from the service name; it is later freed only by the
             // finalizer path of Dispose.
-            m_native = OmneoMediaTransportNetworkSt2110ServiceID_CreateFromString(serviceName.op_Implicit());
+            m_native = global::OcaNative.NativeMethods.OmneoMediaTransportNetworkSt2110ServiceID_CreateFromString(serviceName.op_Implicit());
             GC.KeepAlive(serviceName);
             GC.KeepAlive(this);
         }
@@ -104,7 +104,7 @@ namespace Ixdalin.Omneo.DataTypes
                 {
                     // Both pointers are upcast to the base native type, so the comparison uses the
                     // base ID equality.
-                    flag = OcaApplicationNetworkServiceID_operator_eq__OcaApplicationNetworkServiceID_cref((global::OcaNative.OcaApplicationNetworkServiceID*)lhs.m_native, (global::OcaNative.OcaApplicationNetworkServiceID*)rhs.m_native);
+                    flag = global::OcaNative.NativeMethods.OcaApplicationNetworkServiceID_operator_eq__OcaApplicationNetworkServiceID_cref((global::OcaNative.OcaApplicationNetworkServiceID*)lhs.m_native, (global::OcaNative.OcaApplicationNetworkServiceID*)rhs.m_native);
                 }
             }
             else
@@ -140,7 +140,7 @@ namespace Ixdalin.Omneo.DataTypes
 			{
 				try
 				{
-                    OmneoMediaTransportNetworkSt2110ServiceID_Destroy((global::OcaNative.OmneoMediaTransportNetworkSt2110ServiceID*)m_native);
+                    global::OcaNative.NativeMethods.OmneoMediaTransportNetworkSt2110ServiceID_Destroy((global::OcaNative.OmneoMediaTransportNetworkSt2110ServiceID*)m_native);
 				}
 				finally
                 {

@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using Oca;
 using Oca.Occ;
 using Oca.Occ.DataTypes;
+using Oca.Occ.DataTypes.EventSubscription;
 using Oca.Occ.DataTypes.Framework;
 using Oca.Occ.DataTypes.Network;
 using Oca.Occ.Proxies.Networks.Events;

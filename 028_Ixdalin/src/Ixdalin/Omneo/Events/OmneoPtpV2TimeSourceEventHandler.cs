@@ -372,9 +372,9 @@ namespace Ixdalin.Omneo.Events
         /// Entry point for the host. It passes the pointer to the context blob through without
         /// dereferencing it here, so the pointer must stay valid for the length of the call.
         /// </summary>
-        internal void InternalOnModeChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::Ixdalin.Omneo.Ballets.DeviceManager.OmneoPtpv2.OmneoPtpv2Mode response, global::Oca.OcaPropertyChangeType changeType)
+        internal void InternalOnModeChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::Ixdalin.Omneo.DataTypes.OmneoPtpv2Mode response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
-            global::Ixdalin.Omneo.Ballets.DeviceManager.OmneoPtpv2.OmneoPtpv2Mode p2 = response;
+            global::Ixdalin.Omneo.DataTypes.OmneoPtpv2Mode p2 = response;
 
             OnModeChanged(sessionID, context, emitterONo, p2, changeType);
         }
@@ -382,35 +382,35 @@ namespace Ixdalin.Omneo.Events
         /// <summary>
         /// The bool is marshalled as a one-byte value (U1) to match the host's representation.
         /// </summary>
-        internal void InternalOnSlaveOnlyChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, [MarshalAs(UnmanagedType.U1)]global::System.Boolean response, global::Oca.OcaPropertyChangeType changeType)
+        internal void InternalOnSlaveOnlyChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, [MarshalAs(UnmanagedType.U1)]global::System.Boolean response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
             global::System.Boolean p2 = response;
 
             OnSlaveOnlyChanged(sessionID, context, emitterONo, p2, changeType);
         }
 
-        internal void InternalOnPriority1Changed(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.OcaPropertyChangeType changeType)
+        internal void InternalOnPriority1Changed(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
             global::System.Byte p2 = response;
 
             OnPriority1Changed(sessionID, context, emitterONo, p2, changeType);
         }
 
-        internal void InternalOnPriority2Changed(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.OcaPropertyChangeType changeType)
+        internal void InternalOnPriority2Changed(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
             global::System.Byte p2 = response;
 
             OnPriority2Changed(sessionID, context, emitterONo, p2, changeType);
         }
 
-        internal void InternalOnDomainNumberChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.OcaPropertyChangeType changeType)
+        internal void InternalOnDomainNumberChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
             global::System.Byte p2 = response;
 
             OnDomainNumberChanged(sessionID, context, emitterONo, p2, changeType);
         }
 
-        internal void InternalOnSyncIntervalChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.OcaPropertyChangeType changeType)
+        internal void InternalOnSyncIntervalChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
             // Reinterprets the byte as signed without an overflow check, because the cast is
             // unchecked by default. For example, 0xFF becomes -1 and 0x80 becomes -128, while 0 to
@@ -420,7 +420,7 @@ namespace Ixdalin.Omneo.Events
             OnSyncIntervalChanged(sessionID, context, emitterONo, p2, changeType);
         }
 
-        internal void InternalOnAnnounceIntervalChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.OcaPropertyChangeType changeType)
+        internal void InternalOnAnnounceIntervalChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
             // Same unchecked reinterpretation as the sync interval. For example, a received 254 is
             // delivered as -2.
@@ -433,7 +433,7 @@ namespace Ixdalin.Omneo.Events
         /// Unlike the two interval callbacks, the TTL is not converted and is forwarded as an
         /// unsigned byte.
         /// </summary>
-        internal void InternalOnMulticastPortTtlChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.OcaPropertyChangeType changeType)
+        internal void InternalOnMulticastPortTtlChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
             global::System.Byte p2 = response;
 

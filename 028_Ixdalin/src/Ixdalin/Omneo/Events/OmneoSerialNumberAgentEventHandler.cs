@@ -102,7 +102,7 @@ namespace Ixdalin.Omneo.Events
         /// The serial number string is forwarded as a raw pointer and is not copied here. It is
         /// valid only for the duration of the host's callback.
         /// </summary>
-        internal void InternalOnSerialNumberChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::OcaNative.OcaString* response, global::Oca.OcaPropertyChangeType changeType)
+        internal void InternalOnSerialNumberChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::OcaNative.OcaString* response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
             OnSerialNumberChanged(sessionID, context, emitterONo, response, changeType);
         }

@@ -22,7 +22,10 @@ namespace Oca.Occ.DataTypes.Network.Media
 
 		#region ExtensionPoint 
 		/// <summary>Lowest value for user defined encodings</summary>
-		ExtensionPoint = 0x41
+		ExtensionPoint = 0x41,
 		#endregion
+
+		// The encoding names MelriRia (006) uses; Byte and AES67 have no AES70 value of their own.
+		L16 = Pcm16, L24 = Pcm24, L32 = Pcm32, Byte = 4, AES67 = 5
 	}
 }

@@ -12,6 +12,9 @@ namespace Oca.Occ.ControlClasses.Agents
         {
         }
 
+        /// <summary>The AES70 class identification of the media clock (1.2.7).</summary>
+        public static Oca.Occ.DataTypes.Framework.OcaClassID ClassID => new Oca.Occ.DataTypes.Framework.OcaClassID(1, 2, 7);
+
         /// <summary>
         /// Each access asks native code for the descriptor and converts it, so nothing is cached
         /// here.

@@ -260,7 +260,11 @@ namespace Oca.Occ.ControlClasses.Managers
             /// <summary>
             /// Device is shutting down.
             /// </summary>
-            ShuttingDown = 3
+            ShuttingDown = 3,
+
+            // The state names MelriRia (005) uses.
+            Normal = Operational,
+            UnitShuttingDown = ShuttingDown
         } // enum OperationalState
 
         #region Protected Properties
@@ -362,6 +366,17 @@ namespace Oca.Occ.ControlClasses.Managers
         /// </summary>
         /// <param name="deviceName">The user-friendly name of the device.</param>
         /// <returns>An OcaStatus value that indicates the status of the method call.</returns>
+        /// <summary>
+        /// Gets the user-friendly name of the device, as last set.
+        /// </summary>
+        public OcaStatus GetDeviceName(out OcaString deviceName)
+        {
+            deviceName = m_deviceName;
+            return OcaStatus.OK;
+        }
+
+        private OcaString m_deviceName = new OcaString(string.Empty);
+
         public unsafe OcaStatus SetDeviceName(OcaString deviceName)
         {
             // Checked before _Native is read, which would otherwise fail with a
@@ -371,6 +386,7 @@ namespace Oca.Occ.ControlClasses.Managers
             {
                 throw new ArgumentNullException("deviceName");
             }
+            m_deviceName = deviceName;
 
             // The native status is returned as is and never turned into an exception, so callers
             // must inspect it to learn whether the name was accepted.

@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.NetworkInformation;
+using System.Reflection;
+using System.Windows.Forms;
+using Ixdalin.Omneo.FirmwareUploadTool.Helpers;
+using Ixdalin.Omneo.FirmwareUploadTool.UI;
+using Ixdalin.Omneo.FirmwareUploadTool.Upload;
+using Xunit;
+
+namespace FirmwareUpload.Tests
+{
+    /// <summary>
+    /// The tool's main window started once on the loopback adapter, against the simulated devices
+    /// of devices-firmware.xml.
+    /// </summary>
+    public sealed class ToolFixture : IDisposable
+    {
+        public ToolFixture()
+        {
+            Environment.SetEnvironmentVariable("OCA_STANDIN_DEVICES", Path.Combine(TestFiles.Folder, "devices-firmware.xml"));
+            GuiSettingsFile = Path.GetTempFileName();
+            File.Delete(GuiSettingsFile);
+            Window = new Mainwindow(new UserGuiSettingsAccess(GuiSettingsFile), new FirmwareUploadFactory(), "FWUT", Assembly.GetExecutingAssembly(),
+                                    UserSettings.DEFAULT_PSK_ID_EXTERNAL, UserSettings.DEFAULT_PSK_ID_INTERNAL, false, string.Empty, null, null,
+                                    NetworkInterface.LoopbackInterfaceIndex);
+            Window.InitializeForm();
+            Window.Show();
+        }
+
+        public string GuiSettingsFile { get; private set; }
+
+        public Mainwindow Window { get; private set; }
+
+        public ListView Components
+        {
+            get { return (ListView)Find(Window, control => control is ListView); }
+        }
+
+        public Button UploadButton
+        {
+            get { return (Button)Find(Window, control => control is Button && control.Text == "Start upload"); }
+        }
+
+        public ListViewItem Row(string hostName, ushort component)
+        {
+            return Components.Items[hostName + "|" + component];
+        }
+
+        /// <summary>
+        /// Pump the window's messages until the condition holds or the time is up
+        /// </summary>
+        public bool WaitFor(Func<bool> condition, int seconds)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition() && watch.Elapsed.TotalSeconds < seconds)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            return condition();
+        }
+
+        private static Control Find(Control parent, Func<Control, bool> match)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                Control found = match(control) ? control : Find(control, match);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        public void Dispose()
+        {
+            Window.Close();
+            Window.Dispose();
+        }
+    }
+
+    [Collection("Tool")]
+    public class UploadJobTests : IClassFixture<ToolFixture>
+    {
+        private readonly ToolFixture m_tool;
+
+        public UploadJobTests(ToolFixture tool)
+        {
+            m_tool = tool;
+        }
+
+        [Fact]
+        public void DiscoveredDevicesShowCurrentAndNewVersions()
+        {
+            Assert.True(m_tool.WaitFor(() => m_tool.Row("fw-dev-2.local.", 5) != null, 30));
+            Assert.True(m_tool.Window.LoadFirmwareFile(Path.Combine(TestFiles.Folder, "sample.fw")));
+
+            ListViewItem row = m_tool.Row("fw-dev-2.local.", 5);
+            Assert.Equal("1.0.0", row.SubItems[3].Text);
+            Assert.Equal("1.2.0", row.SubItems[4].Text);
+        }
+
+        [Fact]
+        public void ActiveUploadToTheApplicationProcessorBootloaderEndsWithTheNewVersion()
+        {
+            Assert.True(m_tool.WaitFor(() => m_tool.Row("fw-dev-1.local.", 2) != null, 30));
+            Assert.True(m_tool.Window.LoadFirmwareFile(Path.Combine(TestFiles.Folder, "sample.fw")));
+            m_tool.Row("fw-dev-1.local.", 2).Checked = true;
+
+            m_tool.UploadButton.PerformClick();
+
+            Assert.True(m_tool.WaitFor(() => m_tool.Row("fw-dev-1.local.", 2).SubItems[5].Text == "Finished", 60));
+            Assert.True(m_tool.WaitFor(() => m_tool.Row("fw-dev-1.local.", 2).SubItems[3].Text == "2.1.0", 30));
+            m_tool.Row("fw-dev-1.local.", 2).Checked = false;
+        }
+
+        [Fact]
+        public void DeviceNameFilterKeepsOnlyTheNamedDevice()
+        {
+            Assert.True(m_tool.WaitFor(() => m_tool.Row("fw-dev-2.local.", 5) != null, 30));
+            using (FirmwareUploadManager manager = new FirmwareUploadManager(new FirmwareUploadFactory(), (uint)NetworkInterface.LoopbackInterfaceIndex,
+                                                                             IPAddress.Loopback, UserSettings.DEFAULT_PSK_ID_EXTERNAL, new[] { "FW-DEV-2" }, null))
+            {
+                manager.StartDiscovery();
+
+                Assert.True(m_tool.WaitFor(() => manager.Devices.Count == 1 && manager.Devices[0].ComponentVersions.Count == 2, 30));
+                Assert.Equal("fw-dev-2.local.", manager.Devices[0].HostName);
+            }
+        }
+    }
+
+    [Collection("Tool")]
+    public class GuiSettingsTests
+    {
+        [Fact]
+        public void FirmwareFileChoiceIsKeptWhenTheWindowCloses()
+        {
+            using (ToolFixture tool = new ToolFixture())
+            {
+                Assert.True(tool.Window.LoadFirmwareFile(Path.Combine(TestFiles.Folder, "sample.fw")));
+                tool.Window.Close();
+
+                UserGuiSettingsAccess settings = new UserGuiSettingsAccess(tool.GuiSettingsFile);
+                settings.Load();
+                Assert.Equal(Path.Combine(TestFiles.Folder, "sample.fw"), settings.Settings.FirmwareFileName);
+            }
+        }
+    }
+}
