@@ -42,7 +42,7 @@ private OcfHostInterfaceWindowsFactory m_ocfFactory = null;
 private Ocp1HostInterfaceWindowsFactory m_ocp1Factory = null;
 private OmneoHostInterfaceWindowsFactory m_omneoFactory = null;
 private OcaDirector m_director = null;
-private static Ocp1Network s_network = null;
+private static OmneoOcp1Network s_network = null;
 private DeviceAdministration m_deviceAdministration = null;
 
 // Misc

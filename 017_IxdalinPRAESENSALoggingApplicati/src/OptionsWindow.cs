@@ -189,7 +189,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
 				// the column types the DataGrid picks for the bound table.
 				DataGridBoolColumn enableColumnStyle			= (DataGridBoolColumn)viewConnections.TableStyles[dataConnectionsName].GridColumnStyles[0];
 				enableColumnStyle.AllowNull						= false;
-				viewConnections.CurrentCell						= new DataGridCell( 0, 1 );	// Mono: a check box cell that was never edited commits row 0 as unchecked
+				ActiveControl									= viewConnections;	// Mono: the check box of row 0 keeps its value only once the focused grid has edited it
 				enableColumnStyle.HeaderText					= ServerApplication.getInstance().GetResourceString( ENABLED );
 				//
 				DataGridTextBoxColumn systemNameColumnStyle		= (DataGridTextBoxColumn)viewConnections.TableStyles[dataConnectionsName].GridColumnStyles[1];

@@ -595,17 +595,26 @@ namespace OcaNative
         /// </summary>
         public static unsafe OcaStatus Answer(ushort sessionID, uint targetONo, Func<OcaStatus> execute)
         {
+            uint handle;
+            return Answer(sessionID, targetONo, execute, out handle);
+        }
+
+        /// <summary>As Answer, handing out the handle the answer comes back with (for Begin* calls).</summary>
+        public static unsafe OcaStatus Answer(ushort sessionID, uint targetONo, Func<OcaStatus> execute, out uint handle)
+        {
+            handle = 0;
             if (null == Session(sessionID))
             {
                 return OcaStatus.DeviceError;
             }
-            uint handle;
             OcaStatus status = execute();
+            uint answerHandle;
             lock (s_answers)
             {
-                handle = ++s_lastHandle;
-                s_answers[handle] = status;
+                answerHandle = ++s_lastHandle;
+                s_answers[answerHandle] = status;
             }
+            handle = answerHandle;
             ThreadPool.QueueUserWorkItem(_ =>
             {
                 List<ProxyCallback> callbacks;
@@ -615,7 +624,7 @@ namespace OcaNative
                 }
                 foreach (ProxyCallback callback in callbacks)
                 {
-                    callback.Callback(handle, null);
+                    callback.Callback(answerHandle, null);
                 }
             });
             return OcaStatus.OK;

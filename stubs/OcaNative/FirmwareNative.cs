@@ -62,7 +62,7 @@ namespace OcaNative
             DeviceNetwork.WriteDevice(device, DeviceNetwork.DeviceManagerONo, "State", state);
         }
 
-        /// <summary>Runs a firmware manager command on the device of the session; the answer comes back asynchronously.</summary>
+        /// <summary>Runs a firmware manager command on the device of the session; the answer is returned and also comes back asynchronously.</summary>
         private static OcaStatus Command(ushort sessionID, Func<SimulatedDevice, UpdateState, OcaStatus> execute)
         {
             SimulatedDevice device = DeviceNetwork.Session(sessionID);
@@ -70,7 +70,8 @@ namespace OcaNative
             {
                 return OcaStatus.DeviceError;
             }
-            return DeviceNetwork.Answer(sessionID, DeviceNetwork.FirmwareManagerONo, () =>
+            // The calls are synchronous: the caller gets the device's answer (the End*(handle) forms get it again).
+            Func<OcaStatus> run = () =>
             {
                 if (null == device.Object(DeviceNetwork.FirmwareManagerONo))
                 {
@@ -85,7 +86,10 @@ namespace OcaNative
                 {
                     return execute(device, update);
                 }
-            });
+            };
+            OcaStatus answer = OcaStatus.OK;
+            OcaStatus sent = DeviceNetwork.Answer(sessionID, DeviceNetwork.FirmwareManagerONo, () => answer = run());
+            return OcaStatus.OK == sent ? answer : sent;
         }
 
         public static OcaStatus StartUpdateProcess(ushort sessionID)

@@ -213,8 +213,7 @@ namespace OcaNative
 
         public static OcaStatus OcaRootProxy_BeginUnlock(ushort sessionID, uint targetONo, IAsyncDelegate* asyncDelegate, out uint handle)
         {
-            handle = 0;
-            return OcaStatus.NotImplemented;
+            return DeviceNetwork.Answer(sessionID, targetONo, () => DeviceNetwork.Lock(sessionID, targetONo, false), out handle);
         }
 
         public static OcaStatus OcaDeviceManagerProxy_GetState(ushort sessionID, uint targetONo, out ushort state)
@@ -255,20 +254,17 @@ namespace OcaNative
 
         public static OcaStatus OcaMediaClockProxy_GetRate(ushort sessionID, uint targetONo, out OcaMediaClockRate* rate)
         {
-            rate = null;
-            return OcaStatus.NotImplemented;
+            return MelriRiaNative.MediaClock_GetRate(sessionID, targetONo, out rate);
         }
 
         public static OcaStatus OcaMediaClockProxy_GetSupportedRates(ushort sessionID, uint targetONo, out NativeClockRateList* supportedRates)
         {
-            supportedRates = null;
-            return OcaStatus.NotImplemented;
+            return MelriRiaNative.MediaClock_GetSupportedRates(sessionID, targetONo, out supportedRates);
         }
 
         public static OcaStatus OcaNetworkMediaPortDanteProxy_GetConnections(ushort sessionID, uint targetONo, out NativeConnectionArray* connections)
         {
-            connections = null;
-            return OcaStatus.NotImplemented;
+            return MelriRiaNative.MediaPort_GetConnections(sessionID, targetONo, out connections);
         }
 
         public static OcaStatus OcaNetworkMediaPortDanteProxy_BeginDeleteConnection(ushort sessionID, uint targetONo, ushort index, IAsyncDelegate* asyncDelegate, void* context, out uint handle)
@@ -279,38 +275,32 @@ namespace OcaNative
 
         public static OcaStatus OcaNetworkMediaPortDanteProxy_GetLabels(ushort sessionID, uint targetONo, out NativeStringList* labels)
         {
-            labels = null;
-            return OcaStatus.NotImplemented;
+            return MelriRiaNative.MediaPort_GetLabels(sessionID, targetONo, out labels);
         }
 
         public static OcaStatus OcaNetworkMediaPortDanteProxy_GetEncodings(ushort sessionID, uint targetONo, out byte[] encodings)
         {
-            encodings = null;
-            return OcaStatus.NotImplemented;
+            return MelriRiaNative.MediaPort_GetEncodings(sessionID, targetONo, out encodings);
         }
 
         public static OcaStatus OcaNetworkMediaPortDanteProxy_GetSampleRate(ushort sessionID, uint targetONo, out float sampleRate)
         {
-            sampleRate = 0f;
-            return OcaStatus.NotImplemented;
+            return MelriRiaNative.MediaPort_GetSampleRate(sessionID, targetONo, out sampleRate);
         }
 
         public static OcaStatus OcaNetworkMediaPortDanteProxy_GetSourceOrSink(ushort sessionID, uint targetONo, out byte sourceOrSink)
         {
-            sourceOrSink = 0;
-            return OcaStatus.NotImplemented;
+            return MelriRiaNative.MediaPort_GetSourceOrSink(sessionID, targetONo, out sourceOrSink);
         }
 
         public static OcaStatus OcaNetworkMediaPortDanteProxy_GetIDAdvertised(ushort sessionID, uint targetONo, out OcaNetworkMediaPortID* idAdvertised)
         {
-            idAdvertised = null;
-            return OcaStatus.NotImplemented;
+            return MelriRiaNative.MediaPort_GetIDAdvertised(sessionID, targetONo, out idAdvertised);
         }
 
         public static OcaStatus OcaBlockProxy_GetMembersRecursive(ushort sessionID, uint targetONo, out NativeBlockMemberList* members)
         {
-            members = null;
-            return OcaStatus.NotImplemented;
+            return MelriRiaNative.BlockProxy_GetMembersRecursive(sessionID, targetONo, out members);
         }
 
         // ---- values no job reaches: answered as not implemented (null / zero) ----
@@ -537,7 +527,7 @@ namespace OcaNative
             return (OcaModelGUID*)native;
         }
         public static void* OcaProtoPortID_Create(ushort value) { byte* native = Allocate32(2); *(ushort*)native = value; return native; }
-        public static OcaClassID* OcaClassIdentification_get_ClassID(OcaClassIdentification* native) { return null; }
+        public static OcaClassID* OcaClassIdentification_get_ClassID(OcaClassIdentification* native) { return MelriRiaNative.ClassIdentification_GetClassID(native); }
         public static ushort OcaClassIdentification_get_ClassVersion(OcaClassIdentification* native) { return 0; }
     }
 }

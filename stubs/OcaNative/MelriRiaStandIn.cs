@@ -375,3 +375,153 @@ namespace OcaNative
         }
     }
 }
+
+namespace OcaNative
+{
+    public static unsafe partial class MelriRiaNative
+    {
+        // ---------------------------------------------------------------------------------------------------
+        // The objects of a device (OcaBlockProxy.GetMembersRecursive) with their class identifications, and the
+        // reads of its media ports and media clock. Lists live in NativeMemory (below 2 GB: the wrappers read 32-bit
+        // list addresses).
+
+        /// <summary>The AES70 class of the objects the data file names by class.</summary>
+        private static readonly Dictionary<string, ushort[]> s_classIDs = new Dictionary<string, ushort[]>
+        {
+            { "OcaDeviceManager", new ushort[] { 1, 3, 1 } }, { "OcaSubscriptionManager", new ushort[] { 1, 3, 4 } },
+            { "OcaFirmwareManager", new ushort[] { 1, 3, 3 } }, { "OcaNetwork", new ushort[] { 1, 2, 2 } },
+            { "OcaNetworkDante", new ushort[] { 1, 2, 2, 2 } }, { "OmneoNetworkDante", new ushort[] { 1, 2, 2, 0xA002 } },
+            { "OmneoOcp1Network", new ushort[] { 1, 2, 2, 1, 0xA001 } }, { "OcaMediaClock", new ushort[] { 1, 2, 7 } },
+            { "OcaNetworkMediaPortDante", new ushort[] { 1, 1, 1, 0xA003 } }
+        };
+
+        private const int BlockMemberSize = 56;
+        private const uint RootBlockONo = 100;
+
+        public static OcaStatus BlockProxy_GetMembersRecursive(ushort sessionID, uint targetONo, out NativeBlockMemberList* members)
+        {
+            members = null;
+            SimulatedDevice device = DeviceNetwork.Session(sessionID);
+            if (null == device)
+            {
+                return OcaStatus.DeviceError;
+            }
+            List<SimulatedObject> objects;
+            lock (s_lock)
+            {
+                objects = device.Objects.Values.ToList();
+            }
+            byte* elements = (byte*)NativeMemory.Alloc(BlockMemberSize * Math.Max(1, objects.Count));
+            for (int i = 0; i < objects.Count; i++)
+            {
+                byte* member = elements + (BlockMemberSize * i);
+                ushort[] fields;
+                if (!s_classIDs.TryGetValue(objects[i].ClassName ?? string.Empty, out fields))
+                {
+                    fields = new ushort[] { 1 };
+                }
+                OcaClassID* classID = (OcaClassID*)NativeMemory.Alloc(sizeof(OcaClassID));
+                classID->FieldCount = (ushort)fields.Length;
+                for (int f = 0; f < fields.Length; f++)
+                {
+                    classID->Fields[f] = fields[f];
+                }
+                // Member: object identification at +4 (ONo at +4, class identification at +8 of it), container at +52.
+                *(uint*)(member + 8) = objects[i].ObjectNumber;
+                *(OcaClassID**)(member + 12) = classID;
+                *(uint*)(member + 52) = RootBlockONo;
+            }
+            byte* list = (byte*)NativeMemory.Alloc(12);
+            *(int*)(list + 4) = (int)(long)elements;
+            *(int*)(list + 8) = (int)(long)(elements + (BlockMemberSize * objects.Count));
+            members = (NativeBlockMemberList*)list;
+            return OcaStatus.OK;
+        }
+
+        /// <summary>The class ID of a class identification made by BlockProxy_GetMembersRecursive.</summary>
+        public static OcaClassID* ClassIdentification_GetClassID(OcaClassIdentification* native)
+        {
+            return (null == native) ? null : *(OcaClassID**)native;
+        }
+
+        public static OcaStatus MediaPort_GetIDAdvertised(ushort sessionID, uint targetONo, out OcaNetworkMediaPortID* idAdvertised)
+        {
+            string value;
+            OcaStatus status = DeviceNetwork.Read(sessionID, targetONo, "IDAdvertised", out value);
+            idAdvertised = (OcaStatus.OK == status) ? (OcaNetworkMediaPortID*)NativeHandles.New(value ?? string.Empty) : null;
+            return status;
+        }
+
+        public static OcaStatus MediaPort_GetLabels(ushort sessionID, uint targetONo, out NativeStringList* labels)
+        {
+            string value;
+            OcaStatus status = DeviceNetwork.Read(sessionID, targetONo, "Label", out value);
+            labels = null;
+            if (OcaStatus.OK == status)
+            {
+                string[] texts = string.IsNullOrEmpty(value) ? new string[0] : new string[] { value };
+                byte* elements = (byte*)NativeMemory.Alloc(32 * Math.Max(1, texts.Length));
+                for (int i = 0; i < texts.Length; i++)
+                {
+                    Buffer.MemoryCopy(ManagedAdditionsNative.OcaString_Create(texts[i]), elements + (32 * i), 16, 16);
+                }
+                byte* list = (byte*)NativeMemory.Alloc(12);
+                *(int*)(list + 4) = (int)(long)elements;
+                *(int*)(list + 8) = (int)(long)(elements + (32 * texts.Length));
+                labels = (NativeStringList*)list;
+            }
+            return status;
+        }
+
+        /// <summary>
+        /// The simulated ports keep their label-based subscription as the text property Connection ("txLabel@txDevice");
+        /// the connection list itself is left empty.
+        /// </summary>
+        public static OcaStatus MediaPort_GetConnections(ushort sessionID, uint targetONo, out NativeConnectionArray* connections)
+        {
+            connections = null;
+            return (null == DeviceNetwork.Session(sessionID)) ? OcaStatus.DeviceError : OcaStatus.OK;
+        }
+
+        public static OcaStatus MediaClock_GetRate(ushort sessionID, uint targetONo, out OcaMediaClockRate* rate)
+        {
+            float value;
+            OcaStatus status = DeviceNetwork.Read(sessionID, targetONo, "Rate", out value);
+            rate = (OcaStatus.OK == status) ? ClockRate(value) : null;
+            return status;
+        }
+
+        public static OcaStatus MediaClock_GetSupportedRates(ushort sessionID, uint targetONo, out NativeClockRateList* supportedRates)
+        {
+            string value;
+            OcaStatus status = DeviceNetwork.Read(sessionID, targetONo, "SupportedRates", out value);
+            supportedRates = null;
+            if (OcaStatus.OK == status)
+            {
+                float[] rates = Numbers(value).Select(n => (float)n).ToArray();
+                byte* elements = (byte*)NativeMemory.Alloc(20 * Math.Max(1, rates.Length));
+                for (int i = 0; i < rates.Length; i++)
+                {
+                    Buffer.MemoryCopy(ClockRate(rates[i]), elements + (20 * i), 20, 20);
+                }
+                supportedRates = (NativeClockRateList*)NativeMemory.Alloc(sizeof(NativeClockRateList));
+                supportedRates->data = (int)(long)elements;
+                supportedRates->nextElem = (int)(long)(elements + (20 * rates.Length));
+            }
+            return status;
+        }
+
+        public static OcaStatus MediaClock_SetRate(ushort sessionID, uint targetONo, float nominalRate)
+        {
+            return DeviceNetwork.Write(sessionID, targetONo, "Rate", nominalRate.ToString(CultureInfo.InvariantCulture));
+        }
+
+        /// <summary>A native media clock rate: nominal rate, pull range, accuracy, jitter from offset 4.</summary>
+        private static OcaMediaClockRate* ClockRate(float nominalRate)
+        {
+            byte* native = (byte*)NativeMemory.Alloc(20);
+            *(float*)(native + 4) = nominalRate;
+            return (OcaMediaClockRate*)native;
+        }
+    }
+}

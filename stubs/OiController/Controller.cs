@@ -142,10 +142,12 @@ namespace OiController
                 {
                     if (fault.Resolved && !fault.Reset)
                     {
-                        fault.Reset = true;
                         fault.ResetTime = Now;
                         fault.ResetOriginator = session.Originator;
+                        // The reset notification carries the state the fault had before the reset:
+                        // the logging server marks it Reset itself.
                         Notify(TOIActionType.OIACT_RESET, fault);
+                        fault.Reset = true;
                     }
                 }
             }

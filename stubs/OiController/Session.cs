@@ -45,7 +45,7 @@ namespace OiController
             get
             {
                 return EventData.Originator("OpenInterfaceEventOriginator", string.Format("s:\"\" u:{0} h:{1} s:\"{2}\"",
-                    BitConverter.ToUInt32(remote.Address.GetAddressBytes(), 0), remote.Port, userName));
+                    (uint)IPAddress.NetworkToHostOrder(BitConverter.ToInt32(remote.Address.GetAddressBytes(), 0)), remote.Port, userName));
             }
         }
 

@@ -11,6 +11,8 @@ using Ixdalin.Omneo.FirmwareUploadTool.Helpers;
 using Ixdalin.Omneo.FirmwareUploadTool.UI;
 using Ixdalin.Omneo.FirmwareUploadTool.Upload;
 using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
 
 namespace FirmwareUpload.Tests
 {
@@ -85,7 +87,18 @@ namespace FirmwareUpload.Tests
         }
     }
 
-    [Collection("Tool")]
+    /// <summary>
+    /// Runs the tests of a class in the order of their names (the window-closing test last).
+    /// </summary>
+    public class ByNameOrderer : ITestCaseOrderer
+    {
+        public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase
+        {
+            return testCases.OrderBy(testCase => testCase.TestMethod.Method.Name);
+        }
+    }
+
+    [TestCaseOrderer("FirmwareUpload.Tests.ByNameOrderer", "FirmwareUpload.Tests")]
     public class UploadJobTests : IClassFixture<ToolFixture>
     {
         private readonly ToolFixture m_tool;
@@ -133,23 +146,16 @@ namespace FirmwareUpload.Tests
                 Assert.Equal("fw-dev-2.local.", manager.Devices[0].HostName);
             }
         }
-    }
 
-    [Collection("Tool")]
-    public class GuiSettingsTests
-    {
         [Fact]
-        public void FirmwareFileChoiceIsKeptWhenTheWindowCloses()
+        public void WindowClosingKeepsTheFirmwareFileChoice()
         {
-            using (ToolFixture tool = new ToolFixture())
-            {
-                Assert.True(tool.Window.LoadFirmwareFile(Path.Combine(TestFiles.Folder, "sample.fw")));
-                tool.Window.Close();
+            Assert.True(m_tool.Window.LoadFirmwareFile(Path.Combine(TestFiles.Folder, "sample.fw")));
+            m_tool.Window.Close();
 
-                UserGuiSettingsAccess settings = new UserGuiSettingsAccess(tool.GuiSettingsFile);
-                settings.Load();
-                Assert.Equal(Path.Combine(TestFiles.Folder, "sample.fw"), settings.Settings.FirmwareFileName);
-            }
+            UserGuiSettingsAccess settings = new UserGuiSettingsAccess(m_tool.GuiSettingsFile);
+            settings.Load();
+            Assert.Equal(Path.Combine(TestFiles.Folder, "sample.fw"), settings.Settings.FirmwareFileName);
         }
     }
 }

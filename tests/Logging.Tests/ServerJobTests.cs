@@ -29,7 +29,8 @@ namespace Logging.Tests
             File.WriteAllLines(eventsFile, new[] {
                 "login logging logging",
                 "exist | DET_Fan1Fault | 101 | UnitEventOriginator s:\"AMP-1\" |",
-                "+1 | DET_UserLogIn | 202 | UserEventOriginator s:\"CST-1\" s:\"operator\" |" });
+                "+1 | DET_UserLogIn | 202 | UserEventOriginator s:\"CST-1\" s:\"operator\" |",
+                "+1 | resolve | 101" });
             OiController.Controller controller = new OiController.Controller(eventsFile);
             int port = controller.Start(0);
             List<DiagEvent> received = new List<DiagEvent>();
@@ -56,6 +57,16 @@ namespace Logging.Tests
                     faults.Dispose();
                 }
                 Assert.Contains(received, delegate(DiagEvent e) { return e.Group == EventGroup.General && e.Id == 202; });
+
+                // Acknowledge all, then reset all: the controller's reset of the resolved fault reaches the server as Reset.
+                Assert.True(client.AckAllFaults());
+                Thread.Sleep(1500);
+                Assert.True(client.ResetAllFaults());
+                for (int wait = 0; wait < 50 && !received.Exists(delegate(DiagEvent e) { return e is FaultEvent && ((FaultEvent)e).Status == EventState.Reset; }); wait++)
+                {
+                    Thread.Sleep(100);
+                }
+                Assert.Contains(received, delegate(DiagEvent e) { return e.Id == 101 && e is FaultEvent && ((FaultEvent)e).Status == EventState.Reset; });
             }
             finally
             {

@@ -365,7 +365,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Data
                     // No message is sent if the key was refused.
                     for (var i = 0; i < 3; i++)
                     {
-                        DeviceManager.Instance.Network.SendResetMessageToDevice(SessionID, MelriRiaConstants.RESETPORT, ocaResetKey);
+                        ((Ixdalin.Omneo.OmneoOcp1Network)DeviceManager.Instance.Network).SendResetMessageToDevice(SessionID, MelriRiaConstants.RESETPORT, ocaResetKey);
                     }
                 }
                 else
