@@ -573,6 +573,9 @@ namespace Ixdalin.Omneo.Arni.UI
                                     if (null != pf.ReturnValue)
                                     {
                                         ArniNetworkConfiguration anc = pf.ReturnValue as ArniNetworkConfiguration;
+                                        // Set before the devices are registered: their connection events compare
+                                        // each device with it.
+                                        m_configuration = anc;
                                         foreach (ArniDeviceState ids in anc.DeviceStates())
                                         {
                                             m_controller.RegisterDevice(ids.IPAddress);
@@ -581,7 +584,6 @@ namespace Ixdalin.Omneo.Arni.UI
                                                 m_lbDevices.Items.Add(ids);
                                             }
                                         }
-                                        m_configuration = anc;
                                         m_configurationFileName = null;
                                         // A restored configuration has no file name and is marked
                                         // dirty, so the user is asked to save it.
@@ -1963,10 +1965,11 @@ namespace Ixdalin.Omneo.Arni.UI
             {
                 // The handler is detached while the item is swapped, so that removing and
                 // re-inserting the selected item does not run the selection logic with its dialogs
-                // and uploads. It is attached again after the lock is released.
-                m_lbDevices.SelectedIndexChanged -= this.OnDevicesSelectedIndexChanged;
+                // and uploads. Detaching and attaching happen under the lock, because connection
+                // events can call this from several threads at once before the window exists.
                 lock (m_locker)
                 {
+                    m_lbDevices.SelectedIndexChanged -= this.OnDevicesSelectedIndexChanged;
                     int index = GetDeviceSettingsIndex(firstIP);
 
                     if (-1 != index)
@@ -1984,8 +1987,8 @@ namespace Ixdalin.Omneo.Arni.UI
                             m_lbDevices.SelectedIndex = index;
                         }
                     }
+                    m_lbDevices.SelectedIndexChanged += this.OnDevicesSelectedIndexChanged;
                 }
-                m_lbDevices.SelectedIndexChanged += this.OnDevicesSelectedIndexChanged;
             }
         }
 

@@ -321,8 +321,8 @@ namespace OcaNative
         public static byte[] OcaOrganizationID_GetValue(OcaOrganizationID* native, ushort length) { return new byte[length]; }
         public static OcaOrganizationID* OcaOrganizationID_Create(byte[] value) { return null; }
         public static void OcaOrganizationID_Destroy(OcaOrganizationID* native) { }
-        public static ushort OcaNetworkDanteFlow_GetFlowId(OcaNetworkDanteFlow* native) { return 0; }
-        public static uint[] OcaNetworkDanteFlow_GetMediaPorts(OcaNetworkDanteFlow* native) { return new uint[0]; }
+        public static ushort OcaNetworkDanteFlow_GetFlowId(OcaNetworkDanteFlow* native) { return HostInterfaceNative.DanteFlow_Get(native).FlowId; }
+        public static uint[] OcaNetworkDanteFlow_GetMediaPorts(OcaNetworkDanteFlow* native) { return HostInterfaceNative.DanteFlow_Get(native).MediaPorts; }
         public static ushort OcaMediaSourceConnector_GetIDInternal(OcaMediaSourceConnector* native) { return 0; }
         public static OcaString* OcaMediaSourceConnector_GetIDExternal(OcaMediaSourceConnector* native) { return null; }
         public static OcaMediaConnection* OcaMediaSourceConnector_GetConnection(OcaMediaSourceConnector* native) { return null; }

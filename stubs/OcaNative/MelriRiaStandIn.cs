@@ -304,8 +304,17 @@ namespace OcaNative
                     void* map = HostInterfaceNative.DanteFlowMap_Create(keys, natives);
                     ParameterInfo[] parameters = handlerMethod.GetParameters();
                     OcaBlob* blob = ManagedAdditionsNative.OcaBlob_Create(null, 0);
-                    handlerMethod.Invoke(subscriber.Value, new object[] { subscriber.Key, Pointer.Box(blob, typeof(OcaBlob*)), targetONo,
-                        Pointer.Box(map, parameters[3].ParameterType), Enum.Parse(parameters[4].ParameterType, changeType) });
+                    try
+                    {
+                        // Mono's reflection takes pointer arguments as IntPtr (the .NET Framework as System.Reflection.Pointer).
+                        bool mono = null != Type.GetType("Mono.Runtime");
+                        handlerMethod.Invoke(subscriber.Value, new object[] { subscriber.Key, mono ? (object)(IntPtr)blob : Pointer.Box(blob, parameters[1].ParameterType), targetONo,
+                            mono ? (object)(IntPtr)map : Pointer.Box(map, parameters[3].ParameterType), Enum.Parse(parameters[4].ParameterType, changeType) });
+                    }
+                    catch (Exception e)
+                    {
+                        Console.Error.WriteLine("MelriRiaNative: {0} not delivered: {1}", method, e.GetBaseException().Message);
+                    }
                 }
             });
         }

@@ -16,8 +16,9 @@ namespace Arni.Tests
         [Fact]
         public void SettingsControlShowsAndValidatesAConfiguration()
         {
-            var cfg = ArniRulesTests.Pair("172.16.0.11", "172.16.0.12", "172.16.0.13");
+            var cfg = ArniRulesTests.Pair("192.168.0.11", "192.168.0.12", "192.168.0.13");
             cfg.IGMPQuerierVersion = 2;
+            cfg.DhcpEnabled = false;
             using (var control = new ArniConfigurationControl())
             {
                 control.SingleSubnet = true;

@@ -437,6 +437,8 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.UI
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
+            // Devices read before the window had a handle are shown now
+            UpdateComponentList();
             ShowLog();
         }
 

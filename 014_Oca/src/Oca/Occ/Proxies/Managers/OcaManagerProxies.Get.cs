@@ -89,7 +89,8 @@ namespace Oca.Occ.Proxies.Managers
             }
             if (null == (object)context)
             {
-                throw new ArgumentNullException("context");
+                // Callers (MelriRia) pass no context: the native API took a null pointer as an empty context.
+                context = new OcaBlob(new OcaUint8[0]);
             }
             global::OcaNative.OcaStatus status = global::OcaNative.ManagedAdditionsNative.OcaSubscriptionManagerProxy_AddSubscription((ushort)SessionID, (uint)TargetONo,
                 ocaEvent.op_Implicit(), subscriber.op_Implicit(), context.op_Implicit(), (byte)deliveryMode, null == (object)destination ? null : destination.op_Implicit());

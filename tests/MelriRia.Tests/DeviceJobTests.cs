@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Ixdalin.Omneo.MelriRia.ApplicationLayer;
+using Ixdalin.Omneo.MelriRia.Domain.Enums;
+using Ixdalin.Omneo.MelriRia.ViewModel.Enums;
+using Ixdalin.Omneo.MelriRia.ViewModel.ViewModels;
+using Xunit;
+
+namespace MelriRia.Tests
+{
+    /// <summary>
+    /// Starts the tool's layers once against the simulated devices of melriria-devices.xml (AMP-1, AMP-2, MIX-1;
+    /// AMP-1 "Out 1" already feeds AMP-2 "In 1" by unicast).
+    /// </summary>
+    public class SimulatedNetwork : IDisposable
+    {
+        public SimulatedNetwork()
+        {
+            Environment.SetEnvironmentVariable("OCA_STANDIN_DEVICES", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "melriria-devices.xml"));
+            MainController.Instance.Initialize((sender, e) => { });
+            DeviceJobTests.WaitFor(() => 3 == MainController.Instance.ViewModelController.DeviceViewModels.Count);
+        }
+
+        public void Dispose()
+        {
+            MainController.Instance.Dispose();
+        }
+    }
+
+    public class DeviceJobTests : IClassFixture<SimulatedNetwork>
+    {
+        internal static bool WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 200 && !condition(); i++)
+            {
+                Thread.Sleep(50);
+            }
+            return condition();
+        }
+
+        private static DeviceViewModel Device(string name)
+        {
+            return MainController.Instance.ViewModelController.DeviceViewModels.Single(d => d.Name == name);
+        }
+
+        private static bool Routes(ReceiveChannelViewModel rx, TransmitChannelViewModel tx, ConnectionState state)
+        {
+            return WaitFor(() => state == rx.GetRoutingState(tx));
+        }
+
+        [Fact]
+        public void DiscoveredDevicesShowTheirChannelsAndTheExistingRoute()
+        {
+            Assert.Equal(4, Device("AMP-1").TxChannelViewModels.Count);
+            Assert.Equal(4, Device("MIX-1").RxChannelViewModels.Count);
+            Assert.True(Device("AMP-2").RxChannelViewModels[0].IsReceiving(Device("AMP-1").TxChannelViewModels[0]));
+        }
+
+        [Fact]
+        public void UnicastRouteIsMadeAndDeleted()
+        {
+            var tx = Device("AMP-1").TxChannelViewModels[1];
+            var rx = Device("AMP-2").RxChannelViewModels[1];
+            Assert.True(rx.SetupConnection(false, tx, ConnectionSetupEnum.Unicast));
+            Assert.True(Routes(rx, tx, ConnectionState.UnsecureUnicast));
+
+            rx.RemoveConnection(tx);
+            Assert.True(WaitFor(() => !rx.IsReceiving(tx)));
+        }
+
+        [Fact]
+        public void MulticastRouteIsMade()
+        {
+            var tx = Device("AMP-1").TxChannelViewModels[2];
+            var rx = Device("MIX-1").RxChannelViewModels[2];
+            Assert.True(rx.SetupConnection(false, tx, ConnectionSetupEnum.Multicast));
+            Assert.True(Routes(rx, tx, ConnectionState.UnsecuredMulticast));
+        }
+
+        [Fact]
+        public void LocalLoopbackRouteIsMade()
+        {
+            var tx = Device("MIX-1").TxChannelViewModels[3];
+            var rx = Device("MIX-1").RxChannelViewModels[3];
+            Assert.True(rx.SetupConnection(false, tx, ConnectionSetupEnum.Unicast));
+            Assert.True(Routes(rx, tx, ConnectionState.LocalLoopBack));
+        }
+    }
+}
