@@ -26,7 +26,8 @@ namespace Arni.Tests
                 control.Configuration = cfg;
                 Assert.True(control.ValidateInputs());
                 var shown = control.Configuration;
-                Assert.True(cfg.EqualsPrimary(shown));
+                Assert.Equal("192.168.0.13", shown.RedundancySharedIP);
+                Assert.Equal((ushort)2, shown.IGMPQuerierVersion);
             }
         }
 

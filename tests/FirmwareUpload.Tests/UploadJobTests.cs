@@ -126,6 +126,7 @@ namespace FirmwareUpload.Tests
             Assert.True(m_tool.Window.LoadFirmwareFile(Path.Combine(TestFiles.Folder, "sample.fw")));
             m_tool.Row("fw-dev-1.local.", 2).Checked = true;
 
+            Assert.True(m_tool.WaitFor(() => m_tool.UploadButton.Enabled, 30));
             m_tool.UploadButton.PerformClick();
 
             Assert.True(m_tool.WaitFor(() => m_tool.Row("fw-dev-1.local.", 2).SubItems[5].Text == "Finished", 60));
@@ -145,6 +146,36 @@ namespace FirmwareUpload.Tests
                 Assert.True(m_tool.WaitFor(() => manager.Devices.Count == 1 && manager.Devices[0].ComponentVersions.Count == 2, 30));
                 Assert.Equal("fw-dev-2.local.", manager.Devices[0].HostName);
             }
+        }
+
+        [Fact]
+        public void PassiveTftpUploadToTheZynqEndsWithTheNewVersion()
+        {
+            Assert.True(m_tool.WaitFor(() => m_tool.Row("fw-dev-2.local.", 5) != null, 30));
+            Assert.True(m_tool.Window.LoadFirmwareFile(Path.Combine(TestFiles.Folder, "sample.fw")));
+            m_tool.Row("fw-dev-2.local.", 5).Checked = true;
+
+            Assert.True(m_tool.WaitFor(() => m_tool.UploadButton.Enabled, 30));
+            m_tool.UploadButton.PerformClick();
+
+            Assert.True(m_tool.WaitFor(() => m_tool.Row("fw-dev-2.local.", 5).SubItems[5].Text == "Finished", 90));
+            Assert.True(m_tool.WaitFor(() => m_tool.Row("fw-dev-2.local.", 5).SubItems[3].Text == "1.2.0", 30));
+            m_tool.Row("fw-dev-2.local.", 5).Checked = false;
+        }
+
+        [Fact]
+        public void CrcMismatchIsReportedAsFailedUpload()
+        {
+            Assert.True(m_tool.WaitFor(() => m_tool.Row("fw-dev-2.local.", 2) != null, 30));
+            Assert.True(m_tool.Window.LoadFirmwareFile(Path.Combine(TestFiles.Folder, "sample-badcrc.fw")));
+            m_tool.Row("fw-dev-2.local.", 2).Checked = true;
+
+            Assert.True(m_tool.WaitFor(() => m_tool.UploadButton.Enabled, 30));
+            m_tool.UploadButton.PerformClick();
+
+            Assert.True(m_tool.WaitFor(() => m_tool.Row("fw-dev-2.local.", 2).SubItems[5].Text == "Failed", 60));
+            Assert.Equal("2.0.7", m_tool.Row("fw-dev-2.local.", 2).SubItems[3].Text);
+            m_tool.Row("fw-dev-2.local.", 2).Checked = false;
         }
 
         [Fact]

@@ -107,8 +107,8 @@ namespace Oca.Tests
             byte[] image = { 1, 2, 3, 4, 5, 6, 7, 8, 9 };
             Assert.Equal(OcaStatus.OK, Answer(firmware, () => firmware.BeginActiveImageUpdate((OcaComponent)1), firmware.EndBeginActiveImageUpdate));
             Assert.Equal(OcaStatus.OK, Answer(firmware, () => firmware.AddImageData((OcaUint32)1u, new OcaBlob(image)), firmware.EndAddImageData));
-            // A wrong checksum is refused; the right one (CRC-32 of the image) is taken.
-            Assert.Equal(OcaStatus.ProcessingFailed, Answer(firmware, () => firmware.VerifyImage(new OmneoCrc(0u)), firmware.EndVerifyImage));
+            // A wrong checksum is refused at once; the right one (CRC-32 of the image) is taken.
+            Assert.Equal(OcaStatus.ProcessingFailed, firmware.VerifyImage(new OmneoCrc(0u)));
             Assert.Equal(OcaStatus.OK, Answer(firmware, () => firmware.VerifyImage(new OmneoCrc(0x40EFAB9Eu)), firmware.EndVerifyImage));
             Assert.Equal(OcaStatus.OK, Answer(firmware, firmware.EndActiveImageUpdate, firmware.EndEndActiveImageUpdate));
             WaitFor(() => OcaCommandHandlerController.Instance.IsSessionIDValid(sessionID) ? null : (object)sessionID);
