@@ -42,7 +42,7 @@ namespace Ixdalin.Omneo.Gui
             {
                 return;
             }
-            if (this.InvokeRequired)
+            if (this.InvokeRequired && this.IsHandleCreated)
             {
                 this.BeginInvoke(new MethodInvoker(() => this.LogMessage(message)));
                 return;

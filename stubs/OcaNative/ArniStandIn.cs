@@ -253,7 +253,7 @@ namespace OcaNative
 
         /// <summary>
         /// The unicast ARNIs the device knows: its &lt;single ip=""/&gt; elements, and its &lt;redundant virtual="" ip1="" ip2=""/&gt;
-        /// elements as a flat list of triples.
+        /// elements as a flat list of triples; without those, the CARP pair it was configured into.
         /// </summary>
         public static OcaStatus GetUnicastDevices(ushort sessionID, uint targetONo, out string[] singleDevices, out string[] redundantDevices)
         {
@@ -265,6 +265,12 @@ namespace OcaNative
             }
             singleDevices = List(device, "single", "ip");
             redundantDevices = List(device, "redundant", "virtual", "ip1", "ip2");
+            // A device the tool made one half of a CARP pair knows that pair, itself first.
+            string peer = Get(device, "peerIpAddress");
+            if (0 == singleDevices.Length + redundantDevices.Length && Bool(device, "carpEnabled") && "" != peer && "0.0.0.0" != peer)
+            {
+                redundantDevices = new[] { Get(device, "carpSharedIpAddress"), device.Address, peer };
+            }
             return OcaStatus.OK;
         }
 
@@ -411,6 +417,7 @@ namespace OcaNative
             return Begin(sessionID, asyncDelegate, context, out handle, device =>
             {
                 Set(device, "dhcpEnabled", enabled);
+                Set(device, "peerIpAddress", peerIpAddress);
                 Set(device, "dhcpStartAddress", startAddress);
                 Set(device, "dhcpEndAddress", endAddress);
             });

@@ -822,7 +822,7 @@ namespace OcaNative
     {
         static partial void ConnectOcpDevice(string host, ushort port, bool secure, ref ushort sessionID)
         {
-            sessionID = DeviceNetwork.Connect(host, port, secure, secure ? new byte[0] : null);
+            sessionID = OcpDeviceStandIn.Connect(host, port, secure);
         }
 
         static partial void DisconnectOcpDevice(ushort sessionID)

@@ -240,7 +240,7 @@ namespace OcaNative
             SetState(device, StateOperational);
         }
 
-        private static void Reboot(SimulatedDevice device)
+        internal static void Reboot(SimulatedDevice device)
         {
             SetState(device, StateRebooting);
             ThreadPool.QueueUserWorkItem(_ =>
@@ -254,7 +254,7 @@ namespace OcaNative
         /// The version an image brings: its trailer "VER:" + major, minor, build (u16 each, big-endian) when it ends
         /// with one, else the component's updateVersion from the data file, else the build number plus one.
         /// </summary>
-        private static string NewVersion(SimulatedDevice device, ushort component, byte[] image)
+        internal static string NewVersion(SimulatedDevice device, ushort component, byte[] image)
         {
             string version;
             int t = image.Length - 10;
@@ -382,9 +382,9 @@ namespace OcaNative
 
         public static OcaStatus FirmwareManagerBeginActiveImageUpdate(ushort sessionID, OcaComponent component) => FirmwareNative.BeginActiveImageUpdate(sessionID, (ushort)component);
 
-        public static OcaStatus FirmwareManagerAddImageData(ushort sessionID, uint id, OcaBlob* imageData) => FirmwareNative.AddImageData(sessionID, id, Module1.BlobBytes(imageData));
+        public static OcaStatus FirmwareManagerAddImageData(ushort sessionID, uint id, OcaBlob* imageData) => VendorFirmwareStandIn.StandardAddImageData(sessionID, id, Module1.BlobBytes(imageData)) ?? FirmwareNative.AddImageData(sessionID, id, Module1.BlobBytes(imageData));
 
-        public static OcaStatus FirmwareManagerVerifyImage(ushort sessionID, OcaBlob* verifyData) => FirmwareNative.VerifyImage(sessionID, Module1.BlobBytes(verifyData));
+        public static OcaStatus FirmwareManagerVerifyImage(ushort sessionID, OcaBlob* verifyData) => VendorFirmwareStandIn.StandardVerifyImage(sessionID, Module1.BlobBytes(verifyData)) ?? FirmwareNative.VerifyImage(sessionID, Module1.BlobBytes(verifyData));
 
         public static OcaStatus FirmwareManagerEndActiveImageUpdate(ushort sessionID) => FirmwareNative.EndActiveImageUpdate(sessionID);
 

@@ -206,9 +206,7 @@ namespace OcaNative
         public static OcaStatus OcaRootProxy_SendCommandWithResponse(ushort sessionID, uint targetONo, ushort defLevel, ushort methodIndex, byte parameterCount, byte[] parameters,
             out byte responseParameterCount, out byte[] response)
         {
-            responseParameterCount = 0;
-            response = new byte[0];
-            return OcaStatus.NotImplemented;
+            return VendorFirmwareStandIn.OcaCommand(sessionID, targetONo, defLevel, methodIndex, parameters, out responseParameterCount, out response);
         }
 
         public static OcaStatus OcaRootProxy_BeginUnlock(ushort sessionID, uint targetONo, IAsyncDelegate* asyncDelegate, out uint handle)
@@ -269,8 +267,7 @@ namespace OcaNative
 
         public static OcaStatus OcaNetworkMediaPortDanteProxy_BeginDeleteConnection(ushort sessionID, uint targetONo, ushort index, IAsyncDelegate* asyncDelegate, void* context, out uint handle)
         {
-            handle = 0;
-            return OcaStatus.NotImplemented;
+            return MelriRiaNative.MediaPort_BeginDeleteConnection(sessionID, targetONo, index, asyncDelegate, context, out handle);
         }
 
         public static OcaStatus OcaNetworkMediaPortDanteProxy_GetLabels(ushort sessionID, uint targetONo, out NativeStringList* labels)

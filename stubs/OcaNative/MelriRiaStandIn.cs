@@ -8,6 +8,9 @@
 // number of receive ports per slot; sourcePorts: the transmit ports of a local flow). Create, modify and delete
 // commands change the device's flows; their answer comes back asynchronously through the proxy's callback, and then the
 // event handlers subscribed to the object's property changes get DirectFlowsChanged or LocalFlowsChanged.
+// A receive port's label-based subscription is its property Connection ("txLabel@txDevice", "txLabel@." for a
+// transmit port of the same device); the device settings (name, clock rate, receive latency) are written as the
+// properties of its objects, and a renamed device announces its services under the new name.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,6 +26,9 @@ namespace OcaNative
     {
         /// <summary>Milliseconds before the answer to a flow command arrives.</summary>
         public static int AnswerDelayMilliseconds = 30;
+
+        /// <summary>Milliseconds between withdrawing a renamed device's services and announcing them under the new name.</summary>
+        public static int RenameDelayMilliseconds = 250;
 
         /// <summary>Size of a native flow and of a native local flow.</summary>
         private const int FlowSize = 208;
@@ -290,33 +296,46 @@ namespace OcaNative
                 Thread.Sleep(2 * AnswerDelayMilliseconds);
                 foreach (KeyValuePair<ushort, object> subscriber in Subscribers(device, targetONo))
                 {
-                    MethodInfo handlerMethod = null;
-                    for (Type type = subscriber.Value.GetType(); null != type && null == handlerMethod; type = type.BaseType)
-                    {
-                        handlerMethod = type.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
-                            .FirstOrDefault(m => m.Name == method && 5 == m.GetParameters().Length);
-                    }
+                    MethodInfo handlerMethod = Callback(subscriber.Value, method);
                     if (null == handlerMethod)
                     {
                         continue;
                     }
                     IntPtr[] natives = states.Select(s => (IntPtr)HostInterfaceNative.DanteFlow_Create(s.Copy(), local ? LocalFlowSize : FlowSize)).ToArray();
-                    void* map = HostInterfaceNative.DanteFlowMap_Create(keys, natives);
-                    ParameterInfo[] parameters = handlerMethod.GetParameters();
-                    OcaBlob* blob = ManagedAdditionsNative.OcaBlob_Create(null, 0);
-                    try
-                    {
-                        // Mono's reflection takes pointer arguments as IntPtr (the .NET Framework as System.Reflection.Pointer).
-                        bool mono = null != Type.GetType("Mono.Runtime");
-                        handlerMethod.Invoke(subscriber.Value, new object[] { subscriber.Key, mono ? (object)(IntPtr)blob : Pointer.Box(blob, parameters[1].ParameterType), targetONo,
-                            mono ? (object)(IntPtr)map : Pointer.Box(map, parameters[3].ParameterType), Enum.Parse(parameters[4].ParameterType, changeType) });
-                    }
-                    catch (Exception e)
-                    {
-                        Console.Error.WriteLine("MelriRiaNative: {0} not delivered: {1}", method, e.GetBaseException().Message);
-                    }
+                    Deliver(subscriber, handlerMethod, targetONo, HostInterfaceNative.DanteFlowMap_Create(keys, natives), changeType);
                 }
             });
+        }
+
+        /// <summary>The callback (session, context, emitter, value, change type) of an event handler.</summary>
+        private static MethodInfo Callback(object handler, string method)
+        {
+            MethodInfo handlerMethod = null;
+            for (Type type = handler.GetType(); null != type && null == handlerMethod; type = type.BaseType)
+            {
+                handlerMethod = type.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(m => m.Name == method && 5 == m.GetParameters().Length);
+            }
+            return handlerMethod;
+        }
+
+        /// <summary>Calls an event handler's callback with a native value (a pointer) and a change type.</summary>
+        private static void Deliver(KeyValuePair<ushort, object> subscriber, MethodInfo handlerMethod, uint targetONo, void* value, string changeType)
+        {
+            string method = handlerMethod.Name;
+            ParameterInfo[] parameters = handlerMethod.GetParameters();
+            OcaBlob* blob = ManagedAdditionsNative.OcaBlob_Create(null, 0);
+            try
+            {
+                // Mono's reflection takes pointer arguments as IntPtr (the .NET Framework as System.Reflection.Pointer).
+                bool mono = null != Type.GetType("Mono.Runtime");
+                handlerMethod.Invoke(subscriber.Value, new object[] { subscriber.Key, mono ? (object)(IntPtr)blob : Pointer.Box(blob, parameters[1].ParameterType), targetONo,
+                    mono ? (object)(IntPtr)value : Pointer.Box(value, parameters[3].ParameterType), Enum.Parse(parameters[4].ParameterType, changeType) });
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("MelriRiaNative: {0} not delivered: {1}", method, e.GetBaseException().Message);
+            }
         }
 
         /// <summary>
@@ -377,10 +396,11 @@ namespace OcaNative
             return NativeHandles.Get<string>((IntPtr)connection) ?? string.Empty;
         }
 
-        /// <summary>The simulated connections keep no end point: they are label-based (see MediaConnection_GetLabel).</summary>
+        /// <summary>The end point of a label-based connection "txLabel@txDevice": port ID txLabel, node ID txDevice.</summary>
         public static void* MediaConnection_GetExternalEndPoint(void* connection)
         {
-            return null;
+            string[] parts = MediaConnection_GetLabel(connection).Split('@');
+            return (2 == parts.Length) ? (void*)NativeHandles.New(parts) : null;
         }
     }
 }
@@ -482,14 +502,127 @@ namespace OcaNative
             return status;
         }
 
+        private const int ConnectionSize = 144;
+
         /// <summary>
-        /// The simulated ports keep their label-based subscription as the text property Connection ("txLabel@txDevice");
-        /// the connection list itself is left empty.
+        /// The connections of a receive port: its label-based subscription (property Connection, "txLabel@txDevice"),
+        /// if it has one. Each record carries its label as handle state.
         /// </summary>
         public static OcaStatus MediaPort_GetConnections(ushort sessionID, uint targetONo, out NativeConnectionArray* connections)
         {
+            string value;
+            OcaStatus status = DeviceNetwork.Read(sessionID, targetONo, "Connection", out value);
             connections = null;
-            return (null == DeviceNetwork.Session(sessionID)) ? OcaStatus.DeviceError : OcaStatus.OK;
+            if (OcaStatus.OK == status || OcaStatus.NotImplemented == status)
+            {
+                connections = Connections(value);
+                status = OcaStatus.OK;
+            }
+            return status;
+        }
+
+        private static NativeConnectionArray* Connections(string label)
+        {
+            int count = string.IsNullOrEmpty(label) ? 0 : 1;
+            NativeConnectionArray* connections = (NativeConnectionArray*)NativeMemory.Alloc(sizeof(NativeConnectionArray));
+            connections->m_Connections = (byte*)NativeMemory.Alloc(ConnectionSize);
+            connections->m_ConnectionsEnd = connections->m_Connections + (ConnectionSize * count);
+            NativeHandles.Bind((IntPtr)connections->m_Connections, label);
+            return connections;
+        }
+
+        /// <summary>The media port ID (part 0) or the node ID (part 1) of an end point made by MediaConnection_GetExternalEndPoint.</summary>
+        public static void* EndPoint_GetPart(void* endPoint, int part)
+        {
+            string[] parts = NativeHandles.Get<string[]>((IntPtr)endPoint);
+            return (null == parts) ? null : (void*)NativeHandles.New(parts[part]);
+        }
+
+        /// <summary>
+        /// Ends the label-based subscription of a receive port; the answer comes back asynchronously and the port's
+        /// subscribers then get ConnectionsChanged (ItemDeleted, no connections).
+        /// </summary>
+        public static OcaStatus MediaPort_BeginDeleteConnection(ushort sessionID, uint targetONo, ushort index, IAsyncDelegate* asyncDelegate, void* context, out uint handle)
+        {
+            return Begin(sessionID, targetONo, asyncDelegate, context, out handle, (device, flows) =>
+            {
+                string value;
+                if (OcaStatus.OK != DeviceNetwork.Read(sessionID, targetONo, "Connection", out value) || string.IsNullOrEmpty(value))
+                {
+                    return new KeyValuePair<OcaStatus, ushort>(OcaStatus.ParameterError, 0);
+                }
+                DeviceNetwork.Write(sessionID, targetONo, "Connection", string.Empty);
+                ThreadPool.QueueUserWorkItem(_ =>
+                {
+                    Thread.Sleep(2 * AnswerDelayMilliseconds);
+                    foreach (KeyValuePair<ushort, object> subscriber in Subscribers(device, targetONo))
+                    {
+                        MethodInfo handlerMethod = Callback(subscriber.Value, "OnConnectionsChanged");
+                        if (null != handlerMethod)
+                        {
+                            Deliver(subscriber, handlerMethod, targetONo, Connections(null), "ItemDeleted");
+                        }
+                    }
+                });
+                return new KeyValuePair<OcaStatus, ushort>(OcaStatus.OK, 0);
+            });
+        }
+
+        public static OcaStatus MediaPort_EndDeleteConnection(uint handle)
+        {
+            ushort flowId;
+            return OmneoNetworkDante_End(handle, out flowId);
+        }
+
+        /// <summary>
+        /// The receive latency of the device: its Dante network objects (OcaNetworkDante and OmneoNetworkDante) share
+        /// it, and their subscribers get LatencyChanged.
+        /// </summary>
+        public static OcaStatus NetworkDante_SetRxLatency(ushort sessionID, uint targetONo, float rxLatency)
+        {
+            OcaStatus status = DeviceNetwork.Write(sessionID, targetONo, "RxLatency", rxLatency);
+            SimulatedDevice device = DeviceNetwork.Session(sessionID);
+            if (OcaStatus.OK == status)
+            {
+                foreach (SimulatedObject network in device.Objects.Values.Where(o => o.Properties.ContainsKey("RxLatency")).ToList())
+                {
+                    DeviceNetwork.Write(sessionID, network.ObjectNumber, "RxLatency", rxLatency);
+                    DeviceNetwork.PropertyChanged(device, network.ObjectNumber, "Latency", DeviceNetwork.Format(rxLatency));
+                }
+            }
+            return status;
+        }
+
+        /// <summary>
+        /// The device takes the new name and announces its services under it (the old ones are withdrawn).
+        /// </summary>
+        public static OcaStatus DeviceManager_SetDeviceName(ushort sessionID, string name)
+        {
+            return DeviceNetwork.Answer(sessionID, DeviceNetwork.DeviceManagerONo, () =>
+            {
+                SimulatedDevice device = DeviceNetwork.Session(sessionID);
+                OcaStatus status = DeviceNetwork.Write(sessionID, DeviceNetwork.DeviceManagerONo, "DeviceName", name);
+                if (OcaStatus.OK == status && null != device && !string.IsNullOrEmpty(name) && name != device.Name)
+                {
+                    HostInterfaceNative.WithdrawService(device.Name, device.RegistrationType, device.Domain);
+                    if (null != device.SecureRegistrationType)
+                    {
+                        HostInterfaceNative.WithdrawService(device.Name, device.SecureRegistrationType, device.Domain);
+                    }
+                    device.Name = name;
+                    // The new name is announced once the withdrawal has gone out (DNS-SD probes the name first).
+                    ThreadPool.QueueUserWorkItem(_ =>
+                    {
+                        Thread.Sleep(RenameDelayMilliseconds);
+                        HostInterfaceNative.AnnounceService(name, device.RegistrationType, device.Domain, device.HostName, device.Address, device.Port, device.TxtRecord);
+                        if (null != device.SecureRegistrationType)
+                        {
+                            HostInterfaceNative.AnnounceService(name, device.SecureRegistrationType, device.Domain, device.HostName, device.Address, device.SecurePort, device.TxtRecord);
+                        }
+                    });
+                }
+                return status;
+            });
         }
 
         public static OcaStatus MediaClock_GetRate(ushort sessionID, uint targetONo, out OcaMediaClockRate* rate)
@@ -518,6 +651,11 @@ namespace OcaNative
                 supportedRates->nextElem = (int)(long)(elements + (20 * rates.Length));
             }
             return status;
+        }
+
+        public static OcaStatus MediaClock_SetRate(ushort sessionID, uint targetONo, OcaMediaClockRate* rate)
+        {
+            return (null == rate) ? OcaStatus.ParameterError : MediaClock_SetRate(sessionID, targetONo, *(float*)((byte*)rate + 4));
         }
 
         public static OcaStatus MediaClock_SetRate(ushort sessionID, uint targetONo, float nominalRate)

@@ -267,7 +267,7 @@ namespace OcaNative
         public static global::OcaNative.OcaStatus OCALIB_OcaMediaClock_EndSetRate(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus OCALIB_OcaMediaClock_EndSetType(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus OCALIB_OcaMediaClock_SetDomainID(ushort p0, uint p1, ushort p2) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus OCALIB_OcaMediaClock_SetRate(ushort p0, uint p1, global::OcaNative.OcaMediaClockRate* p2) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OCALIB_OcaMediaClock_SetRate(ushort p0, uint p1, global::OcaNative.OcaMediaClockRate* p2) => MelriRiaNative.MediaClock_SetRate(p0, p1, p2);
         public static global::OcaNative.OcaStatus OCALIB_OcaMediaClock_SetType(ushort p0, uint p1, global::OcaNative.OcaMediaClockType p2) { return OcaStatus.NotImplemented; }
         public static void OCALIB_delete(global::OcaNative.OcaEventID* p0) {  }
         public static bool OCALIB_equal(global::OcaNative.OcaEventID* p0, global::OcaNative.OcaEventID* p1) { return default(bool); }
@@ -352,7 +352,7 @@ namespace OcaNative
         public static byte OcaNetworkDanteProxy_EndSetEncoding(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
         public static byte OcaNetworkDanteProxy_EndSetRxLatency(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
         public static byte OcaNetworkDanteProxy_SetEncoding(ushort p0, uint p1, object p2) { return (byte)OcaStatus.NotImplemented; }
-        public static byte OcaNetworkDanteProxy_SetRxLatency(ushort p0, uint p1, float p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaNetworkDanteProxy_SetRxLatency(ushort p0, uint p1, float p2) => (byte)MelriRiaNative.NetworkDante_SetRxLatency(p0, p1, p2);
         public static bool OcaNetworkHostIDEquals(global::OcaNative.OcaNetworkHostID* p0, global::OcaNative.OcaNetworkHostID* p1) { return default(bool); }
         public static global::OcaNative.OcaRoot* OcaNetworkManagerCreate() { return default(global::OcaNative.OcaRoot*); }
         public static void OcaNetworkManagerNetworksPropertyDescriptor(global::OcaNative.OcaPropertyDescriptor* p0) {  }
@@ -362,8 +362,8 @@ namespace OcaNative
         public static global::OcaNative.OcaNetworkMediaEndPointType OcaNetworkMediaEndPoint_get_EndPointType(global::OcaNative.OcaNetworkMediaEndPoint* p0) { return default(global::OcaNative.OcaNetworkMediaEndPointType); }
         public static global::OcaNative.OcaNetworkHostID* OcaNetworkMediaEndPoint_get_HostID(global::OcaNative.OcaNetworkMediaEndPoint* p0) { return default(global::OcaNative.OcaNetworkHostID*); }
         public static global::OcaNative.OcaNetworkAddress* OcaNetworkMediaEndPoint_get_NetworkAddress(global::OcaNative.OcaNetworkMediaEndPoint* p0) { return default(global::OcaNative.OcaNetworkAddress*); }
-        public static global::OcaNative.OcaNetworkNodeID* OcaNetworkMediaEndPoint_get_NodeID(global::OcaNative.OcaNetworkMediaEndPoint* p0) { return default(global::OcaNative.OcaNetworkNodeID*); }
-        public static global::OcaNative.OcaNetworkMediaPortID* OcaNetworkMediaEndPoint_get_PortID(global::OcaNative.OcaNetworkMediaEndPoint* p0) { return default(global::OcaNative.OcaNetworkMediaPortID*); }
+        public static global::OcaNative.OcaNetworkNodeID* OcaNetworkMediaEndPoint_get_NodeID(global::OcaNative.OcaNetworkMediaEndPoint* p0) => (global::OcaNative.OcaNetworkNodeID*)MelriRiaNative.EndPoint_GetPart(p0, 1);
+        public static global::OcaNative.OcaNetworkMediaPortID* OcaNetworkMediaEndPoint_get_PortID(global::OcaNative.OcaNetworkMediaEndPoint* p0) => (global::OcaNative.OcaNetworkMediaPortID*)MelriRiaNative.EndPoint_GetPart(p0, 0);
         public static bool OcaNetworkMediaEndPoint_op_Equal(global::OcaNative.OcaNetworkMediaEndPoint* p0, global::OcaNative.OcaNetworkMediaEndPoint* p1) { return default(bool); }
         public static global::OcaNative.OcaStatus OcaNetworkMediaPortDanteProxy_AddLabel(ushort p0, uint p1, global::OcaNative.OcaString* p2) { return OcaStatus.NotImplemented; }
         public static int OcaNetworkMediaPortDanteProxy_EndAddLabel(ushort p0, uint p1) { return (int)OcaStatus.NotImplemented; }
@@ -374,7 +374,7 @@ namespace OcaNative
         public static global::OcaNative.OcaStatus OcaNetworkMediaPortDanteProxy_ReplaceLabel(ushort p0, uint p1, global::OcaNative.OcaString* p2, global::OcaNative.OcaString* p3) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus OcaNetworkMediaPortDanteProxy_SetMuteState(ushort p0, uint p1, global::OcaNative.OcaMuteState p2) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus OcaNetworkMediaPortProxy_DeleteConnection(ushort p0, uint p1, ushort p2) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus OcaNetworkMediaPortProxy_EndDeleteConnection(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaNetworkMediaPortProxy_EndDeleteConnection(ushort p0, uint p1) => MelriRiaNative.MediaPort_EndDeleteConnection(p1);
         public static global::OcaNative.OcaStatus OcaNetworkMediaPortProxy_EndSetIDAdvertised(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus OcaNetworkMediaPortProxy_EndSetMap(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus OcaNetworkMediaPortProxy_EndSetNetwork(ushort p0, uint p1) { return OcaStatus.NotImplemented; }

@@ -52,13 +52,13 @@ namespace OcaNative
     }
     public unsafe static partial class UnsafeNativeMethods
     {
-        public static global::OcaNative.OcpStatus Managers_FirmwareManager_BeginHostProcessorImageUpdate(ushort p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
-        public static global::OcaNative.OcpStatus Managers_FirmwareManager_EndAddHostProcessorImageData(uint p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus Managers_FirmwareManager_BeginHostProcessorImageUpdate(ushort p0) => (global::OcaNative.OcpStatus)OcpDeviceStandIn.BeginHostProcessorImageUpdate(p0);
+        public static global::OcaNative.OcpStatus Managers_FirmwareManager_EndAddHostProcessorImageData(uint p0) { byte[] response; return (global::OcaNative.OcpStatus)OcpNative.OcpCommandHandlerController_End(p0, out response); }
         public static global::OcaNative.OcpStatus Managers_FirmwareManager_EndBeginCAPModuleUpdate(uint p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
         public static global::OcaNative.OcpStatus Managers_FirmwareManager_EndBeginHostProcessorImageUpdate(uint p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
-        public static bool Managers_FirmwareManager_EndHostProcessorImageUpdate(ushort p0) { return default(bool); }
-        public static global::OcaNative.OcpStatus Managers_FirmwareManager_EndVerifyHostProcessorImage(uint p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
-        public static global::OcaNative.OcpStatus Managers_FirmwareManager_VerifyHostProcessorImage(ushort p0, uint p1) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static bool Managers_FirmwareManager_EndHostProcessorImageUpdate(ushort p0) => OcpDeviceStandIn.EndHostProcessorImageUpdate(p0);
+        public static global::OcaNative.OcpStatus Managers_FirmwareManager_EndVerifyHostProcessorImage(uint p0) { byte[] response; return (global::OcaNative.OcpStatus)OcpNative.OcpCommandHandlerController_End(p0, out response); }
+        public static global::OcaNative.OcpStatus Managers_FirmwareManager_VerifyHostProcessorImage(ushort p0, uint p1) => (global::OcaNative.OcpStatus)OcpDeviceStandIn.VerifyHostProcessorImage(p0, p1);
         public static global::OcaNative.OcpStatus Managers_SubscriptionManager_AddPeriodicSubscriptionSingle(ushort p0, global::OcaNative.OcpPeriodicSubscription* p1) { return global::OcaNative.OcpStatus.DeviceSpecific; }
         public static global::OcaNative.OcpStatus Managers_SubscriptionManager_AddSubscription(ushort p0, global::OcaNative.OcpSubscription* p1) { return global::OcaNative.OcpStatus.DeviceSpecific; }
         public static global::OcaNative.OcpStatus Managers_SubscriptionManager_EndAddPeriodicSubscription(uint p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }

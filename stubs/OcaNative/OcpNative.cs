@@ -122,10 +122,11 @@ namespace OcaNative
                 handle = s_controller.NextHandle++;
             }
             uint started = handle;
+            // The command reaches the device when it is sent (the caller may disconnect right after); the response comes later.
+            byte[] response;
+            int status = OcpCommandHandlerController_Execute(sessionID, oNo, classFields, methodIndex, parameters, out response);
             ThreadPool.QueueUserWorkItem(_ =>
             {
-                byte[] response;
-                int status = OcpCommandHandlerController_Execute(sessionID, oNo, classFields, methodIndex, parameters, out response);
                 lock (s_controller.Responses)
                 {
                     s_controller.Responses[started] = new KeyValuePair<int, byte[]>(status, response);

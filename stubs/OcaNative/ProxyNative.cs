@@ -382,7 +382,7 @@ namespace OcaNative
 
         public static OcaStatus ClientRequest_SetDeviceName(ushort sessionID, OcaString* deviceName)
         {
-            return SetDeviceManager(sessionID, "DeviceName", ManagedAdditionsNative.OcaString_GetValue(deviceName));
+            return MelriRiaNative.DeviceManager_SetDeviceName(sessionID, ManagedAdditionsNative.OcaString_GetValue(deviceName));
         }
 
         public static OcaStatus ClientRequest_SetDeviceRole(ushort sessionID, OcaString* role)

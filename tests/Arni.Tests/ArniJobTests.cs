@@ -4,6 +4,8 @@ using System.Threading;
 using Ixdalin.Omneo.Arni.Controller;
 using Ixdalin.Omneo.Arni.Interfaces;
 using Ixdalin.Omneo.DataTypes;
+using Ixdalin.Omneo.HostInterface.Interfaces;
+using Oca.HostInterface.Interfaces;
 using Oca.Occ.DataTypes.Framework;
 using Xunit;
 
@@ -77,6 +79,25 @@ namespace Arni.Tests
         }
 
         [Fact]
+        public void WebDiagnosticsLoginIsSentToACurrentAgent()
+        {
+            // The login goes only over a secure session, made with the factory key as at the tool's start.
+            OcfHostInterface.Instance.AddPsk(OmneoHostInterface.DefaultPskIdentity, OmneoHostInterface.GetFactoryDefaultPsk());
+            var old = Read("172.16.0.11");
+            var cfg = Read("172.16.0.11");
+            cfg.WebInterfaceEnabled = true;
+            cfg.WebInterfaceUserName = "admin";
+            cfg.WebInterfacePasswordHash = "e19efd727829bec82cffaf9c440966b0";
+            using (var device = new ArniDeviceBase())
+            {
+                Assert.Equal(ArniStatus.CONNECTED, device.Connect(Network, "172.16.0.11"));
+                Assert.True(device.SetConfiguration(cfg, old));
+                device.Disconnect();
+            }
+            Assert.True(Read("172.16.0.11").WebInterfaceEnabled);
+        }
+
+        [Fact]
         public void FactoryArniIsConfiguredToItsNewAddress()
         {
             var cfg = new ArniConfiguration();
@@ -106,6 +127,27 @@ namespace Arni.Tests
                 device.Disconnect();
                 Assert.Single(devices.RedundantDevices);
                 Assert.Equal("172.16.0.12", devices.RedundantDevices[0].DeviceIpAddress2.Value);
+            }
+        }
+
+        [Fact]
+        public void RestoreFindsThePairTheWizardMade()
+        {
+            var cfg = ArniRulesTests.Pair("10.20.0.1", "10.20.0.2", "10.20.0.3");
+            cfg.SubnetMask = "255.255.0.0";
+            cfg.DefaultGateway = "10.20.0.254";
+            cfg.DhcpEnabled = false;
+            using (var device = new ArniDeviceBase())
+            {
+                Assert.Equal(ArniStatus.CONNECTED, device.Connect(Network, "192.168.0.1"));
+                Assert.True(device.SetConfiguration(cfg, null));
+            }
+            Thread.Sleep(1000);
+            using (var device = new ArniDeviceBase())
+            {
+                Assert.Equal(ArniStatus.CONNECTED, device.Connect(Network, "10.20.0.1"));
+                var pair = Assert.Single(device.GetUnicastDevices().RedundantDevices);
+                Assert.Equal("10.20.0.2", pair.DeviceIpAddress2.Value);
             }
         }
 

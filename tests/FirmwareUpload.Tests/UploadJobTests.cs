@@ -178,6 +178,80 @@ namespace FirmwareUpload.Tests
             m_tool.Row("fw-dev-2.local.", 2).Checked = false;
         }
 
+        /// <summary>
+        /// A firmware file with an image for each old-protocol (OCP) device of devices-firmware.xml
+        /// </summary>
+        private static string OcpSampleFile()
+        {
+            string fileName = Path.Combine(Path.GetTempPath(), "fwut-ocp-sample.fw");
+            SampleFirmwareFile.Write(fileName, "3.1.0", new[]
+            {
+                new SampleFirmwareFile.Component { Number = 1, Version = "3.1.0", Size = 2500 },
+                new SampleFirmwareFile.Component { Number = 300, Version = "2.1.0", Size = 2500 },
+                new SampleFirmwareFile.Component { Number = 17, Version = "4.2.0", Size = 2500 },
+                new SampleFirmwareFile.Component { Number = 23, Version = "1.1.0", Size = 1500 },
+                new SampleFirmwareFile.Component { Number = 30, Version = "1.1.0", Size = 1500 },
+                new SampleFirmwareFile.Component { Number = 40, Version = "1.1.0", Size = 1500 },
+            });
+            return fileName;
+        }
+
+        private void UploadOverOcp(string hostName, ushort component, string newVersion)
+        {
+            Assert.True(m_tool.WaitFor(() => m_tool.Row(hostName, component) != null, 30));
+            Assert.True(m_tool.Window.LoadFirmwareFile(OcpSampleFile()));
+            m_tool.Row(hostName, component).Checked = true;
+
+            Assert.True(m_tool.WaitFor(() => m_tool.UploadButton.Enabled, 30));
+            m_tool.UploadButton.PerformClick();
+
+            Assert.True(m_tool.WaitFor(() => m_tool.Row(hostName, component).SubItems[5].Text == "Finished", 120));
+            Assert.True(m_tool.WaitFor(() => m_tool.Row(hostName, component).SubItems[3].Text == newVersion, 30));
+            m_tool.Row(hostName, component).Checked = false;
+        }
+
+        [Fact]
+        public void OcpUploadToTheHostProcessorGoesThroughTheBootloader()
+        {
+            UploadOverOcp("fw-ocp-host.local.", 1, "3.1.0");
+        }
+
+        [Fact]
+        public void OcpUploadToTheOdinProcessorGoesThroughTheBootloader()
+        {
+            UploadOverOcp("fw-ocp-odin.local.", 300, "2.1.0");
+        }
+
+        [Fact]
+        public void OcpUploadToTheFpgaIsFetchedByTftp()
+        {
+            UploadOverOcp("fw-ocp-nios.local.", 17, "4.2.0");
+        }
+
+        [Fact]
+        public void OcpUploadToMcu2EndsWithTheNewVersion()
+        {
+            UploadOverOcp("fw-ocp-mcu2.local.", 23, "1.1.0");
+        }
+
+        [Fact]
+        public void OcpUploadToTheOapDectModuleEndsWithTheNewVersion()
+        {
+            UploadOverOcp("fw-ocp-oap.local.", 30, "1.1.0");
+        }
+
+        [Fact]
+        public void OcaUploadToMcu2GoesThroughTheVendorFirmwareManager()
+        {
+            UploadOverOcp("fw-oca-mcu2.local.", 23, "1.1.0");
+        }
+
+        [Fact]
+        public void OcpUploadToTheOkpFpgaEndsWithTheNewVersion()
+        {
+            UploadOverOcp("fw-ocp-okp.local.", 40, "1.1.0");
+        }
+
         [Fact]
         public void WindowClosingKeepsTheFirmwareFileChoice()
         {

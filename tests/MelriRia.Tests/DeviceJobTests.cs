@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using Ixdalin.Omneo.MelriRia.ApplicationLayer;
+using Ixdalin.Omneo.MelriRia.Business.Services;
 using Ixdalin.Omneo.MelriRia.Domain.Enums;
 using Ixdalin.Omneo.MelriRia.ViewModel.Enums;
 using Ixdalin.Omneo.MelriRia.ViewModel.ViewModels;
@@ -31,9 +32,9 @@ namespace MelriRia.Tests
 
     public class DeviceJobTests : IClassFixture<SimulatedNetwork>
     {
-        internal static bool WaitFor(Func<bool> condition)
+        internal static bool WaitFor(Func<bool> condition, int tries = 200)
         {
-            for (int i = 0; i < 200 && !condition(); i++)
+            for (int i = 0; i < tries && !condition(); i++)
             {
                 Thread.Sleep(50);
             }
@@ -83,9 +84,60 @@ namespace MelriRia.Tests
         public void LocalLoopbackRouteIsMade()
         {
             var tx = Device("MIX-1").TxChannelViewModels[3];
-            var rx = Device("MIX-1").RxChannelViewModels[3];
+            var rx = Device("MIX-1").RxChannelViewModels[0];
             Assert.True(rx.SetupConnection(false, tx, ConnectionSetupEnum.Unicast));
             Assert.True(Routes(rx, tx, ConnectionState.LocalLoopBack));
+        }
+
+        [Fact]
+        public void LabelBasedRouteIsShownAndDeleted()
+        {
+            var tx = Device("AMP-1").TxChannelViewModels[3];
+            var rx = Device("MIX-1").RxChannelViewModels[3];
+            Assert.True(Routes(rx, tx, ConnectionState.LabelBased));
+
+            rx.RemoveConnection(tx);
+            Assert.True(Routes(rx, tx, ConnectionState.NoConnection));
+        }
+
+        [Fact]
+        public void SavedSettingsAreThoseOfTheRebootedDevice()
+        {
+            Guid mix = Device("MIX-1").DeviceReference;
+            try
+            {
+                Assert.True(DeviceManager.Instance.ChangeDeviceName(mix, "MIX-2"));
+                Assert.True(DeviceManager.Instance.ChangeDeviceLatency(mix, 0.005f));
+                Assert.True(DeviceManager.Instance.ChangeDeviceNetworkMode(mix, DeviceNetworkModeEnum.RapidSpanningTree));
+                Assert.True(DeviceManager.Instance.RebootDevice(mix));
+
+                Assert.True(WaitFor(() => MainController.Instance.ViewModelController.DeviceViewModels.All(d => d.DeviceReference != mix)));
+                Assert.True(WaitFor(() => MainController.Instance.ViewModelController.DeviceViewModels.Any(d => d.Name == "MIX-2"
+                    && 5000 == d.RxLatency && DeviceNetworkModeEnum.RapidSpanningTree == d.CurrentNetworkMode)));
+            }
+            finally
+            {
+                DeviceManager.Instance.ChangeDeviceName(mix, "MIX-1");
+                WaitFor(() => MainController.Instance.ViewModelController.DeviceViewModels.Any(d => d.Name == "MIX-1" && 4 == d.RxChannelViewModels.Count));
+            }
+        }
+
+        [Fact]
+        public void LockedRouteIsRestoredAfterItWasRemoved()
+        {
+            var tx = Device("AMP-1").TxChannelViewModels[0];
+            var rx = Device("AMP-2").RxChannelViewModels[0];
+            RestoreManager.Instance.Locked = true;
+            try
+            {
+                rx.RemoveConnection(tx);
+                Assert.True(WaitFor(() => !rx.IsReceiving(tx)));
+                Assert.True(WaitFor(() => rx.IsReceiving(tx), 400));
+            }
+            finally
+            {
+                RestoreManager.Instance.Locked = false;
+            }
         }
     }
 }
