@@ -33,6 +33,16 @@ namespace Ixdalin.Omneo.Arni.UI.Dialogs
             InitializeComponent();
         }
 
+        /// <summary>
+        /// The same dialog with another text and caption.
+        /// </summary>
+        protected RestoreNetworkForm(string text, string caption)
+            : this()
+        {
+            this.m_lblText.Text = text;
+            this.Text = caption;
+        }
+
         private void OnOKButtonClicked(object sender, EventArgs e)
         {
             Ip4Address address;
