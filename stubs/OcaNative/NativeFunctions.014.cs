@@ -49,7 +49,10 @@ namespace OcaNative
         public static global::OcaNative.OcaDeviceManagerOperationalState OcaDeviceManager_GetOperationalState(global::OcaNative.OcaRoot* p0) { return default(global::OcaNative.OcaDeviceManagerOperationalState); }
         public static void OcaDeviceManager_Reset(global::OcaNative.OcaRoot* p0) {  }
         public static void OcaDeviceManager_SetBusy(global::OcaNative.OcaRoot* p0, bool p1) {  }
-        public static global::OcaNative.OcaStatus OcaDeviceManager_SetDevice_Name(global::OcaNative.OcaRoot* p0, global::OcaNative.OcaString* p1) { return OcaStatus.NotImplemented; }
+        /// <summary>The name of the local device, as its device manager took it.</summary>
+        private static string s_deviceName = string.Empty;
+        public static global::OcaNative.OcaStatus OcaDeviceManager_GetDevice_Name(global::OcaNative.OcaRoot* p0, out global::OcaNative.OcaString* p1) { p1 = ManagedAdditionsNative.OcaString_Create(s_deviceName); return OcaStatus.OK; }
+        public static global::OcaNative.OcaStatus OcaDeviceManager_SetDevice_Name(global::OcaNative.OcaRoot* p0, global::OcaNative.OcaString* p1) { s_deviceName = ManagedAdditionsNative.OcaString_GetValue(p1); return OcaStatus.OK; }
         public static global::OcaNative.OcaStatus OcaDeviceManager_SetDevice_Role(global::OcaNative.OcaRoot* p0, global::OcaNative.OcaString* p1) { return OcaStatus.NotImplemented; }
         public static global::OcaNative.OcaStatus OcaDeviceManager_SetEnabled(global::OcaNative.OcaRoot* p0, bool p1) { return OcaStatus.NotImplemented; }
         public static void OcaDeviceManager_SetErrorState(global::OcaNative.OcaRoot* p0, bool p1) {  }

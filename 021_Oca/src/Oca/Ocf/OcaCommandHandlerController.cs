@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Security;
+using System.Threading;
 using Oca.Occ.DataTypes;
 using Oca.Occ.DataTypes.Framework;
 using HostInterfaceNative = OcaNative.HostInterfaceNative;
@@ -96,6 +97,8 @@ namespace Oca.Ocf
 
 		private HostInterfaceNative.SessionCallback m_keepAliveReceivedCallback;
 
+		private int m_pendingConnections;
+
 		[method: MethodImpl(MethodImplOptions.Synchronized)]
 		public event EventHandler<ConnectionLostEventArgs> ConnectionLost;
 
@@ -164,6 +167,11 @@ namespace Oca.Ocf
 			}
 		}
 
+		/// <summary>
+		/// The connects that have been entered and have not yet returned.
+		/// </summary>
+		public int NumberOfPendingConnections => Volatile.Read(ref m_pendingConnections);
+
 		public bool Initialize(OcaUint32 maxMessageBufferSize)
 		{
 			bool initialized = HostInterfaceNative.OcaCommandHandlerController_Initialize(m_native, maxMessageBufferSize);
@@ -182,7 +190,16 @@ namespace Oca.Ocf
 				throw new ArgumentNullException("connectParameters");
 			}
 			ushort sessionID;
-			bool connected = HostInterfaceNative.OcaCommandHandlerController_Connect(m_native, (uint)networkONo, connectParameters.op_Implicit(), out sessionID);
+			bool connected;
+			Interlocked.Increment(ref m_pendingConnections);
+			try
+			{
+				connected = HostInterfaceNative.OcaCommandHandlerController_Connect(m_native, (uint)networkONo, connectParameters.op_Implicit(), out sessionID);
+			}
+			finally
+			{
+				Interlocked.Decrement(ref m_pendingConnections);
+			}
 			GC.KeepAlive(connectParameters);
 			GC.KeepAlive(this);
 			return connected ? (OcaSessionID)sessionID : OcaSessionID.Invalid;

@@ -30,10 +30,9 @@ namespace Ixdalin.Omneo
         public static OcaClassID ClassID => new OcaClassID(1, 2, 2, 1, 0xA001);
 
         /// <summary>
-        /// The connections to devices still being set up. OcaCommandHandlerController.Connect returns only when a
-        /// connection is made or refused, so none is pending between calls (added by arni for 004 MainForm).
+        /// The connections to devices still being set up: the connects entered and not yet returned.
         /// </summary>
-        public int NumberOfPendingConnections => 0;
+        public int NumberOfPendingConnections => Oca.Ocf.OcaCommandHandlerController.Instance.NumberOfPendingConnections;
 
         [SecurityCritical]
         private unsafe global::OcaNative.Ocp1Network* m_native;

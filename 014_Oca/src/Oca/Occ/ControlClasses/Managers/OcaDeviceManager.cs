@@ -362,21 +362,22 @@ namespace Oca.Occ.ControlClasses.Managers
         } // Busy
 
         /// <summary>
+        /// Gets the user-friendly name of the device.
+        /// </summary>
+        public unsafe OcaStatus GetDeviceName(out OcaString deviceName)
+        {
+            global::OcaNative.OcaString* name;
+            OcaStatus _rtn = (OcaStatus)global::OcaNative.BridgedAPI.OcaDeviceManager_GetDevice_Name(Native, out name);
+            GC.KeepAlive(this);
+            deviceName = (OcaString)name;
+            return _rtn;
+        }
+
+        /// <summary>
         /// Set the user-friendly name of the device.
         /// </summary>
         /// <param name="deviceName">The user-friendly name of the device.</param>
         /// <returns>An OcaStatus value that indicates the status of the method call.</returns>
-        /// <summary>
-        /// Gets the user-friendly name of the device, as last set.
-        /// </summary>
-        public OcaStatus GetDeviceName(out OcaString deviceName)
-        {
-            deviceName = m_deviceName;
-            return OcaStatus.OK;
-        }
-
-        private OcaString m_deviceName = new OcaString(string.Empty);
-
         public unsafe OcaStatus SetDeviceName(OcaString deviceName)
         {
             // Checked before _Native is read, which would otherwise fail with a
@@ -386,7 +387,6 @@ namespace Oca.Occ.ControlClasses.Managers
             {
                 throw new ArgumentNullException("deviceName");
             }
-            m_deviceName = deviceName;
 
             // The native status is returned as is and never turned into an exception, so callers
             // must inspect it to learn whether the name was accepted.
