@@ -663,7 +663,7 @@ namespace Ixdalin.Omneo.Arni.Controller
                 OcaStatus status = m_arniAgent.ResetToDefault();
                 // TIMEOUT is accepted as success alongside OK, because a device that is resetting
                 // may not answer.
-                if (OcaStatus.OK != status && OcaStatus.Timeout != status)
+                if (OcaStatus.OK != status && OcaStatus.TIMEOUT != status)
                 {
                     OcfHostInterface.LogError("Reset on host {0} failed ret = {1}", m_host, status);
                 }
@@ -762,7 +762,7 @@ namespace Ixdalin.Omneo.Arni.Controller
                     }
                 }
             }
-            else if (OcaStatus.Locked == lkStatus)
+            else if (OcaStatus.LOCKED == lkStatus)
             {
                 status = ArniStatus.LOCKED;
             }

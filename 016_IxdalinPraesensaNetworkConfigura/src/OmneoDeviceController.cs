@@ -608,7 +608,7 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Library
                                     // fails, the session stays registered in _services.
                                     Disconnect(sessionId);
                                 }
-                                else if (OcaStatus.ParameterError == status)
+                                else if (OcaStatus.StatusInvalidParameter == status)
                                 {
                                     DeveloperLog("SetSystemInterfaces for device failed, InvalidParameter");
                                     result = DeviceUpdateEnum.InvalidParameter;
