@@ -7,17 +7,46 @@ namespace Oca.Occ.DataTypes
     // and its elements; a native map holds a count and (key, value) entries; both are read through
     // the native accessors.
 
+    static class NativeCollections
+    {
+        public unsafe delegate T ListItem<T>(void* list, uint index);
+
+        public unsafe delegate V MapValue<V>(void* value);
+
+        /// <summary>
+        /// The elements of a native list, each read by item.
+        /// </summary>
+        public static unsafe ReadOnlyCollection<T> List<T>(void* native, ListItem<T> item)
+        {
+            List<T> l_collection = new List<T>();
+            uint count = global::OcaNative.ManagedAdditionsNative.NativeList_Count(native);
+            for (uint index = 0; index < count; ++index)
+            {
+                l_collection.Add(item(native, index));
+            }
+            return new ReadOnlyCollection<T>(l_collection);
+        }
+
+        /// <summary>
+        /// The entries of a native map, each native key and value converted by key and value.
+        /// </summary>
+        public static unsafe IDictionary<K, V> Map<K, V>(void* native, System.Func<uint, K> key, MapValue<V> value)
+        {
+            Dictionary<K, V> l_map = new Dictionary<K, V>();
+            uint count = global::OcaNative.ManagedAdditionsNative.NativeMap_Count(native);
+            for (uint index = 0; index < count; ++index)
+            {
+                l_map[key(global::OcaNative.ManagedAdditionsNative.NativeMap_GetKey(native, index))] = value(global::OcaNative.ManagedAdditionsNative.NativeMap_GetValue(native, index));
+            }
+            return l_map;
+        }
+    }
+
     static class ONoListConverter
     {
         public static unsafe ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaONo> ConvertNativeToManaged(global::OcaNative.NativeONoList* native)
         {
-            List<Oca.Occ.DataTypes.Framework.OcaONo> l_collection = new List<Oca.Occ.DataTypes.Framework.OcaONo>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeList_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                l_collection.Add((Oca.Occ.DataTypes.Framework.OcaONo)global::OcaNative.ManagedAdditionsNative.NativeList_GetUInt32(native, index));
-            }
-            return new ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaONo>(l_collection);
+            return NativeCollections.List(native, (list, index) => (Oca.Occ.DataTypes.Framework.OcaONo)global::OcaNative.ManagedAdditionsNative.NativeList_GetUInt32(list, index));
         }
     }
 
@@ -25,13 +54,7 @@ namespace Oca.Occ.DataTypes
     {
         public static unsafe ReadOnlyCollection<OcaFloat32> ConvertNativeToManaged(global::OcaNative.NativeFloat32List* native)
         {
-            List<OcaFloat32> l_collection = new List<OcaFloat32>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeList_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                l_collection.Add((OcaFloat32)global::OcaNative.ManagedAdditionsNative.NativeList_GetSingle(native, index));
-            }
-            return new ReadOnlyCollection<OcaFloat32>(l_collection);
+            return NativeCollections.List(native, (list, index) => (OcaFloat32)global::OcaNative.ManagedAdditionsNative.NativeList_GetSingle(list, index));
         }
     }
 
@@ -39,13 +62,7 @@ namespace Oca.Occ.DataTypes
     {
         public static unsafe ReadOnlyCollection<Oca.Occ.DataTypes.Worker.OcaDBz> ConvertNativeToManaged(global::OcaNative.NativeFloat32List* native)
         {
-            List<Oca.Occ.DataTypes.Worker.OcaDBz> l_collection = new List<Oca.Occ.DataTypes.Worker.OcaDBz>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeList_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                l_collection.Add((Oca.Occ.DataTypes.Worker.OcaDBz)global::OcaNative.ManagedAdditionsNative.NativeList_GetSingle(native, index));
-            }
-            return new ReadOnlyCollection<Oca.Occ.DataTypes.Worker.OcaDBz>(l_collection);
+            return NativeCollections.List(native, (list, index) => (Oca.Occ.DataTypes.Worker.OcaDBz)global::OcaNative.ManagedAdditionsNative.NativeList_GetSingle(list, index));
         }
     }
 
@@ -53,13 +70,7 @@ namespace Oca.Occ.DataTypes
     {
         public static unsafe ReadOnlyCollection<Oca.Occ.DataTypes.Worker.OcaDBr> ConvertNativeToManaged(global::OcaNative.NativeDBrList* native)
         {
-            List<Oca.Occ.DataTypes.Worker.OcaDBr> l_collection = new List<Oca.Occ.DataTypes.Worker.OcaDBr>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeList_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                l_collection.Add((Oca.Occ.DataTypes.Worker.OcaDBr)global::OcaNative.ManagedAdditionsNative.NativeList_GetSingle(native, index));
-            }
-            return new ReadOnlyCollection<Oca.Occ.DataTypes.Worker.OcaDBr>(l_collection);
+            return NativeCollections.List(native, (list, index) => (Oca.Occ.DataTypes.Worker.OcaDBr)global::OcaNative.ManagedAdditionsNative.NativeList_GetSingle(list, index));
         }
     }
 
@@ -67,13 +78,7 @@ namespace Oca.Occ.DataTypes
     {
         public static unsafe ReadOnlyCollection<Oca.Occ.DataTypes.Worker.OcaFrequency> ConvertNativeToManaged(global::OcaNative.NativeFloat32List* native)
         {
-            List<Oca.Occ.DataTypes.Worker.OcaFrequency> l_collection = new List<Oca.Occ.DataTypes.Worker.OcaFrequency>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeList_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                l_collection.Add((Oca.Occ.DataTypes.Worker.OcaFrequency)global::OcaNative.ManagedAdditionsNative.NativeList_GetSingle(native, index));
-            }
-            return new ReadOnlyCollection<Oca.Occ.DataTypes.Worker.OcaFrequency>(l_collection);
+            return NativeCollections.List(native, (list, index) => (Oca.Occ.DataTypes.Worker.OcaFrequency)global::OcaNative.ManagedAdditionsNative.NativeList_GetSingle(list, index));
         }
     }
 
@@ -81,13 +86,7 @@ namespace Oca.Occ.DataTypes
     {
         public static unsafe ReadOnlyCollection<OcaFloat64> ConvertNativeToManaged(global::OcaNative.NativeFloat64List* native)
         {
-            List<OcaFloat64> l_collection = new List<OcaFloat64>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeList_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                l_collection.Add((OcaFloat64)global::OcaNative.ManagedAdditionsNative.NativeList_GetDouble(native, index));
-            }
-            return new ReadOnlyCollection<OcaFloat64>(l_collection);
+            return NativeCollections.List(native, (list, index) => (OcaFloat64)global::OcaNative.ManagedAdditionsNative.NativeList_GetDouble(list, index));
         }
     }
 
@@ -95,13 +94,7 @@ namespace Oca.Occ.DataTypes
     {
         public static unsafe ReadOnlyCollection<Oca.Occ.DataTypes.Network.Media.OcaEncoding> ConvertNativeToManaged(global::OcaNative.NativeEncodingList* native)
         {
-            List<Oca.Occ.DataTypes.Network.Media.OcaEncoding> l_collection = new List<Oca.Occ.DataTypes.Network.Media.OcaEncoding>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeList_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                l_collection.Add((Oca.Occ.DataTypes.Network.Media.OcaEncoding)global::OcaNative.ManagedAdditionsNative.NativeList_GetByte(native, index));
-            }
-            return new ReadOnlyCollection<Oca.Occ.DataTypes.Network.Media.OcaEncoding>(l_collection);
+            return NativeCollections.List(native, (list, index) => (Oca.Occ.DataTypes.Network.Media.OcaEncoding)global::OcaNative.ManagedAdditionsNative.NativeList_GetByte(list, index));
         }
     }
 
@@ -109,13 +102,7 @@ namespace Oca.Occ.DataTypes
     {
         public static unsafe ReadOnlyCollection<Oca.Occ.DataTypes.Sampling.OcaMediaClockType> ConvertNativeToManaged(global::OcaNative.NativeMediaClockTypeList* native)
         {
-            List<Oca.Occ.DataTypes.Sampling.OcaMediaClockType> l_collection = new List<Oca.Occ.DataTypes.Sampling.OcaMediaClockType>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeList_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                l_collection.Add((Oca.Occ.DataTypes.Sampling.OcaMediaClockType)global::OcaNative.ManagedAdditionsNative.NativeList_GetByte(native, index));
-            }
-            return new ReadOnlyCollection<Oca.Occ.DataTypes.Sampling.OcaMediaClockType>(l_collection);
+            return NativeCollections.List(native, (list, index) => (Oca.Occ.DataTypes.Sampling.OcaMediaClockType)global::OcaNative.ManagedAdditionsNative.NativeList_GetByte(list, index));
         }
     }
 
@@ -123,13 +110,7 @@ namespace Oca.Occ.DataTypes
     {
         public static unsafe ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaProperty> ConvertNativeToManaged(global::OcaNative.NativePropertyList* native)
         {
-            List<Oca.Occ.DataTypes.Framework.OcaProperty> l_collection = new List<Oca.Occ.DataTypes.Framework.OcaProperty>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeList_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                l_collection.Add((Oca.Occ.DataTypes.Framework.OcaProperty)(global::OcaNative.OcaProperty*)global::OcaNative.ManagedAdditionsNative.NativeList_GetItem(native, index));
-            }
-            return new ReadOnlyCollection<Oca.Occ.DataTypes.Framework.OcaProperty>(l_collection);
+            return NativeCollections.List(native, (list, index) => (Oca.Occ.DataTypes.Framework.OcaProperty)(global::OcaNative.OcaProperty*)global::OcaNative.ManagedAdditionsNative.NativeList_GetItem(list, index));
         }
     }
 
@@ -137,13 +118,7 @@ namespace Oca.Occ.DataTypes
     {
         public static unsafe ReadOnlyCollection<Oca.Occ.DataTypes.BlockMatrix.OcaPort> ConvertNativeToManaged(global::OcaNative.OcaPortList* native)
         {
-            List<Oca.Occ.DataTypes.BlockMatrix.OcaPort> l_collection = new List<Oca.Occ.DataTypes.BlockMatrix.OcaPort>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeList_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                l_collection.Add((Oca.Occ.DataTypes.BlockMatrix.OcaPort)(global::OcaNative.OcaPort*)global::OcaNative.ManagedAdditionsNative.NativeList_GetItem(native, index));
-            }
-            return new ReadOnlyCollection<Oca.Occ.DataTypes.BlockMatrix.OcaPort>(l_collection);
+            return NativeCollections.List(native, (list, index) => (Oca.Occ.DataTypes.BlockMatrix.OcaPort)(global::OcaNative.OcaPort*)global::OcaNative.ManagedAdditionsNative.NativeList_GetItem(list, index));
         }
     }
 
@@ -151,13 +126,7 @@ namespace Oca.Occ.DataTypes
     {
         public static unsafe IDictionary<OcaUint16, Oca.Occ.DataTypes.BlockMatrix.OcaSignalPath> ConvertNativeToManaged(global::OcaNative.NativeSignalPathMap* native)
         {
-            Dictionary<OcaUint16, Oca.Occ.DataTypes.BlockMatrix.OcaSignalPath> l_map = new Dictionary<OcaUint16, Oca.Occ.DataTypes.BlockMatrix.OcaSignalPath>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeMap_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                l_map[(OcaUint16)(ushort)global::OcaNative.ManagedAdditionsNative.NativeMap_GetKey(native, index)] = (Oca.Occ.DataTypes.BlockMatrix.OcaSignalPath)(global::OcaNative.OcaSignalPath*)global::OcaNative.ManagedAdditionsNative.NativeMap_GetValue(native, index);
-            }
-            return l_map;
+            return NativeCollections.Map(native, key => (OcaUint16)(ushort)key, value => (Oca.Occ.DataTypes.BlockMatrix.OcaSignalPath)(global::OcaNative.OcaSignalPath*)value);
         }
     }
 
@@ -165,13 +134,7 @@ namespace Oca.Occ.DataTypes
     {
         public static unsafe IDictionary<OcaUint16, Oca.Occ.DataTypes.BlockMatrix.OcaProtoSignalPath> ConvertNativeToManaged(global::OcaNative.NativeProtoSignalPathMap* native)
         {
-            Dictionary<OcaUint16, Oca.Occ.DataTypes.BlockMatrix.OcaProtoSignalPath> l_map = new Dictionary<OcaUint16, Oca.Occ.DataTypes.BlockMatrix.OcaProtoSignalPath>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeMap_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                l_map[(OcaUint16)(ushort)global::OcaNative.ManagedAdditionsNative.NativeMap_GetKey(native, index)] = (Oca.Occ.DataTypes.BlockMatrix.OcaProtoSignalPath)(global::OcaNative.OcaProtoSignalPath*)global::OcaNative.ManagedAdditionsNative.NativeMap_GetValue(native, index);
-            }
-            return l_map;
+            return NativeCollections.Map(native, key => (OcaUint16)(ushort)key, value => (Oca.Occ.DataTypes.BlockMatrix.OcaProtoSignalPath)(global::OcaNative.OcaProtoSignalPath*)value);
         }
     }
 
@@ -179,13 +142,7 @@ namespace Oca.Occ.DataTypes
     {
         public static unsafe IDictionary<Oca.Occ.DataTypes.Network.Media.OcaStreamConnectorPinIndex, Oca.Occ.DataTypes.Framework.OcaONo> ConvertNativeToManaged(global::OcaNative.NativePinIndexONoMap* native)
         {
-            Dictionary<Oca.Occ.DataTypes.Network.Media.OcaStreamConnectorPinIndex, Oca.Occ.DataTypes.Framework.OcaONo> l_map = new Dictionary<Oca.Occ.DataTypes.Network.Media.OcaStreamConnectorPinIndex, Oca.Occ.DataTypes.Framework.OcaONo>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeMap_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                l_map[(Oca.Occ.DataTypes.Network.Media.OcaStreamConnectorPinIndex)(ushort)global::OcaNative.ManagedAdditionsNative.NativeMap_GetKey(native, index)] = (Oca.Occ.DataTypes.Framework.OcaONo)(uint)(ulong)global::OcaNative.ManagedAdditionsNative.NativeMap_GetValue(native, index);
-            }
-            return l_map;
+            return NativeCollections.Map(native, key => (Oca.Occ.DataTypes.Network.Media.OcaStreamConnectorPinIndex)(ushort)key, value => (Oca.Occ.DataTypes.Framework.OcaONo)(uint)(ulong)value);
         }
     }
 
@@ -193,13 +150,7 @@ namespace Oca.Occ.DataTypes
     {
         public static unsafe IDictionary<Oca.Occ.DataTypes.Framework.OcaONo, Oca.Occ.DataTypes.Network.Media.OcaStreamConnectorPinIndex> ConvertNativeToManaged(global::OcaNative.NativeConnectorPinIndexMap* native)
         {
-            Dictionary<Oca.Occ.DataTypes.Framework.OcaONo, Oca.Occ.DataTypes.Network.Media.OcaStreamConnectorPinIndex> l_map = new Dictionary<Oca.Occ.DataTypes.Framework.OcaONo, Oca.Occ.DataTypes.Network.Media.OcaStreamConnectorPinIndex>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeMap_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                l_map[(Oca.Occ.DataTypes.Framework.OcaONo)global::OcaNative.ManagedAdditionsNative.NativeMap_GetKey(native, index)] = (Oca.Occ.DataTypes.Network.Media.OcaStreamConnectorPinIndex)(ushort)(ulong)global::OcaNative.ManagedAdditionsNative.NativeMap_GetValue(native, index);
-            }
-            return l_map;
+            return NativeCollections.Map(native, key => (Oca.Occ.DataTypes.Framework.OcaONo)key, value => (Oca.Occ.DataTypes.Network.Media.OcaStreamConnectorPinIndex)(ushort)(ulong)value);
         }
     }
 
@@ -207,13 +158,7 @@ namespace Oca.Occ.DataTypes
     {
         public static unsafe IDictionary<Oca.Occ.DataTypes.Network.MediaCoding.OcaMediaCodingSchemeID, OcaString> ConvertNativeToManaged(global::OcaNative.NativeMediaCodingSchemeMap* native)
         {
-            Dictionary<Oca.Occ.DataTypes.Network.MediaCoding.OcaMediaCodingSchemeID, OcaString> l_map = new Dictionary<Oca.Occ.DataTypes.Network.MediaCoding.OcaMediaCodingSchemeID, OcaString>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeMap_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                l_map[(Oca.Occ.DataTypes.Network.MediaCoding.OcaMediaCodingSchemeID)(ushort)global::OcaNative.ManagedAdditionsNative.NativeMap_GetKey(native, index)] = (OcaString)(global::OcaNative.OcaString*)global::OcaNative.ManagedAdditionsNative.NativeMap_GetValue(native, index);
-            }
-            return l_map;
+            return NativeCollections.Map(native, key => (Oca.Occ.DataTypes.Network.MediaCoding.OcaMediaCodingSchemeID)(ushort)key, value => (OcaString)(global::OcaNative.OcaString*)value);
         }
     }
 
@@ -221,19 +166,13 @@ namespace Oca.Occ.DataTypes
     {
         public static unsafe IDictionary<OcaUint16, Oca.Occ.DataTypes.BlockMatrix.OcaPortID> ConvertNativeToManaged(global::OcaNative.NativePortMap* native)
         {
-            Dictionary<OcaUint16, Oca.Occ.DataTypes.BlockMatrix.OcaPortID> l_map = new Dictionary<OcaUint16, Oca.Occ.DataTypes.BlockMatrix.OcaPortID>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeMap_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                l_map[(OcaUint16)(ushort)global::OcaNative.ManagedAdditionsNative.NativeMap_GetKey(native, index)] = PortID((ulong)global::OcaNative.ManagedAdditionsNative.NativeMap_GetValue(native, index));
-            }
-            return l_map;
+            return NativeCollections.Map(native, key => (OcaUint16)(ushort)key, value => PortID((ulong)value));
         }
 
         /// <summary>
         /// A port ID in a map value: mode in bits 16..23, index in bits 0..15.
         /// </summary>
-        private static Oca.Occ.DataTypes.BlockMatrix.OcaPortID PortID(ulong value)
+        internal static Oca.Occ.DataTypes.BlockMatrix.OcaPortID PortID(ulong value)
         {
             return new Oca.Occ.DataTypes.BlockMatrix.OcaPortID((Oca.Occ.DataTypes.BlockMatrix.OcaPortMode)(byte)(value >> 16), (OcaUint16)(ushort)value);
         }
@@ -252,13 +191,7 @@ namespace Oca.Occ.DataTypes
     {
         public static unsafe IDictionary<OcaUint16, Oca.Occ.DataTypes.Network.OcaNetworkDanteFlow> ConvertNativeToManaged(global::OcaNative.NativeFlowMap* native)
         {
-            Dictionary<OcaUint16, Oca.Occ.DataTypes.Network.OcaNetworkDanteFlow> l_map = new Dictionary<OcaUint16, Oca.Occ.DataTypes.Network.OcaNetworkDanteFlow>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeMap_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                l_map[(OcaUint16)(ushort)global::OcaNative.ManagedAdditionsNative.NativeMap_GetKey(native, index)] = new NativeDanteFlow((global::OcaNative.OcaNetworkDanteFlow*)global::OcaNative.ManagedAdditionsNative.NativeMap_GetValue(native, index));
-            }
-            return l_map;
+            return NativeCollections.Map<OcaUint16, Oca.Occ.DataTypes.Network.OcaNetworkDanteFlow>(native, key => (OcaUint16)(ushort)key, value => new NativeDanteFlow((global::OcaNative.OcaNetworkDanteFlow*)value));
         }
 
         /// <summary>
@@ -308,15 +241,7 @@ namespace Oca.Occ.DataTypes
         /// </summary>
         public static unsafe IDictionary<OcaUint16, Oca.Occ.DataTypes.BlockMatrix.OcaPortID> ConvertNativeToManaged(global::OcaNative.NativePortIDMap* native)
         {
-            Dictionary<OcaUint16, Oca.Occ.DataTypes.BlockMatrix.OcaPortID> l_map = new Dictionary<OcaUint16, Oca.Occ.DataTypes.BlockMatrix.OcaPortID>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeMap_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                ulong value = (ulong)global::OcaNative.ManagedAdditionsNative.NativeMap_GetValue(native, index);
-                l_map[(OcaUint16)(ushort)global::OcaNative.ManagedAdditionsNative.NativeMap_GetKey(native, index)] =
-                    new Oca.Occ.DataTypes.BlockMatrix.OcaPortID((Oca.Occ.DataTypes.BlockMatrix.OcaPortMode)(byte)(value >> 16), (OcaUint16)(ushort)value);
-            }
-            return l_map;
+            return NativeCollections.Map(native, key => (OcaUint16)(ushort)key, value => PortMapConverter.PortID((ulong)value));
         }
     }
 
@@ -324,13 +249,7 @@ namespace Oca.Occ.DataTypes
     {
         public static unsafe ReadOnlyCollection<Oca.Occ.DataTypes.Network.OcaNetworkSystemInterfaceDescriptor> ConvertNativeToManaged(global::OcaNative.OcaApplicationNetworkProxySystemInterfaceList* native)
         {
-            List<Oca.Occ.DataTypes.Network.OcaNetworkSystemInterfaceDescriptor> l_collection = new List<Oca.Occ.DataTypes.Network.OcaNetworkSystemInterfaceDescriptor>();
-            uint count = global::OcaNative.ManagedAdditionsNative.NativeList_Count(native);
-            for (uint index = 0; index < count; ++index)
-            {
-                l_collection.Add((Oca.Occ.DataTypes.Network.OcaNetworkSystemInterfaceDescriptor)(global::OcaNative.OcaNetworkSystemInterfaceDescriptor*)global::OcaNative.ManagedAdditionsNative.NativeList_GetItem(native, index));
-            }
-            return new ReadOnlyCollection<Oca.Occ.DataTypes.Network.OcaNetworkSystemInterfaceDescriptor>(l_collection);
+            return NativeCollections.List(native, (list, index) => (Oca.Occ.DataTypes.Network.OcaNetworkSystemInterfaceDescriptor)(global::OcaNative.OcaNetworkSystemInterfaceDescriptor*)global::OcaNative.ManagedAdditionsNative.NativeList_GetItem(list, index));
         }
     }
 }
