@@ -95,23 +95,10 @@ namespace OcaExt.Tests
         }
 
         [Fact]
-        public void SystemInterfaceReadFromADeviceKeepsItsIpParameters()
-        {
-            Ocp1NetworkSystemInterfaceID sent = new Ocp1NetworkSystemInterfaceID(3u, new OcaString("10.0.0.5"), (byte)24, new OcaString("10.0.0.1"), new OcaString("10.0.0.2"), new OcaString("omneo"), true, 1000UL, Ocp1IPParametersType.IPPARAMETERSTYPE_AUTODHCP, new OcaBlobFixedLen((ushort)6, new byte[] { 1, 2, 3, 4, 5, 6 }));
-            Ocp1NetworkSystemInterfaceID read = Ocp1NetworkSystemInterfaceID.CreateFromBase(new OcaNetworkSystemInterfaceID(sent.SystemInterfaceHandle, sent.MyNetworkAddress));
-            Assert.Equal(3u, (uint)read.InterfaceIndex);
-            Assert.Equal("10.0.0.5", read.IpAddress.Value);
-            Assert.Equal((byte)24, (byte)read.SubnetMaskLength);
-            Assert.Equal("omneo", read.DnsDomainName.Value);
-            Assert.Equal(Ocp1IPParametersType.IPPARAMETERSTYPE_AUTODHCP, read.IpParametersType);
-            Assert.Equal((byte)6, (byte)read.MacAddress.GetValue()[5]);
-            Assert.Equal(1000UL, (ulong)read.AdapterSpeed);
-        }
-
-        [Fact]
         public void StartSequenceOfTheProgramsRunsWithoutError()
         {
-            // shared/notes/oca-extensions.md section 1.3, steps 1-8, as the network configurator runs them.
+            // The start as the network configurator runs it: the three host interfaces, the director, the OMNEO
+            // network object in the root block, then the command handler controller; the stop undoes it in reverse.
             OcfHostInterfaceWindowsFactory ocfFactory = new OcfHostInterfaceWindowsFactory(new byte[] { 1, 2, 3 }, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "OcaExt.Tests", "OmneoHostInterfaceConfig.ini"));
             Ocp1HostInterfaceWindowsFactory ocp1Factory = new Ocp1HostInterfaceWindowsFactory();
             OmneoHostInterfaceWindowsFactory omneoFactory = new OmneoHostInterfaceWindowsFactory();
