@@ -1,4 +1,4 @@
-// Stand-in for the native OCA/OCP stack (shared/GUIDE.md, stand-in 1): the native placeholder structs of the
+// Stand-in for the native OCA/OCP stack: the native placeholder structs of the
 // first commit are built here and stay visible to the managed wrapper assemblies that use them.
 using System.Runtime.CompilerServices;
 

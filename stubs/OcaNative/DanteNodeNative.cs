@@ -1,4 +1,4 @@
-// Stand-in for the native audio-over-IP (Dante) node API of the OMNEO host interface (shared/GUIDE.md, stand-in 1), as
+// Stand-in for the native audio-over-IP (Dante) node API of the OMNEO host interface, as
 // 028 OmneoDanteNode calls it. The simulated network holds no Dante-only devices: RetrieveDanteNode finds no node, and a
 // node's functions answer as a node that is not there.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the devices on the network behind the native OCA/OCP stack (shared/GUIDE.md, stand-in 1): an
+// Stand-in for the devices on the network behind the native OCA/OCP stack: an
 // in-process simulated network of devices read from one data file (devices.xml beside this assembly, or the file
 // named by the environment variable OCA_STANDIN_DEVICES). Each device has its name, service registration types,
 // host, ports, model GUID, firmware component versions, objects with property values, channels, flows and ARNI

@@ -1,5 +1,5 @@
-// Stand-in for the firmware manager of the simulated devices behind the native OCA stack (shared/GUIDE.md,
-// stand-in 1). Active update: the device takes the image packets in order, checks the CRC-32 the caller sends
+// Stand-in for the firmware manager of the simulated devices behind the native OCA stack.
+// Active update: the device takes the image packets in order, checks the CRC-32 the caller sends
 // (4 bytes, big-endian) and takes the new version at its next restart. Passive update: the device fetches the
 // named file over TFTP (RFC 1350, octet mode) for real, from DeviceNetwork.TftpServerAddress (127.0.0.1) at the
 // port it was given, whatever address it was given, and moves through its states: updating, rebooting (the

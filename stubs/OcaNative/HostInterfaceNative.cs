@@ -1,4 +1,4 @@
-// Stand-in for the native host-interface and connection layer of the OCA stack (shared/GUIDE.md, stand-in 1):
+// Stand-in for the native host-interface and connection layer of the OCA stack:
 // the framework host interface (pre-shared key store), the OCP.1 host interface and its DNS-SD service browsers,
 // the command handler controller (sessions) and the local device's director, as the managed wrappers of
 // 021_Oca/src/Oca/HostInterface, 021_Oca/src/Oca/Ocf, 022 (Ocp1LibraryCpp.LocalMethods) and 028 call them.

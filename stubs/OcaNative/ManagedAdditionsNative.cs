@@ -1,6 +1,6 @@
-// Stand-in for the native OCA library (shared/GUIDE.md, stand-in 1): the native types and functions
-// behind the managed members that 014 (assembly Oca) lacked and that were added to it (helper
-// "oca-managed"). Value types live in memory allocated here, laid out as the managed wrappers read
+// Stand-in for the native OCA library: the native types and functions behind the managed members
+// that 014 (assembly Oca) lacked and that were added to it. Value types live in memory allocated
+// here, laid out as the managed wrappers read
 // them at fixed offsets:
 //   OcaBlob / OcaString : 16 bytes, [+4] ushort byte count, [+8] byte* data (a string as UTF-8).
 //   Native*List (any list): [+4] uint count, [+8] byte* elements (4 bytes each for ONo/float,

@@ -1,4 +1,4 @@
-// Stand-in for the native OCA/OCP stack (shared/GUIDE.md, stand-in 1): the native functions that part 014
+// Stand-in for the native OCA/OCP stack: the native functions that part 014
 // calls, declared with the types of its call sites. A function no job reaches answers as a device
 // that does not implement it (OcaStatus.NotImplemented, null, default).
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the native OCA/OCP stack (shared/GUIDE.md, stand-in 1): the native functions and types that
+// Stand-in for the native OCA/OCP stack: the native functions and types that
 // the rest of part 028 calls (ST 2110 media transport set, PTPv2 time source, service counter, service ID,
 // stream parameters, neighbor discovery statistics, connection helper, audio validator), declared with the
 // types of their call sites. No job reaches them: a local object is a zeroed native block; every other

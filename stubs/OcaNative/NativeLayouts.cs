@@ -1,4 +1,4 @@
-// Stand-in for the native OCA stack (shared/GUIDE.md, stand-in 1): native value types whose layout the managed
+// Stand-in for the native OCA stack: native value types whose layout the managed
 // wrappers read directly (fields and fixed offsets), so this stand-in lays them out the same way.
 using System.Runtime.InteropServices;
 

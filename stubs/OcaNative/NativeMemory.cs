@@ -1,4 +1,4 @@
-// Stand-in for the native heap of the OCA stack (shared/GUIDE.md, stand-in 1). The managed wrappers were built for a
+// Stand-in for the native heap of the OCA stack. The managed wrappers were built for a
 // 32-bit native library and compute addresses inside native lists as 32-bit integers, so every native object this
 // stand-in hands out lives below 2 GB: one block reserved at a low address, handed out in order and zeroed.
 using System;

@@ -1,5 +1,5 @@
-// Stand-in for the network object (OcaNetwork, object number 9000) of the simulated PRAESENSA devices (shared/GUIDE.md,
-// stand-in 1; written by helper "netconf"): the native functions behind OcaNetworkProxy.GetSystemInterfaces and
+// Stand-in for the network object (OcaNetwork, object number 9000) of the simulated PRAESENSA devices: the native
+// functions behind OcaNetworkProxy.GetSystemInterfaces and
 // SetSystemInterfaces. A device's IP interfaces are the <systemInterface> elements of its <device> in the data file
 // (DeviceNetwork.DataFile). A write is checked and kept as pending; like a real device, it takes effect when the device
 // is next read after the writing session has ended (the reset that follows drops it): a static interface gets the

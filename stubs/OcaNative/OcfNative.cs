@@ -1,4 +1,4 @@
-// Stand-in for the native OCP.1 primitive reader and writer (shared/GUIDE.md, stand-in 1) behind Oca.Ocf.OcaReader
+// Stand-in for the native OCP.1 primitive reader and writer behind Oca.Ocf.OcaReader
 // and OcaWriter: values are written to and read from a byte buffer in network order (big-endian, as OCP.1 encodes
 // them), at a position that moves past each value. The wrappers pass their managed OCA value types (OcaUint16 ...),
 // so these functions take them as type parameters and convert through the types' own conversion operators.

@@ -1,5 +1,5 @@
-// Stand-in for the native OCP.1 library functions that 022 (Oca.Ocp1) calls through Ocp1LibraryCpp.LocalMethods
-// (shared/GUIDE.md, stand-in 1): the connect parameter block and the OCP.1 network object's sockets. The sockets are
+// Stand-in for the native OCP.1 library functions that 022 (Oca.Ocp1) calls through Ocp1LibraryCpp.LocalMethods:
+// the connect parameter block and the OCP.1 network object's sockets. The sockets are
 // simulated: the listen ports are reported, no socket is opened.
 using System;
 using System.Collections.Generic;

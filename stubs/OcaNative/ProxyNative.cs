@@ -1,4 +1,4 @@
-// Stand-in for the native OCA stack's controller side (shared/GUIDE.md, stand-in 1): the functions the proxies call
+// Stand-in for the native OCA stack's controller side: the functions the proxies call
 // to reach a device (lock, the device manager's reads and writes, firmware component versions, subscriptions),
 // the asynchronous answer path back to the proxies (ResponseReceived), the registry of local objects that
 // receive notifications, and the native value types those calls hand out (versions, model GUIDs). Each call works

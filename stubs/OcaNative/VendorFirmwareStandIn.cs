@@ -1,4 +1,4 @@
-// Stand-in for the vendor firmware managers of the simulated devices (shared/GUIDE.md, stand-in 1): the MCU2, OAP
+// Stand-in for the vendor firmware managers of the simulated devices: the MCU2, OAP
 // and OKP image updates (state codes 64-69) and the NIOS/FPGA update whose image the device fetches by TFTP (state
 // bits 0x10 updating, 0x20 data received, 0x40 allocated, 0x04 error). The old protocol (OcpDeviceStandIn.cs) and
 // the OCA vendor classes lead here. The image is checked against the CRC-32 the caller sends; the new version is
