@@ -28,9 +28,9 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Library
         /// </summary>
         ResetFailure,
         /// <summary>
-        /// The input was rejected by the GUI before anything was sent to the device.
+        /// Spelling of InvalidParameter used by the GUI.
         /// </summary>
-        INVALID_INPUT,
+        INVALID_INPUT = InvalidParameter,
         /// <summary>
         /// Spelling of Ok used by the GUI.
         /// </summary>
