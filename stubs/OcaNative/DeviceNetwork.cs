@@ -345,6 +345,7 @@ namespace OcaNative
                     device.ComponentVersions[pending.Key] = pending.Value;
                 }
                 device.PendingVersions.Clear();
+                NetworkConfiguratorStandIn.Restart(device);
                 SimulatedObject deviceManager = device.Object(DeviceManagerONo);
                 if (null != deviceManager && null != device.StartState)
                 {

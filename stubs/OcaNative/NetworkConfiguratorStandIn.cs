@@ -44,7 +44,6 @@ namespace OcaNative
         {
             public List<SystemInterface> Interfaces;
             public List<SystemInterface> Pending;
-            public ushort PendingSessionID;
         }
 
         private static readonly object s_lock = new object();
@@ -83,7 +82,7 @@ namespace OcaNative
             };
         }
 
-        /// <summary>The network object of the session's device, with a pending write applied once its session has ended.</summary>
+        /// <summary>The network object of the session's device.</summary>
         private static OcaStatus Find(ushort sessionID, uint targetONo, out NetworkObject network)
         {
             network = null;
@@ -97,12 +96,21 @@ namespace OcaNative
             {
                 return OcaStatus.BadONo;
             }
-            if (null != network.Pending && null == DeviceNetwork.Session(network.PendingSessionID))
-            {
-                network.Interfaces = network.Pending;
-                network.Pending = null;
-            }
             return OcaStatus.OK;
+        }
+
+        /// <summary>A reset device comes back with its pending write applied.</summary>
+        public static void Restart(SimulatedDevice device)
+        {
+            lock (s_lock)
+            {
+                NetworkObject network;
+                if (s_networks.TryGetValue(device, out network) && null != network && null != network.Pending)
+                {
+                    network.Interfaces = network.Pending;
+                    network.Pending = null;
+                }
+            }
         }
 
         public static OcaStatus GetSystemInterfaces(ushort sessionID, uint targetONo, out NativeNetworkSystemInterfaceList* systemInterfaces)
@@ -174,7 +182,6 @@ namespace OcaNative
                     }
                 }
                 network.Pending = pending;
-                network.PendingSessionID = sessionID;
                 return OcaStatus.OK;
             }
         }
