@@ -13,6 +13,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Security.Cryptography;
 using System.Threading;
 using System.Xml.Linq;
 
@@ -37,6 +38,9 @@ namespace OcaNative
         public string AddressAfterReset;
         public ushort Port;
         public ushort SecurePort;
+        /// <summary>The identity and the SHA-256 (hex) of the pre-shared key a secure connection must present (pskIdentity, pskSha256 in the data file).</summary>
+        public string PskIdentity;
+        public string PskSha256;
         public string RegistrationType;
         public string SecureRegistrationType;
         public string Domain;
@@ -165,6 +169,8 @@ namespace OcaNative
                     Address = Attribute(d, "address", "127.0.0.1"),
                     Port = ushort.Parse(Attribute(d, "port", "0"), CultureInfo.InvariantCulture),
                     SecurePort = ushort.Parse(Attribute(d, "securePort", "0"), CultureInfo.InvariantCulture),
+                    PskIdentity = Attribute(d, "pskIdentity"),
+                    PskSha256 = Attribute(d, "pskSha256"),
                     RegistrationType = Attribute(d, "registrationType", "_oca._tcp"),
                     SecureRegistrationType = Attribute(d, "secureRegistrationType"),
                     Domain = Attribute(d, "domain", "local."),
@@ -266,16 +272,16 @@ namespace OcaNative
 
         /// <summary>
         /// Opens a session to the device at host and port; 0 when nothing listens there (refused), the device is
-        /// restarting, or a secure port is reached without a key.
+        /// restarting, or a secure port is reached without the device's identity and key.
         /// </summary>
-        public static ushort Connect(string host, ushort port, bool secure, byte[] psk)
+        public static ushort Connect(string host, ushort port, bool secure, string pskIdentity, byte[] psk)
         {
             SimulatedDevice device = Devices.FirstOrDefault(d => d.Online && SameHost(d, host) && ((port == d.Port && 0 != port) || (port == d.SecurePort && 0 != port)));
             if (null == device)
             {
                 return 0;
             }
-            if (port == device.SecurePort && null == psk && secure)
+            if (port == device.SecurePort && secure && (null == psk || pskIdentity != device.PskIdentity || !string.Equals(Sha256(psk), device.PskSha256, StringComparison.OrdinalIgnoreCase)))
             {
                 return 0;
             }
@@ -288,6 +294,14 @@ namespace OcaNative
                 while (s_sessions.ContainsKey(s_lastSessionID));
                 s_sessions[s_lastSessionID] = device;
                 return s_lastSessionID;
+            }
+        }
+
+        private static string Sha256(byte[] data)
+        {
+            using (SHA256 sha = SHA256.Create())
+            {
+                return BitConverter.ToString(sha.ComputeHash(data)).Replace("-", string.Empty);
             }
         }
 
@@ -769,7 +783,7 @@ namespace OcaNative
 
         static partial void ConnectDevice(string host, ushort port, int protocol, bool secure, string pskIdentity, byte[] psk, ref ushort sessionID)
         {
-            sessionID = DeviceNetwork.Connect(host, port, secure, psk);
+            sessionID = DeviceNetwork.Connect(host, port, secure, pskIdentity, psk);
         }
 
         static partial void DisconnectDevice(ushort sessionID, ref bool disconnected)

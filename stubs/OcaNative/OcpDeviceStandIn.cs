@@ -58,7 +58,7 @@ namespace OcaNative
 
         public static ushort Connect(string host, ushort port, bool secure)
         {
-            ushort sessionID = DeviceNetwork.Connect(host, port, secure, secure ? new byte[0] : null);
+            ushort sessionID = DeviceNetwork.Connect(host, port, secure, null, secure ? new byte[0] : null);
             if (0 == sessionID && DeviceNetwork.Devices.Any(d => !d.Online && port == d.Port))
             {
                 Thread.Sleep(RestartingConnectMilliseconds);

@@ -76,7 +76,7 @@ namespace NetworkConfigurator.Tests
             NetworkSettingsModel settings = app.Window.NetworkSettings.NetworkSettings;
             Assert.Equal(SecurityOptions.Secure, settings.SecurityOption);
             Assert.Equal("site-operator", settings.PskIdentity);
-            Device(app, "PRASCL-1");
+            Device(app, "PRACSLW-1");
             Exit(app);
         }
 
@@ -124,13 +124,14 @@ namespace NetworkConfigurator.Tests
         [Fact]
         public void StaticAddressIsSavedTheDeviceResetsAndRescanShowsIt()
         {
-            App app = Start("-ni", Adapter);
-            DeviceModel amplifier = Device(app, "PRAMPS3-1");
+            App app = Start("-u", "site-operator", "-p", "\"open sesame\"", "-ni", Adapter);
+            DeviceModel callStation = Device(app, "PRACSLW-1");
 
-            OpenSettings(app, amplifier, (vm, dialog) =>
+            OpenSettings(app, callStation, (vm, dialog) =>
             {
                 vm.Mode = NetworkMode.Static;
                 vm.IpSettings.NetworkInterface.IpAddress = "192.168.1.60";
+                vm.SecondIpAddress = "192.168.1.61";
                 vm.IpSettings.NetworkInterface.SubnetSize = 24;
                 vm.IpSettings.NetworkInterface.Gateway = "192.168.1.1";
                 vm.IpSettings.NetworkInterface.DnsServer = "192.168.1.2";
@@ -139,14 +140,16 @@ namespace NetworkConfigurator.Tests
                 Assert.True(dialog.DialogResult);
             });
             Assert.Empty(MessageBox.Shown);
-            Assert.False(amplifier.IsAvailable);
+            Assert.False(callStation.IsAvailable);
 
             app.Window.ClickRescan();
-            Assert.True(Ui.WaitFor(() => app.Window.ViewModel.Devices.Any(d => d.Hostname == "PRAMPS3-1" && d.NetworkInterfaces[0].NetworkInterface.IpAddress == "192.168.1.60")));
-            NetworkInterface result = Device(app, "PRAMPS3-1").NetworkInterfaces[0].NetworkInterface;
+            Assert.True(Ui.WaitFor(() => app.Window.ViewModel.Devices.Any(d => d.Hostname == "PRACSLW-1" && d.NetworkInterfaces[1].NetworkInterface.IpAddress == "192.168.1.60")));
+            DeviceModel again = Device(app, "PRACSLW-1");
+            NetworkInterface result = again.NetworkInterfaces[1].NetworkInterface;
             Assert.Equal(NetworkMode.Static, result.Mode);
             Assert.Equal(24, result.SubnetSize);
             Assert.Equal("192.168.1.1", result.Gateway);
+            Assert.Equal("192.168.1.61", again.NetworkInterfaces[0].NetworkInterface.IpAddress);
             Exit(app);
         }
 
@@ -216,7 +219,7 @@ namespace NetworkConfigurator.Tests
             NetworkSettingsModel settings = app.Window.NetworkSettings.NetworkSettings;
             Assert.Equal(SecurityOptions.Secure, settings.SecurityOption);
             Assert.Equal("open sesame", settings.Passphrase);
-            Device(app, "PRACSLD-1");
+            Device(app, "PRACSLW-1");
             Exit(app);
         }
 
