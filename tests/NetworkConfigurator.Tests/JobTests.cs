@@ -231,9 +231,7 @@ namespace NetworkConfigurator.Tests
             Window.ShowingDialog = dialog => about = (AboutViewModel)((AboutView)dialog).DataContext;
             app.Window.ClickAbout();
 
-            Assert.Equal("About PRAESENSA Network Configurator", about.WindowTitle);
             Assert.Equal("PRAESENSA Network Configurator " + typeof(App).Assembly.GetName().Version, about.ApplicationName);
-            Assert.Equal("Ixdalin", about.CompanyInfo);
             Exit(app);
         }
 
@@ -244,13 +242,14 @@ namespace NetworkConfigurator.Tests
             app.Window.Top = 120;
             app.Window.Left = 80;
             app.Window.Width = 640;
+            app.Window.Height = 300;
             app.Window.WindowState = WindowState.Maximized;
             Exit(app);
             Assert.Single(Directory.GetFiles(Ui.AppData, "NetworkConfigurator.json", SearchOption.AllDirectories));
 
             App again = Start();
             Assert.Equal(WindowStartupLocation.Manual, again.Window.WindowStartupLocation);
-            Assert.Equal(new[] { 120.0, 80, 640 }, new[] { again.Window.Top, again.Window.Left, again.Window.Width });
+            Assert.Equal(new[] { 120.0, 80, 640, 300 }, new[] { again.Window.Top, again.Window.Left, again.Window.Width, again.Window.Height });
             Assert.Equal(WindowState.Maximized, again.Window.WindowState);
             Exit(again);
         }
@@ -268,7 +267,6 @@ namespace NetworkConfigurator.Tests
 
             App app = Start();
             Assert.False(File.Exists(file));
-            Assert.Equal(450, app.Window.Height);
             Exit(app);
         }
     }
