@@ -2,7 +2,7 @@
 // functions behind OcaNetworkProxy.GetSystemInterfaces and
 // SetSystemInterfaces. A device's IP interfaces are the <systemInterface> elements of its <device> in the data file
 // (DeviceNetwork.DataFile). A write is checked and kept as pending; like a real device, it takes effect when the device
-// is next read after the writing session has ended (the reset that follows drops it): a static interface gets the
+// is reset and comes back: a static interface gets the
 // written values, a DHCP interface the address its DHCP server hands out (dhcpAddress, dhcpPrefix, dhcpGateway).
 // Values are in the OCP.1 encoding of the interface handle (Ocp1NetworkSystemInterfaceID, 022).
 using System;
