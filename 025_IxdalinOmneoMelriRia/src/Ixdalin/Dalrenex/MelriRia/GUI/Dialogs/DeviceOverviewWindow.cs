@@ -167,14 +167,15 @@ namespace Ixdalin.Omneo.MelriRia.GUI.Dialogs
 		}
 
 		/// <summary>
-		/// With nothing selected, m_selectedDevice keeps its previous value and is handed to the
+		/// Loads the device of m_currentlySelectedItem, the item the selection handler was given.
+		/// Without such an item, m_selectedDevice keeps its previous value and is handed to the
 		/// controls again.
 		/// </summary>
 		private void DeviceListview_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (deviceListview.SelectedItems.Count != 0)
+			if (m_currentlySelectedItem != null)
 			{
-				m_selectedDevice = deviceListview.SelectedItems[0].Tag as DeviceViewModel;
+				m_selectedDevice = m_currentlySelectedItem.Tag as DeviceViewModel;
 			}
 			deviceSampleRateSettings.DeviceSelectionChanged(m_selectedDevice, m_isLocked);
 			deviceLatencySettings.DeviceSelectionChanged(m_selectedDevice, m_isLocked);
@@ -524,7 +525,7 @@ namespace Ixdalin.Omneo.MelriRia.GUI.Dialogs
 								m_dirty = false;
 								m_currentlySelectedItem = e.Item;
 								// The sender and null arguments are placeholders; the method reads
-								// only the list's current selection.
+								// only m_currentlySelectedItem.
 								DeviceListview_SelectedIndexChanged(this, null);
 								break;
 						}
