@@ -210,6 +210,7 @@ namespace Ixdalin.Omneo.MelriRia.App.GUI.Controls
             MainController.Instance.ViewModelController.DeviceRemoved += new EventHandler<AudioDeviceReferenceEventArgs>(OnDeviceRemoved);
             MainController.Instance.ViewModelController.DeviceChannelPropertyChanged += new EventHandler(OnDeviceChannelPropertyChanged);
             MainController.Instance.ViewModelController.LockAudioPresetsPropertyChanged += new EventHandler(OnLockAudioPresetsPropertyChanged);
+            m_lockedPresets = MainController.Instance.ViewModelController.LockAudioPresets;
             DeviceFilters.DeviceFiltersChanged += new EventHandler(OnDeviceFiltersChanged);
             // Clears m_processingConnection when a connection setup completes, which lets the next
             // click start a new one.
