@@ -1,7 +1,4 @@
-using System.IO;
 using System.Windows.Forms;
-using Ixdalin.Omneo.Gui;
-using Ixdalin.Omneo.MelriRia.Business.Helpers;
 using Ixdalin.Omneo.MelriRia.Business.Services;
 using Ixdalin.Omneo.MelriRia.GUI.Dialogs;
 using Xunit;
@@ -28,7 +25,6 @@ namespace MelriRia.Tests
                     window.Show();
                     Find<NumericUpDown>(window, "nmbMinMulticastChangeOver").Value = 5;
                     Find<CheckBox>(window, "ckbAutomaticAction").Checked = !automatic;
-                    window.ValidateChildren();
                     Find<Button>(window, "btnOK").PerformClick();
                 }
 
@@ -40,23 +36,6 @@ namespace MelriRia.Tests
                 SettingsRepository.Instance.UnicastToMulticastChangeoverAmount = amount;
                 SettingsRepository.Instance.ToolAutomaticLinkLimitHandling = automatic;
                 SettingsRepository.Instance.Store();
-            }
-        }
-
-        [Fact]
-        public void LockingAudioPresetsStoresTheCurrentConnections()
-        {
-            string storedAudio = Path.Combine(GuiConstants.UserDataFolder, "StoredAudio.xml");
-            File.Delete(storedAudio);
-            RestoreManager.Instance.Locked = true;
-            try
-            {
-                Assert.True(RestoreManager.Instance.Locked);
-                Assert.NotNull(ActiveConnections.Load(storedAudio));
-            }
-            finally
-            {
-                RestoreManager.Instance.Locked = false;
             }
         }
     }

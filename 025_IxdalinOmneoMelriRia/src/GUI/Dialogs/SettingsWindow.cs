@@ -181,6 +181,8 @@ namespace Ixdalin.Omneo.MelriRia.GUI.Dialogs
         /// </summary>
         private void btnSave_Click( object sender, EventArgs e )
         {
+            // The bindings push their values on validation, which must come before the save.
+            ValidateChildren();
             SaveSettings();
 
             this.Close();
