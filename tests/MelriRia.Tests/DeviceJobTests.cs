@@ -1,10 +1,13 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using Ixdalin.Omneo.MelriRia.App.GUI.Controls;
 using Ixdalin.Omneo.MelriRia.ApplicationLayer;
 using Ixdalin.Omneo.MelriRia.Business.Services;
 using Ixdalin.Omneo.MelriRia.Domain.Enums;
+using Ixdalin.Omneo.MelriRia.GUI.Dialogs;
 using Ixdalin.Omneo.MelriRia.ViewModel.Enums;
 using Ixdalin.Omneo.MelriRia.ViewModel.ViewModels;
 using Xunit;
@@ -106,6 +109,12 @@ namespace MelriRia.Tests
             Guid mix = Device("MIX-1").DeviceReference;
             try
             {
+                using (DeviceOverviewWindow window = new DeviceOverviewWindow(false))
+                {
+                    window.Show();
+                    Assert.Equal("AMP-1", window.Controls.Find("txtbDeviceName", true)[0].Text);
+                    window.Cleanup();
+                }
                 Assert.True(DeviceManager.Instance.ChangeDeviceName(mix, "MIX-2"));
                 Assert.True(DeviceManager.Instance.ChangeDeviceLatency(mix, 0.005f));
                 Assert.True(DeviceManager.Instance.ChangeDeviceNetworkMode(mix, DeviceNetworkModeEnum.RapidSpanningTree));
@@ -123,20 +132,34 @@ namespace MelriRia.Tests
         }
 
         [Fact]
-        public void LockedRouteIsRestoredAfterItWasRemoved()
+        public void LockedRouteIsRestoredAfterARestart()
         {
             var tx = Device("AMP-1").TxChannelViewModels[0];
             var rx = Device("AMP-2").RxChannelViewModels[0];
+            // Locked as the lock button does; the restart finds the lock and its connections in the stored files.
             RestoreManager.Instance.Locked = true;
+            MainController.Instance.ViewModelController.LockAudioPresets = true;
+            RestoreManager.Instance.Locked = false;
+            RestoreManager.Instance.Shutdown();
+            RoutingControl routing = new RoutingControl() { Size = new Size(300, 300) };
             try
             {
+                Assert.True(RestoreManager.Instance.Initialize(MainController.Instance.ViewModelController.LockAudioPresets));
+                using (Bitmap bitmap = new Bitmap(300, 300))
+                {
+                    routing.DrawToBitmap(bitmap, new Rectangle(0, 0, 300, 300));
+                    Assert.NotEqual(Color.White.ToArgb(), bitmap.GetPixel(38, 38).ToArgb());
+                }
+
                 rx.RemoveConnection(tx);
                 Assert.True(WaitFor(() => !rx.IsReceiving(tx)));
                 Assert.True(WaitFor(() => rx.IsReceiving(tx), 400));
             }
             finally
             {
+                routing.Cleanup();
                 RestoreManager.Instance.Locked = false;
+                MainController.Instance.ViewModelController.LockAudioPresets = false;
             }
         }
     }
