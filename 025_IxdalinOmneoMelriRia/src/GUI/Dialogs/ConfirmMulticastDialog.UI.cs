@@ -39,6 +39,7 @@ namespace Ixdalin.Omneo.MelriRia.GUI.Dialogs
                     // Settings are written only on OK. Cancel leaves them unchanged.
                     SettingsRepository.Instance.ToolAutomaticLinkLimitHandling = true;
                     SettingsRepository.Instance.UnicastChangeoverMulticastSetting = unicastMulticast;
+                    SettingsRepository.Instance.Store();
                     connectionSetup = ConnectionSetupEnum.UnDefined;
                 }
             }
