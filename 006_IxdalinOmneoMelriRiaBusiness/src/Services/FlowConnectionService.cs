@@ -328,7 +328,21 @@ namespace Ixdalin.Omneo.MelriRia.Business.Services
                 }
                 else if (UseMulticast(args.NewConnectionType, transmitChannel, receiveDevice))
                 {
-                    success = AddMulticastCommands(commands, transmitDevice, transmitChannel, receiveDevice, receiveChannel);
+                    // The unicast receivers of the transmit channel switch over to the one-to-many link.
+                    List<ReceiveAudioChannelModel> receiveChannels = new List<ReceiveAudioChannelModel>() { receiveChannel };
+                    foreach (SingleConnection connection in FlowManager.Instance.Connections.Connections)
+                    {
+                        TransmitAudioChannelModel connectedTransmitChannel;
+                        ReceiveAudioChannelModel connectedReceiveChannel;
+                        if (SingleConnectionHelper.GetConnectionData(connection, out connectedTransmitChannel, out connectedReceiveChannel) &&
+                            transmitChannel == connectedTransmitChannel && receiveChannel != connectedReceiveChannel &&
+                            ConnectionType.Unicast == connectedReceiveChannel.ChannelConnectionInformation.ConnectionType &&
+                            AddRemoveCommands(commands, DeviceManager.Instance.FindDeviceProxyById(connectedReceiveChannel.DeviceReferenceId), connectedReceiveChannel))
+                        {
+                            receiveChannels.Add(connectedReceiveChannel);
+                        }
+                    }
+                    success = AddMulticastCommands(commands, transmitDevice, transmitChannel, receiveChannels);
                 }
                 else
                 {
@@ -446,13 +460,12 @@ namespace Ixdalin.Omneo.MelriRia.Business.Services
 
         /// <summary>
         /// Uses the multicast flow that already carries the transmit channel, else one with a free
-        /// slot, else creates one on a multicast address not in use; the receiver joins it.
+        /// slot, else creates one on a multicast address not in use; the receivers join it.
         /// </summary>
         private bool AddMulticastCommands(AsyncCommandHelper commands, DeviceProxy transmitDevice, TransmitAudioChannelModel transmitChannel,
-                                          DeviceProxy receiveDevice, ReceiveAudioChannelModel receiveChannel)
+                                          List<ReceiveAudioChannelModel> receiveChannels)
         {
             AudioDeviceModel transmitAudioDevice = transmitDevice.AudioDevice;
-            AudioDeviceModel receiveAudioDevice = receiveDevice.AudioDevice;
             List<TransmitFlowModel> transmitFlows = Snapshot(transmitDevice, transmitAudioDevice.MulticastTransmitFlows);
             bool success = true;
 
@@ -492,18 +505,23 @@ namespace Ixdalin.Omneo.MelriRia.Business.Services
                                               new TxChannelsModel(transmitChannel, slotCount), transmitAudioDevice.LatencyInformation.MinTxLatency, NextTempFlowId());
             }
 
-            List<ReceiveAudioChannelModel> newListeners = new List<ReceiveAudioChannelModel>() { receiveChannel };
-            ReceiveFlowModel receiveFlow = Snapshot(receiveDevice, receiveAudioDevice.MulticastReceiveFlows).FirstOrDefault(x => x.DestinationIpAddress == multicastIpAddress);
-            if (null != receiveFlow)
+            foreach (IGrouping<Guid, ReceiveAudioChannelModel> listeners in receiveChannels.GroupBy(x => x.DeviceReferenceId))
             {
-                RxChannelsModel rxChannels = receiveFlow.ReceiveChannels;
-                rxChannels.AddListenChannels(slot, newListeners);
-                success = success && commands.AddCommand(CommandsEnum.ModifySinkFlow, receiveAudioDevice.ReferenceId, multicastIpAddress, port, receiveFlow.FlowID, rxChannels);
-            }
-            else
-            {
-                success = success && commands.AddCommand(CommandsEnum.CreateSinkFlow, receiveAudioDevice.ReferenceId, multicastIpAddress, port,
-                                                         new RxChannelsModel(slotCount, slot, newListeners), receiveAudioDevice.LatencyInformation.CurRxLatency, NextTempFlowId());
+                DeviceProxy receiveDevice = DeviceManager.Instance.FindDeviceProxyById(listeners.Key);
+                AudioDeviceModel receiveAudioDevice = receiveDevice.AudioDevice;
+                List<ReceiveAudioChannelModel> newListeners = listeners.ToList();
+                ReceiveFlowModel receiveFlow = Snapshot(receiveDevice, receiveAudioDevice.MulticastReceiveFlows).FirstOrDefault(x => x.DestinationIpAddress == multicastIpAddress);
+                if (null != receiveFlow)
+                {
+                    RxChannelsModel rxChannels = receiveFlow.ReceiveChannels;
+                    rxChannels.AddListenChannels(slot, newListeners);
+                    success = success && commands.AddCommand(CommandsEnum.ModifySinkFlow, receiveAudioDevice.ReferenceId, multicastIpAddress, port, receiveFlow.FlowID, rxChannels);
+                }
+                else
+                {
+                    success = success && commands.AddCommand(CommandsEnum.CreateSinkFlow, receiveAudioDevice.ReferenceId, multicastIpAddress, port,
+                                                             new RxChannelsModel(slotCount, slot, newListeners), receiveAudioDevice.LatencyInformation.CurRxLatency, NextTempFlowId());
+                }
             }
             return success;
         }
