@@ -660,7 +660,18 @@ namespace OcaNative
 
         public static OcaStatus MediaClock_SetRate(ushort sessionID, uint targetONo, float nominalRate)
         {
-            return DeviceNetwork.Write(sessionID, targetONo, "Rate", nominalRate.ToString(CultureInfo.InvariantCulture));
+            OcaStatus status = DeviceNetwork.Write(sessionID, targetONo, "Rate", nominalRate.ToString(CultureInfo.InvariantCulture));
+            // The media ports run at the device's clock rate.
+            SimulatedDevice device = DeviceNetwork.Session(sessionID);
+            uint[] mediaPorts;
+            if (OcaStatus.OK == status && OcaStatus.OK == OmneoNetworkDante_GetMediaPorts(sessionID, targetONo, out mediaPorts))
+            {
+                foreach (uint mediaPort in mediaPorts)
+                {
+                    DeviceNetwork.WriteDevice(device, mediaPort, "SampleRate", nominalRate);
+                }
+            }
+            return status;
         }
 
         /// <summary>A native media clock rate: nominal rate, pull range, accuracy, jitter from offset 4.</summary>
