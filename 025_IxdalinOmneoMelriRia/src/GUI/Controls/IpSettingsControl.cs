@@ -310,6 +310,7 @@ namespace Ixdalin.Omneo.MelriRia.GUI.Controls
             this.ipNetworkInterfacePrimary.Location = new System.Drawing.Point(0, 0);
             this.ipNetworkInterfacePrimary.Name = "ipNetworkInterfacePrimary";
             this.ipNetworkInterfacePrimary.Size = new System.Drawing.Size(188, 279);
+            this.ipNetworkInterfacePrimary.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ipNetworkInterfacePrimary.TabIndex = 0;
             // 
             // tpSecondary
@@ -328,6 +329,7 @@ namespace Ixdalin.Omneo.MelriRia.GUI.Controls
             this.ipNetworkInterfaceSecondary.Location = new System.Drawing.Point(0, 0);
             this.ipNetworkInterfaceSecondary.Name = "ipNetworkInterfaceSecondary";
             this.ipNetworkInterfaceSecondary.Size = new System.Drawing.Size(188, 279);
+            this.ipNetworkInterfaceSecondary.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ipNetworkInterfaceSecondary.TabIndex = 0;
             // 
             // IpSettingsControl
