@@ -265,10 +265,10 @@ namespace Ixdalin.Omneo.Arni.UI
                     m_arniConfigurationControl.SingleSubnet = !m_configuration.MultipleSubnet;
                     foreach (ArniDeviceState ids in m_configuration.DeviceStates())
                     {
-                        m_controller.RegisterDevice(ids.IPAddress);
                         lock (m_locker)
                         {
                             m_lbDevices.Items.Add(ids);
+                            m_controller.RegisterDevice(ids.IPAddress);
                         }
                     }
                     m_bConfigurationNeedsSaving = false;
@@ -332,10 +332,10 @@ namespace Ixdalin.Omneo.Arni.UI
                     this.m_arniConfigurationControl.SingleSubnet = !m_configuration.MultipleSubnet;
                     foreach (ArniDeviceState ids in m_configuration.DeviceStates())
                     {
-                        m_controller.RegisterDevice(ids.IPAddress);
                         lock (m_locker)
                         {
                             m_lbDevices.Items.Add(ids);
+                            m_controller.RegisterDevice(ids.IPAddress);
                         }
                     }
                     m_bConfigurationNeedsSaving = false;
@@ -512,10 +512,10 @@ namespace Ixdalin.Omneo.Arni.UI
                                 this.m_arniConfigurationControl.SingleSubnet = !m_configuration.MultipleSubnet;
                                 foreach (ArniDeviceState ids in m_configuration.DeviceStates())
                                 {
-                                    m_controller.RegisterDevice(ids.IPAddress);
                                     lock (m_locker)
                                     {
                                         m_lbDevices.Items.Add(ids);
+                                        m_controller.RegisterDevice(ids.IPAddress);
                                     }
                                 }
                                 m_configurationFileName = ofd.FileName;
@@ -578,10 +578,10 @@ namespace Ixdalin.Omneo.Arni.UI
                                         m_configuration = anc;
                                         foreach (ArniDeviceState ids in anc.DeviceStates())
                                         {
-                                            m_controller.RegisterDevice(ids.IPAddress);
                                             lock (m_locker)
                                             {
                                                 m_lbDevices.Items.Add(ids);
+                                                m_controller.RegisterDevice(ids.IPAddress);
                                             }
                                         }
                                         m_configurationFileName = null;

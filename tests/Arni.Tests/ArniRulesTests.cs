@@ -1,6 +1,13 @@
+using System;
+using System.Collections.ObjectModel;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Ixdalin.Omneo.Arni.Interfaces;
+using Ixdalin.Omneo.Arni.UI;
 using Ixdalin.Omneo.DataTypes;
+using Oca.Occ.DataTypes.Framework;
 using Xunit;
 
 namespace Arni.Tests
@@ -88,6 +95,19 @@ namespace Arni.Tests
             string file = Path.Combine(Path.GetTempPath(), "arni-rules-test.nc");
             Assert.True(net.Save(file));
             var loaded = ArniNetworkConfiguration.Load(file);
+            // Opened by the tool, with ARNIs whose Connected event comes while they are registered.
+            using (var form = new MainForm())
+            {
+                var controller = new AtOnceController(loaded);
+                typeof(MainForm).GetField("m_controller", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, controller);
+                typeof(MainForm).GetField("m_configurationFileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, file);
+                controller.DeviceConnectionChanged += (EventHandler<ArniDeviceConnectionChangedEventArgs>)Delegate.CreateDelegate(
+                    typeof(EventHandler<ArniDeviceConnectionChangedEventArgs>), form, "OnDeviceConnectionChanged");
+                form.Show();
+                Application.DoEvents();
+                var entries = ((ListBox)form.Controls.Find("m_lbDevices", true)[0]).Items.Cast<ArniDeviceState>();
+                Assert.Equal(2, entries.Count(s => ArniDeviceState.ConnectionState.Connected == s.State));
+            }
             File.Delete(file);
             Assert.Equal(1, loaded.DeviceCount);
             Assert.Equal(OmneoArniDeviceType.Standard, loaded.Devices[0].DeviceType);
@@ -95,6 +115,23 @@ namespace Arni.Tests
             Assert.Equal((ushort)1, loaded.Devices[0].VirtualHostId);
             // A Standard ARNI's subdomain is the fixed one, whatever was set.
             Assert.Equal("parent" + ArniConfiguration.DNS_PARENT_DOMAIN, loaded.Devices[0].DnsDomain);
+        }
+
+        private class AtOnceController : IArniController
+        {
+            private readonly ArniNetworkConfiguration m_net;
+            public AtOnceController(ArniNetworkConfiguration net) { m_net = net; }
+            public event EventHandler<ArniDeviceConnectionChangedEventArgs> DeviceConnectionChanged;
+            public OcaONo NetworkONo => (OcaONo)9500u;
+            public void RegisterDevice(string host) => DeviceConnectionChanged(this, new ArniDeviceConnectionChangedEventArgs(host, ArniStatus.Connected));
+            public void UnregisterDevice(string host) { }
+            public ArniConfiguration ReadArniConfig(string host) { var c = m_net.GetConfiguration(host); return host == c.IPAddress ? c : c.SecondaryDevice; }
+            public bool WriteArniConfig(string host, ArniConfiguration config) => false;
+            public bool ConfigureCarp(string host, bool enabled, ushort virtualHostId, string sharedIp) => false;
+            public UnicastDevices GetUnicastDevices(string host) => null;
+            public ReadOnlyCollection<OmneoDnsSubdomain> GetSubdomains(string host) => null;
+            public bool ResetToDefault(string host) => false;
+            public void Dispose() { }
         }
     }
 }
