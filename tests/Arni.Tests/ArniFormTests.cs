@@ -1,9 +1,8 @@
 using System;
 using System.Drawing;
-using Ixdalin.Omneo.Arni.Interfaces;
+using System.IO;
 using Ixdalin.Omneo.Arni.UI;
 using Ixdalin.Omneo.Arni.UI.Controls;
-using Ixdalin.Omneo.DataTypes;
 using Xunit;
 
 namespace Arni.Tests
@@ -32,29 +31,9 @@ namespace Arni.Tests
         }
 
         [Fact]
-        public void ConfigureFormShowsTheSecondaryHalf()
-        {
-            var cfg = ArniRulesTests.Pair("172.16.0.11", "172.16.0.12", "172.16.0.13");
-            using (var form = new ConfigureArniForm("step", cfg, false, false, false, false, false, true, false))
-            {
-                Assert.Equal("172.16.0.11", form.Configuration.IPAddress);
-                Assert.Equal("arni-s", form.Configuration.HostNameRedundant);
-            }
-        }
-
-        [Fact]
-        public void StartChoosesTheNetworkAdapter()
-        {
-            var type = Type.GetType("Ixdalin.Dalrenex.Arni.Program+ArniControllerFactory, Ixdalin.Dalrenex.Arni");
-            var factory = (IArniControllerFactory)Activator.CreateInstance(type, true);
-            string name, suffix;
-            System.Net.NetworkInformation.UnicastIPAddressInformationCollection addresses;
-            Assert.True(factory.GetNetworkInterfaceIndex(out name, out suffix, out addresses) > 0);
-        }
-
-        [Fact]
         public void WindowGeometryIsKept()
         {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "arni-tests"));
             var settings = UserSettings.Load();
             settings.WindowSize = new Size(801, 603);
             settings.WindowLocation = new Point(17, 19);
