@@ -64,7 +64,6 @@ namespace Ixdalin.Omneo.Arni.UI
             // m_btnOK
             // 
             resources.ApplyResources(this.m_btnOK, "m_btnOK");
-            this.m_btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.m_btnOK.Name = "m_btnOK";
             this.m_btnOK.UseVisualStyleBackColor = true;
             this.m_btnOK.Click += new System.EventHandler(this.OnOKButtonClicked);

@@ -115,8 +115,8 @@ namespace Ixdalin.Omneo.Arni.UI
         }
 
         /// <summary>
-        /// The OK button's DialogResult is set to OK in the designer. Resetting it to None first
-        /// keeps the dialog open unless every check below sets OK again. Checks run in order:
+        /// The OK button carries no DialogResult, so the dialog stays open unless every check
+        /// below sets OK. Checks run in order:
         /// primary, then shared, then secondary. The first failure shows a message, focuses that
         /// box and stops.
         /// </summary>

@@ -162,9 +162,8 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
         }
         private void OnOKButtonClicked(object sender, EventArgs e)
         {
-            // The OK button's DialogResult is OK, and WinForms copies it to the form before Click
-            // runs. Resetting it to None keeps the dialog open unless a branch below sets OK
-            // again.
+            // The OK button carries no DialogResult, so the dialog stays open unless a branch
+            // below sets OK.
             DialogResult = System.Windows.Forms.DialogResult.None;
             Ip4Address primaryIP = null;
             if (Ip4Address.TryParse(this.m_tbPrimaryIP.Text, out primaryIP))
@@ -324,7 +323,6 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
             // m_btnOK
             // 
             resources.ApplyResources(this.m_btnOK, "m_btnOK");
-            this.m_btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.m_btnOK.Name = "m_btnOK";
             this.m_btnOK.UseVisualStyleBackColor = true;
             this.m_btnOK.Click += new System.EventHandler(this.OnOKButtonClicked);
