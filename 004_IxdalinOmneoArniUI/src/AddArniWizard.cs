@@ -838,7 +838,7 @@ namespace Ixdalin.Omneo.Arni.UI
                                         m_Add_Screen11 = new WizardTextControl(
                                             Resources.WizardAddARNIHeader,
                                             Resources.WizardStep4 + Resources.WizardStepTextConfigureARNI,
-                                            Resources.WizardAddSuccess);
+                                            string.Format(CultureInfo.CurrentCulture, Resources.WizardAddSuccess, m_newDevice.HostName));
 
                                         nextControl = m_Add_Screen11;
                                         m_currentScreen = ConfigWizardSteps.Add_Screen11;
@@ -958,7 +958,7 @@ namespace Ixdalin.Omneo.Arni.UI
                                         m_Add_Screen11 = new WizardTextControl(
                                             Resources.WizardAddARNIHeader,
                                             Resources.WizardStep4 + Resources.WizardStepTextConfigureARNI,
-                                            Resources.WizardAddSuccess);
+                                            string.Format(CultureInfo.CurrentCulture, Resources.WizardAddSuccess, m_newSecondary.HostName));
 
                                         nextControl = m_Add_Screen11;
                                         m_currentScreen = ConfigWizardSteps.Add_Screen11;

@@ -1184,7 +1184,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                         m_Multi_Screen6.Dispose();
                                     m_Multi_Screen6 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType),
                                                                           Resources.WizardStep5 + Resources.WizardStepTextPrepareAPrim,
-                                                                          Resources.WizardNewPreparedXPrims);
+                                                                          string.Format(CultureInfo.CurrentCulture, Resources.WizardNewPreparedXPrims, m_devicesIndex + 1));
 
                                     input = m_Multi_Screen6;
                                     m_currentScreen = ConfigWizardSteps.Multi_Screen6;
@@ -1291,7 +1291,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                     m_Multi_Screen11.Dispose();
                                 m_Multi_Screen11 = new WizardTextControl(CreateHeader(false, m_Start_Screen3.ConfigType),
                                                                          Resources.WizardStep6 + Resources.WizardStepTextPrepareASec,
-                                                                         Resources.WizardNewPreparedXSecs);
+                                                                         string.Format(CultureInfo.CurrentCulture, Resources.WizardNewPreparedXSecs, m_devicesIndex + 1));
 
                                 input = m_Multi_Screen11;
                                 m_currentScreen = ConfigWizardSteps.Multi_Screen11;
