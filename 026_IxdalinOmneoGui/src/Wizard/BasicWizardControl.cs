@@ -26,13 +26,14 @@ namespace Ixdalin.Omneo.Gui.Wizard
             m_header.BackColor = Color.White;
             m_header.SetBounds(0, 0, this.Width, HEADER_HEIGHT / 2);
             m_header.Padding = new Padding(8, 6, 0, 0);
-            m_header.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            m_header.Dock = DockStyle.Top;
             m_stepText.BackColor = Color.White;
             m_stepText.SetBounds(0, HEADER_HEIGHT / 2, this.Width, HEADER_HEIGHT / 2);
             m_stepText.Padding = new Padding(20, 2, 0, 0);
-            m_stepText.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            this.Controls.Add(m_header);
+            m_stepText.Dock = DockStyle.Top;
+            // Docked controls are laid out from the last added, so the step text is added first to sit below the header.
             this.Controls.Add(m_stepText);
+            this.Controls.Add(m_header);
         }
 
         /// <summary>
