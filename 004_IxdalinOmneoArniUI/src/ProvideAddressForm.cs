@@ -115,14 +115,15 @@ namespace Ixdalin.Omneo.Arni.UI
         }
 
         /// <summary>
-        /// The OK button carries no DialogResult, so the dialog stays open unless every check
-        /// below sets OK. Checks run in order:
+        /// The OK button carries no DialogResult, and the result is set once, at the end (Mono closes
+        /// a modal form as soon as it is set to OK), so the dialog stays open unless every check
+        /// below gives OK. Checks run in order:
         /// primary, then shared, then secondary. The first failure shows a message, focuses that
         /// box and stops.
         /// </summary>
         private void OnOKButtonClicked(object sender, EventArgs e)
         {
-            DialogResult = DialogResult.None;
+            DialogResult result = DialogResult.None;
             
             Helpers.Ip4Address prim;
             if (Helpers.Ip4Address.TryParse(m_tbPrimaryDevice.Text, out prim))
@@ -163,7 +164,7 @@ namespace Ixdalin.Omneo.Arni.UI
                                                     m_tbSecDevice.Focus();
                                                 }
                                                 else
-                                                    DialogResult = DialogResult.OK;
+                                                    result = DialogResult.OK;
                                             }
                                             else
                                             {
@@ -178,7 +179,7 @@ namespace Ixdalin.Omneo.Arni.UI
                                         }
                                     }
                                     else
-                                        DialogResult = DialogResult.OK;
+                                        result = DialogResult.OK;
                                 }
                                 else
                                 {
@@ -193,7 +194,7 @@ namespace Ixdalin.Omneo.Arni.UI
                             }
                         }
                         else
-                            DialogResult = DialogResult.OK;
+                            result = DialogResult.OK;
                     }
                     else
                     {
@@ -216,17 +217,18 @@ namespace Ixdalin.Omneo.Arni.UI
             // The subdomain is checked only after all addresses pass, and only when its box is
             // shown, which is for both primary roles. A rejected name turns the result back to
             // None.
-            if ((DialogResult.OK == DialogResult) && m_tbDnsSubdomain.Visible)
+            if ((DialogResult.OK == result) && m_tbDnsSubdomain.Visible)
             {
                 // This is an exact string match against the used names, so it is case-sensitive.
                 // An empty entry passes unless the list itself contains an empty string.
                 if (m_usedDomains.Contains(m_tbDnsSubdomain.Text))
                 {
                     MessageBox.Show(Properties.Resources.SubdomainNameMustbeFilledIn, Properties.Resources.ToolName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1, 0);
-                    DialogResult = DialogResult.None;
+                    result = DialogResult.None;
                     m_tbDnsSubdomain.Focus();
                 }
             }
+            DialogResult = result;
         }
 
         /// <summary>

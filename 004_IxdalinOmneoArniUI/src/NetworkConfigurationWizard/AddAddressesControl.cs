@@ -162,9 +162,10 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
         }
         private void OnOKButtonClicked(object sender, EventArgs e)
         {
-            // The OK button carries no DialogResult, so the dialog stays open unless a branch
-            // below sets OK.
-            DialogResult = System.Windows.Forms.DialogResult.None;
+            // The OK button carries no DialogResult, and the result is set once, at the end (Mono
+            // closes a modal form as soon as it is set to OK), so the dialog stays open unless a
+            // branch below gives OK.
+            DialogResult result = System.Windows.Forms.DialogResult.None;
             Ip4Address primaryIP = null;
             if (Ip4Address.TryParse(this.m_tbPrimaryIP.Text, out primaryIP))
             {
@@ -207,7 +208,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                                                 }
                                                 else
                                                 {
-                                                    DialogResult = System.Windows.Forms.DialogResult.OK;
+                                                    result = System.Windows.Forms.DialogResult.OK;
                                                 }
                                             }
                                             else
@@ -237,7 +238,7 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
                         }
                         else
                         {
-                            DialogResult = System.Windows.Forms.DialogResult.OK;
+                            result = System.Windows.Forms.DialogResult.OK;
                         }
                     }
                     else
@@ -261,12 +262,13 @@ namespace Ixdalin.Omneo.Arni.UI.NetworkConfigurationWizard
             // includes the empty string and "parent" as well as the other standard devices' names.
             // So a blank subdomain, "parent" or a taken name keeps the dialog open. The comparison
             // is exact string equality.
-            if (DialogResult == DialogResult.OK && this.m_rbStandardDevice.Checked && this.m_usedSubdomains.Contains(this.m_tbDnsSubdomain.Text))
+            if (result == DialogResult.OK && this.m_rbStandardDevice.Checked && this.m_usedSubdomains.Contains(this.m_tbDnsSubdomain.Text))
             {
-                DialogResult = System.Windows.Forms.DialogResult.None;
+                result = System.Windows.Forms.DialogResult.None;
                 MessageBox.Show(Properties.Resources.SubdomainNameMustbeFilledIn, Properties.Resources.ToolName, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 this.m_tbDnsSubdomain.Focus();
             }
+            DialogResult = result;
         }
         /// <summary>
         /// m_usedAddresses is only set by the constructors that take usedAddresses. With the
