@@ -33,7 +33,6 @@ namespace Arni.Tests
         [Fact]
         public void WindowGeometryIsKept()
         {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "arni-tests"));
             var settings = UserSettings.Load();
             settings.WindowSize = new Size(801, 603);
             settings.WindowLocation = new Point(17, 19);
