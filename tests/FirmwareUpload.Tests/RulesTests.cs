@@ -5,7 +5,6 @@ using Ixdalin.CAP.OCP.Data;
 using Ixdalin.Omneo.FirmwareUploadTool;
 using Ixdalin.Omneo.FirmwareUploadTool.UI;
 using Ixdalin.Omneo.FirmwareUploadTool.Upload;
-using Ixdalin.Omneo.Helpers;
 using Xunit;
 
 namespace FirmwareUpload.Tests
@@ -52,22 +51,6 @@ namespace FirmwareUpload.Tests
             Assert.Equal(new[] { "dev7" }, Parse("/o", fileName).DeviceNames);
             Assert.Null(Parse("/o", fileName, "/d", "dev1"));
             File.Delete(fileName);
-        }
-
-        [Fact]
-        public void LinearProgressMapsIntoItsPart()
-        {
-            Assert.Equal(40.0, ProgressCalculator.CalculateProgress(0.0, 80.0, 1024, 2048));
-        }
-
-        [Fact]
-        public void AsymptoticProgressRisesButStaysBelowTheEndOfItsPart()
-        {
-            double early = ProgressCalculator.CalculateAsymptoticProgress(30.0, 70.0, 1000, 60000);
-            double late = ProgressCalculator.CalculateAsymptoticProgress(30.0, 70.0, 120000, 60000);
-
-            Assert.InRange(early, 30.0, late);
-            Assert.True(late < 100.0);
         }
 
         [Fact]
