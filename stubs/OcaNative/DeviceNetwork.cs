@@ -313,7 +313,7 @@ namespace OcaNative
         /// Resets the device: its sessions end (connection lost), it leaves the network and comes back after the
         /// reset delay, at its address after reset, with the state it had.
         /// </summary>
-        public static void Reset(SimulatedDevice device)
+        public static void Reset(SimulatedDevice device, int restartMilliseconds = 0)
         {
             List<ushort> sessions;
             lock (s_lock)
@@ -357,7 +357,7 @@ namespace OcaNative
                 device.Online = true;
                 Announce(device);
                 timer.Dispose();
-            }, null, ResetDelayMilliseconds, Timeout.Infinite);
+            }, null, (0 < restartMilliseconds) ? restartMilliseconds : ResetDelayMilliseconds, Timeout.Infinite);
         }
 
         /// <summary>

@@ -240,13 +240,13 @@ namespace OcaNative
             SetState(device, StateOperational);
         }
 
-        internal static void Reboot(SimulatedDevice device)
+        internal static void Reboot(SimulatedDevice device, int restartMilliseconds = 0)
         {
             SetState(device, StateRebooting);
             ThreadPool.QueueUserWorkItem(_ =>
             {
                 Thread.Sleep(100);
-                DeviceNetwork.Reset(device);
+                DeviceNetwork.Reset(device, restartMilliseconds);
             });
         }
 

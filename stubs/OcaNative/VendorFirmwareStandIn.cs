@@ -28,6 +28,9 @@ namespace OcaNative
         public const byte NiosDataReceived = 0x20;
         public const byte NiosAllocated = 0x40;
 
+        /// <summary>The restart after a verified NIOS image that needs one.</summary>
+        public const int NiosRestartMilliseconds = 12000;
+
         private sealed class VendorUpdate
         {
             public byte State = StateOperational;
@@ -56,13 +59,13 @@ namespace OcaNative
         }
 
         /// <summary>A restart ends any update in progress: the device comes back operational.</summary>
-        public static void Restart(SimulatedDevice device)
+        public static void Restart(SimulatedDevice device, int restartMilliseconds = 0)
         {
             lock (s_updates)
             {
                 s_updates.Remove(device);
             }
-            FirmwareNative.Reboot(device);
+            FirmwareNative.Reboot(device, restartMilliseconds);
         }
 
         // ---------------------------------------------------------------------------------------------------
@@ -207,6 +210,7 @@ namespace OcaNative
         public static bool VerifyNios(SimulatedDevice device, uint crc)
         {
             VendorUpdate update = Update(device);
+            ushort component;
             lock (update)
             {
                 if (NiosAllocated != update.NiosState || FirmwareNative.Crc32(update.Image.ToArray()) != crc)
@@ -214,10 +218,18 @@ namespace OcaNative
                     update.NiosState = NiosError;
                     return false;
                 }
-                TakeImage(device, (ushort)update.Component, update.Image.ToArray());
+                component = (ushort)update.Component;
+                TakeImage(device, component, update.Image.ToArray());
                 update.NiosState = NiosOperational;
-                return true;
             }
+            // A component that needs a restart takes the image there: the device drops the session once it has
+            // answered and comes back when the image is written, which takes longer than the uploader's 10 s wait
+            // for the drop (NiosUploader.Reset), so that its announcement is seen.
+            if (!device.NoRebootComponents.Contains(component))
+            {
+                Restart(device, NiosRestartMilliseconds);
+            }
+            return true;
         }
 
         public static byte NiosState(SimulatedDevice device)

@@ -188,7 +188,7 @@ namespace FirmwareUpload.Tests
             {
                 new SampleFirmwareFile.Component { Number = 1, Version = "3.1.0", Size = 2500 },
                 new SampleFirmwareFile.Component { Number = 300, Version = "2.1.0", Size = 2500 },
-                new SampleFirmwareFile.Component { Number = 17, Version = "4.2.0", Size = 2500 },
+                new SampleFirmwareFile.Component { Number = 18, Version = "4.2.0", Size = 2500 },
                 new SampleFirmwareFile.Component { Number = 23, Version = "1.1.0", Size = 1500 },
                 new SampleFirmwareFile.Component { Number = 30, Version = "1.1.0", Size = 1500 },
                 new SampleFirmwareFile.Component { Number = 40, Version = "1.1.0", Size = 1500 },
@@ -223,9 +223,9 @@ namespace FirmwareUpload.Tests
         }
 
         [Fact]
-        public void OcpUploadToTheFpgaIsFetchedByTftp()
+        public void OcpUploadToTheNiosIsFetchedByTftpAndRestartsTheDevice()
         {
-            UploadOverOcp("fw-ocp-nios.local.", 17, "4.2.0");
+            UploadOverOcp("fw-ocp-nios.local.", 18, "4.2.0");
         }
 
         [Fact]
