@@ -103,11 +103,6 @@ namespace OcaNative
         /// <summary>Milliseconds a reset device stays away before it is browsable and connectable again.</summary>
         public static int ResetDelayMilliseconds = 1500;
 
-        /// <summary>
-        /// The address a device fetches a firmware image from by TFTP, whatever address it was given.
-        /// </summary>
-        public static string TftpServerAddress = "127.0.0.1";
-
         public static string DataFile
         {
             get
@@ -154,7 +149,6 @@ namespace OcaNative
         {
             XElement root = XDocument.Load(file).Root;
             ResetDelayMilliseconds = int.Parse(Attribute(root, "resetDelayMilliseconds", ResetDelayMilliseconds.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
-            TftpServerAddress = Attribute(root, "tftpServerAddress", TftpServerAddress);
             List<SimulatedDevice> devices = new List<SimulatedDevice>();
             foreach (XElement d in root.Elements("device"))
             {

@@ -10,7 +10,9 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -202,22 +204,23 @@ namespace OcaNative
         {
             return Command(sessionID, (device, update) =>
             {
+                string host;
                 ushort port;
-                if (!device.ComponentVersions.ContainsKey(component) || string.IsNullOrEmpty(fileName) || !ServerPort(serverAddress, out port))
+                if (!device.ComponentVersions.ContainsKey(component) || string.IsNullOrEmpty(fileName) || !ServerAddress(serverAddress, out host, out port))
                 {
                     return OcaStatus.ParameterError;
                 }
                 update.Updating = true;
                 SetState(device, StateUpdating);
-                Thread fetch = new Thread(() => PassiveUpdate(device, component, port, fileName)) { IsBackground = true, Name = "TFTP " + device.Name };
+                Thread fetch = new Thread(() => PassiveUpdate(device, component, host, port, fileName)) { IsBackground = true, Name = "TFTP " + device.Name };
                 fetch.Start();
                 return OcaStatus.OK;
             });
         }
 
-        private static void PassiveUpdate(SimulatedDevice device, ushort component, ushort port, string fileName)
+        private static void PassiveUpdate(SimulatedDevice device, ushort component, string host, ushort port, string fileName)
         {
-            byte[] image = TftpGet(DeviceNetwork.TftpServerAddress, port, fileName);
+            byte[] image = TftpGet(host, port, fileName);
             UpdateState update = Update(device);
             lock (update)
             {
@@ -271,9 +274,13 @@ namespace OcaNative
             return string.Join(".", parts);
         }
 
-        /// <summary>The port of an OCP.1 network address blob (host string: u16 length and UTF-8; port: u16), big-endian.</summary>
-        private static bool ServerPort(byte[] address, out ushort port)
+        /// <summary>
+        /// The host and port of an OCP.1 network address blob (host string: u16 length and UTF-8; port: u16),
+        /// big-endian; a host that is no address of this machine is refused.
+        /// </summary>
+        private static bool ServerAddress(byte[] address, out string host, out ushort port)
         {
+            host = null;
             port = 0;
             if (null == address || address.Length < 4)
             {
@@ -284,15 +291,24 @@ namespace OcaNative
             {
                 return false;
             }
+            host = Encoding.UTF8.GetString(address, 2, hostLength);
             port = (ushort)((address[2 + hostLength] << 8) | address[3 + hostLength]);
-            return 0 != port;
+            return 0 != port && IsLocalAddress(host);
+        }
+
+        /// <summary>Whether host is an address of this machine: a device fetches its image from such a server only.</summary>
+        internal static bool IsLocalAddress(string host)
+        {
+            IPAddress address;
+            return IPAddress.TryParse(host, out address) && (IPAddress.IsLoopback(address) ||
+                NetworkInterface.GetAllNetworkInterfaces().Any(n => n.GetIPProperties().UnicastAddresses.Any(u => address.Equals(u.Address))));
         }
 
         /// <summary>A TFTP read (RFC 1350, octet mode); null when the server answers with an error or stops answering.</summary>
         public static byte[] TftpGet(string host, ushort port, string fileName)
         {
             IPAddress server = IPAddress.Parse(host);
-            using (UdpClient client = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            using (UdpClient client = new UdpClient(new IPEndPoint(server, 0)))
             {
                 client.Client.ReceiveTimeout = 2000;
                 MemoryStream request = new MemoryStream();

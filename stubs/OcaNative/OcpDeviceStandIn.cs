@@ -129,9 +129,9 @@ namespace OcaNative
                         return Status(VendorFirmwareStandIn.BeginNios(device, ReadUInt16(reader), ((ulong)ReadUInt32(reader) << 32) | ReadUInt32(reader)));
                     case 51:
                         reader.ReadByte();
-                        reader.ReadBytes(reader.ReadByte());
+                        string host = new System.Net.IPAddress(reader.ReadBytes(reader.ReadByte())).ToString();
                         ushort port = ReadUInt16(reader);
-                        return Status(VendorFirmwareStandIn.AddNiosImageData(device, port, Encoding.UTF8.GetString(reader.ReadBytes(ReadUInt16(reader)))));
+                        return Status(VendorFirmwareStandIn.AddNiosImageData(device, host, port, Encoding.UTF8.GetString(reader.ReadBytes(ReadUInt16(reader)))));
                     case 52:
                         reader.ReadByte();
                         return Status(VendorFirmwareStandIn.VerifyNios(device, ReadUInt32(reader)));

@@ -180,15 +180,15 @@ namespace OcaNative
         }
 
         /// <summary>
-        /// The device fetches fileName from the TFTP port it is given (from DeviceNetwork.TftpServerAddress,
-        /// whatever address it is given); data received while fetching, allocated once the whole image is there.
+        /// The device fetches fileName from the TFTP server it is given (an address of this machine, others are
+        /// refused); data received while fetching, allocated once the whole image is there.
         /// </summary>
-        public static bool AddNiosImageData(SimulatedDevice device, ushort port, string fileName)
+        public static bool AddNiosImageData(SimulatedDevice device, string host, ushort port, string fileName)
         {
             VendorUpdate update = Update(device);
             lock (update)
             {
-                if (NiosUpdating != update.NiosState || 0 == port || string.IsNullOrEmpty(fileName))
+                if (NiosUpdating != update.NiosState || 0 == port || string.IsNullOrEmpty(fileName) || !FirmwareNative.IsLocalAddress(host))
                 {
                     return false;
                 }
@@ -196,7 +196,7 @@ namespace OcaNative
             }
             Thread fetch = new Thread(() =>
             {
-                byte[] image = FirmwareNative.TftpGet(DeviceNetwork.TftpServerAddress, port, fileName);
+                byte[] image = FirmwareNative.TftpGet(host, port, fileName);
                 lock (update)
                 {
                     update.Image = (null == image) ? null : new MemoryStream(image);
@@ -301,9 +301,9 @@ namespace OcaNative
                     // component, the network address as a blob (host string, port), the file name
                     reader.UInt16();
                     Reader address = new Reader(reader.Blob());
-                    address.Blob();
+                    string host = Encoding.UTF8.GetString(address.Blob());
                     ushort port = address.UInt16();
-                    return AddNiosImageData(device, port, Encoding.UTF8.GetString(reader.Blob())) ? OcaStatus.OK : OcaStatus.ProcessingFailed;
+                    return AddNiosImageData(device, host, port, Encoding.UTF8.GetString(reader.Blob())) ? OcaStatus.OK : OcaStatus.ProcessingFailed;
                 case "FpgaOCANIOSFirmwareManager.5":
                     return VerifyNios(device, reader.Crc()) ? OcaStatus.OK : OcaStatus.ProcessingFailed;
                 case "FpgaOCANIOSFirmwareManager.6":
