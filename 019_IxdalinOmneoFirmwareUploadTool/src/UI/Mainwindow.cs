@@ -375,6 +375,10 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.UI
 
         private void OnUploadStatus(object sender, UploadEventArgs e)
         {
+            if (!IsHandleCreated)
+            {
+                return;
+            }
             BeginInvoke(new MethodInvoker(() =>
             {
                 ListViewItem item = m_lvComponents.Items[GetRowKey(e.HostOrIpAddress, (ushort)e.Component)];
@@ -398,6 +402,10 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.UI
 
         private void OnUploadProgress(object sender, ProgressEventArgs e)
         {
+            if (!IsHandleCreated)
+            {
+                return;
+            }
             BeginInvoke(new MethodInvoker(() =>
             {
                 ListViewItem item = m_lvComponents.Items[GetRowKey(e.HostOrIpAddress, (ushort)e.Component)];
@@ -410,6 +418,10 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.UI
 
         private void OnUploadsFinished(object sender, EventArgs e)
         {
+            if (!IsHandleCreated)
+            {
+                return;
+            }
             BeginInvoke(new MethodInvoker(() =>
             {
                 m_btnUpload.Enabled = true;
