@@ -249,6 +249,8 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.UI
             catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is UnauthorizedAccessException)
             {
                 m_firmwareFile = null;
+                m_tbFirmwareFile.Text = string.Empty;
+                UpdateComponentList();
                 FirmwareUploadFactory.ShowMessageBox(this, string.Format(CultureInfo.CurrentCulture, Resources.FirmwareFileInvalid, fileName, ex.Message), MessageBoxIcon.Warning);
                 return false;
             }
