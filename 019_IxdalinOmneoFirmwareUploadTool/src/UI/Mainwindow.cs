@@ -39,11 +39,6 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.UI
         private const int NUMBER_OF_INITIALIZATION_STEPS = 4;
         private const int MESSAGE_BUFFER_SIZE = 5120;
 
-        private static readonly byte[] ENTROPY =
-        {
-            0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 // placeholder
-        };
-
         private readonly UserGuiSettingsAccess m_guiSettingsAccess;
         private readonly FirmwareUploadFactory m_factory;
         private readonly string m_toolName;
@@ -173,7 +168,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.UI
         /// </summary>
         private void InitializeCommunication(int nicIndex)
         {
-            OcfHostInterfaceWindowsFactory ocaHostInterfaceFactory = new OcfHostInterfaceWindowsFactory(ENTROPY, Path.Combine(GuiConstants.UserDataFolder, UserSettings.CONFIG_FILE_NAME));
+            OcfHostInterfaceWindowsFactory ocaHostInterfaceFactory = new OcfHostInterfaceWindowsFactory(null, Path.Combine(GuiConstants.UserDataFolder, UserSettings.CONFIG_FILE_NAME));
             OcfHostInterface.Instance.Initialize(ocaHostInterfaceFactory, 0, 0, 0, 0);
             OcfHostInterface.SetLogLevel(Oca.HostInterface.Interfaces.LogLevel.Warning | Oca.HostInterface.Interfaces.LogLevel.Info);
 
