@@ -221,6 +221,9 @@ namespace OcaNative
         private static void PassiveUpdate(SimulatedDevice device, ushort component, string host, ushort port, string fileName)
         {
             byte[] image = TftpGet(host, port, fileName);
+            // The device stays updating while it writes the image (a second), so that the uploader, which asks
+            // for the state twice a second, sees it updating before the restart.
+            Thread.Sleep(1000);
             UpdateState update = Update(device);
             lock (update)
             {
