@@ -100,7 +100,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
 
         #region Public Properties
 
-        public OcpComponent ComponentType
+        public virtual OcpComponent ComponentType
         {
             get
             {
@@ -108,6 +108,11 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
                     return (OcpComponent)OcaComponent_MCU2;
 
                 throw new ObjectDisposedException(OBJECT_NAME);
+            }
+
+            // Fixed to MCU2; assignments are ignored.
+            set
+            {
             }
         }
 
@@ -338,6 +343,85 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
             }
         }
 
+        // The firmware manager calls of an update, as the MCU2 firmware managers answer them. Uploaders of
+        // components whose firmware managers take the same steps override them.
+
+        protected virtual void CreateOcpFirmwareManagerProxy(SessionID sessionID)
+        {
+            m_ocpFirmwareManagerProxy = new MCU2FirmwareManagerProxy(sessionID);
+        }
+
+        protected virtual OcpStatus BeginOcpImageUpdate(byte[] data)
+        {
+            return m_ocpFirmwareManagerProxy.BeginMCU2ImageUpdate();
+        }
+
+        /// <summary>
+        /// The state of the firmware manager: 64 updating, 65 error, 66 reset, 67 ready, 68 received, 69 operational
+        /// </summary>
+        protected virtual int GetOcpFirmwareManagerState()
+        {
+            return (int)m_ocpFirmwareManagerProxy.GetState();
+        }
+
+        protected virtual bool AddOcpImageData(uint id, byte[] data)
+        {
+            return m_ocpFirmwareManagerProxy.AddMCU2ImageData(id, data);
+        }
+
+        protected virtual OcpStatus VerifyOcpImage(uint crc)
+        {
+            return m_ocpFirmwareManagerProxy.VerifyMCU2Image(crc);
+        }
+
+        protected virtual void EndOcpImageData()
+        {
+            if (m_ocpFirmwareManagerProxy != null)
+            {
+                m_ocpFirmwareManagerProxy.EndMCU2ImageData();
+                m_ocpFirmwareManagerProxy.Dispose();
+                m_ocpFirmwareManagerProxy = null;
+            }
+        }
+
+        protected virtual void CreateOcaFirmwareManagerProxy(OcaSessionID sessionID)
+        {
+            m_mcu2FirmwareManagerProxy = new Mcu2OCAFirmwareManagerProxy(sessionID);
+        }
+
+        protected virtual OcaStatus BeginOcaImageUpdate(byte[] data)
+        {
+            return m_mcu2FirmwareManagerProxy.BeginMCU2ImageUpdate((OcaComponent)(ushort)(int)ComponentType);
+        }
+
+        /// <summary>
+        /// The state of the firmware manager, as GetOcpFirmwareManagerState
+        /// </summary>
+        protected virtual byte GetOcaFirmwareManagerState()
+        {
+            return (byte)m_mcu2FirmwareManagerProxy.GetState();
+        }
+
+        protected virtual OcaStatus AddOcaImageData(OcaUint32 id, OcaBlob data)
+        {
+            return m_mcu2FirmwareManagerProxy.AddMCU2ImageData(id, data);
+        }
+
+        protected virtual OcaStatus VerifyOcaImage(OcaBlob crc)
+        {
+            return m_mcu2FirmwareManagerProxy.VerifyMCU2Image(crc);
+        }
+
+        protected virtual void EndOcaImageData()
+        {
+            if (m_mcu2FirmwareManagerProxy != null)
+            {
+                m_mcu2FirmwareManagerProxy.EndMCU2ImageData();
+                m_mcu2FirmwareManagerProxy.Dispose();
+                m_mcu2FirmwareManagerProxy = null;
+            }
+        }
+
         #endregion Protected Methods
 
         #region Private Methods
@@ -451,12 +535,12 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
                 // OCP uploading
 
                 // Create necessary proxies
-                m_ocpFirmwareManagerProxy = new MCU2FirmwareManagerProxy(m_ocpSessionID);
+                CreateOcpFirmwareManagerProxy(m_ocpSessionID);
 
                 OcfHostInterface.LogInfo("Starting {0} upload to {1}:{2}", ComponentType, HostOrIpAddress, Port);
 
                 // Place DSP in updating state
-                OcpStatus status = m_ocpFirmwareManagerProxy.BeginMCU2ImageUpdate();
+                OcpStatus status = BeginOcpImageUpdate(m_data);
 
                 if (status == OcpStatus.OCP_SUCCESS)
                 {
@@ -475,14 +559,14 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
                 // OCA uploading
 
                 // Create necessary proxies
-                m_mcu2FirmwareManagerProxy = new Mcu2OCAFirmwareManagerProxy(m_ocaSessionID);
+                CreateOcaFirmwareManagerProxy(m_ocaSessionID);
                 // The device manager proxy is kept only so that Dispose can release it.
                 m_ocaDeviceManagerProxy = new OcaDeviceManagerProxy(m_ocaSessionID);
 
                 OcfHostInterface.LogInfo("Starting {0} upload to {1}:{2}", ComponentType, HostOrIpAddress, Port);
 
                 // Place DSP in updating state
-                OcaStatus status = m_mcu2FirmwareManagerProxy.BeginMCU2ImageUpdate((OcaComponent)(ushort)(int)ComponentType);
+                OcaStatus status = BeginOcaImageUpdate(m_data);
 
                 if (status == OcaStatus.OCA_STATUS_OK)
                 {
@@ -523,7 +607,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
                 if (OcpCommandHandlerController.Instance.IsSessionIDValid(m_ocpSessionID) && (tCur - m_startWaitUpdatingTime).TotalMilliseconds <= WAIT_UPDATING_TIME_OUT)
                 {
                     // Check the current state of the DSP
-                    MCU2FirmwareManagerProxy.OcpMCU2FirmwareManagerState currentState = m_ocpFirmwareManagerProxy.GetState();
+                    MCU2FirmwareManagerProxy.OcpMCU2FirmwareManagerState currentState = (MCU2FirmwareManagerProxy.OcpMCU2FirmwareManagerState)GetOcpFirmwareManagerState();
 
                     if (currentState == MCU2FirmwareManagerProxy.OcpMCU2FirmwareManagerState.STATUS_UPDATING
                         && currentState != MCU2FirmwareManagerProxy.OcpMCU2FirmwareManagerState.STATUS_ERROR)
@@ -553,7 +637,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
                 if ((bool)OcaCommandHandlerController.Instance.IsSessionIDValid(m_ocaSessionID) && (tCur - m_startWaitUpdatingTime).TotalMilliseconds <= WAIT_UPDATING_TIME_OUT)
                 {
                     // Check the current state of the DSP
-                    var currentState = m_mcu2FirmwareManagerProxy.GetState();
+                    var currentState = (OcpMCU2FirmwareManagerState)GetOcaFirmwareManagerState();
 
                     if (currentState == OcpMCU2FirmwareManagerState.Updating)
                     {
@@ -603,7 +687,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
                     // Send the data
                     m_packetNumber++;
 
-                    bool bAdded = m_ocpFirmwareManagerProxy.AddMCU2ImageData(m_packetNumber, dataPacket);
+                    bool bAdded = AddOcpImageData(m_packetNumber, dataPacket);
                     if (!bAdded)
                     {
                         m_bFailed = true;
@@ -644,7 +728,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
                 // Send the data
                 m_packetNumber++;
 
-                OcaStatus ret = m_mcu2FirmwareManagerProxy.AddMCU2ImageData((OcaUint32)m_packetNumber, new OcaBlob(dataPacket));
+                OcaStatus ret = AddOcaImageData((OcaUint32)m_packetNumber, new OcaBlob(dataPacket));
                 if (ret != OcaStatus.OCA_STATUS_OK)
                 {
                     m_bFailed = true;
@@ -683,7 +767,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
                 if (OcpCommandHandlerController.Instance.IsSessionIDValid(m_ocpSessionID) && (tCur - m_startWaitReceivedTime).TotalMilliseconds <= WAIT_RECEIVED_TIME_OUT)
                 {
                     // Check the current state of the DSP
-                    MCU2FirmwareManagerProxy.OcpMCU2FirmwareManagerState currentState = m_ocpFirmwareManagerProxy.GetState();
+                    MCU2FirmwareManagerProxy.OcpMCU2FirmwareManagerState currentState = (MCU2FirmwareManagerProxy.OcpMCU2FirmwareManagerState)GetOcpFirmwareManagerState();
 
                     if (currentState == MCU2FirmwareManagerProxy.OcpMCU2FirmwareManagerState.STATUS_RECEIVED)
                     {
@@ -727,7 +811,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
                 if ((bool)OcaCommandHandlerController.Instance.IsSessionIDValid(m_ocaSessionID) && (tCur - m_startWaitReceivedTime).TotalMilliseconds <= WAIT_RECEIVED_TIME_OUT)
                 {
                     // Check the current state of the DSP
-                    var currentState = m_mcu2FirmwareManagerProxy.GetState();
+                    var currentState = (OcpMCU2FirmwareManagerState)GetOcaFirmwareManagerState();
 
                     if (currentState == OcpMCU2FirmwareManagerState.Received)
                     {
@@ -769,7 +853,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
 
                 OcfHostInterface.LogInfo("Verifying {0} image on {1}:{2}", ComponentType, HostOrIpAddress, Port);
 
-                OcpStatus status = m_ocpFirmwareManagerProxy.VerifyMCU2Image(m_crc);
+                OcpStatus status = VerifyOcpImage(m_crc);
 
                 if (status != OcpStatus.OCP_SUCCESS)
                 {
@@ -789,7 +873,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
                 // In the OCA path the checksum is wrapped in OmneoCrc. In the OCP path the raw
                 // UInt32 is passed.
                 OmneoCrc crc = new OmneoCrc((OcaUint32)m_crc);
-                OcaStatus status = m_mcu2FirmwareManagerProxy.VerifyMCU2Image(crc);
+                OcaStatus status = VerifyOcaImage(crc);
 
                 if (status != OcaStatus.OCA_STATUS_OK)
                 {
@@ -829,8 +913,8 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
                     // is read through it.
                     if (SessionID.INVALID != m_ocpSessionID)
                     {
-                        m_ocpFirmwareManagerProxy = new MCU2FirmwareManagerProxy(m_ocpSessionID);
-                        MCU2FirmwareManagerProxy.OcpMCU2FirmwareManagerState currentState = m_ocpFirmwareManagerProxy.GetState();
+                        CreateOcpFirmwareManagerProxy(m_ocpSessionID);
+                        MCU2FirmwareManagerProxy.OcpMCU2FirmwareManagerState currentState = (MCU2FirmwareManagerProxy.OcpMCU2FirmwareManagerState)GetOcpFirmwareManagerState();
                         // Any state other than Operational waits 3 s before the next poll.
                         if (currentState == MCU2FirmwareManagerProxy.OcpMCU2FirmwareManagerState.STATUS_OPERATIONAL)
                         {
@@ -859,8 +943,8 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
                 {
                     if (OcaSessionID.Invalid != m_ocaSessionID)
                     {
-                        m_mcu2FirmwareManagerProxy = new Mcu2OCAFirmwareManagerProxy(m_ocaSessionID);
-                        var currentState = m_mcu2FirmwareManagerProxy.GetState();
+                        CreateOcaFirmwareManagerProxy(m_ocaSessionID);
+                        var currentState = (OcpMCU2FirmwareManagerState)GetOcaFirmwareManagerState();
                         if (currentState == OcpMCU2FirmwareManagerState.Operational)
                         {
                             m_uploadState = UploadState.Ending;
@@ -891,12 +975,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
             {
                 // Reached only through the OCP path after Start, so the proxy exists, unless the
                 // failed-send route left it unset.
-                if (m_ocpFirmwareManagerProxy != null)
-                {
-                    m_ocpFirmwareManagerProxy.EndMCU2ImageData();
-                    m_ocpFirmwareManagerProxy.Dispose();
-                    m_ocpFirmwareManagerProxy = null;
-                }
+                EndOcpImageData();
 
                 if (SessionID.INVALID != m_ocpSessionID)
                 {
@@ -911,12 +990,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
             else if (FirmwareUploadManagerHelpers.REG_TYPE_OCA.Equals(m_registrationType, StringComparison.OrdinalIgnoreCase) || 
                      FirmwareUploadManagerHelpers.REG_TYPE_OCA_SEC.Equals(m_registrationType, StringComparison.OrdinalIgnoreCase))
             {
-                if (m_mcu2FirmwareManagerProxy != null)
-                {
-                    m_mcu2FirmwareManagerProxy.EndMCU2ImageData();
-                    m_mcu2FirmwareManagerProxy.Dispose();
-                    m_mcu2FirmwareManagerProxy = null;
-                }
+                EndOcaImageData();
 
                 if (OcaSessionID.Invalid != m_ocaSessionID)
                 {
