@@ -153,8 +153,8 @@ namespace Oca.Tests
             Array.Copy(trailer, 0, image, image.Length - trailer.Length, trailer.Length);
             int port = ServeOnce(image);
             OcaSessionID sessionID = Connect("127.0.0.1", 51011);
-            // The device fetches from this machine whatever address it is given.
-            Assert.Equal(OcaStatus.OK, new OcaFirmwareManagerProxy(sessionID).BeginPassiveComponentUpdate((OcaComponent)0, new Ocp1NetworkAddress(new OcaString("192.0.2.7"), (ushort)port), new OcaString("image.bin")));
+            // The device fetches from the address it is given, an address of this machine.
+            Assert.Equal(OcaStatus.OK, new OcaFirmwareManagerProxy(sessionID).BeginPassiveComponentUpdate((OcaComponent)0, new Ocp1NetworkAddress(new OcaString("127.0.0.1"), (ushort)port), new OcaString("image.bin")));
             WaitFor(() => OcaCommandHandlerController.Instance.IsSessionIDValid(sessionID) ? null : (object)sessionID);
             OcaSessionID again = OcaSessionID.Invalid;
             WaitFor(() => (again = Connect("127.0.0.1", 51011)) == OcaSessionID.Invalid ? null : (object)again);
