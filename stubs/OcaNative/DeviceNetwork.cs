@@ -6,7 +6,7 @@
 // commands read and write the device's state, answers to asynchronous commands come back through the proxies'
 // callbacks, property changes are sent to the subscribed local event handlers, and a reset drops the device's
 // sessions and brings it back after a delay. No packet leaves this process except the TFTP transfer of a
-// firmware update, which goes to 127.0.0.1 only.
+// firmware update, which goes to an address of this machine only.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -107,11 +107,6 @@ namespace OcaNative
         /// <summary>Milliseconds a reset device stays away before it is browsable and connectable again.</summary>
         public static int ResetDelayMilliseconds = 1500;
 
-        /// <summary>
-        /// The address a device fetches a firmware image from by TFTP, whatever address it was given.
-        /// </summary>
-        public static string TftpServerAddress = "127.0.0.1";
-
         public static string DataFile
         {
             get
@@ -158,7 +153,6 @@ namespace OcaNative
         {
             XElement root = XDocument.Load(file).Root;
             ResetDelayMilliseconds = int.Parse(Attribute(root, "resetDelayMilliseconds", ResetDelayMilliseconds.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
-            TftpServerAddress = Attribute(root, "tftpServerAddress", TftpServerAddress);
             List<SimulatedDevice> devices = new List<SimulatedDevice>();
             foreach (XElement d in root.Elements("device"))
             {
@@ -327,7 +321,7 @@ namespace OcaNative
         /// Resets the device: its sessions end (connection lost), it leaves the network and comes back after the
         /// reset delay, at its address after reset, with the state it had.
         /// </summary>
-        public static void Reset(SimulatedDevice device)
+        public static void Reset(SimulatedDevice device, int restartMilliseconds = 0)
         {
             List<ushort> sessions;
             lock (s_lock)
@@ -372,7 +366,7 @@ namespace OcaNative
                 device.Online = true;
                 Announce(device);
                 timer.Dispose();
-            }, null, ResetDelayMilliseconds, Timeout.Infinite);
+            }, null, (0 < restartMilliseconds) ? restartMilliseconds : ResetDelayMilliseconds, Timeout.Infinite);
         }
 
         /// <summary>

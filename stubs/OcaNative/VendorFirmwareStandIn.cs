@@ -28,6 +28,9 @@ namespace OcaNative
         public const byte NiosDataReceived = 0x20;
         public const byte NiosAllocated = 0x40;
 
+        /// <summary>The restart after a verified NIOS image that needs one.</summary>
+        public const int NiosRestartMilliseconds = 12000;
+
         private sealed class VendorUpdate
         {
             public byte State = StateOperational;
@@ -56,13 +59,13 @@ namespace OcaNative
         }
 
         /// <summary>A restart ends any update in progress: the device comes back operational.</summary>
-        public static void Restart(SimulatedDevice device)
+        public static void Restart(SimulatedDevice device, int restartMilliseconds = 0)
         {
             lock (s_updates)
             {
                 s_updates.Remove(device);
             }
-            FirmwareNative.Reboot(device);
+            FirmwareNative.Reboot(device, restartMilliseconds);
         }
 
         // ---------------------------------------------------------------------------------------------------
@@ -177,15 +180,15 @@ namespace OcaNative
         }
 
         /// <summary>
-        /// The device fetches fileName from the TFTP port it is given (from DeviceNetwork.TftpServerAddress,
-        /// whatever address it is given); data received while fetching, allocated once the whole image is there.
+        /// The device fetches fileName from the TFTP server it is given (an address of this machine, others are
+        /// refused); data received while fetching, allocated once the whole image is there.
         /// </summary>
-        public static bool AddNiosImageData(SimulatedDevice device, ushort port, string fileName)
+        public static bool AddNiosImageData(SimulatedDevice device, string host, ushort port, string fileName)
         {
             VendorUpdate update = Update(device);
             lock (update)
             {
-                if (NiosUpdating != update.NiosState || 0 == port || string.IsNullOrEmpty(fileName))
+                if (NiosUpdating != update.NiosState || 0 == port || string.IsNullOrEmpty(fileName) || !FirmwareNative.IsLocalAddress(host))
                 {
                     return false;
                 }
@@ -193,7 +196,7 @@ namespace OcaNative
             }
             Thread fetch = new Thread(() =>
             {
-                byte[] image = FirmwareNative.TftpGet(DeviceNetwork.TftpServerAddress, port, fileName);
+                byte[] image = FirmwareNative.TftpGet(host, port, fileName);
                 lock (update)
                 {
                     update.Image = (null == image) ? null : new MemoryStream(image);
@@ -207,6 +210,7 @@ namespace OcaNative
         public static bool VerifyNios(SimulatedDevice device, uint crc)
         {
             VendorUpdate update = Update(device);
+            ushort component;
             lock (update)
             {
                 if (NiosAllocated != update.NiosState || FirmwareNative.Crc32(update.Image.ToArray()) != crc)
@@ -214,10 +218,18 @@ namespace OcaNative
                     update.NiosState = NiosError;
                     return false;
                 }
-                TakeImage(device, (ushort)update.Component, update.Image.ToArray());
+                component = (ushort)update.Component;
+                TakeImage(device, component, update.Image.ToArray());
                 update.NiosState = NiosOperational;
-                return true;
             }
+            // A component that needs a restart takes the image there: the device drops the session once it has
+            // answered and comes back when the image is written, which takes longer than the uploader's 10 s wait
+            // for the drop (NiosUploader.Reset), so that its announcement is seen.
+            if (!device.NoRebootComponents.Contains(component))
+            {
+                Restart(device, NiosRestartMilliseconds);
+            }
+            return true;
         }
 
         public static byte NiosState(SimulatedDevice device)
@@ -289,9 +301,9 @@ namespace OcaNative
                     // component, the network address as a blob (host string, port), the file name
                     reader.UInt16();
                     Reader address = new Reader(reader.Blob());
-                    address.Blob();
+                    string host = Encoding.UTF8.GetString(address.Blob());
                     ushort port = address.UInt16();
-                    return AddNiosImageData(device, port, Encoding.UTF8.GetString(reader.Blob())) ? OcaStatus.OK : OcaStatus.ProcessingFailed;
+                    return AddNiosImageData(device, host, port, Encoding.UTF8.GetString(reader.Blob())) ? OcaStatus.OK : OcaStatus.ProcessingFailed;
                 case "FpgaOCANIOSFirmwareManager.5":
                     return VerifyNios(device, reader.Crc()) ? OcaStatus.OK : OcaStatus.ProcessingFailed;
                 case "FpgaOCANIOSFirmwareManager.6":

@@ -39,11 +39,6 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.UI
         private const int NUMBER_OF_INITIALIZATION_STEPS = 4;
         private const int MESSAGE_BUFFER_SIZE = 5120;
 
-        private static readonly byte[] ENTROPY =
-        {
-            0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 // placeholder
-        };
-
         private readonly UserGuiSettingsAccess m_guiSettingsAccess;
         private readonly FirmwareUploadFactory m_factory;
         private readonly string m_toolName;
@@ -173,7 +168,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.UI
         /// </summary>
         private void InitializeCommunication(int nicIndex)
         {
-            OcfHostInterfaceWindowsFactory ocaHostInterfaceFactory = new OcfHostInterfaceWindowsFactory(ENTROPY, Path.Combine(GuiConstants.UserDataFolder, UserSettings.CONFIG_FILE_NAME));
+            OcfHostInterfaceWindowsFactory ocaHostInterfaceFactory = new OcfHostInterfaceWindowsFactory(null, Path.Combine(GuiConstants.UserDataFolder, UserSettings.CONFIG_FILE_NAME));
             OcfHostInterface.Instance.Initialize(ocaHostInterfaceFactory, 0, 0, 0, 0);
             OcfHostInterface.SetLogLevel(Oca.HostInterface.Interfaces.LogLevel.Warning | Oca.HostInterface.Interfaces.LogLevel.Info);
 
@@ -249,6 +244,8 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.UI
             catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is UnauthorizedAccessException)
             {
                 m_firmwareFile = null;
+                m_tbFirmwareFile.Text = string.Empty;
+                UpdateComponentList();
                 FirmwareUploadFactory.ShowMessageBox(this, string.Format(CultureInfo.CurrentCulture, Resources.FirmwareFileInvalid, fileName, ex.Message), MessageBoxIcon.Warning);
                 return false;
             }
@@ -375,6 +372,10 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.UI
 
         private void OnUploadStatus(object sender, UploadEventArgs e)
         {
+            if (!IsHandleCreated)
+            {
+                return;
+            }
             BeginInvoke(new MethodInvoker(() =>
             {
                 ListViewItem item = m_lvComponents.Items[GetRowKey(e.HostOrIpAddress, (ushort)e.Component)];
@@ -398,6 +399,10 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.UI
 
         private void OnUploadProgress(object sender, ProgressEventArgs e)
         {
+            if (!IsHandleCreated)
+            {
+                return;
+            }
             BeginInvoke(new MethodInvoker(() =>
             {
                 ListViewItem item = m_lvComponents.Items[GetRowKey(e.HostOrIpAddress, (ushort)e.Component)];
@@ -410,6 +415,10 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.UI
 
         private void OnUploadsFinished(object sender, EventArgs e)
         {
+            if (!IsHandleCreated)
+            {
+                return;
+            }
             BeginInvoke(new MethodInvoker(() =>
             {
                 m_btnUpload.Enabled = true;
