@@ -65,7 +65,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
             try
             {
                 NetTcpBinding netTcp = new NetTcpBinding(SecurityMode.None);
-                EndpointAddress address = new EndpointAddress("net.tcp://localhost:" + DEFAULT_PORT_NUMBER + "/loggingapplicationserverdetector");
+                EndpointAddress address = new EndpointAddress("net.tcp://localhost:" + (DEFAULT_PORT_NUMBER + 1) + "/loggingapplicationserverdetector");
                 ChannelFactory<ILoggingApplicationServerDetector> channelFactory = new ChannelFactory<ILoggingApplicationServerDetector>(netTcp, address);
 
                 ILoggingApplicationServerDetector channel = channelFactory.CreateChannel();
