@@ -3,6 +3,7 @@ namespace Ixdalin.PRAESENSA.OpenInterface
     using System;
     using System.Collections.Generic;
     using System.IO;
+    using System.Net;
     using System.Net.Security;
     using System.Net.Sockets;
     using System.Security.Cryptography.X509Certificates;
@@ -728,7 +729,11 @@ namespace Ixdalin.PRAESENSA.OpenInterface
             if ((colon > 0) && (hostnameOrIP.IndexOf(':') == colon))
             {
                 host = hostnameOrIP.Substring(0, colon);
-                port = int.Parse(hostnameOrIP.Substring(colon + 1));
+                if (!int.TryParse(hostnameOrIP.Substring(colon + 1), out port) || (port < IPEndPoint.MinPort) || (port > IPEndPoint.MaxPort))
+                {
+                    LogError(string.Format("No valid port in {0}", hostnameOrIP));
+                    return TOIErrorCode.OIERROR_UNABLE_TO_MAKE_CONNECTION;
+                }
             }
 
             Stream stream;
