@@ -69,8 +69,8 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Client
             }
             catch (Exception)
             {
-                // Any failure, including a missing file on first start, lands here, and from then
-                // on every getter returns its default value instead of stored data.
+                // Any failure, including a missing file on first start, lands here, and until a
+                // write succeeds every getter returns its default value instead of stored data.
                 m_bDataFileCorrupt = true;
             }
 
@@ -101,6 +101,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Client
                 // unavailable; the change then stays in memory only.
                 this.data.WriteXml(sw);
                 sw.Close();
+                m_bDataFileCorrupt = false;
             }
             catch (Exception)
             {
