@@ -585,7 +585,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
                 case '\\':
                     break;
                 default:
-                    overflowFolder = overflowFolder + @"\";
+                    overflowFolder = overflowFolder + Path.DirectorySeparatorChar;
                     break;
             }
             string filename = overflowFolder + overflowFile;
