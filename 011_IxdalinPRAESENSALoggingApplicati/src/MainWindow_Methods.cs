@@ -1097,6 +1097,9 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Client
                 {
                     // Update the existing event
                     row.ItemArray = items;
+                    // Mono's currency manager passes a changed item on to the grid only while it edits
+                    // the current row, which the read-only grid stops at its first row change.
+                    grid.Invalidate();
                 }
                 else
                 {
