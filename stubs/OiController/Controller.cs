@@ -142,12 +142,12 @@ namespace OiController
                 {
                     if (fault.Resolved && !fault.Reset)
                     {
+                        fault.Reset = true;
                         fault.ResetTime = Now;
                         fault.ResetOriginator = session.Originator;
-                        // The reset notification carries the state the fault had before the reset:
-                        // the logging server marks it Reset itself.
-                        Notify(TOIActionType.OIACT_RESET, fault);
-                        fault.Reset = true;
+                        // As a controller after a reset-all: the fault updated to state Reset, with its reset
+                        // time and originator (the logging server takes these from an event in state Reset).
+                        Notify(TOIActionType.OIACT_UPDATED, fault);
                     }
                 }
             }

@@ -58,7 +58,7 @@ namespace Logging.Tests
                 }
                 Assert.Contains(received, delegate(DiagEvent e) { return e.Group == EventGroup.General && e.Id == 202; });
 
-                // Acknowledge all, then reset all: the controller's reset of the resolved fault reaches the server as Reset.
+                // Acknowledge all, then reset all: the controller's reset of the resolved fault reaches the server as Reset, with its time and originator.
                 Assert.True(client.AckAllFaults());
                 Thread.Sleep(1500);
                 Assert.True(client.ResetAllFaults());
@@ -66,7 +66,9 @@ namespace Logging.Tests
                 {
                     Thread.Sleep(100);
                 }
-                Assert.Contains(received, delegate(DiagEvent e) { return e.Id == 101 && e is FaultEvent && ((FaultEvent)e).Status == EventState.Reset; });
+                FaultEvent reset = (FaultEvent)received.Find(delegate(DiagEvent e) { return e.Id == 101 && e is FaultEvent && ((FaultEvent)e).Status == EventState.Reset; });
+                Assert.InRange(reset.ResetTime, DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
+                Assert.Equal("logging (IP 127.0.0.1)", reset.ResetOriginator);
             }
             finally
             {
