@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Runtime.Serialization;
 using Ixdalin.PRAESENSA.LoggingApplication.Server;
 using OleDbSqlite;
 
@@ -20,11 +22,24 @@ namespace Logging.Tests
 
         public string File { get { return Path.Combine(Folder, "Logging.mdb"); } }
 
+        private static readonly string ServerFolder = Path.Combine(Path.GetTempPath(), "logging-tests-server-" + Process.GetCurrentProcess().Id);
+
         /// <summary>
-        /// The server's own database (the one its options name) exists, as after a first start.
+        /// The server's own database (the one its options name) exists, as after a first start: the options
+        /// (in the isolated storage below the XDG config folder) and the database are in a temporary folder.
         /// </summary>
         public static void EnsureServerDatabase()
         {
+            if (Environment.GetEnvironmentVariable("XDG_CONFIG_HOME") != ServerFolder)
+            {
+                Directory.CreateDirectory(ServerFolder);
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ServerFolder);
+                // Written before the server reads them, so that it never makes a database at its default location.
+                DatabaseOptions options = (DatabaseOptions)FormatterServices.GetUninitializedObject(typeof(DatabaseOptions));
+                options.File = Path.Combine(ServerFolder, "Logging.mdb");
+                options.CriticalSize = 1536;
+                options.MaxRecentEvents = 2000;
+            }
             DatabaseSchema.Create(new DatabaseOptions().File);
         }
 
