@@ -10,9 +10,11 @@ namespace Ixdalin.Omneo.Gui.Wizard
     public class BasicWizardControl : UserControl, IWizardControl
     {
         /// <summary>
-        /// Height of the header strip.
+        /// Height of the header strip: the header line, then up to three lines of step text.
         /// </summary>
-        protected const int HEADER_HEIGHT = 56;
+        protected const int HEADER_HEIGHT = 75;
+
+        private const int HEADER_LINE_HEIGHT = 28;
 
         private readonly Label m_header = new Label();
         private readonly Label m_stepText = new Label();
@@ -24,11 +26,11 @@ namespace Ixdalin.Omneo.Gui.Wizard
         {
             m_header.Font = new Font(this.Font, FontStyle.Bold);
             m_header.BackColor = Color.White;
-            m_header.SetBounds(0, 0, this.Width, HEADER_HEIGHT / 2);
+            m_header.SetBounds(0, 0, this.Width, HEADER_LINE_HEIGHT);
             m_header.Padding = new Padding(8, 6, 0, 0);
             m_header.Dock = DockStyle.Top;
             m_stepText.BackColor = Color.White;
-            m_stepText.SetBounds(0, HEADER_HEIGHT / 2, this.Width, HEADER_HEIGHT / 2);
+            m_stepText.SetBounds(0, HEADER_LINE_HEIGHT, this.Width, HEADER_HEIGHT - HEADER_LINE_HEIGHT);
             m_stepText.Padding = new Padding(20, 2, 0, 0);
             m_stepText.Dock = DockStyle.Top;
             // Docked controls are laid out from the last added, so the step text is added first to sit below the header.
