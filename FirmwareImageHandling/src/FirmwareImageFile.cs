@@ -84,7 +84,7 @@ namespace Ixdalin.Omneo.FirmwareImageHandling
 
         private static byte[] ReadBytes(BinaryReader reader, int count)
         {
-            byte[] data = reader.ReadBytes(count);
+            byte[] data = reader.ReadBytes(Math.Max(count, 0));
             if (data.Length != count)
             {
                 throw new InvalidDataException("Firmware file is cut short");

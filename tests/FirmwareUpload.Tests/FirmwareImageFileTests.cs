@@ -37,6 +37,11 @@ namespace FirmwareUpload.Tests
             File.WriteAllBytes(fileName, bytes);
 
             Assert.Throws<InvalidDataException>(() => FirmwareImageFile.Load(fileName));
+
+            // The image length (bytes 24 to 27) set to FFFFFFFF
+            bytes[24] = 0xFF; bytes[25] = 0xFF; bytes[26] = 0xFF; bytes[27] = 0xFF;
+            File.WriteAllBytes(fileName, bytes);
+            Assert.Throws<InvalidDataException>(() => FirmwareImageFile.Load(fileName));
             File.Delete(fileName);
         }
     }
