@@ -186,7 +186,7 @@ namespace NetworkConfigurator.Tests
             DeviceSettingsViewModel settings = OpenSettings(app, callStation, (vm, dialog) =>
             {
                 vm.Mode = NetworkMode.Static;
-                vm.IpSettings.NetworkInterface.IpAddress = "127.0.0.1";
+                vm.IpSettings.NetworkInterface.IpAddress = "300.1.2.3";
                 vm.IpSettings.NetworkInterface.SubnetSize = 8;
                 vm.IpSettings.NetworkInterface.Domain = "local";
                 vm.SaveAndRestartClickedCommand.Execute(dialog);
