@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -10,7 +11,8 @@ namespace Ixdalin.Omneo.Gui.Wizard
     public class BasicWizardControl : UserControl, IWizardControl
     {
         /// <summary>
-        /// Height of the header strip: the header line, then up to three lines of step text.
+        /// Height of the header strip: the header line, then up to three lines of step text (higher for a
+        /// header of more lines).
         /// </summary>
         protected const int HEADER_HEIGHT = 75;
 
@@ -46,6 +48,18 @@ namespace Ixdalin.Omneo.Gui.Wizard
         {
             m_header.Text = header;
             m_stepText.Text = stepText;
+            // A header of more than one line makes the strip higher; OnControlAdded moves the page's controls down as much.
+            m_header.Height = Math.Max(HEADER_LINE_HEIGHT, m_header.PreferredHeight);
+        }
+
+        /// <summary>
+        /// Moves a control of the page down by what the header is higher than one line (nothing while the
+        /// header and step text are added).
+        /// </summary>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            e.Control.Top += m_header.Height - HEADER_LINE_HEIGHT;
+            base.OnControlAdded(e);
         }
 
         /// <summary>
