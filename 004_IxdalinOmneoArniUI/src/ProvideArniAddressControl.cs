@@ -78,7 +78,9 @@ namespace Ixdalin.Omneo.Arni.UI
         {
             InitializeComponent();
             m_type = arniType;
-            m_tbTextbox.Text = text;
+            // Put in once the box has its window: under Mono a text put in before keeps the wrap width of the
+            // box's default size, as sizing the box before it has a window does not wrap the text again.
+            m_tbTextbox.HandleCreated += (sender, e) => m_tbTextbox.Text = text;
             // Both collections are kept by reference and handed to every dialog, so the caller's
             // current contents are what each check sees.
             m_usedSubdomains = usedSubdomains;
