@@ -1854,6 +1854,7 @@ namespace Ixdalin.Omneo.Arni.UI
                             iprogress.Ready(string.Format(CultureInfo.CurrentCulture, Resources.ArniResetFailed, ip));
                         }
                         break;
+                    case ArniStatus.NONE:
                     case ArniStatus.NOT_CONNECTED:
                         iprogress.ReturnValue = string.Format(CultureInfo.CurrentCulture, Resources.ArniConnectFailed, ip);
                         iprogress.Ready(string.Format(CultureInfo.CurrentCulture, Resources.ArniConnectFailed, ip));
