@@ -143,6 +143,7 @@ namespace Ixdalin.Omneo.Arni.UI
             if (SizeAndLocationValid(m_userSettings.WindowLocation, m_userSettings.WindowSize))
             {
                 this.Size = m_userSettings.WindowSize;
+                this.StartPosition = FormStartPosition.Manual;
                 this.Location = m_userSettings.WindowLocation;
             }
             this.WindowState = m_userSettings.WindowState;
