@@ -143,6 +143,7 @@ namespace Ixdalin.Omneo.Arni.UI
             if (SizeAndLocationValid(m_userSettings.WindowLocation, m_userSettings.WindowSize))
             {
                 this.Size = m_userSettings.WindowSize;
+                this.StartPosition = FormStartPosition.Manual;
                 this.Location = m_userSettings.WindowLocation;
             }
             this.WindowState = m_userSettings.WindowState;
@@ -1854,6 +1855,7 @@ namespace Ixdalin.Omneo.Arni.UI
                             iprogress.Ready(string.Format(CultureInfo.CurrentCulture, Resources.ArniResetFailed, ip));
                         }
                         break;
+                    case ArniStatus.NONE:
                     case ArniStatus.NOT_CONNECTED:
                         iprogress.ReturnValue = string.Format(CultureInfo.CurrentCulture, Resources.ArniConnectFailed, ip);
                         iprogress.Ready(string.Format(CultureInfo.CurrentCulture, Resources.ArniConnectFailed, ip));
