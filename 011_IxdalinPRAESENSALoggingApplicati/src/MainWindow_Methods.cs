@@ -83,7 +83,9 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Client
                             timeout = 0;
                             if (appRunning)
                             {
-                                getInstance().Invoke(new MethodInvoker(ReInitializeServer));
+                                // Mono's Invoke wraps the error of ReInitializeServer; the catches below want it unwrapped.
+                                try { getInstance().Invoke(new MethodInvoker(ReInitializeServer)); }
+                                catch (System.Reflection.TargetInvocationException ex) { throw ex.InnerException; }
                             }
                         }
                     }
