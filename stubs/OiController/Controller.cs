@@ -261,7 +261,9 @@ namespace OiController
             pkcs12.Password = "OiController";
             pkcs12.AddCertificate(new Mono.Security.X509.X509Certificate(builder.Sign(key)));
             pkcs12.AddPkcs8ShroudedKeyBag(key);
-            return new X509Certificate2(pkcs12.GetBytes(), "OiController");
+            X509Certificate2 loaded = new X509Certificate2(pkcs12.GetBytes(), "OiController");
+            // Mono loads no key when one of its numbers starts with a zero byte (about 1 key in 100): make another.
+            return loaded.HasPrivateKey ? loaded : SelfSignedCertificate();
         }
     }
 }
