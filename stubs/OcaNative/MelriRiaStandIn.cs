@@ -18,6 +18,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 
 namespace OcaNative
@@ -44,6 +45,9 @@ namespace OcaNative
         private static readonly Dictionary<SimulatedDevice, DeviceFlows> s_flows = new Dictionary<SimulatedDevice, DeviceFlows>();
         private static readonly Dictionary<uint, KeyValuePair<OcaStatus, ushort>> s_answers = new Dictionary<uint, KeyValuePair<OcaStatus, ushort>>();
         private static uint s_lastHandle = 0x50000000;
+
+        /// <summary>The flow change events in the order of the changes (Changed runs under s_lock).</summary>
+        private static Task s_changes = Task.FromResult(0);
 
         // ---------------------------------------------------------------------------------------------------
         // Reads
@@ -284,16 +288,18 @@ namespace OcaNative
 
         /// <summary>
         /// Sends DirectFlowsChanged (all direct flows) or LocalFlowsChanged (the given local flows) to the event handlers
-        /// subscribed to the property changes of the device's OMNEO network object, after the command's answer.
+        /// subscribed to the property changes of the device's OMNEO network object, after the command's answer; like a
+        /// device's notifications on its connection, one after the other in the order of the changes.
         /// </summary>
         private static void Changed(SimulatedDevice device, uint targetONo, bool local, string changeType, List<HostInterfaceNative.DanteFlowState> flows)
         {
             ushort[] keys = flows.Select(f => f.FlowId).ToArray();
             HostInterfaceNative.DanteFlowState[] states = flows.Select(f => f.Copy()).ToArray();
             string method = local ? "OnLocalFlowsChanged" : "OnDirectFlowsChanged";
-            ThreadPool.QueueUserWorkItem(_ =>
+            DateTime due = DateTime.UtcNow.AddMilliseconds(2 * AnswerDelayMilliseconds);
+            s_changes = s_changes.ContinueWith(_ =>
             {
-                Thread.Sleep(2 * AnswerDelayMilliseconds);
+                Thread.Sleep(Math.Max(0, (int)(due - DateTime.UtcNow).TotalMilliseconds));
                 foreach (KeyValuePair<ushort, object> subscriber in Subscribers(device, targetONo))
                 {
                     MethodInfo handlerMethod = Callback(subscriber.Value, method);

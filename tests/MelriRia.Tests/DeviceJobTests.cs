@@ -2,7 +2,9 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using Ixdalin.Omneo.Events;
 using Ixdalin.Omneo.MelriRia.App.GUI.Controls;
 using Ixdalin.Omneo.MelriRia.ApplicationLayer;
 using Ixdalin.Omneo.MelriRia.Business.Services;
@@ -10,6 +12,7 @@ using Ixdalin.Omneo.MelriRia.Domain.Enums;
 using Ixdalin.Omneo.MelriRia.GUI.Dialogs;
 using Ixdalin.Omneo.MelriRia.ViewModel.Enums;
 using Ixdalin.Omneo.MelriRia.ViewModel.ViewModels;
+using Oca.Occ.DataTypes.EventSubscription;
 using Xunit;
 
 namespace MelriRia.Tests
@@ -81,6 +84,42 @@ namespace MelriRia.Tests
             var rx = Device("MIX-1").RxChannelViewModels[2];
             Assert.True(rx.SetupConnection(false, tx, ConnectionSetupEnum.Multicast));
             Assert.True(Routes(rx, tx, ConnectionState.UnsecuredMulticast));
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        [Fact]
+        public void DevicesOneToOneLinkSwitchesToOneToMany()
+        {
+            var tx = Device("AMP-1").TxChannelViewModels[0];
+            var rx = Device("MIX-1").RxChannelViewModels[1];
+            var switched = Device("AMP-2").RxChannelViewModels[0];
+            // MIX-1 "In 2" takes AMP-1 "Out 1" one-to-many, so the one-to-one link of the device data (to AMP-2 "In 1") switches
+            // over. The removal of AMP-1's one-to-one flow is held until a later flow change of AMP-1 has been handled, where
+            // their delivery lets the later one pass it; delivered in order, it waits a second.
+            object proxy = typeof(DeviceManager).GetMethod("FindDeviceProxyById", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(DeviceManager.Instance, new object[] { tx.DeviceReferenceId });
+            object handler = Field(Field(Field(proxy, "m_omneoEventHandler"), "m_networkDanteEventHandler"), "m_networkDanteEventHandler");
+            FieldInfo raised = handler.GetType().GetField("m_directFlowsChanged", BindingFlags.Instance | BindingFlags.NonPublic);
+            Delegate tool = (Delegate)raised.GetValue(handler);
+            using (ManualResetEvent later = new ManualResetEvent(false))
+            {
+                EventHandler<OmneoDirectFlowsChangedEventArgs> hold = (sender, e) => { if (OcaPropertyChangeType.ItemDeleted == e.ChangeType) later.WaitOne(1000); };
+                EventHandler<OmneoDirectFlowsChangedEventArgs> release = (sender, e) => { if (OcaPropertyChangeType.ItemDeleted != e.ChangeType) later.Set(); };
+                raised.SetValue(handler, Delegate.Combine(hold, tool, release));
+                try
+                {
+                    Assert.True(rx.SetupConnection(false, tx, ConnectionSetupEnum.Multicast));
+                    Assert.True(Routes(rx, tx, ConnectionState.UnsecuredMulticast));
+                    Assert.True(Routes(switched, tx, ConnectionState.UnsecuredMulticast));
+                }
+                finally
+                {
+                    raised.SetValue(handler, tool);
+                }
+            }
         }
 
         [Fact]
