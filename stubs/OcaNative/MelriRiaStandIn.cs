@@ -6,7 +6,7 @@
 //         sourcePorts="0x2001" latency="0.001" />
 // (ports: the media port per slot of a source flow, the receive ports of a sink or local flow, 0 = empty; perSlot: the
 // number of receive ports per slot; sourcePorts: the transmit ports of a local flow). Create, modify and delete
-// commands change the device's flows; their answer comes back asynchronously through the proxy's callback, and then the
+// commands change the device's flows; their answer comes back asynchronously, in the order of the commands, through the proxy's callback, and then the
 // event handlers subscribed to the object's property changes get DirectFlowsChanged or LocalFlowsChanged.
 // A receive port's label-based subscription is its property Connection ("txLabel@txDevice", "txLabel@." for a
 // transmit port of the same device); the device settings (name, clock rate, receive latency) are written as the
@@ -46,8 +46,14 @@ namespace OcaNative
         private static readonly Dictionary<uint, KeyValuePair<OcaStatus, ushort>> s_answers = new Dictionary<uint, KeyValuePair<OcaStatus, ushort>>();
         private static uint s_lastHandle = 0x50000000;
 
-        /// <summary>The flow change events in the order of the changes (Changed runs under s_lock).</summary>
+        /// <summary>The change events in the order of the changes (Changed and the commands run under s_lock).</summary>
         private static Task s_changes = Task.FromResult(0);
+
+        /// <summary>
+        /// The answers to the commands, one after the other in the order of the commands, as a device's answers come
+        /// over its connection (Begin runs under s_lock).
+        /// </summary>
+        private static Task s_commandAnswers = Task.FromResult(0);
 
         // ---------------------------------------------------------------------------------------------------
         // Reads
@@ -227,26 +233,27 @@ namespace OcaNative
                 return OcaStatus.BadONo;
             }
             KeyValuePair<OcaStatus, ushort> answer;
+            uint answered;
+            IntPtr answerContext = (IntPtr)context;
+            CommandCallbackDelegate callback = ManagedAdditionsNative.OcaRootProxyAsyncDelegate_GetCallback(asyncDelegate);
+            DateTime due = DateTime.UtcNow.AddMilliseconds(AnswerDelayMilliseconds);
             lock (s_lock)
             {
                 answer = execute(device, Flows(device));
-                handle = ++s_lastHandle;
+                handle = answered = ++s_lastHandle;
+                s_commandAnswers = s_commandAnswers.ContinueWith(_ =>
+                {
+                    Thread.Sleep(Math.Max(0, (int)(due - DateTime.UtcNow).TotalMilliseconds));
+                    lock (s_answers)
+                    {
+                        s_answers[answered] = answer;
+                    }
+                    if (null != callback)
+                    {
+                        callback(answered, (void*)answerContext);
+                    }
+                });
             }
-            uint answered = handle;
-            IntPtr answerContext = (IntPtr)context;
-            CommandCallbackDelegate callback = ManagedAdditionsNative.OcaRootProxyAsyncDelegate_GetCallback(asyncDelegate);
-            ThreadPool.QueueUserWorkItem(_ =>
-            {
-                Thread.Sleep(AnswerDelayMilliseconds);
-                lock (s_answers)
-                {
-                    s_answers[answered] = answer;
-                }
-                if (null != callback)
-                {
-                    callback(answered, (void*)answerContext);
-                }
-            });
             return OcaStatus.OK;
         }
 
@@ -558,7 +565,7 @@ namespace OcaNative
                     return new KeyValuePair<OcaStatus, ushort>(OcaStatus.ParameterError, 0);
                 }
                 DeviceNetwork.Write(sessionID, targetONo, "Connection", string.Empty);
-                ThreadPool.QueueUserWorkItem(_ =>
+                s_changes = s_changes.ContinueWith(_ =>
                 {
                     Thread.Sleep(2 * AnswerDelayMilliseconds);
                     foreach (KeyValuePair<ushort, object> subscriber in Subscribers(device, targetONo))
