@@ -236,14 +236,12 @@ namespace OcaNative
             uint answered;
             IntPtr answerContext = (IntPtr)context;
             CommandCallbackDelegate callback = ManagedAdditionsNative.OcaRootProxyAsyncDelegate_GetCallback(asyncDelegate);
-            DateTime due = DateTime.UtcNow.AddMilliseconds(AnswerDelayMilliseconds);
             lock (s_lock)
             {
                 answer = execute(device, Flows(device));
                 handle = answered = ++s_lastHandle;
-                s_commandAnswers = s_commandAnswers.ContinueWith(_ =>
+                s_commandAnswers = InOrder(s_commandAnswers, AnswerDelayMilliseconds, () =>
                 {
-                    Thread.Sleep(Math.Max(0, (int)(due - DateTime.UtcNow).TotalMilliseconds));
                     lock (s_answers)
                     {
                         s_answers[answered] = answer;
@@ -255,6 +253,17 @@ namespace OcaNative
                 });
             }
             return OcaStatus.OK;
+        }
+
+        /// <summary>Adds an action to an ordered chain: it runs after those before it, once its delay from now has passed.</summary>
+        private static Task InOrder(Task chain, int delayMilliseconds, Action action)
+        {
+            DateTime due = DateTime.UtcNow.AddMilliseconds(delayMilliseconds);
+            return chain.ContinueWith(_ =>
+            {
+                Thread.Sleep(Math.Max(0, (int)(due - DateTime.UtcNow).TotalMilliseconds));
+                action();
+            });
         }
 
         /// <summary>The flows of a device, read from its data the first time.</summary>
@@ -303,10 +312,8 @@ namespace OcaNative
             ushort[] keys = flows.Select(f => f.FlowId).ToArray();
             HostInterfaceNative.DanteFlowState[] states = flows.Select(f => f.Copy()).ToArray();
             string method = local ? "OnLocalFlowsChanged" : "OnDirectFlowsChanged";
-            DateTime due = DateTime.UtcNow.AddMilliseconds(2 * AnswerDelayMilliseconds);
-            s_changes = s_changes.ContinueWith(_ =>
+            s_changes = InOrder(s_changes, 2 * AnswerDelayMilliseconds, () =>
             {
-                Thread.Sleep(Math.Max(0, (int)(due - DateTime.UtcNow).TotalMilliseconds));
                 foreach (KeyValuePair<ushort, object> subscriber in Subscribers(device, targetONo))
                 {
                     MethodInfo handlerMethod = Callback(subscriber.Value, method);
@@ -565,9 +572,8 @@ namespace OcaNative
                     return new KeyValuePair<OcaStatus, ushort>(OcaStatus.ParameterError, 0);
                 }
                 DeviceNetwork.Write(sessionID, targetONo, "Connection", string.Empty);
-                s_changes = s_changes.ContinueWith(_ =>
+                s_changes = InOrder(s_changes, 2 * AnswerDelayMilliseconds, () =>
                 {
-                    Thread.Sleep(2 * AnswerDelayMilliseconds);
                     foreach (KeyValuePair<ushort, object> subscriber in Subscribers(device, targetONo))
                     {
                         MethodInfo handlerMethod = Callback(subscriber.Value, "OnConnectionsChanged");
