@@ -359,22 +359,22 @@ namespace Ixdalin.Omneo.Arni.Controller
                     // Each Begin call stores its handle for OnResponseReceived. The call then
                     // blocks on m_syncRoot until that callback pulses, or until 15000 ms pass. The
                     // handle is cleared afterwards so that a late response is no longer matched.
-                    result = m_arniAgent.BeginConfigureIgmp(configuration.IGMPQuerierEnabled, (OcaUint16)configuration.IGMPQuerierVersion, (OcaUint16)configuration.IGMPQuerierRepetitionRate, out m_handleConfigureIgmp, IntPtr.Zero);
-                    if (result)
+                    lock (m_syncRoot)
                     {
-                        lock (m_syncRoot)
-                        {
-                            result = Monitor.Wait(m_syncRoot, MESSAGE_RESPONSE_TIMEOUT);
-                        }
+                        result = m_arniAgent.BeginConfigureIgmp(configuration.IGMPQuerierEnabled, (OcaUint16)configuration.IGMPQuerierVersion, (OcaUint16)configuration.IGMPQuerierRepetitionRate, out m_handleConfigureIgmp, IntPtr.Zero);
                         if (result)
                         {
-                            // The status was set by the End call in OnResponseReceived before the
-                            // pulse.
-                            result = (m_configurationReturnStatus == OcaStatus.OK);
-                        }
-                        else
-                        {
-                            OcfHostInterface.LogError("ConfigureIgmp timeout; took more than {0} ms", MESSAGE_RESPONSE_TIMEOUT);
+                            result = Monitor.Wait(m_syncRoot, MESSAGE_RESPONSE_TIMEOUT);
+                            if (result)
+                            {
+                                // The status was set by the End call in OnResponseReceived before the
+                                // pulse.
+                                result = (m_configurationReturnStatus == OcaStatus.OK);
+                            }
+                            else
+                            {
+                                OcfHostInterface.LogError("ConfigureIgmp timeout; took more than {0} ms", MESSAGE_RESPONSE_TIMEOUT);
+                            }
                         }
                     }
                     m_handleConfigureIgmp = (OcaUint32)0;
@@ -386,20 +386,20 @@ namespace Ixdalin.Omneo.Arni.Controller
                     false == configuration.VirtualHostId.Equals(oldConfiguration.VirtualHostId) ||
                     false == configuration.RedundancySharedIP.Equals(oldConfiguration.RedundancySharedIP)))
                 {
-                    result = m_arniAgent.BeginConfigureCarp(configuration.RedundancyEnabled, (OcaUint16)configuration.VirtualHostId, new OcaString(configuration.RedundancySharedIP), out m_handleConfigureCarp, IntPtr.Zero);
-                    if (result)
+                    lock (m_syncRoot)
                     {
-                        lock (m_syncRoot)
-                        {
-                            result = Monitor.Wait(m_syncRoot, MESSAGE_RESPONSE_TIMEOUT);
-                        }
+                        result = m_arniAgent.BeginConfigureCarp(configuration.RedundancyEnabled, (OcaUint16)configuration.VirtualHostId, new OcaString(configuration.RedundancySharedIP), out m_handleConfigureCarp, IntPtr.Zero);
                         if (result)
                         {
-                            result = (m_configurationReturnStatus == OcaStatus.OK);
-                        }
-                        else
-                        {
-                            OcfHostInterface.LogError("ConfigureCarp timeout; took more than {0} ms", MESSAGE_RESPONSE_TIMEOUT);
+                            result = Monitor.Wait(m_syncRoot, MESSAGE_RESPONSE_TIMEOUT);
+                            if (result)
+                            {
+                                result = (m_configurationReturnStatus == OcaStatus.OK);
+                            }
+                            else
+                            {
+                                OcfHostInterface.LogError("ConfigureCarp timeout; took more than {0} ms", MESSAGE_RESPONSE_TIMEOUT);
+                            }
                         }
                     }
                     m_handleConfigureCarp = (OcaUint32)0;
@@ -419,23 +419,23 @@ namespace Ixdalin.Omneo.Arni.Controller
                     var locMask = Ip4Address.Parse(configuration.SubnetMask);
                     // The DHCP server address is the redundancy shared IP when redundancy is
                     // enabled, and otherwise the device's own IP.
-                    result = m_arniAgent.BeginConfigureDhcp(configuration.DhcpEnabled,
-                        new OcaString(configuration.RedundancyPeerIP), new OcaString((locIp & locMask).ToString()), new OcaString(configuration.SubnetMask),
-                        new OcaString(configuration.RedundancyEnabled ? configuration.RedundancySharedIP : configuration.IPAddress), new OcaString(configuration.DefaultGateway),
-                        new OcaString(configuration.DhcpStartAddress), new OcaString(configuration.DhcpEndAddress), out m_handleConfigureDhcp, IntPtr.Zero);
-                    if (result)
+                    lock (m_syncRoot)
                     {
-                        lock (m_syncRoot)
-                        {
-                            result = Monitor.Wait(m_syncRoot, MESSAGE_RESPONSE_TIMEOUT);
-                        }
+                        result = m_arniAgent.BeginConfigureDhcp(configuration.DhcpEnabled,
+                            new OcaString(configuration.RedundancyPeerIP), new OcaString((locIp & locMask).ToString()), new OcaString(configuration.SubnetMask),
+                            new OcaString(configuration.RedundancyEnabled ? configuration.RedundancySharedIP : configuration.IPAddress), new OcaString(configuration.DefaultGateway),
+                            new OcaString(configuration.DhcpStartAddress), new OcaString(configuration.DhcpEndAddress), out m_handleConfigureDhcp, IntPtr.Zero);
                         if (result)
                         {
-                            result = (m_configurationReturnStatus == OcaStatus.OK);
-                        }
-                        else
-                        {
-                            OcfHostInterface.LogError("ConfigureDhcp timeout; took more than {0} ms", MESSAGE_RESPONSE_TIMEOUT);
+                            result = Monitor.Wait(m_syncRoot, MESSAGE_RESPONSE_TIMEOUT);
+                            if (result)
+                            {
+                                result = (m_configurationReturnStatus == OcaStatus.OK);
+                            }
+                            else
+                            {
+                                OcfHostInterface.LogError("ConfigureDhcp timeout; took more than {0} ms", MESSAGE_RESPONSE_TIMEOUT);
+                            }
                         }
                     }
                     m_handleConfigureDhcp = (OcaUint32)0;
@@ -452,21 +452,21 @@ namespace Ixdalin.Omneo.Arni.Controller
                     // string, so that a parsable address is always sent.
                     string dummyRedundancyLocalIP = string.IsNullOrEmpty(configuration.RedundancyPeerIP) ? new Ixdalin.Omneo.Helpers.Ip4Address().ToString() : configuration.RedundancyPeerIP;
                     string dummyParentIP = string.IsNullOrEmpty(configuration.DnsParentIpAddress) ? new Ixdalin.Omneo.Helpers.Ip4Address().ToString() : configuration.DnsParentIpAddress;
-                    result = m_arniAgent.BeginConfigureDns(configuration.RedundancyEnabled, new OcaString(configuration.DnsDomain), new OcaString(configuration.DnsIpSubnet),
-                        new OcaString(configuration.DnsSubnetMask), new OcaString(dummyRedundancyLocalIP), new OcaString(dummyParentIP), out m_handleConfigureDns, IntPtr.Zero);
-                    if (result)
+                    lock (m_syncRoot)
                     {
-                        lock (m_syncRoot)
-                        {
-                            result = Monitor.Wait(m_syncRoot, MESSAGE_RESPONSE_TIMEOUT);
-                        }
+                        result = m_arniAgent.BeginConfigureDns(configuration.RedundancyEnabled, new OcaString(configuration.DnsDomain), new OcaString(configuration.DnsIpSubnet),
+                            new OcaString(configuration.DnsSubnetMask), new OcaString(dummyRedundancyLocalIP), new OcaString(dummyParentIP), out m_handleConfigureDns, IntPtr.Zero);
                         if (result)
                         {
-                            result = (m_configurationReturnStatus == OcaStatus.OK);
-                        }
-                        else
-                        {
-                            OcfHostInterface.LogError("ConfigureDns timeout; took more than {0} ms", MESSAGE_RESPONSE_TIMEOUT);
+                            result = Monitor.Wait(m_syncRoot, MESSAGE_RESPONSE_TIMEOUT);
+                            if (result)
+                            {
+                                result = (m_configurationReturnStatus == OcaStatus.OK);
+                            }
+                            else
+                            {
+                                OcfHostInterface.LogError("ConfigureDns timeout; took more than {0} ms", MESSAGE_RESPONSE_TIMEOUT);
+                            }
                         }
                     }
                     m_handleConfigureDns = (OcaUint32)0;
@@ -484,22 +484,22 @@ namespace Ixdalin.Omneo.Arni.Controller
                         // result stays as it was.
                         if (Version >= DIAGNOSTICS_VIEW_DIGEST)
                         {
-                            result = m_arniAgent.BeginConfigureDiagnosticsView(configuration.WebInterfaceEnabled,
-                            new OcaString(configuration.WebInterfaceUserName), new OcaString(configuration.WebInterfacePasswordHash),
-                            out m_handleConfigureDiagnosticsView, IntPtr.Zero);
-                            if (result)
+                            lock (m_syncRoot)
                             {
-                                lock (m_syncRoot)
-                                {
-                                    result = Monitor.Wait(m_syncRoot, MESSAGE_RESPONSE_TIMEOUT);
-                                }
+                                result = m_arniAgent.BeginConfigureDiagnosticsView(configuration.WebInterfaceEnabled,
+                                new OcaString(configuration.WebInterfaceUserName), new OcaString(configuration.WebInterfacePasswordHash),
+                                out m_handleConfigureDiagnosticsView, IntPtr.Zero);
                                 if (result)
                                 {
-                                    result = (m_configurationReturnStatus == OcaStatus.OK);
-                                }
-                                else
-                                {
-                                    OcfHostInterface.LogError("ConfigureDiagnosticsView timeout; took more than {0} ms", MESSAGE_RESPONSE_TIMEOUT);
+                                    result = Monitor.Wait(m_syncRoot, MESSAGE_RESPONSE_TIMEOUT);
+                                    if (result)
+                                    {
+                                        result = (m_configurationReturnStatus == OcaStatus.OK);
+                                    }
+                                    else
+                                    {
+                                        OcfHostInterface.LogError("ConfigureDiagnosticsView timeout; took more than {0} ms", MESSAGE_RESPONSE_TIMEOUT);
+                                    }
                                 }
                             }
                         }
@@ -526,27 +526,27 @@ namespace Ixdalin.Omneo.Arni.Controller
                 {
                     // When redundancy is enabled, the shared IP fills both redundant address
                     // fields. Otherwise the device's own IP fills them.
-                    result = m_arniAgent.BeginConfigureGeneral(configuration.DeviceType,
-                        new OcaString(configuration.HostName), new OcaString(configuration.IPAddress),
-                        new OcaString(configuration.SubnetMask), new OcaString(configuration.DefaultGateway),
-                        new OcaString(configuration.RedundancyEnabled ? configuration.RedundancySharedIP : configuration.IPAddress),
-                        new OcaString(configuration.RedundancyEnabled ? configuration.RedundancySharedIP : configuration.IPAddress),
-                        new OcaString(configuration.DnsDomain), out m_handleConfigureGeneral, IntPtr.Zero);
-                    if (result)
+                    lock (m_syncRoot)
                     {
-                        lock (m_syncRoot)
-                        {
-                            result = Monitor.Wait(m_syncRoot, MESSAGE_RESPONSE_TIMEOUT);
-                        }
+                        result = m_arniAgent.BeginConfigureGeneral(configuration.DeviceType,
+                            new OcaString(configuration.HostName), new OcaString(configuration.IPAddress),
+                            new OcaString(configuration.SubnetMask), new OcaString(configuration.DefaultGateway),
+                            new OcaString(configuration.RedundancyEnabled ? configuration.RedundancySharedIP : configuration.IPAddress),
+                            new OcaString(configuration.RedundancyEnabled ? configuration.RedundancySharedIP : configuration.IPAddress),
+                            new OcaString(configuration.DnsDomain), out m_handleConfigureGeneral, IntPtr.Zero);
                         if (result)
                         {
-                            result = (m_configurationReturnStatus == OcaStatus.OK);
-                        }
-                        else
-                        {
-                            // A timeout here counts as success, because an IP change can cut the
-                            // connection before the response arrives.
-                            result = true; //may not be enougth time on the weak J4 plat to recive the response as changing the IP address changes the connection.
+                            result = Monitor.Wait(m_syncRoot, MESSAGE_RESPONSE_TIMEOUT);
+                            if (result)
+                            {
+                                result = (m_configurationReturnStatus == OcaStatus.OK);
+                            }
+                            else
+                            {
+                                // A timeout here counts as success, because an IP change can cut the
+                                // connection before the response arrives.
+                                result = true; //may not be enougth time on the weak J4 plat to recive the response as changing the IP address changes the connection.
+                            }
                         }
                     }
                     m_handleConfigureGeneral = (OcaUint32)0;
@@ -569,20 +569,20 @@ namespace Ixdalin.Omneo.Arni.Controller
             bool result = false;
             if (ArniStatus.CONNECTED == m_arniStatus)
             {
-                result = m_arniAgent.BeginConfigureCarp(enabled, (OcaUint16)virtualHostId, new OcaString(sharedIp), out m_handleConfigureCarp, IntPtr.Zero);
-                if (result)
+                lock (m_syncRoot)
                 {
-                    lock (m_syncRoot)
-                    {
-                        result = Monitor.Wait(m_syncRoot, MESSAGE_RESPONSE_TIMEOUT);
-                    }
+                    result = m_arniAgent.BeginConfigureCarp(enabled, (OcaUint16)virtualHostId, new OcaString(sharedIp), out m_handleConfigureCarp, IntPtr.Zero);
                     if (result)
                     {
-                        result = (m_configurationReturnStatus == OcaStatus.OK);
-                    }
-                    else
-                    {
-                        OcfHostInterface.LogError("ConfigureCarp timeout; took more than {0} ms", MESSAGE_RESPONSE_TIMEOUT);
+                        result = Monitor.Wait(m_syncRoot, MESSAGE_RESPONSE_TIMEOUT);
+                        if (result)
+                        {
+                            result = (m_configurationReturnStatus == OcaStatus.OK);
+                        }
+                        else
+                        {
+                            OcfHostInterface.LogError("ConfigureCarp timeout; took more than {0} ms", MESSAGE_RESPONSE_TIMEOUT);
+                        }
                     }
                 }
                 m_handleConfigureCarp = (OcaUint32)0;
