@@ -625,8 +625,8 @@ namespace Ixdalin.Omneo.Arni.Interfaces
                 throw new ArgumentNullException("primDevice");
             }
 
-            // Compares everything a primary must match, including VirtualHostId, so a pair still
-            // at ID zero matches only another zero. It leaves out HostNameRedundant,
+            // Compares everything a primary must match, including VirtualHostId; a redundant pair
+            // still at ID zero matches nothing. It leaves out HostNameRedundant,
             // RedundancyPeerIP and the web interface settings.
             return this.DeviceType == primDevice.DeviceType &&
                     this.HostName == primDevice.HostName &&
@@ -643,6 +643,7 @@ namespace Ixdalin.Omneo.Arni.Interfaces
                     this.RedundancyEnabled == primDevice.RedundancyEnabled &&
                     this.RedundancySharedIP == primDevice.RedundancySharedIP &&
                     this.VirtualHostId == primDevice.VirtualHostId &&
+                    (!this.RedundancyEnabled || this.VirtualHostId != INVALID_VIRTUAL_HOST_ID) &&
                     this.IGMPQuerierEnabled == primDevice.IGMPQuerierEnabled &&
                     this.IGMPQuerierRepetitionRate == primDevice.IGMPQuerierRepetitionRate &&
                     this.IGMPQuerierVersion == primDevice.IGMPQuerierVersion;
@@ -662,9 +663,9 @@ namespace Ixdalin.Omneo.Arni.Interfaces
                 throw new ArgumentNullException("secDevice");
             }
 
-            // False whenever redundancy is off on this side. Our redundant host name and peer
-            // address are checked against the secondary's own host name and address, mirroring how
-            // SecondaryDevice builds it.
+            // False whenever redundancy is off on this side or the ID is still zero. Our redundant
+            // host name and peer address are checked against the secondary's own host name and
+            // address, mirroring how SecondaryDevice builds it.
             return this.RedundancyEnabled &&
                     this.DeviceType == secDevice.DeviceType &&
                     this.HostNameRedundant == secDevice.HostName &&
@@ -682,6 +683,7 @@ namespace Ixdalin.Omneo.Arni.Interfaces
                     this.RedundancyEnabled == secDevice.RedundancyEnabled &&
                     this.RedundancySharedIP == secDevice.RedundancySharedIP &&
                     this.VirtualHostId == secDevice.VirtualHostId &&
+                    this.VirtualHostId != INVALID_VIRTUAL_HOST_ID &&
                     this.IGMPQuerierEnabled == secDevice.IGMPQuerierEnabled &&
                     this.IGMPQuerierRepetitionRate == secDevice.IGMPQuerierRepetitionRate &&
                     this.IGMPQuerierVersion == secDevice.IGMPQuerierVersion;
