@@ -171,7 +171,7 @@ namespace Ixdalin.Omneo.Arni.UI.Controls
                 }
                 else
                 {
-                    m_configuration = null;
+                    m_configuration = new ArniConfiguration();
                 }
 
                 UpdateGUI();
