@@ -19,6 +19,7 @@ namespace Ixdalin.Omneo.Arni.UI.Controls
     private bool m_dataChanged = false;
     private bool m_validationRequired = false;
     private string m_passwordHash = null;
+    private bool m_placeholderShown = false;
 
     private Label m_lbPassword;
 
@@ -77,7 +78,7 @@ namespace Ixdalin.Omneo.Arni.UI.Controls
     {
       get
       {
-        if (m_dataChanged)
+        if (m_dataChanged && !m_placeholderShown)
         {
           using (MD5 md5 = MD5.Create())
           {
@@ -107,6 +108,7 @@ namespace Ixdalin.Omneo.Arni.UI.Controls
         // The stored hash is placed in the masked box as a placeholder, because the real password
         // cannot be recovered from it.
         m_tbPassword.Text = value;
+        m_placeholderShown = !string.IsNullOrEmpty(value);
 
         // store as hash value
         m_passwordHash = value;
@@ -163,7 +165,8 @@ namespace Ixdalin.Omneo.Arni.UI.Controls
         }
 
         // clear flag
-        m_validationRequired = false;
+        if (isOk)
+          m_validationRequired = false;
 
       }
       return isOk;
@@ -185,8 +188,11 @@ namespace Ixdalin.Omneo.Arni.UI.Controls
 
       // The first edit removes the loaded hash placeholder, so any change forces the password to
       // be typed in again.
-      if (m_tbPassword.Text.Equals(m_passwordHash, StringComparison.OrdinalIgnoreCase))
+      if (m_placeholderShown)
+      {
+        m_placeholderShown = false;
         m_tbPassword.Text = string.Empty;
+      }
     }
     #endregion
 
