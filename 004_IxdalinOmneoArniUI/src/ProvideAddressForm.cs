@@ -220,8 +220,8 @@ namespace Ixdalin.Omneo.Arni.UI
             if ((DialogResult.OK == result) && m_tbDnsSubdomain.Visible)
             {
                 // This is an exact string match against the used names, so it is case-sensitive.
-                // An empty entry passes unless the list itself contains an empty string.
-                if (m_usedDomains.Contains(m_tbDnsSubdomain.Text))
+                // An empty entry is rejected as well.
+                if (string.IsNullOrEmpty(m_tbDnsSubdomain.Text) || m_usedDomains.Contains(m_tbDnsSubdomain.Text))
                 {
                     MessageBox.Show(Properties.Resources.SubdomainNameMustbeFilledIn, Properties.Resources.ToolName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1, 0);
                     result = DialogResult.None;
