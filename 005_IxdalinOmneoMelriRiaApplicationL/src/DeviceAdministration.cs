@@ -442,7 +442,7 @@ namespace Ixdalin.Omneo.MelriRia.ApplicationLayer
             }
             else
             {
-                bInitializeSuccesfull = true;
+                bInitializeSuccesfull = bInitializeSuccesfull && !m_bHaveArni;
             }
 
             return bInitializeSuccesfull;
