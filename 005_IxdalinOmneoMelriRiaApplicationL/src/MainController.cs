@@ -396,22 +396,26 @@ private void InitializeOmneoandDanteLayers()
                     else
                     {
                         OcfHostInterface.LogError("Failed to startup network");
+                        bStartUp = false;
                     }
                 }
                 else
                 {
                     OcfHostInterface.LogError("Failed to initialize network");
+                    bStartUp = false;
                 }
             }
             else
             {
                 OcfHostInterface.LogError("Failed to add network object");
+                bStartUp = false;
             }
 
         }
         else
         {
             OcfHostInterface.LogError("Failed to construct objects");
+            bStartUp = false;
         }
     }
 
