@@ -354,6 +354,10 @@ namespace Ixdalin.Omneo.MelriRia.Business.Data
                 foreach (OmneoNetworkDanteFlow danteFlow in transmitFlows)
                 {
                     changedFlow = this.ConvertToTransmitFlowModel(danteFlow, type);
+                    if (changedFlow == null)
+                    {
+                        continue;
+                    }
                     flows.Add(changedFlow);
                     UpdateDirectFlowInFlowManager(changedFlow, type, true);
                 }
@@ -425,6 +429,10 @@ namespace Ixdalin.Omneo.MelriRia.Business.Data
                 foreach (OmneoNetworkDanteFlow danteFlow in receiveFlows)
                 {
                     changedFlow = this.ConvertToReceiveFlowModel(danteFlow, type);
+                    if (changedFlow == null)
+                    {
+                        continue;
+                    }
                     flows.Add(changedFlow);
                     UpdateDirectFlowInFlowManager(changedFlow, type, true);
                 }
