@@ -170,10 +170,10 @@ namespace Ixdalin.Omneo.MelriRia.Business.Data
                 }
             }
 
-            // The cleanup runs whenever the update fails, including when deviceInfoEventArgs is
-            // null or SetDeviceProxies fails. Note that it reads deviceInfoEventArgs.Service.Name
+            // The cleanup runs whenever the update fails with deviceInfoEventArgs set, including
+            // when SetDeviceProxies fails. Note that it reads deviceInfoEventArgs.Service.Name
             // and uses m_omneoNetworkDanteProxy without a null check.
-            if (!success)
+            if (!success && deviceInfoEventArgs != null)
             {
                 OcfHostInterface.LogError("Failed to update OMNEO device: {0} data", deviceInfoEventArgs.Service.Name);
                 m_omneoNetworkDanteProxy.ResponseReceived -= OnOmneoProxyResponseReceived;
@@ -516,12 +516,12 @@ namespace Ixdalin.Omneo.MelriRia.Business.Data
                             m_audioDevice.FlowInformation = new FlowInformationModel(
                                 maxTx,
                                 maxRx,
-                                totalMaxFlowSlots,
-                                maxTxFlowSlots);
+                                maxTxFlowSlots,
+                                maxRxFlowSlots);
 
                             m_audioDevice.LatencyInformation = new LatencyInformationModel(txMinLatency,
-                                                                                           rxLatency,
-                                                                                           minimumTxLatency);
+                                                                                           maximumRxLatency,
+                                                                                           rxLatency);
 
                             // The node is attached before the flows are restored and before its
                             // events are handled, because both work through the attached node.
