@@ -553,7 +553,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Data
                     // least two digits, e.g. channel 0 becomes "01@." and channel 11 becomes
                     // "12@.".
                     String destination = String.Format("{0:D2}@.", txDanteChannels[0] + 1);
-                    success = m_danteNode.StartReceiving(rxDanteChannels[1], destination);
+                    success = m_danteNode.StartReceiving(rxDanteChannels[0], destination);
                 }
                 else
                 {
