@@ -115,6 +115,8 @@ namespace Ixdalin.Omneo.MelriRia.Business.Helpers
                     // Created before any command starts, so a completion raised straight away
                     // finds an event to set instead of logging that it is null.
                     m_event = new ManualResetEvent(false);
+                    m_completedCommands = 0;
+                    m_bExecutingErrors = false;
                     // Must happen before subscribing, because the optimized list's Count is the
                     // total that completions are counted against.
                     m_asyncCommands = OptimizeCommands(m_asyncCommands);
@@ -256,7 +258,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Helpers
                                 // Matched on device, IP and port rather than flow id, because the
                                 // create carries a different flow id from the delete it replaces.
                                 // Only creates after the delete are considered.
-                                if ((inputCommands[i].DeviceRefenceId.Equals(inputCommands[j].DeviceRefenceId)) && (inputCommands[i].IpAddress.Equals(inputCommands[j].IpAddress)) && (inputCommands[i].Port == inputCommands[j].Port))
+                                if ((inputCommands[i].DeviceRefenceId.Equals(inputCommands[j].DeviceRefenceId)) && (inputCommands[i].IpAddress.Equals(inputCommands[j].IpAddress)) && (inputCommands[i].Port == inputCommands[j].Port) && !replacementCommands.ContainsKey(j))
                                 {
                                     AsyncCreateSinkFlow createRxFlow = inputCommands[j] as AsyncCreateSinkFlow;
                                     // The modify keeps the delete's flow id but takes the create's
@@ -290,7 +292,7 @@ namespace Ixdalin.Omneo.MelriRia.Business.Helpers
                         {
                             if ((CommandsEnum.CreateSourceFlow == inputCommands[j].CommandType))
                             {
-                                if ((inputCommands[i].DeviceRefenceId.Equals(inputCommands[j].DeviceRefenceId)) && (inputCommands[i].IpAddress.Equals(inputCommands[j].IpAddress)) && (inputCommands[i].Port == inputCommands[j].Port))
+                                if ((inputCommands[i].DeviceRefenceId.Equals(inputCommands[j].DeviceRefenceId)) && (inputCommands[i].IpAddress.Equals(inputCommands[j].IpAddress)) && (inputCommands[i].Port == inputCommands[j].Port) && !replacementCommands.ContainsKey(j))
                                 {
                                     AsyncCreateSourceFlow createTxFlow = inputCommands[j] as AsyncCreateSourceFlow;
                                     // Same rewrite as the Rx case, for source flows.
