@@ -115,7 +115,10 @@ namespace Ixdalin.Omneo.MelriRia.Business.Helpers
 
                         // Restarts the whole begin/end cycle on the calling thread after a 250 ms
                         // pause, so the retry blocks that thread.
-                        BeginExecute();
+                        if (!BeginExecute())
+                        {
+                            OnCommandCompleted(success);
+                        }
                     }
                     else
                     {
