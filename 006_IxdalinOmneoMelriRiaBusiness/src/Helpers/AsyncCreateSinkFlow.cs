@@ -88,9 +88,12 @@ namespace Ixdalin.Omneo.MelriRia.Business.Helpers
                     if (Retries > 0)
                     {
                         System.Threading.Thread.Sleep(250);
-                        // The begin result is not checked; if it fails, no completion is raised on
+                        // If the restarted begin step fails, a failed completion is raised on
                         // this path.
-                        BeginExecute();
+                        if (!BeginExecute())
+                        {
+                            OnCommandCompleted(bRetVal);
+                        }
                     }
                     else
                     {
