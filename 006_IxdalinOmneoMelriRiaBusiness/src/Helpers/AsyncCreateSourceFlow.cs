@@ -85,9 +85,11 @@ namespace Ixdalin.Omneo.MelriRia.Business.Helpers
                     if (Retries > 0)
                     {
                         System.Threading.Thread.Sleep(250);
-                        // The begin result is not checked; if it fails, no completion is raised on
-                        // this path.
-                        BeginExecute();
+                        // If the begin step fails, a failed completion is raised on this path.
+                        if (!BeginExecute())
+                        {
+                            OnCommandCompleted(bRetVal);
+                        }
                     }
                     else
                     {
