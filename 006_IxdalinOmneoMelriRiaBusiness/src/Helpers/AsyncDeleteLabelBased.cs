@@ -100,7 +100,10 @@ namespace Ixdalin.Omneo.MelriRia.Business.Helpers
                     {
                         Thread.Sleep(250);
 
-                        BeginExecute();
+                        if (!BeginExecute())
+                        {
+                            OnCommandCompleted(success);
+                        }
                     }
                     else
                     {
@@ -110,9 +113,12 @@ namespace Ixdalin.Omneo.MelriRia.Business.Helpers
                     }
                 }
  
-                // Clears the proxy field without disposing it; it also clears the proxy that a
-                // retried BeginExecute has just set.
-                m_networkMediaPortProxy = null;
+                // Clears the proxy field without disposing it, unless a retried BeginExecute has
+                // just set it.
+                if (success || Retries <= 0)
+                {
+                    m_networkMediaPortProxy = null;
+                }
             }
             else
             {
