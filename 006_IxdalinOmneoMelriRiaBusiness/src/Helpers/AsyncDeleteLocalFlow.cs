@@ -109,7 +109,16 @@ namespace Ixdalin.Omneo.MelriRia.Business.Helpers
                         {
                             Thread.Sleep(250);
 
-                            BeginExecute();
+                            m_networkMediaPortProxy.Dispose();
+
+                            m_networkMediaPortProxy = null;
+
+                            if (!BeginExecute())
+                            {
+                                OnCommandCompleted(success);
+                            }
+
+                            return success;
                         }
                         else
                         {
@@ -119,9 +128,8 @@ namespace Ixdalin.Omneo.MelriRia.Business.Helpers
                         }
                     }
 
-                    // Runs after a success, after the final failure and after a retry, so the
-                    // proxy obtained by the retried begin step is disposed before its own end step
-                    // uses it.
+                    // Runs after a success and after the final failure; a retry returns early, so
+                    // the proxy obtained by the retried begin step stays for its own end step.
                     m_networkMediaPortProxy.Dispose();
 
                     m_networkMediaPortProxy = null;
