@@ -195,9 +195,8 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Models
                 clonedObject.m_transmitChannels = new List<TransmitAudioChannelModel>();
                 foreach (TransmitAudioChannelModel transmitChannel in m_transmitChannels)
                 {
-                    // Clone is called on each entry without a null check, so a null placeholder
-                    // throws here although the model getters allow one.
-                    clonedObject.m_transmitChannels.Add(transmitChannel.Clone());
+                    // Null placeholder entries are kept as null so the channel order is preserved.
+                    clonedObject.m_transmitChannels.Add(null != transmitChannel ? transmitChannel.Clone() : null);
                 }
             }
 
@@ -206,7 +205,7 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Models
                 clonedObject.m_receiveChannels = new List<ReceiveAudioChannelModel>();
                 foreach (ReceiveAudioChannelModel receiveChannel in m_receiveChannels)
                 {
-                    clonedObject.m_receiveChannels.Add(receiveChannel.Clone());
+                    clonedObject.m_receiveChannels.Add(null != receiveChannel ? receiveChannel.Clone() : null);
                 }
             }
 
@@ -287,12 +286,18 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Models
             // Throws if Initialize never succeeded, because both lists are still null.
             foreach( TransmitAudioChannelModel txChannel in m_transmitChannels)
             {
-                txChannel.ChannelConnectionInformation.RemoveConnection(m_referenceID);
+                if (null != txChannel)
+                {
+                    txChannel.ChannelConnectionInformation.RemoveConnection(m_referenceID);
+                }
             }
 
             foreach (ReceiveAudioChannelModel rxChannel in m_receiveChannels )
             {
-                rxChannel.ChannelConnectionInformation.RemoveConnection();
+                if (null != rxChannel)
+                {
+                    rxChannel.ChannelConnectionInformation.RemoveConnection();
+                }
             }
         }
 
