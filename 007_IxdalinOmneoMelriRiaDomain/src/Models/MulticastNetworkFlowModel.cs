@@ -227,12 +227,15 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Models
             int slotCount = m_transmitFlowModel.SlotCount;
             int audioChannelCount = 0;
             // The loop runs over the transmit flow's slot count and indexes each receive flow's
-            // Slots by that value, so every receive flow needs at least as many slots as the
-            // transmit flow.
+            // Slots by that value, skipping slots that a receive flow does not have.
             for (int iSlot = 0; iSlot < slotCount; iSlot++)
             {
                 foreach (ReceiveFlowModel receiveflow in m_receiveFlowModels)
                 {
+                    if (iSlot >= receiveflow.SlotCount)
+                    {
+                        continue;
+                    }
                     audioChannelCount = receiveflow.Slots[iSlot].ReceiveChannels.Count;
                     for (int iChannel = 0; iChannel < audioChannelCount; iChannel++)
                     {
