@@ -330,12 +330,14 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Models
         public ReceiveAudioChannelModel Clone()
         {
             // The private constructor skips the event wiring, so the clone's connection info is a
-            // fresh, empty model that is not hooked to OnConnectionChanged.
+            // fresh, empty model that is hooked to OnConnectionChanged here.
             var channelModel = new ReceiveAudioChannelModel();
-            // The clone keeps the same ReferenceId and device id as this channel. Label, loopback
-            // support, device info, event handler and receive state are not copied. Only some of
-            // these are copied in the lines below.
+            channelModel.m_channelConnectionInformation.PropertyChanged += channelModel.OnConnectionChanged;
+            // The clone keeps the same ReferenceId and device id as this channel. Event handler
+            // and receive state are not copied.
             channelModel.m_deviceReferenceId = m_deviceReferenceId;
+            channelModel.m_deviceInfoEventArgs = m_deviceInfoEventArgs;
+            channelModel.m_supportsLoopback = m_supportsLoopback;
             channelModel.m_referenceId = m_referenceId;
             channelModel.m_deviceName = m_deviceName;
             channelModel.m_label = m_label;
