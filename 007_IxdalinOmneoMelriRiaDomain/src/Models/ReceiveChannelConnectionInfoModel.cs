@@ -130,9 +130,11 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Models
         /// </summary>
         public void RemoveConnection()
         {
-            // The reset does not clear the transmitter id or the secure flag, so they keep old
-            // values after a disconnect.
+            // The reset does not clear the transmitter id or the secure flag, so they are cleared
+            // here after a disconnect.
             ResetToDefaultConnectionInfo();
+            m_transmitterChannelReferenceId = Guid.Empty;
+            m_secureConnection = false;
             OnPropertyChanged("ChannelConnectionChanged");
         }
 
