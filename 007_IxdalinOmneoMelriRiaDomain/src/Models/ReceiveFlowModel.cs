@@ -26,7 +26,7 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Models
         private ConnectionType m_receiveType;
         /// <summary>
         /// Guid.Empty means the flow belongs to no network flow; the Set methods throw if this is
-        /// already set. RemoveNetworkFlowConnectionInfo never clears it.
+        /// already set. RemoveNetworkFlowConnectionInfo clears it.
         /// </summary>
         private Guid m_networkFlowReferenceID;
 
@@ -155,9 +155,9 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Models
         /// <returns></returns>
         public ReceiveFlowModel Clone()
         {
-            // ReceiveType and the network flow reference are not copied, so the clone has the enum
-            // default for its type and is not part of any network flow.
+            // The network flow reference is not copied, so the clone is not part of any network flow.
             ReceiveFlowModel receiveFlow = new ReceiveFlowModel();
+            receiveFlow.m_receiveType = m_receiveType;
             receiveFlow.m_deviceReferenceID = new Guid(m_deviceReferenceID.ToByteArray());
             receiveFlow.m_referenceID = new Guid(m_referenceID.ToByteArray());
             receiveFlow.m_flowID = m_flowID;
@@ -215,7 +215,14 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Models
                 if (GetFirstAvailableEmptySlotIndex(out availableSlotIndex))
                 {
                     //Found an empty receive slot - Add the ReceiveAudioChannelModel.
-                    Slots[availableSlotIndex].ReceiveChannels.Add(receiveChannelModel);
+                    if (Slots[availableSlotIndex].ReceiveChannels.Count == 1)
+                    {
+                        Slots[availableSlotIndex].ReceiveChannels[0] = receiveChannelModel;
+                    }
+                    else
+                    {
+                        Slots[availableSlotIndex].ReceiveChannels.Add(receiveChannelModel);
+                    }
                     addSuccessful = true;
                 }
             }
@@ -461,6 +468,7 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Models
             // This returns false only when the flow has no slots; it does not check whether any
             // channel was actually cleared.
             bool bRemoveSuccessful = 0 != m_slots.Count ? true : false;
+            m_networkFlowReferenceID = Guid.Empty;
             foreach (ReceiveFlowSlotModel receiveSlot in m_slots)
             {
                 foreach (ReceiveAudioChannelModel receiveAudioChannelModel in receiveSlot.ReceiveChannels)
