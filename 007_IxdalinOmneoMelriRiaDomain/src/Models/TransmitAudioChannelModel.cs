@@ -181,8 +181,8 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Models
         /// <returns></returns>
         public TransmitAudioChannelModel Clone()
         {
-            // The private constructor does not subscribe OnConnectionChanged, so changes to the
-            // clone's connection info do not raise PropertyChanged on the clone.
+            // The private constructor does not subscribe OnConnectionChanged, so the clone's
+            // connection info is hooked to it below.
             TransmitAudioChannelModel txChannelClone = new TransmitAudioChannelModel();
 
             txChannelClone.m_deviceReferenceId = this.m_deviceReferenceId;
@@ -196,10 +196,12 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Models
             txChannelClone.m_channelPosition = this.m_channelPosition;
 
             // This throws ArgumentNullException if the source encodings are null.
-            // DeviceInfoEventArgs and EventHandler are not copied.
+            // EventHandler is not copied.
             txChannelClone.m_encodings = new ReadOnlyCollection<DanteEncoding>(this.m_encodings);
+            txChannelClone.m_deviceInfoEventArgs = this.m_deviceInfoEventArgs;
 
             txChannelClone.m_channelConnectionInformation = m_channelConnectionInformation.Clone();
+            txChannelClone.m_channelConnectionInformation.PropertyChanged += new PropertyChangedEventHandler(txChannelClone.OnConnectionChanged);
 
             return txChannelClone;
         }
