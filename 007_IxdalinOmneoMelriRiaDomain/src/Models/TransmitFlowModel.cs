@@ -611,8 +611,8 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Models
                     networkFlowRemoved = networkFlowRemoved && channel.ChannelConnectionInformation.RemoveConnection(m_networkFlowReferenceID);
                 }
             }
-            // m_networkFlowReferenceID is not cleared, so SetUnicastNetworkFlowConnectionInfo
-            // still throws after this call.
+            // m_networkFlowReferenceID is cleared, so the flow can join a network flow again.
+            m_networkFlowReferenceID = Guid.Empty;
             return networkFlowRemoved;
         }
         /// <summary>
