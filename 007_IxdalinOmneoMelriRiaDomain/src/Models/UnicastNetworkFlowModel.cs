@@ -68,8 +68,8 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Models
         {
             get
             {
-                // Throws NullReferenceException while no receive flow is attached.
-                return m_receiveFlowModel.HostIpAddress;
+                // Returns null while no receive flow is attached.
+                return m_receiveFlowModel != null ? m_receiveFlowModel.HostIpAddress : null;
             }
         }
 
@@ -264,12 +264,12 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Models
             bool isReceivingFromTransmitChannel = false;
             if (transmitChannel != null && receiveChannel != null)
             {
-                // Throws if either flow is missing; two channels both absent give -1 on each side
-                // and count as receiving.
+                // Throws if either flow is missing; a channel absent from its flow gives -1 and
+                // does not count as receiving.
                 int txSlot = m_transmitFlowModel.GetSlotPosition(transmitChannel);
                 int rxSlot = m_receiveFlowModel.GetSlotPosition(receiveChannel);
                 // Slots pair by index: transmit slot n feeds receive slot n.
-                isReceivingFromTransmitChannel = (txSlot == rxSlot);
+                isReceivingFromTransmitChannel = (txSlot != -1 && txSlot == rxSlot);
             }
             return isReceivingFromTransmitChannel;
         }
