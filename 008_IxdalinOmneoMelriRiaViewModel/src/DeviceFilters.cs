@@ -66,8 +66,8 @@ namespace Ixdalin.Omneo.MelriRia.ViewModel
             {
                 // Case-insensitive substring match; for example, filter "amp" matches "Stage AMP
                 // 2". A null device name matches only when the filter is empty.
-                var txMatch = string.IsNullOrEmpty(s_txFilter) || device.Name.Contains(s_txFilter, StringComparison.OrdinalIgnoreCase);
-                var rxMatch = string.IsNullOrEmpty(s_rxFilter) || device.Name.Contains(s_rxFilter, StringComparison.OrdinalIgnoreCase);
+                var txMatch = string.IsNullOrEmpty(s_txFilter) || device.Name?.Contains(s_txFilter, StringComparison.OrdinalIgnoreCase) == true;
+                var rxMatch = string.IsNullOrEmpty(s_rxFilter) || device.Name?.Contains(s_rxFilter, StringComparison.OrdinalIgnoreCase) == true;
 
                 if (s_onlyShowConnectedDevices) // if we are asked to only show connected devices then we need to shor only devices with connections.
                 {
