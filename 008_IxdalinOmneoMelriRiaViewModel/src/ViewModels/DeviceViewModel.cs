@@ -339,8 +339,8 @@ namespace Ixdalin.Omneo.MelriRia.ViewModel.ViewModels
             }
 
             // The subscription is made last so no change event reaches
-            // OnAudioDevicePropertyChanged before every field is set. Cleanup does not remove this
-            // handler, so the domain model keeps this instance reachable.
+            // OnAudioDevicePropertyChanged before every field is set. Cleanup removes this
+            // handler again.
             e.Device.AudioDevice.PropertyChanged += OnAudioDevicePropertyChanged;
             // OnAudioDevicePropertyChanged reads its new values back through this reference.
             m_dataContext = e.Device.AudioDevice;
@@ -354,6 +354,12 @@ namespace Ixdalin.Omneo.MelriRia.ViewModel.ViewModels
         /// </summary>
         public void Cleanup()
         {
+            AudioDeviceModel audioDevice = m_dataContext as AudioDeviceModel;
+            if (audioDevice != null)
+            {
+                audioDevice.PropertyChanged -= OnAudioDevicePropertyChanged;
+            }
+
             // Handlers are removed before the lists are dropped so channel view models that live
             // on do not keep calling into this device. After Cleanup both lists are null, and the
             // combined state methods then throw ArgumentNullException.
