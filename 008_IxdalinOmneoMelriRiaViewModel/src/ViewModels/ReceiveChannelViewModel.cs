@@ -154,7 +154,10 @@ namespace Ixdalin.Omneo.MelriRia.ViewModel.ViewModels
             }
 
             // unregister
-            FlowConnectionService.Instance.ProcessingFinished -= FlowConnectionService_ProcessingFinished;
+            if (e.ReceiveChannelReferenceId.Equals(ChannelReferenceId))
+            {
+                FlowConnectionService.Instance.ProcessingFinished -= FlowConnectionService_ProcessingFinished;
+            }
         }
 
         /// <summary>
