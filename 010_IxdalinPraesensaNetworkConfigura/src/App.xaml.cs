@@ -133,9 +133,10 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Gui
             }
             catch (global::System.Exception ex)
             {
-                // If construction fails no window is shown, but Shutdown is not called here.
+                // If construction fails no window is shown, so the application is shut down here.
                 MessageBox.Show(string.Format((string)Current.FindResource("failed_to_start"), ex.Message),
                                  (string)Current.FindResource("mainwindow_txt_title"));
+                Shutdown();
             }
         }
 
