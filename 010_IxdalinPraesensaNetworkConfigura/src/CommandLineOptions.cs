@@ -78,8 +78,7 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Gui
 
         /// <summary>
         /// Unknown switches, and a switch that needs a value but has none, set OptionsOk to false
-        /// and stop the loop. With no arguments OptionsOk is never set here and keeps whatever
-        /// value it already had.
+        /// and stop the loop. With no arguments OptionsOk is set to true before the adapter checks.
         /// </summary>
         public static CommandLineOptions Parse(string[] args)
         {
@@ -89,6 +88,7 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Gui
             string parameterPassphrase = null;
             uint? parameterNetworkIndex = null;
 
+            OptionsOk = true;
             if (args != null && args.Length > 0)
             {
                 OptionsOk = true;
