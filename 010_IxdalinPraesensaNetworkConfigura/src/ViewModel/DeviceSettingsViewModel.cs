@@ -325,8 +325,12 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Gui.ViewModel
         {
             foreach(var networkInterface in networkInterfaces)
             {
-                // DHCP interfaces and unparsable addresses skip the check entirely. Only static,
-                // parsable addresses are tested against the address and domain rules.
+                // DHCP interfaces skip the check entirely. A static address that cannot be parsed
+                // is rejected; parsable ones are tested against the address and domain rules.
+                if (networkInterface.Mode != NetworkMode.Dhcp && !IPAddress.TryParse(networkInterface.IpAddress, out _))
+                {
+                    return false;
+                }
                 if (networkInterface.Mode != NetworkMode.Dhcp && IPAddress.TryParse(networkInterface.IpAddress, out var parsedAddress))
                 {
                     string domain = networkInterface.Domain;
