@@ -151,9 +151,10 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Client
 
         public int CalculateGridRequiredPages(DataGrid grid, Font headerFont, Font dataFont, DataGridTableStyle tableStyle, PrintRange printRange)
         {
-            // Despite the name, this holds the y used so far, starting from the current position,
-            // and is compared with the page height.
-            float spaceRemaining = this.yPosition;
+            // Despite the name, this holds the y used so far, starting from where the grid began
+            // on page 1 (the current position while page 1 is drawn, as nothing is drawn yet at the
+            // top of a later page), and is compared with the page height.
+            float spaceRemaining = (this.yPosition == this.graphics.VisibleClipBounds.Top + this.topMargin) ? this.initialYOffset : this.yPosition;
 
             float[] fieldWidths = this.GetRelativeFieldWidths(grid, tableStyle);
 
@@ -163,6 +164,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Client
 
             int row = 0;
             int pages = 1;
+            bool rowOnPage = false;
 
             DataView gridDataView = (DataView)grid.DataSource;
 
@@ -193,17 +195,19 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Client
                 requiredRectSize = this.MeasureStringArrayOnPrinter(rowTextArray, dataFont, fieldWidths, true);
 
                 // A row that does not fit starts a new page and is measured again on it; a row
-                // taller than a whole page would loop forever.
-                if ( (spaceRemaining + requiredRectSize.Height) > graphics.VisibleClipBounds.Height )
+                // taller than a whole page is placed alone on a page after page 1.
+                if ( (rowOnPage || pages == 1) && (spaceRemaining + requiredRectSize.Height) > graphics.VisibleClipBounds.Height )
                 {
                     printHeaderRow = true;
                     spaceRemaining = this.graphics.VisibleClipBounds.Top + this.topMargin;
                     pages++;
+                    rowOnPage = false;
                 }
                 else
                 {
                     spaceRemaining = spaceRemaining + requiredRectSize.Height;
                     row++;
+                    rowOnPage = true;
                 }
             }
             return pages;
@@ -364,6 +368,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Client
             float spaceRemaining = this.initialYOffset;
 
             int pageCount = 1;
+            bool rowOnPage = false;
 
             if (pageNumber == 1)
             {
@@ -408,12 +413,13 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Client
                 String[] rowTextArray = this.GetRowValues(tableStyle, nrColumns, currentRow);
                 requiredRectSize = this.MeasureStringArrayOnPrinter(rowTextArray, dataFont, fieldWidths, true);
 
-                if (spaceRemaining + requiredRectSize.Height > this.graphics.VisibleClipBounds.Height)
+                if ((rowOnPage || pageCount == 1) && spaceRemaining + requiredRectSize.Height > this.graphics.VisibleClipBounds.Height)
                 {
                     printHeaderRow = true;
                     // fit too many on the page
                     spaceRemaining = this.graphics.VisibleClipBounds.Top + this.topMargin;
                     pageCount++;
+                    rowOnPage = false;
                     if (pageCount == pageNumber)
                     {
                         return dataRow;
@@ -423,6 +429,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Client
                 {
                     spaceRemaining += requiredRectSize.Height;
                     dataRow++;
+                    rowOnPage = true;
                 }
             }
             while (dataRow < gridDataView.Count);
