@@ -271,8 +271,8 @@ namespace Ixdalin.Tools.FirmwareUpdate.TftpUploadPlugin
             switch (ImageUploadState)
             {
                 case UploadState.Idle:
-                    // The handlers attached here are detached again only in the Finished step.
-                    // Every path out of the upload must therefore go through Finished.
+                    // The handlers attached here are detached again in the Finished step, or in
+                    // Dispose when the upload stops before it.
                     OcaCommandHandlerController.Instance.ConnectionLost += OnOcaConnectionLost;
                     if (FirmwareUploadManager != null)
                     {
@@ -430,6 +430,23 @@ namespace Ixdalin.Tools.FirmwareUpdate.TftpUploadPlugin
                 {
                     if ( disposing )
                             {
+                        OcaCommandHandlerController.Instance.ConnectionLost -= OnOcaConnectionLost;
+                        if (FirmwareUploadManager != null)
+                        {
+                            FirmwareUploadManager.DeviceDiscovered -= OnDeviceDiscovered;
+                            FirmwareUploadManager.FailsafeDeviceDiscovered -= OnFailsafeDeviceDiscovered;
+                        }
+                        if ( _isTftpServerInUse )
+                        {
+                            if ( _imageFileName != null )
+                            {
+                                TftpServerHelper.RemoveData( _imageFileName );
+                            }
+                            TftpServerHelper.SessionFinished -= OnSessionFinished;
+                            TftpServerHelper.SessionProgress -= OnSessionProgress;
+                            TftpServerHelper.StopUsingServer();
+                            _isTftpServerInUse = false;
+                        }
                         if (OcaSubscriptionManagerProxy != null)
                         {
                             if (OcaSessionId != OcaSessionID.Invalid)
@@ -666,6 +683,7 @@ namespace Ixdalin.Tools.FirmwareUpdate.TftpUploadPlugin
                 TftpServerHelper.SessionFinished -= OnSessionFinished;
                 TftpServerHelper.SessionProgress -= OnSessionProgress;
                 TftpServerHelper.StopUsingServer();
+                _isTftpServerInUse = false;
             }
 
             if ( OcaDeviceManagerProxy != null )
