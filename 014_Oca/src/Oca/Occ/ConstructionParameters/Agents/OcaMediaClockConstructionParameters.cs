@@ -139,10 +139,7 @@ namespace Oca.Occ.ConstructionParameters.Agents
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose(bool disposing)
         {
-            if (!disposing)
-            {
-                ReleaseNative();
-            }
+            ReleaseNative();
         }
     }
 }
