@@ -288,22 +288,19 @@ namespace Oca.Occ.ConstructionParameters.Workers.Actuators
         }
 
         /// <summary>
-        /// Native memory is freed only on the path where disposing is false. The finally makes
-        /// base.Dispose(false) run even if FreeNative throws.
+        /// Native memory is freed whether or not disposing is true. The finally makes
+        /// base.Dispose run even if FreeNative throws.
         /// </summary>
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]
         protected virtual unsafe void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
-            if (!disposing)
+            try
             {
-                try
-                {
-                    FreeNative();
-                }
-                finally
-                {
-                    base.Dispose(false);
-                }
+                FreeNative();
+            }
+            finally
+            {
+                base.Dispose(disposing);
             }
         }
     }
