@@ -90,7 +90,12 @@ namespace Oca.Occ.DataTypes.Agent
 
         public sealed override int GetHashCode()
         {
-            return GetValues().GetHashCode();
+            int hash = 17;
+            foreach (var value in GetValues())
+            {
+                hash = unchecked(hash * 31 + ((object)value == null ? 0 : value.GetHashCode()));
+            }
+            return hash;
         }
         #endregion
 
