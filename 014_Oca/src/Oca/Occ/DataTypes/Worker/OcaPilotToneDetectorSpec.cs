@@ -21,7 +21,11 @@ namespace Oca.Occ.DataTypes.Worker
         [HandleProcessCorruptedStateExceptions]
         protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
         {
-            if (!A_0)
+            if (A_0)
+            {
+                UnsafeDispose();
+            }
+            else
             {
                 UnsafeDispose();
             }
