@@ -665,7 +665,7 @@ namespace Ixdalin.PRAESENSA.OpenInterface {
 
 		public string Unreached {get {return m_sUnreachedResources;}}
 
-		public override int Size {get {return base.Size + 4 + 4 + OpenInterfaceMessage.StringLength(m_sUnreachedResources);}}
+		public override int Size {get {return base.Size + 4 + OpenInterfaceMessage.StringLength(m_sUnreachedResources);}}
 
 		public override void Unmarshal (BinaryReader r) {
 
