@@ -54,7 +54,7 @@ namespace Ixdalin.PRAESENSA.OpenInterface
         { get { return m_classType; } }
         /// <summary>
         /// This is filled from the ClassId attribute in the constructor, so every instantiated
-        /// subclass needs that attribute or construction throws.
+        /// subclass needs that attribute, its own or an inherited one, or construction throws.
         /// </summary>
         private uint m_classType;
 
@@ -88,9 +88,9 @@ namespace Ixdalin.PRAESENSA.OpenInterface
         public OpenInterfaceClassMarshaller()
         {
             ClassIdAttribute[] classIdAry;
-            // An inherit flag of false means a subclass without its own ClassId gets an empty
-            // array and throws at index 0.
-            classIdAry = (ClassIdAttribute[])((Attribute[])Attribute.GetCustomAttributes(this.GetType(), m_oiClassType, false));
+            // An inherit flag of true means a subclass without its own ClassId uses its parent's
+            // id, matching how Add registers it.
+            classIdAry = (ClassIdAttribute[])((Attribute[])Attribute.GetCustomAttributes(this.GetType(), m_oiClassType, true));
             m_classType = classIdAry[0].ClassId;
         }
 
@@ -141,6 +141,7 @@ namespace Ixdalin.PRAESENSA.OpenInterface
             {
                 // All failures, including a truncated stream, end here, and the caller gets null.
                 OpenInterfaceNetClient.LogError(string.Format(CultureInfo.InvariantCulture, "Failed to get message for class 0x{0:X}: {1}", classId, e.Message));
+                returnValue = null;
             }
             return returnValue;
         }
