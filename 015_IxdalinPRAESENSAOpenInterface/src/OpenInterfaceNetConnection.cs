@@ -437,7 +437,7 @@ namespace Ixdalin.PRAESENSA.OpenInterface
                         else
                         {
                             // Skip old messages.
-                            nMessageSize = nMessageBufferData;
+                            nMessageSize = Math.Min(nMessageSize, nMessageBufferData);
                         }
 
                         // Remove handled message data.
@@ -527,6 +527,8 @@ namespace Ixdalin.PRAESENSA.OpenInterface
             {
                 // wait for someone to signal when there is something to process    
                 m_triggerMessageQueue.WaitOne();
+                // clear the signal before draining so a later enqueue sets it again
+                m_triggerMessageQueue.Reset();
 
                 // it's possible that the queue get destroyed between waking up and accessing the Queue
                 if (m_messageQ != null)
@@ -559,8 +561,6 @@ namespace Ixdalin.PRAESENSA.OpenInterface
                             bDoMessageProcess = false;
                         }
                     }
-                    // exit signal and wait next time...
-                    m_triggerMessageQueue.Reset();
                 }
             }
         }
