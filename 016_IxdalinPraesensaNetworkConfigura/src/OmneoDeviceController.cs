@@ -420,12 +420,18 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Library
 
             OcaDeviceManager.Instance.OperationalDeviceState = OcaDeviceManager.OperationalState.ShuttingDown;
 
+            Task[] updateTasks;
             lock (_criticalSection)
             {
                 DeveloperLog("Waiting for all update tasks to stop gracefully");
                 // The task list is copied before waiting, because finished tasks remove themselves
                 // from the dictionary.
-                Task.WaitAll(new List<Task>(_updateDeviceTasks.Values).ToArray());
+                updateTasks = new List<Task>(_updateDeviceTasks.Values).ToArray();
+            }
+            Task.WaitAll(updateTasks);
+
+            lock (_criticalSection)
+            {
                 DeveloperAssert(_updateDeviceTasks.Count == 0);
 
                 DeveloperLog("waiting for all connect threads to stop gracefully");
@@ -592,7 +598,12 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Library
                                     // reset key and the reset address on the device, then send it
                                     // a reset message. The status of SetResetKey is only logged
                                     // and does not change the result.
-                                    OcaBlobFixedLen resetKey = new OcaBlobFixedLen(OcaDeviceManager.ResetKeyLength, RESETKEY);
+                                    byte[] resetKeyBytes = new byte[RESETKEY.Length];
+                                    using (System.Security.Cryptography.RandomNumberGenerator rng = System.Security.Cryptography.RandomNumberGenerator.Create())
+                                    {
+                                        rng.GetBytes(resetKeyBytes);
+                                    }
+                                    OcaBlobFixedLen resetKey = new OcaBlobFixedLen(OcaDeviceManager.ResetKeyLength, resetKeyBytes);
                                     Ocp1NetworkAddress networkAddress = new Ocp1NetworkAddress(new OcaString(MULTICASTRESETADDRESS), RESETPORT);
                                     OcaDeviceManagerProxy deviceProxy = new OcaDeviceManagerProxy(sessionId);
                                     status = deviceProxy.SetResetKey(resetKey, networkAddress);
