@@ -199,7 +199,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
                 // Each probe is derived from the original name, so the counter does not pile up.
                 // For "Logging.mdb" the tries are "Logging0.old.mdb", then "Logging1.old.mdb", and
                 // so on, until a free name is found.
-                filename = databaseOriginalFilename.Replace(".mdb", count + ".old.mdb");
+                filename = System.IO.Path.ChangeExtension(databaseOriginalFilename, null) + count + ".old" + System.IO.Path.GetExtension(databaseOriginalFilename);
                 ++count;
             }
             while (System.IO.File.Exists(filename) == true);
