@@ -255,9 +255,9 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
             // Jet date literals are written month first between # signs. For example, 3 February
             // 2024 becomes #2/3/2024 ...#.
             StringBuilder dateFilter = new StringBuilder( " WHERE ([" + tableDef[2].Name + "] >= #" + startDate.Month.ToString() + "/" + startDate.Day.ToString()
-                                                            + "/" + startDate.Year.ToString() + " " + startDate.ToLongTimeString() + "#)"
+                                                            + "/" + startDate.Year.ToString() + " " + startDate.ToString( "HH:mm:ss", CultureInfo.InvariantCulture ) + "#)"
                                                             + " AND ([" + tableDef[2].Name + "] <= #" + endDate.Month.ToString() + "/" + endDate.Day.ToString()
-                                                            + "/" + endDate.Year.ToString() + " " + endDate.ToLongTimeString() + "#)" );
+                                                            + "/" + endDate.Year.ToString() + " " + endDate.ToString( "HH:mm:ss", CultureInfo.InvariantCulture ) + "#)" );
 
             dateFilter.Append( " AND (" );
             if( selectedSystems.Length != 0 )
@@ -270,6 +270,10 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
                         dateFilter.Append( " OR " );
                     }
                 }
+            }
+            else
+            {
+                dateFilter.Append( "([" + tableDef[0].Name + "] = '')" );
             }
             dateFilter.Append( ")" );
 
@@ -303,9 +307,9 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
             commandBuilder.Replace( "DESC", "ASC" );
 
             StringBuilder dateFilter = new StringBuilder( " WHERE ([" + tableDef[2].Name + "] >= #" + startDate.Month.ToString() + "/" + startDate.Day.ToString()
-                                                            + "/" + startDate.Year.ToString() + " " + startDate.ToLongTimeString() + "#)"
+                                                            + "/" + startDate.Year.ToString() + " " + startDate.ToString( "HH:mm:ss", CultureInfo.InvariantCulture ) + "#)"
                                                             + " AND ([" + tableDef[2].Name + "] <= #" + endDate.Month.ToString() + "/" + endDate.Day.ToString()
-                                                            + "/" + endDate.Year.ToString() + " " + endDate.ToLongTimeString() + "#)" );
+                                                            + "/" + endDate.Year.ToString() + " " + endDate.ToString( "HH:mm:ss", CultureInfo.InvariantCulture ) + "#)" );
 
             commandBuilder = commandBuilder.Insert( commandIndex, dateFilter );
             command.CommandText = commandBuilder.ToString();
@@ -334,9 +338,9 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
             StringBuilder commandBuilder = new StringBuilder( "SELECT Count([" + tableDef[2].Name + "]) AS CountOfEvents FROM [" + tableName + "] "
                                                                 + "HAVING (" + "[" + tableDef[2].Name + "]" + ">=#"
                                                                 + startDate.Month.ToString() + "/" + startDate.Day.ToString() + "/" + startDate.Year.ToString() + " "
-                                                                + startDate.ToLongTimeString() + "#"
+                                                                + startDate.ToString( "HH:mm:ss", CultureInfo.InvariantCulture ) + "#"
                                                                 + " AND " + "[" + tableDef[2].Name + "]" + "<=#" + endDate.Month.ToString() + "/" + endDate.Day.ToString()
-                                                                + "/" + endDate.Year.ToString() + " " + endDate.ToLongTimeString() + "#"
+                                                                + "/" + endDate.Year.ToString() + " " + endDate.ToString( "HH:mm:ss", CultureInfo.InvariantCulture ) + "#"
                                                                 + " AND (" );
 
             if( selectedSystems.Length != 0 )
@@ -349,6 +353,10 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
                         commandBuilder.Append( " OR " );
                     }
                 }
+            }
+            else
+            {
+                commandBuilder.Append( "([" + tableDef[0].Name + "] = '')" );
             }
             commandBuilder.Append( "))" );
             command.CommandText = commandBuilder.ToString();
@@ -374,9 +382,9 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
             StringBuilder commandBuilder = new StringBuilder( "SELECT Count([" + tableDef[2].Name + "]) AS CountOfEvents FROM [" + tableName + "] "
                                                                 + "HAVING (" + "[" + tableDef[2].Name + "]" + ">=#"
                                                                 + startDate.Month.ToString() + "/" + startDate.Day.ToString() + "/" + startDate.Year.ToString() + " "
-                                                                + startDate.ToLongTimeString() + "#"
+                                                                + startDate.ToString( "HH:mm:ss", CultureInfo.InvariantCulture ) + "#"
                                                                 + " AND " + "[" + tableDef[2].Name + "]" + "<=#" + endDate.Month.ToString() + "/" + endDate.Day.ToString()
-                                                                + "/" + endDate.Year.ToString() + " " + endDate.ToLongTimeString() + "#)" );
+                                                                + "/" + endDate.Year.ToString() + " " + endDate.ToString( "HH:mm:ss", CultureInfo.InvariantCulture ) + "#)" );
 
             command.CommandText = commandBuilder.ToString();
 
@@ -748,7 +756,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
                         }
 
                         // If this is block of events is too big then use the batch removal instead
-                        if( numberOfArchived > ( numberOfExpiredEvents / 2 ) )
+                        if( ( numberOfArchived == numberOfExpiredEvents ) && ( numberOfArchived > 0 ) )
                         {
                             // lastExpiredEventDateTime is the newest time in the block because
                             // GetExpiredEvents sorts ascending.
@@ -825,6 +833,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
             catch( IOException ex )
             {
                 ServerApplication.getInstance().Log( ex.ToString() );
+                return false;
             }
 
             return true;
@@ -898,7 +907,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
         {
             OleDbCommand command = new OleDbCommand( "DELETE FROM [" + tableName + "] "
                                                         + "WHERE ([" + tableDef[2].Name + "] <= #" + dateTime.Month.ToString() + "/" + dateTime.Day.ToString()
-                                                        + "/" + dateTime.Year.ToString() + " " + dateTime.ToLongTimeString() + "#)", connection );
+                                                        + "/" + dateTime.Year.ToString() + " " + dateTime.ToString( "HH:mm:ss", CultureInfo.InvariantCulture ) + "#)", connection );
 
             lock( dataAdapter )
             {
