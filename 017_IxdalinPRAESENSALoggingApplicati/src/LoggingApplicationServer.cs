@@ -252,9 +252,10 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
             while (alive)
             {
                 Thread.Sleep(250);
-                if (eventChangedCallback != null)
+                ILoggingApplicationServerCallback callback = eventChangedCallback;
+                if (callback != null)
                 {
-                    lock (eventChangedCallback)
+                    lock (callback)
                     {
                         EventChangedEventArgs[] changes = null;
                         lock (eventChanges)
@@ -280,7 +281,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
                         {
                             try
                             {
-                                eventChangedCallback.OnEventChanged(changes);
+                                callback.OnEventChanged(changes);
                             }
                             catch (Exception e)
                             {
