@@ -36,6 +36,10 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
         /// </summary>
         public TOIErrorCode Connect()
         {
+            client.DiagEventNotification -= new System.EventHandler<OIDiagEventEventArgs>(this.client_diagEvent);
+            client.ConnectionBroken -= new EventHandler(this.client_connectionBroken);
+            client.DiagEventNotification += new System.EventHandler<OIDiagEventEventArgs>(this.client_diagEvent);
+            client.ConnectionBroken += new EventHandler(this.client_connectionBroken);
             TOIErrorCode error = client.Connect(address, userName, password, true, false);
             if (error == TOIErrorCode.EC_NO_ERROR)
             {
@@ -93,6 +97,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
                     }
 
                     error = client.Disconnect();
+                    connected = false;
                 }
             }
 
