@@ -849,7 +849,12 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
 			// The KeyPress filter makes the text parse as a number in most cases. The value must
 			// be between 100 and 5120. Out of range, Modified stays set, so closing the form is
 			// refused.
-			int ivalue							= Int32.Parse( overflowCriticalSize.Text );
+			int ivalue;
+			if( Int32.TryParse( overflowCriticalSize.Text, out ivalue ) == false )
+			{
+				OverflowCriticalSizeError();
+				return;
+			}
 			if( ivalue < MINIMUM_OVERFLOW_CRITICAL_SIZE || ivalue > MAXIMUM_OVERFLOW_CRITICAL_SIZE )
 			{
 				OverflowCriticalSizeError();
@@ -935,7 +940,12 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
 				CriticalSizeError();
 				return;
 			}
-			int ivalue							= Int32.Parse( criticalSize.Text );
+			int ivalue;
+			if( Int32.TryParse( criticalSize.Text, out ivalue ) == false )
+			{
+				CriticalSizeError();
+				return;
+			}
 			// The database critical size must be between 100 and 2048. Modified is cleared only
 			// when the value is stored.
 			if( ivalue < MINIMUM_DB_CRITICAL_SIZE || ivalue > MAXIMUM_DB_CRITICAL_SIZE )
@@ -977,7 +987,12 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
 				MaxRecentEventsSizeError();
 				return;
 			}
-			int ivalue							= Int32.Parse( maxRecentEvents.Text );
+			int ivalue;
+			if( Int32.TryParse( maxRecentEvents.Text, out ivalue ) == false )
+			{
+				MaxRecentEventsSizeError();
+				return;
+			}
 			// The upper bound is the per-system limit from MaxRecentEvents, not the flat 10000.
 			if( ivalue < MIN_RECENT_EVENTS || ivalue > MaxRecentEvents )
 			{
@@ -1542,6 +1557,7 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
       resources.ApplyResources(this.faultEventsOverflow, "faultEventsOverflow");
       this.faultEventsOverflow.Name = "faultEventsOverflow";
       this.faultEventsOverflow.UseVisualStyleBackColor = true;
+      this.faultEventsOverflow.CheckedChanged += new System.EventHandler(this.faultEventsOverflow_CheckedChanged);
       // 
       // faultEventsPeriod
       // 
