@@ -408,7 +408,10 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
             Log("Starting service");
             base.OnStart(args);
 
-            Initialize();
+            Thread serviceThread = new Thread(Initialize);
+            serviceThread.SetApartmentState(ApartmentState.STA);
+            serviceThread.IsBackground = true;
+            serviceThread.Start();
         }
 
         protected override void OnStop()
