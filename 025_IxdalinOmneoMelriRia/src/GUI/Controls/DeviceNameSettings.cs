@@ -109,6 +109,7 @@ namespace Ixdalin.Omneo.MelriRia.GUI.Controls
         {
             // Unlike EnableControl, this also clears the displayed name.
             txtbDeviceName.Text = string.Empty;
+            Dirty = false;
             this.Enabled = false;
         }
 
@@ -125,7 +126,7 @@ namespace Ixdalin.Omneo.MelriRia.GUI.Controls
         {
             // Dirty is true only while the text differs from the device's name, so typing the
             // original back clears it.
-            this.Dirty = m_selectedDevice.Name != txtbDeviceName.Text;
+            this.Dirty = m_selectedDevice != null && m_selectedDevice.Name != txtbDeviceName.Text;
         }
 
         #endregion
