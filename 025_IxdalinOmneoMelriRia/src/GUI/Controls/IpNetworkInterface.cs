@@ -290,10 +290,12 @@ namespace Ixdalin.Omneo.MelriRia.GUI.Controls
 
         /// <summary>
         /// Both radio buttons end unchecked, so GetNetworkSettings returns null until the next
-        /// successful refresh.
+        /// successful refresh. The interface data is dropped first, so clearing the fields does
+        /// not mark the control dirty.
         /// </summary>
         internal override void DisableControl()
         {
+            this.m_currentNetworkInterfaceVm = null;
             this.txtbIpAddress.Text = string.Empty;
             this.txtbSubnetMask.Text = string.Empty;
             this.txtbDefaultGateway.Text = string.Empty;
@@ -436,8 +438,8 @@ namespace Ixdalin.Omneo.MelriRia.GUI.Controls
         {
             bool inputValid = false;
 
-            const string regEx = "^((?:[a-z0-9][a-z0-9-]{0,61}[a-z0-9]\\.|[a-z0-9]\\.)*" +
-                                     "(?:[a-z0-9][a-z0-9-]{0,61}[a-z0-9]|[a-z0-9])){1,254}$";
+            const string regEx = "^(?:(?:[a-z0-9][a-z0-9-]{0,61}[a-z0-9]\\.|[a-z0-9]\\.)*" +
+                                     "(?:[a-z0-9][a-z0-9-]{0,61}[a-z0-9]|[a-z0-9]))$";
 
             // pass only if not empty and it matches the regular expression for valid names
             if (!string.IsNullOrWhiteSpace(domain) && Regex.IsMatch(domain, regEx, RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant))
