@@ -165,7 +165,7 @@ namespace Ixdalin.Omneo.Gui
                 cbAdapter.SelectedValue = value;
                 
                 //If the selected value is not valid, just select the first item (BDB-557)
-                if (cbAdapter.SelectedIndex < 0)
+                if (cbAdapter.SelectedIndex < 0 && cbAdapter.Items.Count > 0)
                 {
                     cbAdapter.SelectedIndex = 0;
                 }
@@ -209,10 +209,14 @@ namespace Ixdalin.Omneo.Gui
         {
             // A fresh List is bound each time, in the dictionary's enumeration order. Rebinding
             // resets the selection.
-            this.cbAdapter.DataSource = rbIPv4.Checked ? new List<InterfaceData>(m_ipv4Data.Values) : new List<InterfaceData>(m_ipv6Data.Values);
+            Dictionary<int, InterfaceData> data = rbIPv4.Checked ? m_ipv4Data : m_ipv6Data;
+            this.cbAdapter.DataSource = (data != null) ? new List<InterfaceData>(data.Values) : new List<InterfaceData>();
             // Any earlier SelectedIndex is discarded whenever the list is rebuilt, so set it after
             // choosing the IP version.
-            this.cbAdapter.SelectedIndex = 0;
+            if (this.cbAdapter.Items.Count > 0)
+            {
+                this.cbAdapter.SelectedIndex = 0;
+            }
         }
         #endregion
     };
