@@ -228,7 +228,7 @@ namespace Ixdalin.Omneo.Gui
                 using (NICSelectionDialog dialog = new NICSelectionDialog(title, userHint, ipv4Data, ipv6Data))
                 {
                     // Configure the default state of the radio buttons
-                    dialog.UseIPv6 = isIPv6NIC;
+                    dialog.UseIPv6 = isIPv6NIC || !listIPv4;
 
                     // Configure the dialog with the default selected index from the caller
                     dialog.SelectedIndex = selectedIndex;
