@@ -603,8 +603,7 @@ namespace Ixdalin.Omneo.DataTypes
 		[HandleProcessCorruptedStateExceptions]
 		unsafe protected sealed override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			// Native release happens only on the finalizer path, when disposing is false.
-			if (!disposing)
+			// Native release happens on both the explicit dispose path and the finalizer path.
 			{
 				try
 				{
@@ -613,7 +612,7 @@ namespace Ixdalin.Omneo.DataTypes
 				finally
 				{
 					// Finally ensures the base cleanup runs even if ReleaseNative throws.
-					base.Dispose(false);
+					base.Dispose(disposing);
 				}
 			}
 		}
