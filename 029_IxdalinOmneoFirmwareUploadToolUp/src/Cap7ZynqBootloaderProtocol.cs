@@ -307,7 +307,10 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.Cap7Zynq
             {
                 try
                 {
-                    IPHostEntry hostEntry = Dns.GetHostEntry(hostOrIpAddress);
+                    IPAddress parsedAddress;
+                    IPHostEntry hostEntry = IPAddress.TryParse(hostOrIpAddress, out parsedAddress)
+                        ? new IPHostEntry { AddressList = new IPAddress[] { parsedAddress } }
+                        : Dns.GetHostEntry(hostOrIpAddress);
                     if(hostEntry.AddressList.Length > 0)
                     {
                         String ipAddress = hostEntry.AddressList[0].ToString();
