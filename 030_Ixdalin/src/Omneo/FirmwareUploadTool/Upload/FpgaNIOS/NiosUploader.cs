@@ -29,10 +29,10 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.FpgaNIOS
 		private static ushort m_portToUse = 0;
 
 		/// <summary>
-		/// Static and shared across instances. It is written by discovery events and cleared by
+		/// Held per instance. It is written by discovery events for this device and cleared by
 		/// Reset.
 		/// </summary>
-		private static bool m_DeviceDiscovered = false;
+		private bool m_DeviceDiscovered = false;
 		private enum UploadState
 		{
 			Idle,
@@ -272,8 +272,8 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.FpgaNIOS
 		}
 
 		/// <summary>
-		/// Only the OCA proxy is released here. The proxy reference is cleared even when disposing
-		/// is false.
+		/// Releases the OCA proxy, and the TFTP server and discovery handler of an upload stopped
+		/// before Finished. The proxy reference is cleared even when disposing is false.
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
@@ -284,6 +284,21 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.FpgaNIOS
 					if (disposing && m_firmwareManagerProxy != null)
 					{
 						m_firmwareManagerProxy.Dispose();
+					}
+					if (disposing && m_bTftpServerInUse)
+					{
+						if (null != m_imageFileName)
+						{
+							TftpServerHelper.RemoveData(m_imageFileName);
+						}
+						TftpServerHelper.SessionFinished -= this.OnSessionFinished;
+						TftpServerHelper.SessionProgress -= this.OnSessionProgress;
+						TftpServerHelper.StopUsingServer();
+						m_bTftpServerInUse = false;
+					}
+					if (disposing && m_firmwareUploadManager != null)
+					{
+						m_firmwareUploadManager.DeviceDiscovered -= new EventHandler<DiscoveredDeviceEventArgs>(OnDeviceDiscovered);
 					}
 					m_firmwareManagerProxy = null;
 				}
@@ -369,7 +384,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.FpgaNIOS
 						if (m_firmwareUploadManager != null)
 						{
 							// The discovery handler is detached before Finish, so late
-							// announcements no longer touch the static flag.
+							// announcements no longer touch the flag.
 							m_firmwareUploadManager.DeviceDiscovered -= new EventHandler<DiscoveredDeviceEventArgs>(OnDeviceDiscovered);
 						}
 
@@ -386,7 +401,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.FpgaNIOS
 
 		private void OnDeviceDiscovered(object sender, DiscoveredDeviceEventArgs e)
 		{
-			if (!Disposed)
+			if (!Disposed && IsThisDevice(e))
 			{
 				if (e.Added)
 				{
@@ -401,6 +416,15 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.FpgaNIOS
 					m_DeviceDiscovered = false;
 				}
 			}
+		}
+
+		private bool IsThisDevice(DiscoveredDeviceEventArgs e)
+		{
+			string own = Convert.ToString((object)HostOrIpAddress).Replace('_', '-').TrimEnd('.');
+			string host = Convert.ToString((object)e.HostName).Replace('_', '-').TrimEnd('.');
+			return String.Equals(Convert.ToString((object)e.HostIpAddress), HostOrIpAddress, StringComparison.OrdinalIgnoreCase)
+				|| String.Equals(host, own, StringComparison.OrdinalIgnoreCase)
+				|| (own.Length > 0 && host.StartsWith(own + ".", StringComparison.OrdinalIgnoreCase));
 		}
 
 		// a trick to acces to the reference of firmware upload manager as we need to get registration BEFORE connection.
@@ -934,10 +958,16 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.FpgaNIOS
 			else
 			{
 				// Once the window has elapsed, only NiosNtk20XCon and NiosNtk20X4 move on to
-				// Resetting. Every other component stays in this state.
+				// Resetting. Every other component finishes as failed.
 				if (OcpComponent.NiosNtk20XCon == ComponentType || OcpComponent.NiosNtk20X4 == ComponentType)
 				{
 					m_uploadState = NiosUploader.UploadState.Resetting;
+				}
+				else
+				{
+					OcfHostInterface.LogError("Error: Device {0} on {1}:{2} did not become operational", ComponentType, HostOrIpAddress, Port);
+					m_bFailed = true;
+					m_uploadState = NiosUploader.UploadState.Finished;
 				}
 			}
 		}
@@ -1076,8 +1106,8 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.FpgaNIOS
 			m_registrationType = m_firmwareUploadManager.GetDeviceRegistrationType(HostOrIpAddress);
 			m_domainName = m_firmwareUploadManager.GetDeviceDomainName(HostOrIpAddress);
 
-			// m_DeviceDiscovered is static, so a discovery event raised for any device, or for
-			// another uploader instance, also affects this check.
+			// m_DeviceDiscovered is per instance and only follows discovery events for this
+			// device.
 			if (!m_DeviceDiscovered)
 			{
 				if (m_startEthernetCableRemovetime == DateTime.MinValue)
@@ -1318,6 +1348,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.FpgaNIOS
 				TftpServerHelper.SessionProgress -= this.OnSessionProgress;
 
 				TftpServerHelper.StopUsingServer();
+				m_bTftpServerInUse = false;
 			}
 
 			if (null != m_firmwareManagerProxy)
