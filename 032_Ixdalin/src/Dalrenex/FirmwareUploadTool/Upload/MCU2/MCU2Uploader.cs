@@ -627,7 +627,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
                 else
                 {
                     m_bFailed = true;
-                    m_uploadState = UploadState.Finished;
+                    m_uploadState = UploadState.Ending;
                     OcfHostInterface.LogError("Device not in updating state to upload {0} on {1}:{2}", ComponentType, HostOrIpAddress, Port);
                 }
             }
@@ -653,7 +653,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
                 else
                 {
                     m_bFailed = true;
-                    m_uploadState = UploadState.Finished;
+                    m_uploadState = UploadState.Ending;
                     OcfHostInterface.LogError("Device not in updating state to upload {0} on {1}:{2}", ComponentType, HostOrIpAddress, Port);
                 }
             }
@@ -795,7 +795,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
                 else
                 {
                     m_bFailed = true;
-                    m_uploadState = UploadState.Finished;
+                    m_uploadState = UploadState.Ending;
                     OcfHostInterface.LogError("Failed to receive ack for packet {0} ", m_packetNumber);
                 }
             }
@@ -834,7 +834,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
                 else
                 {
                     m_bFailed = true;
-                    m_uploadState = UploadState.Finished;
+                    m_uploadState = UploadState.Ending;
                     OcfHostInterface.LogError("Failed to receive ack for packet {0} ", m_packetNumber);
                 }
             }
@@ -931,7 +931,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
                 else
                 {
                     m_bFailed = true;
-                    m_uploadState = UploadState.Finished;
+                    m_uploadState = UploadState.Ending;
                     OcfHostInterface.LogError("Device did not start properly {0} on {1}:{2}", ComponentType, HostOrIpAddress, Port);
                 }
             }
@@ -960,7 +960,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.MCU2
                 else
                 {
                     m_bFailed = true;
-                    m_uploadState = UploadState.Finished;
+                    m_uploadState = UploadState.Ending;
                     OcfHostInterface.LogError("Device did not start properly {0} on {1}:{2}", ComponentType, HostOrIpAddress, Port);
                 }
             }
