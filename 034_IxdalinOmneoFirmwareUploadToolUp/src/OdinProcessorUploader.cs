@@ -512,6 +512,8 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.OdinProcessor
                 if (SessionID.INVALID == m_ocpSessionID)
                 {
                     Oca.HostInterface.Interfaces.OcfHostInterface.LogError("Connection lost during SendData packet {0} for {1} to {2}:{3}", m_packetNumber, (Ixdalin.Omneo.DataTypes.OmneoComponent)ComponentType, HostOrIpAddress, Port);
+                    OcpCommandHandlerController.Instance.ResponseReceived -= OnResponseReceived;
+                    m_startCommandTime = DateTime.MinValue;
                     // m_bootloaderRetryCount is shared by all three retry paths in SendData and is
                     // reset only in Idle. Together they allow at most MAX_BOOTLOADER_RETRY (5)
                     // restarts per upload.
@@ -591,7 +593,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.OdinProcessor
 
                 // This also runs right after a packet was sent in the same step, so a response
                 // that is already present is handled without waiting for another step.
-                if (!m_bFailed)
+                if (!m_bFailed && UploadState.SendingData == m_uploadState)
                 {              
                     Debug.Assert(DateTime.MinValue != m_startCommandTime);
                     DateTime dtNow = DateTime.Now;
