@@ -80,8 +80,8 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.Okp
         public OcaStatus EndOKPImageData()
         {
             var id = new OcaMethodID(OKPOCAFirmwareManagerClassID.FieldCount, END_OKP_IMAGE_UPDATE);
-            // A parameter count of 1 goes with an empty payload here.
-            return SendCommandWithResponse(id, (OcaUint8)(byte)1, new OcaUint8[0], out var returnCode, out var value);
+            // Sent with a parameter count of 0 and an empty payload.
+            return SendCommandWithResponse(id, (OcaUint8)(byte)0, new OcaUint8[0], out var returnCode, out var value);
         }
 
         /// <summary>
