@@ -65,6 +65,7 @@ namespace Arni.Tests
         public void OutOfSyncComparisonSeesAChangedSettingOnEitherHalf()
         {
             var stored = Pair("172.16.0.11", "172.16.0.12", "172.16.0.13");
+            stored.VirtualHostId = 5;
             var device = stored.Clone();
             Assert.True(stored.EqualsPrimary(device));
             Assert.True(stored.EqualsSecondary(stored.SecondaryDevice));
