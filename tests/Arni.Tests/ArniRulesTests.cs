@@ -77,6 +77,14 @@ namespace Arni.Tests
         }
 
         [Fact]
+        public void PairStillAtVirtualHostIdZeroIsNotInSync()
+        {
+            var stored = Pair("172.16.0.11", "172.16.0.12", "172.16.0.13");
+            Assert.False(stored.EqualsPrimary(stored.Clone()));
+            Assert.False(stored.EqualsSecondary(stored.SecondaryDevice));
+        }
+
+        [Fact]
         public void RemovingThePrimaryPromotesItsPeer()
         {
             var net = new ArniNetworkConfiguration();
