@@ -31,6 +31,19 @@ namespace Arni.Tests
         }
 
         [Fact]
+        public void TickingWebAccessKeepsTheStoredPasswordHash()
+        {
+            using (var web = new WebInterfaceControl())
+            {
+                web.WebInterfaceEnabled = false;
+                web.UserName = "admin";
+                web.PasswordHash = "5f4dcc3b5aa765d61d8327deb882cf99";
+                ((System.Windows.Forms.CheckBox)web.Controls.Find("m_cbEnabled", true)[0]).Checked = true;
+                Assert.Equal("5f4dcc3b5aa765d61d8327deb882cf99", web.PasswordHash);
+            }
+        }
+
+        [Fact]
         public void WindowGeometryIsKept()
         {
             var settings = UserSettings.Load();
