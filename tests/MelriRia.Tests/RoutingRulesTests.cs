@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Ixdalin.Omneo.MelriRia.Business.Helpers;
 using Ixdalin.Omneo.MelriRia.Business.Services;
 using Ixdalin.Omneo.MelriRia.Domain.Enums;
 using Ixdalin.Omneo.MelriRia.Domain.Models;
@@ -155,6 +156,21 @@ namespace MelriRia.Tests
             Assert.True(toNewDevice.CheckNewConnectionOptimization(txView));
             // Device B already receives the channel over unicast: no new link is needed.
             Assert.False(toDeviceB.CheckNewConnectionOptimization(txView));
+        }
+
+        [Fact]
+        public void CommandBatchWithTwoDeletesOnOnePortAndOneCreateIsMerged()
+        {
+            using (var commands = new AsyncCommandHelper())
+            {
+                var rxChannels = new RxChannelsModel(Channels.Rx(m_deviceB, 201), 1);
+                Assert.True(commands.AddCommand(CommandsEnum.DeleteRxFlow, m_deviceB, "127.0.0.2", 4440, (ushort)7));
+                Assert.True(commands.AddCommand(CommandsEnum.DeleteRxFlow, m_deviceB, "127.0.0.2", 4440, (ushort)8));
+                Assert.True(commands.AddCommand(CommandsEnum.CreateSinkFlow, m_deviceB, "127.0.0.2", 4440, rxChannels, 0u, (ushort)0xF001));
+
+                // The devices are unknown, so the merged commands fail to start.
+                Assert.False(commands.ExecuteCommands(100));
+            }
         }
     }
 }
