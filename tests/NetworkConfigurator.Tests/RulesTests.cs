@@ -56,6 +56,7 @@ namespace NetworkConfigurator.Tests
         [InlineData("192.168.1.60", 0, "local", false)]    // no prefix
         [InlineData("192.168.1.60", 24, ".ixdalin.omneo", false)]
         [InlineData("192.168.1.60", 24, "example.com", false)]
+        [InlineData("192.168.1.600", 24, "local", false)]  // not an address
         public void StaticAddressIsCheckedBeforeItIsSent(string ip, int prefix, string domain, bool sent)
         {
             Ui.NewApp();
