@@ -355,7 +355,13 @@ namespace Ixdalin.Omneo.MelriRia.Business.Data
         {
             if (m_audioDevice != null && m_ocaDeviceManagerProxy != null)
             {
-                var ocaResetKey = new OcaBlobFixedLen(OcaDeviceManager.ResetKeyLength, MelriRiaConstants.RESETKEY);
+                // A fresh key per reset, so no key known in advance can reset the device.
+                var resetKey = new byte[MelriRiaConstants.RESETKEY.Length];
+                using (var rng = System.Security.Cryptography.RandomNumberGenerator.Create())
+                {
+                    rng.GetBytes(resetKey);
+                }
+                var ocaResetKey = new OcaBlobFixedLen(OcaDeviceManager.ResetKeyLength, resetKey);
                 var anyIp = new Ocp1NetworkAddress(new OcaString("0.0.0.0"), MelriRiaConstants.RESETPORT);
                 OcaStatus ocaStatusAddress = m_ocaDeviceManagerProxy.SetResetKey(ocaResetKey, anyIp);
 
