@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Reflection;
@@ -57,6 +58,39 @@ namespace Logging.Tests
                     }
                 }
                 Assert.True(drawn);
+            }
+        }
+
+        [Fact]
+        public void Print_LaterPagesBreakWhereTheGridStartOnPageOneSaysSo()
+        {
+            DataTable table = new DataTable("Events");
+            table.Columns.Add("Text");
+            for (int i = 0; i < 180; i++)
+            {
+                table.Rows.Add("Event " + i);
+            }
+            DataGrid grid = new DataGrid();
+            grid.DataSource = table.DefaultView;
+            DataGridTableStyle style = new DataGridTableStyle();
+            style.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Text", HeaderText = "Text", Width = 100 });
+            using (Bitmap page = new Bitmap(850, 1100))
+            using (Graphics graphics = Graphics.FromImage(page))
+            using (Font font = new Font("Arial", 8))
+            {
+                // As the viewer's first print: offset 0 given, the grid starts below the captions of page 1.
+                PrinterHelper first = new PrinterHelper(graphics, 50, 0);
+                first.IncrementYPosition(300);
+                int pages = first.CalculateGridRequiredPages(grid, font, font, style, PrintRange.AllPages);
+                PrinterHelper again = new PrinterHelper(graphics, 50, first.YPosition);
+                again.IncrementYPosition(300);
+                Assert.Equal(again.CalculateGridRequiredPages(grid, font, font, style, PrintRange.AllPages), pages);
+                for (int number = 2; number <= pages; number++)
+                {
+                    PrinterHelper helper = new PrinterHelper(graphics, 50, first.YPosition);
+                    helper.DrawGridToPrinter(grid, font, font, style, number, PrintRange.AllPages);
+                    Assert.True(helper.YPosition <= graphics.VisibleClipBounds.Height, "page " + number + " of " + pages);
+                }
             }
         }
     }
