@@ -41,6 +41,19 @@ namespace Logging.Tests
         }
 
         [Fact]
+        public void HistoricalQueries_WithNoSystemCheckedFindNothing()
+        {
+            using (TestDatabase database = new TestDatabase())
+            {
+                database.AddGeneralEvent("A", Day.AddHours(1), 1);
+                GeneralEventsAccess events = new GeneralEventsAccess(database.File, database.Expiration(1));
+                Assert.Equal(0, events.GetHistoricalCount(Day, Day.AddHours(4), new string[0]));
+                Assert.Equal(0, events.GetHistoricalEvents(10, Day, Day.AddHours(4), new string[0]).Tables[0].Rows.Count);
+                events.Dispose();
+            }
+        }
+
+        [Fact]
         public void RemoveExpiredEvents_MovesEventsBeforeTheCutoffDayToTheOverflowFile()
         {
             using (TestDatabase database = new TestDatabase())
