@@ -315,9 +315,9 @@ namespace Ixdalin.PRAESENSA.LoggingApplication.Server
 
         protected override void BatchDeleteEventsFromDB(DateTime lastEventTime, DataSet expiredEvents)
         {
-            // The date literal is built as month/day/year with the long time string, in the form
+            // The date literal is built as month/day/year with a 24-hour invariant time, in the form
             // the database expects. Only reset rows up to lastEventTime are deleted.
-            OleDbCommand batchDeleteCommand = new OleDbCommand(string.Format("DELETE FROM [{0}] WHERE ([{1}] <= #{2}/{3}/{4} {5}#) AND ([{6}] = '{7}')", tableName, columns[(int)FaultEventColumns.Time].Name, lastEventTime.Month.ToString(), lastEventTime.Day.ToString(), lastEventTime.Year.ToString(), lastEventTime.ToLongTimeString(), columns[(int)FaultEventColumns.Status].Name, TranslateEventItem.Status(EventState.Reset)), connection);
+            OleDbCommand batchDeleteCommand = new OleDbCommand(string.Format("DELETE FROM [{0}] WHERE ([{1}] <= #{2}/{3}/{4} {5}#) AND ([{6}] = '{7}')", tableName, columns[(int)FaultEventColumns.Time].Name, lastEventTime.Month.ToString(), lastEventTime.Day.ToString(), lastEventTime.Year.ToString(), lastEventTime.ToString("HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture), columns[(int)FaultEventColumns.Status].Name, TranslateEventItem.Status(EventState.Reset)), connection);
 
             lock (dataAdapter)
             {
