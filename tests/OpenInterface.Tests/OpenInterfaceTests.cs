@@ -27,6 +27,17 @@ namespace OpenInterface.Tests
             Assert.Equal("pässword", read.Password);
             Assert.Equal(frame.Length, r.BaseStream.Position);
         }
+
+        [Fact]
+        public void CutShortBodyGivesNoMessage()
+        {
+            OIP_Login login = new OIP_Login("operator", "password");
+            byte[] frame = new byte[login.Size];
+            login.Marshal(new BinaryWriter(new MemoryStream(frame)));
+
+            BinaryReader r = new BinaryReader(new MemoryStream(frame, 0, frame.Length - 10));
+            Assert.Null(OpenInterfaceClassMarshaller.GetMessage(r.ReadUInt32(), r.ReadUInt32(), r));
+        }
     }
 
     public class ClientTests : IDisposable
