@@ -172,5 +172,48 @@ namespace MelriRia.Tests
                 Assert.False(commands.ExecuteCommands(100));
             }
         }
+
+        // Flow models rejoining and changing their network flows.
+
+        [Fact]
+        public void FlowManager_RemovedUnicastFlowsJoinAgain()
+        {
+            var rx = Channels.Rx(m_deviceB, 201);
+            var txFlow = Channels.TxFlow(m_deviceA, 1, "127.0.0.2", "127.0.0.3", 4440, Channels.Tx(m_deviceA, 101));
+            var rxFlow = Channels.RxFlow(m_deviceB, 7, "127.0.0.3", "127.0.0.2", 4440, rx);
+            FlowManager.Instance.AddUnicastFlow(txFlow);
+            FlowManager.Instance.AddUnicastFlow(rxFlow);
+
+            FlowManager.Instance.RemoveUnicastFlow(rxFlow);
+            FlowManager.Instance.AddUnicastFlow(rxFlow);
+            Assert.Equal(RoutingStates.Connected, rx.ChannelConnectionInformation.RoutingState);
+            FlowManager.Instance.RemoveUnicastFlow(txFlow);
+            FlowManager.Instance.AddUnicastFlow(txFlow);
+            Assert.Equal(RoutingStates.Connected, rx.ChannelConnectionInformation.RoutingState);
+        }
+
+        [Fact]
+        public void FlowManager_MulticastTransmitterLeavesAReceiverWithFewerSlots()
+        {
+            var rx = Channels.Rx(m_deviceB, 201);
+            var txFlow = Channels.TxFlow(m_deviceA, 1, "127.0.0.2", "239.255.0.2", 4321, Channels.Tx(m_deviceA, 101), Channels.Tx(m_deviceA, 102));
+            FlowManager.Instance.AddMulticastFlow(txFlow);
+            FlowManager.Instance.AddMulticastFlow(Channels.RxFlow(m_deviceB, 3, "127.0.0.3", "239.255.0.2", 4321, rx));
+
+            FlowManager.Instance.RemoveMulticastFlow(txFlow);
+            Assert.Equal(RoutingStates.Connecting, rx.ChannelConnectionInformation.RoutingState);
+        }
+
+        [Fact]
+        public void RxFlow_NewChannelTakesTheFreedSlotAlone()
+        {
+            var rxA = Channels.Rx(m_deviceB, 201);
+            var rxFlow = Channels.RxFlow(m_deviceB, 7, "127.0.0.3", "127.0.0.2", 4440, rxA);
+            rxFlow.RemoveReceiveChannel(rxA);
+
+            Assert.True(rxFlow.AddNewReceiveChannel(Channels.Rx(m_deviceB, 202)));
+            // The mapping sent to the device holds one channel, not an empty one beside it.
+            Assert.Single(rxFlow.ReceiveChannels.OmneoObjects);
+        }
     }
 }
