@@ -215,5 +215,26 @@ namespace MelriRia.Tests
             // The mapping sent to the device holds one channel, not an empty one beside it.
             Assert.Single(rxFlow.ReceiveChannels.OmneoObjects);
         }
+
+        [Fact]
+        public void FailedSetupsOfTwoChannelsAreBothDropped()
+        {
+            var txView = new TransmitChannelViewModel();
+            txView.Initialize(Channels.Tx(m_deviceA, 101));
+            var first = new ReceiveChannelViewModel();
+            first.Initialize(Channels.Rx(m_deviceB, 201));
+            var second = new ReceiveChannelViewModel();
+            second.Initialize(Channels.Rx(m_deviceB, 202));
+
+            // Neither device is known, so both setups fail, the first one finishing first.
+            Assert.True(first.SetupConnection(false, txView, ConnectionSetupEnum.Unicast));
+            Assert.True(second.SetupConnection(false, txView, ConnectionSetupEnum.Unicast));
+            for (int i = 0; i < 100 && (first.ChannelConnectionInfo != null || second.ChannelConnectionInfo != null); i++)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.Null(first.ChannelConnectionInfo);
+            Assert.Null(second.ChannelConnectionInfo);
+        }
     }
 }
