@@ -65,6 +65,7 @@ namespace Arni.Tests
         public void OutOfSyncComparisonSeesAChangedSettingOnEitherHalf()
         {
             var stored = Pair("172.16.0.11", "172.16.0.12", "172.16.0.13");
+            stored.VirtualHostId = 5;
             var device = stored.Clone();
             Assert.True(stored.EqualsPrimary(device));
             Assert.True(stored.EqualsSecondary(stored.SecondaryDevice));
@@ -73,6 +74,14 @@ namespace Arni.Tests
             var sec = stored.SecondaryDevice;
             sec.VirtualHostId = 7;
             Assert.False(stored.EqualsSecondary(sec));
+        }
+
+        [Fact]
+        public void PairStillAtVirtualHostIdZeroIsNotInSync()
+        {
+            var stored = Pair("172.16.0.11", "172.16.0.12", "172.16.0.13");
+            Assert.False(stored.EqualsPrimary(stored.Clone()));
+            Assert.False(stored.EqualsSecondary(stored.SecondaryDevice));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Ixdalin.Omneo.MelriRia.Business.Helpers;
 using Ixdalin.Omneo.MelriRia.Business.Services;
 using Ixdalin.Omneo.MelriRia.Domain.Enums;
 using Ixdalin.Omneo.MelriRia.Domain.Models;
@@ -155,6 +156,85 @@ namespace MelriRia.Tests
             Assert.True(toNewDevice.CheckNewConnectionOptimization(txView));
             // Device B already receives the channel over unicast: no new link is needed.
             Assert.False(toDeviceB.CheckNewConnectionOptimization(txView));
+        }
+
+        [Fact]
+        public void CommandBatchWithTwoDeletesOnOnePortAndOneCreateIsMerged()
+        {
+            using (var commands = new AsyncCommandHelper())
+            {
+                var rxChannels = new RxChannelsModel(Channels.Rx(m_deviceB, 201), 1);
+                Assert.True(commands.AddCommand(CommandsEnum.DeleteRxFlow, m_deviceB, "127.0.0.2", 4440, (ushort)7));
+                Assert.True(commands.AddCommand(CommandsEnum.DeleteRxFlow, m_deviceB, "127.0.0.2", 4440, (ushort)8));
+                Assert.True(commands.AddCommand(CommandsEnum.CreateSinkFlow, m_deviceB, "127.0.0.2", 4440, rxChannels, 0u, (ushort)0xF001));
+
+                // The devices are unknown, so the merged commands fail to start.
+                Assert.False(commands.ExecuteCommands(100));
+            }
+        }
+
+        // Flow models rejoining and changing their network flows.
+
+        [Fact]
+        public void FlowManager_RemovedUnicastFlowsJoinAgain()
+        {
+            var rx = Channels.Rx(m_deviceB, 201);
+            var txFlow = Channels.TxFlow(m_deviceA, 1, "127.0.0.2", "127.0.0.3", 4440, Channels.Tx(m_deviceA, 101));
+            var rxFlow = Channels.RxFlow(m_deviceB, 7, "127.0.0.3", "127.0.0.2", 4440, rx);
+            FlowManager.Instance.AddUnicastFlow(txFlow);
+            FlowManager.Instance.AddUnicastFlow(rxFlow);
+
+            FlowManager.Instance.RemoveUnicastFlow(rxFlow);
+            FlowManager.Instance.AddUnicastFlow(rxFlow);
+            Assert.Equal(RoutingStates.Connected, rx.ChannelConnectionInformation.RoutingState);
+            FlowManager.Instance.RemoveUnicastFlow(txFlow);
+            FlowManager.Instance.AddUnicastFlow(txFlow);
+            Assert.Equal(RoutingStates.Connected, rx.ChannelConnectionInformation.RoutingState);
+        }
+
+        [Fact]
+        public void FlowManager_MulticastTransmitterLeavesAReceiverWithFewerSlots()
+        {
+            var rx = Channels.Rx(m_deviceB, 201);
+            var txFlow = Channels.TxFlow(m_deviceA, 1, "127.0.0.2", "239.255.0.2", 4321, Channels.Tx(m_deviceA, 101), Channels.Tx(m_deviceA, 102));
+            FlowManager.Instance.AddMulticastFlow(txFlow);
+            FlowManager.Instance.AddMulticastFlow(Channels.RxFlow(m_deviceB, 3, "127.0.0.3", "239.255.0.2", 4321, rx));
+
+            FlowManager.Instance.RemoveMulticastFlow(txFlow);
+            Assert.Equal(RoutingStates.Connecting, rx.ChannelConnectionInformation.RoutingState);
+        }
+
+        [Fact]
+        public void RxFlow_NewChannelTakesTheFreedSlotAlone()
+        {
+            var rxA = Channels.Rx(m_deviceB, 201);
+            var rxFlow = Channels.RxFlow(m_deviceB, 7, "127.0.0.3", "127.0.0.2", 4440, rxA);
+            rxFlow.RemoveReceiveChannel(rxA);
+
+            Assert.True(rxFlow.AddNewReceiveChannel(Channels.Rx(m_deviceB, 202)));
+            // The mapping sent to the device holds one channel, not an empty one beside it.
+            Assert.Single(rxFlow.ReceiveChannels.OmneoObjects);
+        }
+
+        [Fact]
+        public void FailedSetupsOfTwoChannelsAreBothDropped()
+        {
+            var txView = new TransmitChannelViewModel();
+            txView.Initialize(Channels.Tx(m_deviceA, 101));
+            var first = new ReceiveChannelViewModel();
+            first.Initialize(Channels.Rx(m_deviceB, 201));
+            var second = new ReceiveChannelViewModel();
+            second.Initialize(Channels.Rx(m_deviceB, 202));
+
+            // Neither device is known, so both setups fail, the first one finishing first.
+            Assert.True(first.SetupConnection(false, txView, ConnectionSetupEnum.Unicast));
+            Assert.True(second.SetupConnection(false, txView, ConnectionSetupEnum.Unicast));
+            for (int i = 0; i < 100 && (first.ChannelConnectionInfo != null || second.ChannelConnectionInfo != null); i++)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.Null(first.ChannelConnectionInfo);
+            Assert.Null(second.ChannelConnectionInfo);
         }
     }
 }
