@@ -252,11 +252,11 @@ namespace Oca.Ocp1
         /// exceptions raised by native code during disposal.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // true means explicit disposal, which goes through the once-only guard; false means
             // the finalizer path.
-            if (A_0)
+            if (disposing)
             {
                 DisposeOthers();
             }

@@ -40,11 +40,11 @@ namespace Oca.Ocp1.Events
         /// if this class's cleanup throws.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             // true means explicit disposal, which goes through the guard; the finalizer path calls
             // DisposeOthersThis directly.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

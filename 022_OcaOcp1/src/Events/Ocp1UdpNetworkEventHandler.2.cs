@@ -38,11 +38,11 @@ namespace Oca.Ocp1.Events
         /// Base disposal sits in a finally block, so it runs even if this class's cleanup throws.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             // true means explicit disposal, which goes through the guard; false means the
             // finalizer path, which calls the cleanup directly.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

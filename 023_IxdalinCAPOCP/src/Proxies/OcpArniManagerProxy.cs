@@ -186,12 +186,12 @@ namespace Ixdalin.CAP.OCP.Proxies
         }
 
         [global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // true comes from Dispose(): the managed cleanup runs first. false comes from the
             // finalizer. In both cases the finally makes sure the base class is disposed even if
             // the cleanup here throws.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

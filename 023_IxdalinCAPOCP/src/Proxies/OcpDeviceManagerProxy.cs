@@ -321,12 +321,12 @@ namespace Ixdalin.CAP.OCP.Proxies
         }
 
         [global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // true means explicit disposal and false means the finalizer; the finally blocks make
             // sure the base class always releases its resources, even if the cleanup for this
             // class throws.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

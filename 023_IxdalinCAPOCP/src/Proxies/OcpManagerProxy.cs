@@ -34,11 +34,11 @@ namespace Ixdalin.CAP.OCP.Proxies
         }
 
         [global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             // The base class is disposed in a finally, so a fault in this level's cleanup cannot
             // skip it.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

@@ -340,11 +340,11 @@ namespace Ixdalin.Omneo.Events
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose(bool A_0)
+		protected override void Dispose(bool disposing)
 		{
 			// An explicit Dispose goes through DisposeOnce, so repeated calls release only once;
 			// base disposal runs even if the release throws.
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{

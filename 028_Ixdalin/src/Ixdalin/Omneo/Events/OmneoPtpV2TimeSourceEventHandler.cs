@@ -27,12 +27,12 @@ namespace Ixdalin.Omneo.Events
         /// base.Dispose when CleanUp fails in native code.
         /// </summary>
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)]bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing)
         {
 
             // True means an explicit Dispose call. Cleanup goes through DestroyInstance so that
             // repeated calls are ignored.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

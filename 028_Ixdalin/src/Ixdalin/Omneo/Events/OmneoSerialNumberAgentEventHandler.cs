@@ -27,10 +27,10 @@ namespace Ixdalin.Omneo.Events
         /// still dispose the base class.
         /// </summary>
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)]bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing)
         {
 
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

@@ -39,9 +39,9 @@ namespace Oca.Occ.ControlClasses.Managers
     #region DestructorDestructionBlock
     #region CommonDestructorBlock
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
       {
         // managed destructor code
 

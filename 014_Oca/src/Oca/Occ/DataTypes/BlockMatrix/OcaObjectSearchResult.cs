@@ -94,9 +94,9 @@ namespace Oca.Occ.DataTypes.BlockMatrix
 		/// <summary>
 		/// Only the finalizer call (false) releases native memory here.
 		/// </summary>
-		protected void Dispose(bool A_0)
+		protected void Dispose(bool disposing)
 		{
-			if (!A_0)
+			if (!disposing)
 			{
 				native_Dispose();
 			}

@@ -20,10 +20,10 @@ namespace Oca.Occ.DataTypes.EventSubscription
     #region DestructorDestructionBlock
     #region CommonDestructorBlock
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-    protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
       // Native memory is released only on the finalize path. Dispose(true) releases nothing here.
-      if (!A_0)
+      if (!disposing)
       {
         // unmanaged destructor (finalize) code
         #region ! FINALIZE_SECTION

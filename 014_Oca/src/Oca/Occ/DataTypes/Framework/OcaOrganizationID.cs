@@ -94,9 +94,9 @@ namespace Oca.Occ.DataTypes.Framework
 		/// <summary>
 		/// Only the finalizer call (false) releases native memory here.
 		/// </summary>
-		protected virtual void Dispose(bool A_0)
+		protected virtual void Dispose(bool disposing)
 		{
-			if (!A_0)
+			if (!disposing)
 			{
 				native_Dispose();
 			}

@@ -22,9 +22,9 @@ namespace Oca.Occ.DataTypes.Framework
 
         // Dispose method.
         [HandleProcessCorruptedStateExceptions]
-        protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (!A_0)
+            if (!disposing)
             {
                 UnsafeDispose();
             }

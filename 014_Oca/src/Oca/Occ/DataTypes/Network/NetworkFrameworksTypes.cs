@@ -153,11 +153,11 @@ namespace Oca.Occ.DataTypes.Network {
             }
         }
         [HandleProcessCorruptedStateExceptions()]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
                 {
-                    // DestroyNative runs only when A_0 is false; a call with true releases nothing
+                    // DestroyNative runs only when disposing is false; a call with true releases nothing
                     // in this method.
-                    if (!A_0) {
+                    if (!disposing) {
                         DestroyNative();
                     }
                 }
@@ -298,9 +298,9 @@ namespace Oca.Occ.DataTypes.Network {
             }
         }
         [HandleProcessCorruptedStateExceptions()]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
                 {
-                    if (!A_0) {
+                    if (!disposing) {
                         DestroyNative();
                     }
                 }
@@ -643,9 +643,9 @@ namespace Oca.Occ.DataTypes.Network.MediaCoding {
                     return !(lhs == rhs);
                 }
         [HandleProcessCorruptedStateExceptions()]
-        protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
                 {
-                    if (!A_0) {
+                    if (!disposing) {
                         DestroyNative();
                     }
                 }
@@ -732,9 +732,9 @@ namespace Oca.Occ.DataTypes.Network.MediaConnection {
                     return !(lhs == rhs);
                 }
         [HandleProcessCorruptedStateExceptions()]
-        protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
                 {
-                    if (!A_0) {
+                    if (!disposing) {
                         DestroyNative();
                     }
                 }
@@ -822,9 +822,9 @@ namespace Oca.Occ.DataTypes.Network.MediaConnector {
                     return !(lhs == rhs);
                 }
         [HandleProcessCorruptedStateExceptions()]
-        protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
                 {
-                    if (!A_0) {
+                    if (!disposing) {
                         DestroyNative();
                     }
                 }

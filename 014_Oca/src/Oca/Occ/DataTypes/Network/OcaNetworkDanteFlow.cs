@@ -83,7 +83,7 @@ namespace Oca.Occ.DataTypes.Network
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
         }
 

@@ -106,12 +106,12 @@ namespace Oca.Occ.Proxies.Networks
         {
         }
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
-            // A_0 is true for an explicit Dispose and false from the finalizer. On both paths
+            // disposing is true for an explicit Dispose and false from the finalizer. On both paths
             // base.Dispose runs in a finally block, so base cleanup still happens if the step
             // before it throws.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

@@ -29,11 +29,11 @@ namespace Oca.Occ.Proxies.Networks
         {
         }
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             // base.Dispose sits in a finally block on both paths, so cleanup up the chain to the
             // root proxy always runs.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

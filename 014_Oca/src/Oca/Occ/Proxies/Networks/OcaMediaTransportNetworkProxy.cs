@@ -156,11 +156,11 @@ namespace Oca.Occ.Proxies.Networks
 		/// same disposing flag that was received.
 		/// </summary>
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-		protected override void Dispose(bool A_0)
+		protected override void Dispose(bool disposing)
 		{
 		    // True when called from Dispose(). False when called from the finalizer, where this
 		    // class has nothing of its own to release.
-		    if (A_0)
+		    if (disposing)
 		    {
 		        try
 		        {

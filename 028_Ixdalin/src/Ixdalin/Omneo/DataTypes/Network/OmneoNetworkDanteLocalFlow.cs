@@ -133,10 +133,10 @@ namespace Ixdalin.Omneo.DataTypes.Network
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected sealed override void Dispose(bool A_0)
+		protected sealed override void Dispose(bool disposing)
 		{
 			// Only the finalizer path, where the flag is false, releases native memory here.
-			if (!A_0)
+			if (!disposing)
 			{
 				try
 				{

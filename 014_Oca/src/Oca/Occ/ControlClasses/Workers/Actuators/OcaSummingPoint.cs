@@ -36,11 +36,11 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
 
         // methods
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             // Explicit disposal goes through Cleanup and sets the flag. The false path releases
             // directly and leaves the flag alone.
-            if (A_0)
+            if (disposing)
             {
                 Cleanup();
             }

@@ -27,11 +27,11 @@ namespace Oca.Occ.ControlClasses.Workers.BlockMatrix
 
         // methods
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             // On the true path, base.Dispose(true) sits in a finally, so the base class is
             // disposed even if Cleanup throws. The return skips the false path below.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

@@ -139,10 +139,10 @@ namespace Oca.Occ.DataTypes.Network.MediaStream
 			Dispose(false);
 		}
 
-		protected virtual void Dispose(bool A_0)
+		protected virtual void Dispose(bool disposing)
 		{
 			// Only the finalizer call (false) releases native memory here.
-			if (!A_0)
+			if (!disposing)
 			{
 				native_Dispose();
 			}

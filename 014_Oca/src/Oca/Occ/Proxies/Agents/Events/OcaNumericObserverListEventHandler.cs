@@ -298,13 +298,13 @@ namespace Oca.Occ.Proxies.Agents.Events
     #endregion
 
     /// <summary>
-    /// When A_0 is true, teardown goes through InternalDispose, so the native handler is destroyed
-    /// at most once. When A_0 is false, DestroyNativeEventHandler is called directly. On both paths
+    /// When disposing is true, teardown goes through InternalDispose, so the native handler is destroyed
+    /// at most once. When disposing is false, DestroyNativeEventHandler is called directly. On both paths
     /// the finally block runs base.Dispose even if the teardown throws.
     /// </summary>
-    protected override void Dispose(bool A_0)
+    protected override void Dispose(bool disposing)
     {
-      if(A_0)
+      if(disposing)
       {
         try
         {
@@ -312,7 +312,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         }
         finally
         {
-          base.Dispose(A_0);
+          base.Dispose(disposing);
         }
       }
       else
@@ -323,7 +323,7 @@ namespace Oca.Occ.Proxies.Agents.Events
         }
         finally
         {
-          base.Dispose(A_0);
+          base.Dispose(disposing);
         }
       }
     }

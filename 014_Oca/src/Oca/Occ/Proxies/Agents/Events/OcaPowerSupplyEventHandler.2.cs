@@ -148,10 +148,10 @@ namespace Oca.Occ.Proxies.Agents.Events
     /// </summary>
     [HandleProcessCorruptedStateExceptions]
     protected override void Dispose(
-      [MarshalAs(UnmanagedType.U1)] bool A_0)
+      [MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      // A_0 is true for an explicit Dispose and false when called from the finalizer.
-      if (A_0)
+      // disposing is true for an explicit Dispose and false when called from the finalizer.
+      if (disposing)
       {
         // base.Dispose runs in finally, so the base still releases its state if the release here
         // throws.

@@ -302,9 +302,9 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// the base is then disposed without managed cleanup.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

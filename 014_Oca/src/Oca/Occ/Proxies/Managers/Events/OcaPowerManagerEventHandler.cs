@@ -224,11 +224,11 @@ namespace Oca.Occ.Proxies.Managers.Events
     /// finally blocks below, so the base Dispose still runs.
     /// </summary>
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
       // The dispose path (true) goes through DisposeManaged, which releases native at most once.
       // The finalize path (false) calls ReleaseNative directly.
-      if (A_0)
+      if (disposing)
       {
         #region !DISPOSE_SECTION
         try

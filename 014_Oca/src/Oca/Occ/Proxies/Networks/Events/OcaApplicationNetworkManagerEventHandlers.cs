@@ -313,12 +313,12 @@ namespace Oca.Occ.Proxies.Networks.Events
         }
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             // When disposing, managed cleanup runs first and then the base class. On the finalizer
             // path only the native release runs, since other managed objects may already be
             // finalized. base.Dispose sits in a finally block on both paths.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

@@ -115,11 +115,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 
         // Dispose method.
         [HandleProcessCorruptedStateExceptions]
-        unsafe protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        unsafe protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // When disposing, SafeDispose's flag stops a second native release. base.Dispose runs
             // in finally, even if the release throws.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -127,7 +127,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
                 }
                 finally
                 {
-                    base.Dispose(A_0);
+                    base.Dispose(disposing);
                 }
             }
             else
@@ -140,7 +140,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
                 }
                 finally
                 {
-                    base.Dispose(A_0);
+                    base.Dispose(disposing);
                 }
             }
         }

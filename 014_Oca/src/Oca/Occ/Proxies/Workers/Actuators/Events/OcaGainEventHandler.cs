@@ -114,11 +114,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 
         // Dispose method.
         [HandleProcessCorruptedStateExceptions]
-        unsafe protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        unsafe protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // When disposing, the flag in SafeDispose prevents a second native release.
             // base.Dispose runs in finally regardless.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -126,7 +126,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
                 }
                 finally
                 {
-                    base.Dispose(A_0);
+                    base.Dispose(disposing);
                 }
             }
             else
@@ -139,7 +139,7 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
                 }
                 finally
                 {
-                    base.Dispose(A_0);
+                    base.Dispose(disposing);
                 }
             }
         }

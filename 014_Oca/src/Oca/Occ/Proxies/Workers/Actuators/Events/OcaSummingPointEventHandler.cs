@@ -29,9 +29,9 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
 		}
 		
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-		protected override void Dispose(bool A_0)
+		protected override void Dispose(bool disposing)
 		{
-		    if (A_0)
+		    if (disposing)
 		    {
 		        try
 		        {

@@ -25,11 +25,11 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 		}
 
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-		protected override void Dispose(bool A_0) {
-			// When A_0 is true, Cleanup is used so the disposed flag is checked. When it is false,
+		protected override void Dispose(bool disposing) {
+			// When disposing is true, Cleanup is used so the disposed flag is checked. When it is false,
 			// DeleteNative is called directly without that check. In both paths the finally block
 			// still runs the base Dispose with the same flag, even if deletion throws.
-			if (A_0) {
+			if (disposing) {
 				try {
 					Cleanup();
 				}

@@ -39,9 +39,9 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 			m_bDisposed = true;
 		}
 
-		protected override void Dispose(bool A_0)
+		protected override void Dispose(bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				// base.Dispose runs in finally so base cleanup still happens if the native release
 				// throws.
