@@ -133,14 +133,14 @@ namespace Ixdalin.CAP.OCP.Proxies
 
         // ------------ Event handlers -------------   memory utilization
 
-        protected void raise_MemoryUtilizationChanged(object value0, MemoryUtilizationChangedEventArgs value1)
+        protected void raise_MemoryUtilizationChanged(object sender, MemoryUtilizationChangedEventArgs e)
         {
             // Copying the delegate first means that a subscriber removed on another thread between
             // the check and the call cannot cause a null invoke.
             EventHandler<MemoryUtilizationChangedEventArgs> eh = MemoryUtilizationChanged;
             if ((eh != null))
             {
-                eh.Invoke(value0, value1);
+                eh.Invoke(sender, e);
             }
         }
 
@@ -161,12 +161,12 @@ namespace Ixdalin.CAP.OCP.Proxies
 
         // ------------ Event handlers -------------   dns utilization
 
-        protected void raise_DnsUtilizationChanged(object value0, DnsUtilizationChangedEventArgs value1)
+        protected void raise_DnsUtilizationChanged(object sender, DnsUtilizationChangedEventArgs e)
         {
             EventHandler<DnsUtilizationChangedEventArgs> eh = DnsUtilizationChanged;
             if ((eh != null))
             {
-                eh.Invoke(value0, value1);
+                eh.Invoke(sender, e);
             }
         }
 

@@ -214,12 +214,12 @@ namespace Ixdalin.CAP.OCP.Proxies
             return OcpDeviceManager_EndConfigureLogging(handle);
         }
 
-        protected void raise_NodeNameChanged(object value0, NodeNameChangedEventArgs value1)
+        protected void raise_NodeNameChanged(object sender, NodeNameChangedEventArgs e)
         {
             EventHandler<NodeNameChangedEventArgs> eh = NodeNameChanged;
             if ((eh != null))
             {
-                eh.Invoke(value0, value1);
+                eh.Invoke(sender, e);
             }
         }
 
@@ -239,12 +239,12 @@ namespace Ixdalin.CAP.OCP.Proxies
                 newBidder(this, args);
             }
         }
-        protected void raise_RoleChanged(object value0, RoleChangedEventArgs value1)
+        protected void raise_RoleChanged(object sender, RoleChangedEventArgs e)
         {
             EventHandler<RoleChangedEventArgs> eh = RoleChanged;
             if ((eh != null))
             {
-                eh.Invoke(value0, value1);
+                eh.Invoke(sender, e);
             }
         }
 
@@ -258,12 +258,12 @@ namespace Ixdalin.CAP.OCP.Proxies
                 eh(this, args);
             }
         }
-        protected void raise_UserInventoryCodeChanged(object value0, UserInventoryCodeChangedEventArgs value1)
+        protected void raise_UserInventoryCodeChanged(object sender, UserInventoryCodeChangedEventArgs e)
         {
             EventHandler<UserInventoryCodeChangedEventArgs> eh = UserInventoryCodeChanged;
             if ((eh != null))
             {
-                eh.Invoke(value0, value1);
+                eh.Invoke(sender, e);
             }
         }
 
@@ -277,12 +277,12 @@ namespace Ixdalin.CAP.OCP.Proxies
                 eh(this, args);
             }
         }
-        protected void raise_EnabledChanged(object value0, EnabledChangedEventArgs value1)
+        protected void raise_EnabledChanged(object sender, EnabledChangedEventArgs e)
         {
             EventHandler<EnabledChangedEventArgs> eh = EnabledChanged;
             if ((eh != null))
             {
-                eh.Invoke(value0, value1);
+                eh.Invoke(sender, e);
             }
         }
 
@@ -296,12 +296,12 @@ namespace Ixdalin.CAP.OCP.Proxies
                 eh( this, args);
             }
         }
-        protected void raise_StateChanged(object value0, StateChangedEventArgs value1)
+        protected void raise_StateChanged(object sender, StateChangedEventArgs e)
         {
             EventHandler<StateChangedEventArgs> eh = StateChanged;
             if ((eh != null))
             {
-                eh.Invoke(value0, value1);
+                eh.Invoke(sender, e);
             }
         }
 

@@ -90,14 +90,14 @@ namespace Oca.Occ.Proxies
         }
 
         [global::System.Runtime.CompilerServices.SpecialName()]
-        protected void raise_ResponseReceived(object value0, Oca.Occ.Proxies.ResponseReceivedEventArgs value1)
+        protected void raise_ResponseReceived(object sender, Oca.Occ.Proxies.ResponseReceivedEventArgs e)
         {
             // Copying to a local first means a concurrent remove cannot leave a null delegate
             // between the check and the call.
             System.EventHandler<Oca.Occ.Proxies.ResponseReceivedEventArgs> handler = this.m_responseReceived;
             if (null != handler)
             {
-                handler.Invoke(value0, value1);
+                handler.Invoke(sender, e);
             }
             return;
         }

@@ -268,12 +268,12 @@ namespace Oca.HostInterface.Interfaces
 		public event EventHandler<ServiceRegisterReplyEventArgs> ServiceRegisterReply;
 
 		[SpecialName]
-		protected void raise_ServiceRegisterReply(object value0, ServiceRegisterReplyEventArgs value1)
+		protected void raise_ServiceRegisterReply(object sender, ServiceRegisterReplyEventArgs e)
 		{
 			EventHandler<ServiceRegisterReplyEventArgs> serviceRegisterReply = this.ServiceRegisterReply;
 			if (serviceRegisterReply != null)
 			{
-				serviceRegisterReply(value0, value1);
+				serviceRegisterReply(sender, e);
 			}
 		}
 
@@ -470,12 +470,12 @@ namespace Oca.HostInterface.Interfaces
 		public unsafe static explicit operator Ocp1ServiceBrowser(global::OcaNative.IOcp1ServiceBrowser* value) => new Ocp1ServiceBrowser(value, nativeOwner: false);
 
 		[SpecialName]
-		protected void raise_ServiceBrowseReply(object value0, ServiceBrowseReplyEventArgs value1)
+		protected void raise_ServiceBrowseReply(object sender, ServiceBrowseReplyEventArgs e)
 		{
 			EventHandler<ServiceBrowseReplyEventArgs> serviceBrowseReply = this.ServiceBrowseReply;
 			if (serviceBrowseReply != null)
 			{
-				serviceBrowseReply(value0, value1);
+				serviceBrowseReply(sender, e);
 			}
 		}
 

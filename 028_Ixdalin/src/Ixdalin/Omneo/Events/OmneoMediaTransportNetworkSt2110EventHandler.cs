@@ -42,7 +42,7 @@ namespace Ixdalin.Omneo.Events
 			}
 		}
 		[SpecialName]
-		protected void raise_St2110EnabledChanged(object value0, OmneoSt2110EnabledEventArgs value1)
+		protected void raise_St2110EnabledChanged(object sender, OmneoSt2110EnabledEventArgs e)
 		{
 			// The delegate is copied first so that a handler removed on another thread between the
 			// null check and the call cannot cause a NullReferenceException.
@@ -51,7 +51,7 @@ namespace Ixdalin.Omneo.Events
 			{
 				// Handlers run on the caller's thread in the order they were added; an exception
 				// in one stops the rest.
-				eventHandler(value0, value1);
+				eventHandler(sender, e);
 			}
 		}
 
@@ -71,12 +71,12 @@ namespace Ixdalin.Omneo.Events
 			}
 		}
 		[SpecialName]
-		protected void raise_DestinationPortChanged(object value0, OmneoSt2110DestinationPortEventArgs value1)
+		protected void raise_DestinationPortChanged(object sender, OmneoSt2110DestinationPortEventArgs e)
 		{
 			EventHandler<OmneoSt2110DestinationPortEventArgs> eventHandler = m_DestinationPortChanged;
 			if (eventHandler != null)
 			{
-				eventHandler(value0, value1);
+				eventHandler(sender, e);
 			}
 		}
 
@@ -96,12 +96,12 @@ namespace Ixdalin.Omneo.Events
 			}
 		}
 		[SpecialName]
-		protected void raise_AddressPrefixChanged(object value0, OmneoSt2110AddressPrefixEventArgs value1)
+		protected void raise_AddressPrefixChanged(object sender, OmneoSt2110AddressPrefixEventArgs e)
 		{
 			EventHandler<OmneoSt2110AddressPrefixEventArgs> eventHandler = m_AddressPrefixChanged;
 			if (eventHandler != null)
 			{
-				eventHandler(value0, value1);
+				eventHandler(sender, e);
 			}
 		}
 
@@ -121,12 +121,12 @@ namespace Ixdalin.Omneo.Events
 			}
 		}
 		[SpecialName]
-		protected void raise_TransmitPacketTimeChanged(object value0, OmneoSt2110TransmitPacketTimeEventArgs value1)
+		protected void raise_TransmitPacketTimeChanged(object sender, OmneoSt2110TransmitPacketTimeEventArgs e)
 		{
 			EventHandler<OmneoSt2110TransmitPacketTimeEventArgs> eventHandler = m_TransmitPacketTimeChanged;
 			if (eventHandler != null)
 			{
-				eventHandler(value0, value1);
+				eventHandler(sender, e);
 			}
 		}
 
@@ -146,12 +146,12 @@ namespace Ixdalin.Omneo.Events
 			}
 		}
 		[SpecialName]
-		protected void raise_ReceiveLatencyChanged(object value0, OmneoSt2110ReceiveLatencyEventArgs value1)
+		protected void raise_ReceiveLatencyChanged(object sender, OmneoSt2110ReceiveLatencyEventArgs e)
 		{
 			EventHandler<OmneoSt2110ReceiveLatencyEventArgs> eventHandler = m_ReceiveLatencyChanged;
 			if (eventHandler != null)
 			{
-				eventHandler(value0, value1);
+				eventHandler(sender, e);
 			}
 		}
 

@@ -62,7 +62,7 @@ namespace Ixdalin.Omneo.Events
 		}
 
 		[SpecialName]
-		protected void raise_DirectFlowsChanged(object value0, OmneoDirectFlowsChangedEventArgs value1)
+		protected void raise_DirectFlowsChanged(object sender, OmneoDirectFlowsChangedEventArgs e)
 		{
 			// Reads the field once into a local, so a handler removed on another thread between
 			// the null check and the call does not cause a null call.
@@ -71,7 +71,7 @@ namespace Ixdalin.Omneo.Events
 			{
 				// Handlers run on the caller's thread, one after another; an exception from one
 				// stops the rest.
-				handler(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -96,12 +96,12 @@ namespace Ixdalin.Omneo.Events
 		}
 
 		[SpecialName]
-		protected void raise_RxFramesPerPacketChanged(object value0, OmneoFramesPerPacketChangedEventArgs value1)
+		protected void raise_RxFramesPerPacketChanged(object sender, OmneoFramesPerPacketChangedEventArgs e)
 		{
 			EventHandler<OmneoFramesPerPacketChangedEventArgs> handler = m_rxFramesPerPacketChanged;
 			if (null != handler)
 			{
-				handler(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -122,12 +122,12 @@ namespace Ixdalin.Omneo.Events
 		}
 
 		[SpecialName]
-		protected void raise_TxFramesPerPacketChanged(object value0, OmneoFramesPerPacketChangedEventArgs value1)
+		protected void raise_TxFramesPerPacketChanged(object sender, OmneoFramesPerPacketChangedEventArgs e)
 		{
 			EventHandler<OmneoFramesPerPacketChangedEventArgs> handler = m_txFramesPerPacketChanged;
 			if (null != handler)
 			{
-				handler(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -148,12 +148,12 @@ namespace Ixdalin.Omneo.Events
 		}
 
 		[SpecialName]
-		protected void raise_TxLatencyChanged(object value0, OmneoLatencyChangedEventArgs value1)
+		protected void raise_TxLatencyChanged(object sender, OmneoLatencyChangedEventArgs e)
 		{
 			EventHandler<OmneoLatencyChangedEventArgs> handler = m_txLatencyChanged;
 			if (null != handler)
 			{
-				handler(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -177,12 +177,12 @@ namespace Ixdalin.Omneo.Events
 		}
 
 		[SpecialName]
-		protected void raise_ReceiveErrors(object value0, OmneoReceiveErrorsChangedEventArgs value1)
+		protected void raise_ReceiveErrors(object sender, OmneoReceiveErrorsChangedEventArgs e)
 		{
 			EventHandler<OmneoReceiveErrorsChangedEventArgs> handler = m_receiveErrors;
 			if (null != handler)
 			{
-				handler(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -203,12 +203,12 @@ namespace Ixdalin.Omneo.Events
 		}
 
 		[SpecialName]
-		protected void raise_ManualTxFlowDeleted(object value0, OmneoManualTxFlowDeletedEventArgs value1)
+		protected void raise_ManualTxFlowDeleted(object sender, OmneoManualTxFlowDeletedEventArgs e)
 		{
 			EventHandler<OmneoManualTxFlowDeletedEventArgs> handler = m_manualTxFlowDeleted;
 			if (null != handler)
 			{
-				handler(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -229,12 +229,12 @@ namespace Ixdalin.Omneo.Events
 		}
 
 		[SpecialName]
-		protected void raise_ManualRxFlowAdded(object value0, OmneoManualRxFlowAddedEventArgs value1)
+		protected void raise_ManualRxFlowAdded(object sender, OmneoManualRxFlowAddedEventArgs e)
 		{
 			EventHandler<OmneoManualRxFlowAddedEventArgs> handler = m_manualRxFlowAdded;
 			if (null != handler)
 			{
-				handler(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -255,12 +255,12 @@ namespace Ixdalin.Omneo.Events
 		}
 
 		[SpecialName]
-		protected void raise_LocalFlowsChanged(object value0, OmneoLocalFlowsChangedEventArgs value1)
+		protected void raise_LocalFlowsChanged(object sender, OmneoLocalFlowsChangedEventArgs e)
 		{
 			EventHandler<OmneoLocalFlowsChangedEventArgs> handler = m_localFlowsChanged;
 			if (null != handler)
 			{
-				handler(value0, value1);
+				handler(sender, e);
 			}
 		}
 
@@ -281,12 +281,12 @@ namespace Ixdalin.Omneo.Events
 		}
 
 		[SpecialName]
-		protected void raise_AudioLineInputMuxChanged(object value0, OmneoAudioLineInputMuxChangedEventArgs value1)
+		protected void raise_AudioLineInputMuxChanged(object sender, OmneoAudioLineInputMuxChangedEventArgs e)
 		{
 			EventHandler<OmneoAudioLineInputMuxChangedEventArgs> handler = m_audioLineInputMuxChanged;
 			if (null != handler)
 			{
-				handler(value0, value1);
+				handler(sender, e);
 			}
 		}
 

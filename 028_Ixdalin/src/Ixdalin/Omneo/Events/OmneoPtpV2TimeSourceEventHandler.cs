@@ -98,7 +98,7 @@ namespace Ixdalin.Omneo.Events
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
-        protected void raise_ModeChanged(object value0, OmneoPtpV2ModeEventArgs value1)
+        protected void raise_ModeChanged(object sender, OmneoPtpV2ModeEventArgs e)
         {
             // Copies the field to a local first, so an unsubscribe between the null check and the
             // call cannot cause a NullReferenceException. A handler removed meanwhile may still
@@ -108,7 +108,7 @@ namespace Ixdalin.Omneo.Events
             if (eh != null) {
                 // Handlers run synchronously on the caller's thread. An exception thrown by one
                 // handler stops the rest and propagates to the caller.
-                eh(value0, value1);
+                eh(sender, e);
             }
         }
         #endregion
@@ -140,12 +140,12 @@ namespace Ixdalin.Omneo.Events
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
-        protected void raise_SlaveOnlyChanged(object value0, OmneoPtpV2SlaveOnlyEventArgs value1)
+        protected void raise_SlaveOnlyChanged(object sender, OmneoPtpV2SlaveOnlyEventArgs e)
         {
             global::System.EventHandler<OmneoPtpV2SlaveOnlyEventArgs> eh = this.m_SlaveOnlyChanged;
 
             if (eh != null) {
-                eh(value0, value1);
+                eh(sender, e);
             }
         }
         #endregion
@@ -176,12 +176,12 @@ namespace Ixdalin.Omneo.Events
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
-        protected void raise_Priority1Changed(object value0, OmneoPtpV2Priority1EventArgs value1)
+        protected void raise_Priority1Changed(object sender, OmneoPtpV2Priority1EventArgs e)
         {
             global::System.EventHandler<OmneoPtpV2Priority1EventArgs> eh = this.m_Priority1Changed;
 
             if (eh != null) {
-                eh(value0, value1);
+                eh(sender, e);
             }
         }
         #endregion
@@ -209,12 +209,12 @@ namespace Ixdalin.Omneo.Events
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
-        protected void raise_Priority2Changed(object value0, OmneoPtpV2Priority2EventArgs value1)
+        protected void raise_Priority2Changed(object sender, OmneoPtpV2Priority2EventArgs e)
         {
             global::System.EventHandler<OmneoPtpV2Priority2EventArgs> eh = this.m_Priority2Changed;
 
             if (eh != null) {
-                eh(value0, value1);
+                eh(sender, e);
             }
         }
         #endregion
@@ -246,12 +246,12 @@ namespace Ixdalin.Omneo.Events
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
-        protected void raise_DomainNumberChanged(object value0, OmneoPtpV2DomainNumberEventArgs value1)
+        protected void raise_DomainNumberChanged(object sender, OmneoPtpV2DomainNumberEventArgs e)
         {
             global::System.EventHandler<OmneoPtpV2DomainNumberEventArgs> eh = this.m_DomainNumberChanged;
 
             if (eh != null) {
-                eh(value0, value1);
+                eh(sender, e);
             }
         }
         #endregion
@@ -283,12 +283,12 @@ namespace Ixdalin.Omneo.Events
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
-        protected void raise_SyncIntervalChanged(object value0, OmneoPtpV2SyncIntervalEventArgs value1)
+        protected void raise_SyncIntervalChanged(object sender, OmneoPtpV2SyncIntervalEventArgs e)
         {
             global::System.EventHandler<OmneoPtpV2SyncIntervalEventArgs> eh = this.m_SyncIntervalChanged;
 
             if (eh != null) {
-                eh(value0, value1);
+                eh(sender, e);
             }
         }
         #endregion
@@ -320,12 +320,12 @@ namespace Ixdalin.Omneo.Events
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
-        protected void raise_AnnounceIntervalChanged(object value0, OmneoPtpV2AnnounceIntervalEventArgs value1)
+        protected void raise_AnnounceIntervalChanged(object sender, OmneoPtpV2AnnounceIntervalEventArgs e)
         {
             global::System.EventHandler<OmneoPtpV2AnnounceIntervalEventArgs> eh = this.m_AnnounceIntervalChanged;
 
             if (eh != null) {
-                eh(value0, value1);
+                eh(sender, e);
             }
         }
         #endregion
@@ -356,12 +356,12 @@ namespace Ixdalin.Omneo.Events
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
-        protected void raise_MulticastPortTtlChanged(object value0, OmneoPtpV2MulticastPortTtlEventArgs value1)
+        protected void raise_MulticastPortTtlChanged(object sender, OmneoPtpV2MulticastPortTtlEventArgs e)
         {
             global::System.EventHandler<OmneoPtpV2MulticastPortTtlEventArgs> eh = this.m_MulticastPortTtlChanged;
 
             if (eh != null) {
-                eh(value0, value1);
+                eh(sender, e);
             }
         }
         #endregion

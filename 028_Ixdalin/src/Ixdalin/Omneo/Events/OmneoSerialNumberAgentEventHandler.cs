@@ -84,14 +84,14 @@ namespace Ixdalin.Omneo.Events
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
-        protected void raise_SerialNumberChanged(object value0, OmneoSerialNumberEventArgs value1)
+        protected void raise_SerialNumberChanged(object sender, OmneoSerialNumberEventArgs e)
         {
             // The local copy prevents a null call if the last handler unsubscribes after the
             // check.
             global::System.EventHandler<OmneoSerialNumberEventArgs> eh = this.m_SerialNumberChanged;
 
             if (eh != null) {
-                eh(value0, value1);
+                eh(sender, e);
             }
         }
         #endregion

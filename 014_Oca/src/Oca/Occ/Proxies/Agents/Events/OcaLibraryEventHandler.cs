@@ -42,14 +42,14 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <summary>
         /// Executes the AccessChanged event.
         /// </summary>
-        protected void raise_AccessChanged(object value0, OcaLibraryAccessChangedEventArgs value1)
+        protected void raise_AccessChanged(object sender, OcaLibraryAccessChangedEventArgs e)
         {
             // Copying to a local means an unsubscribe between the null check and the call cannot
             // cause a NullReferenceException.
             var handler = AccessChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
 
@@ -62,13 +62,13 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <summary>
         /// Executes the VolumesChanged event.
         /// </summary>
-        protected void raise_VolumesChanged(object value0, OcaLibraryVolumesChangedEventArgs<TLibVolClass> value1)
+        protected void raise_VolumesChanged(object sender, OcaLibraryVolumesChangedEventArgs<TLibVolClass> e)
         {
             // Copied to a local for the same reason as in raise_AccessChanged.
             var handler = VolumesChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
 

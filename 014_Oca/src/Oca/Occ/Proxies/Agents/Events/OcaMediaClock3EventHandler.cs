@@ -46,7 +46,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 		}
 
 		[SpecialName]
-		protected void raise_AvailabilityChanged(object value0, OcaMediaClock3AvailabilityChangedEventArgs value1)
+		protected void raise_AvailabilityChanged(object sender, OcaMediaClock3AvailabilityChangedEventArgs e)
 		{
 			// The field is copied to a local before the null check. A concurrent remove that
 			// clears the field between the check and the call then cannot cause a
@@ -55,7 +55,7 @@ namespace Oca.Occ.Proxies.Agents.Events
 			EventHandler<OcaMediaClock3AvailabilityChangedEventArgs> availabilityChanged = m_availabilityChanged;
 			if (availabilityChanged != null)
 			{
-				availabilityChanged(value0, value1);
+				availabilityChanged(sender, e);
 			}
 		}
 
@@ -74,12 +74,12 @@ namespace Oca.Occ.Proxies.Agents.Events
 		}
 
 		[SpecialName]
-		protected void raise_TimeSourceONoChanged(object value0, OcaMediaClock3TimeSourceONoChangedEventArgs value1)
+		protected void raise_TimeSourceONoChanged(object sender, OcaMediaClock3TimeSourceONoChangedEventArgs e)
 		{
 			EventHandler<OcaMediaClock3TimeSourceONoChangedEventArgs> timeSourceONoChanged = m_timeSourceONoChanged;
 			if (timeSourceONoChanged != null)
 			{
-				timeSourceONoChanged(value0, value1);
+				timeSourceONoChanged(sender, e);
 			}
 		}
 
@@ -98,12 +98,12 @@ namespace Oca.Occ.Proxies.Agents.Events
 		}
 
 		[SpecialName]
-		protected void raise_OffsetChanged(object value0, OcaMediaClock3OffsetChangedEventArgs value1)
+		protected void raise_OffsetChanged(object sender, OcaMediaClock3OffsetChangedEventArgs e)
 		{
 			EventHandler<OcaMediaClock3OffsetChangedEventArgs> offsetChanged = m_offsetChanged;
 			if (offsetChanged != null)
 			{
-				offsetChanged(value0, value1);
+				offsetChanged(sender, e);
 			}
 		}
 
@@ -122,12 +122,12 @@ namespace Oca.Occ.Proxies.Agents.Events
 		}
 
 		[SpecialName]
-		protected void raise_CurrentRateChanged(object value0, OcaMediaClock3CurrentRateChangedEventArgs value1)
+		protected void raise_CurrentRateChanged(object sender, OcaMediaClock3CurrentRateChangedEventArgs e)
 		{
 			EventHandler<OcaMediaClock3CurrentRateChangedEventArgs> currentRateChanged = m_currentRateChanged;
 			if (currentRateChanged != null)
 			{
-				currentRateChanged(value0, value1);
+				currentRateChanged(sender, e);
 			}
 		}
 

@@ -24,42 +24,42 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// invoked, so there is no null invocation.
 		/// </summary>
 		public event EventHandler<OcaMediaClockTypeChangedEventArgs> TypeChanged;
-		protected void raise_TypeChanged(Object value0, OcaMediaClockTypeChangedEventArgs value1)
+		protected void raise_TypeChanged(Object sender, OcaMediaClockTypeChangedEventArgs e)
 		{
 			EventHandler<OcaMediaClockTypeChangedEventArgs> handler = this.TypeChanged;
 			if (null != handler) 
 			{
-				handler(value0, value1); // dispatch event 
+				handler(sender, e); // dispatch event 
 			}
 		}
 		
 		public event EventHandler<OcaMediaClockDomainIDChangedEventArgs> DomainIDChanged;
-		protected void raise_DomainIDChanged(Object value0, OcaMediaClockDomainIDChangedEventArgs value1)
+		protected void raise_DomainIDChanged(Object sender, OcaMediaClockDomainIDChangedEventArgs e)
 		{
 			EventHandler<OcaMediaClockDomainIDChangedEventArgs> handler = this.DomainIDChanged;
 			if (null != handler) 
 			{
-				handler(value0, value1); // dispatch event 
+				handler(sender, e); // dispatch event 
 			}
 		}
 		
 		public event EventHandler<OcaMediaClockCurrentRateChangedEventArgs> CurrentRateChanged;
-		protected void raise_CurrentRateChanged(Object value0, OcaMediaClockCurrentRateChangedEventArgs value1)
+		protected void raise_CurrentRateChanged(Object sender, OcaMediaClockCurrentRateChangedEventArgs e)
 		{
 			EventHandler<OcaMediaClockCurrentRateChangedEventArgs> handler = this.CurrentRateChanged;
 			if (null != handler) 
 			{
-				handler(value0, value1); // dispatch event 
+				handler(sender, e); // dispatch event 
 			}
 		}
 		
 		public event EventHandler<OcaMediaClockLockStateChangedEventArgs> LockStateChanged;
-		protected void raise_LockStateChanged(Object value0, OcaMediaClockLockStateChangedEventArgs value1)
+		protected void raise_LockStateChanged(Object sender, OcaMediaClockLockStateChangedEventArgs e)
 		{
 			EventHandler<OcaMediaClockLockStateChangedEventArgs> handler = this.LockStateChanged;
 			if (null != handler) 
 			{
-				handler(value0, value1); // dispatch event 
+				handler(sender, e); // dispatch event 
 			}
 		}
 

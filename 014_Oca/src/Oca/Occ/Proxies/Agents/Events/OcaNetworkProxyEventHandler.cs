@@ -98,42 +98,42 @@ namespace Oca.Occ.Proxies.Agents.Events
 		/// between the test and the call.
 		/// </summary>
 		public event EventHandler<OcaNetworkIDAdvertisedChangedEventArgs> IDAdvertisedChanged;
-		protected void raise_IDAdvertisedChanged(Object value0, OcaNetworkIDAdvertisedChangedEventArgs value1)
+		protected void raise_IDAdvertisedChanged(Object sender, OcaNetworkIDAdvertisedChangedEventArgs e)
 		{
 			EventHandler<OcaNetworkIDAdvertisedChangedEventArgs> handler = this.IDAdvertisedChanged;
 			if (null != handler) 
 			{
-				handler(value0, value1); // dispatch event 
+				handler(sender, e); // dispatch event 
 			}
 		}
 		
 		public event EventHandler<OcaNetworkSystemInterfacesChangedEventArgs> SystemInterfacesChanged;
-		protected void raise_SystemInterfacesChanged(Object value0, OcaNetworkSystemInterfacesChangedEventArgs value1)
+		protected void raise_SystemInterfacesChanged(Object sender, OcaNetworkSystemInterfacesChangedEventArgs e)
 		{
 			EventHandler<OcaNetworkSystemInterfacesChangedEventArgs> handler = this.SystemInterfacesChanged;
 			if (null != handler) 
 			{
-				handler(value0, value1); // dispatch event 
+				handler(sender, e); // dispatch event 
 			}
 		}
 		
 		public event EventHandler<OcaNetworkMediaPortsChangedEventArgs> MediaPortsChanged;
-		protected void raise_MediaPortsChanged(Object value0, OcaNetworkMediaPortsChangedEventArgs value1)
+		protected void raise_MediaPortsChanged(Object sender, OcaNetworkMediaPortsChangedEventArgs e)
 		{
 			EventHandler<OcaNetworkMediaPortsChangedEventArgs> handler = this.MediaPortsChanged;
 			if (null != handler) 
 			{
-				handler(value0, value1); // dispatch event 
+				handler(sender, e); // dispatch event 
 			}
 		}
 		
 		public event EventHandler<OcaNetworkStatisticsChangedEventArgs> StatisticsChanged;
-		protected void raise_StatisticsChanged(Object value0, OcaNetworkStatisticsChangedEventArgs value1)
+		protected void raise_StatisticsChanged(Object sender, OcaNetworkStatisticsChangedEventArgs e)
 		{
 			EventHandler<OcaNetworkStatisticsChangedEventArgs> handler = this.StatisticsChanged;
 			if (null != handler) 
 			{
-				handler(value0, value1); // dispatch event 
+				handler(sender, e); // dispatch event 
 			}
 		}
 

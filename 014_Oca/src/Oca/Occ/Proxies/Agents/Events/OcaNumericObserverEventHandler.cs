@@ -64,13 +64,13 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// thread between the test and the call cannot leave a null delegate to invoke. Handlers
         /// run synchronously on the caller's thread, and the sender is whatever the caller passes.
         /// </summary>
-        protected void raise_StateChanged(Object value0, Oca.Occ.Proxies.Agents.Events.OcaNumericObserverStateChangedEventArgs value1)
+        protected void raise_StateChanged(Object sender, Oca.Occ.Proxies.Agents.Events.OcaNumericObserverStateChangedEventArgs e)
         {
             System.EventHandler<OcaNumericObserverStateChangedEventArgs> invocationList =
                 StateChanged;
             if (invocationList != null)
             {
-                invocationList(value0, value1);
+                invocationList(sender, e);
             }
         }
 
@@ -79,73 +79,73 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// <summary>
         /// Same copy-then-test pattern as raise_StateChanged.
         /// </summary>
-        protected void raise_ObservedPropertyChanged(Object value0, Oca.Occ.Proxies.Agents.Events.OcaNumericObserverObservedPropertyChangedEventArgs value1)
+        protected void raise_ObservedPropertyChanged(Object sender, Oca.Occ.Proxies.Agents.Events.OcaNumericObserverObservedPropertyChangedEventArgs e)
         {
             System.EventHandler<OcaNumericObserverObservedPropertyChangedEventArgs> invocationList =
                 ObservedPropertyChanged;
             if (invocationList != null)
             {
-                invocationList(value0, value1);
+                invocationList(sender, e);
             }
         }
 
         // Events
         public event System.EventHandler<OcaNumericObserverThresholdChangedEventArgs> ThresholdChanged;
-        protected void raise_ThresholdChanged(Object value0, Oca.Occ.Proxies.Agents.Events.OcaNumericObserverThresholdChangedEventArgs value1)
+        protected void raise_ThresholdChanged(Object sender, Oca.Occ.Proxies.Agents.Events.OcaNumericObserverThresholdChangedEventArgs e)
         {
             System.EventHandler<OcaNumericObserverThresholdChangedEventArgs> invocationList =
                 ThresholdChanged;
             if (invocationList != null)
             {
-                invocationList(value0, value1);
+                invocationList(sender, e);
             }
         }
 
         // Events
         public event System.EventHandler<OcaNumericObserverOperatorChangedEventArgs> OperatorChanged;
-        protected void raise_OperatorChanged(Object value0, Oca.Occ.Proxies.Agents.Events.OcaNumericObserverOperatorChangedEventArgs value1)
+        protected void raise_OperatorChanged(Object sender, Oca.Occ.Proxies.Agents.Events.OcaNumericObserverOperatorChangedEventArgs e)
         {
             System.EventHandler<OcaNumericObserverOperatorChangedEventArgs> invocationList =
                 OperatorChanged;
             if (invocationList != null)
             {
-                invocationList(value0, value1);
+                invocationList(sender, e);
             }
         }
 
         // Events
         public event System.EventHandler<OcaNumericObserverTwoWayChangedEventArgs> TwoWayChanged;
-        protected void raise_TwoWayChanged(Object value0, Oca.Occ.Proxies.Agents.Events.OcaNumericObserverTwoWayChangedEventArgs value1)
+        protected void raise_TwoWayChanged(Object sender, Oca.Occ.Proxies.Agents.Events.OcaNumericObserverTwoWayChangedEventArgs e)
         {
             System.EventHandler<OcaNumericObserverTwoWayChangedEventArgs> invocationList =
                 TwoWayChanged;
             if (invocationList != null)
             {
-                invocationList(value0, value1);
+                invocationList(sender, e);
             }
         }
 
         // Events
         public event System.EventHandler<OcaNumericObserverHysteresisChangedEventArgs> HysteresisChanged;
-        protected void raise_HysteresisChanged(Object value0, Oca.Occ.Proxies.Agents.Events.OcaNumericObserverHysteresisChangedEventArgs value1)
+        protected void raise_HysteresisChanged(Object sender, Oca.Occ.Proxies.Agents.Events.OcaNumericObserverHysteresisChangedEventArgs e)
         {
             System.EventHandler<OcaNumericObserverHysteresisChangedEventArgs> invocationList =
                 HysteresisChanged;
             if (invocationList != null)
             {
-                invocationList(value0, value1);
+                invocationList(sender, e);
             }
         }
 
         // Events
         public event System.EventHandler<OcaNumericObserverPeriodChangedEventArgs> PeriodChanged;
-        protected void raise_PeriodChanged(Object value0, Oca.Occ.Proxies.Agents.Events.OcaNumericObserverPeriodChangedEventArgs value1)
+        protected void raise_PeriodChanged(Object sender, Oca.Occ.Proxies.Agents.Events.OcaNumericObserverPeriodChangedEventArgs e)
         {
             System.EventHandler<OcaNumericObserverPeriodChangedEventArgs> invocationList =
                 PeriodChanged;
             if (invocationList != null)
             {
-                invocationList(value0, value1);
+                invocationList(sender, e);
             }
         }
 
@@ -155,13 +155,13 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// Same copy-then-test pattern. Here the sender is passed in, whereas OnObservation always
         /// passes this.
         /// </summary>
-        protected void raise_Observation(Object value0, Oca.Occ.Proxies.Agents.Events.OcaNumericObserverObservationEventArgs value1)
+        protected void raise_Observation(Object sender, Oca.Occ.Proxies.Agents.Events.OcaNumericObserverObservationEventArgs e)
         {
             System.EventHandler<OcaNumericObserverObservationEventArgs> invocationList =
                 Observation;
             if (invocationList != null)
             {
-                invocationList(value0, value1);
+                invocationList(sender, e);
             }
         }
 

@@ -17,14 +17,14 @@ namespace Oca.Occ.Proxies.Agents.Events
     /// native arguments have been converted to managed types.
     /// </summary>
     public event EventHandler<OcaNumericObserverListStateChangedEventArgs> StateChanged;
-    #region protected void raise_StateChanged(object value0, OcaNumericObserverListStateChangedEventArgs value1);
+    #region protected void raise_StateChanged(object sender, OcaNumericObserverListStateChangedEventArgs e);
     /// <summary>
     /// SpecialName with the raise_ prefix follows the CLI naming for an event's raise method.
     /// Unlike the On* methods, the caller supplies the sender and the arguments, which are already
     /// managed.
     /// </summary>
     [global::System.Runtime.CompilerServices.SpecialName]
-    protected void raise_StateChanged(object value0, OcaNumericObserverListStateChangedEventArgs value1)
+    protected void raise_StateChanged(object sender, OcaNumericObserverListStateChangedEventArgs e)
     {
       // Copying the delegate to a local first means an unsubscribe on another thread between the
       // null test and the call cannot leave a null to invoke. A handler removed after the copy may
@@ -32,99 +32,99 @@ namespace Oca.Occ.Proxies.Agents.Events
       EventHandler<OcaNumericObserverListStateChangedEventArgs> handlers = StateChanged;
       if(handlers != null)
       {
-        handlers(value0, value1);
+        handlers(sender, e);
       }
     }
     #endregion
 
     public event EventHandler<OcaNumericObserverListObservedPropertiesChangedEventArgs> ObservedPropertiesChanged;
-    #region protected void raise_ObservedPropertiesChanged(object value0, OcaNumericObserverListObservedPropertiesChangedEventArgs value1);
+    #region protected void raise_ObservedPropertiesChanged(object sender, OcaNumericObserverListObservedPropertiesChangedEventArgs e);
     [global::System.Runtime.CompilerServices.SpecialName]
-    protected void raise_ObservedPropertiesChanged(object value0, OcaNumericObserverListObservedPropertiesChangedEventArgs value1)
+    protected void raise_ObservedPropertiesChanged(object sender, OcaNumericObserverListObservedPropertiesChangedEventArgs e)
     {
       // Same local-copy pattern as raise_StateChanged. Every raise_ method below follows it.
       EventHandler<OcaNumericObserverListObservedPropertiesChangedEventArgs> handlers = ObservedPropertiesChanged;
       if(handlers != null)
       {
-        handlers(value0, value1);
+        handlers(sender, e);
       }
     }
     #endregion
 
     public event EventHandler<OcaNumericObserverListThresholdChangedEventArgs> ThresholdChanged;
-    #region protected void raise_ThresholdChanged(object value0, OcaNumericObserverListThresholdChangedEventArgs value1);
+    #region protected void raise_ThresholdChanged(object sender, OcaNumericObserverListThresholdChangedEventArgs e);
     [global::System.Runtime.CompilerServices.SpecialName]
-    protected void raise_ThresholdChanged(object value0, OcaNumericObserverListThresholdChangedEventArgs value1)
+    protected void raise_ThresholdChanged(object sender, OcaNumericObserverListThresholdChangedEventArgs e)
     {
       EventHandler<OcaNumericObserverListThresholdChangedEventArgs> handlers = ThresholdChanged;
       if(handlers != null)
       {
-        handlers(value0, value1);
+        handlers(sender, e);
       }
     }
     #endregion
 
     public event EventHandler<OcaNumericObserverListOperatorChangedEventArgs> OperatorChanged;
-    #region protected void raise_OperatorChanged(object value0, OcaNumericObserverListOperatorChangedEventArgs value1);
+    #region protected void raise_OperatorChanged(object sender, OcaNumericObserverListOperatorChangedEventArgs e);
     [global::System.Runtime.CompilerServices.SpecialName]
-    protected void raise_OperatorChanged(object value0, OcaNumericObserverListOperatorChangedEventArgs value1)
+    protected void raise_OperatorChanged(object sender, OcaNumericObserverListOperatorChangedEventArgs e)
     {
       EventHandler<OcaNumericObserverListOperatorChangedEventArgs> handlers = OperatorChanged;
       if(handlers != null)
       {
-        handlers(value0, value1);
+        handlers(sender, e);
       }
     }
     #endregion
 
     public event EventHandler<OcaNumericObserverListTwoWayChangedEventArgs> TwoWayChanged;
-    #region protected void raise_TwoWayChanged(object value0, OcaNumericObserverListTwoWayChangedEventArgs value1);
+    #region protected void raise_TwoWayChanged(object sender, OcaNumericObserverListTwoWayChangedEventArgs e);
     [global::System.Runtime.CompilerServices.SpecialName]
-    protected void raise_TwoWayChanged(object value0, OcaNumericObserverListTwoWayChangedEventArgs value1)
+    protected void raise_TwoWayChanged(object sender, OcaNumericObserverListTwoWayChangedEventArgs e)
     {
       EventHandler<OcaNumericObserverListTwoWayChangedEventArgs> handlers = TwoWayChanged;
       if(handlers != null)
       {
-        handlers(value0, value1);
+        handlers(sender, e);
       }
     }
     #endregion
 
     public event EventHandler<OcaNumericObserverListHysteresisChangedEventArgs> HysteresisChanged;
-    #region protected void raise_HysteresisChanged(object value0, OcaNumericObserverListHysteresisChangedEventArgs value1);
+    #region protected void raise_HysteresisChanged(object sender, OcaNumericObserverListHysteresisChangedEventArgs e);
     [global::System.Runtime.CompilerServices.SpecialName]
-    protected void raise_HysteresisChanged(object value0, OcaNumericObserverListHysteresisChangedEventArgs value1)
+    protected void raise_HysteresisChanged(object sender, OcaNumericObserverListHysteresisChangedEventArgs e)
     {
       EventHandler<OcaNumericObserverListHysteresisChangedEventArgs> handlers = HysteresisChanged;
       if(handlers != null)
       {
-        handlers(value0, value1);
+        handlers(sender, e);
       }
     }
     #endregion
 
     public event EventHandler<OcaNumericObserverListPeriodChangedEventArgs> PeriodChanged;
-    #region protected void raise_PeriodChanged(object value0, OcaNumericObserverListPeriodChangedEventArgs value1);
+    #region protected void raise_PeriodChanged(object sender, OcaNumericObserverListPeriodChangedEventArgs e);
     [global::System.Runtime.CompilerServices.SpecialName]
-    protected void raise_PeriodChanged(object value0, OcaNumericObserverListPeriodChangedEventArgs value1)
+    protected void raise_PeriodChanged(object sender, OcaNumericObserverListPeriodChangedEventArgs e)
     {
       EventHandler<OcaNumericObserverListPeriodChangedEventArgs> handlers = PeriodChanged;
       if(handlers != null)
       {
-        handlers(value0, value1);
+        handlers(sender, e);
       }
     }
     #endregion
 
     public event EventHandler<OcaNumericObserverListObservationsEventArgs> Observations;
-    #region protected void raise_Observations(object value0, OcaNumericObserverListObservationsEventArgs value1);
+    #region protected void raise_Observations(object sender, OcaNumericObserverListObservationsEventArgs e);
     [global::System.Runtime.CompilerServices.SpecialName]
-    protected void raise_Observations(object value0, OcaNumericObserverListObservationsEventArgs value1)
+    protected void raise_Observations(object sender, OcaNumericObserverListObservationsEventArgs e)
     {
       EventHandler<OcaNumericObserverListObservationsEventArgs> handlers = Observations;
       if(handlers != null)
       {
-        handlers(value0, value1);
+        handlers(sender, e);
       }
     }
     #endregion

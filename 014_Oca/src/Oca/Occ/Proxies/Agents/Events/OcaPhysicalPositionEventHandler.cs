@@ -42,14 +42,14 @@ namespace Oca.Occ.Proxies.Agents.Events
 		}
 
 		[SpecialName]
-		protected void raise_PositionAndRotationChanged(object value0, OcaPhysicalPositionPositionAndRotationChangedEventArgs value1)
+		protected void raise_PositionAndRotationChanged(object sender, OcaPhysicalPositionPositionAndRotationChangedEventArgs e)
 		{
 			// The local snapshot avoids a NullReferenceException if the last handler is removed
 			// between the check and the call.
 			EventHandler<OcaPhysicalPositionPositionAndRotationChangedEventArgs> positionAndRotationChanged = m_positionAndRotationChanged;
 			if (positionAndRotationChanged != null)
 			{
-				positionAndRotationChanged(value0, value1);
+				positionAndRotationChanged(sender, e);
 			}
 		}
 
@@ -68,12 +68,12 @@ namespace Oca.Occ.Proxies.Agents.Events
 		}
 
 		[SpecialName]
-		protected void raise_PositionAndRotationFlagsChanged(object value0, OcaPhysicalPositionPositionAndRotationFlagsChangedEventArgs value1)
+		protected void raise_PositionAndRotationFlagsChanged(object sender, OcaPhysicalPositionPositionAndRotationFlagsChangedEventArgs e)
 		{
 			EventHandler<OcaPhysicalPositionPositionAndRotationFlagsChangedEventArgs> positionAndRotationFlagsChanged = m_positionAndRotationFlagsChanged;
 			if (positionAndRotationFlagsChanged != null)
 			{
-				positionAndRotationFlagsChanged(value0, value1);
+				positionAndRotationFlagsChanged(sender, e);
 			}
 		}
 

@@ -43,13 +43,13 @@ namespace Oca.Occ.Proxies.Agents.Events
         }
 
         [SpecialName]
-        protected void raise_LatencyChanged(object value0, OcaLatencyChangedEventArgs value1)
+        protected void raise_LatencyChanged(object sender, OcaLatencyChangedEventArgs e)
         {
             // Copy the field before the null check, so a concurrent unsubscribe cannot cause a
             // null call.
             EventHandler<OcaLatencyChangedEventArgs> handler = m_latencyChanged;
             if (handler != null)
-                handler(value0, value1);
+                handler(sender, e);
         }
 
         protected override unsafe global::OcaNative.OcaRoot* Native

@@ -57,13 +57,13 @@ namespace Oca.Occ.Proxies.Agents.Events
         /// SpecialName marks this as the raise accessor of IDAdvertisedChanged.
         /// </summary>
         [SpecialName]
-        protected void raise_IDAdvertisedChanged(object value0, OcaStreamNetworkIDAdvertisedChangedEventArgs value1)
+        protected void raise_IDAdvertisedChanged(object sender, OcaStreamNetworkIDAdvertisedChangedEventArgs e)
         {
             // Copy the field before the null check, so a handler removed on another thread cannot
             // turn into a null call.
             EventHandler<OcaStreamNetworkIDAdvertisedChangedEventArgs> handler = m_idAdvertisedChanged;
             if (handler != null)
-                handler(value0, value1);
+                handler(sender, e);
         }
 
         public event EventHandler<OcaStreamNetworkSystemInterfacesChangedEventArgs> SystemInterfacesChanged
@@ -75,11 +75,11 @@ namespace Oca.Occ.Proxies.Agents.Events
         }
 
         [SpecialName]
-        protected void raise_SystemInterfacesChanged(object value0, OcaStreamNetworkSystemInterfacesChangedEventArgs value1)
+        protected void raise_SystemInterfacesChanged(object sender, OcaStreamNetworkSystemInterfacesChangedEventArgs e)
         {
             EventHandler<OcaStreamNetworkSystemInterfacesChangedEventArgs> handler = m_systemInterfacesChanged;
             if (handler != null)
-                handler(value0, value1);
+                handler(sender, e);
         }
 
         public event EventHandler<OcaStreamNetworkStreamConnectorsChangedEventArgs> StreamConnectorsSourceChanged
@@ -91,11 +91,11 @@ namespace Oca.Occ.Proxies.Agents.Events
         }
 
         [SpecialName]
-        protected void raise_StreamConnectorsSourceChanged(object value0, OcaStreamNetworkStreamConnectorsChangedEventArgs value1)
+        protected void raise_StreamConnectorsSourceChanged(object sender, OcaStreamNetworkStreamConnectorsChangedEventArgs e)
         {
             EventHandler<OcaStreamNetworkStreamConnectorsChangedEventArgs> handler = m_streamConnectorsSourceChanged;
             if (handler != null)
-                handler(value0, value1);
+                handler(sender, e);
         }
 
         public event EventHandler<OcaStreamNetworkStreamConnectorsChangedEventArgs> StreamConnectorsSinkChanged
@@ -107,11 +107,11 @@ namespace Oca.Occ.Proxies.Agents.Events
         }
 
         [SpecialName]
-        protected void raise_StreamConnectorsSinkChanged(object value0, OcaStreamNetworkStreamConnectorsChangedEventArgs value1)
+        protected void raise_StreamConnectorsSinkChanged(object sender, OcaStreamNetworkStreamConnectorsChangedEventArgs e)
         {
             EventHandler<OcaStreamNetworkStreamConnectorsChangedEventArgs> handler = m_streamConnectorsSinkChanged;
             if (handler != null)
-                handler(value0, value1);
+                handler(sender, e);
         }
 
         public event EventHandler<OcaStreamNetworkSignalChannelsChangedEventArgs> SignalChannelsSourceChanged
@@ -123,11 +123,11 @@ namespace Oca.Occ.Proxies.Agents.Events
         }
 
         [SpecialName]
-        protected void raise_SignalChannelsSourceChanged(object value0, OcaStreamNetworkSignalChannelsChangedEventArgs value1)
+        protected void raise_SignalChannelsSourceChanged(object sender, OcaStreamNetworkSignalChannelsChangedEventArgs e)
         {
             EventHandler<OcaStreamNetworkSignalChannelsChangedEventArgs> handler = m_signalChannelsSourceChanged;
             if (handler != null)
-                handler(value0, value1);
+                handler(sender, e);
         }
 
         public event EventHandler<OcaStreamNetworkSignalChannelsChangedEventArgs> SignalChannelsSinkChanged
@@ -139,11 +139,11 @@ namespace Oca.Occ.Proxies.Agents.Events
         }
 
         [SpecialName]
-        protected void raise_SignalChannelsSinkChanged(object value0, OcaStreamNetworkSignalChannelsChangedEventArgs value1)
+        protected void raise_SignalChannelsSinkChanged(object sender, OcaStreamNetworkSignalChannelsChangedEventArgs e)
         {
             EventHandler<OcaStreamNetworkSignalChannelsChangedEventArgs> handler = m_signalChannelsSinkChanged;
             if (handler != null)
-                handler(value0, value1);
+                handler(sender, e);
         }
 
         public event EventHandler<OcaStreamNetworkStatisticsChangedEventArgs> StatisticsChanged
@@ -155,11 +155,11 @@ namespace Oca.Occ.Proxies.Agents.Events
         }
 
         [SpecialName]
-        protected void raise_StatisticsChanged(object value0, OcaStreamNetworkStatisticsChangedEventArgs value1)
+        protected void raise_StatisticsChanged(object sender, OcaStreamNetworkStatisticsChangedEventArgs e)
         {
             EventHandler<OcaStreamNetworkStatisticsChangedEventArgs> handler = m_statisticsChanged;
             if (handler != null)
-                handler(value0, value1);
+                handler(sender, e);
         }
 
         /// <summary>

@@ -23,15 +23,15 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <summary>
         /// Raises the <see cref="DeviceNameChanged" /> event.
         /// </summary>
-        /// <param name="value0">The source of the event.</param>
-        /// <param name="value1">An <see cref="OcaDeviceManagerDeviceNameChangedEventArgs" /> instance containing the event data.</param>
-        protected void raise_DeviceNameChanged(object value0, OcaDeviceManagerDeviceNameChangedEventArgs value1)
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">An <see cref="OcaDeviceManagerDeviceNameChangedEventArgs" /> instance containing the event data.</param>
+        protected void raise_DeviceNameChanged(object sender, OcaDeviceManagerDeviceNameChangedEventArgs e)
         {
             // Copy the delegate into a local first, so a subscriber removing itself between the
             // null check and the call cannot leave a null delegate to invoke.
             EventHandler<OcaDeviceManagerDeviceNameChangedEventArgs> temp = DeviceNameChanged;
             if(null != temp)
-                temp(value0, value1);
+                temp(sender, e);
         }
 
         /// <summary>
@@ -43,15 +43,15 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <summary>
         /// Raises the <see cref="DeviceRoleChanged" /> event.
         /// </summary>
-        /// <param name="value0">The source of the event.</param>
-        /// <param name="value1">An <see cref="OcaDeviceManagerDeviceRoleChangedEventArgs" /> instance containing the event data.</param>
-        protected void raise_DeviceRoleChanged(object value0, OcaDeviceManagerDeviceRoleChangedEventArgs value1)
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">An <see cref="OcaDeviceManagerDeviceRoleChangedEventArgs" /> instance containing the event data.</param>
+        protected void raise_DeviceRoleChanged(object sender, OcaDeviceManagerDeviceRoleChangedEventArgs e)
         {
             // Local copy for the same reason as in raise_DeviceNameChanged: the null check and the
             // call must see the same delegate.
             EventHandler<OcaDeviceManagerDeviceRoleChangedEventArgs> temp = DeviceRoleChanged;
             if(null != temp)
-                temp(value0, value1);
+                temp(sender, e);
         }
 
         /// <summary>
@@ -63,15 +63,15 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <summary>
         /// Raises the <see cref="UserInventoryCodeChanged" /> event.
         /// </summary>
-        /// <param name="value0">The source of the event.</param>
-        /// <param name="value1">An <see cref="OcaDeviceManagerUserInventoryCodeChangedEventArgs" /> instance containing the event data.</param>
-        protected void raise_UserInventoryCodeChanged(object value0, OcaDeviceManagerUserInventoryCodeChangedEventArgs value1)
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">An <see cref="OcaDeviceManagerUserInventoryCodeChangedEventArgs" /> instance containing the event data.</param>
+        protected void raise_UserInventoryCodeChanged(object sender, OcaDeviceManagerUserInventoryCodeChangedEventArgs e)
         {
             // Local copy so the null check and the call see the same delegate, even if handlers
             // are removed on another thread.
             EventHandler<OcaDeviceManagerUserInventoryCodeChangedEventArgs> temp = UserInventoryCodeChanged;
             if(null != temp)
-                temp(value0, value1);
+                temp(sender, e);
         }
 
         /// <summary>
@@ -83,15 +83,15 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <summary>
         /// Raises the <see cref="EnabledChanged" /> event.
         /// </summary>
-        /// <param name="value0">The source of the event.</param>
-        /// <param name="value1">An <see cref="OcaDeviceManagerEnabledChangedEventArgs" /> instance containing the event data.</param>
-        protected void raise_EnabledChanged(object value0, OcaDeviceManagerEnabledChangedEventArgs value1)
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">An <see cref="OcaDeviceManagerEnabledChangedEventArgs" /> instance containing the event data.</param>
+        protected void raise_EnabledChanged(object sender, OcaDeviceManagerEnabledChangedEventArgs e)
         {
             // Local copy keeps the check and the call on one delegate, as in the other raise
             // methods.
             EventHandler<OcaDeviceManagerEnabledChangedEventArgs> temp = EnabledChanged;
             if(null != temp)
-                temp(value0, value1);
+                temp(sender, e);
         }
 
         /// <summary>
@@ -103,15 +103,15 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <summary>
         /// Raises the <see cref="StateChanged" /> event.
         /// </summary>
-        /// <param name="value0">The source of the event.</param>
-        /// <param name="value1">An <see cref="OcaDeviceManagerStateChangedEventArgs" /> instance containing the event data.</param>
-        protected void raise_StateChanged(object value0, OcaDeviceManagerStateChangedEventArgs value1)
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">An <see cref="OcaDeviceManagerStateChangedEventArgs" /> instance containing the event data.</param>
+        protected void raise_StateChanged(object sender, OcaDeviceManagerStateChangedEventArgs e)
         {
             // Same local-copy pattern. With no subscribers the call is skipped and nothing is
             // raised.
             EventHandler<OcaDeviceManagerStateChangedEventArgs> temp = StateChanged;
             if(null != temp)
-                temp(value0, value1);
+                temp(sender, e);
         }
 
         /// <summary>
@@ -123,15 +123,15 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <summary>
         /// Raises the <see cref="ResetCauseChanged" /> event.
         /// </summary>
-        /// <param name="value0">The source of the event.</param>
-        /// <param name="value1">An <see cref="OcaDeviceManagerResetCauseChangedEventArgs" /> instance containing the event data.</param>
-        protected void raise_ResetCauseChanged(object value0, OcaDeviceManagerResetCauseChangedEventArgs value1)
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">An <see cref="OcaDeviceManagerResetCauseChangedEventArgs" /> instance containing the event data.</param>
+        protected void raise_ResetCauseChanged(object sender, OcaDeviceManagerResetCauseChangedEventArgs e)
         {
             // Local copy of the delegate. The event args are passed through unchanged, so the
             // caller builds them.
             EventHandler<OcaDeviceManagerResetCauseChangedEventArgs> temp = ResetCauseChanged;
             if(null != temp)
-                temp(value0, value1);
+                temp(sender, e);
         }
 
         /// <summary>
@@ -143,15 +143,15 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <summary>
         /// Raises the <see cref="MessageChanged" /> event.
         /// </summary>
-        /// <param name="value0">The source of the event.</param>
-        /// <param name="value1">An <see cref="OcaDeviceManagerMessageChangedEventArgs" /> instance containing the event data.</param>
-        protected void raise_MessageChanged(object value0, OcaDeviceManagerMessageChangedEventArgs value1)
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">An <see cref="OcaDeviceManagerMessageChangedEventArgs" /> instance containing the event data.</param>
+        protected void raise_MessageChanged(object sender, OcaDeviceManagerMessageChangedEventArgs e)
         {
             // Local copy of the delegate, so a concurrent unsubscribe cannot cause a null
             // invocation.
             EventHandler<OcaDeviceManagerMessageChangedEventArgs> temp = MessageChanged;
             if(null != temp)
-                temp(value0, value1);
+                temp(sender, e);
         }
 
         /// <summary>
@@ -163,14 +163,14 @@ namespace Oca.Occ.Proxies.Managers.Events
         /// <summary>
         /// Raises the <see cref="ManagersChanged" /> event.
         /// </summary>
-        /// <param name="value0">The source of the event.</param>
-        /// <param name="value1">An <see cref="OcaDeviceManagerManagersChangedEventArgs" /> instance containing the event data.</param>
-        protected void raise_ManagersChanged(object value0, OcaDeviceManagerManagersChangedEventArgs value1)
+        /// <param name="sender">The source of the event.</param>
+        /// <param name="e">An <see cref="OcaDeviceManagerManagersChangedEventArgs" /> instance containing the event data.</param>
+        protected void raise_ManagersChanged(object sender, OcaDeviceManagerManagersChangedEventArgs e)
         {
             // Local copy of the delegate. Every subscriber receives the same args instance.
             EventHandler<OcaDeviceManagerManagersChangedEventArgs> temp = ManagersChanged;
             if(null != temp)
-                temp(value0, value1);
+                temp(sender, e);
         }
 
         /// <summary>

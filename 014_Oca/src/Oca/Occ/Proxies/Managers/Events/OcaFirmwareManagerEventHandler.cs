@@ -71,16 +71,16 @@ namespace Oca.Occ.Proxies.Managers.Events
 		/// <summary>
 		/// A list of the Firmware Manager Versioning for all of the remote device's components.
 		/// </summary>
-	    protected void raise_ComponentVersionsChanged( object value0, OcaFirmwareManagerComponentVersionsChangedEventArgs value1 )
+	    protected void raise_ComponentVersionsChanged( object sender, OcaFirmwareManagerComponentVersionsChangedEventArgs e )
 		{
             // Copying the delegate to a local first means that an unsubscribe between the null
             // check and the call cannot leave it null.
             EventHandler< OcaFirmwareManagerComponentVersionsChangedEventArgs > temp = ComponentVersionsChanged;
             if( null != temp )
             {
-                // The sender is value0 as supplied by the caller, whereas
+                // The sender is the one the caller supplied, whereas
                 // OnComponentVersionsChanged always passes this.
-                temp( value0, value1 );
+                temp( sender, e );
             }
 		}
 

@@ -84,13 +84,13 @@ namespace Oca.Occ.Proxies.Managers.Events
     }
     
     [System.Runtime.CompilerServices.SpecialName]
-    protected void raise_PatchLibrariesChanged(object value0, Oca.Occ.Proxies.Managers.Events.OcaLibraryManagerLibrariesChangedEventArgs value1)
+    protected void raise_PatchLibrariesChanged(object sender, Oca.Occ.Proxies.Managers.Events.OcaLibraryManagerLibrariesChangedEventArgs e)
     {
       // Copied to a local so that a concurrent remove between the null check and the call cannot
       // leave a null delegate to invoke.
       System.EventHandler<Oca.Occ.Proxies.Managers.Events.OcaLibraryManagerLibrariesChangedEventArgs> handler = m_patchLibrariesChanged;
       if (handler != null)
-        handler(value0, value1);
+        handler(sender, e);
     }
 
     public event System.EventHandler<Oca.Occ.Proxies.Managers.Events.OcaLibraryManagerLibrariesChangedEventArgs> ParsetLibrariesChanged
@@ -108,11 +108,11 @@ namespace Oca.Occ.Proxies.Managers.Events
     }
     
     [System.Runtime.CompilerServices.SpecialName]
-    protected void raise_ParsetLibrariesChanged(object value0, Oca.Occ.Proxies.Managers.Events.OcaLibraryManagerLibrariesChangedEventArgs value1)
+    protected void raise_ParsetLibrariesChanged(object sender, Oca.Occ.Proxies.Managers.Events.OcaLibraryManagerLibrariesChangedEventArgs e)
     {
       System.EventHandler<Oca.Occ.Proxies.Managers.Events.OcaLibraryManagerLibrariesChangedEventArgs> handler = m_parsetLibrariesChanged;
       if (handler != null)
-        handler(value0, value1);
+        handler(sender, e);
     }
 
     public event System.EventHandler<Oca.Occ.Proxies.Managers.Events.OcaLibraryManagerCurrentPatchChangedEventArgs> CurrentPatchChanged
@@ -130,11 +130,11 @@ namespace Oca.Occ.Proxies.Managers.Events
     }
     
     [System.Runtime.CompilerServices.SpecialName]
-    protected void raise_CurrentPatchChanged(object value0, Oca.Occ.Proxies.Managers.Events.OcaLibraryManagerCurrentPatchChangedEventArgs value1)
+    protected void raise_CurrentPatchChanged(object sender, Oca.Occ.Proxies.Managers.Events.OcaLibraryManagerCurrentPatchChangedEventArgs e)
     {
       System.EventHandler<Oca.Occ.Proxies.Managers.Events.OcaLibraryManagerCurrentPatchChangedEventArgs> handler = m_currentPatchChanged;
       if (handler != null)
-        handler(value0, value1);
+        handler(sender, e);
     }
 
     /// <summary>

@@ -85,13 +85,13 @@ namespace Oca.Occ.Proxies.Managers.Events
     }
     
     [System.Runtime.CompilerServices.SpecialName]
-    protected void raise_ClocksChanged(object value0, Oca.Occ.Proxies.Managers.Events.OcaMediaClockManagerClocksChangedEventArgs value1)
+    protected void raise_ClocksChanged(object sender, Oca.Occ.Proxies.Managers.Events.OcaMediaClockManagerClocksChangedEventArgs e)
     {
       // Copied to a local so that a concurrent remove cannot null the delegate between the check
       // and the call.
       System.EventHandler<Oca.Occ.Proxies.Managers.Events.OcaMediaClockManagerClocksChangedEventArgs> handler = m_clocksChanged;
       if (handler != null)
-        handler(value0, value1);
+        handler(sender, e);
     }
 
     public event System.EventHandler<Oca.Occ.Proxies.Managers.Events.OcaMediaClockManagerSupportedClockTypesChangedEventArgs> SupportedClockTypesChanged
@@ -109,11 +109,11 @@ namespace Oca.Occ.Proxies.Managers.Events
     }
     
     [System.Runtime.CompilerServices.SpecialName]
-    protected void raise_SupportedClockTypesChanged(object value0, Oca.Occ.Proxies.Managers.Events.OcaMediaClockManagerSupportedClockTypesChangedEventArgs value1)
+    protected void raise_SupportedClockTypesChanged(object sender, Oca.Occ.Proxies.Managers.Events.OcaMediaClockManagerSupportedClockTypesChangedEventArgs e)
     {
       System.EventHandler<Oca.Occ.Proxies.Managers.Events.OcaMediaClockManagerSupportedClockTypesChangedEventArgs> handler = m_supportedClockTypesChanged;
       if (handler != null)
-        handler(value0, value1);
+        handler(sender, e);
     }
 
     /// <summary>

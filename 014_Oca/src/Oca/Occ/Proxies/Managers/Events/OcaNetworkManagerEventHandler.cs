@@ -44,8 +44,8 @@ namespace Oca.Occ.Proxies.Managers.Events
         }
 
         [SpecialName]
-        protected void raise_NetworksChanged(object value0, OcaNetworkManagerNetworksChangedEventArgs value1)
-        { EventHandler<OcaNetworkManagerNetworksChangedEventArgs> inst = m_NetworksChanged; if (null != inst) inst(value0, value1); }
+        protected void raise_NetworksChanged(object sender, OcaNetworkManagerNetworksChangedEventArgs e)
+        { EventHandler<OcaNetworkManagerNetworksChangedEventArgs> inst = m_NetworksChanged; if (null != inst) inst(sender, e); }
         #endregion
 
         #region OcaNetworkManager's Event 'StreamNetworksChanged'
@@ -68,8 +68,8 @@ namespace Oca.Occ.Proxies.Managers.Events
         }
 
         [SpecialName]
-        protected void raise_StreamNetworksChanged(object value0, OcaNetworkManagerNetworksChangedEventArgs value1)
-        { EventHandler<OcaNetworkManagerNetworksChangedEventArgs> inst = m_StreamNetworksChanged; if (null != inst) inst(value0, value1); }
+        protected void raise_StreamNetworksChanged(object sender, OcaNetworkManagerNetworksChangedEventArgs e)
+        { EventHandler<OcaNetworkManagerNetworksChangedEventArgs> inst = m_StreamNetworksChanged; if (null != inst) inst(sender, e); }
         #endregion
 
 

@@ -62,7 +62,7 @@ namespace Oca.Occ.Proxies.Networks.Events
         /// </summary>
         public event System.EventHandler<OcaApplicationNetworkLabelChangedEventArgs> LabelChanged { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] add { LabelChangedEvent = (System.EventHandler<OcaApplicationNetworkLabelChangedEventArgs>)System.Delegate.Combine(LabelChangedEvent, value); } [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] remove { LabelChangedEvent = (System.EventHandler<OcaApplicationNetworkLabelChangedEventArgs>)System.Delegate.Remove(LabelChangedEvent, value); } } 
         [System.Runtime.CompilerServices.SpecialName]
-        protected void raise_LabelChanged(object value0, OcaApplicationNetworkLabelChangedEventArgs value1)
+        protected void raise_LabelChanged(object sender, OcaApplicationNetworkLabelChangedEventArgs e)
         {
             // The delegate is copied to a local before the null test. An unsubscribe on another
             // thread between the test and the call then cannot turn it null, because delegates are
@@ -70,7 +70,7 @@ namespace Oca.Occ.Proxies.Networks.Events
             System.EventHandler<OcaApplicationNetworkLabelChangedEventArgs>  ev = LabelChangedEvent;
             if (null != ev)
             {
-                ev(value0, value1);
+                ev(sender, e);
             }
         }        
         
@@ -81,12 +81,12 @@ namespace Oca.Occ.Proxies.Networks.Events
         /// </summary>
         public event System.EventHandler<OcaApplicationNetworkOwnerChangedEventArgs> OwnerChanged { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] add { OwnerChangedEvent = (System.EventHandler<OcaApplicationNetworkOwnerChangedEventArgs>)System.Delegate.Combine(OwnerChangedEvent, value); } [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] remove { OwnerChangedEvent = (System.EventHandler<OcaApplicationNetworkOwnerChangedEventArgs>)System.Delegate.Remove(OwnerChangedEvent, value); } } 
         [System.Runtime.CompilerServices.SpecialName]
-        protected void raise_OwnerChanged(object value0, OcaApplicationNetworkOwnerChangedEventArgs value1)
+        protected void raise_OwnerChanged(object sender, OcaApplicationNetworkOwnerChangedEventArgs e)
         {
             System.EventHandler<OcaApplicationNetworkOwnerChangedEventArgs>  ev = OwnerChangedEvent;
             if (null != ev)
             {
-                ev(value0, value1);
+                ev(sender, e);
             }
         }        
         
@@ -94,12 +94,12 @@ namespace Oca.Occ.Proxies.Networks.Events
         private event System.EventHandler<OcaApplicationNetworkServiceIDChangedEventArgs> ServiceIDChangedEvent;        
         public event System.EventHandler<OcaApplicationNetworkServiceIDChangedEventArgs> ServiceIDChanged { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] add { ServiceIDChangedEvent = (System.EventHandler<OcaApplicationNetworkServiceIDChangedEventArgs>)System.Delegate.Combine(ServiceIDChangedEvent, value); } [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] remove { ServiceIDChangedEvent = (System.EventHandler<OcaApplicationNetworkServiceIDChangedEventArgs>)System.Delegate.Remove(ServiceIDChangedEvent, value); } } 
         [System.Runtime.CompilerServices.SpecialName]
-        protected void raise_ServiceIDChanged(object value0, OcaApplicationNetworkServiceIDChangedEventArgs value1)
+        protected void raise_ServiceIDChanged(object sender, OcaApplicationNetworkServiceIDChangedEventArgs e)
         {
             System.EventHandler<OcaApplicationNetworkServiceIDChangedEventArgs>  ev = ServiceIDChangedEvent;
             if (null != ev)
             {
-                ev(value0, value1);
+                ev(sender, e);
             }
         }
         
@@ -107,12 +107,12 @@ namespace Oca.Occ.Proxies.Networks.Events
         private event System.EventHandler<OcaApplicationNetworkSystemInterfacesChangedEventArgs> SystemInterfacesChangedEvent;        
         public event System.EventHandler<OcaApplicationNetworkSystemInterfacesChangedEventArgs> SystemInterfacesChanged { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] add { SystemInterfacesChangedEvent = (System.EventHandler<OcaApplicationNetworkSystemInterfacesChangedEventArgs>)System.Delegate.Combine(SystemInterfacesChangedEvent, value); } [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] remove { SystemInterfacesChangedEvent = (System.EventHandler<OcaApplicationNetworkSystemInterfacesChangedEventArgs>)System.Delegate.Remove(SystemInterfacesChangedEvent, value); } } 
         [System.Runtime.CompilerServices.SpecialName]
-        protected void raise_SystemInterfacesChanged(object value0, OcaApplicationNetworkSystemInterfacesChangedEventArgs value1)
+        protected void raise_SystemInterfacesChanged(object sender, OcaApplicationNetworkSystemInterfacesChangedEventArgs e)
         {
             System.EventHandler<OcaApplicationNetworkSystemInterfacesChangedEventArgs>  ev = SystemInterfacesChangedEvent;
             if (null != ev)
             {
-                ev(value0, value1);
+                ev(sender, e);
             }
         }
 
@@ -120,12 +120,12 @@ namespace Oca.Occ.Proxies.Networks.Events
         private event System.EventHandler<OcaApplicationNetworkStateChangedEventArgs> StateChangedEvent;        
         public event System.EventHandler<OcaApplicationNetworkStateChangedEventArgs> StateChanged { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] add { StateChangedEvent = (System.EventHandler<OcaApplicationNetworkStateChangedEventArgs>)System.Delegate.Combine(StateChangedEvent, value); } [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] remove { StateChangedEvent = (System.EventHandler<OcaApplicationNetworkStateChangedEventArgs>)System.Delegate.Remove(StateChangedEvent, value); } } 
         [System.Runtime.CompilerServices.SpecialName]
-        protected void raise_StateChanged(object value0, OcaApplicationNetworkStateChangedEventArgs value1)
+        protected void raise_StateChanged(object sender, OcaApplicationNetworkStateChangedEventArgs e)
         {
             System.EventHandler<OcaApplicationNetworkStateChangedEventArgs>  ev = StateChangedEvent;
             if (null != ev)
             {
-                ev(value0, value1);
+                ev(sender, e);
             }
         }
         
@@ -133,12 +133,12 @@ namespace Oca.Occ.Proxies.Networks.Events
         private event System.EventHandler<OcaApplicationNetworkErrorCodeChangedEventArgs> ErrorCodeChangedEvent;        
         public event System.EventHandler<OcaApplicationNetworkErrorCodeChangedEventArgs> ErrorCodeChanged { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] add { ErrorCodeChangedEvent = (System.EventHandler<OcaApplicationNetworkErrorCodeChangedEventArgs>)System.Delegate.Combine(ErrorCodeChangedEvent, value); } [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] remove { ErrorCodeChangedEvent = (System.EventHandler<OcaApplicationNetworkErrorCodeChangedEventArgs>)System.Delegate.Remove(ErrorCodeChangedEvent, value); } } 
         [System.Runtime.CompilerServices.SpecialName]
-        protected void raise_ErrorCodeChanged(object value0, OcaApplicationNetworkErrorCodeChangedEventArgs value1)
+        protected void raise_ErrorCodeChanged(object sender, OcaApplicationNetworkErrorCodeChangedEventArgs e)
         {
             System.EventHandler<OcaApplicationNetworkErrorCodeChangedEventArgs>  ev = ErrorCodeChangedEvent;
             if (null != ev)
             {
-                ev(value0, value1);
+                ev(sender, e);
             }
         }
         /// <summary>

@@ -38,14 +38,14 @@ namespace Oca.Occ.Proxies.Networks.Events
 		/// Raises the event with the caller's sender. The On methods pass this instead.
 		/// </summary>
 		[System.Runtime.CompilerServices.SpecialName()]
-		protected void raise_PortsChanged(object value0, Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkPortsChangedEventArgs value1)
+		protected void raise_PortsChanged(object sender, Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkPortsChangedEventArgs e)
 		{
 			// The field is copied to a local before the null test, so a remove on another thread
 			// between test and call cannot cause a NullReferenceException.
 			System.EventHandler<Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkPortsChangedEventArgs> handler = this.PortsChangedEvent;
 			if ((handler != null))
 			{
-				handler(value0, value1);
+				handler(sender, e);
 			}
 		}
 		
@@ -64,12 +64,12 @@ namespace Oca.Occ.Proxies.Networks.Events
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName()]
-		protected void raise_SourceConnectorChanged(object value0, Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkSourceConnectorChangedEventArgs value1)
+		protected void raise_SourceConnectorChanged(object sender, Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkSourceConnectorChangedEventArgs e)
 		{
 			System.EventHandler<Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkSourceConnectorChangedEventArgs> handler = this.SourceConnectorChangedEvent;
 			if ((handler != null))
 			{
-				handler(value0, value1);
+				handler(sender, e);
 			}
 		}
 		
@@ -88,12 +88,12 @@ namespace Oca.Occ.Proxies.Networks.Events
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName()]
-		protected void raise_SinkConnectorChanged(object value0, Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkSinkConnectorChangedEventArgs value1)
+		protected void raise_SinkConnectorChanged(object sender, Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkSinkConnectorChangedEventArgs e)
 		{
 			System.EventHandler<Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkSinkConnectorChangedEventArgs> handler = this.SinkConnectorChangedEvent;
 			if ((handler != null))
 			{
-				handler(value0, value1);
+				handler(sender, e);
 			}
 		}
 		
@@ -112,12 +112,12 @@ namespace Oca.Occ.Proxies.Networks.Events
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName()]
-		protected void raise_ConnectorStatusChanged(object value0, Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkConnectorStatusChangedEventArgs value1)
+		protected void raise_ConnectorStatusChanged(object sender, Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkConnectorStatusChangedEventArgs e)
 		{
 			System.EventHandler<Oca.Occ.Proxies.Networks.Events.OcaMediaTransportNetworkConnectorStatusChangedEventArgs> handler = this.ConnectorStatusChangedEvent;
 			if ((handler != null))
 			{
-				handler(value0, value1);
+				handler(sender, e);
 			}
 		}
 		

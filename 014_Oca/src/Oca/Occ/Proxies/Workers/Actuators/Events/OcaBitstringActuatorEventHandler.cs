@@ -60,14 +60,14 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         }
 
         [SpecialName()]
-        protected void raise_BitstringChanged(System.Object value0, OcaBitstringChangedEventArgs value1)
+        protected void raise_BitstringChanged(System.Object sender, OcaBitstringChangedEventArgs e)
         {
             // Copying the field first means a concurrent unsubscribe cannot null it between the
             // check and the call.
             EventHandler<OcaBitstringChangedEventArgs> eventHandler = m_BitstringChangedEvent;
             if (null != eventHandler)
             {
-                eventHandler(value0, value1);
+                eventHandler(sender, e);
             }
         }
 

@@ -30,80 +30,80 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         }
 
         public event EventHandler<OcaDynamicsTriggeredChangedEventArgs> TriggeredChanged;
-        protected void raise_TriggeredChanged(object value0, OcaDynamicsTriggeredChangedEventArgs value1)
+        protected void raise_TriggeredChanged(object sender, OcaDynamicsTriggeredChangedEventArgs e)
         {
             // Copying the delegate to a local keeps a concurrent unsubscribe from turning it null
             // between the check and the call. With no subscribers, nothing happens.
             EventHandler<OcaDynamicsTriggeredChangedEventArgs> handler = this.TriggeredChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
                 return;
             }
         }
 
         public event EventHandler<OcaDynamicsDynamicGainChangedEventArgs> DynamicGainChanged;
-        protected void raise_DynamicGainChanged(object value0, OcaDynamicsDynamicGainChangedEventArgs value1)
+        protected void raise_DynamicGainChanged(object sender, OcaDynamicsDynamicGainChangedEventArgs e)
         {
             EventHandler<OcaDynamicsDynamicGainChangedEventArgs> handler = this.DynamicGainChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
                 return;
             }
         }
 
         public event EventHandler<OcaDynamicsFunctionChangedEventArgs> FunctionChanged;
-        protected void raise_FunctionChanged(object value0, OcaDynamicsFunctionChangedEventArgs value1)
+        protected void raise_FunctionChanged(object sender, OcaDynamicsFunctionChangedEventArgs e)
         {
             EventHandler<OcaDynamicsFunctionChangedEventArgs> handler = this.FunctionChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
                 return;
             }
         }
 
         public event EventHandler<OcaDynamicsRatioChangedEventArgs> RatioChanged;
-        protected void raise_RatioChanged(object value0, OcaDynamicsRatioChangedEventArgs value1)
+        protected void raise_RatioChanged(object sender, OcaDynamicsRatioChangedEventArgs e)
         {
             EventHandler<OcaDynamicsRatioChangedEventArgs> handler = this.RatioChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
                 return;
             }
         }
 
         public event EventHandler<OcaDynamicsThresholdChangedEventArgs> ThresholdChanged;
-        protected void raise_ThresholdChanged(object value0, OcaDynamicsThresholdChangedEventArgs value1)
+        protected void raise_ThresholdChanged(object sender, OcaDynamicsThresholdChangedEventArgs e)
         {
             EventHandler<OcaDynamicsThresholdChangedEventArgs> handler = this.ThresholdChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
                 return;
             }
         }
 
         public event EventHandler<OcaDynamicsThresholdPresentationUnitsChangedEventArgs> ThresholdPresentationUnitsChanged;
-        protected void raise_ThresholdPresentationUnitsChanged(object value0, OcaDynamicsThresholdPresentationUnitsChangedEventArgs value1)
+        protected void raise_ThresholdPresentationUnitsChanged(object sender, OcaDynamicsThresholdPresentationUnitsChangedEventArgs e)
         {
             EventHandler<OcaDynamicsThresholdPresentationUnitsChangedEventArgs> handler = this.ThresholdPresentationUnitsChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
                 return;
             }
         }
 
         public event EventHandler<OcaDynamicsDetectionLawChangedEventArgs> DetectionLawChanged;
-        protected void raise_DetectionLawChanged(object value0, OcaDynamicsDetectionLawChangedEventArgs value1)
+        protected void raise_DetectionLawChanged(object sender, OcaDynamicsDetectionLawChangedEventArgs e)
         {
             EventHandler<OcaDynamicsDetectionLawChangedEventArgs> handler = this.DetectionLawChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
                 return;
             }
         }
@@ -113,34 +113,34 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// them apart.
         /// </summary>
         public event EventHandler<OcaDynamicsTimeChangedEventArgs> AttackTimeChanged;
-        protected void raise_AttackTimeChanged(object value0, OcaDynamicsTimeChangedEventArgs value1)
+        protected void raise_AttackTimeChanged(object sender, OcaDynamicsTimeChangedEventArgs e)
         {
             EventHandler<OcaDynamicsTimeChangedEventArgs> handler = this.AttackTimeChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
                 return;
             }
         }
 
         public event EventHandler<OcaDynamicsTimeChangedEventArgs> ReleaseTimeChanged;
-        protected void raise_ReleaseTimeChanged(object value0, OcaDynamicsTimeChangedEventArgs value1)
+        protected void raise_ReleaseTimeChanged(object sender, OcaDynamicsTimeChangedEventArgs e)
         {
             EventHandler<OcaDynamicsTimeChangedEventArgs> handler = this.ReleaseTimeChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
                 return;
             }
         }
 
         public event EventHandler<OcaDynamicsTimeChangedEventArgs> HoldTimeChanged;
-        protected void raise_HoldTimeChanged(object value0, OcaDynamicsTimeChangedEventArgs value1)
+        protected void raise_HoldTimeChanged(object sender, OcaDynamicsTimeChangedEventArgs e)
         {
             EventHandler<OcaDynamicsTimeChangedEventArgs> handler = this.HoldTimeChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
                 return;
             }
         }
@@ -150,34 +150,34 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// which limit changed only by which event it handles.
         /// </summary>
         public event EventHandler<OcaDynamicsDynamicGainChangedEventArgs> DynamicGainCeilingChanged;
-        protected void raise_DynamicGainCeilingChanged(object value0, OcaDynamicsDynamicGainChangedEventArgs value1)
+        protected void raise_DynamicGainCeilingChanged(object sender, OcaDynamicsDynamicGainChangedEventArgs e)
         {
             EventHandler<OcaDynamicsDynamicGainChangedEventArgs> handler = this.DynamicGainCeilingChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
                 return;
             }
         }
 
         public event EventHandler<OcaDynamicsDynamicGainChangedEventArgs> DynamicGainFloorChanged;
-        protected void raise_DynamicGainFloorChanged(object value0, OcaDynamicsDynamicGainChangedEventArgs value1)
+        protected void raise_DynamicGainFloorChanged(object sender, OcaDynamicsDynamicGainChangedEventArgs e)
         {
             EventHandler<OcaDynamicsDynamicGainChangedEventArgs> handler = this.DynamicGainFloorChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
                 return;
             }
         }
 
         public event EventHandler<OcaDynamicsKneeParameterChangedEventArgs> KneeParameterChanged;
-        protected void raise_KneeParameterChanged(object value0, OcaDynamicsKneeParameterChangedEventArgs value1)
+        protected void raise_KneeParameterChanged(object sender, OcaDynamicsKneeParameterChangedEventArgs e)
         {
             EventHandler<OcaDynamicsKneeParameterChangedEventArgs> handler = this.KneeParameterChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
                 return;
             }
         }

@@ -97,16 +97,16 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Signals an update to the transferFunction value.
         /// </summary>
-        /// <param name="value0">The sender of the event.</param>
-        /// <param name="value1">The additional event arguments.</param>
-        protected void raise_TransferFunctionChanged(object value0, OcaFilterArbitraryCurveTransferFunctionChangedEventArgs value1)
+        /// <param name="sender">The sender of the event.</param>
+        /// <param name="e">The additional event arguments.</param>
+        protected void raise_TransferFunctionChanged(object sender, OcaFilterArbitraryCurveTransferFunctionChangedEventArgs e)
         {
             // Copying the delegate to a local first means a handler removed on another thread
             // between the check and the call cannot cause a NullReferenceException.
             EventHandler<OcaFilterArbitraryCurveTransferFunctionChangedEventArgs> handler = TransferFunctionChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         
@@ -120,15 +120,15 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// <summary>
         /// Signals an update to the sampleRate value.
         /// </summary>
-        /// <param name="value0">The sender of the event.</param>
-        /// <param name="value1">The additional event arguments.</param>
-        protected void raise_SampleRateChanged(object value0, OcaFilterArbitraryCurveSampleRateChangedEventArgs value1)
+        /// <param name="sender">The sender of the event.</param>
+        /// <param name="e">The additional event arguments.</param>
+        protected void raise_SampleRateChanged(object sender, OcaFilterArbitraryCurveSampleRateChangedEventArgs e)
         {
             // Same local copy as above, for the same reason.
             EventHandler<OcaFilterArbitraryCurveSampleRateChangedEventArgs> handler = SampleRateChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         

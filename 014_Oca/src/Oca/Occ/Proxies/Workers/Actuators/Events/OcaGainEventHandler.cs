@@ -59,14 +59,14 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         }
 
         [SpecialName()]
-        protected void raise_GainChanged(System.Object value0, OcaGainChangedEventArgs value1)
+        protected void raise_GainChanged(System.Object sender, OcaGainChangedEventArgs e)
         {
             // The local copy keeps a concurrent unsubscribe from nulling the delegate between
             // check and call.
             EventHandler<OcaGainChangedEventArgs> eventHandler = m_GainChangedEvent;
             if (null != eventHandler)
             {
-                eventHandler(value0, value1);
+                eventHandler(sender, e);
             }
         }
 

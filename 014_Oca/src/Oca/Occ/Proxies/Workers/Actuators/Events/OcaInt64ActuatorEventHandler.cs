@@ -30,12 +30,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         public event EventHandler<OcaInt64ChangedEventArgs> SettingChanged;
 
         [SpecialName]
-        protected void raise_SettingChanged(object value0, OcaInt64ChangedEventArgs value1)
+        protected void raise_SettingChanged(object sender, OcaInt64ChangedEventArgs e)
         {
             // The local copy keeps a concurrent unsubscribe from nulling the delegate between the
             // check and the call.
             EventHandler<OcaInt64ChangedEventArgs> handler = SettingChanged;
-            if (handler != null) handler(value0, value1);
+            if (handler != null) handler(sender, e);
         }
 
         protected override global::OcaNative.OcaRoot* Native

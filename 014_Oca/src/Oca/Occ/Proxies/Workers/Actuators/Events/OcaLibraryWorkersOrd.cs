@@ -56,12 +56,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         public event EventHandler<OcaFloat64ChangedEventArgs> SettingChanged;
 
         [SpecialName]
-        protected void raise_SettingChanged(object value0, OcaFloat64ChangedEventArgs value1)
+        protected void raise_SettingChanged(object sender, OcaFloat64ChangedEventArgs e)
         {
             // The delegate is copied first so that an unsubscribe on another thread between the
             // check and the call cannot produce a null invocation.
             EventHandler<OcaFloat64ChangedEventArgs> handler = SettingChanged;
-            if (handler != null) handler(value0, value1);
+            if (handler != null) handler(sender, e);
         }
 
         /// <summary>

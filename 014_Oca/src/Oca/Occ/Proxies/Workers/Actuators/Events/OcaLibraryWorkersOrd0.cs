@@ -55,12 +55,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         public event EventHandler<OcaFrequencyChangedEventArgs> FrequencyChanged;
 
         [SpecialName]
-        protected void raise_FrequencyChanged(object value0, OcaFrequencyChangedEventArgs value1)
+        protected void raise_FrequencyChanged(object sender, OcaFrequencyChangedEventArgs e)
         {
             // The local copy keeps a concurrent unsubscribe from turning the checked delegate null
             // before it is invoked.
             EventHandler<OcaFrequencyChangedEventArgs> handler = FrequencyChanged;
-            if (handler != null) handler(value0, value1);
+            if (handler != null) handler(sender, e);
         }
 
         /// <summary>

@@ -55,12 +55,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         public event EventHandler<OcaIdentificationActiveChangedEventArgs> ActiveChanged;
 
         [SpecialName]
-        protected void raise_ActiveChanged(object value0, OcaIdentificationActiveChangedEventArgs value1)
+        protected void raise_ActiveChanged(object sender, OcaIdentificationActiveChangedEventArgs e)
         {
             // Copying the delegate keeps a concurrent unsubscribe from making the checked handler
             // null at the call.
             EventHandler<OcaIdentificationActiveChangedEventArgs> handler = ActiveChanged;
-            if (handler != null) handler(value0, value1);
+            if (handler != null) handler(sender, e);
         }
 
         protected override global::OcaNative.OcaRoot* Native

@@ -30,12 +30,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         public event EventHandler<OcaInt16ChangedEventArgs> SettingChanged;
 
         [SpecialName]
-        protected void raise_SettingChanged(object value0, OcaInt16ChangedEventArgs value1)
+        protected void raise_SettingChanged(object sender, OcaInt16ChangedEventArgs e)
         {
             // The local copy keeps a concurrent unsubscribe from nulling the delegate between the
             // check and the call.
             EventHandler<OcaInt16ChangedEventArgs> handler = SettingChanged;
-            if (handler != null) handler(value0, value1);
+            if (handler != null) handler(sender, e);
         }
 
         /// <summary>
@@ -112,11 +112,11 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         public event EventHandler<OcaInt32ChangedEventArgs> SettingChanged;
 
         [SpecialName]
-        protected void raise_SettingChanged(object value0, OcaInt32ChangedEventArgs value1)
+        protected void raise_SettingChanged(object sender, OcaInt32ChangedEventArgs e)
         {
             // Copying the delegate keeps a concurrent unsubscribe from nulling it after the check.
             EventHandler<OcaInt32ChangedEventArgs> handler = SettingChanged;
-            if (handler != null) handler(value0, value1);
+            if (handler != null) handler(sender, e);
         }
 
         /// <summary>

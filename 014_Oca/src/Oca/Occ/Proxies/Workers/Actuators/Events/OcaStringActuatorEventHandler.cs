@@ -43,14 +43,14 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         this.m_settingChanged = (EventHandler<OcaStringChangedEventArgs>) Delegate.Remove((Delegate) this.m_settingChanged, (Delegate) value);
     }
 
-    protected void raise_SettingChanged(object value0, OcaStringChangedEventArgs value1)
+    protected void raise_SettingChanged(object sender, OcaStringChangedEventArgs e)
     {
       // A local copy is taken so that an unsubscribe between the null check and the call cannot
       // leave a null delegate to invoke.
       EventHandler<OcaStringChangedEventArgs> eventHandler = this.m_settingChanged;
       if (eventHandler == null)
         return;
-      eventHandler(value0, value1);
+      eventHandler(sender, e);
     }
 
     protected override unsafe global::OcaNative.OcaRoot* Native => (global::OcaNative.OcaRoot*) this.m_native;

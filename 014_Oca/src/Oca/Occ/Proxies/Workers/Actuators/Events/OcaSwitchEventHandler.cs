@@ -92,13 +92,13 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         this.m_positionChanged = (EventHandler<OcaSwitchPositionChangedEventArgs>) Delegate.Remove((Delegate) this.m_positionChanged, (Delegate) value);
     }
 
-    protected void raise_PositionChanged(object value0, OcaSwitchPositionChangedEventArgs value1)
+    protected void raise_PositionChanged(object sender, OcaSwitchPositionChangedEventArgs e)
     {
       // The local copy keeps the field from turning null between the check and the call.
       EventHandler<OcaSwitchPositionChangedEventArgs> eventHandler = this.m_positionChanged;
       if (eventHandler == null)
         return;
-      eventHandler(value0, value1);
+      eventHandler(sender, e);
     }
 
     public event EventHandler<OcaSwitchPositionNamesChangedEventArgs> PositionNamesChanged
@@ -109,12 +109,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         this.m_positionNamesChanged = (EventHandler<OcaSwitchPositionNamesChangedEventArgs>) Delegate.Remove((Delegate) this.m_positionNamesChanged, (Delegate) value);
     }
 
-    protected void raise_PositionNamesChanged(object value0, OcaSwitchPositionNamesChangedEventArgs value1)
+    protected void raise_PositionNamesChanged(object sender, OcaSwitchPositionNamesChangedEventArgs e)
     {
       EventHandler<OcaSwitchPositionNamesChangedEventArgs> eventHandler = this.m_positionNamesChanged;
       if (eventHandler == null)
         return;
-      eventHandler(value0, value1);
+      eventHandler(sender, e);
     }
 
     public event EventHandler<OcaSwitchPositionEnabledsChangedEventArgs> PositionEnabledsChanged
@@ -125,12 +125,12 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         this.m_positionEnabledsChanged = (EventHandler<OcaSwitchPositionEnabledsChangedEventArgs>) Delegate.Remove((Delegate) this.m_positionEnabledsChanged, (Delegate) value);
     }
 
-    protected void raise_PositionEnabledsChanged(object value0, OcaSwitchPositionEnabledsChangedEventArgs value1)
+    protected void raise_PositionEnabledsChanged(object sender, OcaSwitchPositionEnabledsChangedEventArgs e)
     {
       EventHandler<OcaSwitchPositionEnabledsChangedEventArgs> eventHandler = this.m_positionEnabledsChanged;
       if (eventHandler == null)
         return;
-      eventHandler(value0, value1);
+      eventHandler(sender, e);
     }
 
     /// <summary>

@@ -55,13 +55,13 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         this.m_temperatureChanged = (EventHandler<OcaTemperatureChangedEventArgs>) Delegate.Remove((Delegate) this.m_temperatureChanged, (Delegate) value);
     }
 
-    protected void raise_TemperatureChanged(object value0, OcaTemperatureChangedEventArgs value1)
+    protected void raise_TemperatureChanged(object sender, OcaTemperatureChangedEventArgs e)
     {
       // The local copy keeps the field from turning null between the check and the call.
       EventHandler<OcaTemperatureChangedEventArgs> eventHandler = this.m_temperatureChanged;
       if (eventHandler == null)
         return;
-      eventHandler(value0, value1);
+      eventHandler(sender, e);
     }
 
     protected override unsafe global::OcaNative.OcaRoot* Native => (global::OcaNative.OcaRoot*) this.m_native;

@@ -54,13 +54,13 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         this.m_settingChanged = (EventHandler<OcaUint16ChangedEventArgs>) Delegate.Remove((Delegate) this.m_settingChanged, (Delegate) value);
     }
 
-    protected void raise_SettingChanged(object value0, OcaUint16ChangedEventArgs value1)
+    protected void raise_SettingChanged(object sender, OcaUint16ChangedEventArgs e)
     {
       // The local copy keeps the field from turning null between the check and the call.
       EventHandler<OcaUint16ChangedEventArgs> eventHandler = this.m_settingChanged;
       if (eventHandler == null)
         return;
-      eventHandler(value0, value1);
+      eventHandler(sender, e);
     }
 
     protected override unsafe global::OcaNative.OcaRoot* Native => (global::OcaNative.OcaRoot*) this.m_native;

@@ -51,10 +51,10 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
 		/// <summary>
 		/// Raises the XChanged event.
 		/// </summary>
-		/// <param name="value0">The value0 value.</param>
-		/// <param name="value1">The value1 value.</param>
+		/// <param name="sender">The source of the event.</param>
+		/// <param name="e">The event data.</param>
 		[System.Runtime.CompilerServices.SpecialName]
-		protected void raise_XChanged(object value0, OcaMatrixCoordinateChangedEventArgs value1)
+		protected void raise_XChanged(object sender, OcaMatrixCoordinateChangedEventArgs e)
 		{
 		
 			// Copy to a local first. A remove on another thread could set the field to null
@@ -63,7 +63,7 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
 			
 			if (ev != null)
 			{
-				ev.Invoke(value0, value1);
+				ev.Invoke(sender, e);
 			}
 		}
 
@@ -90,17 +90,17 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
 		/// <summary>
 		/// Raises the YChanged event.
 		/// </summary>
-		/// <param name="value0">The value0 value.</param>
-		/// <param name="value1">The value1 value.</param>
+		/// <param name="sender">The source of the event.</param>
+		/// <param name="e">The event data.</param>
 		[System.Runtime.CompilerServices.SpecialName]
-		protected void raise_YChanged(object value0, OcaMatrixCoordinateChangedEventArgs value1)
+		protected void raise_YChanged(object sender, OcaMatrixCoordinateChangedEventArgs e)
 		{
 		
 			EventHandler<OcaMatrixCoordinateChangedEventArgs> ev = this.YChangedEvent;
 			
 			if (ev != null)
 			{
-				ev.Invoke(value0, value1);
+				ev.Invoke(sender, e);
 			}
 		}
 
@@ -127,17 +127,17 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
 		/// <summary>
 		/// Raises the XSizeChanged event.
 		/// </summary>
-		/// <param name="value0">The value0 value.</param>
-		/// <param name="value1">The value1 value.</param>
+		/// <param name="sender">The source of the event.</param>
+		/// <param name="e">The event data.</param>
 		[System.Runtime.CompilerServices.SpecialName]
-		protected void raise_XSizeChanged(object value0, OcaMatrixCoordinateChangedEventArgs value1)
+		protected void raise_XSizeChanged(object sender, OcaMatrixCoordinateChangedEventArgs e)
 		{
 		
 			EventHandler<OcaMatrixCoordinateChangedEventArgs> ev = this.XSizeChangedEvent;
 			
 			if (ev != null)
 			{
-				ev.Invoke(value0, value1);
+				ev.Invoke(sender, e);
 			}
 		}
 
@@ -164,17 +164,17 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
 		/// <summary>
 		/// Raises the YSizeChanged event.
 		/// </summary>
-		/// <param name="value0">The value0 value.</param>
-		/// <param name="value1">The value1 value.</param>
+		/// <param name="sender">The source of the event.</param>
+		/// <param name="e">The event data.</param>
 		[System.Runtime.CompilerServices.SpecialName]
-		protected void raise_YSizeChanged(object value0, OcaMatrixCoordinateChangedEventArgs value1)
+		protected void raise_YSizeChanged(object sender, OcaMatrixCoordinateChangedEventArgs e)
 		{
 		
 			EventHandler<OcaMatrixCoordinateChangedEventArgs> ev = this.YSizeChangedEvent;
 			
 			if (ev != null)
 			{
-				ev.Invoke(value0, value1);
+				ev.Invoke(sender, e);
 			}
 		}
 
@@ -201,17 +201,17 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
 		/// <summary>
 		/// Raises the MembersChanged event.
 		/// </summary>
-		/// <param name="value0">The value0 value.</param>
-		/// <param name="value1">The value1 value.</param>
+		/// <param name="sender">The source of the event.</param>
+		/// <param name="e">The event data.</param>
 		[System.Runtime.CompilerServices.SpecialName]
-		protected void raise_MembersChanged(object value0, OcaMatrixMembersChangedEventArgs value1)
+		protected void raise_MembersChanged(object sender, OcaMatrixMembersChangedEventArgs e)
 		{
 		
 			EventHandler<OcaMatrixMembersChangedEventArgs> ev = this.MembersChangedEvent;
 			
 			if (ev != null)
 			{
-				ev.Invoke(value0, value1);
+				ev.Invoke(sender, e);
 			}
 		}
 
@@ -238,17 +238,17 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
 		/// <summary>
 		/// Raises the ProxyChanged event.
 		/// </summary>
-		/// <param name="value0">The value0 value.</param>
-		/// <param name="value1">The value1 value.</param>
+		/// <param name="sender">The source of the event.</param>
+		/// <param name="e">The event data.</param>
 		[System.Runtime.CompilerServices.SpecialName]
-		protected void raise_ProxyChanged(object value0, OcaMatrixProxyChangedEventArgs value1)
+		protected void raise_ProxyChanged(object sender, OcaMatrixProxyChangedEventArgs e)
 		{
 		
 			EventHandler<OcaMatrixProxyChangedEventArgs> ev = this.ProxyChangedEvent;
 			
 			if (ev != null)
 			{
-				ev.Invoke(value0, value1);
+				ev.Invoke(sender, e);
 			}
 		}
 
@@ -275,17 +275,17 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
 		/// <summary>
 		/// Raises the PortsPerRowChanged event.
 		/// </summary>
-		/// <param name="value0">The value0 value.</param>
-		/// <param name="value1">The value1 value.</param>
+		/// <param name="sender">The source of the event.</param>
+		/// <param name="e">The event data.</param>
 		[System.Runtime.CompilerServices.SpecialName]
-		protected void raise_PortsPerRowChanged(object value0, OcaMatrixPortsChangedEventArgs value1)
+		protected void raise_PortsPerRowChanged(object sender, OcaMatrixPortsChangedEventArgs e)
 		{
 		
 			EventHandler<OcaMatrixPortsChangedEventArgs> ev = this.PortsPerRowChangedEvent;
 			
 			if (ev != null)
 			{
-				ev.Invoke(value0, value1);
+				ev.Invoke(sender, e);
 			}
 		}
 
@@ -312,17 +312,17 @@ namespace Oca.Occ.Proxies.Workers.BlockMatrix.Events
 		/// <summary>
 		/// Raises the PortsPerColumnChanged event.
 		/// </summary>
-		/// <param name="value0">The value0 value.</param>
-		/// <param name="value1">The value1 value.</param>
+		/// <param name="sender">The source of the event.</param>
+		/// <param name="e">The event data.</param>
 		[System.Runtime.CompilerServices.SpecialName]
-		protected void raise_PortsPerColumnChanged(object value0, OcaMatrixPortsChangedEventArgs value1)
+		protected void raise_PortsPerColumnChanged(object sender, OcaMatrixPortsChangedEventArgs e)
 		{
 		
 			EventHandler<OcaMatrixPortsChangedEventArgs> ev = this.PortsPerColumnChangedEvent;
 			
 			if (ev != null)
 			{
-				ev.Invoke(value0, value1);
+				ev.Invoke(sender, e);
 			}
 		}
 

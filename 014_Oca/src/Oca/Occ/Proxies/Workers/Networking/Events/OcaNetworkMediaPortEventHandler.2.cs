@@ -53,56 +53,56 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 
 		public event EventHandler<OcaNetworkMediaPortNetworkChangedEventArgs> NetworkChanged;
 		/// <summary>
-		/// Unlike the OnXxx callers below, this passes value0 through as the sender rather than
+		/// Unlike the OnXxx callers below, this passes the caller's sender through rather than
 		/// always using this.
 		/// </summary>
-		protected void raise_NetworkChanged(Object value0, OcaNetworkMediaPortNetworkChangedEventArgs value1) {
+		protected void raise_NetworkChanged(Object sender, OcaNetworkMediaPortNetworkChangedEventArgs e) {
 			// The delegate is copied to a local first. A handler removed on another thread between
 			// the null check and the call then cannot leave a null delegate to invoke. The same
 			// pattern is used for every event below.
 			EventHandler<OcaNetworkMediaPortNetworkChangedEventArgs> _evHandler = NetworkChanged;
 			if (_evHandler != null) {
-				_evHandler(value0, value1);
+				_evHandler(sender, e);
 			}
 		}
 
 		public event EventHandler<OcaNetworkMediaPortIDAdvertisedChangedEventArgs> IDAdvertisedChanged;
-		protected void raise_IDAdvertisedChanged(Object value0, OcaNetworkMediaPortIDAdvertisedChangedEventArgs value1) {
+		protected void raise_IDAdvertisedChanged(Object sender, OcaNetworkMediaPortIDAdvertisedChangedEventArgs e) {
 			EventHandler<OcaNetworkMediaPortIDAdvertisedChangedEventArgs> _evHandler = IDAdvertisedChanged;
 			if (_evHandler != null) {
-				_evHandler(value0, value1);
+				_evHandler(sender, e);
 			}
 		}
 
 		public event EventHandler<OcaNetworkMediaPortSourceOrSinkChangedEventArgs> SourceOrSinkChanged;
-		protected void raise_SourceOrSinkChanged(Object value0, OcaNetworkMediaPortSourceOrSinkChangedEventArgs value1) {
+		protected void raise_SourceOrSinkChanged(Object sender, OcaNetworkMediaPortSourceOrSinkChangedEventArgs e) {
 			EventHandler<OcaNetworkMediaPortSourceOrSinkChangedEventArgs> _evHandler = SourceOrSinkChanged;
 			if (_evHandler != null) {
-				_evHandler(value0, value1);
+				_evHandler(sender, e);
 			}
 		}
 
 		public event EventHandler<OcaNetworkMediaPortMapChangedEventArgs> MapChanged;
-		protected void raise_MapChanged(Object value0, OcaNetworkMediaPortMapChangedEventArgs value1) {
+		protected void raise_MapChanged(Object sender, OcaNetworkMediaPortMapChangedEventArgs e) {
 			EventHandler<OcaNetworkMediaPortMapChangedEventArgs> _evHandler = MapChanged;
 			if (_evHandler != null) {
-				_evHandler(value0, value1);
+				_evHandler(sender, e);
 			}
 		}
 
 		public event EventHandler<OcaNetworkMediaPortConnectionsChangedEventArgs> ConnectionsChanged;
-		protected void raise_ConnectionsChanged(Object value0, OcaNetworkMediaPortConnectionsChangedEventArgs value1) {
+		protected void raise_ConnectionsChanged(Object sender, OcaNetworkMediaPortConnectionsChangedEventArgs e) {
 			EventHandler<OcaNetworkMediaPortConnectionsChangedEventArgs> _evHandler = ConnectionsChanged;
 			if (_evHandler != null) {
-				_evHandler(value0, value1);
+				_evHandler(sender, e);
 			}
 		}
 
 		public event EventHandler<OcaNetworkMediaPortStatusChangedEventArgs> StatusChanged;
-		protected void raise_StatusChanged(Object value0, OcaNetworkMediaPortStatusChangedEventArgs value1) {
+		protected void raise_StatusChanged(Object sender, OcaNetworkMediaPortStatusChangedEventArgs e) {
 			EventHandler<OcaNetworkMediaPortStatusChangedEventArgs> _evHandler = StatusChanged;
 			if (_evHandler != null) {
-				_evHandler(value0, value1);
+				_evHandler(sender, e);
 			}
 		}
 

@@ -41,14 +41,14 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 		/// The local copy guards against a subscriber leaving between the check and the call.
 		/// </summary>
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected void raise_ChannelLabelChanged(object value0, OcaNetworkSignalChannelDanteChannelLabelChangedEventArgs value1)
+		protected void raise_ChannelLabelChanged(object sender, OcaNetworkSignalChannelDanteChannelLabelChangedEventArgs e)
 		{
 			global::System.EventHandler< OcaNetworkSignalChannelDanteChannelLabelChangedEventArgs> handler;
 			
 			handler = ChannelLabelChanged;
 
 			if (null != handler)
-				handler(value0,value1);
+				handler(sender,e);
 		}
 		
 		/// <summary>

@@ -54,55 +54,55 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 		/// uses the same pattern.
 		/// </summary>
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected void raise_NetworkChanged(object value0, OcaNetworkSignalChannelNetworkChangedEventArgs value1)
+		protected void raise_NetworkChanged(object sender, OcaNetworkSignalChannelNetworkChangedEventArgs e)
 		{
 			global::System.EventHandler< OcaNetworkSignalChannelNetworkChangedEventArgs> handler;
 			
 			handler = NetworkChanged;
 
 			if (null != handler)
-				handler(value0,value1);
+				handler(sender,e);
 		}
 		public event EventHandler< OcaNetworkSignalChannelIDAdvertisedChangedEventArgs> IDAdvertisedChanged;
 
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected void raise_IDAdvertisedChanged(object value0, OcaNetworkSignalChannelIDAdvertisedChangedEventArgs value1)
+		protected void raise_IDAdvertisedChanged(object sender, OcaNetworkSignalChannelIDAdvertisedChangedEventArgs e)
 		{
 			global::System.EventHandler< OcaNetworkSignalChannelIDAdvertisedChangedEventArgs> handler;
 			
 			handler = IDAdvertisedChanged;
 
 			if (null != handler)
-				handler(value0,value1);
+				handler(sender,e);
 		}
 		public event EventHandler< OcaNetworkSignalChannelSourceOrSinkChangedEventArgs> SourceOrSinkChanged;
 
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected void raise_SourceOrSinkChanged(object value0, OcaNetworkSignalChannelSourceOrSinkChangedEventArgs value1)
+		protected void raise_SourceOrSinkChanged(object sender, OcaNetworkSignalChannelSourceOrSinkChangedEventArgs e)
 		{
 			global::System.EventHandler< OcaNetworkSignalChannelSourceOrSinkChangedEventArgs> handler;
 			
 			handler = SourceOrSinkChanged;
 
 			if (null != handler)
-				handler(value0,value1);
+				handler(sender,e);
 		}
 		public event EventHandler<OcaNetworkSignalChannelConnectorPinsChangedEventArgs> ConnectorPinsChanged;
 
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected void raise_ConnectorPinsChanged(object value0, OcaNetworkSignalChannelConnectorPinsChangedEventArgs value1)
+		protected void raise_ConnectorPinsChanged(object sender, OcaNetworkSignalChannelConnectorPinsChangedEventArgs e)
 		{
 			global::System.EventHandler<OcaNetworkSignalChannelConnectorPinsChangedEventArgs> handler;
 
 			handler = ConnectorPinsChanged;
 
 			if (null != handler)
-				handler(value0, value1);
+				handler(sender, e);
 		}
 		public event EventHandler< OcaNetworkSignalChannelRemoteChannelIdChangedEventArgs> RemoteChannelIDChanged;
 
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected void raise_RemoteChannelIDChanged(object value0, OcaNetworkSignalChannelRemoteChannelIdChangedEventArgs value1)
+		protected void raise_RemoteChannelIDChanged(object sender, OcaNetworkSignalChannelRemoteChannelIdChangedEventArgs e)
 		{
 			global::System.EventHandler< OcaNetworkSignalChannelRemoteChannelIdChangedEventArgs> handler;
 			
@@ -110,12 +110,12 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 			handler = RemoteChannelIDChanged;
 
 			if (null != handler)
-				handler(value0,value1);
+				handler(sender,e);
 		}
 		public event EventHandler< OcaNetworkSignalChannelStatusChangedEventArgs> StatusChanged;
 
 		[global::System.Runtime.CompilerServices.SpecialNameAttribute]
-		protected void raise_StatusChanged(object value0, OcaNetworkSignalChannelStatusChangedEventArgs value1)
+		protected void raise_StatusChanged(object sender, OcaNetworkSignalChannelStatusChangedEventArgs e)
 		{
 			global::System.EventHandler< OcaNetworkSignalChannelStatusChangedEventArgs> handler;
 			
@@ -123,7 +123,7 @@ namespace Oca.Occ.Proxies.Workers.Networking.Events
 			handler = StatusChanged;
 
 			if (null != handler)
-				handler(value0,value1);
+				handler(sender,e);
 		}
 		
 		/// <summary>

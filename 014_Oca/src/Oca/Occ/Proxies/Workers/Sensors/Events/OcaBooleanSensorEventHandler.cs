@@ -44,14 +44,14 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         }
 
         [SpecialName]
-        protected void raise_ReadingChanged(object value0, OcaBooleanChangedEventArgs value1)
+        protected void raise_ReadingChanged(object sender, OcaBooleanChangedEventArgs e)
         {
             // The local copy stops a concurrent unsubscribe from nulling the field between the
             // check and the call.
             EventHandler<OcaBooleanChangedEventArgs> handler = this.m_readingChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
 

@@ -44,14 +44,14 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         }
 
         [SpecialName]
-        protected void raise_ReadingChanged(object value0, OcaFloat32ChangedEventArgs value1)
+        protected void raise_ReadingChanged(object sender, OcaFloat32ChangedEventArgs e)
         {
             // Copied to a local so that an unsubscribe on another thread cannot null it after the
             // check.
             EventHandler<OcaFloat32ChangedEventArgs> handler = this.m_readingChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
 

@@ -45,14 +45,14 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         }
 
         [SpecialName]
-        protected void raise_ReadingChanged(object value0, OcaFloat64ChangedEventArgs value1)
+        protected void raise_ReadingChanged(object sender, OcaFloat64ChangedEventArgs e)
         {
             // Reading the field once avoids a null call if the last subscriber leaves between the
             // check and the invoke.
             EventHandler<OcaFloat64ChangedEventArgs> handler = this.m_readingChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
 

@@ -47,13 +47,13 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         }
 
         [SpecialName]
-        protected void raise_ReadingChanged(object value0, OcaFrequencyChangedEventArgs value1)
+        protected void raise_ReadingChanged(object sender, OcaFrequencyChangedEventArgs e)
         {
             // The snapshot keeps a concurrent unsubscribe from causing a null call.
             EventHandler<OcaFrequencyChangedEventArgs> handler = this.m_readingChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
 

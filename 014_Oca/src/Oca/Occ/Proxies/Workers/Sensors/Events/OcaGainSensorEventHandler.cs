@@ -77,14 +77,14 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 
         #region Internal event raisers
         [System.Runtime.CompilerServices.SpecialName]
-        protected void raise_ReadingChanged(object value0, OcaGainChangedEventArgs value1)
+        protected void raise_ReadingChanged(object sender, OcaGainChangedEventArgs e)
         {
             // Copies the delegate into a local first, so an unsubscribe on another thread between
             // the null check and the call cannot cause a null invocation.
             EventHandler<OcaGainChangedEventArgs> handler = onReadingChangedHandler;
             if (handler != null)
             { 
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
         #endregion

@@ -45,14 +45,14 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         }
 
         [SpecialName]
-        protected void raise_Identify(object value0, OcaIdentificationSensorIdentifyEventArgs value1)
+        protected void raise_Identify(object sender, OcaIdentificationSensorIdentifyEventArgs e)
         {
             // The local copy avoids a null call if the last subscriber leaves between the check
             // and the invoke.
             EventHandler<OcaIdentificationSensorIdentifyEventArgs> handler = this.m_identify;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
 

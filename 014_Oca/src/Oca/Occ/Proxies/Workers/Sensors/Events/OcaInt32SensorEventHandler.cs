@@ -45,14 +45,14 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
         }
 
         [SpecialName]
-        protected void raise_ReadingChanged(object value0, OcaInt32ChangedEventArgs value1)
+        protected void raise_ReadingChanged(object sender, OcaInt32ChangedEventArgs e)
         {
             // Reading the field once avoids a null call if the last subscriber leaves before the
             // invoke.
             EventHandler<OcaInt32ChangedEventArgs> handler = this.m_readingChanged;
             if (handler != null)
             {
-                handler(value0, value1);
+                handler(sender, e);
             }
         }
 

@@ -63,12 +63,12 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 		}
 		public event EventHandler<OcaInt64ChangedEventArgs> ReadingChanged;
 
-		protected void raise_ReadingChanged(object value0, OcaInt64ChangedEventArgs value1)
+		protected void raise_ReadingChanged(object sender, OcaInt64ChangedEventArgs e)
 		{
 			EventHandler<OcaInt64ChangedEventArgs> eventHandler = this.ReadingChanged;
 			if (eventHandler != null)
 			{
-				eventHandler(value0, value1);
+				eventHandler(sender, e);
 			}
 		}
 

@@ -59,14 +59,14 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 
         public unsafe event System.EventHandler<OcaInt8ChangedEventArgs> ReadingChanged;
 
-        protected unsafe void raise_ReadingChanged ( Object value0, OcaInt8ChangedEventArgs value1 )
+        protected unsafe void raise_ReadingChanged ( Object sender, OcaInt8ChangedEventArgs e )
         {
             // Copy to a local first, so a subscriber removed on another thread between the null
             // check and the call cannot leave a null delegate.
             System.EventHandler<OcaInt8ChangedEventArgs> eh = ReadingChanged;
             if ( eh != null )
             {
-                eh ( value0, value1 );
+                eh ( sender, e );
             }
         }
 

@@ -62,25 +62,25 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 		}
 		public event EventHandler<OcaStringChangedEventArgs> StringChanged;
 
-		protected void raise_StringChanged(object value0, OcaStringChangedEventArgs value1)
+		protected void raise_StringChanged(object sender, OcaStringChangedEventArgs e)
 		{
 			// The local copy keeps a concurrent unsubscribe from nulling the delegate between
 			// check and call.
 			EventHandler<OcaStringChangedEventArgs> eventHandler = this.StringChanged;
 			if (eventHandler != null)
 			{
-				eventHandler(value0, value1);
+				eventHandler(sender, e);
 			}
 		}
 
 		public event EventHandler<OcaMaxLengthChangedEventArgs> MaxLenChanged;
 
-		protected void raise_MaxLenChanged(object value0, OcaMaxLengthChangedEventArgs value1)
+		protected void raise_MaxLenChanged(object sender, OcaMaxLengthChangedEventArgs e)
 		{
 			EventHandler<OcaMaxLengthChangedEventArgs> eventHandler = this.MaxLenChanged;
 			if (eventHandler != null)
 			{
-				eventHandler(value0, value1);
+				eventHandler(sender, e);
 			}
 		}
 

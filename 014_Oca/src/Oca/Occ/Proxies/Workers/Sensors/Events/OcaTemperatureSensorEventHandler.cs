@@ -61,14 +61,14 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 
         public unsafe event System.EventHandler<OcaTemperatureChangedEventArgs> ReadingChanged;
 
-        protected unsafe void raise_ReadingChanged(Object value0, OcaTemperatureChangedEventArgs value1)
+        protected unsafe void raise_ReadingChanged(Object sender, OcaTemperatureChangedEventArgs e)
         {
             // Reading the event into a local keeps the null check and the call on one delegate
             // even if subscribers change meanwhile.
             System.EventHandler<OcaTemperatureChangedEventArgs> eh = ReadingChanged;
             if (eh != null) 
             {
-                eh(value0, value1);
+                eh(sender, e);
             }  
         }
 

@@ -60,14 +60,14 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 
         public unsafe event System.EventHandler<OcaTimeIntervalChangedEventArgs> ReadingChanged;
 
-        protected unsafe void raise_ReadingChanged(Object value0, OcaTimeIntervalChangedEventArgs value1)
+        protected unsafe void raise_ReadingChanged(Object sender, OcaTimeIntervalChangedEventArgs e)
         {
             // A local copy of the delegate guards against a subscriber list that changes on
             // another thread between the check and the call.
             System.EventHandler<OcaTimeIntervalChangedEventArgs> eh = ReadingChanged;
             if (eh != null) 
             {
-                eh(value0, value1);
+                eh(sender, e);
             }  
         }
 

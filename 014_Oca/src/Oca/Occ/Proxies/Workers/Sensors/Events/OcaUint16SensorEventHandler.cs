@@ -59,14 +59,14 @@ namespace Oca.Occ.Proxies.Workers.Sensors.Events
 
         public unsafe event System.EventHandler<OcaUint16ChangedEventArgs> ReadingChanged;
 
-        protected unsafe void raise_ReadingChanged ( Object value0, OcaUint16ChangedEventArgs value1 )
+        protected unsafe void raise_ReadingChanged ( Object sender, OcaUint16ChangedEventArgs e )
         {
             // The local copy keeps the check and the call on the same delegate if another thread
             // unsubscribes in between.
             System.EventHandler<OcaUint16ChangedEventArgs> eh = ReadingChanged;
             if ( eh != null )
             {
-                eh ( value0, value1 );
+                eh ( sender, e );
             }
         }
 
