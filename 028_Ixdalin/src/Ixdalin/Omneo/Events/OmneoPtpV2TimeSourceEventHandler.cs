@@ -374,9 +374,9 @@ namespace Ixdalin.Omneo.Events
         /// </summary>
         internal void InternalOnModeChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::Ixdalin.Omneo.DataTypes.OmneoPtpv2Mode response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
-            global::Ixdalin.Omneo.DataTypes.OmneoPtpv2Mode p2 = response;
+            global::Ixdalin.Omneo.DataTypes.OmneoPtpv2Mode mode = response;
 
-            OnModeChanged(sessionID, context, emitterONo, p2, changeType);
+            OnModeChanged(sessionID, context, emitterONo, mode, changeType);
         }
 
         /// <summary>
@@ -384,30 +384,30 @@ namespace Ixdalin.Omneo.Events
         /// </summary>
         internal void InternalOnSlaveOnlyChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, [MarshalAs(UnmanagedType.U1)]global::System.Boolean response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
-            global::System.Boolean p2 = response;
+            global::System.Boolean slaveOnly = response;
 
-            OnSlaveOnlyChanged(sessionID, context, emitterONo, p2, changeType);
+            OnSlaveOnlyChanged(sessionID, context, emitterONo, slaveOnly, changeType);
         }
 
         internal void InternalOnPriority1Changed(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
-            global::System.Byte p2 = response;
+            global::System.Byte priority1 = response;
 
-            OnPriority1Changed(sessionID, context, emitterONo, p2, changeType);
+            OnPriority1Changed(sessionID, context, emitterONo, priority1, changeType);
         }
 
         internal void InternalOnPriority2Changed(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
-            global::System.Byte p2 = response;
+            global::System.Byte priority2 = response;
 
-            OnPriority2Changed(sessionID, context, emitterONo, p2, changeType);
+            OnPriority2Changed(sessionID, context, emitterONo, priority2, changeType);
         }
 
         internal void InternalOnDomainNumberChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
-            global::System.Byte p2 = response;
+            global::System.Byte domainNumber = response;
 
-            OnDomainNumberChanged(sessionID, context, emitterONo, p2, changeType);
+            OnDomainNumberChanged(sessionID, context, emitterONo, domainNumber, changeType);
         }
 
         internal void InternalOnSyncIntervalChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
@@ -415,18 +415,18 @@ namespace Ixdalin.Omneo.Events
             // Reinterprets the byte as signed without an overflow check, because the cast is
             // unchecked by default. For example, 0xFF becomes -1 and 0x80 becomes -128, while 0 to
             // 127 pass through unchanged.
-            global::System.SByte p2 = (global::System.SByte)response;
+            global::System.SByte syncInterval = (global::System.SByte)response;
 
-            OnSyncIntervalChanged(sessionID, context, emitterONo, p2, changeType);
+            OnSyncIntervalChanged(sessionID, context, emitterONo, syncInterval, changeType);
         }
 
         internal void InternalOnAnnounceIntervalChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
             // Same unchecked reinterpretation as the sync interval. For example, a received 254 is
             // delivered as -2.
-            global::System.SByte p2 = (global::System.SByte)response;
+            global::System.SByte announceInterval = (global::System.SByte)response;
 
-            OnAnnounceIntervalChanged(sessionID, context, emitterONo, p2, changeType);
+            OnAnnounceIntervalChanged(sessionID, context, emitterONo, announceInterval, changeType);
         }
 
         /// <summary>
@@ -435,9 +435,9 @@ namespace Ixdalin.Omneo.Events
         /// </summary>
         internal void InternalOnMulticastPortTtlChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
-            global::System.Byte p2 = response;
+            global::System.Byte ttl = response;
 
-            OnMulticastPortTtlChanged(sessionID, context, emitterONo, p2, changeType);
+            OnMulticastPortTtlChanged(sessionID, context, emitterONo, ttl, changeType);
         }
         #endregion
     }

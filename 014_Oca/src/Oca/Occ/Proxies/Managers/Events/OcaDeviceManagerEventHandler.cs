@@ -379,8 +379,8 @@ namespace Oca.Occ.Proxies.Managers.Events
             // The list pointer is reinterpreted as a NativeManagerDescriptorVector pointer, and
             // the converter turns it into a read-only collection. Subscribers cannot modify the
             // managers list they receive.
-            ReadOnlyCollection<Oca.Occ.DataTypes.Management.OcaManagerDescriptor> p2 = ManagerDescriptorConverter.ConvertNativeToManaged((global::OcaNative.NativeManagerDescriptorVector*)managers);
-            OcaDeviceManagerManagersChangedEventArgs args = new OcaDeviceManagerManagersChangedEventArgs(session, subscriptionContext, emitter, p2, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
+            ReadOnlyCollection<Oca.Occ.DataTypes.Management.OcaManagerDescriptor> managerDescriptors = ManagerDescriptorConverter.ConvertNativeToManaged((global::OcaNative.NativeManagerDescriptorVector*)managers);
+            OcaDeviceManagerManagersChangedEventArgs args = new OcaDeviceManagerManagersChangedEventArgs(session, subscriptionContext, emitter, managerDescriptors, (Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType)changeType);
             // Local delegate copy, as in the other handlers.
             EventHandler<OcaDeviceManagerManagersChangedEventArgs> handler = ManagersChanged;
             if(null != handler)

@@ -200,29 +200,29 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// </summary>
         protected unsafe void OnTriggeredChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] Boolean triggered, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            OcaSessionID p0 = (OcaSessionID)sessionID;
+            OcaSessionID session = (OcaSessionID)sessionID;
             // The delegate is read into a local before the arguments are built. A subscriber
             // removed after this point still receives this notification.
             global::System.EventHandler<OcaDynamicsTriggeredChangedEventArgs> handler = this.TriggeredChanged;
-            OcaDynamicsTriggeredChangedEventArgs p1;
-            OcaBlob p2;
-            OcaONo p3;
-            OcaBoolean p4;
-            OcaPropertyChangeType p5;
+            OcaDynamicsTriggeredChangedEventArgs args;
+            OcaBlob subscriptionContext;
+            OcaONo emitter;
+            OcaBoolean propertyValue;
+            OcaPropertyChangeType propertyChangeType;
             // The native context blob and object number are converted into managed types before
             // the args are built.
-            p2 = (OcaBlob)context;
-            p3 = (OcaONo)emitterONo;
-            p4 = (OcaBoolean)triggered;
+            subscriptionContext = (OcaBlob)context;
+            emitter = (OcaONo)emitterONo;
+            propertyValue = (OcaBoolean)triggered;
             // The change type is converted inline as the last argument. The event args are built
             // even when nobody is subscribed, so every native callback pays for the conversions.
-            p1 = new OcaDynamicsTriggeredChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            args = new OcaDynamicsTriggeredChangedEventArgs(session, subscriptionContext, emitter, propertyValue, propertyChangeType = (OcaPropertyChangeType)changeType);
             if (handler != null)
             {
                 // The sender is always this managed handler, never the native object or the
                 // emitter. Subscribers identify the emitting object through the object number in
                 // the args.
-                handler(this, p1);
+                handler(this, args);
                 return;
             }
         }
@@ -231,63 +231,63 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         {
             // The session identifier is converted first, and every callback here follows the same
             // order.
-            OcaSessionID p0 = (OcaSessionID)sessionID;
+            OcaSessionID session = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsDynamicGainChangedEventArgs> handler = this.DynamicGainChanged;
-            OcaDynamicsDynamicGainChangedEventArgs p1;
-            OcaBlob p2;
-            OcaONo p3;
-            OcaDB p4;
-            OcaPropertyChangeType p5;
-            p2 = (OcaBlob)context;
-            p3 = (OcaONo)emitterONo;
+            OcaDynamicsDynamicGainChangedEventArgs args;
+            OcaBlob subscriptionContext;
+            OcaONo emitter;
+            OcaDB propertyValue;
+            OcaPropertyChangeType propertyChangeType;
+            subscriptionContext = (OcaBlob)context;
+            emitter = (OcaONo)emitterONo;
             // The float gain is wrapped as OcaDB, so subscribers receive the value as it arrived
             // from the callback.
-            p4 = (OcaDB)gain;
-            p1 = new OcaDynamicsDynamicGainChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            propertyValue = (OcaDB)gain;
+            args = new OcaDynamicsDynamicGainChangedEventArgs(session, subscriptionContext, emitter, propertyValue, propertyChangeType = (OcaPropertyChangeType)changeType);
             if (handler != null)
             {
-                handler(this, p1);
+                handler(this, args);
                 return;
             }
         }
 
         protected unsafe void OnFunctionChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaDynamicsFunction dynamicsFunction, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            OcaSessionID p0 = (OcaSessionID)sessionID;
+            OcaSessionID session = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsFunctionChangedEventArgs> handler = this.FunctionChanged;
-            OcaDynamicsFunctionChangedEventArgs p1;
-            OcaBlob p2;
-            OcaONo p3;
-            OcaPropertyChangeType p4;
-            p2 = (OcaBlob)context;
-            p3 = (OcaONo)emitterONo;
+            OcaDynamicsFunctionChangedEventArgs args;
+            OcaBlob subscriptionContext;
+            OcaONo emitter;
+            OcaPropertyChangeType propertyChangeType;
+            subscriptionContext = (OcaBlob)context;
+            emitter = (OcaONo)emitterONo;
             // The function enum is cast straight across from the native type inside the
             // constructor call, so the two enums must keep matching values.
-            p1 = new OcaDynamicsFunctionChangedEventArgs(p0, p2, p3, (OcaDynamicsFunction)dynamicsFunction, p4 = (OcaPropertyChangeType)changeType);
+            args = new OcaDynamicsFunctionChangedEventArgs(session, subscriptionContext, emitter, (OcaDynamicsFunction)dynamicsFunction, propertyChangeType = (OcaPropertyChangeType)changeType);
             if (handler != null)
             {
-                handler(this, p1);
+                handler(this, args);
                 return;
             }
         }
 
         protected unsafe void OnRatioChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float ratio, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            OcaSessionID p0 = (OcaSessionID)sessionID;
+            OcaSessionID session = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsRatioChangedEventArgs> handler = this.RatioChanged;
-            OcaDynamicsRatioChangedEventArgs p1;
-            OcaBlob p2;
-            OcaONo p3;
-            OcaFloat32 p4;
-            OcaPropertyChangeType p5;
-            p2 = (OcaBlob)context;
-            p3 = (OcaONo)emitterONo;
+            OcaDynamicsRatioChangedEventArgs args;
+            OcaBlob subscriptionContext;
+            OcaONo emitter;
+            OcaFloat32 propertyValue;
+            OcaPropertyChangeType propertyChangeType;
+            subscriptionContext = (OcaBlob)context;
+            emitter = (OcaONo)emitterONo;
             // The ratio is passed through as a plain OcaFloat32.
-            p4 = (OcaFloat32)ratio;
-            p1 = new OcaDynamicsRatioChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            propertyValue = (OcaFloat32)ratio;
+            args = new OcaDynamicsRatioChangedEventArgs(session, subscriptionContext, emitter, propertyValue, propertyChangeType = (OcaPropertyChangeType)changeType);
             if (handler != null)
             {
-                handler(this, p1);
+                handler(this, args);
                 return;
             }
         }
@@ -298,188 +298,188 @@ namespace Oca.Occ.Proxies.Workers.Actuators.Events
         /// </summary>
         protected unsafe void OnThresholdChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaDBr* threshold, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            OcaSessionID p0 = (OcaSessionID)sessionID;
+            OcaSessionID session = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsThresholdChangedEventArgs> handler = this.ThresholdChanged;
-            OcaDynamicsThresholdChangedEventArgs p1;
-            OcaBlob p2;
-            OcaONo p3;
-            OcaDBr p4;
-            OcaPropertyChangeType p5;
-            p2 = (OcaBlob)context;
-            p3 = (OcaONo)emitterONo;
+            OcaDynamicsThresholdChangedEventArgs args;
+            OcaBlob subscriptionContext;
+            OcaONo emitter;
+            OcaDBr propertyValue;
+            OcaPropertyChangeType propertyChangeType;
+            subscriptionContext = (OcaBlob)context;
+            emitter = (OcaONo)emitterONo;
             // The conversion reads through the native pointer here, while the callback is still
             // running.
-            p4 = (OcaDBr)threshold;
-            p1 = new OcaDynamicsThresholdChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            propertyValue = (OcaDBr)threshold;
+            args = new OcaDynamicsThresholdChangedEventArgs(session, subscriptionContext, emitter, propertyValue, propertyChangeType = (OcaPropertyChangeType)changeType);
             if (handler != null)
             {
-                handler(this, p1);
+                handler(this, args);
                 return;
             }
         }
 
         protected unsafe void OnThresholdPresentationUnitsChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaPresentationUnit thresholdPresentationUnits, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            OcaSessionID p0 = (OcaSessionID)sessionID;
+            OcaSessionID session = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsThresholdPresentationUnitsChangedEventArgs> handler = this.ThresholdPresentationUnitsChanged;
-            OcaDynamicsThresholdPresentationUnitsChangedEventArgs p1;
-            OcaBlob p2;
-            OcaONo p3;
-            OcaPropertyChangeType p4;
-            p2 = (OcaBlob)context;
-            p3 = (OcaONo)emitterONo;
+            OcaDynamicsThresholdPresentationUnitsChangedEventArgs args;
+            OcaBlob subscriptionContext;
+            OcaONo emitter;
+            OcaPropertyChangeType propertyChangeType;
+            subscriptionContext = (OcaBlob)context;
+            emitter = (OcaONo)emitterONo;
             // The presentation unit enum is cast directly from the native value, so the two enums
             // must agree value for value.
-            p1 = new OcaDynamicsThresholdPresentationUnitsChangedEventArgs(p0, p2, p3, (OcaPresentationUnit)thresholdPresentationUnits, p4 = (OcaPropertyChangeType)changeType);
+            args = new OcaDynamicsThresholdPresentationUnitsChangedEventArgs(session, subscriptionContext, emitter, (OcaPresentationUnit)thresholdPresentationUnits, propertyChangeType = (OcaPropertyChangeType)changeType);
             if (handler != null)
             {
-                handler(this, p1);
+                handler(this, args);
                 return;
             }
         }
 
         protected unsafe void OnDetectionLawChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, global::OcaNative.OcaLevelDetectionLaw detectionLaw, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            OcaSessionID p0 = (OcaSessionID)sessionID;
+            OcaSessionID session = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsDetectionLawChangedEventArgs> handler = this.DetectionLawChanged;
-            OcaDynamicsDetectionLawChangedEventArgs p1;
-            OcaBlob p2;
-            OcaONo p3;
-            OcaPropertyChangeType p4;
-            p2 = (OcaBlob)context;
-            p3 = (OcaONo)emitterONo;
+            OcaDynamicsDetectionLawChangedEventArgs args;
+            OcaBlob subscriptionContext;
+            OcaONo emitter;
+            OcaPropertyChangeType propertyChangeType;
+            subscriptionContext = (OcaBlob)context;
+            emitter = (OcaONo)emitterONo;
             // The detection law enum is cast directly from the native value, so the two enums must
             // agree value for value.
-            p1 = new OcaDynamicsDetectionLawChangedEventArgs(p0, p2, p3, (OcaLevelDetectionLaw)detectionLaw, p4 = (OcaPropertyChangeType)changeType);
+            args = new OcaDynamicsDetectionLawChangedEventArgs(session, subscriptionContext, emitter, (OcaLevelDetectionLaw)detectionLaw, propertyChangeType = (OcaPropertyChangeType)changeType);
             if (handler != null)
             {
-                handler(this, p1);
+                handler(this, args);
                 return;
             }
         }
 
         protected unsafe void OnAttackTimeChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float time, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            OcaSessionID p0 = (OcaSessionID)sessionID;
+            OcaSessionID session = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsTimeChangedEventArgs> handler = this.AttackTimeChanged;
-            OcaDynamicsTimeChangedEventArgs p1;
-            OcaBlob p2;
-            OcaONo p3;
-            OcaTimeInterval p4;
-            OcaPropertyChangeType p5;
-            p2 = (OcaBlob)context;
-            p3 = (OcaONo)emitterONo;
+            OcaDynamicsTimeChangedEventArgs args;
+            OcaBlob subscriptionContext;
+            OcaONo emitter;
+            OcaTimeInterval propertyValue;
+            OcaPropertyChangeType propertyChangeType;
+            subscriptionContext = (OcaBlob)context;
+            emitter = (OcaONo)emitterONo;
             // The float time is wrapped as OcaTimeInterval before the shared time args are built.
-            p4 = (OcaTimeInterval)time;
-            p1 = new OcaDynamicsTimeChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            propertyValue = (OcaTimeInterval)time;
+            args = new OcaDynamicsTimeChangedEventArgs(session, subscriptionContext, emitter, propertyValue, propertyChangeType = (OcaPropertyChangeType)changeType);
             if (handler != null)
             {
-                handler(this, p1);
+                handler(this, args);
                 return;
             }
         }
 
         protected unsafe void OnReleaseTimeChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float time, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            OcaSessionID p0 = (OcaSessionID)sessionID;
+            OcaSessionID session = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsTimeChangedEventArgs> handler = this.ReleaseTimeChanged;
-            OcaDynamicsTimeChangedEventArgs p1;
-            OcaBlob p2;
-            OcaONo p3;
-            OcaTimeInterval p4;
-            OcaPropertyChangeType p5;
-            p2 = (OcaBlob)context;
-            p3 = (OcaONo)emitterONo;
-            p4 = (OcaTimeInterval)time;
-            p1 = new OcaDynamicsTimeChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            OcaDynamicsTimeChangedEventArgs args;
+            OcaBlob subscriptionContext;
+            OcaONo emitter;
+            OcaTimeInterval propertyValue;
+            OcaPropertyChangeType propertyChangeType;
+            subscriptionContext = (OcaBlob)context;
+            emitter = (OcaONo)emitterONo;
+            propertyValue = (OcaTimeInterval)time;
+            args = new OcaDynamicsTimeChangedEventArgs(session, subscriptionContext, emitter, propertyValue, propertyChangeType = (OcaPropertyChangeType)changeType);
             if (handler != null)
             {
-                handler(this, p1);
+                handler(this, args);
                 return;
             }
         }
 
         protected unsafe void OnHoldTimeChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float time, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            OcaSessionID p0 = (OcaSessionID)sessionID;
+            OcaSessionID session = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsTimeChangedEventArgs> handler = this.HoldTimeChanged;
-            OcaDynamicsTimeChangedEventArgs p1;
-            OcaBlob p2;
-            OcaONo p3;
-            OcaTimeInterval p4;
-            OcaPropertyChangeType p5;
-            p2 = (OcaBlob)context;
-            p3 = (OcaONo)emitterONo;
-            p4 = (OcaTimeInterval)time;
-            p1 = new OcaDynamicsTimeChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            OcaDynamicsTimeChangedEventArgs args;
+            OcaBlob subscriptionContext;
+            OcaONo emitter;
+            OcaTimeInterval propertyValue;
+            OcaPropertyChangeType propertyChangeType;
+            subscriptionContext = (OcaBlob)context;
+            emitter = (OcaONo)emitterONo;
+            propertyValue = (OcaTimeInterval)time;
+            args = new OcaDynamicsTimeChangedEventArgs(session, subscriptionContext, emitter, propertyValue, propertyChangeType = (OcaPropertyChangeType)changeType);
             if (handler != null)
             {
-                handler(this, p1);
+                handler(this, args);
                 return;
             }
         }
 
         protected unsafe void OnDynamicGainCeilingChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float gain, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            OcaSessionID p0 = (OcaSessionID)sessionID;
+            OcaSessionID session = (OcaSessionID)sessionID;
             // This is the same conversion as for dynamic gain, but it raises
             // DynamicGainCeilingChanged.
             global::System.EventHandler<OcaDynamicsDynamicGainChangedEventArgs> handler = this.DynamicGainCeilingChanged;
-            OcaDynamicsDynamicGainChangedEventArgs p1;
-            OcaBlob p2;
-            OcaONo p3;
-            OcaDB p4;
-            OcaPropertyChangeType p5;
-            p2 = (OcaBlob)context;
-            p3 = (OcaONo)emitterONo;
-            p4 = (OcaDB)gain;
-            p1 = new OcaDynamicsDynamicGainChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            OcaDynamicsDynamicGainChangedEventArgs args;
+            OcaBlob subscriptionContext;
+            OcaONo emitter;
+            OcaDB propertyValue;
+            OcaPropertyChangeType propertyChangeType;
+            subscriptionContext = (OcaBlob)context;
+            emitter = (OcaONo)emitterONo;
+            propertyValue = (OcaDB)gain;
+            args = new OcaDynamicsDynamicGainChangedEventArgs(session, subscriptionContext, emitter, propertyValue, propertyChangeType = (OcaPropertyChangeType)changeType);
             if (handler != null)
             {
-                handler(this, p1);
+                handler(this, args);
                 return;
             }
         }
 
         protected unsafe void OnDynamicGainFloorChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float gain, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            OcaSessionID p0 = (OcaSessionID)sessionID;
+            OcaSessionID session = (OcaSessionID)sessionID;
             // This is the same conversion as for dynamic gain, but it raises
             // DynamicGainFloorChanged.
             global::System.EventHandler<OcaDynamicsDynamicGainChangedEventArgs> handler = this.DynamicGainFloorChanged;
-            OcaDynamicsDynamicGainChangedEventArgs p1;
-            OcaBlob p2;
-            OcaONo p3;
-            OcaDB p4;
-            OcaPropertyChangeType p5;
-            p2 = (OcaBlob)context;
-            p3 = (OcaONo)emitterONo;
-            p4 = (OcaDB)gain;
-            p1 = new OcaDynamicsDynamicGainChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            OcaDynamicsDynamicGainChangedEventArgs args;
+            OcaBlob subscriptionContext;
+            OcaONo emitter;
+            OcaDB propertyValue;
+            OcaPropertyChangeType propertyChangeType;
+            subscriptionContext = (OcaBlob)context;
+            emitter = (OcaONo)emitterONo;
+            propertyValue = (OcaDB)gain;
+            args = new OcaDynamicsDynamicGainChangedEventArgs(session, subscriptionContext, emitter, propertyValue, propertyChangeType = (OcaPropertyChangeType)changeType);
             if (handler != null)
             {
-                handler(this, p1);
+                handler(this, args);
                 return;
             }
         }
 
         protected unsafe void OnKneeParameterChanged(UInt16 sessionID, global::OcaNative.OcaBlob* context, UInt32 emitterONo, float kneeParameter, global::OcaNative.OcaPropertyChangeType changeType)
         {
-            OcaSessionID p0 = (OcaSessionID)sessionID;
+            OcaSessionID session = (OcaSessionID)sessionID;
             global::System.EventHandler<OcaDynamicsKneeParameterChangedEventArgs> handler = this.KneeParameterChanged;
-            OcaDynamicsKneeParameterChangedEventArgs p1;
-            OcaBlob p2;
-            OcaONo p3;
-            OcaFloat32 p4;
-            OcaPropertyChangeType p5;
-            p2 = (OcaBlob)context;
-            p3 = (OcaONo)emitterONo;
+            OcaDynamicsKneeParameterChangedEventArgs args;
+            OcaBlob subscriptionContext;
+            OcaONo emitter;
+            OcaFloat32 propertyValue;
+            OcaPropertyChangeType propertyChangeType;
+            subscriptionContext = (OcaBlob)context;
+            emitter = (OcaONo)emitterONo;
             // The knee parameter is passed through as a plain OcaFloat32.
-            p4 = (OcaFloat32)kneeParameter;
-            p1 = new OcaDynamicsKneeParameterChangedEventArgs(p0, p2, p3, p4, p5 = (OcaPropertyChangeType)changeType);
+            propertyValue = (OcaFloat32)kneeParameter;
+            args = new OcaDynamicsKneeParameterChangedEventArgs(session, subscriptionContext, emitter, propertyValue, propertyChangeType = (OcaPropertyChangeType)changeType);
             if (handler != null)
             {
-                handler(this, p1);
+                handler(this, args);
                 return;
             }
         }
