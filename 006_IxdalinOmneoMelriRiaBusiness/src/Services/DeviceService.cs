@@ -85,8 +85,8 @@ namespace Ixdalin.Omneo.MelriRia.Business.Services
 
       private void RemoveDeviceInternal(object[] args)
       {
-          string arg0 = args[0] as string;
-          Guid deviceRefId = Guid.Parse(arg0);
+          string deviceRefIdText = args[0] as string;
+          Guid deviceRefId = Guid.Parse(deviceRefIdText);
           
           bool IsOmneoDeviceType = false;
 

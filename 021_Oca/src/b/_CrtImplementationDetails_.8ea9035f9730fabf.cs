@@ -95,17 +95,17 @@ namespace b
 		{
 			// Missing parts are formatted as empty strings, so ToString never passes null into the
 			// format.
-			string text = ((InnerException != null) ? InnerException.ToString() : string.Empty);
-			string text2 = ((NestedException != null) ? NestedException.ToString() : string.Empty);
+			string innerExceptionText = ((InnerException != null) ? InnerException.ToString() : string.Empty);
+			string nestedExceptionText = ((NestedException != null) ? NestedException.ToString() : string.Empty);
 			object[] array = new object[4];
 			Type type = GetType();
 			array[0] = type;
-			string text3 = ((Message != null) ? Message : string.Empty);
-			array[1] = text3;
-			string text4 = ((text != null) ? text : string.Empty);
-			array[2] = text4;
-			string text5 = ((text2 != null) ? text2 : string.Empty);
-			array[3] = text5;
+			string messageArg = ((Message != null) ? Message : string.Empty);
+			array[1] = messageArg;
+			string innerExceptionArg = ((innerExceptionText != null) ? innerExceptionText : string.Empty);
+			array[2] = innerExceptionArg;
+			string nestedExceptionArg = ((nestedExceptionText != null) ? nestedExceptionText : string.Empty);
+			array[3] = nestedExceptionArg;
 			string result = string.Format(formatString, array);
 			GC.KeepAlive(this);
 			return result;

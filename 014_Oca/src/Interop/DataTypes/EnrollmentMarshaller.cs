@@ -4,18 +4,18 @@ using System.Collections.ObjectModel;
 namespace Oca.Occ.DataTypes {
 	internal static class EnrollmentMarshaller {
 		public unsafe static ReadOnlyCollection<Agent.OcaGrouperEnrollment> ConvertNativeToManaged(global::OcaNative.NativeEnrollmentList* native) {
-			ushort num;
+			ushort index;
 			List<Agent.OcaGrouperEnrollment> list = new List<Agent.OcaGrouperEnrollment>();
-			num = 0;
+			index = 0;
 			// Count is (end minus begin) over 8-byte slots, begin read at offset 4 and end at
 			// offset 8; begin 0x1000 and end 0x1018 give three records. Truncated to ushort, empty
 			// when equal.
-			if (num < (ushort)((*(int*)((byte*)native + 8) - *(int*)((byte*)native + 4)) >> 3)) {
+			if (index < (ushort)((*(int*)((byte*)native + 8) - *(int*)((byte*)native + 4)) >> 3)) {
 				do {
-					// Record address is begin plus num times 8.
-					global::OcaNative.SoltenorGrouperEnrollment* ptr = (global::OcaNative.SoltenorGrouperEnrollment*)((num << 3) + *(int*)((byte*)native + 4));
+					// Record address is begin plus index times 8.
+					global::OcaNative.SoltenorGrouperEnrollment* ptr = (global::OcaNative.SoltenorGrouperEnrollment*)((index << 3) + *(int*)((byte*)native + 4));
 					list.Add((Agent.SoltenorGrouperEnrollment)ptr);
-				} while (++num < (ushort)((*(int*)((byte*)native + 8) - *(int*)((byte*)native + 4)) >> 3));
+				} while (++index < (ushort)((*(int*)((byte*)native + 8) - *(int*)((byte*)native + 4)) >> 3));
 			}
 			return new ReadOnlyCollection<Agent.OcaGrouperEnrollment>(list);
 		}

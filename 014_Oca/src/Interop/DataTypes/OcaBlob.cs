@@ -69,8 +69,8 @@ namespace Oca.Occ.DataTypes
 			void** local = (void**)((ulong)(native_) + 8);
 			void* val = *local;
 			byte* nativeValue = (byte*)val;
-			ushort local1 = (*(ushort*)((ulong)(native_) + 4));
-			rvalue = NativeByteArrayCopier.Copy(nativeValue, (OcaUint32)local1);
+			ushort dataSize = (*(ushort*)((ulong)(native_) + 4));
+			rvalue = NativeByteArrayCopier.Copy(nativeValue, (OcaUint32)dataSize);
 
 			GC.KeepAlive(this);
 

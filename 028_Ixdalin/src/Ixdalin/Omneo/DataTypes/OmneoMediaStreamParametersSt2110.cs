@@ -425,17 +425,17 @@ namespace Ixdalin.Omneo.DataTypes
 			bool
 			Equals(object obj)
 		{
-			var num = false;
+			var isEqual = false;
 			// Any other type, including other parameter subclasses, compares as unequal.
-			var flag2 = obj as OmneoMediaStreamParametersSt2110;
-			num = null != flag2;
-			if (num)
+			var other = obj as OmneoMediaStreamParametersSt2110;
+			isEqual = null != other;
+			if (isEqual)
 			{
 				// Delegates to the == operator, which compares the native instances and not the
 				// references.
-				num = this == flag2;
+				isEqual = this == other;
 			}
-			return num;
+			return isEqual;
 		}
 
 		/// <summary>Gets the hash code for this object.</summary>
@@ -449,28 +449,28 @@ namespace Ixdalin.Omneo.DataTypes
 			GetHashCode()
 		{
 			// Uses the same fields the == operator compares, so equal objects get equal hashes.
-			OcaUint16 num = SdpVersion;
-			OcaUint64 num2 = SessionID;
-			OcaUint64 num3 = SessionVersion;
-			OcaUint8 num4 = TimeToLive;
-			OcaTimeInterval num5 = PacketTime;
-			OcaUint32 num6 = Offset;
-			OcaTimeInterval num7 = LinkOffset;
-			OcaUint8 num8 = PayloadType;
+			OcaUint16 sdpVersion = SdpVersion;
+			OcaUint64 sessionID = SessionID;
+			OcaUint64 sessionVersion = SessionVersion;
+			OcaUint8 timeToLive = TimeToLive;
+			OcaTimeInterval packetTime = PacketTime;
+			OcaUint32 offset = Offset;
+			OcaTimeInterval linkOffset = LinkOffset;
+			OcaUint8 payloadType = PayloadType;
 			// Plain XOR is order-insensitive, so two fields with swapped equal values hash the
 			// same.
-			int num9 = UserName.GetHashCode() ^ OriginAddress.GetHashCode();
-			int num10 = SessionName.GetHashCode() ^ num9;
-			int num11 = DestinationAddress.GetHashCode() ^ num10;
-			int num12 = MediaLabel.GetHashCode() ^ num11;
-			int num13 = num8.GetHashCode() ^ num12;
-			int num14 = num7.GetHashCode() ^ num13;
-			int num15 = num6.GetHashCode() ^ num14;
-			int num16 = num5.GetHashCode() ^ num15;
-			int num17 = num4.GetHashCode() ^ num16;
-			int num18 = num3.GetHashCode() ^ num17;
-			int num19 = num2.GetHashCode() ^ num18;
-			int result = num.GetHashCode() ^ num19;
+			int userNameAndOriginAddressHash = UserName.GetHashCode() ^ OriginAddress.GetHashCode();
+			int hashWithSessionName = SessionName.GetHashCode() ^ userNameAndOriginAddressHash;
+			int hashWithDestinationAddress = DestinationAddress.GetHashCode() ^ hashWithSessionName;
+			int hashWithMediaLabel = MediaLabel.GetHashCode() ^ hashWithDestinationAddress;
+			int hashWithPayloadType = payloadType.GetHashCode() ^ hashWithMediaLabel;
+			int hashWithLinkOffset = linkOffset.GetHashCode() ^ hashWithPayloadType;
+			int hashWithOffset = offset.GetHashCode() ^ hashWithLinkOffset;
+			int hashWithPacketTime = packetTime.GetHashCode() ^ hashWithOffset;
+			int hashWithTimeToLive = timeToLive.GetHashCode() ^ hashWithPacketTime;
+			int hashWithSessionVersion = sessionVersion.GetHashCode() ^ hashWithTimeToLive;
+			int hashWithSessionID = sessionID.GetHashCode() ^ hashWithSessionVersion;
+			int result = sdpVersion.GetHashCode() ^ hashWithSessionID;
 			GC.KeepAlive(this);
 			return result;
 		}

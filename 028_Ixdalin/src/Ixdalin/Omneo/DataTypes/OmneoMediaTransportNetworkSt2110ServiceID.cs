@@ -48,16 +48,16 @@ namespace Ixdalin.Omneo.DataTypes
         [return: MarshalAs(UnmanagedType.I1)]
         public sealed override bool Equals(object obj)
         {
-            bool flag;
+            bool isEqual;
             // Any other type, including the base OcaApplicationNetworkServiceID, never compares
             // equal.
             OmneoMediaTransportNetworkSt2110ServiceID omneoMediaTransportNetworkSt2110ServiceID = obj as OmneoMediaTransportNetworkSt2110ServiceID;
-            flag = null != omneoMediaTransportNetworkSt2110ServiceID;
-            if (flag)
+            isEqual = null != omneoMediaTransportNetworkSt2110ServiceID;
+            if (isEqual)
             {
-                flag = this == omneoMediaTransportNetworkSt2110ServiceID;
+                isEqual = this == omneoMediaTransportNetworkSt2110ServiceID;
             }
-            return flag;
+            return isEqual;
         }
 
         public sealed override int GetHashCode()
@@ -97,32 +97,32 @@ namespace Ixdalin.Omneo.DataTypes
         {
             // Null rules: both null gives true, exactly one null gives false, and two non-null IDs
             // are compared natively.
-            bool flag = false;
+            bool isEqual = false;
             if (null != (object)lhs)
             {
                 if (null != (object)rhs)
                 {
                     // Both pointers are upcast to the base native type, so the comparison uses the
                     // base ID equality.
-                    flag = global::OcaNative.NativeMethods.OcaApplicationNetworkServiceID_operator_eq__OcaApplicationNetworkServiceID_cref((global::OcaNative.OcaApplicationNetworkServiceID*)lhs.m_native, (global::OcaNative.OcaApplicationNetworkServiceID*)rhs.m_native);
+                    isEqual = global::OcaNative.NativeMethods.OcaApplicationNetworkServiceID_operator_eq__OcaApplicationNetworkServiceID_cref((global::OcaNative.OcaApplicationNetworkServiceID*)lhs.m_native, (global::OcaNative.OcaApplicationNetworkServiceID*)rhs.m_native);
                 }
             }
             else
             {
-                bool flag2;
+                bool bothNull;
                 if (null != (object)rhs)
                 {
-                    flag2 = flag;
+                    bothNull = isEqual;
                 }
                 else
                 {
-                    flag2 = true;
+                    bothNull = true;
                 }
-                flag = flag2;
+                isEqual = bothNull;
             }
             GC.KeepAlive(lhs);
             GC.KeepAlive(rhs);
-            return flag;
+            return isEqual;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]

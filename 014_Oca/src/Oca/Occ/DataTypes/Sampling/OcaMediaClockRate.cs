@@ -144,19 +144,19 @@ namespace Oca.Occ.DataTypes.Sampling
 			// The hash is the XOR of the four field hashes, read through the same properties that
 			// GetObjectData uses.
 			Oca.Occ.DataTypes.Worker.OcaFrequency nominalRate = this.NominalRate;
-			int local;
+			int nominalRateHash;
 			Oca.Occ.DataTypes.Worker.OcaFrequency pullRange = this.PullRange;
-			int local_ = pullRange.GetHashCode();
+			int pullRangeHash = pullRange.GetHashCode();
 			OcaFloat32 accuracy = this.Accuracy;
-			int local0 = accuracy.GetHashCode();
+			int accuracyHash = accuracy.GetHashCode();
 			OcaFloat32 jitterMax = this.JitterMax;
-			int local1 = jitterMax.GetHashCode();
-			int local2;
-			int local3;
-			local = nominalRate.GetHashCode();
-			local2 = local ^ local_;
-			local3 = local2 ^ local0;
-			rvalue = local3 ^ local1;
+			int jitterMaxHash = jitterMax.GetHashCode();
+			int hashWithPullRange;
+			int hashWithAccuracy;
+			nominalRateHash = nominalRate.GetHashCode();
+			hashWithPullRange = nominalRateHash ^ pullRangeHash;
+			hashWithAccuracy = hashWithPullRange ^ accuracyHash;
+			rvalue = hashWithAccuracy ^ jitterMaxHash;
 
 			return rvalue;
 		}

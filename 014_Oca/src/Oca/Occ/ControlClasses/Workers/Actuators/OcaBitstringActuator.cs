@@ -26,9 +26,9 @@ namespace Oca.Occ.ControlClasses.Workers.Actuators
         {
             // Native is reinterpreted as the bitstring actuator type. The keep-alive below holds
             // this wrapper until the call returns.
-            global::OcaNative.OcaStatus value1 = global::OcaNative.NativeMethods.OcaBitstringActuator_SetBit((global::OcaNative.OcaBitstringActuator*)Native, (ushort)bitNr, (bool)value);
+            global::OcaNative.OcaStatus status = global::OcaNative.NativeMethods.OcaBitstringActuator_SetBit((global::OcaNative.OcaBitstringActuator*)Native, (ushort)bitNr, (bool)value);
             GC.KeepAlive(this);
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)value1;
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)status;
         }
 
         unsafe public Oca.Occ.DataTypes.Framework.OcaStatus SetBitstring(Oca.Occ.DataTypes.OcaBitstring bitString)

@@ -133,16 +133,16 @@ namespace Oca.Occ.DataTypes.Network.MediaConnector
         public sealed override int GetHashCode()
         {
             int hashCode = (int)this.IDInternal.GetHashCode();
-            int num = ((OcaUint16)this.PinCount).GetHashCode();
-            int num2 = this.AlignmentLevel.GetHashCode();
-            int num3 = this.AlignmentGain.GetHashCode();
-            int num4 = (this.IDExternal.GetHashCode() ^ this.Connection.GetHashCode());
-            int num5 = (this.Coding.GetHashCode() ^ num4);
-            int num6 = (this.ChannelPinMap.GetHashCode() ^ num5);
-            int num7 = (num3 ^ num6);
-            int num8 = (num2 ^ num7);
-            int num9 = (num ^ num8);
-            return (hashCode ^ num9);
+            int pinCountHash = ((OcaUint16)this.PinCount).GetHashCode();
+            int alignmentLevelHash = this.AlignmentLevel.GetHashCode();
+            int alignmentGainHash = this.AlignmentGain.GetHashCode();
+            int idExternalAndConnectionHash = (this.IDExternal.GetHashCode() ^ this.Connection.GetHashCode());
+            int hashWithCoding = (this.Coding.GetHashCode() ^ idExternalAndConnectionHash);
+            int hashWithChannelPinMap = (this.ChannelPinMap.GetHashCode() ^ hashWithCoding);
+            int hashWithAlignmentGain = (alignmentGainHash ^ hashWithChannelPinMap);
+            int hashWithAlignmentLevel = (alignmentLevelHash ^ hashWithAlignmentGain);
+            int hashWithPinCount = (pinCountHash ^ hashWithAlignmentLevel);
+            return (hashCode ^ hashWithPinCount);
         }
 
         public void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)

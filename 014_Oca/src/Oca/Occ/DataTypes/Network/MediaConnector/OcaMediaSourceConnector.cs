@@ -123,14 +123,14 @@ namespace Oca.Occ.DataTypes.Network.MediaConnector
         public sealed override int GetHashCode()
         {
             int hashCode = this.IDInternal.GetHashCode();
-            int num = ((OcaUint16)this.PinCount).GetHashCode();
-            int num2 = this.AlignmentLevel.GetHashCode();
-            int num3 = (this.IDExternal.GetHashCode() ^ this.Connection.GetHashCode());
-            int num4 = (this.Coding.GetHashCode() ^ num3);
-            int num5 = (this.ChannelPinMap.GetHashCode() ^ num4);
-            int num6 = (num2 ^ num5);
-            int num7 = (num ^ num6);
-            return (hashCode ^ num7);
+            int pinCountHash = ((OcaUint16)this.PinCount).GetHashCode();
+            int alignmentLevelHash = this.AlignmentLevel.GetHashCode();
+            int idExternalAndConnectionHash = (this.IDExternal.GetHashCode() ^ this.Connection.GetHashCode());
+            int hashWithCoding = (this.Coding.GetHashCode() ^ idExternalAndConnectionHash);
+            int hashWithChannelPinMap = (this.ChannelPinMap.GetHashCode() ^ hashWithCoding);
+            int hashWithAlignmentLevel = (alignmentLevelHash ^ hashWithChannelPinMap);
+            int hashWithPinCount = (pinCountHash ^ hashWithAlignmentLevel);
+            return (hashCode ^ hashWithPinCount);
         }
 
         public void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
