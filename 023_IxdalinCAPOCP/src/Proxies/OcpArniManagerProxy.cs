@@ -133,14 +133,14 @@ namespace Ixdalin.CAP.OCP.Proxies
 
         // ------------ Event handlers -------------   memory utilization
 
-        protected void raise_MemoryUtilizationChanged(object value0, MemoryUtilizationChangedEventArgs value1)
+        protected void raise_MemoryUtilizationChanged(object sender, MemoryUtilizationChangedEventArgs e)
         {
             // Copying the delegate first means that a subscriber removed on another thread between
             // the check and the call cannot cause a null invoke.
             EventHandler<MemoryUtilizationChangedEventArgs> eh = MemoryUtilizationChanged;
             if ((eh != null))
             {
-                eh.Invoke(value0, value1);
+                eh.Invoke(sender, e);
             }
         }
 
@@ -161,12 +161,12 @@ namespace Ixdalin.CAP.OCP.Proxies
 
         // ------------ Event handlers -------------   dns utilization
 
-        protected void raise_DnsUtilizationChanged(object value0, DnsUtilizationChangedEventArgs value1)
+        protected void raise_DnsUtilizationChanged(object sender, DnsUtilizationChangedEventArgs e)
         {
             EventHandler<DnsUtilizationChangedEventArgs> eh = DnsUtilizationChanged;
             if ((eh != null))
             {
-                eh.Invoke(value0, value1);
+                eh.Invoke(sender, e);
             }
         }
 
@@ -186,12 +186,12 @@ namespace Ixdalin.CAP.OCP.Proxies
         }
 
         [global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // true comes from Dispose(): the managed cleanup runs first. false comes from the
             // finalizer. In both cases the finally makes sure the base class is disposed even if
             // the cleanup here throws.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

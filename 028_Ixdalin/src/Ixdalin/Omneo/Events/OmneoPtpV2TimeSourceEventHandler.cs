@@ -27,12 +27,12 @@ namespace Ixdalin.Omneo.Events
         /// base.Dispose when CleanUp fails in native code.
         /// </summary>
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)]bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing)
         {
 
             // True means an explicit Dispose call. Cleanup goes through DestroyInstance so that
             // repeated calls are ignored.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -98,7 +98,7 @@ namespace Ixdalin.Omneo.Events
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
-        protected void raise_ModeChanged(object value0, OmneoPtpV2ModeEventArgs value1)
+        protected void raise_ModeChanged(object sender, OmneoPtpV2ModeEventArgs e)
         {
             // Copies the field to a local first, so an unsubscribe between the null check and the
             // call cannot cause a NullReferenceException. A handler removed meanwhile may still
@@ -108,7 +108,7 @@ namespace Ixdalin.Omneo.Events
             if (eh != null) {
                 // Handlers run synchronously on the caller's thread. An exception thrown by one
                 // handler stops the rest and propagates to the caller.
-                eh(value0, value1);
+                eh(sender, e);
             }
         }
         #endregion
@@ -140,12 +140,12 @@ namespace Ixdalin.Omneo.Events
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
-        protected void raise_SlaveOnlyChanged(object value0, OmneoPtpV2SlaveOnlyEventArgs value1)
+        protected void raise_SlaveOnlyChanged(object sender, OmneoPtpV2SlaveOnlyEventArgs e)
         {
             global::System.EventHandler<OmneoPtpV2SlaveOnlyEventArgs> eh = this.m_SlaveOnlyChanged;
 
             if (eh != null) {
-                eh(value0, value1);
+                eh(sender, e);
             }
         }
         #endregion
@@ -176,12 +176,12 @@ namespace Ixdalin.Omneo.Events
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
-        protected void raise_Priority1Changed(object value0, OmneoPtpV2Priority1EventArgs value1)
+        protected void raise_Priority1Changed(object sender, OmneoPtpV2Priority1EventArgs e)
         {
             global::System.EventHandler<OmneoPtpV2Priority1EventArgs> eh = this.m_Priority1Changed;
 
             if (eh != null) {
-                eh(value0, value1);
+                eh(sender, e);
             }
         }
         #endregion
@@ -209,12 +209,12 @@ namespace Ixdalin.Omneo.Events
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
-        protected void raise_Priority2Changed(object value0, OmneoPtpV2Priority2EventArgs value1)
+        protected void raise_Priority2Changed(object sender, OmneoPtpV2Priority2EventArgs e)
         {
             global::System.EventHandler<OmneoPtpV2Priority2EventArgs> eh = this.m_Priority2Changed;
 
             if (eh != null) {
-                eh(value0, value1);
+                eh(sender, e);
             }
         }
         #endregion
@@ -246,12 +246,12 @@ namespace Ixdalin.Omneo.Events
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
-        protected void raise_DomainNumberChanged(object value0, OmneoPtpV2DomainNumberEventArgs value1)
+        protected void raise_DomainNumberChanged(object sender, OmneoPtpV2DomainNumberEventArgs e)
         {
             global::System.EventHandler<OmneoPtpV2DomainNumberEventArgs> eh = this.m_DomainNumberChanged;
 
             if (eh != null) {
-                eh(value0, value1);
+                eh(sender, e);
             }
         }
         #endregion
@@ -283,12 +283,12 @@ namespace Ixdalin.Omneo.Events
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
-        protected void raise_SyncIntervalChanged(object value0, OmneoPtpV2SyncIntervalEventArgs value1)
+        protected void raise_SyncIntervalChanged(object sender, OmneoPtpV2SyncIntervalEventArgs e)
         {
             global::System.EventHandler<OmneoPtpV2SyncIntervalEventArgs> eh = this.m_SyncIntervalChanged;
 
             if (eh != null) {
-                eh(value0, value1);
+                eh(sender, e);
             }
         }
         #endregion
@@ -320,12 +320,12 @@ namespace Ixdalin.Omneo.Events
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
-        protected void raise_AnnounceIntervalChanged(object value0, OmneoPtpV2AnnounceIntervalEventArgs value1)
+        protected void raise_AnnounceIntervalChanged(object sender, OmneoPtpV2AnnounceIntervalEventArgs e)
         {
             global::System.EventHandler<OmneoPtpV2AnnounceIntervalEventArgs> eh = this.m_AnnounceIntervalChanged;
 
             if (eh != null) {
-                eh(value0, value1);
+                eh(sender, e);
             }
         }
         #endregion
@@ -356,12 +356,12 @@ namespace Ixdalin.Omneo.Events
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
-        protected void raise_MulticastPortTtlChanged(object value0, OmneoPtpV2MulticastPortTtlEventArgs value1)
+        protected void raise_MulticastPortTtlChanged(object sender, OmneoPtpV2MulticastPortTtlEventArgs e)
         {
             global::System.EventHandler<OmneoPtpV2MulticastPortTtlEventArgs> eh = this.m_MulticastPortTtlChanged;
 
             if (eh != null) {
-                eh(value0, value1);
+                eh(sender, e);
             }
         }
         #endregion
@@ -374,9 +374,9 @@ namespace Ixdalin.Omneo.Events
         /// </summary>
         internal void InternalOnModeChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::Ixdalin.Omneo.DataTypes.OmneoPtpv2Mode response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
-            global::Ixdalin.Omneo.DataTypes.OmneoPtpv2Mode p2 = response;
+            global::Ixdalin.Omneo.DataTypes.OmneoPtpv2Mode mode = response;
 
-            OnModeChanged(sessionID, context, emitterONo, p2, changeType);
+            OnModeChanged(sessionID, context, emitterONo, mode, changeType);
         }
 
         /// <summary>
@@ -384,30 +384,30 @@ namespace Ixdalin.Omneo.Events
         /// </summary>
         internal void InternalOnSlaveOnlyChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, [MarshalAs(UnmanagedType.U1)]global::System.Boolean response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
-            global::System.Boolean p2 = response;
+            global::System.Boolean slaveOnly = response;
 
-            OnSlaveOnlyChanged(sessionID, context, emitterONo, p2, changeType);
+            OnSlaveOnlyChanged(sessionID, context, emitterONo, slaveOnly, changeType);
         }
 
         internal void InternalOnPriority1Changed(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
-            global::System.Byte p2 = response;
+            global::System.Byte priority1 = response;
 
-            OnPriority1Changed(sessionID, context, emitterONo, p2, changeType);
+            OnPriority1Changed(sessionID, context, emitterONo, priority1, changeType);
         }
 
         internal void InternalOnPriority2Changed(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
-            global::System.Byte p2 = response;
+            global::System.Byte priority2 = response;
 
-            OnPriority2Changed(sessionID, context, emitterONo, p2, changeType);
+            OnPriority2Changed(sessionID, context, emitterONo, priority2, changeType);
         }
 
         internal void InternalOnDomainNumberChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
-            global::System.Byte p2 = response;
+            global::System.Byte domainNumber = response;
 
-            OnDomainNumberChanged(sessionID, context, emitterONo, p2, changeType);
+            OnDomainNumberChanged(sessionID, context, emitterONo, domainNumber, changeType);
         }
 
         internal void InternalOnSyncIntervalChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
@@ -415,18 +415,18 @@ namespace Ixdalin.Omneo.Events
             // Reinterprets the byte as signed without an overflow check, because the cast is
             // unchecked by default. For example, 0xFF becomes -1 and 0x80 becomes -128, while 0 to
             // 127 pass through unchanged.
-            global::System.SByte p2 = (global::System.SByte)response;
+            global::System.SByte syncInterval = (global::System.SByte)response;
 
-            OnSyncIntervalChanged(sessionID, context, emitterONo, p2, changeType);
+            OnSyncIntervalChanged(sessionID, context, emitterONo, syncInterval, changeType);
         }
 
         internal void InternalOnAnnounceIntervalChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
             // Same unchecked reinterpretation as the sync interval. For example, a received 254 is
             // delivered as -2.
-            global::System.SByte p2 = (global::System.SByte)response;
+            global::System.SByte announceInterval = (global::System.SByte)response;
 
-            OnAnnounceIntervalChanged(sessionID, context, emitterONo, p2, changeType);
+            OnAnnounceIntervalChanged(sessionID, context, emitterONo, announceInterval, changeType);
         }
 
         /// <summary>
@@ -435,9 +435,9 @@ namespace Ixdalin.Omneo.Events
         /// </summary>
         internal void InternalOnMulticastPortTtlChanged(global::System.UInt16 sessionID, global::OcaNative.OcaBlob* context, global::System.UInt32 emitterONo, global::System.Byte response, global::Oca.Occ.DataTypes.EventSubscription.OcaPropertyChangeType changeType)
         {
-            global::System.Byte p2 = response;
+            global::System.Byte ttl = response;
 
-            OnMulticastPortTtlChanged(sessionID, context, emitterONo, p2, changeType);
+            OnMulticastPortTtlChanged(sessionID, context, emitterONo, ttl, changeType);
         }
         #endregion
     }

@@ -27,10 +27,10 @@ namespace Ixdalin.Omneo.Events
         /// still dispose the base class.
         /// </summary>
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)]bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing)
         {
 
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -84,14 +84,14 @@ namespace Ixdalin.Omneo.Events
         }
 
         [global::System.Runtime.CompilerServices.SpecialName]
-        protected void raise_SerialNumberChanged(object value0, OmneoSerialNumberEventArgs value1)
+        protected void raise_SerialNumberChanged(object sender, OmneoSerialNumberEventArgs e)
         {
             // The local copy prevents a null call if the last handler unsubscribes after the
             // check.
             global::System.EventHandler<OmneoSerialNumberEventArgs> eh = this.m_SerialNumberChanged;
 
             if (eh != null) {
-                eh(value0, value1);
+                eh(sender, e);
             }
         }
         #endregion
