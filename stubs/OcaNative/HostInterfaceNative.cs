@@ -254,7 +254,7 @@ namespace OcaNative
         }
 
         // ---------------------------------------------------------------------------------------------------
-        // Ocp1HostInterface (021 calls Module1.blk/bll/blm/bln for it)
+        // Ocp1HostInterface (021 calls Module1.Ocp1HostInterface_Create/Ocp1HostInterface_Destroy/Ocp1HostInterface_Initialize/Ocp1HostInterface_Terminate for it)
 
         private sealed class Ocp1HostInterfaceState
         {
@@ -1087,19 +1087,19 @@ namespace OcaNative
 
     public static unsafe partial class Module1
     {
-        public static Ocp1HostInterface* blk() => HostInterfaceNative.Ocp1HostInterface_Create();
+        public static Ocp1HostInterface* Ocp1HostInterface_Create() => HostInterfaceNative.Ocp1HostInterface_Create();
 
-        public static void bll() => HostInterfaceNative.Ocp1HostInterface_Destroy();
+        public static void Ocp1HostInterface_Destroy() => HostInterfaceNative.Ocp1HostInterface_Destroy();
 
-        public static bool blm(Ocp1HostInterface* hostInterface, Ocp1HostInterfaceFactory* factory, ushort nrSockets, ushort nrServices, ushort nrBrowsers, SupportedIpControlNetwork supportedNetworks)
+        public static bool Ocp1HostInterface_Initialize(Ocp1HostInterface* hostInterface, Ocp1HostInterfaceFactory* factory, ushort nrSockets, ushort nrServices, ushort nrBrowsers, SupportedIpControlNetwork supportedNetworks)
             => HostInterfaceNative.Ocp1HostInterface_Initialize(hostInterface, factory, nrSockets, nrServices, nrBrowsers, supportedNetworks);
 
-        public static void bln(Ocp1HostInterface* hostInterface) => HostInterfaceNative.Ocp1HostInterface_Terminate(hostInterface);
+        public static void Ocp1HostInterface_Terminate(Ocp1HostInterface* hostInterface) => HostInterfaceNative.Ocp1HostInterface_Terminate(hostInterface);
 
-        public static Ocp1ServiceRegisterReply* bgg(Ocp1ServiceRegisterReply* reply, OnServiceRegisterReplyDelegate callback)
+        public static Ocp1ServiceRegisterReply* Ocp1ServiceRegisterReply_Construct(Ocp1ServiceRegisterReply* reply, OnServiceRegisterReplyDelegate callback)
             => HostInterfaceNative.Ocp1ServiceRegisterReply_Construct(reply, callback);
 
-        public static Ocp1ServiceBrowseReply* bgw(Ocp1ServiceBrowseReply* reply, OnServiceBrowseReplyDelegate callback)
+        public static Ocp1ServiceBrowseReply* Ocp1ServiceBrowseReply_Construct(Ocp1ServiceBrowseReply* reply, OnServiceBrowseReplyDelegate callback)
             => HostInterfaceNative.Ocp1ServiceBrowseReply_Construct(reply, callback);
     }
 }

@@ -108,75 +108,75 @@ namespace OcaNative
         public static global::OcaNative.OcaStatus NetworkSignalChannelSetRemoteChannelID(ushort p0, uint p1, object p2) { return OcaStatus.NotImplemented; }
         public static void __ExceptionPtrCopy(void* p0, void* p1) {  }
         public static void __ExceptionPtrDestroy(void* p0) {  }
-        public static void aixo(global::OcaNative.OcaNetworkNodeID* p0, global::OcaNative.OcaNetworkNodeID* p1) {  }
-        public static void aiza(global::OcaNative.OcaProperty* p0, global::OcaNative.OcaProperty* p1) {  }
-        public static global::OcaNative.OcaStatus akal(global::OcaNative.OcaNetworkSignalChannelDante* p0, global::OcaNative.OcaString* p1) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaPropertyDescriptor* akao() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akap() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akaq() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akar() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akbd() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akbh() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akbj() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akbl() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akbn() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akbp() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akbr() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akbt() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akbv() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaStatus akcc(global::OcaNative.OcaStringSensor* p0, ushort p1) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaPropertyDescriptor* akcd() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akce() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akcg() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akci() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akck() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akcm() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akco() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* akcq() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaStatus akcu(ushort p0, uint p1, global::OcaNative.OcaString* p2) { return OcaStatus.NotImplemented; }
-        public static int akcw(ushort p0, uint p1) { return (int)OcaStatus.NotImplemented; }
-        public static byte aksp(ushort p0, uint p1, uint p2) { return (byte)OcaStatus.NotImplemented; }
-        public static byte aksr(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
-        public static byte aksy(ushort p0, uint p1, float p2) { return (byte)OcaStatus.NotImplemented; }
-        public static byte akta(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus amfx(ushort p0, uint p1, global::OcaNative.OcaString* p2) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus amfz(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus amjm(global::OcaNative.OcaNetwork* p0, global::OcaNative.OcaNetworkNodeID* p1) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaPropertyDescriptor* amjr() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* amjs() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* amjt() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* amju() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* amjv() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* amjw() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* amjx() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static global::OcaNative.OcaPropertyDescriptor* amjy() { return default(global::OcaNative.OcaPropertyDescriptor*); }
-        public static ushort amto(global::OcaNative.OcaBitstring* p0) { return default(ushort); }
-        public static bool amtp(global::OcaNative.OcaBitstring* p0, ushort p1) { return default(bool); }
-        public static void amtq(global::OcaNative.OcaBitstring* p0, ushort p1, bool p2) {  }
-        public static bool amtr(global::OcaNative.OcaBitstring* p0, global::OcaNative.OcaBitstring* p1) { return default(bool); }
-        public static bool amvf(global::OcaNative.OcaNetworkSignalChannelID* p0, global::OcaNative.OcaNetworkSignalChannelID* p1) { return default(bool); }
-        public static global::OcaNative.OcaStatus clvf(ushort p0, uint p1, object p2, object p3) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus clvh(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus clws(ushort p0, uint p1, ushort p2, global::OcaNative.OcaMediaConnectorCommand p3) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus clwu(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus clwx(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus clxa(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus clxb(ushort p0, uint p1, ushort p2, object p3) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus clxd(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus clxe(ushort p0, uint p1, ushort p2, object p3) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus clxg(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus clxh(ushort p0, uint p1, ushort p2, float p3) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus clxj(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus clxk(ushort p0, uint p1, ushort p2, float p3) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus clxm(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus clxn(ushort p0, uint p1, ushort p2) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus clxp(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaEventID* clxy() { return default(global::OcaNative.OcaEventID*); }
-        public static global::OcaNative.OcaEventID* clxz() { return default(global::OcaNative.OcaEventID*); }
-        public static global::OcaNative.OcaEventID* clya() { return default(global::OcaNative.OcaEventID*); }
+        public static void OcaNetworkNodeID_Assign(global::OcaNative.OcaNetworkNodeID* p0, global::OcaNative.OcaNetworkNodeID* p1) {  }
+        public static void OcaProperty_Assign(global::OcaNative.OcaProperty* p0, global::OcaNative.OcaProperty* p1) {  }
+        public static global::OcaNative.OcaStatus OcaNetworkSignalChannelDante_SetChannelLabel(global::OcaNative.OcaNetworkSignalChannelDante* p0, global::OcaNative.OcaString* p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaNetworkSignalChannelDante_GetEncodingsPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaNetworkSignalChannelDante_GetChannelLabelPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaNetworkSignalChannelDante_GetSampleRatePropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaNetworkSignalChannelDante_GetChannelNumberPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaBitstringSensor_GetBitstringPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaBooleanSensor_GetReadingPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaFloat32Sensor_GetReadingPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaFloat64Sensor_GetReadingPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaFrequencySensor_GetReadingPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaInt16Sensor_GetReadingPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaInt32Sensor_GetReadingPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaInt64Sensor_GetReadingPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaInt8Sensor_GetReadingPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaStatus OcaStringSensor_SetMaxLen(global::OcaNative.OcaStringSensor* p0, ushort p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaStringSensor_GetStringPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaStringSensor_GetMaxLenPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaTemperatureSensor_GetReadingPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaTimeIntervalSensor_GetReadingPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaUint16Sensor_GetReadingPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaUint32Sensor_GetReadingPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaUint64Sensor_GetReadingPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaUint8Sensor_GetReadingPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaStatus OcaAgentProxy_SetLabel(ushort p0, uint p1, global::OcaNative.OcaString* p2) { return OcaStatus.NotImplemented; }
+        public static int OcaAgentProxy_EndSetLabel(ushort p0, uint p1) { return (int)OcaStatus.NotImplemented; }
+        public static byte OcaStreamNetworkDanteProxy_DeleteFlow(ushort p0, uint p1, uint p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaStreamNetworkDanteProxy_EndDeleteFlow(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaStreamNetworkDanteProxy_SetRxLatency(ushort p0, uint p1, float p2) { return (byte)OcaStatus.NotImplemented; }
+        public static byte OcaStreamNetworkDanteProxy_EndSetRxLatency(ushort p0, uint p1) { return (byte)OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaNetworkSignalChannelDanteProxy_SetChannelLabel(ushort p0, uint p1, global::OcaNative.OcaString* p2) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaNetworkSignalChannelDanteProxy_EndSetChannelLabel(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaNetwork_SetIDAdvertised(global::OcaNative.OcaNetwork* p0, global::OcaNative.OcaNetworkNodeID* p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaNetwork_GetLinkTypePropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaNetwork_GetIDAdvertisedPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaNetwork_GetControlProtocolPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaNetwork_GetMediaProtocolPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaNetwork_GetStatusPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaNetwork_GetSystemInterfacesPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaNetwork_GetMediaPortsPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static global::OcaNative.OcaPropertyDescriptor* OcaNetwork_GetStatisticsPropertyDescriptor() { return default(global::OcaNative.OcaPropertyDescriptor*); }
+        public static ushort OcaBitstring_GetNrBytes(global::OcaNative.OcaBitstring* p0) { return default(ushort); }
+        public static bool OcaBitstring_GetBit(global::OcaNative.OcaBitstring* p0, ushort p1) { return default(bool); }
+        public static void OcaBitstring_SetBit(global::OcaNative.OcaBitstring* p0, ushort p1, bool p2) {  }
+        public static bool OcaBitstring_Equals(global::OcaNative.OcaBitstring* p0, global::OcaNative.OcaBitstring* p1) { return default(bool); }
+        public static bool OcaNetworkSignalChannelID_Equals(global::OcaNative.OcaNetworkSignalChannelID* p0, global::OcaNative.OcaNetworkSignalChannelID* p1) { return default(bool); }
+        public static global::OcaNative.OcaStatus OcaMediaTransportNetworkProxy_SetPortName(ushort p0, uint p1, object p2, object p3) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaMediaTransportNetworkProxy_EndSetPortName(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaMediaTransportNetworkProxy_ControlConnector(ushort p0, uint p1, ushort p2, global::OcaNative.OcaMediaConnectorCommand p3) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaMediaTransportNetworkProxy_EndControlConnector(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaMediaTransportNetworkProxy_EndSetSourceConnectorPinMap(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaMediaTransportNetworkProxy_EndSetSinkConnectorPinMap(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaMediaTransportNetworkProxy_SetConnectorConnection(ushort p0, uint p1, ushort p2, object p3) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaMediaTransportNetworkProxy_EndSetConnectorConnection(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaMediaTransportNetworkProxy_SetConnectorCoding(ushort p0, uint p1, ushort p2, object p3) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaMediaTransportNetworkProxy_EndSetConnectorCoding(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaMediaTransportNetworkProxy_SetConnectorAlignmentLevel(ushort p0, uint p1, ushort p2, float p3) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaMediaTransportNetworkProxy_EndSetConnectorAlignmentLevel(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaMediaTransportNetworkProxy_SetConnectorAlignmentGain(ushort p0, uint p1, ushort p2, float p3) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaMediaTransportNetworkProxy_EndSetConnectorAlignmentGain(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaMediaTransportNetworkProxy_DeleteConnector(ushort p0, uint p1, ushort p2) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OcaMediaTransportNetworkProxy_EndDeleteConnector(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaEventID* OcaMediaTransportNetwork_GetSourceConnectorChangedEventID() { return default(global::OcaNative.OcaEventID*); }
+        public static global::OcaNative.OcaEventID* OcaMediaTransportNetwork_GetSinkConnectorChangedEventID() { return default(global::OcaNative.OcaEventID*); }
+        public static global::OcaNative.OcaEventID* OcaMediaTransportNetwork_GetConnectorStatusChangedEventID() { return default(global::OcaNative.OcaEventID*); }
         public static void @delete(void* p0) {  }
         public static void @delete(void* p0, ulong p1) {  }
-        public static global::OcaNative.OcaString* jhx(global::OcaNative.OcaNetworkSignalChannelDanteID* p0) { return default(global::OcaNative.OcaString*); }
+        public static global::OcaNative.OcaString* OcaNetworkSignalChannelDanteID_GetChannelID(global::OcaNative.OcaNetworkSignalChannelDanteID* p0) { return default(global::OcaNative.OcaString*); }
         public static void* @new(uint p0) { return (void*)NativeMemory.Alloc((long)p0); }
         public static void* @new(ulong p0) { return (void*)NativeMemory.Alloc((long)p0); }
     }

@@ -7,39 +7,39 @@ namespace OcaNative
 {
     public unsafe static partial class Module1
     {
-        public static void dst() {  }
-        public static bool dui(global::OcaNative.OcpPeriodicSubscription* p0, global::OcaNative.OcpPeriodicSubscription* p1) { return default(bool); }
-        public static bool duk(global::OcaNative.OcpPropertyID* p0, global::OcaNative.OcpPropertyID* p1) { return default(bool); }
-        public static bool dul(global::OcaNative.OcpSubscription* p0, global::OcaNative.OcpSubscription* p1) { return default(bool); }
-        public static bool dum(global::OcaNative.OcpVersion* p0, global::OcaNative.OcpVersion* p1) { return default(bool); }
-        public static global::OcaNative.OcpRoot* dun() { return default(global::OcaNative.OcpRoot*); }
-        public static void duo() {  }
-        public static global::OcaNative.OcpStatus dva(global::OcaNative.OcpRoot* p0, bool p1) { return global::OcaNative.OcpStatus.DeviceSpecific; }
-        public static global::OcaNative.OcpStatus dve(global::OcaNative.OcpRoot* p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
-        public static void dvj(global::OcaNative.OcpRoot* p0, bool p1) {  }
-        public static void dvk(global::OcaNative.OcpRoot* p0, global::OcaNative.OcpDeviceManager.OperationalState p1) {  }
-        public static void dvl(global::OcaNative.OcpRoot* p0) {  }
-        public static bool dvm(global::OcaNative.OcpRoot* p0) { return default(bool); }
-        public static byte dvo() { return default(byte); }
-        public static global::OcaNative.OcpRoot* dvp() { return default(global::OcaNative.OcpRoot*); }
-        public static void dvq() {  }
-        public static global::OcaNative.OcpStatus dvs(global::OcaNative.OcpRoot* p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
-        public static global::OcaNative.OcpStatus dvu(global::OcaNative.OcpRoot* p0, uint p1) { return global::OcaNative.OcpStatus.DeviceSpecific; }
-        public static void dvv(global::OcaNative.OcpRoot* p0) {  }
-        public static byte dvy() { return default(byte); }
-        public static byte dwa() { return default(byte); }
-        public static global::OcaNative.OcpRoot* dwb() { return default(global::OcaNative.OcpRoot*); }
-        public static bool dwd(global::OcaNative.OcpRoot* p0, global::OcaNative.OcpRoot* p1) { return default(bool); }
-        public static void dwe(global::OcaNative.OcpRoot* p0, uint p1) {  }
-        public static byte dwg() { return default(byte); }
-        public static global::OcaNative.OcpRoot* dwh() { return default(global::OcaNative.OcpRoot*); }
-        public static void dwi() {  }
-        public static global::OcaNative.OcpStatus dwj(global::OcaNative.OcpRoot* p0, ushort p1, global::OcaNative.OcpSubscription* p2) { return global::OcaNative.OcpStatus.DeviceSpecific; }
-        public static global::OcaNative.OcpStatus dwk(global::OcaNative.OcpRoot* p0, ushort p1, global::OcaNative.OcpSubscription* p2) { return global::OcaNative.OcpStatus.DeviceSpecific; }
-        public static global::OcaNative.OcpStatus dwl(global::OcaNative.OcpRoot* p0, ushort p1, global::OcaNative.OcpPeriodicSubscription* p2) { return global::OcaNative.OcpStatus.DeviceSpecific; }
-        public static global::OcaNative.OcpStatus dwm(global::OcaNative.OcpRoot* p0, global::OcaNative.OcpPeriodicSubscription* p1) { return global::OcaNative.OcpStatus.DeviceSpecific; }
-        public static byte dwo() { return default(byte); }
-        public static byte bwh { get { return default(byte); } }
+        public static void OcpObjectListManager_ReleaseInstance() {  }
+        public static bool OcpPeriodicSubscription_Equals(global::OcaNative.OcpPeriodicSubscription* p0, global::OcaNative.OcpPeriodicSubscription* p1) { return default(bool); }
+        public static bool OcpPropertyID_Equals(global::OcaNative.OcpPropertyID* p0, global::OcaNative.OcpPropertyID* p1) { return default(bool); }
+        public static bool OcpSubscription_Equals(global::OcaNative.OcpSubscription* p0, global::OcaNative.OcpSubscription* p1) { return default(bool); }
+        public static bool OcpVersion_Equals(global::OcaNative.OcpVersion* p0, global::OcaNative.OcpVersion* p1) { return default(bool); }
+        public static global::OcaNative.OcpRoot* OcpDeviceManager_GetInstance() { return default(global::OcaNative.OcpRoot*); }
+        public static void OcpDeviceManager_ReleaseInstance() {  }
+        public static global::OcaNative.OcpStatus OcpDeviceManager_SetEnabled(global::OcaNative.OcpRoot* p0, bool p1) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus OcpDeviceManager_ClearResetCause(global::OcaNative.OcpRoot* p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static void OcpDeviceManager_SetErrorState(global::OcaNative.OcpRoot* p0, bool p1) {  }
+        public static void OcpDeviceManager_SetOperationalState(global::OcaNative.OcpRoot* p0, global::OcaNative.OcpDeviceManager.OperationalState p1) {  }
+        public static void OcpDeviceManager_ResetDevice(global::OcaNative.OcpRoot* p0) {  }
+        public static bool OcpDeviceManager_ReregisterServices(global::OcaNative.OcpRoot* p0) { return default(bool); }
+        public static byte OcpDeviceManager_GetClassVersion() { return default(byte); }
+        public static global::OcaNative.OcpRoot* OcpFirmwareManager_GetInstance() { return default(global::OcaNative.OcpRoot*); }
+        public static void OcpFirmwareManager_ReleaseInstance() {  }
+        public static global::OcaNative.OcpStatus OcpFirmwareManager_BeginHostProcessorImageUpdate(global::OcaNative.OcpRoot* p0) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus OcpFirmwareManager_VerifyHostProcessorImage(global::OcaNative.OcpRoot* p0, uint p1) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static void OcpFirmwareManager_EndHostProcessorImageUpdate(global::OcaNative.OcpRoot* p0) {  }
+        public static byte OcpFirmwareManager_GetClassVersion() { return default(byte); }
+        public static byte OcpManager_GetClassVersion() { return default(byte); }
+        public static global::OcaNative.OcpRoot* OcpObjectListManager_GetInstance() { return default(global::OcaNative.OcpRoot*); }
+        public static bool OcpObjectListManager_AddObject(global::OcaNative.OcpRoot* p0, global::OcaNative.OcpRoot* p1) { return default(bool); }
+        public static void OcpObjectListManager_RemoveObject(global::OcaNative.OcpRoot* p0, uint p1) {  }
+        public static byte OcpObjectListManager_GetClassVersion() { return default(byte); }
+        public static global::OcaNative.OcpRoot* OcpSubscriptionManager_GetInstance() { return default(global::OcaNative.OcpRoot*); }
+        public static void OcpSubscriptionManager_ReleaseInstance() {  }
+        public static global::OcaNative.OcpStatus OcpSubscriptionManager_AddSubscription(global::OcaNative.OcpRoot* p0, ushort p1, global::OcaNative.OcpSubscription* p2) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus OcpSubscriptionManager_RemoveSubscription(global::OcaNative.OcpRoot* p0, ushort p1, global::OcaNative.OcpSubscription* p2) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus OcpSubscriptionManager_AddPeriodicSubscription(global::OcaNative.OcpRoot* p0, ushort p1, global::OcaNative.OcpPeriodicSubscription* p2) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static global::OcaNative.OcpStatus OcpSubscriptionManager_RemovePeriodicSubscription(global::OcaNative.OcpRoot* p0, global::OcaNative.OcpPeriodicSubscription* p1) { return global::OcaNative.OcpStatus.DeviceSpecific; }
+        public static byte OcpSubscriptionManager_GetClassVersion() { return default(byte); }
+        public static byte OcpMessageGeneral_MessageSyncValue { get { return default(byte); } }
     }
     public unsafe static partial class OCPDeviceManagerProxy_Helper
     {

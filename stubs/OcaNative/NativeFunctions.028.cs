@@ -7,18 +7,18 @@ namespace OcaNative
 {
     public unsafe static partial class Module1
     {
-        public static global::OcaNative.OcaStatus moj(ushort p0, uint p1, object p2) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus mol(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus mop(ushort p0, uint p1, object p2) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus mor(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus mov(ushort p0, uint p1, object p2) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus mox(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus mpb(ushort p0, uint p1, object p2) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus mpd(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus mph(ushort p0, uint p1, object p2) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus mpj(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus mpk(ushort p0, uint p1, object p2, object p3, object p4, object p5, object p6) { return OcaStatus.NotImplemented; }
-        public static global::OcaNative.OcaStatus mpm(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OmneoMediaTransportNetworkSt2110Proxy_SetSt2110Enabled(ushort p0, uint p1, object p2) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OmneoMediaTransportNetworkSt2110Proxy_EndSetSt2110Enabled(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OmneoMediaTransportNetworkSt2110Proxy_SetAddressPrefix(ushort p0, uint p1, object p2) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OmneoMediaTransportNetworkSt2110Proxy_EndSetAddressPrefix(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OmneoMediaTransportNetworkSt2110Proxy_SetDestinationPort(ushort p0, uint p1, object p2) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OmneoMediaTransportNetworkSt2110Proxy_EndSetDestinationPort(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OmneoMediaTransportNetworkSt2110Proxy_SetTransmitFlowPacketTime(ushort p0, uint p1, object p2) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OmneoMediaTransportNetworkSt2110Proxy_EndSetTransmitFlowPacketTime(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OmneoMediaTransportNetworkSt2110Proxy_SetReceiveLatency(ushort p0, uint p1, object p2) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OmneoMediaTransportNetworkSt2110Proxy_EndSetReceiveLatency(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OmneoMediaTransportNetworkSt2110Proxy_SetMultiple(ushort p0, uint p1, object p2, object p3, object p4, object p5, object p6) { return OcaStatus.NotImplemented; }
+        public static global::OcaNative.OcaStatus OmneoMediaTransportNetworkSt2110Proxy_EndSetMultiple(ushort p0, uint p1) { return OcaStatus.NotImplemented; }
     }
     public unsafe static partial class NativeMethods
     {

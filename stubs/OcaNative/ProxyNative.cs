@@ -247,12 +247,12 @@ namespace OcaNative
             return memory;
         }
 
-        public static OcaRootProxy.EventHandler* aleb(OcaRootProxy.EventHandler* memory, uint objectNumber, bool lockable, OcaString* role)
+        public static OcaRootProxy.EventHandler* OcaRootEventHandler_Construct(OcaRootProxy.EventHandler* memory, uint objectNumber, bool lockable, OcaString* role)
         {
             return (OcaRootProxy.EventHandler*)ConstructLocalObject(memory, objectNumber, lockable, role);
         }
 
-        public static OcaManagerProxy.EventHandler* alaj(OcaManagerProxy.EventHandler* memory, uint objectNumber, byte lockable, OcaString* role)
+        public static OcaManagerProxy.EventHandler* OcaManagerEventHandler_Construct(OcaManagerProxy.EventHandler* memory, uint objectNumber, byte lockable, OcaString* role)
         {
             return (OcaManagerProxy.EventHandler*)ConstructLocalObject(memory, objectNumber, 0 != lockable, role);
         }
@@ -297,77 +297,77 @@ namespace OcaNative
             return bytes;
         }
 
-        public static OcaNetworkAddress* aiyu(OcaNetworkAddress* native, OcaBlob* value)
+        public static OcaNetworkAddress* OcaNetworkAddress_Construct(OcaNetworkAddress* native, OcaBlob* value)
         {
             CopyBlob(&native->Value, value);
             return native;
         }
 
-        public static OcaNetworkNodeID* aiys(OcaNetworkNodeID* native, OcaBlob* value)
+        public static OcaNetworkNodeID* OcaNetworkNodeID_Construct(OcaNetworkNodeID* native, OcaBlob* value)
         {
             CopyBlob(&native->Value, value);
             return native;
         }
 
-        public static OcaNetworkSystemInterfaceID* aixe(OcaNetworkSystemInterfaceID* native, OcaBlob* systemInterfaceHandle, OcaNetworkAddress* myNetworkAddress)
+        public static OcaNetworkSystemInterfaceID* OcaNetworkSystemInterfaceID_Construct(OcaNetworkSystemInterfaceID* native, OcaBlob* systemInterfaceHandle, OcaNetworkAddress* myNetworkAddress)
         {
             CopyBlob(&native->SystemInterfaceHandle, systemInterfaceHandle);
             CopyBlob(&native->MyNetworkAddress.Value, (null == myNetworkAddress) ? null : &myNetworkAddress->Value);
             return native;
         }
 
-        public static bool amuu(OcaNetworkAddress* left, OcaNetworkAddress* right) => SameBlob(&left->Value, &right->Value);
+        public static bool OcaNetworkAddress_Equals(OcaNetworkAddress* left, OcaNetworkAddress* right) => SameBlob(&left->Value, &right->Value);
 
-        public static bool amva(OcaNetworkNodeID* left, OcaNetworkNodeID* right) => SameBlob(&left->Value, &right->Value);
+        public static bool OcaNetworkNodeID_Equals(OcaNetworkNodeID* left, OcaNetworkNodeID* right) => SameBlob(&left->Value, &right->Value);
 
-        public static bool aixh(OcaNetworkSystemInterfaceID* left, OcaNetworkSystemInterfaceID* right)
+        public static bool OcaNetworkSystemInterfaceID_Equals(OcaNetworkSystemInterfaceID* left, OcaNetworkSystemInterfaceID* right)
         {
             return SameBlob(&left->SystemInterfaceHandle, &right->SystemInterfaceHandle) && SameBlob(&left->MyNetworkAddress.Value, &right->MyNetworkAddress.Value);
         }
 
         /// <summary>OcaRoot's PropertyChanged event, 1.1.</summary>
-        public static OcaEventID* alec()
+        public static OcaEventID* OcaRoot_GetPropertyChangedEventID()
         {
             return NativeMethods.OCALIB_OcaEventID_create_method1((OcaEventID*)NativeMemory.Alloc(8), 1, 1);
         }
 
         /// <summary>OcaEventHandler's OnEvent method, 3.1.</summary>
-        public static OcaMethodID* amjj()
+        public static OcaMethodID* OcaEventHandler_GetOnEventMethodID()
         {
-            return ajgn((OcaMethodID*)NativeMemory.Alloc(8), 3, 1);
+            return OcaMethodID_Construct((OcaMethodID*)NativeMemory.Alloc(8), 3, 1);
         }
 
         /// <summary>An OcaMethodID: DefLevel at +4, MethodIndex at +6.</summary>
-        public static OcaMethodID* ajgn(OcaMethodID* native, ushort defLevel, ushort methodIndex)
+        public static OcaMethodID* OcaMethodID_Construct(OcaMethodID* native, ushort defLevel, ushort methodIndex)
         {
             *(ushort*)((byte*)native + 4) = defLevel;
             *(ushort*)((byte*)native + 6) = methodIndex;
             return native;
         }
 
-        public static bool amuo(OcaMethodID* left, OcaMethodID* right)
+        public static bool OcaMethodID_Equals(OcaMethodID* left, OcaMethodID* right)
         {
             return (left == right) || (null != left && null != right && *(uint*)((byte*)left + 4) == *(uint*)((byte*)right + 4));
         }
 
         /// <summary>Lock: answered asynchronously; the object is locked for the session unless another one holds it.</summary>
-        public static int alds(ushort sessionID, uint targetONo)
+        public static int OcaRootProxy_Lock(ushort sessionID, uint targetONo)
         {
             return (int)DeviceNetwork.Answer(sessionID, targetONo, () => DeviceNetwork.Lock(sessionID, targetONo, true));
         }
 
-        public static int aldu(ushort sessionID, uint handle)
+        public static int OcaRootProxy_EndLock(ushort sessionID, uint handle)
         {
             return (int)DeviceNetwork.EndCommand(handle);
         }
 
         /// <summary>Unlock</summary>
-        public static int aldv(ushort sessionID, uint targetONo)
+        public static int OcaRootProxy_Unlock(ushort sessionID, uint targetONo)
         {
             return (int)DeviceNetwork.Answer(sessionID, targetONo, () => DeviceNetwork.Lock(sessionID, targetONo, false));
         }
 
-        public static int aldx(ushort sessionID, uint handle)
+        public static int OcaRootProxy_EndUnlock(ushort sessionID, uint handle)
         {
             return (int)DeviceNetwork.EndCommand(handle);
         }
@@ -457,7 +457,7 @@ namespace OcaNative
         {
             if (null == s_rootBlock)
             {
-                s_rootBlock = (OcaBlock*)Module1.aleb((OcaRootProxy.EventHandler*)NativeMemory.Alloc(64), 100, false, null);
+                s_rootBlock = (OcaBlock*)Module1.OcaRootEventHandler_Construct((OcaRootProxy.EventHandler*)NativeMemory.Alloc(64), 100, false, null);
             }
             return s_rootBlock;
         }
@@ -512,7 +512,7 @@ namespace OcaNative
         public static bool OcaMethod_Equals(OcaMethod* left, OcaMethod* right)
         {
             return (left == right) || (null != left && null != right && *(uint*)((byte*)left + 4) == *(uint*)((byte*)right + 4)
-                && Module1.amuo((OcaMethodID*)((byte*)left + 8), (OcaMethodID*)((byte*)right + 8)));
+                && Module1.OcaMethodID_Equals((OcaMethodID*)((byte*)left + 8), (OcaMethodID*)((byte*)right + 8)));
         }
 
         public static OcaEventID* OCALIB_OcaEventID_create_method1(OcaEventID* native, ushort defLevel, ushort eventIndex)

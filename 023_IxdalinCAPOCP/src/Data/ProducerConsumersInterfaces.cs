@@ -44,7 +44,7 @@ namespace Ixdalin.CAP.OCP.Data {
                 if (null != (object)rhs) {
                     // Equality is decided by the native comparison of the two wrapped pointers,
                     // not by reference identity.
-                    result = global::OcaNative.Module1.duk(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.Module1.OcpPropertyID_Equals(lhs.m_native, rhs.m_native);
                 }
             }
             else {
@@ -136,7 +136,7 @@ namespace Ixdalin.CAP.OCP.Data {
                 if (null != (object)rhs) {
                     // Equality is decided by the native comparison of the two wrapped pointers,
                     // not by reference identity.
-                    result = global::OcaNative.Module1.dui(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.Module1.OcpPeriodicSubscription_Equals(lhs.m_native, rhs.m_native);
                 }
             }
             else {
@@ -453,7 +453,7 @@ namespace Ixdalin.CAP.OCP.Data {
                 if (null != (object)rhs) {
                     // Both sides are non-null at this point. The native comparison receives the
                     // two wrapped pointers and decides equality from them.
-                    result = global::OcaNative.Module1.dul(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.Module1.OcpSubscription_Equals(lhs.m_native, rhs.m_native);
                 }
             }
             else {
@@ -606,7 +606,7 @@ namespace Ixdalin.CAP.OCP.Data {
                 if (null != (object)rhs) {
                     // Equality is decided natively from the two pointers. Two separately parsed
                     // versions can therefore compare equal.
-                    result = global::OcaNative.Module1.dum(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.Module1.OcpVersion_Equals(lhs.m_native, rhs.m_native);
                 }
             }
             else {
@@ -669,7 +669,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// the version of this class
         public static byte ClassVersion {
             get {
-                return global::OcaNative.Module1.dwa();
+                return global::OcaNative.Module1.OcpManager_GetClassVersion();
             }
         }
         
@@ -747,7 +747,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// the version of this class
         public static byte ClassVersion {
             get {
-                return global::OcaNative.Module1.dvo();
+                return global::OcaNative.Module1.OcpDeviceManager_GetClassVersion();
             }
         }
         
@@ -768,7 +768,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         public unsafe global::Ixdalin.CAP.OCP.Data.OcpStatus SetEnabled([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool enabled) {
             // Every call goes to the native object returned by the same accessor that
             // GetNativeObject uses. The native status is cast directly to OcpStatus.
-            global::Ixdalin.CAP.OCP.Data.OcpStatus result = ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(global::OcaNative.Module1.dva(global::OcaNative.Module1.dun(), enabled)));
+            global::Ixdalin.CAP.OCP.Data.OcpStatus result = ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(global::OcaNative.Module1.OcpDeviceManager_SetEnabled(global::OcaNative.Module1.OcpDeviceManager_GetInstance(), enabled)));
             return result;
         }
         
@@ -776,7 +776,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// Clear the device's reset cause.
         /// </summary>
         public unsafe global::Ixdalin.CAP.OCP.Data.OcpStatus ClearResetCause() {
-            return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(global::OcaNative.Module1.dve(global::OcaNative.Module1.dun())));
+            return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(global::OcaNative.Module1.OcpDeviceManager_ClearResetCause(global::OcaNative.Module1.OcpDeviceManager_GetInstance())));
         }
         
         /// <summary>
@@ -784,7 +784,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// </summary>
         /// <param name="error">indicating the error state</param>
         public unsafe void SetErrorState([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool error) {
-            global::OcaNative.Module1.dvj(global::OcaNative.Module1.dun(), error);
+            global::OcaNative.Module1.OcpDeviceManager_SetErrorState(global::OcaNative.Module1.OcpDeviceManager_GetInstance(), error);
         }
         
         /// <summary>
@@ -807,14 +807,14 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// </summary>
         /// <param name="state">indicating the device's OperationalState</param>
         public unsafe void SetOperationalState(global::Ixdalin.CAP.OCP.Managers.OcpDeviceManager.OperationalState state) {
-            global::OcaNative.Module1.dvk(global::OcaNative.Module1.dun(), ((global::OcaNative.OcpDeviceManager.OperationalState)(state)));
+            global::OcaNative.Module1.OcpDeviceManager_SetOperationalState(global::OcaNative.Module1.OcpDeviceManager_GetInstance(), ((global::OcaNative.OcpDeviceManager.OperationalState)(state)));
         }
         
         /// <summary>
         /// Let the Device reset.
         /// </summary>
         public unsafe void ResetDevice() {
-            global::OcaNative.Module1.dvl(global::OcaNative.Module1.dun());
+            global::OcaNative.Module1.OcpDeviceManager_ResetDevice(global::OcaNative.Module1.OcpDeviceManager_GetInstance());
         }
         
         /// <summary>
@@ -823,7 +823,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// <returns>success or failure</returns>
         [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)]
         public unsafe bool ReregisterServices() {
-            global::System.Boolean result = global::OcaNative.Module1.dvm(global::OcaNative.Module1.dun());
+            global::System.Boolean result = global::OcaNative.Module1.OcpDeviceManager_ReregisterServices(global::OcaNative.Module1.OcpDeviceManager_GetInstance());
             return result;
         }
         
@@ -837,7 +837,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// Releases the native device manager.
         /// </summary>
         private void ReleaseNative() {
-            global::OcaNative.Module1.duo();
+            global::OcaNative.Module1.OcpDeviceManager_ReleaseInstance();
         }
         
         /// <summary>
@@ -853,7 +853,7 @@ namespace Ixdalin.CAP.OCP.Managers {
                     // native release call follows on this path, and base.Dispose(true) runs
                     // through finally.
                     m_singleton = null;
-                    global::OcaNative.Module1.duo();
+                    global::OcaNative.Module1.OcpDeviceManager_ReleaseInstance();
                     return;
                 }
                 finally {
@@ -877,7 +877,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         internal override unsafe global::OcaNative.OcpRoot* GetNativeObject() {
             // This wrapper holds no pointer field. The native object is fetched from the static
             // accessor on each call.
-            return ((global::OcaNative.OcpRoot*)(global::OcaNative.Module1.dun()));
+            return ((global::OcaNative.OcpRoot*)(global::OcaNative.Module1.OcpDeviceManager_GetInstance()));
         }
     }
     
@@ -908,7 +908,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// the version of this class
         public static byte ClassVersion {
             get {
-                return global::OcaNative.Module1.dvy();
+                return global::OcaNative.Module1.OcpFirmwareManager_GetClassVersion();
             }
         }
         
@@ -927,7 +927,7 @@ namespace Ixdalin.CAP.OCP.Managers {
             // BeginHostProcessorImageUpdate, VerifyHostProcessorImage and
             // EndHostProcessorImageUpdate all act on the same native object. Their order is up to
             // the caller and is not enforced here.
-            return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(global::OcaNative.Module1.dvs(global::OcaNative.Module1.dvp())));
+            return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(global::OcaNative.Module1.OcpFirmwareManager_BeginHostProcessorImageUpdate(global::OcaNative.Module1.OcpFirmwareManager_GetInstance())));
         }
         
         /// <summary>
@@ -937,7 +937,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// <param name="crc">the checksum recorded in the OCP update file</param>
         /// <returns>verification status</returns>
         public unsafe global::Ixdalin.CAP.OCP.Data.OcpStatus VerifyHostProcessorImage(uint crc) {
-            return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(global::OcaNative.Module1.dvu(global::OcaNative.Module1.dvp(), crc)));
+            return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(global::OcaNative.Module1.OcpFirmwareManager_VerifyHostProcessorImage(global::OcaNative.Module1.OcpFirmwareManager_GetInstance(), crc)));
         }
         
         /// <summary>
@@ -945,7 +945,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// The device might have a cleanup or prepare to reboot.
         /// </summary>
         public unsafe void EndHostProcessorImageUpdate() {
-            global::OcaNative.Module1.dvv(global::OcaNative.Module1.dvp());
+            global::OcaNative.Module1.OcpFirmwareManager_EndHostProcessorImageUpdate(global::OcaNative.Module1.OcpFirmwareManager_GetInstance());
         }
         
         /// <summary>
@@ -958,7 +958,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// Releases the native firmware manager.
         /// </summary>
         private void ReleaseNative() {
-            global::OcaNative.Module1.dvq();
+            global::OcaNative.Module1.OcpFirmwareManager_ReleaseInstance();
         }
         
         /// <summary>
@@ -973,7 +973,7 @@ namespace Ixdalin.CAP.OCP.Managers {
                     // Clearing the field makes the next Instance read create a new manager. The
                     // native release call follows, and base.Dispose(true) runs through finally.
                     m_singleton = null;
-                    global::OcaNative.Module1.dvq();
+                    global::OcaNative.Module1.OcpFirmwareManager_ReleaseInstance();
                     return;
                 }
                 finally {
@@ -993,7 +993,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// </summary>
         /// <returns>the native counterpart object</returns>
         internal override unsafe global::OcaNative.OcpRoot* GetNativeObject() {
-            return ((global::OcaNative.OcpRoot*)(global::OcaNative.Module1.dvp()));
+            return ((global::OcaNative.OcpRoot*)(global::OcaNative.Module1.OcpFirmwareManager_GetInstance()));
         }
     }
     
@@ -1024,7 +1024,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// the version of this class
         public static byte ClassVersion {
             get {
-                return global::OcaNative.Module1.dwg();
+                return global::OcaNative.Module1.OcpObjectListManager_GetClassVersion();
             }
         }
         
@@ -1045,7 +1045,7 @@ namespace Ixdalin.CAP.OCP.Managers {
             // The object's native pointer is passed to the native call. KeepAlive then holds the
             // wrapper until that call has returned. A null object fails when GetNativeObject is
             // called on it.
-            global::System.Boolean result = global::OcaNative.Module1.dwd(global::OcaNative.Module1.dwb(), @object.GetNativeObject());
+            global::System.Boolean result = global::OcaNative.Module1.OcpObjectListManager_AddObject(global::OcaNative.Module1.OcpObjectListManager_GetInstance(), @object.GetNativeObject());
             global::System.GC.KeepAlive(@object);
             return result;
         }
@@ -1056,7 +1056,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// <param name="oNo">the object to remove</param>
         public unsafe void RemoveObject(global::Ixdalin.CAP.OCP.Data.OcpONo oNo) {
             // The object number is converted to its native form through its op_Implicit member.
-            global::OcaNative.Module1.dwe(global::OcaNative.Module1.dwb(), oNo.op_Implicit());
+            global::OcaNative.Module1.OcpObjectListManager_RemoveObject(global::OcaNative.Module1.OcpObjectListManager_GetInstance(), oNo.op_Implicit());
         }
         
         /// <summary>
@@ -1069,7 +1069,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// Releases the native object list manager.
         /// </summary>
         private void ReleaseNative() {
-            global::OcaNative.Module1.dst();
+            global::OcaNative.Module1.OcpObjectListManager_ReleaseInstance();
         }
         
         /// <summary>
@@ -1084,7 +1084,7 @@ namespace Ixdalin.CAP.OCP.Managers {
                     // Clearing the field makes the next Instance read create a new manager. The
                     // native release call follows, and base.Dispose(true) runs through finally.
                     m_singleton = null;
-                    global::OcaNative.Module1.dst();
+                    global::OcaNative.Module1.OcpObjectListManager_ReleaseInstance();
                     return;
                 }
                 finally {
@@ -1104,7 +1104,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// </summary>
         /// <returns>the native counterpart object</returns>
         internal override unsafe global::OcaNative.OcpRoot* GetNativeObject() {
-            return ((global::OcaNative.OcpRoot*)(global::OcaNative.Module1.dwb()));
+            return ((global::OcaNative.OcpRoot*)(global::OcaNative.Module1.OcpObjectListManager_GetInstance()));
         }
     }
     
@@ -1135,7 +1135,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// the version of this class
         public static byte ClassVersion {
             get {
-                return global::OcaNative.Module1.dwo();
+                return global::OcaNative.Module1.OcpSubscriptionManager_GetClassVersion();
             }
         }
         
@@ -1158,7 +1158,7 @@ namespace Ixdalin.CAP.OCP.Managers {
             // The subscription's native pointer is read before the call. KeepAlive afterwards
             // keeps its wrapper reachable until the native call has returned. The session ID is
             // converted to its native form first.
-            global::OcaNative.OcpStatus result = global::OcaNative.Module1.dwj(global::OcaNative.Module1.dwh(), sessionID.op_Implicit(), subscription.op_Implicit());
+            global::OcaNative.OcpStatus result = global::OcaNative.Module1.OcpSubscriptionManager_AddSubscription(global::OcaNative.Module1.OcpSubscriptionManager_GetInstance(), sessionID.op_Implicit(), subscription.op_Implicit());
             global::System.GC.KeepAlive(subscription);
             return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(result));
         }
@@ -1173,7 +1173,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         public unsafe global::Ixdalin.CAP.OCP.Data.OcpStatus RemoveSubscription(global::Ixdalin.CAP.OCP.Data.SessionID sessionID, global::Ixdalin.CAP.OCP.Data.OcpSubscription subscription) {
             // This mirrors AddSubscription: the same session and subscription conversion, with
             // KeepAlive after the native call.
-            global::OcaNative.OcpStatus result = global::OcaNative.Module1.dwk(global::OcaNative.Module1.dwh(), sessionID.op_Implicit(), subscription.op_Implicit());
+            global::OcaNative.OcpStatus result = global::OcaNative.Module1.OcpSubscriptionManager_RemoveSubscription(global::OcaNative.Module1.OcpSubscriptionManager_GetInstance(), sessionID.op_Implicit(), subscription.op_Implicit());
             global::System.GC.KeepAlive(subscription);
             return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(result));
         }
@@ -1187,7 +1187,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         public unsafe global::Ixdalin.CAP.OCP.Data.OcpStatus AddPeriodicSubscription(global::Ixdalin.CAP.OCP.Data.SessionID sessionID, global::Ixdalin.CAP.OCP.Data.OcpPeriodicSubscription subscription) {
             // The periodic subscription is passed as a native pointer, and KeepAlive holds its
             // wrapper until the call completes.
-            global::OcaNative.OcpStatus result = global::OcaNative.Module1.dwl(global::OcaNative.Module1.dwh(), sessionID.op_Implicit(), subscription.op_Implicit());
+            global::OcaNative.OcpStatus result = global::OcaNative.Module1.OcpSubscriptionManager_AddPeriodicSubscription(global::OcaNative.Module1.OcpSubscriptionManager_GetInstance(), sessionID.op_Implicit(), subscription.op_Implicit());
             global::System.GC.KeepAlive(subscription);
             return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(result));
         }
@@ -1200,7 +1200,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         public unsafe global::Ixdalin.CAP.OCP.Data.OcpStatus RemovePeriodicSubscription(global::Ixdalin.CAP.OCP.Data.OcpPeriodicSubscription subscription) {
             // Unlike the other removal method, this one takes no session ID; only the subscription
             // is passed.
-            global::OcaNative.OcpStatus result = global::OcaNative.Module1.dwm(global::OcaNative.Module1.dwh(), subscription.op_Implicit());
+            global::OcaNative.OcpStatus result = global::OcaNative.Module1.OcpSubscriptionManager_RemovePeriodicSubscription(global::OcaNative.Module1.OcpSubscriptionManager_GetInstance(), subscription.op_Implicit());
             global::System.GC.KeepAlive(subscription);
             return ((global::Ixdalin.CAP.OCP.Data.OcpStatus)(result));
         }
@@ -1215,7 +1215,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// Releases the native subscription manager.
         /// </summary>
         private void ReleaseNative() {
-            global::OcaNative.Module1.dwi();
+            global::OcaNative.Module1.OcpSubscriptionManager_ReleaseInstance();
         }
         
         /// <summary>
@@ -1230,7 +1230,7 @@ namespace Ixdalin.CAP.OCP.Managers {
                     // Clearing the field makes the next Instance read create a new manager. The
                     // native release call follows, and base.Dispose(true) runs through finally.
                     m_singleton = null;
-                    global::OcaNative.Module1.dwi();
+                    global::OcaNative.Module1.OcpSubscriptionManager_ReleaseInstance();
                     return;
                 }
                 finally {
@@ -1250,7 +1250,7 @@ namespace Ixdalin.CAP.OCP.Managers {
         /// </summary>
         /// <returns>the native counterpart object</returns>
         internal override unsafe global::OcaNative.OcpRoot* GetNativeObject() {
-            return ((global::OcaNative.OcpRoot*)(global::OcaNative.Module1.dwh()));
+            return ((global::OcaNative.OcpRoot*)(global::OcaNative.Module1.OcpSubscriptionManager_GetInstance()));
         }
     }
 }
@@ -1268,7 +1268,7 @@ namespace Ixdalin.CAP.OCP.Messages {
         /// message sync value since the minor OCP version 4
         public static byte MESSAGE_SYNC_VALUE {
             get {
-                return global::OcaNative.Module1.bwh;
+                return global::OcaNative.Module1.OcpMessageGeneral_MessageSyncValue;
             }
         }
         

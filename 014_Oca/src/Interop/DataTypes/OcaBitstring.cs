@@ -58,7 +58,7 @@ namespace Oca.Occ.DataTypes
         {
             get
             {
-                OcaUint16 nrBytes = (OcaUint16)(global::OcaNative.Module1.amto(m_native));
+                OcaUint16 nrBytes = (OcaUint16)(global::OcaNative.Module1.OcaBitstring_GetNrBytes(m_native));
                 System.GC.KeepAlive(this);
                 return nrBytes;
             }
@@ -68,14 +68,14 @@ namespace Oca.Occ.DataTypes
             get
             {
                 // The bit index goes to native code as a plain ushort with no range check here.
-                bool bit = global::OcaNative.Module1.amtp(m_native, (ushort)bitNr);
+                bool bit = global::OcaNative.Module1.OcaBitstring_GetBit(m_native, (ushort)bitNr);
                 System.GC.KeepAlive(this);
                 return bit;
             }
             set
             {
                 // Changes native bits in place, so this instance's hash can change after a set.
-                global::OcaNative.Module1.amtq(m_native, (ushort)bitNr, value);
+                global::OcaNative.Module1.OcaBitstring_SetBit(m_native, (ushort)bitNr, value);
                 System.GC.KeepAlive(this);
             }
         }
@@ -141,7 +141,7 @@ namespace Oca.Occ.DataTypes
             {
                 if (null != (object)rhs)
                 {
-                    result = global::OcaNative.Module1.amtr(lhs.m_native, rhs.m_native);
+                    result = global::OcaNative.Module1.OcaBitstring_Equals(lhs.m_native, rhs.m_native);
                 }
             }
             else

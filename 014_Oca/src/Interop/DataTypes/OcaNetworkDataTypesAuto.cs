@@ -28,7 +28,7 @@ namespace Network
         {
             m_native = null;
             var value = (OcaBlob) info.GetValue("Value", typeof(OcaBlob));
-            // Native memory is allocated first and then built in place by Module1.aiys, whose
+            // Native memory is allocated first and then built in place by Module1.OcaNetworkNodeID_Construct, whose
             // return value becomes m_native.
             var this_ptr = (global::OcaNative.OcaNetworkNodeID*) global::OcaNative.Module1.@new((uint) sizeof(global::OcaNative.OcaNetworkNodeID));
             try
@@ -37,7 +37,7 @@ namespace Network
                 // If allocation returns null, m_native stays null and no exception is raised here.
                 if(this_ptr != null)
                 {
-                    native_this = global::OcaNative.Module1.aiys(this_ptr, value.op_Implicit());
+                    native_this = global::OcaNative.Module1.OcaNetworkNodeID_Construct(this_ptr, value.op_Implicit());
                 }
                 else native_this = null;
                 GC.KeepAlive(value);
@@ -82,7 +82,7 @@ namespace Network
                     global::OcaNative.OcaNetworkNodeID* native_this;
                     if(this_ptr != null)
                     {
-                        native_this = global::OcaNative.Module1.aiys(this_ptr, value.op_Implicit());
+                        native_this = global::OcaNative.Module1.OcaNetworkNodeID_Construct(this_ptr, value.op_Implicit());
                     }
                     else native_this = null;
                     m_native = native_this;
@@ -143,7 +143,7 @@ namespace Network
         /// </summary>
         public override int GetHashCode()
         {
-            // Hashes only Value, while == compares through Module1.amva; the two must agree for
+            // Hashes only Value, while == compares through Module1.OcaNetworkNodeID_Equals; the two must agree for
             // IDs used as dictionary keys.
             return Value.GetHashCode();
         }
@@ -187,7 +187,7 @@ namespace Network
             {
                 if(null != (object) rhs)
                 {
-                    isEqual = global::OcaNative.Module1.amva(lhs.Native, rhs.Native);
+                    isEqual = global::OcaNative.Module1.OcaNetworkNodeID_Equals(lhs.Native, rhs.Native);
                 }
             }
             else
@@ -249,7 +249,7 @@ namespace Network
     public partial class OcaNetworkAddress : ISerializable
     {
         /// <summary>
-        /// Same pattern as OcaNetworkNodeID: built in place by Module1.aiyu from the "Value" entry,
+        /// Same pattern as OcaNetworkNodeID: built in place by Module1.OcaNetworkAddress_Construct from the "Value" entry,
         /// with the allocation freed if that throws.
         /// </summary>
         protected unsafe OcaNetworkAddress(SerializationInfo info, StreamingContext context)
@@ -262,7 +262,7 @@ namespace Network
                 global::OcaNative.OcaNetworkAddress* native_this;
                 if(this_ptr != null)
                 {
-                    native_this = global::OcaNative.Module1.aiyu(this_ptr, value.op_Implicit());
+                    native_this = global::OcaNative.Module1.OcaNetworkAddress_Construct(this_ptr, value.op_Implicit());
                 }
                 else native_this = null;
                 GC.KeepAlive(value);
@@ -301,7 +301,7 @@ namespace Network
                     global::OcaNative.OcaNetworkAddress* native_this;
                     if(this_ptr != null)
                     {
-                        native_this = global::OcaNative.Module1.aiyu(this_ptr, value.op_Implicit());
+                        native_this = global::OcaNative.Module1.OcaNetworkAddress_Construct(this_ptr, value.op_Implicit());
                     }
                     else native_this = null;
                     m_native = native_this;
@@ -358,7 +358,7 @@ namespace Network
         /// </summary>
         public override int GetHashCode()
         {
-            // Hashes only Value, while == compares through Module1.amuu.
+            // Hashes only Value, while == compares through Module1.OcaNetworkAddress_Equals.
             return Value.GetHashCode();
         }
 
@@ -400,7 +400,7 @@ namespace Network
                 if(null != (object) rhs)
                 {
                     // Reached only when both sides are non-null.
-                    isEqual = global::OcaNative.Module1.amuu(lhs.Native, rhs.Native);
+                    isEqual = global::OcaNative.Module1.OcaNetworkAddress_Equals(lhs.Native, rhs.Native);
                 }
             }
             else
@@ -454,7 +454,7 @@ namespace Network
     {
         /// <summary>
         /// Both keys must match GetObjectData. The address is rebuilt as a full OcaNetworkAddress
-        /// before its native pointer is passed to Module1.aixe.
+        /// before its native pointer is passed to Module1.OcaNetworkSystemInterfaceID_Construct.
         /// </summary>
         protected unsafe OcaNetworkSystemInterfaceID(SerializationInfo info, StreamingContext context)
         {
@@ -467,7 +467,7 @@ namespace Network
                 global::OcaNative.OcaNetworkSystemInterfaceID* native_this;
                 if(this_ptr != null)
                 {
-                    native_this = global::OcaNative.Module1.aixe(this_ptr, systemInterfaceHandle.op_Implicit(), myNetworkAddress.op_Implicit());
+                    native_this = global::OcaNative.Module1.OcaNetworkSystemInterfaceID_Construct(this_ptr, systemInterfaceHandle.op_Implicit(), myNetworkAddress.op_Implicit());
                 }
                 else native_this = null;
                 GC.KeepAlive(systemInterfaceHandle);
@@ -494,7 +494,7 @@ namespace Network
         public unsafe OcaNetworkSystemInterfaceID(OcaBlob systemInterfaceHandle, OcaNetworkAddress myNetworkAddress)
         {
             m_native = null;
-            // Both arguments are checked before allocation, so a null never reaches Module1.aixe
+            // Both arguments are checked before allocation, so a null never reaches Module1.OcaNetworkSystemInterfaceID_Construct
             // and nothing needs freeing.
             if(null == systemInterfaceHandle)
             {
@@ -512,7 +512,7 @@ namespace Network
                     global::OcaNative.OcaNetworkSystemInterfaceID* native_this;
                     if(this_ptr != null)
                     {
-                        native_this = global::OcaNative.Module1.aixe(this_ptr, systemInterfaceHandle.op_Implicit(), myNetworkAddress.op_Implicit());
+                        native_this = global::OcaNative.Module1.OcaNetworkSystemInterfaceID_Construct(this_ptr, systemInterfaceHandle.op_Implicit(), myNetworkAddress.op_Implicit());
                     }
                     else native_this = null;
                     m_native = native_this;
@@ -630,7 +630,7 @@ namespace Network
                 if(null != (object) rhs)
                 {
                     // Reached only when both sides are non-null.
-                    isEqual = global::OcaNative.Module1.aixh(lhs.Native, rhs.Native);
+                    isEqual = global::OcaNative.Module1.OcaNetworkSystemInterfaceID_Equals(lhs.Native, rhs.Native);
                 }
             }
             else

@@ -21,7 +21,7 @@ namespace Ixdalin.Omneo
         /// </summary>
         public OcaStatus EndSetAddressPrefix(OcaUint32 handle)
         {
-            OcaStatus status = (OcaStatus)global::OcaNative.Module1.mor(base.SessionID, handle);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.OmneoMediaTransportNetworkSt2110Proxy_EndSetAddressPrefix(base.SessionID, handle);
             // Keeps this proxy reachable until the call has returned, so the garbage collector
             // cannot reclaim it while the call is running. The same applies in every method below.
             GC.KeepAlive(this);
@@ -30,35 +30,35 @@ namespace Ixdalin.Omneo
 
         public OcaStatus EndSetDestinationPort(OcaUint32 handle)
         {
-            OcaStatus status = (OcaStatus)global::OcaNative.Module1.mox(base.SessionID, handle);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.OmneoMediaTransportNetworkSt2110Proxy_EndSetDestinationPort(base.SessionID, handle);
             GC.KeepAlive(this);
             return status;
         }
 
         public OcaStatus EndSetMultiple(OcaUint32 handle)
         {
-            OcaStatus status = (OcaStatus)global::OcaNative.Module1.mpm(base.SessionID, handle);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.OmneoMediaTransportNetworkSt2110Proxy_EndSetMultiple(base.SessionID, handle);
             GC.KeepAlive(this);
             return status;
         }
 
         public OcaStatus EndSetReceiveLatency(OcaUint32 handle)
         {
-            OcaStatus status = (OcaStatus)global::OcaNative.Module1.mpj(base.SessionID, handle);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.OmneoMediaTransportNetworkSt2110Proxy_EndSetReceiveLatency(base.SessionID, handle);
             GC.KeepAlive(this);
             return status;
         }
 
         public OcaStatus EndSetSt2110Enabled(OcaUint32 handle)
         {
-            OcaStatus status = (OcaStatus)global::OcaNative.Module1.mol(base.SessionID, handle);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.OmneoMediaTransportNetworkSt2110Proxy_EndSetSt2110Enabled(base.SessionID, handle);
             GC.KeepAlive(this);
             return status;
         }
 
         public OcaStatus EndSetTransmitFlowPacketTime(OcaUint32 handle)
         {
-            OcaStatus status = (OcaStatus)global::OcaNative.Module1.mpd(base.SessionID, handle);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.OmneoMediaTransportNetworkSt2110Proxy_EndSetTransmitFlowPacketTime(base.SessionID, handle);
             GC.KeepAlive(this);
             return status;
         }
@@ -66,7 +66,7 @@ namespace Ixdalin.Omneo
         public OcaStatus SetAddressPrefix(OcaUint32 prefix)
         {
             OcaONo targetONo = base.TargetONo;
-            OcaStatus status = (OcaStatus)global::OcaNative.Module1.mop(base.SessionID, targetONo, prefix);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.OmneoMediaTransportNetworkSt2110Proxy_SetAddressPrefix(base.SessionID, targetONo, prefix);
             GC.KeepAlive(this);
             return status;
         }
@@ -74,7 +74,7 @@ namespace Ixdalin.Omneo
         public OcaStatus SetDestinationPort(OcaUint16 port)
         {
             OcaONo targetONo = base.TargetONo;
-            OcaStatus status = (OcaStatus)global::OcaNative.Module1.mov(base.SessionID, targetONo, port);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.OmneoMediaTransportNetworkSt2110Proxy_SetDestinationPort(base.SessionID, targetONo, port);
             GC.KeepAlive(this);
             return status;
         }
@@ -83,7 +83,7 @@ namespace Ixdalin.Omneo
         {
             OcaONo targetONo = base.TargetONo;
             // All four values are always passed, whatever the mask holds.
-            OcaStatus status = (OcaStatus)global::OcaNative.Module1.mpk(base.SessionID, targetONo, mask, prefix, port, framesPerPacket, latency);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.OmneoMediaTransportNetworkSt2110Proxy_SetMultiple(base.SessionID, targetONo, mask, prefix, port, framesPerPacket, latency);
             GC.KeepAlive(this);
             return status;
         }
@@ -91,7 +91,7 @@ namespace Ixdalin.Omneo
         public OcaStatus SetReceiveLatency(OcaUint32 latency)
         {
             OcaONo targetONo = base.TargetONo;
-            OcaStatus status = (OcaStatus)global::OcaNative.Module1.mph(base.SessionID, targetONo, latency);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.OmneoMediaTransportNetworkSt2110Proxy_SetReceiveLatency(base.SessionID, targetONo, latency);
             GC.KeepAlive(this);
             return status;
         }
@@ -99,7 +99,7 @@ namespace Ixdalin.Omneo
         public OcaStatus SetSt2110Enabled(OcaBoolean enabled)
         {
             OcaONo targetONo = base.TargetONo;
-            OcaStatus status = (OcaStatus)global::OcaNative.Module1.moj(base.SessionID, targetONo, enabled);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.OmneoMediaTransportNetworkSt2110Proxy_SetSt2110Enabled(base.SessionID, targetONo, enabled);
             GC.KeepAlive(this);
             return status;
         }
@@ -107,7 +107,7 @@ namespace Ixdalin.Omneo
         public OcaStatus SetTransmitFlowPacketTime(OcaUint16 framesPerPacket)
         {
             OcaONo targetONo = base.TargetONo;
-            OcaStatus status = (OcaStatus)global::OcaNative.Module1.mpb(base.SessionID, targetONo, framesPerPacket);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.OmneoMediaTransportNetworkSt2110Proxy_SetTransmitFlowPacketTime(base.SessionID, targetONo, framesPerPacket);
             GC.KeepAlive(this);
             return status;
         }

@@ -12,7 +12,7 @@ namespace Oca.Occ.DataTypes.Framework
 			m_native = (global::OcaNative.OcaMethodID*)0;
 			if (allocated != (global::OcaNative.OcaMethodID*)0)
 			{
-				m_native = global::OcaNative.Module1.ajgn(allocated, (ushort)defLevel, (ushort)methodIndex);
+				m_native = global::OcaNative.Module1.OcaMethodID_Construct(allocated, (ushort)defLevel, (ushort)methodIndex);
 			}
 		}
 

@@ -40,7 +40,7 @@ namespace Oca.Occ.DataTypes.Framework
 				// null.
 				if (allocated != (global::OcaNative.OcaMethodID*)0)
 				{
-					result = global::OcaNative.Module1.ajgn(allocated, (ushort)DefLevel_0,(ushort)MethodIndex_1);
+					result = global::OcaNative.Module1.OcaMethodID_Construct(allocated, (ushort)DefLevel_0,(ushort)MethodIndex_1);
 					constructed = true;
 				}
 				else
@@ -123,7 +123,7 @@ namespace Oca.Occ.DataTypes.Framework
 			{
 				if
 				(null != (object)rhs)
-					result = global::OcaNative.Module1.amuo(lhs.m_native, rhs.m_native);
+					result = global::OcaNative.Module1.OcaMethodID_Equals(lhs.m_native, rhs.m_native);
 			}
 			else
 			{

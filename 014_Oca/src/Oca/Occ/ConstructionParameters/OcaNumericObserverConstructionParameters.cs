@@ -48,9 +48,9 @@ namespace Agents
                 var value_native = value.op_Implicit();
                 try
                 {
-                    // Module1.aiza receives the embedded destination field and the source
+                    // Module1.OcaProperty_Assign receives the embedded destination field and the source
                     // structure; both wrappers are kept reachable until it returns.
-                    global::OcaNative.Module1.aiza((global::OcaNative.OcaProperty*) &m_native->ObservedProperty, value_native);
+                    global::OcaNative.Module1.OcaProperty_Assign((global::OcaNative.OcaProperty*) &m_native->ObservedProperty, value_native);
                 }
                 finally
                 {

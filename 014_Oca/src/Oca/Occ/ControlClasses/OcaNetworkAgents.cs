@@ -32,7 +32,7 @@ namespace Agents
             {
                 // Each descriptor getter calls into Module1 on every access and casts the result;
                 // this class keeps no cached copy.
-                return (OcaPropertyDescriptor) global::OcaNative.Module1.amjr();
+                return (OcaPropertyDescriptor) global::OcaNative.Module1.OcaNetwork_GetLinkTypePropertyDescriptor();
             }
         }
 
@@ -44,7 +44,7 @@ namespace Agents
         {
             get
             {
-                return (OcaPropertyDescriptor) global::OcaNative.Module1.amjs();
+                return (OcaPropertyDescriptor) global::OcaNative.Module1.OcaNetwork_GetIDAdvertisedPropertyDescriptor();
             }
         }
 
@@ -56,7 +56,7 @@ namespace Agents
         {
             get
             {
-                return (OcaPropertyDescriptor) global::OcaNative.Module1.amjt();
+                return (OcaPropertyDescriptor) global::OcaNative.Module1.OcaNetwork_GetControlProtocolPropertyDescriptor();
             }
         }
 
@@ -68,7 +68,7 @@ namespace Agents
         {
             get
             {
-                return (OcaPropertyDescriptor) global::OcaNative.Module1.amju();
+                return (OcaPropertyDescriptor) global::OcaNative.Module1.OcaNetwork_GetMediaProtocolPropertyDescriptor();
             }
         }
 
@@ -80,7 +80,7 @@ namespace Agents
         {
             get
             {
-                return (OcaPropertyDescriptor) global::OcaNative.Module1.amjv();
+                return (OcaPropertyDescriptor) global::OcaNative.Module1.OcaNetwork_GetStatusPropertyDescriptor();
             }
         }
 
@@ -92,7 +92,7 @@ namespace Agents
         {
             get
             {
-                return (OcaPropertyDescriptor) global::OcaNative.Module1.amjw();
+                return (OcaPropertyDescriptor) global::OcaNative.Module1.OcaNetwork_GetSystemInterfacesPropertyDescriptor();
             }
         }
 
@@ -104,7 +104,7 @@ namespace Agents
         {
             get
             {
-                return (OcaPropertyDescriptor) global::OcaNative.Module1.amjx();
+                return (OcaPropertyDescriptor) global::OcaNative.Module1.OcaNetwork_GetMediaPortsPropertyDescriptor();
             }
         }
 
@@ -116,7 +116,7 @@ namespace Agents
         {
             get
             {
-                return (OcaPropertyDescriptor) global::OcaNative.Module1.amjy();
+                return (OcaPropertyDescriptor) global::OcaNative.Module1.OcaNetwork_GetStatisticsPropertyDescriptor();
             }
         }
 
@@ -128,7 +128,7 @@ namespace Agents
         public unsafe OcaStatus SetIDAdvertised(OcaNetworkNodeID name)
         {
             // The null check runs before the native pointer is taken, so a null ID never reaches
-            // Module1.amjm.
+            // Module1.OcaNetwork_SetIDAdvertised.
             if(null == name)
             {
                throw new ArgumentNullException("name");
@@ -141,7 +141,7 @@ namespace Agents
             {
                 // Whatever status the native call returns is passed back unchanged; this method
                 // adds no check of it.
-                status = (OcaStatus) global::OcaNative.Module1.amjm((global::OcaNative.OcaNetwork*) Native, name_native);
+                status = (OcaStatus) global::OcaNative.Module1.OcaNetwork_SetIDAdvertised((global::OcaNative.OcaNetwork*) Native, name_native);
             }
             finally
             {
@@ -225,9 +225,9 @@ namespace Agents
                 var value_native = value.op_Implicit();
                 try
                 {
-                    // Module1.aixo receives the embedded destination field and the source
+                    // Module1.OcaNetworkNodeID_Assign receives the embedded destination field and the source
                     // structure; both wrappers are kept reachable until it returns.
-                    global::OcaNative.Module1.aixo(&NativeParameters->IDAdvertised, value_native);
+                    global::OcaNative.Module1.OcaNetworkNodeID_Assign(&NativeParameters->IDAdvertised, value_native);
                 }
                 finally
                 {

@@ -121,13 +121,13 @@ namespace Oca.Occ.Proxies
             Oca.Occ.DataTypes.Framework.OcaONo targetONo = this.m_targetONo;
             // Only starts the lock command and reports whether it was sent; the outcome is
             // collected with EndLock using a handle.
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)global::OcaNative.Module1.alds((ushort)this.m_sessionID, (uint)targetONo);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)global::OcaNative.Module1.OcaRootProxy_Lock((ushort)this.m_sessionID, (uint)targetONo);
         }
  
         public Oca.Occ.DataTypes.Framework.OcaStatus EndLock(Oca.Occ.DataTypes.OcaUint32 handle)
         {
             // Takes a command handle, not the target object number.
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)global::OcaNative.Module1.aldu((ushort)this.m_sessionID, (uint)handle);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)global::OcaNative.Module1.OcaRootProxy_EndLock((ushort)this.m_sessionID, (uint)handle);
         }
     
         public Oca.Occ.DataTypes.Framework.OcaStatus Unlock()
@@ -135,12 +135,12 @@ namespace Oca.Occ.Proxies
             Oca.Occ.DataTypes.Framework.OcaONo targetONo = this.m_targetONo;
             // Only starts the unlock command; the outcome is collected with EndUnlock using a
             // handle.
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)global::OcaNative.Module1.aldv((ushort)this.m_sessionID, (uint)targetONo);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)global::OcaNative.Module1.OcaRootProxy_Unlock((ushort)this.m_sessionID, (uint)targetONo);
         }
 
         public Oca.Occ.DataTypes.Framework.OcaStatus EndUnlock(Oca.Occ.DataTypes.OcaUint32 handle)
         {
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)global::OcaNative.Module1.aldx((ushort)this.m_sessionID, (uint)handle);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)global::OcaNative.Module1.OcaRootProxy_EndUnlock((ushort)this.m_sessionID, (uint)handle);
         }
         protected unsafe global::OcaNative.IAsyncDelegate* AsyncDelegate
         {

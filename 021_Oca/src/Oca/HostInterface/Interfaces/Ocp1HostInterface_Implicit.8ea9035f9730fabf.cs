@@ -74,7 +74,7 @@ namespace Oca.HostInterface.Interfaces
 			{
 				throw new InvalidOperationException("A singleton instance is already present, construction via constructor not allowed.");
 			}
-			m_native = global::OcaNative.Module1.blk();
+			m_native = global::OcaNative.Module1.Ocp1HostInterface_Create();
 			// The count rises only after the native handle has been obtained, so a throw before
 			// this point leaves the count untouched.
 			s_constructedInstances++;
@@ -91,7 +91,7 @@ namespace Oca.HostInterface.Interfaces
 				// The run thread is stopped before the native handle is released and cleared.
 				StopThread();
 				s_singleton = null;
-				global::OcaNative.Module1.bll();
+				global::OcaNative.Module1.Ocp1HostInterface_Destroy();
 				m_native = null;
 			}
 			m_bDisposed = true;
@@ -106,7 +106,7 @@ namespace Oca.HostInterface.Interfaces
 			}
 			// The run thread starts only when this call reports success. On false, nothing is left
 			// running.
-			bool initialized = global::OcaNative.Module1.blm(m_native, factory.op_Implicit(), nrSockets, nrServices, nrBrowsers, (global::OcaNative.SupportedIpControlNetwork)supportedNetworks);
+			bool initialized = global::OcaNative.Module1.Ocp1HostInterface_Initialize(m_native, factory.op_Implicit(), nrSockets, nrServices, nrBrowsers, (global::OcaNative.SupportedIpControlNetwork)supportedNetworks);
 			if (initialized)
 			{
 				StartThread();
@@ -128,7 +128,7 @@ namespace Oca.HostInterface.Interfaces
 			// Stops the run thread before the native terminate call. Unlike Destroy, it leaves the
 			// handle and the instance count in place.
 			StopThread();
-			global::OcaNative.Module1.bln(m_native);
+			global::OcaNative.Module1.Ocp1HostInterface_Terminate(m_native);
 			GC.KeepAlive(this);
 		}
 
@@ -141,7 +141,7 @@ namespace Oca.HostInterface.Interfaces
 		/// </summary>
 		private unsafe void FinalizeNative()
 		{
-			global::OcaNative.Module1.bll();
+			global::OcaNative.Module1.Ocp1HostInterface_Destroy();
 			m_native = null;
 		}
 
@@ -302,7 +302,7 @@ namespace Oca.HostInterface.Interfaces
 			{
 				if (ptr != null)
 				{
-					registerReply = global::OcaNative.Module1.bgg(ptr, new global::OcaNative.OnServiceRegisterReplyDelegate(this.OnServiceRegisterReply));
+					registerReply = global::OcaNative.Module1.Ocp1ServiceRegisterReply_Construct(ptr, new global::OcaNative.OnServiceRegisterReplyDelegate(this.OnServiceRegisterReply));
 					// The flag is set only once the native setup call returns. If that call
 					// throws, the finally block frees the raw 24-byte block so it does not leak.
 					nativeFunctionCalled = true;
@@ -494,7 +494,7 @@ namespace Oca.HostInterface.Interfaces
 				{
 					// Same allocation and cleanup pattern as the service constructor. A failed
 					// native call frees the 24-byte block in the finally block.
-					browseReply = global::OcaNative.Module1.bgw(ptr, new global::OcaNative.OnServiceBrowseReplyDelegate(this.OnServiceBrowseReply));
+					browseReply = global::OcaNative.Module1.Ocp1ServiceBrowseReply_Construct(ptr, new global::OcaNative.OnServiceBrowseReplyDelegate(this.OnServiceBrowseReply));
 					nativeFunctionCalled = true;
 				}
 				else
@@ -530,7 +530,7 @@ namespace Oca.HostInterface.Interfaces
 			{
 				if (ptr != null)
 				{
-					browseReply = global::OcaNative.Module1.bgw(ptr, new global::OcaNative.OnServiceBrowseReplyDelegate(this.OnServiceBrowseReply));
+					browseReply = global::OcaNative.Module1.Ocp1ServiceBrowseReply_Construct(ptr, new global::OcaNative.OnServiceBrowseReplyDelegate(this.OnServiceBrowseReply));
 					nativeFunctionCalled = true;
 				}
 				else

@@ -12,7 +12,7 @@ namespace Oca.Occ.ControlClasses.Agents
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaMethodID)global::OcaNative.Module1.amjj();
+                return (Oca.Occ.DataTypes.Framework.OcaMethodID)global::OcaNative.Module1.OcaEventHandler_GetOnEventMethodID();
             }
         }
     

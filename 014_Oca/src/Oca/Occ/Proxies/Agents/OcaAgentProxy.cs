@@ -25,14 +25,14 @@ namespace Oca.Occ.Proxies.Agents
             }
             Oca.Occ.DataTypes.Framework.OcaONo targetONo = this.TargetONo;
             // Only starts the command; the result is collected with EndSetLabel using a handle.
-            global::OcaNative.OcaStatus status = global::OcaNative.Module1.akcu((ushort)this.SessionID, (uint)targetONo, label.op_Implicit());
+            global::OcaNative.OcaStatus status = global::OcaNative.Module1.OcaAgentProxy_SetLabel((ushort)this.SessionID, (uint)targetONo, label.op_Implicit());
             // Keeps label alive until the native call has used its handle.
             System.GC.KeepAlive(label);
             return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)status;
         }
         public Oca.Occ.DataTypes.Framework.OcaStatus EndSetLabel(Oca.Occ.DataTypes.OcaUint32 handle)
         {
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)global::OcaNative.Module1.akcw((ushort)this.SessionID, (uint)handle);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)global::OcaNative.Module1.OcaAgentProxy_EndSetLabel((ushort)this.SessionID, (uint)handle);
         }
     }
 }

@@ -19,13 +19,13 @@ namespace Oca.Occ.Proxies.Agents
             targetONo = this.TargetONo;
             // The native status is narrowed to a byte before becoming OcaStatus, so both sides
             // must agree on those values.
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.Module1.aksp((ushort)this.SessionID, (uint)targetONo, (uint)streamConnector);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.Module1.OcaStreamNetworkDanteProxy_DeleteFlow((ushort)this.SessionID, (uint)targetONo, (uint)streamConnector);
         }
 
         public unsafe Oca.Occ.DataTypes.Framework.OcaStatus EndDeleteFlow(Oca.Occ.DataTypes.OcaUint32 handle)
         {
             // The End calls take only the session and a handle, not the target object number.
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.Module1.aksr((ushort)this.SessionID, (uint)handle);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.Module1.OcaStreamNetworkDanteProxy_EndDeleteFlow((ushort)this.SessionID, (uint)handle);
         }
 
         public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetRxLatency(Oca.Occ.DataTypes.Worker.OcaTimeInterval rxLatency)
@@ -33,12 +33,12 @@ namespace Oca.Occ.Proxies.Agents
             Oca.Occ.DataTypes.Framework.OcaONo targetONo;
             targetONo = this.TargetONo;
             // rxLatency is passed to native code as a float.
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.Module1.aksy((ushort)this.SessionID, (uint)targetONo, (float)rxLatency);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.Module1.OcaStreamNetworkDanteProxy_SetRxLatency((ushort)this.SessionID, (uint)targetONo, (float)rxLatency);
         }
 
         public unsafe Oca.Occ.DataTypes.Framework.OcaStatus EndSetRxLatency(Oca.Occ.DataTypes.OcaUint32 handle)
         {
-            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.Module1.akta((ushort)this.SessionID, (uint)handle);
+            return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)global::OcaNative.Module1.OcaStreamNetworkDanteProxy_EndSetRxLatency((ushort)this.SessionID, (uint)handle);
         }
     }
 }

@@ -29,7 +29,7 @@ namespace Oca.Occ.Proxies.Events
                 {
                     // If this call throws, constructed stays false and the finally block frees the
                     // raw memory.
-                    handler = global::OcaNative.Module1.aleb(memory, (uint)objectNumber, (bool)lockable, role.op_Implicit());
+                    handler = global::OcaNative.Module1.OcaRootEventHandler_Construct(memory, (uint)objectNumber, (bool)lockable, role.op_Implicit());
                 }
                 else
                 {
@@ -72,7 +72,7 @@ namespace Oca.Occ.Proxies.Events
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaEventID)global::OcaNative.Module1.alec();
+                return (Oca.Occ.DataTypes.Framework.OcaEventID)global::OcaNative.Module1.OcaRoot_GetPropertyChangedEventID();
             }
         }
     

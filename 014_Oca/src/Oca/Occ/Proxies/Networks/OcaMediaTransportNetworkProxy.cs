@@ -39,7 +39,7 @@ namespace Oca.Occ.Proxies.Networks
 			Oca.Occ.DataTypes.Framework.OcaONo targetONo = this.TargetONo;
 			// The session ID is narrowed to ushort and the object number to uint to match the
 			// native parameter types.
-			Oca.Occ.DataTypes.Framework.OcaStatus _retVal = ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.clvf(((ushort)(this.SessionID)), ((uint)(targetONo)), id, name)));
+			Oca.Occ.DataTypes.Framework.OcaStatus _retVal = ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.OcaMediaTransportNetworkProxy_SetPortName(((ushort)(this.SessionID)), ((uint)(targetONo)), id, name)));
 			// Keeps id and name reachable until the native call returns, so the collector cannot
 			// reclaim them while native code may still read them.
 			System.GC.KeepAlive(id);
@@ -53,7 +53,7 @@ namespace Oca.Occ.Proxies.Networks
 		/// </summary>
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndSetPortName(Oca.Occ.DataTypes.OcaUint32 handle)
 		{
-			return ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.clvh(((ushort)(this.SessionID)), ((uint)(handle)))));
+			return ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.OcaMediaTransportNetworkProxy_EndSetPortName(((ushort)(this.SessionID)), ((uint)(handle)))));
 		}
 		
 		public Oca.Occ.DataTypes.Framework.OcaStatus ControlConnector(Oca.Occ.DataTypes.Network.MediaConnector.OcaMediaConnectorID connectorID, Oca.Occ.DataTypes.Network.MediaConnector.OcaMediaConnectorCommand command)
@@ -61,29 +61,29 @@ namespace Oca.Occ.Proxies.Networks
 			Oca.Occ.DataTypes.Framework.OcaONo targetONo = this.TargetONo;
 			// The connector ID goes across as ushort, and the command is cast straight to the
 			// native enum of the same name.
-			Oca.Occ.DataTypes.Framework.OcaStatus _retVal = ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.clws(((ushort)(this.SessionID)), ((uint)(targetONo)), ((ushort)(connectorID)), ((global::OcaNative.OcaMediaConnectorCommand)(command)))));
+			Oca.Occ.DataTypes.Framework.OcaStatus _retVal = ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.OcaMediaTransportNetworkProxy_ControlConnector(((ushort)(this.SessionID)), ((uint)(targetONo)), ((ushort)(connectorID)), ((global::OcaNative.OcaMediaConnectorCommand)(command)))));
 			return _retVal;
 		}
 		
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndControlConnector(Oca.Occ.DataTypes.OcaUint32 handle)
 		{
-			return ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.clwu(((ushort)(this.SessionID)), ((uint)(handle)))));
+			return ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.OcaMediaTransportNetworkProxy_EndControlConnector(((ushort)(this.SessionID)), ((uint)(handle)))));
 		}
 		
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndSetSourceConnectorPinMap(Oca.Occ.DataTypes.OcaUint32 handle)
 		{
-			return ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.clwx(((ushort)(this.SessionID)), ((uint)(handle)))));
+			return ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.OcaMediaTransportNetworkProxy_EndSetSourceConnectorPinMap(((ushort)(this.SessionID)), ((uint)(handle)))));
 		}
 		
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndSetSinkConnectorPinMap(Oca.Occ.DataTypes.OcaUint32 handle)
 		{
-			return ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.clxa(((ushort)(this.SessionID)), ((uint)(handle)))));
+			return ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.OcaMediaTransportNetworkProxy_EndSetSinkConnectorPinMap(((ushort)(this.SessionID)), ((uint)(handle)))));
 		}
 		
 		public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetConnectorConnection(Oca.Occ.DataTypes.Network.MediaConnector.OcaMediaConnectorID connectorID, Oca.Occ.DataTypes.Network.MediaConnection.OcaMediaConnection connection)
 		{
 			Oca.Occ.DataTypes.Framework.OcaONo targetONo = this.TargetONo;
-			Oca.Occ.DataTypes.Framework.OcaStatus _retVal = ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.clxb(((ushort)(this.SessionID)), ((uint)(targetONo)), ((ushort)(connectorID)), connection)));
+			Oca.Occ.DataTypes.Framework.OcaStatus _retVal = ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.OcaMediaTransportNetworkProxy_SetConnectorConnection(((ushort)(this.SessionID)), ((uint)(targetONo)), ((ushort)(connectorID)), connection)));
 			// Keeps connection reachable for the whole native call, as in SetPortName.
 			System.GC.KeepAlive(connection);
 			return _retVal;
@@ -91,13 +91,13 @@ namespace Oca.Occ.Proxies.Networks
 		
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndSetConnectorConnection(Oca.Occ.DataTypes.OcaUint32 handle)
 		{
-			return ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.clxd(((ushort)(this.SessionID)), ((uint)(handle)))));
+			return ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.OcaMediaTransportNetworkProxy_EndSetConnectorConnection(((ushort)(this.SessionID)), ((uint)(handle)))));
 		}
 		
 		public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetConnectorCoding(Oca.Occ.DataTypes.Network.MediaConnector.OcaMediaConnectorID connectorID, Oca.Occ.DataTypes.Network.MediaCoding.OcaMediaCoding coding)
 		{
 			Oca.Occ.DataTypes.Framework.OcaONo targetONo = this.TargetONo;
-			Oca.Occ.DataTypes.Framework.OcaStatus _retVal = ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.clxe(((ushort)(this.SessionID)), ((uint)(targetONo)), ((ushort)(connectorID)), coding)));
+			Oca.Occ.DataTypes.Framework.OcaStatus _retVal = ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.OcaMediaTransportNetworkProxy_SetConnectorCoding(((ushort)(this.SessionID)), ((uint)(targetONo)), ((ushort)(connectorID)), coding)));
 			// Keeps coding reachable for the whole native call.
 			System.GC.KeepAlive(coding);
 			return _retVal;
@@ -105,45 +105,45 @@ namespace Oca.Occ.Proxies.Networks
 		
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndSetConnectorCoding(Oca.Occ.DataTypes.OcaUint32 handle)
 		{
-			return ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.clxg(((ushort)(this.SessionID)), ((uint)(handle)))));
+			return ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.OcaMediaTransportNetworkProxy_EndSetConnectorCoding(((ushort)(this.SessionID)), ((uint)(handle)))));
 		}
 		
 		public Oca.Occ.DataTypes.Framework.OcaStatus SetConnectorAlignmentLevel(Oca.Occ.DataTypes.Network.MediaConnector.OcaMediaConnectorID connectorID, Oca.Occ.DataTypes.Worker.OcaDBfs level)
 		{
 			Oca.Occ.DataTypes.Framework.OcaONo targetONo = this.TargetONo;
 			// The level in dBFS is passed as a single-precision float.
-			Oca.Occ.DataTypes.Framework.OcaStatus _retVal = ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.clxh(((ushort)(this.SessionID)), ((uint)(targetONo)), ((ushort)(connectorID)), ((float)(level)))));
+			Oca.Occ.DataTypes.Framework.OcaStatus _retVal = ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.OcaMediaTransportNetworkProxy_SetConnectorAlignmentLevel(((ushort)(this.SessionID)), ((uint)(targetONo)), ((ushort)(connectorID)), ((float)(level)))));
 			return _retVal;
 		}
 		
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndSetConnectorAlignmentLevel(Oca.Occ.DataTypes.OcaUint32 handle)
 		{
-			return ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.clxj(((ushort)(this.SessionID)), ((uint)(handle)))));
+			return ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.OcaMediaTransportNetworkProxy_EndSetConnectorAlignmentLevel(((ushort)(this.SessionID)), ((uint)(handle)))));
 		}
 		
 		public Oca.Occ.DataTypes.Framework.OcaStatus SetConnectorAlignmentGain(Oca.Occ.DataTypes.Network.MediaConnector.OcaMediaConnectorID connectorID, Oca.Occ.DataTypes.Worker.OcaDB gain)
 		{
 			Oca.Occ.DataTypes.Framework.OcaONo targetONo = this.TargetONo;
 			// The gain in dB is passed as a single-precision float.
-			Oca.Occ.DataTypes.Framework.OcaStatus _retVal = ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.clxk(((ushort)(this.SessionID)), ((uint)(targetONo)), ((ushort)(connectorID)), ((float)(gain)))));
+			Oca.Occ.DataTypes.Framework.OcaStatus _retVal = ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.OcaMediaTransportNetworkProxy_SetConnectorAlignmentGain(((ushort)(this.SessionID)), ((uint)(targetONo)), ((ushort)(connectorID)), ((float)(gain)))));
 			return _retVal;
 		}
 		
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndSetConnectorAlignmentGain(Oca.Occ.DataTypes.OcaUint32 handle)
 		{
-			return ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.clxm(((ushort)(this.SessionID)), ((uint)(handle)))));
+			return ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.OcaMediaTransportNetworkProxy_EndSetConnectorAlignmentGain(((ushort)(this.SessionID)), ((uint)(handle)))));
 		}
 		
 		public Oca.Occ.DataTypes.Framework.OcaStatus DeleteConnector(Oca.Occ.DataTypes.Network.MediaConnector.OcaMediaConnectorID connectorID)
 		{
 			Oca.Occ.DataTypes.Framework.OcaONo targetONo = this.TargetONo;
-			Oca.Occ.DataTypes.Framework.OcaStatus _retVal = ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.clxn(((ushort)(this.SessionID)), ((uint)(targetONo)), ((ushort)(connectorID)))));
+			Oca.Occ.DataTypes.Framework.OcaStatus _retVal = ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.OcaMediaTransportNetworkProxy_DeleteConnector(((ushort)(this.SessionID)), ((uint)(targetONo)), ((ushort)(connectorID)))));
 			return _retVal;
 		}
 		
 		public Oca.Occ.DataTypes.Framework.OcaStatus EndDeleteConnector(Oca.Occ.DataTypes.OcaUint32 handle)
 		{
-			return ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.clxp(((ushort)(this.SessionID)), ((uint)(handle)))));
+			return ((Oca.Occ.DataTypes.Framework.OcaStatus)(global::OcaNative.Module1.OcaMediaTransportNetworkProxy_EndDeleteConnector(((ushort)(this.SessionID)), ((uint)(handle)))));
 		}
 		
 		private void InitProperties()

@@ -19,7 +19,7 @@ namespace Oca.Occ.ControlClasses.Workers.Networking
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.akao();
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.OcaNetworkSignalChannelDante_GetEncodingsPropertyDescriptor();
             }
         }
         
@@ -27,7 +27,7 @@ namespace Oca.Occ.ControlClasses.Workers.Networking
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.akap();
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.OcaNetworkSignalChannelDante_GetChannelLabelPropertyDescriptor();
             }
         }
         
@@ -35,7 +35,7 @@ namespace Oca.Occ.ControlClasses.Workers.Networking
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.akaq();
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.OcaNetworkSignalChannelDante_GetSampleRatePropertyDescriptor();
             }
         }
         
@@ -43,7 +43,7 @@ namespace Oca.Occ.ControlClasses.Workers.Networking
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.akar();
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.OcaNetworkSignalChannelDante_GetChannelNumberPropertyDescriptor();
             }
         }
     
@@ -80,7 +80,7 @@ namespace Oca.Occ.ControlClasses.Workers.Networking
             {
                 throw new System.ArgumentNullException("label");
             }
-            global::OcaNative.OcaStatus status = global::OcaNative.Module1.akal((global::OcaNative.OcaNetworkSignalChannelDante*)this.Native, label.op_Implicit());
+            global::OcaNative.OcaStatus status = global::OcaNative.Module1.OcaNetworkSignalChannelDante_SetChannelLabel((global::OcaNative.OcaNetworkSignalChannelDante*)this.Native, label.op_Implicit());
             // Both wrappers must stay reachable until the native call returns, or a finalizer
             // could free their native objects during the call.
             System.GC.KeepAlive(label);

@@ -12,7 +12,7 @@ namespace Oca.Occ.ControlClasses.Workers.Sensors
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.akbj();
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.OcaFloat32Sensor_GetReadingPropertyDescriptor();
             }
         }
     

@@ -10,7 +10,7 @@ namespace Oca.Occ.ControlClasses.Workers.Sensors
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.akcd();
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.OcaStringSensor_GetStringPropertyDescriptor();
             }
         }
         
@@ -18,7 +18,7 @@ namespace Oca.Occ.ControlClasses.Workers.Sensors
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.akce();
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.OcaStringSensor_GetMaxLenPropertyDescriptor();
             }
         }
     
@@ -27,7 +27,7 @@ namespace Oca.Occ.ControlClasses.Workers.Sensors
         /// </summary>
         public unsafe Oca.Occ.DataTypes.Framework.OcaStatus SetMaxLen(Oca.Occ.DataTypes.OcaUint16 maxLen)
         {
-            OcaStatus status = (OcaStatus)global::OcaNative.Module1.akcc((global::OcaNative.OcaStringSensor*)this.Native, (ushort)maxLen);
+            OcaStatus status = (OcaStatus)global::OcaNative.Module1.OcaStringSensor_SetMaxLen((global::OcaNative.OcaStringSensor*)this.Native, (ushort)maxLen);
             System.GC.KeepAlive(this);
             // Native status is narrowed to its low byte, so values above 255 wrap.
             return (Oca.Occ.DataTypes.Framework.OcaStatus)(byte)(int)status;

@@ -12,7 +12,7 @@ namespace Oca.Occ.ControlClasses.Workers.Sensors
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.akco();
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.Module1.OcaUint64Sensor_GetReadingPropertyDescriptor();
             }
         }
     

@@ -17,7 +17,7 @@ namespace Oca.Occ.DataTypes.Network.Media
             {
                 // Reads through the native handle, so the wrapper is kept alive until the string
                 // has been built.
-                Oca.Occ.DataTypes.OcaString channelID = (Oca.Occ.DataTypes.OcaString)global::OcaNative.Module1.jhx(this.m_native);
+                Oca.Occ.DataTypes.OcaString channelID = (Oca.Occ.DataTypes.OcaString)global::OcaNative.Module1.OcaNetworkSignalChannelDanteID_GetChannelID(this.m_native);
                 System.GC.KeepAlive(this);
                 return channelID;
             }
@@ -65,7 +65,7 @@ namespace Oca.Occ.DataTypes.Network.Media
                 if (null != (object)rhs)
                 {
                     // Both handles are compared as base channel IDs.
-                    result = global::OcaNative.Module1.amvf((global::OcaNative.OcaNetworkSignalChannelID*)lhs.m_native, (global::OcaNative.OcaNetworkSignalChannelID*)rhs.m_native);
+                    result = global::OcaNative.Module1.OcaNetworkSignalChannelID_Equals((global::OcaNative.OcaNetworkSignalChannelID*)lhs.m_native, (global::OcaNative.OcaNetworkSignalChannelID*)rhs.m_native);
                 }
             }
             else

@@ -37,7 +37,7 @@ namespace Oca.Occ.Proxies.Managers.Events
                     // as complete, which leaves Native null.
                     if (memory != null)
                     {
-                        handler = global::OcaNative.Module1.alaj(memory, (uint)objectNumber, (byte)lockable, role.op_Implicit());
+                        handler = global::OcaNative.Module1.OcaManagerEventHandler_Construct(memory, (uint)objectNumber, (byte)lockable, role.op_Implicit());
                         initialized = true;
                     }
                     else
@@ -48,7 +48,7 @@ namespace Oca.Occ.Proxies.Managers.Events
                 }
                 finally
                 {
-                    // initialized is false only when alaj throws. The block is then deleted so it
+                    // initialized is false only when OcaManagerEventHandler_Construct throws. The block is then deleted so it
                     // does not leak.
                     if (!(initialized))
                         global::OcaNative.Module1.delete((void*)memory);

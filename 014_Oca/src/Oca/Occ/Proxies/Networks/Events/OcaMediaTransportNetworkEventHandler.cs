@@ -128,7 +128,7 @@ namespace Oca.Occ.Proxies.Networks.Events
 		{
 			get
 			{
-				return ((Oca.Occ.DataTypes.Framework.OcaEventID)(global::OcaNative.Module1.clxy()));
+				return ((Oca.Occ.DataTypes.Framework.OcaEventID)(global::OcaNative.Module1.OcaMediaTransportNetwork_GetSourceConnectorChangedEventID()));
 			}
 		}
 		
@@ -136,7 +136,7 @@ namespace Oca.Occ.Proxies.Networks.Events
 		{
 			get
 			{
-				return ((Oca.Occ.DataTypes.Framework.OcaEventID)(global::OcaNative.Module1.clxz()));
+				return ((Oca.Occ.DataTypes.Framework.OcaEventID)(global::OcaNative.Module1.OcaMediaTransportNetwork_GetSinkConnectorChangedEventID()));
 			}
 		}
 		
@@ -144,7 +144,7 @@ namespace Oca.Occ.Proxies.Networks.Events
 		{
 			get
 			{
-				return ((Oca.Occ.DataTypes.Framework.OcaEventID)(global::OcaNative.Module1.clya()));
+				return ((Oca.Occ.DataTypes.Framework.OcaEventID)(global::OcaNative.Module1.OcaMediaTransportNetwork_GetConnectorStatusChangedEventID()));
 			}
 		}
 		

@@ -25,7 +25,7 @@ namespace Oca.Occ.Proxies.Workers.Networking
 			sessionID_0 = SessionID;
 			targetONo_1 = TargetONo;
 			
-			result = global::OcaNative.Module1.amfx((ushort)sessionID_0,(uint)targetONo_1,channelLabel.op_Implicit());
+			result = global::OcaNative.Module1.OcaNetworkSignalChannelDanteProxy_SetChannelLabel((ushort)sessionID_0,(uint)targetONo_1,channelLabel.op_Implicit());
 			// Keeps the label alive until the native call returns, since only its native pointer
 			// was passed.
 			GC.KeepAlive(channelLabel);
@@ -44,7 +44,7 @@ namespace Oca.Occ.Proxies.Workers.Networking
 			sessionID_0 = SessionID;
 			handle_1 = (OcaUint32)(handle);
 			
-			result = (OcaStatus)global::OcaNative.Module1.amfz((ushort)sessionID_0,(uint)handle_1);
+			result = (OcaStatus)global::OcaNative.Module1.OcaNetworkSignalChannelDanteProxy_EndSetChannelLabel((ushort)sessionID_0,(uint)handle_1);
 			return result;
 		}
 	}
