@@ -66,7 +66,7 @@ namespace Oca.Ocp1
 			try {
 				// serviceBrowser is optional and becomes a null native pointer. The (object) cast
 				// forces a reference comparison, so an overloaded == cannot run.
-				native = (null != p) ? global::OcaNative.Ocp1LibraryCpp.LocalMethods.gmx(p, (global::OcaNative.OcaString*)destHostOrIPAddress.op_Implicit(), (ushort)port, (global::OcaNative.SocketNetworkProtocolType)socketNetworkProtocolType, (null == (object)serviceBrowser) ? (global::OcaNative.IOcp1ServiceBrowser*)null : (global::OcaNative.IOcp1ServiceBrowser*)serviceBrowser.op_Implicit(), (global::OcaNative.OcaString*)deviceName.op_Implicit(), (bool)bSecure, (global::OcaNative.OcaString*)pskIdentity.op_Implicit()) : null;
+				native = (null != p) ? global::OcaNative.Ocp1LibraryCpp.LocalMethods.Ocp1ConnectParameters_Construct(p, (global::OcaNative.OcaString*)destHostOrIPAddress.op_Implicit(), (ushort)port, (global::OcaNative.SocketNetworkProtocolType)socketNetworkProtocolType, (null == (object)serviceBrowser) ? (global::OcaNative.IOcp1ServiceBrowser*)null : (global::OcaNative.IOcp1ServiceBrowser*)serviceBrowser.op_Implicit(), (global::OcaNative.OcaString*)deviceName.op_Implicit(), (bool)bSecure, (global::OcaNative.OcaString*)pskIdentity.op_Implicit()) : null;
 				constructed = true;
 			} finally {
 				// constructed stays false only if the construction call threw. In that case p is
@@ -89,7 +89,7 @@ namespace Oca.Ocp1
 
 		public unsafe OcaUint16 Port {
 			get {
-				var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.gmz(m_native);
+				var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.Ocp1ConnectParameters_GetPort(m_native);
 				GC.KeepAlive(this);
 				GC.KeepAlive(this);
 				return (OcaUint16)result;
@@ -99,7 +99,7 @@ namespace Oca.Ocp1
 
 		public unsafe SocketNetworkProtocolType SocketNetworkProtocolType {
 			get {
-				var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.gna(m_native);
+				var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.Ocp1ConnectParameters_GetSocketNetworkProtocolType(m_native);
 				GC.KeepAlive(this);
 				GC.KeepAlive(this);
 				return (Oca.HostInterface.Interfaces.SocketNetworkProtocolType)result;
@@ -109,7 +109,7 @@ namespace Oca.Ocp1
 
 		public unsafe OcaBoolean Secure {
 			get {
-				var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.gnd(m_native);
+				var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.Ocp1ConnectParameters_GetSecure(m_native);
 				GC.KeepAlive(this);
 				GC.KeepAlive(this);
 				return (OcaBoolean)result;
@@ -167,7 +167,7 @@ namespace Oca.Ocp1
 
 		public unsafe OcaUint16 UdpNotificationSocketPort {
 			get {
-				var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.gnl((global::OcaNative.Ocp1Network*)Native);
+				var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.Ocp1Network_GetUdpNotificationSocketPort((global::OcaNative.Ocp1Network*)Native);
 				GC.KeepAlive(this);
 				GC.KeepAlive(this);
 				return (OcaUint16)result;
@@ -177,7 +177,7 @@ namespace Oca.Ocp1
 
 		public unsafe OcaUint16 SecureListenSocketPort {
 			get {
-				var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.gnm((global::OcaNative.Ocp1Network*)Native);
+				var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.Ocp1Network_GetSecureListenSocketPort((global::OcaNative.Ocp1Network*)Native);
 				GC.KeepAlive(this);
 				GC.KeepAlive(this);
 				return (OcaUint16)result;
@@ -187,7 +187,7 @@ namespace Oca.Ocp1
 
 		public unsafe OcaUint16 InsecureListenSocketPort {
 			get {
-				var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.gnn((global::OcaNative.Ocp1Network*)Native);
+				var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.Ocp1Network_GetInsecureListenSocketPort((global::OcaNative.Ocp1Network*)Native);
 				GC.KeepAlive(this);
 				GC.KeepAlive(this);
 				return (OcaUint16)result;
@@ -197,7 +197,7 @@ namespace Oca.Ocp1
 
 		public unsafe OcaUint8 MaximumReceivedUdpEventMessagesProcessed {
 			get {
-				var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.gno((global::OcaNative.Ocp1Network*)Native);
+				var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.Ocp1Network_GetMaximumReceivedUdpEventMessagesProcessed((global::OcaNative.Ocp1Network*)Native);
 				GC.KeepAlive(this);
 				GC.KeepAlive(this);
 				return (OcaUint8)result;
@@ -207,7 +207,7 @@ namespace Oca.Ocp1
 				if (((OcaUint8)(byte)0) == value) {
 					throw new ArgumentOutOfRangeException("value", "The value should be at least 1");
 				}
-				global::OcaNative.Ocp1LibraryCpp.LocalMethods.gnp((global::OcaNative.Ocp1Network*)Native, (byte)value);
+				global::OcaNative.Ocp1LibraryCpp.LocalMethods.Ocp1Network_SetMaximumReceivedUdpEventMessagesProcessed((global::OcaNative.Ocp1Network*)Native, (byte)value);
 				GC.KeepAlive(this);
 				GC.KeepAlive(this);
 			}
@@ -232,7 +232,7 @@ namespace Oca.Ocp1
 
 		public unsafe OcaBoolean OpenUdpNotificationSocket(OcaUint16 port)
 		{
-			var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.gnj((global::OcaNative.Ocp1Network*)Native, (ushort)port);
+			var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.Ocp1Network_OpenUdpNotificationSocket((global::OcaNative.Ocp1Network*)Native, (ushort)port);
 			GC.KeepAlive(this);
 			GC.KeepAlive(this);
 			return (OcaBoolean)result;
@@ -241,7 +241,7 @@ namespace Oca.Ocp1
 
 		public unsafe OcaBoolean CloseUdpNotificationSocket()
 		{
-			var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.gnk((global::OcaNative.Ocp1Network*)Native);
+			var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.Ocp1Network_CloseUdpNotificationSocket((global::OcaNative.Ocp1Network*)Native);
 			GC.KeepAlive(this);
 			GC.KeepAlive(this);
 			return (OcaBoolean)result;
@@ -255,7 +255,7 @@ namespace Oca.Ocp1
 				throw new ArgumentNullException("address");
 			}
 
-			var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.gnq((global::OcaNative.Ocp1Network*)Native, (global::OcaNative.Ocp1NetworkAddress*)address.op_Implicit());
+			var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.Ocp1Network_JoinUdpNotificationMulticastGroup((global::OcaNative.Ocp1Network*)Native, (global::OcaNative.Ocp1NetworkAddress*)address.op_Implicit());
 			GC.KeepAlive(address);
 			GC.KeepAlive(this);
 			GC.KeepAlive(this);
@@ -269,7 +269,7 @@ namespace Oca.Ocp1
 				throw new ArgumentNullException("address");
 			}
 
-			var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.gnr((global::OcaNative.Ocp1Network*)Native, (global::OcaNative.Ocp1NetworkAddress*)address.op_Implicit());
+			var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.Ocp1Network_LeaveUdpNotificationMulticastGroup((global::OcaNative.Ocp1Network*)Native, (global::OcaNative.Ocp1NetworkAddress*)address.op_Implicit());
 			GC.KeepAlive(address);
 			GC.KeepAlive(this);
 			GC.KeepAlive(this);
@@ -279,7 +279,7 @@ namespace Oca.Ocp1
 
 		public unsafe OcaBoolean IsSessionIDValid(SessionID sessionID)
 		{
-			var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.gnu((global::OcaNative.Ocp1Network*)Native, (ushort)sessionID);
+			var result = global::OcaNative.Ocp1LibraryCpp.LocalMethods.Ocp1Network_IsSessionIDValid((global::OcaNative.Ocp1Network*)Native, (ushort)sessionID);
 			GC.KeepAlive(this);
 			return (OcaBoolean)result;
 		}

@@ -570,7 +570,7 @@ namespace OcaNative
         public static uint Ocp1Service_GetInterfaceIndex(IntPtr service) => Service(service).InterfaceIndex;
 
         // ---------------------------------------------------------------------------------------------------
-        // Ocp1ConnectParameters (022 calls Ocp1LibraryCpp.LocalMethods.gmx/gmz/gna/gnd for it)
+        // Ocp1ConnectParameters (022 calls Ocp1LibraryCpp.LocalMethods.Ocp1ConnectParameters_Construct/Ocp1ConnectParameters_GetPort/Ocp1ConnectParameters_GetSocketNetworkProtocolType/Ocp1ConnectParameters_GetSecure for it)
 
         internal sealed class ConnectParametersState
         {

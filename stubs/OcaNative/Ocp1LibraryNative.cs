@@ -136,55 +136,55 @@ namespace OcaNative
 
             // Ocp1ConnectParameters
 
-            public static Ocp1ConnectParameters* gmx(Ocp1ConnectParameters* parameters, OcaString* destHostOrIPAddress, ushort port, SocketNetworkProtocolType protocol, IOcp1ServiceBrowser* serviceBrowser, OcaString* deviceName, bool secure, OcaString* pskIdentity)
+            public static Ocp1ConnectParameters* Ocp1ConnectParameters_Construct(Ocp1ConnectParameters* parameters, OcaString* destHostOrIPAddress, ushort port, SocketNetworkProtocolType protocol, IOcp1ServiceBrowser* serviceBrowser, OcaString* deviceName, bool secure, OcaString* pskIdentity)
             {
                 return HostInterfaceNative.Ocp1ConnectParameters_ConstructWithPsk(parameters, destHostOrIPAddress, port, protocol, serviceBrowser, deviceName, secure, pskIdentity, null);
             }
 
-            public static ushort gmz(Ocp1ConnectParameters* parameters)
+            public static ushort Ocp1ConnectParameters_GetPort(Ocp1ConnectParameters* parameters)
             {
                 return HostInterfaceNative.ConnectParameters(parameters)?.Port ?? 0;
             }
 
-            public static SocketNetworkProtocolType gna(Ocp1ConnectParameters* parameters)
+            public static SocketNetworkProtocolType Ocp1ConnectParameters_GetSocketNetworkProtocolType(Ocp1ConnectParameters* parameters)
             {
                 return HostInterfaceNative.ConnectParameters(parameters)?.SocketNetworkProtocolType ?? SocketNetworkProtocolType.Tcp;
             }
 
-            public static bool gnd(Ocp1ConnectParameters* parameters)
+            public static bool Ocp1ConnectParameters_GetSecure(Ocp1ConnectParameters* parameters)
             {
                 return HostInterfaceNative.ConnectParameters(parameters)?.Secure ?? false;
             }
 
             // Ocp1Network
 
-            public static bool gnj(Ocp1Network* network, ushort port)
+            public static bool Ocp1Network_OpenUdpNotificationSocket(Ocp1Network* network, ushort port)
             {
                 HostInterfaceNative.Ocp1Network(network).UdpNotificationSocketPort = port;
                 return true;
             }
 
-            public static bool gnk(Ocp1Network* network)
+            public static bool Ocp1Network_CloseUdpNotificationSocket(Ocp1Network* network)
             {
                 HostInterfaceNative.Ocp1Network(network).UdpNotificationSocketPort = 0;
                 return true;
             }
 
-            public static ushort gnl(Ocp1Network* network) => HostInterfaceNative.Ocp1Network(network).UdpNotificationSocketPort;
+            public static ushort Ocp1Network_GetUdpNotificationSocketPort(Ocp1Network* network) => HostInterfaceNative.Ocp1Network(network).UdpNotificationSocketPort;
 
-            public static ushort gnm(Ocp1Network* network) => HostInterfaceNative.Ocp1Network(network).SecureListenSocketPort;
+            public static ushort Ocp1Network_GetSecureListenSocketPort(Ocp1Network* network) => HostInterfaceNative.Ocp1Network(network).SecureListenSocketPort;
 
-            public static ushort gnn(Ocp1Network* network) => HostInterfaceNative.Ocp1Network(network).InsecureListenSocketPort;
+            public static ushort Ocp1Network_GetInsecureListenSocketPort(Ocp1Network* network) => HostInterfaceNative.Ocp1Network(network).InsecureListenSocketPort;
 
-            public static byte gno(Ocp1Network* network) => HostInterfaceNative.Ocp1Network(network).MaximumReceivedUdpEventMessagesProcessed;
+            public static byte Ocp1Network_GetMaximumReceivedUdpEventMessagesProcessed(Ocp1Network* network) => HostInterfaceNative.Ocp1Network(network).MaximumReceivedUdpEventMessagesProcessed;
 
-            public static void gnp(Ocp1Network* network, byte value) => HostInterfaceNative.Ocp1Network(network).MaximumReceivedUdpEventMessagesProcessed = value;
+            public static void Ocp1Network_SetMaximumReceivedUdpEventMessagesProcessed(Ocp1Network* network, byte value) => HostInterfaceNative.Ocp1Network(network).MaximumReceivedUdpEventMessagesProcessed = value;
 
-            public static bool gnq(Ocp1Network* network, Ocp1NetworkAddress* address) => HostInterfaceNative.Ocp1Network(network).MulticastGroups.Add((IntPtr)address) || true;
+            public static bool Ocp1Network_JoinUdpNotificationMulticastGroup(Ocp1Network* network, Ocp1NetworkAddress* address) => HostInterfaceNative.Ocp1Network(network).MulticastGroups.Add((IntPtr)address) || true;
 
-            public static bool gnr(Ocp1Network* network, Ocp1NetworkAddress* address) => HostInterfaceNative.Ocp1Network(network).MulticastGroups.Remove((IntPtr)address);
+            public static bool Ocp1Network_LeaveUdpNotificationMulticastGroup(Ocp1Network* network, Ocp1NetworkAddress* address) => HostInterfaceNative.Ocp1Network(network).MulticastGroups.Remove((IntPtr)address);
 
-            public static bool gnu(Ocp1Network* network, ushort sessionID) => HostInterfaceNative.IsSessionValid(sessionID);
+            public static bool Ocp1Network_IsSessionIDValid(Ocp1Network* network, ushort sessionID) => HostInterfaceNative.IsSessionValid(sessionID);
         }
     }
 }
