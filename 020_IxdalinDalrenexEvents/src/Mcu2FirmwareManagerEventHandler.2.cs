@@ -17,7 +17,7 @@ namespace Ixdalin.Dalrenex.Events
         /// Releases the native MCU2 handler; this handler creates none of its own, so there is
         /// nothing beyond what the base handler releases.
         /// </summary>
-        private void ank()
+        private void ReleaseNative()
         {
         }
     }

@@ -121,7 +121,7 @@ namespace Oca.Ocp1
 		/// <summary>
 		/// Releases the parameter block (the finalizer path of Dispose).
 		/// </summary>
-		private unsafe void gvd()
+		private unsafe void ReleaseNative()
 		{
 			if (null != m_native) {
 				HostInterfaceNative.Ocp1ConnectParameters_Destroy(m_native);
@@ -152,7 +152,7 @@ namespace Oca.Ocp1
 
 		protected override unsafe global::OcaNative.OcaRoot* Native => (global::OcaNative.OcaRoot*)m_native;
 
-		private unsafe void gvr()
+		private unsafe void ReleaseNative()
 		{
 			if (null != m_native) {
 				HostInterfaceNative.Ocp1Network_Destroy(m_native);

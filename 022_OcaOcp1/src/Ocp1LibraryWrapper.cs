@@ -145,7 +145,7 @@ namespace Oca.Ocp1
 		{
 			if (!disposing)
 			{
-				gvd();
+				ReleaseNative();
 			}
 		}
 	
@@ -222,10 +222,10 @@ namespace Oca.Ocp1
 
 		private void DisposeOnce()
 		{
-			// The flag makes repeated disposing calls run gvr only once. If gvr throws, the flag
+			// The flag makes repeated disposing calls run ReleaseNative only once. If ReleaseNative throws, the flag
 			// stays false and a later call tries again.
 			if (!m_bDisposed) {
-				gvr();
+				ReleaseNative();
 			}
 			m_bDisposed = true;
 		}
@@ -295,14 +295,14 @@ namespace Oca.Ocp1
 			}
 
 			// This is reached only with disposing false and skips the flag check.
-			gvr();
+			ReleaseNative();
 		}
 
 	
 		public override sealed void Dispose()
 		{
 			Dispose(true);
-			// This comes after the release so the finalizer path does not run gvr a second time.
+			// This comes after the release so the finalizer path does not run ReleaseNative a second time.
 			GC.SuppressFinalize(this);
 		}
 

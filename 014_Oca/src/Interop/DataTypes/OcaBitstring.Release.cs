@@ -2,7 +2,7 @@ namespace Oca.Occ.DataTypes
 {
     public sealed partial class OcaBitstring
     {
-        private unsafe void anhp()
+        private unsafe void ReleaseNative()
         {
             if (null != this.m_native)
             {

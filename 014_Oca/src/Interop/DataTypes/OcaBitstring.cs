@@ -163,7 +163,7 @@ namespace Oca.Occ.DataTypes
             // Native cleanup runs only on the finalizer path.
             if (!(disposing)) 
             {
-                this.anhp();
+                this.ReleaseNative();
             }
             return;
         }

@@ -25,7 +25,7 @@ namespace Oca.Occ.Proxies
             global::OcaNative.ManagedAdditionsNative.OcaRootProxyAsyncDelegate_Attach(this.m_asyncDelegate, this.m_commandCallback);
         }
 
-        private unsafe void anhs()
+        private unsafe void ReleaseNative()
         {
             if (null != this.m_asyncDelegate)
             {

@@ -65,7 +65,7 @@ namespace Oca.Occ.Proxies
             // repeatedly.
             if (!(this.m_bDisposed))
             {
-                this.anhs();
+                this.ReleaseNative();
             }
             this.m_bDisposed = true;
             return;
@@ -181,7 +181,7 @@ namespace Oca.Occ.Proxies
             else
             {
                 // The finalizer path releases native state directly, without the once-only flag.
-                this.anhs();
+                this.ReleaseNative();
             }
             return;
         }

@@ -2,7 +2,7 @@ namespace Oca.Occ.Proxies.Events
 {
     public partial class OcaRootEventHandler
     {
-        private unsafe void anhu()
+        private unsafe void ReleaseNative()
         {
             if (null != this.m_native)
             {

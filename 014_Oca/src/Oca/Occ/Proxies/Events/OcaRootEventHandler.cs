@@ -62,7 +62,7 @@ namespace Oca.Occ.Proxies.Events
         {
             if (!(this.m_bDisposed))
             {
-                this.anhu();
+                this.ReleaseNative();
             }
             this.m_bDisposed = true;
             return;
@@ -94,7 +94,7 @@ namespace Oca.Occ.Proxies.Events
             else
             {
                 // The finalizer path releases native state without checking the once-only flag.
-                this.anhu();
+                this.ReleaseNative();
             }
             return;
         }

@@ -2,7 +2,7 @@ namespace Oca.Occ.ControlClasses.Workers.Networking
 {
     public partial class OcaNetworkSignalChannelDante
     {
-        private unsafe void anhn()
+        private unsafe void ReleaseNative()
         {
             if (null != this.m_native)
             {

@@ -68,7 +68,7 @@ namespace Oca.Occ.ControlClasses.Workers.Networking
         {
             if (!(this.m_bDisposed)) 
             {
-                this.anhn();
+                this.ReleaseNative();
             }
             this.m_bDisposed = true;
             return;
@@ -107,7 +107,7 @@ namespace Oca.Occ.ControlClasses.Workers.Networking
             }
             else
             {
-                this.anhn();
+                this.ReleaseNative();
             }
             return;
         }

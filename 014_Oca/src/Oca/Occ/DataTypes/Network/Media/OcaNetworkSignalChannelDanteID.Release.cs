@@ -2,7 +2,7 @@ namespace Oca.Occ.DataTypes.Network.Media
 {
     public sealed partial class OcaNetworkSignalChannelDanteID
     {
-        private unsafe void anho()
+        private unsafe void ReleaseNative()
         {
             if (null != this.m_native)
             {

@@ -98,7 +98,7 @@ namespace Oca.Occ.DataTypes.Network.Media
             {
                 try
                 {
-                    this.anho();
+                    this.ReleaseNative();
                 }
                 finally
                 {
