@@ -43,7 +43,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.Okp
             // this class depth.
             var id = new OcaMethodID(OKPOCAFirmwareManagerClassID.FieldCount, START_OKP_IMAGE_UPDATE);
             // Sent with a parameter count of 0 and an empty payload.
-            OcaStatus status = SendCommandWithResponse(id, (OcaUint8)(byte)0, new OcaUint8[0], out var returnCode, out var value);
+            OcaStatus status = SendCommandWithResponse(id, (byte)0, new OcaUint8[0], out var returnCode, out var value);
             // Expects exactly one return value; any other count leaves the mode at OKP_ERROR_MODE.
             if (status == OcaStatus.OCA_STATUS_OK && (byte)returnCode == 1)
             {
@@ -72,7 +72,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.Okp
                 // component.
                 var memoryStream = new OcaUint8[(uint)writer.GetSize((OcaUint16)(ushort)componentType)];
                 writer.Write((OcaUint16)(ushort)componentType, memoryStream, ref indezx);
-                status = SendCommandWithResponse(id, (OcaUint8)(byte)1, memoryStream, out var returnCode, out var value);
+                status = SendCommandWithResponse(id, (byte)1, memoryStream, out var returnCode, out var value);
             }
             return status;
         }
@@ -81,7 +81,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.Okp
         {
             var id = new OcaMethodID(OKPOCAFirmwareManagerClassID.FieldCount, END_OKP_IMAGE_UPDATE);
             // Sent with a parameter count of 0 and an empty payload.
-            return SendCommandWithResponse(id, (OcaUint8)(byte)0, new OcaUint8[0], out var returnCode, out var value);
+            return SendCommandWithResponse(id, (byte)0, new OcaUint8[0], out var returnCode, out var value);
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.Okp
             // Stays Error unless exactly one value is returned and it decodes.
             var state = OKPOCAFirmwareManagerState.Error;
             var id = new OcaMethodID(OKPOCAFirmwareManagerClassID.FieldCount, GET_OKP_STATE);
-            var status = SendCommandWithResponse(id, (OcaUint8)(byte)0, new OcaUint8[0], out var returnCode, out var value);
+            var status = SendCommandWithResponse(id, (byte)0, new OcaUint8[0], out var returnCode, out var value);
             if (status == OcaStatus.OCA_STATUS_OK && (byte)returnCode == 1)
             {
                 int index = 0;

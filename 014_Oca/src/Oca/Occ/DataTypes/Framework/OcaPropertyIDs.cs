@@ -14,7 +14,7 @@ namespace Oca.Occ.DataTypes.Framework
         {
             get
             {
-                return new OcaPropertyID((OcaUint16)(ushort)4, (OcaUint16)(ushort)1);
+                return new OcaPropertyID((ushort)4, (ushort)1);
             }
         }
     }
