@@ -20,7 +20,7 @@ namespace Oca.Occ.DataTypes.Framework
 		{
 			if (m_native != (global::OcaNative.OcaMethodID*)0)
 			{
-				global::OcaNative.Module1.delete((void*)m_native);
+				global::OcaNative.Module1.delete(m_native);
 				m_native = (global::OcaNative.OcaMethodID*)0;
 			}
 		}

@@ -56,7 +56,7 @@ namespace Oca.Occ.DataTypes.Framework
 				// normal branches set the flag first.
 				if (!constructed)
 				{
-					global::OcaNative.Module1.delete((void*)allocated);
+					global::OcaNative.Module1.delete(allocated);
 				}
 			}
 

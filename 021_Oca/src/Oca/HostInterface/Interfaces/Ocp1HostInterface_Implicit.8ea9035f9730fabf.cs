@@ -317,7 +317,7 @@ namespace Oca.HostInterface.Interfaces
 			{
 				if (!nativeFunctionCalled)
 				{
-					global::OcaNative.Module1.delete((void*)ptr, 24uL);
+					global::OcaNative.Module1.delete(ptr, 24uL);
 				}
 			}
 			m_registerReply = registerReply;
@@ -507,7 +507,7 @@ namespace Oca.HostInterface.Interfaces
 			{
 				if (!nativeFunctionCalled)
 				{
-					global::OcaNative.Module1.delete((void*)ptr, 24uL);
+					global::OcaNative.Module1.delete(ptr, 24uL);
 				}
 			}
 			m_browseReply = browseReply;
@@ -543,7 +543,7 @@ namespace Oca.HostInterface.Interfaces
 			{
 				if (!nativeFunctionCalled)
 				{
-					global::OcaNative.Module1.delete((void*)ptr, 24uL);
+					global::OcaNative.Module1.delete(ptr, 24uL);
 				}
 			}
 			m_browseReply = browseReply;

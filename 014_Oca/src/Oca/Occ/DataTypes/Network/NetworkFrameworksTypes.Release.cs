@@ -6,7 +6,7 @@ namespace Oca.Occ.DataTypes.Network
         {
             if (null != this.m_native)
             {
-                global::OcaNative.Module1.delete((void*)this.m_native);
+                global::OcaNative.Module1.delete(this.m_native);
                 this.m_native = null;
             }
         }
@@ -20,7 +20,7 @@ namespace Oca.Occ.DataTypes.Network
         {
             if (null != this.m_native)
             {
-                global::OcaNative.Module1.delete((void*)this.m_native);
+                global::OcaNative.Module1.delete(this.m_native);
                 this.m_native = null;
             }
         }
@@ -34,7 +34,7 @@ namespace Oca.Occ.DataTypes.Network.MediaCoding
         {
             if (null != this.m_native)
             {
-                global::OcaNative.Module1.delete((void*)this.m_native);
+                global::OcaNative.Module1.delete(this.m_native);
                 this.m_native = null;
             }
         }
@@ -48,7 +48,7 @@ namespace Oca.Occ.DataTypes.Network.MediaConnection
         {
             if (null != this.m_native)
             {
-                global::OcaNative.Module1.delete((void*)this.m_native);
+                global::OcaNative.Module1.delete(this.m_native);
                 this.m_native = null;
             }
         }
@@ -62,7 +62,7 @@ namespace Oca.Occ.DataTypes.Network.MediaConnector
         {
             if (null != this.m_native)
             {
-                global::OcaNative.Module1.delete((void*)this.m_native);
+                global::OcaNative.Module1.delete(this.m_native);
                 this.m_native = null;
             }
         }

@@ -44,7 +44,7 @@ namespace Oca.Occ.Proxies.Events
                 // handler owns it.
                 if (!constructed)
                 {
-                    global::OcaNative.Module1.delete((void*)memory);
+                    global::OcaNative.Module1.delete(memory);
                 }
             }
             this.m_native = handler;

@@ -6,7 +6,7 @@ namespace Oca.Occ.Proxies.Managers.Events
         {
             if (null != this.m_native)
             {
-                global::OcaNative.Module1.delete((void*)this.m_native);
+                global::OcaNative.Module1.delete(this.m_native);
                 this.m_native = null;
             }
         }

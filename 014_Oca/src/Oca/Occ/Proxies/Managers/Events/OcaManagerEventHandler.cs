@@ -51,7 +51,7 @@ namespace Oca.Occ.Proxies.Managers.Events
                     // initialized is false only when OcaManagerEventHandler_Construct throws. The block is then deleted so it
                     // does not leak.
                     if (!(initialized))
-                        global::OcaNative.Module1.delete((void*)memory);
+                        global::OcaNative.Module1.delete(memory);
                 }
                 m_native = handler;
                 // Keeps role reachable until the native call that uses its converted value has
