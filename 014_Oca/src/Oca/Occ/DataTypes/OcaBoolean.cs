@@ -53,26 +53,17 @@ namespace Oca.Occ.DataTypes
 
         public override string ToString()
         {
-            string rvalue;
-
-            rvalue = m_value.ToString();
-            return rvalue;
+            return m_value.ToString();
         }
 
         public int CompareTo(OcaBoolean other)
         {
-            int rvalue;
-
-            rvalue = m_value.CompareTo(other.m_value);
-            return rvalue;
+            return m_value.CompareTo(other.m_value);
         }
 
         public bool Equals(OcaBoolean other)
         {
-            bool rvalue;
-
-            rvalue = m_value == other.m_value;
-            return rvalue;
+            return m_value == other.m_value;
         }
 
         public override bool Equals(object obj)
@@ -89,10 +80,7 @@ namespace Oca.Occ.DataTypes
 
         public override int GetHashCode()
         {
-            int rvalue;
-
-            rvalue = m_value.GetHashCode();
-            return rvalue;
+            return m_value.GetHashCode();
         }
 
         public static bool operator ==(OcaBoolean lhs, OcaBoolean rhs)

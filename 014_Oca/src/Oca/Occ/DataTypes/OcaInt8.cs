@@ -47,10 +47,7 @@ namespace Oca.Occ.DataTypes
 
         public static bool TryParse(string s, out OcaInt8 result)
         {
-            bool rvalue;
-
-            rvalue = OcaInt8.TryParse(s, CultureInfo.CurrentCulture, out result);
-            return rvalue;
+            return OcaInt8.TryParse(s, CultureInfo.CurrentCulture, out result);
         }
 
         /// <summary>
@@ -69,34 +66,22 @@ namespace Oca.Occ.DataTypes
 
         public override string ToString()
         {
-            string rvalue;
-
-            rvalue = m_value.ToString();
-            return rvalue;
+            return m_value.ToString();
         }
 
         public string ToString(IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(formatProvider);
-            return rvalue;
+            return m_value.ToString(formatProvider);
         }
 
         public string ToString(string format, IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(format, formatProvider);
-            return rvalue;
+            return m_value.ToString(format, formatProvider);
         }
 
         public int CompareTo(OcaInt8 other)
         {
-            int rvalue;
-
-            rvalue = m_value.CompareTo(other.m_value);
-            return rvalue;
+            return m_value.CompareTo(other.m_value);
         }
 
         public int CompareTo(object obj)
@@ -117,10 +102,7 @@ namespace Oca.Occ.DataTypes
 
         public bool Equals(OcaInt8 other)
         {
-            bool rvalue;
-
-            rvalue = m_value.Equals(other.m_value);
-            return rvalue;
+            return m_value.Equals(other.m_value);
         }
 
         public override bool Equals(object obj)
@@ -137,10 +119,7 @@ namespace Oca.Occ.DataTypes
 
         public override int GetHashCode()
         {
-            int rvalue;
-
-            rvalue = m_value.GetHashCode();
-            return rvalue;
+            return m_value.GetHashCode();
         }
 
         public static bool operator ==(OcaInt8 lhs, OcaInt8 rhs)

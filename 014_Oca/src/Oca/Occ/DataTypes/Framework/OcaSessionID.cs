@@ -40,34 +40,22 @@ namespace Oca.Occ.DataTypes.Framework
 
         public override string ToString()
         {
-            string rvalue;
-
-            rvalue = m_value.ToString();
-            return rvalue;
+            return m_value.ToString();
         }
 
         public string ToString(string format, IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(format, formatProvider);
-            return rvalue;
+            return m_value.ToString(format, formatProvider);
         }
 
         public int CompareTo(OcaSessionID other)
         {
-            int rvalue;
-
-            rvalue = m_value.CompareTo(other.m_value);
-            return rvalue;
+            return m_value.CompareTo(other.m_value);
         }
 
         public bool Equals(OcaSessionID other)
         {
-            bool rvalue;
-
-            rvalue = m_value == other.m_value;
-            return rvalue;
+            return m_value == other.m_value;
         }
 
         public override bool Equals(object obj)
@@ -84,10 +72,7 @@ namespace Oca.Occ.DataTypes.Framework
 
         public override int GetHashCode()
         {
-            int rvalue;
-
-            rvalue = m_value.GetHashCode();
-            return rvalue;
+            return m_value.GetHashCode();
         }
 
         public static bool operator ==(OcaSessionID lhs, OcaSessionID rhs)

@@ -65,98 +65,62 @@ namespace Oca.Occ.DataTypes.Worker
 
         public override string ToString()
         {
-            string rvalue;
-
-            rvalue = m_value.ToString();
-            return rvalue;
+            return m_value.ToString();
         }
 
         public string ToString(IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(formatProvider);
-            return rvalue;
+            return m_value.ToString(formatProvider);
         }
 
         public string ToString(string format, IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(format, formatProvider);
-            return rvalue;
+            return m_value.ToString(format, formatProvider);
         }
 
         public int CompareTo(OcaDBz other)
         {
-            int rvalue;
-
-            rvalue = m_value.CompareTo(other.m_value);
-            return rvalue;
+            return m_value.CompareTo(other.m_value);
         }
 
         public bool Equals(OcaDBz other)
         {
-            bool rvalue;
-
-            rvalue = m_value.Equals(other.m_value);
-            return rvalue;
+            return m_value.Equals(other.m_value);
         }
 
         public override int GetHashCode()
         {
-            int rvalue;
-
-            rvalue = m_value.GetHashCode();
-            return rvalue;
+            return m_value.GetHashCode();
         }
 
         public static bool operator ==(OcaDBz lhs, OcaDBz rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value == rhs.m_value;
-            return rvalue;
+            return lhs.m_value == rhs.m_value;
         }
 
         public static bool operator !=(OcaDBz lhs, OcaDBz rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value != rhs.m_value;
-            return rvalue;
+            return lhs.m_value != rhs.m_value;
         }
 
         public static bool operator <(OcaDBz lhs, OcaDBz rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value < rhs.m_value;
-            return rvalue;
+            return lhs.m_value < rhs.m_value;
         }
 
         public static bool operator <=(OcaDBz lhs, OcaDBz rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value <= rhs.m_value;
-            return rvalue;
+            return lhs.m_value <= rhs.m_value;
         }
 
         public static bool operator >(OcaDBz lhs, OcaDBz rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value > rhs.m_value;
-            return rvalue;
+            return lhs.m_value > rhs.m_value;
         }
 
         public static bool operator >=(OcaDBz lhs, OcaDBz rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value >= rhs.m_value;
-            return rvalue;
+            return lhs.m_value >= rhs.m_value;
         }
 
         private OcaFloat32 m_value;
