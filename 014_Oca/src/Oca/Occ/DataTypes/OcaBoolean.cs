@@ -21,14 +21,12 @@ namespace Oca.Occ.DataTypes
 
         public static implicit operator OcaBoolean(bool value)
         {
-            OcaBoolean value1 = new OcaBoolean(value);
-            return value1;
+            return new OcaBoolean(value);
         }
 
         public static implicit operator bool(OcaBoolean value)
         {
-            bool value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static explicit operator byte(OcaBoolean value)

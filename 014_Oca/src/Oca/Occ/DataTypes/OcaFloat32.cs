@@ -19,14 +19,12 @@ namespace Oca.Occ.DataTypes
 
         public static implicit operator OcaFloat32(float value)
         {
-            OcaFloat32 value1 = new OcaFloat32(value);
-            return value1;
+            return new OcaFloat32(value);
         }
 
         public static implicit operator float(OcaFloat32 value)
         {
-            float value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaFloat32 Parse(string s)

@@ -19,14 +19,12 @@ namespace Oca.Occ.DataTypes
 
         public static implicit operator OcaFloat64(double value)
         {
-            OcaFloat64 value1 = new OcaFloat64(value);
-            return value1;
+            return new OcaFloat64(value);
         }
 
         public static implicit operator double(OcaFloat64 value)
         {
-            double value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaFloat64 Parse(string s)

@@ -19,14 +19,12 @@ namespace Oca.Occ.DataTypes
 
         public static implicit operator OcaInt16(short value)
         {
-            OcaInt16 value1 = new OcaInt16(value);
-            return value1;
+            return new OcaInt16(value);
         }
 
         public static implicit operator short(OcaInt16 value)
         {
-            short value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaInt16 Parse(string s)

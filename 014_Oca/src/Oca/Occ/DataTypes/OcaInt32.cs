@@ -19,14 +19,12 @@ namespace Oca.Occ.DataTypes
 
         public static implicit operator OcaInt32(int value)
         {
-            OcaInt32 value1 = new OcaInt32(value);
-            return value1;
+            return new OcaInt32(value);
         }
 
         public static implicit operator int(OcaInt32 value)
         {
-            int value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaInt32 Parse(string s)

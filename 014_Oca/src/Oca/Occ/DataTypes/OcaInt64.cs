@@ -19,14 +19,12 @@ namespace Oca.Occ.DataTypes
 
         public static implicit operator OcaInt64(long value)
         {
-            OcaInt64 value1 = new OcaInt64(value);
-            return value1;
+            return new OcaInt64(value);
         }
 
         public static implicit operator long(OcaInt64 value)
         {
-            long value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaInt64 Parse(string s)

@@ -19,14 +19,12 @@ namespace Oca.Occ.DataTypes
 
         public static implicit operator OcaInt8(sbyte value)
         {
-            OcaInt8 value1 = new OcaInt8(value);
-            return value1;
+            return new OcaInt8(value);
         }
 
         public static implicit operator sbyte(OcaInt8 value)
         {
-            sbyte value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaInt8 Parse(string s)

@@ -19,14 +19,12 @@ namespace Oca.Occ.DataTypes
 
         public static implicit operator OcaUint16(ushort value)
         {
-            OcaUint16 value1 = new OcaUint16(value);
-            return value1;
+            return new OcaUint16(value);
         }
 
         public static implicit operator ushort(OcaUint16 value)
         {
-            ushort value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaUint16 Parse(string s)

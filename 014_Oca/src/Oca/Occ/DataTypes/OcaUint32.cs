@@ -19,14 +19,12 @@ namespace Oca.Occ.DataTypes
 
         public static implicit operator OcaUint32(uint value)
         {
-            OcaUint32 value1 = new OcaUint32(value);
-            return value1;
+            return new OcaUint32(value);
         }
 
         public static implicit operator uint(OcaUint32 value)
         {
-            uint value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaUint32 Parse(string s)

@@ -19,14 +19,12 @@ namespace Oca.Occ.DataTypes
 
         public static implicit operator OcaUint64(ulong value)
         {
-            OcaUint64 value1 = new OcaUint64(value);
-            return value1;
+            return new OcaUint64(value);
         }
 
         public static implicit operator ulong(OcaUint64 value)
         {
-            ulong value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaUint64 Parse(string s)

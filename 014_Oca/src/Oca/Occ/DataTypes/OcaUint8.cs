@@ -19,14 +19,12 @@ namespace Oca.Occ.DataTypes
 
         public static implicit operator OcaUint8(byte value)
         {
-            OcaUint8 value1 = new OcaUint8(value);
-            return value1;
+            return new OcaUint8(value);
         }
 
         public static implicit operator byte(OcaUint8 value)
         {
-            byte value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaUint8 Parse(string s)

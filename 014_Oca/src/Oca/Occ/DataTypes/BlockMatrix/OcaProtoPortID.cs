@@ -19,14 +19,12 @@ namespace Oca.Occ.DataTypes.BlockMatrix
 
         public static explicit operator OcaProtoPortID(ushort value)
         {
-            OcaProtoPortID value1 = new OcaProtoPortID(value);
-            return value1;
+            return new OcaProtoPortID(value);
         }
 
         public static explicit operator ushort(OcaProtoPortID value)
         {
-            ushort value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         /// <summary>

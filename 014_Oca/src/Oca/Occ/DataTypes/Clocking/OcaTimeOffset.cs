@@ -19,14 +19,12 @@ namespace Oca.Occ.DataTypes.Clocking
 
         public static explicit operator OcaTimeOffset(ulong value)
         {
-            OcaTimeOffset value1 = new OcaTimeOffset(value);
-            return value1;
+            return new OcaTimeOffset(value);
         }
 
         public static explicit operator ulong(OcaTimeOffset value)
         {
-            ulong value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public override string ToString()

@@ -19,14 +19,12 @@ namespace Oca.Occ.DataTypes.Framework
 
         public static explicit operator OcaClassVersionNumber(ushort value)
         {
-            OcaClassVersionNumber value1 = new OcaClassVersionNumber(value);
-            return value1;
+            return new OcaClassVersionNumber(value);
         }
 
         public static explicit operator ushort(OcaClassVersionNumber value)
         {
-            ushort value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public override string ToString()

@@ -23,14 +23,12 @@ namespace Oca.Occ.DataTypes.Framework
 
         public static implicit operator OcaONo(uint value)
         {
-            OcaONo value1 = new OcaONo(value);
-            return value1;
+            return new OcaONo(value);
         }
 
         public static implicit operator uint(OcaONo value)
         {
-            uint value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public override string ToString()

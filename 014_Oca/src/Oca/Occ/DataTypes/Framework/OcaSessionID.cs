@@ -28,14 +28,12 @@ namespace Oca.Occ.DataTypes.Framework
 
         public static implicit operator OcaSessionID(ushort value)
         {
-            OcaSessionID value1 = new OcaSessionID(value);
-            return value1;
+            return new OcaSessionID(value);
         }
 
         public static implicit operator ushort(OcaSessionID value)
         {
-            ushort value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public override string ToString()

@@ -19,14 +19,12 @@ namespace Oca.Occ.DataTypes.Library
 
         public static explicit operator OcaLibVolID(uint value)
         {
-            OcaLibVolID value1 = new OcaLibVolID(value);
-            return value1;
+            return new OcaLibVolID(value);
         }
 
         public static explicit operator uint(OcaLibVolID value)
         {
-            uint value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public override string ToString()

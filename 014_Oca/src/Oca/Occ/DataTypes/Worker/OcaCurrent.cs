@@ -25,14 +25,12 @@ namespace Oca.Occ.DataTypes.Worker
 
         public static explicit operator OcaCurrent(float value)
         {
-            OcaCurrent value1 = new OcaCurrent(value);
-            return value1;
+            return new OcaCurrent(value);
         }
 
         public static implicit operator float(OcaCurrent value)
         {
-            float value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaCurrent Parse(string s, IFormatProvider formatProvider)

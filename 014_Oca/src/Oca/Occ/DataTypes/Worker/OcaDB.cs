@@ -25,14 +25,12 @@ namespace Oca.Occ.DataTypes.Worker
 
         public static explicit operator OcaDB(float value)
         {
-            OcaDB value1 = new OcaDB(value);
-            return value1;
+            return new OcaDB(value);
         }
 
         public static implicit operator float(OcaDB value)
         {
-            float value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaDB Parse(string s, IFormatProvider formatProvider)

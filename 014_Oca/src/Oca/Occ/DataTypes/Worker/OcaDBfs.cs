@@ -25,14 +25,12 @@ namespace Oca.Occ.DataTypes.Worker
 
         public static explicit operator OcaDBfs(float value)
         {
-            OcaDBfs value1 = new OcaDBfs(value);
-            return value1;
+            return new OcaDBfs(value);
         }
 
         public static implicit operator float(OcaDBfs value)
         {
-            float value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaDBfs Parse(string s, IFormatProvider formatProvider)

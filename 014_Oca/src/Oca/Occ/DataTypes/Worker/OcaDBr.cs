@@ -25,8 +25,7 @@ namespace Oca.Occ.DataTypes.Worker
 
         public static explicit operator OcaDBr(float value)
         {
-            OcaDBr value1 = new OcaDBr(value);
-            return value1;
+            return new OcaDBr(value);
         }
 
         /// <summary>
@@ -34,14 +33,12 @@ namespace Oca.Occ.DataTypes.Worker
         /// </summary>
         public static unsafe explicit operator OcaDBr(global::OcaNative.OcaDBr* value)
         {
-            OcaDBr value1 = new OcaDBr(*(float*)value);
-            return value1;
+            return new OcaDBr(*(float*)value);
         }
 
         public static implicit operator float(OcaDBr value)
         {
-            float value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaDBr Parse(string s, IFormatProvider formatProvider)

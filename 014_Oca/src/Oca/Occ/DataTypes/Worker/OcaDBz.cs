@@ -25,14 +25,12 @@ namespace Oca.Occ.DataTypes.Worker
 
         public static explicit operator OcaDBz(float value)
         {
-            OcaDBz value1 = new OcaDBz(value);
-            return value1;
+            return new OcaDBz(value);
         }
 
         public static implicit operator float(OcaDBz value)
         {
-            float value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaDBz Parse(string s, IFormatProvider formatProvider)

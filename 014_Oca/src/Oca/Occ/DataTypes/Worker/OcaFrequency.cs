@@ -25,14 +25,12 @@ namespace Oca.Occ.DataTypes.Worker
 
         public static explicit operator OcaFrequency(float value)
         {
-            OcaFrequency value1 = new OcaFrequency(value);
-            return value1;
+            return new OcaFrequency(value);
         }
 
         public static implicit operator float(OcaFrequency value)
         {
-            float value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaFrequency Parse(string s, IFormatProvider formatProvider)

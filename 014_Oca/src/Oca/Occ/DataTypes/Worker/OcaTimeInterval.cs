@@ -25,14 +25,12 @@ namespace Oca.Occ.DataTypes.Worker
 
         public static explicit operator OcaTimeInterval(float value)
         {
-            OcaTimeInterval value1 = new OcaTimeInterval(value);
-            return value1;
+            return new OcaTimeInterval(value);
         }
 
         public static implicit operator float(OcaTimeInterval value)
         {
-            float value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaTimeInterval Parse(string s, IFormatProvider formatProvider)

@@ -19,14 +19,12 @@ namespace Oca.Occ.DataTypes.Worker
 
         public static explicit operator OcaTimeOfDay(ulong value)
         {
-            OcaTimeOfDay value1 = new OcaTimeOfDay(value);
-            return value1;
+            return new OcaTimeOfDay(value);
         }
 
         public static explicit operator ulong(OcaTimeOfDay value)
         {
-            ulong value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public override string ToString()

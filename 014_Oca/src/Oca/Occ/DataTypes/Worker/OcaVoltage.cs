@@ -25,14 +25,12 @@ namespace Oca.Occ.DataTypes.Worker
 
         public static explicit operator OcaVoltage(float value)
         {
-            OcaVoltage value1 = new OcaVoltage(value);
-            return value1;
+            return new OcaVoltage(value);
         }
 
         public static implicit operator float(OcaVoltage value)
         {
-            float value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaVoltage Parse(string s, IFormatProvider formatProvider)

@@ -19,14 +19,12 @@ namespace Oca.Occ.DataTypes.Network.MediaCoding
 
         public static explicit operator OcaMediaCodingSchemeID(ushort value)
         {
-            OcaMediaCodingSchemeID value1 = new OcaMediaCodingSchemeID(value);
-            return value1;
+            return new OcaMediaCodingSchemeID(value);
         }
 
         public static explicit operator ushort(OcaMediaCodingSchemeID value)
         {
-            ushort value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public override string ToString()

@@ -19,14 +19,12 @@ namespace Oca.Occ.DataTypes.Network.MediaConnector
 
         public static explicit operator OcaMediaConnectorID(ushort value)
         {
-            OcaMediaConnectorID value1 = new OcaMediaConnectorID(value);
-            return value1;
+            return new OcaMediaConnectorID(value);
         }
 
         public static explicit operator ushort(OcaMediaConnectorID value)
         {
-            ushort value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public override string ToString()
