@@ -2,11 +2,11 @@ namespace Oca.Occ.DataTypes
 {
     public sealed partial class OcaBitstring
     {
-        private unsafe void anhp()
+        private unsafe void ReleaseNative()
         {
             if (null != this.m_native)
             {
-                global::OcaNative.Module1.delete((void*)this.m_native);
+                global::OcaNative.Module1.delete(this.m_native);
                 this.m_native = null;
             }
         }

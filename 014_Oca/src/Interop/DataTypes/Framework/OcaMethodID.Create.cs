@@ -12,7 +12,7 @@ namespace Oca.Occ.DataTypes.Framework
 			m_native = (global::OcaNative.OcaMethodID*)0;
 			if (allocated != (global::OcaNative.OcaMethodID*)0)
 			{
-				m_native = global::OcaNative.Module1.ajgn(allocated, (ushort)defLevel, (ushort)methodIndex);
+				m_native = global::OcaNative.Module1.OcaMethodID_Construct(allocated, (ushort)defLevel, (ushort)methodIndex);
 			}
 		}
 
@@ -20,7 +20,7 @@ namespace Oca.Occ.DataTypes.Framework
 		{
 			if (m_native != (global::OcaNative.OcaMethodID*)0)
 			{
-				global::OcaNative.Module1.delete((void*)m_native);
+				global::OcaNative.Module1.delete(m_native);
 				m_native = (global::OcaNative.OcaMethodID*)0;
 			}
 		}

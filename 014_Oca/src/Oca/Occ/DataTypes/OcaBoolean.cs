@@ -21,14 +21,12 @@ namespace Oca.Occ.DataTypes
 
         public static implicit operator OcaBoolean(bool value)
         {
-            OcaBoolean value1 = new OcaBoolean(value);
-            return value1;
+            return new OcaBoolean(value);
         }
 
         public static implicit operator bool(OcaBoolean value)
         {
-            bool value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static explicit operator byte(OcaBoolean value)
@@ -53,26 +51,17 @@ namespace Oca.Occ.DataTypes
 
         public override string ToString()
         {
-            string rvalue;
-
-            rvalue = m_value.ToString();
-            return rvalue;
+            return m_value.ToString();
         }
 
         public int CompareTo(OcaBoolean other)
         {
-            int rvalue;
-
-            rvalue = m_value.CompareTo(other.m_value);
-            return rvalue;
+            return m_value.CompareTo(other.m_value);
         }
 
         public bool Equals(OcaBoolean other)
         {
-            bool rvalue;
-
-            rvalue = m_value == other.m_value;
-            return rvalue;
+            return m_value == other.m_value;
         }
 
         public override bool Equals(object obj)
@@ -89,10 +78,7 @@ namespace Oca.Occ.DataTypes
 
         public override int GetHashCode()
         {
-            int rvalue;
-
-            rvalue = m_value.GetHashCode();
-            return rvalue;
+            return m_value.GetHashCode();
         }
 
         public static bool operator ==(OcaBoolean lhs, OcaBoolean rhs)

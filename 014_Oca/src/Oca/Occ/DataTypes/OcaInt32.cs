@@ -19,14 +19,12 @@ namespace Oca.Occ.DataTypes
 
         public static implicit operator OcaInt32(int value)
         {
-            OcaInt32 value1 = new OcaInt32(value);
-            return value1;
+            return new OcaInt32(value);
         }
 
         public static implicit operator int(OcaInt32 value)
         {
-            int value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaInt32 Parse(string s)
@@ -47,10 +45,7 @@ namespace Oca.Occ.DataTypes
 
         public static bool TryParse(string s, out OcaInt32 result)
         {
-            bool rvalue;
-
-            rvalue = OcaInt32.TryParse(s, CultureInfo.CurrentCulture, out result);
-            return rvalue;
+            return OcaInt32.TryParse(s, CultureInfo.CurrentCulture, out result);
         }
 
         /// <summary>
@@ -69,34 +64,22 @@ namespace Oca.Occ.DataTypes
 
         public override string ToString()
         {
-            string rvalue;
-
-            rvalue = m_value.ToString();
-            return rvalue;
+            return m_value.ToString();
         }
 
         public string ToString(IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(formatProvider);
-            return rvalue;
+            return m_value.ToString(formatProvider);
         }
 
         public string ToString(string format, IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(format, formatProvider);
-            return rvalue;
+            return m_value.ToString(format, formatProvider);
         }
 
         public int CompareTo(OcaInt32 other)
         {
-            int rvalue;
-
-            rvalue = m_value.CompareTo(other.m_value);
-            return rvalue;
+            return m_value.CompareTo(other.m_value);
         }
 
         public int CompareTo(object obj)
@@ -117,10 +100,7 @@ namespace Oca.Occ.DataTypes
 
         public bool Equals(OcaInt32 other)
         {
-            bool rvalue;
-
-            rvalue = m_value.Equals(other.m_value);
-            return rvalue;
+            return m_value.Equals(other.m_value);
         }
 
         public override bool Equals(object obj)
@@ -137,10 +117,7 @@ namespace Oca.Occ.DataTypes
 
         public override int GetHashCode()
         {
-            int rvalue;
-
-            rvalue = m_value.GetHashCode();
-            return rvalue;
+            return m_value.GetHashCode();
         }
 
         public static bool operator ==(OcaInt32 lhs, OcaInt32 rhs)

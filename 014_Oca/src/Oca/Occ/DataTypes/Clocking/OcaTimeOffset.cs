@@ -19,46 +19,32 @@ namespace Oca.Occ.DataTypes.Clocking
 
         public static explicit operator OcaTimeOffset(ulong value)
         {
-            OcaTimeOffset value1 = new OcaTimeOffset(value);
-            return value1;
+            return new OcaTimeOffset(value);
         }
 
         public static explicit operator ulong(OcaTimeOffset value)
         {
-            ulong value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public override string ToString()
         {
-            string rvalue;
-
-            rvalue = m_value.ToString();
-            return rvalue;
+            return m_value.ToString();
         }
 
         public string ToString(string format, IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(format, formatProvider);
-            return rvalue;
+            return m_value.ToString(format, formatProvider);
         }
 
         public int CompareTo(OcaTimeOffset other)
         {
-            int rvalue;
-
-            rvalue = m_value.CompareTo(other.m_value);
-            return rvalue;
+            return m_value.CompareTo(other.m_value);
         }
 
         public bool Equals(OcaTimeOffset other)
         {
-            bool rvalue;
-
-            rvalue = m_value == other.m_value;
-            return rvalue;
+            return m_value == other.m_value;
         }
 
         public override bool Equals(object obj)
@@ -75,10 +61,7 @@ namespace Oca.Occ.DataTypes.Clocking
 
         public override int GetHashCode()
         {
-            int rvalue;
-
-            rvalue = m_value.GetHashCode();
-            return rvalue;
+            return m_value.GetHashCode();
         }
 
         public static bool operator ==(OcaTimeOffset lhs, OcaTimeOffset rhs)

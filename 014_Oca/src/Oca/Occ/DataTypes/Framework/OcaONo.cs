@@ -23,46 +23,32 @@ namespace Oca.Occ.DataTypes.Framework
 
         public static implicit operator OcaONo(uint value)
         {
-            OcaONo value1 = new OcaONo(value);
-            return value1;
+            return new OcaONo(value);
         }
 
         public static implicit operator uint(OcaONo value)
         {
-            uint value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public override string ToString()
         {
-            string rvalue;
-
-            rvalue = m_value.ToString();
-            return rvalue;
+            return m_value.ToString();
         }
 
         public string ToString(string format, IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(format, formatProvider);
-            return rvalue;
+            return m_value.ToString(format, formatProvider);
         }
 
         public int CompareTo(OcaONo other)
         {
-            int rvalue;
-
-            rvalue = m_value.CompareTo(other.m_value);
-            return rvalue;
+            return m_value.CompareTo(other.m_value);
         }
 
         public bool Equals(OcaONo other)
         {
-            bool rvalue;
-
-            rvalue = m_value == other.m_value;
-            return rvalue;
+            return m_value == other.m_value;
         }
 
         public override bool Equals(object obj)
@@ -79,10 +65,7 @@ namespace Oca.Occ.DataTypes.Framework
 
         public override int GetHashCode()
         {
-            int rvalue;
-
-            rvalue = m_value.GetHashCode();
-            return rvalue;
+            return m_value.GetHashCode();
         }
 
         public static bool operator ==(OcaONo lhs, OcaONo rhs)

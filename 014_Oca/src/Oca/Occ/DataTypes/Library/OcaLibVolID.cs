@@ -19,46 +19,32 @@ namespace Oca.Occ.DataTypes.Library
 
         public static explicit operator OcaLibVolID(uint value)
         {
-            OcaLibVolID value1 = new OcaLibVolID(value);
-            return value1;
+            return new OcaLibVolID(value);
         }
 
         public static explicit operator uint(OcaLibVolID value)
         {
-            uint value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public override string ToString()
         {
-            string rvalue;
-
-            rvalue = m_value.ToString();
-            return rvalue;
+            return m_value.ToString();
         }
 
         public string ToString(string format, IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(format, formatProvider);
-            return rvalue;
+            return m_value.ToString(format, formatProvider);
         }
 
         public int CompareTo(OcaLibVolID other)
         {
-            int rvalue;
-
-            rvalue = m_value.CompareTo(other.m_value);
-            return rvalue;
+            return m_value.CompareTo(other.m_value);
         }
 
         public bool Equals(OcaLibVolID other)
         {
-            bool rvalue;
-
-            rvalue = m_value == other.m_value;
-            return rvalue;
+            return m_value == other.m_value;
         }
 
         public override bool Equals(object obj)
@@ -75,10 +61,7 @@ namespace Oca.Occ.DataTypes.Library
 
         public override int GetHashCode()
         {
-            int rvalue;
-
-            rvalue = m_value.GetHashCode();
-            return rvalue;
+            return m_value.GetHashCode();
         }
 
         public static bool operator ==(OcaLibVolID lhs, OcaLibVolID rhs)

@@ -25,14 +25,12 @@ namespace Oca.Occ.DataTypes.Worker
 
         public static explicit operator OcaCurrent(float value)
         {
-            OcaCurrent value1 = new OcaCurrent(value);
-            return value1;
+            return new OcaCurrent(value);
         }
 
         public static implicit operator float(OcaCurrent value)
         {
-            float value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaCurrent Parse(string s, IFormatProvider formatProvider)
@@ -65,98 +63,62 @@ namespace Oca.Occ.DataTypes.Worker
 
         public override string ToString()
         {
-            string rvalue;
-
-            rvalue = m_value.ToString();
-            return rvalue;
+            return m_value.ToString();
         }
 
         public string ToString(IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(formatProvider);
-            return rvalue;
+            return m_value.ToString(formatProvider);
         }
 
         public string ToString(string format, IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(format, formatProvider);
-            return rvalue;
+            return m_value.ToString(format, formatProvider);
         }
 
         public int CompareTo(OcaCurrent other)
         {
-            int rvalue;
-
-            rvalue = m_value.CompareTo(other.m_value);
-            return rvalue;
+            return m_value.CompareTo(other.m_value);
         }
 
         public bool Equals(OcaCurrent other)
         {
-            bool rvalue;
-
-            rvalue = m_value.Equals(other.m_value);
-            return rvalue;
+            return m_value.Equals(other.m_value);
         }
 
         public override int GetHashCode()
         {
-            int rvalue;
-
-            rvalue = m_value.GetHashCode();
-            return rvalue;
+            return m_value.GetHashCode();
         }
 
         public static bool operator ==(OcaCurrent lhs, OcaCurrent rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value == rhs.m_value;
-            return rvalue;
+            return lhs.m_value == rhs.m_value;
         }
 
         public static bool operator !=(OcaCurrent lhs, OcaCurrent rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value != rhs.m_value;
-            return rvalue;
+            return lhs.m_value != rhs.m_value;
         }
 
         public static bool operator <(OcaCurrent lhs, OcaCurrent rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value < rhs.m_value;
-            return rvalue;
+            return lhs.m_value < rhs.m_value;
         }
 
         public static bool operator <=(OcaCurrent lhs, OcaCurrent rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value <= rhs.m_value;
-            return rvalue;
+            return lhs.m_value <= rhs.m_value;
         }
 
         public static bool operator >(OcaCurrent lhs, OcaCurrent rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value > rhs.m_value;
-            return rvalue;
+            return lhs.m_value > rhs.m_value;
         }
 
         public static bool operator >=(OcaCurrent lhs, OcaCurrent rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value >= rhs.m_value;
-            return rvalue;
+            return lhs.m_value >= rhs.m_value;
         }
 
         private OcaFloat32 m_value;

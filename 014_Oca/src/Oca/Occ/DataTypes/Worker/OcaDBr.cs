@@ -25,8 +25,7 @@ namespace Oca.Occ.DataTypes.Worker
 
         public static explicit operator OcaDBr(float value)
         {
-            OcaDBr value1 = new OcaDBr(value);
-            return value1;
+            return new OcaDBr(value);
         }
 
         /// <summary>
@@ -34,14 +33,12 @@ namespace Oca.Occ.DataTypes.Worker
         /// </summary>
         public static unsafe explicit operator OcaDBr(global::OcaNative.OcaDBr* value)
         {
-            OcaDBr value1 = new OcaDBr(*(float*)value);
-            return value1;
+            return new OcaDBr(*(float*)value);
         }
 
         public static implicit operator float(OcaDBr value)
         {
-            float value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaDBr Parse(string s, IFormatProvider formatProvider)
@@ -74,98 +71,62 @@ namespace Oca.Occ.DataTypes.Worker
 
         public override string ToString()
         {
-            string rvalue;
-
-            rvalue = m_value.ToString();
-            return rvalue;
+            return m_value.ToString();
         }
 
         public string ToString(IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(formatProvider);
-            return rvalue;
+            return m_value.ToString(formatProvider);
         }
 
         public string ToString(string format, IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(format, formatProvider);
-            return rvalue;
+            return m_value.ToString(format, formatProvider);
         }
 
         public int CompareTo(OcaDBr other)
         {
-            int rvalue;
-
-            rvalue = m_value.CompareTo(other.m_value);
-            return rvalue;
+            return m_value.CompareTo(other.m_value);
         }
 
         public bool Equals(OcaDBr other)
         {
-            bool rvalue;
-
-            rvalue = m_value.Equals(other.m_value);
-            return rvalue;
+            return m_value.Equals(other.m_value);
         }
 
         public override int GetHashCode()
         {
-            int rvalue;
-
-            rvalue = m_value.GetHashCode();
-            return rvalue;
+            return m_value.GetHashCode();
         }
 
         public static bool operator ==(OcaDBr lhs, OcaDBr rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value == rhs.m_value;
-            return rvalue;
+            return lhs.m_value == rhs.m_value;
         }
 
         public static bool operator !=(OcaDBr lhs, OcaDBr rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value != rhs.m_value;
-            return rvalue;
+            return lhs.m_value != rhs.m_value;
         }
 
         public static bool operator <(OcaDBr lhs, OcaDBr rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value < rhs.m_value;
-            return rvalue;
+            return lhs.m_value < rhs.m_value;
         }
 
         public static bool operator <=(OcaDBr lhs, OcaDBr rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value <= rhs.m_value;
-            return rvalue;
+            return lhs.m_value <= rhs.m_value;
         }
 
         public static bool operator >(OcaDBr lhs, OcaDBr rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value > rhs.m_value;
-            return rvalue;
+            return lhs.m_value > rhs.m_value;
         }
 
         public static bool operator >=(OcaDBr lhs, OcaDBr rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value >= rhs.m_value;
-            return rvalue;
+            return lhs.m_value >= rhs.m_value;
         }
 
         private OcaFloat32 m_value;

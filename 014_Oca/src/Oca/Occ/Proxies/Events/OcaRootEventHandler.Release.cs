@@ -2,11 +2,11 @@ namespace Oca.Occ.Proxies.Events
 {
     public partial class OcaRootEventHandler
     {
-        private unsafe void anhu()
+        private unsafe void ReleaseNative()
         {
             if (null != this.m_native)
             {
-                global::OcaNative.Module1.delete((void*)this.m_native);
+                global::OcaNative.Module1.delete(this.m_native);
                 this.m_native = null;
             }
         }

@@ -29,7 +29,7 @@ namespace Oca.Occ.Proxies.Events
                 {
                     // If this call throws, constructed stays false and the finally block frees the
                     // raw memory.
-                    handler = global::OcaNative.Module1.aleb(memory, (uint)objectNumber, (bool)lockable, role.op_Implicit());
+                    handler = global::OcaNative.Module1.OcaRootEventHandler_Construct(memory, (uint)objectNumber, (bool)lockable, role.op_Implicit());
                 }
                 else
                 {
@@ -44,7 +44,7 @@ namespace Oca.Occ.Proxies.Events
                 // handler owns it.
                 if (!constructed)
                 {
-                    global::OcaNative.Module1.delete((void*)memory);
+                    global::OcaNative.Module1.delete(memory);
                 }
             }
             this.m_native = handler;
@@ -62,7 +62,7 @@ namespace Oca.Occ.Proxies.Events
         {
             if (!(this.m_bDisposed))
             {
-                this.anhu();
+                this.ReleaseNative();
             }
             this.m_bDisposed = true;
             return;
@@ -72,7 +72,7 @@ namespace Oca.Occ.Proxies.Events
         {
             get
             {
-                return (Oca.Occ.DataTypes.Framework.OcaEventID)global::OcaNative.Module1.alec();
+                return (Oca.Occ.DataTypes.Framework.OcaEventID)global::OcaNative.Module1.OcaRoot_GetPropertyChangedEventID();
             }
         }
     
@@ -94,7 +94,7 @@ namespace Oca.Occ.Proxies.Events
             else
             {
                 // The finalizer path releases native state without checking the once-only flag.
-                this.anhu();
+                this.ReleaseNative();
             }
             return;
         }
