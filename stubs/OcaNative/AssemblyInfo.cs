@@ -1,5 +1,5 @@
 // Stand-in for the native OCA/OCP stack: the native placeholder structs of the
-// first commit are built here and stay visible to the managed wrapper assemblies that use them.
+// Oca and Ixdalin.Omneo assemblies are built here and stay visible to the managed wrapper assemblies that use them.
 using System.Runtime.CompilerServices;
 
 [assembly: InternalsVisibleTo("Oca")]

@@ -57,7 +57,7 @@ namespace OcaNative
         /// <summary>The device manager state the device has after a start.</summary>
         public string StartState;
         public readonly Dictionary<uint, SimulatedObject> Objects = new Dictionary<uint, SimulatedObject>();
-        /// <summary>The parts later jobs read as they are (channels, flows, ARNI settings).</summary>
+        /// <summary>The parts the programs read as they are (channels, flows, ARNI settings).</summary>
         public XElement Channels;
         public XElement Flows;
         public XElement Arni;

@@ -300,7 +300,7 @@ namespace OcaNative
             return MelriRiaNative.BlockProxy_GetMembersRecursive(sessionID, targetONo, out members);
         }
 
-        // ---- values no job reaches: answered as not implemented (null / zero) ----
+        // ---- values no program reaches: answered as not implemented (null / zero) ----
 
         public static OcaPositionDescriptor* OcaPositionDescriptor_Create(byte coordinateSystem, ushort fieldFlags, float[] values) { return null; }
         public static byte OcaPositionDescriptor_GetCoordinateSystem(OcaPositionDescriptor* native) { return 0; }
@@ -383,7 +383,7 @@ namespace OcaNative
             return (OcaBitstring*)native;
         }
 
-        // ---- field reads of values no job reaches: answered as not implemented (zero / null) ----
+        // ---- field reads of values no program reaches: answered as not implemented (zero / null) ----
         public static OcaBlob* OcaApplicationNetworkServiceID_get_Value(OcaApplicationNetworkServiceID* native) { return null; }
         public static OcaBlob* OcaLibVolData_Program_get_ProgramContent(void* native) { return null; }
         public static OcaBlob* OcaMediaStreamParameters_get_Value(OcaMediaStreamParameters* native) { return null; }
@@ -447,7 +447,7 @@ namespace OcaNative
             *(uint*)((byte*)map + 4) = count + 1;
         }
 
-        // ---- construction-parameter fields no job reaches: answered as not implemented ----
+        // ---- construction-parameter fields no program reaches: answered as not implemented ----
         public static byte OcaTimeSourceConstructionParameters_get_Availability(OcaRootConstructionParameters* native) { return default(byte); }
         public static void OcaTimeSourceConstructionParameters_set_Availability(OcaRootConstructionParameters* native, byte value) { }
         public static byte OcaTimeSourceConstructionParameters_get_Protocol(OcaRootConstructionParameters* native) { return default(byte); }
@@ -491,7 +491,7 @@ namespace OcaNative
         public static OcaImpedance* OcaImpedanceSensorConstructionParameters_get_MaxReading(OcaRootConstructionParameters* native) { return null; }
         public static void OcaImpedanceSensorConstructionParameters_set_MaxReading(OcaRootConstructionParameters* native, OcaImpedance* value) { }
 
-        // ---- list fields of construction parameters no job reaches: answered as not implemented ----
+        // ---- list fields of construction parameters no program reaches: answered as not implemented ----
         public static void NativeFloat32List_Set(void* list, float[] values) { }
         public static void NativeStringList_Set(void* list, string[] values) { }
         public static void NativeBoolList_Set(void* list, bool[] values) { }

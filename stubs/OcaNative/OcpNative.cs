@@ -214,7 +214,7 @@ namespace OcaNative
         }
 
         // ---------------------------------------------------------------------------------------------------
-        // Functions of device-side OCP objects (OcpRoot, the device and ARNI managers) that no job reaches:
+        // Functions of device-side OCP objects (OcpRoot, the device and ARNI managers) that no program reaches:
         // they answer as a device that does not implement them.
 
         public static OcpStatus NotImplemented() => (OcpStatus)StatusNotImplemented;

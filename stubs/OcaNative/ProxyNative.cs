@@ -230,7 +230,7 @@ namespace OcaNative
     }
 
     // -------------------------------------------------------------------------------------------------------
-    // First-commit natives on the device manager's and the value types' paths
+    // Natives on the device manager's and the value types' paths
 
     public static unsafe partial class Module1
     {

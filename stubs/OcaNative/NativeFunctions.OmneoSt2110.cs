@@ -1,7 +1,7 @@
 // Stand-in for the native OCA/OCP stack: the native functions and types that
-// the rest of part 028 calls (ST 2110 media transport set, PTPv2 time source, service counter, service ID,
+// the rest of Ixdalin.Omneo calls (ST 2110 media transport set, PTPv2 time source, service counter, service ID,
 // stream parameters, neighbor discovery statistics, connection helper, audio validator), declared with the
-// types of their call sites. No job reaches them: a local object is a zeroed native block; every other
+// types of their call sites. No program reaches them: a local object is a zeroed native block; every other
 // function answers as a device that does not implement it (OcaStatus.NotImplemented, null, default).
 using System;
 

@@ -1,5 +1,5 @@
-// Stand-in for the native OCA/OCP stack: the native functions that part 014
-// calls, declared with the types of its call sites. A function no job reaches answers as a device
+// Stand-in for the native OCA/OCP stack: the native functions that the Oca assembly
+// calls, declared with the types of its call sites. A function no program reaches answers as a device
 // that does not implement it (OcaStatus.NotImplemented, null, default).
 using System;
 
