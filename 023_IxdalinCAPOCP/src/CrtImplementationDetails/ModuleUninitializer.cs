@@ -4,7 +4,7 @@ using System.Security;
 using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
 
-namespace b
+namespace CrtImplementationDetails
 {
   [Serializable]
   internal class OpenMPWithMultipleAppdomainsException : Exception

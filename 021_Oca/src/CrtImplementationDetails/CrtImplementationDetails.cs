@@ -7,7 +7,7 @@ using System.Collections;
 using System.Runtime.Serialization;
 using System.Security;
 
-namespace b
+namespace CrtImplementationDetails
 {
 	[Serializable]
 	internal class Exception : System.Exception
