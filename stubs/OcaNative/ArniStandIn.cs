@@ -1,5 +1,5 @@
 // Stand-in for the ARNI agent of the simulated ARNI devices:
-// the native functions behind Ixdalin.Omneo.OmneoArniAgentProxy (028). The settings of an ARNI are the attributes
+// the native functions behind Ixdalin.Omneo.OmneoArniAgentProxy. The settings of an ARNI are the attributes
 // of its <arni> element in the device data file (DeviceNetwork); reads return them, configure commands write them
 // and answer asynchronously through the proxy's callback, a reset to default restores the factory settings and
 // brings the device back at its factory address. A device whose <arni> element says locked="true" is locked by

@@ -1,5 +1,5 @@
 // Stand-in for the native audio-over-IP (Dante) node API of the OMNEO host interface, as
-// 028 OmneoDanteNode calls it. The simulated network holds no Dante-only devices: RetrieveDanteNode finds no node, and a
+// Ixdalin.Omneo's OmneoDanteNode calls it. The simulated network holds no Dante-only devices: RetrieveDanteNode finds no node, and a
 // node's functions answer as a node that is not there.
 using System;
 

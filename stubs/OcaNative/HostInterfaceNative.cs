@@ -1,7 +1,7 @@
 // Stand-in for the native host-interface and connection layer of the OCA stack:
 // the framework host interface (pre-shared key store), the OCP.1 host interface and its DNS-SD service browsers,
 // the command handler controller (sessions) and the local device's director, as the managed wrappers of
-// 021_Oca/src/Oca/HostInterface, 021_Oca/src/Oca/Ocf, 022 (Ocp1LibraryCpp.LocalMethods) and 028 call them.
+// Oca/src/Oca/HostInterface, Oca/src/Oca/Ocf, Oca.Ocp1 (Ocp1LibraryCpp.LocalMethods) and Ixdalin.Omneo call them.
 // Browsing reports the services announced into this process's simulated network (AnnounceService / WithdrawService);
 // sessions are opened by the simulated devices through the partial methods below. Nothing goes on the wire.
 using System;
@@ -254,7 +254,7 @@ namespace OcaNative
         }
 
         // ---------------------------------------------------------------------------------------------------
-        // Ocp1HostInterface (021 calls Module1.Ocp1HostInterface_Create/Ocp1HostInterface_Destroy/Ocp1HostInterface_Initialize/Ocp1HostInterface_Terminate for it)
+        // Ocp1HostInterface (Oca calls Module1.Ocp1HostInterface_Create/Ocp1HostInterface_Destroy/Ocp1HostInterface_Initialize/Ocp1HostInterface_Terminate for it)
 
         private sealed class Ocp1HostInterfaceState
         {
@@ -570,7 +570,7 @@ namespace OcaNative
         public static uint Ocp1Service_GetInterfaceIndex(IntPtr service) => Service(service).InterfaceIndex;
 
         // ---------------------------------------------------------------------------------------------------
-        // Ocp1ConnectParameters (022 calls Ocp1LibraryCpp.LocalMethods.Ocp1ConnectParameters_Construct/Ocp1ConnectParameters_GetPort/Ocp1ConnectParameters_GetSocketNetworkProtocolType/Ocp1ConnectParameters_GetSecure for it)
+        // Ocp1ConnectParameters (Oca.Ocp1 calls Ocp1LibraryCpp.LocalMethods.Ocp1ConnectParameters_Construct/Ocp1ConnectParameters_GetPort/Ocp1ConnectParameters_GetSocketNetworkProtocolType/Ocp1ConnectParameters_GetSecure for it)
 
         internal sealed class ConnectParametersState
         {
@@ -883,7 +883,7 @@ namespace OcaNative
     public static unsafe partial class HostInterfaceNative
     {
         // ---------------------------------------------------------------------------------------------------
-        // OmneoHostInterface and its Windows factory (018)
+        // OmneoHostInterface and its Windows factory (Ixdalin.Omneo.HostInterface.Windows)
 
         private sealed class OmneoHostInterfaceState
         {

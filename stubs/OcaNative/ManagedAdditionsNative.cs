@@ -1,5 +1,5 @@
 // Stand-in for the native OCA library: the native types and functions behind the managed members
-// that 014 (assembly Oca) lacked and that were added to it. Value types live in memory allocated
+// that the Oca assembly lacked and that were added to it. Value types live in memory allocated
 // here, laid out as the managed wrappers read
 // them at fixed offsets:
 //   OcaBlob / OcaString : 16 bytes, [+4] ushort byte count, [+8] byte* data (a string as UTF-8).
@@ -512,7 +512,7 @@ namespace OcaNative
         /// </summary>
         public static void* OcaPortID_Create(byte mode, ushort index) { byte* native = Allocate32(4); native[0] = mode; *(ushort*)(native + 2) = index; return native; }
         /// <summary>
-        /// An empty (zeroed) model GUID in low memory: 014 reads its codes through 32-bit addresses.
+        /// An empty (zeroed) model GUID in low memory: Oca reads its codes through 32-bit addresses.
         /// </summary>
         public static OcaModelGUID* OcaModelGUID_Create()
         {

@@ -1,5 +1,5 @@
 // Stand-in for the OMNEO network (Dante) object of the simulated audio devices: the native functions behind
-// Ixdalin.Omneo.OmneoNetworkDanteProxy (028). A device's media
+// Ixdalin.Omneo.OmneoNetworkDanteProxy. A device's media
 // ports are its <object class="OcaNetworkMediaPortDante"> objects; its flows are the <flow> elements of its <flows>
 // in the data file (DeviceNetwork):
 //   <flow id="1" kind="source|sink|local" address="127.0.0.3" port="4440" ports="0x2001,0,0,0" perSlot="1,1,1,1"

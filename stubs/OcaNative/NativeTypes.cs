@@ -1,5 +1,5 @@
 // Stand-in for the native OCA/OCP stack: the native types the managed
-// wrappers (014/021 Oca, 018, 022, 023, 028) point at, declared once. Opaque structs are native memory
+// wrappers (Oca, Ixdalin.Omneo.HostInterface.Windows, Oca.Ocp1, Ixdalin.CAP.OCP, Ixdalin.Omneo) point at, declared once. Opaque structs are native memory
 // owned by this stand-in; enums mirror the managed enums of the same name value for value.
 using System;
 using System.Runtime.InteropServices;

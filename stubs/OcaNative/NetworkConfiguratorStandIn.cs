@@ -4,7 +4,7 @@
 // (DeviceNetwork.DataFile). A write is checked and kept as pending; like a real device, it takes effect when the device
 // is reset and comes back: a static interface gets the
 // written values, a DHCP interface the address its DHCP server hands out (dhcpAddress, dhcpPrefix, dhcpGateway).
-// Values are in the OCP.1 encoding of the interface handle (Ocp1NetworkSystemInterfaceID, 022).
+// Values are in the OCP.1 encoding of the interface handle (Ocp1NetworkSystemInterfaceID, Oca.Ocp1).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// Stand-in for the native OCP.1 library functions that 022 (Oca.Ocp1) calls through Ocp1LibraryCpp.LocalMethods:
+// Stand-in for the native OCP.1 library functions that Oca.Ocp1 calls through Ocp1LibraryCpp.LocalMethods:
 // the connect parameter block and the OCP.1 network object's sockets. The sockets are
 // simulated: the listen ports are reported, no socket is opened.
 using System;

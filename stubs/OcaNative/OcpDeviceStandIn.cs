@@ -1,4 +1,4 @@
-// Stand-in for the old-protocol (OCP, part 023) device side of the simulated devices:
+// Stand-in for the old-protocol (OCP, Ixdalin.CAP.OCP) device side of the simulated devices:
 // the device manager's state, the firmware manager's component versions, the host-processor image update with its
 // bootloader service (the device restarts into its bootloader, browsable as _ocp-updt._tcp, takes the image packets,
 // checks the CRC-32 and restarts with the new version under its own registration type again), and the vendor

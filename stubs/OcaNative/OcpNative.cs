@@ -1,4 +1,4 @@
-// Stand-in for the native side of the old OCP client library (023 Ixdalin.CAP.OCP):
+// Stand-in for the native side of the old OCP client library (Ixdalin.CAP.OCP):
 // the OCP command handler's sessions and commands, and the OCP functions the proxies' missing halves call.
 // Sessions and commands go to the simulated devices through the partial methods below; left unimplemented, no
 // device answers (connect refused) and a command reports that the device does not implement it.

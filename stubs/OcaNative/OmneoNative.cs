@@ -1,4 +1,4 @@
-// Stand-in for the native Omneo extension functions of 028 that hand their work to the
+// Stand-in for the native Omneo extension functions of Ixdalin.Omneo that hand their work to the
 // host-interface stand-in: Dante flows are copied as HostInterfaceNative keeps them.
 namespace OcaNative
 {

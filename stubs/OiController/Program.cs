@@ -1,4 +1,4 @@
-// Stand-in for a PRAESENSA system controller's Open Interface, for the logging server (017) and the
+// Stand-in for a PRAESENSA system controller's Open Interface, for the logging server and the
 // tests: listens on 127.0.0.1 (TLS, port 9403 unless told), answers login and event subscriptions,
 // sends the events of its data file (faults, general and call events) and acknowledges/resets faults.
 // Usage: mono OiController.exe [--port N] [--events FILE]
