@@ -159,7 +159,7 @@ namespace MelriRia.Tests
         }
 
         [Fact]
-        public void CommandBatchWithTwoDeletesOnOnePortAndOneCreateIsMerged()
+        public void CommandBatchWithTwoDeletesOnOnePortAndOneCreateRuns()
         {
             using (var commands = new AsyncCommandHelper())
             {
