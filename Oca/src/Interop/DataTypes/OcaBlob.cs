@@ -123,16 +123,12 @@ namespace Oca.Occ.DataTypes
 
 		public unsafe global::OcaNative.OcaBlob* op_Implicit()
 		{
-			global::OcaNative.OcaBlob* rvalue;
-
-			rvalue = m_native;
-			return rvalue;
+			return m_native;
 		}
 
 		public static unsafe explicit operator OcaBlob(global::OcaNative.OcaBlob* value)
 		{
-			OcaBlob rvalue = new OcaBlob(value);
-			return rvalue;
+			return new OcaBlob(value);
 		}
 
 		/// <summary>

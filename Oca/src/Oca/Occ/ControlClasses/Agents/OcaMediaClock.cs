@@ -23,11 +23,7 @@ namespace Oca.Occ.ControlClasses.Agents
         {
             get
             {
-                Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor rvalue;
-
-                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.NativeMethods.GetMediaClockTypePropertyDescriptor();
-
-                return rvalue;
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.NativeMethods.GetMediaClockTypePropertyDescriptor();
             }
         }
 
@@ -35,11 +31,7 @@ namespace Oca.Occ.ControlClasses.Agents
         {
             get
             {
-                Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor rvalue;
-
-                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.NativeMethods.GetMediaClockDomainIDPropertyDescriptor();
-
-                return rvalue;
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.NativeMethods.GetMediaClockDomainIDPropertyDescriptor();
             }
         }
 
@@ -47,11 +39,7 @@ namespace Oca.Occ.ControlClasses.Agents
         {
             get
             {
-                Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor rvalue;
-
-                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.NativeMethods.GetMediaClockRatesSupportedPropertyDescriptor();
-
-                return rvalue;
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.NativeMethods.GetMediaClockRatesSupportedPropertyDescriptor();
             }
         }
 
@@ -59,11 +47,7 @@ namespace Oca.Occ.ControlClasses.Agents
         {
             get
             {
-                Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor rvalue;
-
-                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.NativeMethods.GetMediaClockCurrentRatePropertyDescriptor();
-
-                return rvalue;
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.NativeMethods.GetMediaClockCurrentRatePropertyDescriptor();
             }
         }
 
@@ -71,11 +55,7 @@ namespace Oca.Occ.ControlClasses.Agents
         {
             get
             {
-                Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor rvalue;
-
-                rvalue = (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.NativeMethods.GetMediaClockLockStatePropertyDescriptor();
-
-                return rvalue;
+                return (Oca.Occ.DataTypes.Framework.OcaPropertyDescriptor)global::OcaNative.NativeMethods.GetMediaClockLockStatePropertyDescriptor();
             }
         }
 

@@ -18,10 +18,7 @@ namespace Oca.Occ.DataTypes.Agent
 
         public unsafe global::OcaNative.OcaGrouperCitizen* op_Implicit()
         {
-            global::OcaNative.OcaGrouperCitizen* rvalue;
-
-            rvalue = m_native;
-            return rvalue;
+            return m_native;
         }
 
         public static unsafe explicit operator OcaGrouperCitizen(global::OcaNative.OcaGrouperCitizen* value)

@@ -22,10 +22,7 @@ namespace Oca.Occ.DataTypes.Agent
 
         public unsafe global::OcaNative.OcaGrouperEnrollment* op_Implicit()
         {
-            global::OcaNative.OcaGrouperEnrollment* rvalue;
-
-            rvalue = m_native;
-            return rvalue;
+            return m_native;
         }
 
         public static unsafe explicit operator OcaGrouperEnrollment(global::OcaNative.OcaGrouperEnrollment* value)

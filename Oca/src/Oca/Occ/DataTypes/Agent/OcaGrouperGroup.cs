@@ -18,10 +18,7 @@ namespace Oca.Occ.DataTypes.Agent
 
         public unsafe global::OcaNative.OcaGrouperGroup* op_Implicit()
         {
-            global::OcaNative.OcaGrouperGroup* rvalue;
-
-            rvalue = m_native;
-            return rvalue;
+            return m_native;
         }
 
         public static unsafe explicit operator OcaGrouperGroup(global::OcaNative.OcaGrouperGroup* value)

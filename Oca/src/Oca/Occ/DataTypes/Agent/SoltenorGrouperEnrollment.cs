@@ -18,10 +18,7 @@ namespace Oca.Occ.DataTypes.Agent
 
         public unsafe global::OcaNative.SoltenorGrouperEnrollment* op_Implicit()
         {
-            global::OcaNative.SoltenorGrouperEnrollment* rvalue;
-
-            rvalue = m_native;
-            return rvalue;
+            return m_native;
         }
 
         public static unsafe explicit operator SoltenorGrouperEnrollment(global::OcaNative.SoltenorGrouperEnrollment* value)

@@ -18,10 +18,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
 
         public unsafe global::OcaNative.OcaPort* op_Implicit()
         {
-            global::OcaNative.OcaPort* rvalue;
-
-            rvalue = m_native;
-            return rvalue;
+            return m_native;
         }
 
         public static unsafe explicit operator OcaPort(global::OcaNative.OcaPort* value)

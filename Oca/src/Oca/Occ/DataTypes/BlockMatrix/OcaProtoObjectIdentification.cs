@@ -18,10 +18,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
 
         public unsafe global::OcaNative.OcaProtoObjectIdentification* op_Implicit()
         {
-            global::OcaNative.OcaProtoObjectIdentification* rvalue;
-
-            rvalue = m_native;
-            return rvalue;
+            return m_native;
         }
 
         public static unsafe explicit operator OcaProtoObjectIdentification(global::OcaNative.OcaProtoObjectIdentification* value)

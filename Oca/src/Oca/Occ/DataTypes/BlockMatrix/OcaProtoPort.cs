@@ -18,10 +18,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
 
         public unsafe global::OcaNative.OcaProtoPort* op_Implicit()
         {
-            global::OcaNative.OcaProtoPort* rvalue;
-
-            rvalue = m_native;
-            return rvalue;
+            return m_native;
         }
 
         public static unsafe explicit operator OcaProtoPort(global::OcaNative.OcaProtoPort* value)

@@ -18,10 +18,7 @@ namespace Oca.Occ.DataTypes.BlockMatrix
 
         public unsafe global::OcaNative.OcaProtoSignalPath* op_Implicit()
         {
-            global::OcaNative.OcaProtoSignalPath* rvalue;
-
-            rvalue = m_native;
-            return rvalue;
+            return m_native;
         }
 
         public static unsafe explicit operator OcaProtoSignalPath(global::OcaNative.OcaProtoSignalPath* value)

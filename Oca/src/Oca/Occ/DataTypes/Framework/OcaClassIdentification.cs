@@ -62,10 +62,7 @@ namespace Oca.Occ.DataTypes.Framework
 
         public unsafe global::OcaNative.OcaClassIdentification* op_Implicit()
         {
-            global::OcaNative.OcaClassIdentification* rvalue;
-
-            rvalue = m_native;
-            return rvalue;
+            return m_native;
         }
 
         public static unsafe explicit operator OcaClassIdentification(global::OcaNative.OcaClassIdentification* value)

@@ -48,10 +48,7 @@ namespace Oca.Occ.DataTypes.Framework
 
         public unsafe global::OcaNative.OcaProperty* op_Implicit()
         {
-            global::OcaNative.OcaProperty* rvalue;
-
-            rvalue = m_native;
-            return rvalue;
+            return m_native;
         }
 
         public static unsafe explicit operator OcaProperty(global::OcaNative.OcaProperty* value)

@@ -18,10 +18,7 @@ namespace Oca.Occ.DataTypes.Library
 
         public unsafe global::OcaNative.OcaLibVolIdentifier* op_Implicit()
         {
-            global::OcaNative.OcaLibVolIdentifier* rvalue;
-
-            rvalue = m_native;
-            return rvalue;
+            return m_native;
         }
 
         public static unsafe explicit operator OcaLibVolIdentifier(global::OcaNative.OcaLibVolIdentifier* value)

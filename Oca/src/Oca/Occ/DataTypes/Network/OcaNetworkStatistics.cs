@@ -18,10 +18,7 @@ namespace Oca.Occ.DataTypes.Network
 
         public unsafe global::OcaNative.OcaNetworkStatistics* op_Implicit()
         {
-            global::OcaNative.OcaNetworkStatistics* rvalue;
-
-            rvalue = m_native;
-            return rvalue;
+            return m_native;
         }
 
         public static unsafe explicit operator OcaNetworkStatistics(global::OcaNative.OcaNetworkStatistics* value)

@@ -179,16 +179,12 @@ namespace Oca.Occ.DataTypes.Sampling
 
 		public unsafe global::OcaNative.OcaMediaClockRate* op_Implicit()
 		{
-			global::OcaNative.OcaMediaClockRate* rvalue;
-
-			rvalue = m_native;
-			return rvalue;
+			return m_native;
 		}
 
 		public static unsafe explicit operator OcaMediaClockRate(global::OcaNative.OcaMediaClockRate* value)
 		{
-			OcaMediaClockRate rvalue = new OcaMediaClockRate(value);
-			return rvalue;
+			return new OcaMediaClockRate(value);
 		}
 
 		public static unsafe bool operator ==(OcaMediaClockRate lhs, OcaMediaClockRate rhs)

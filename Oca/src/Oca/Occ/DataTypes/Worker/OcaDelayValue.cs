@@ -18,10 +18,7 @@ namespace Oca.Occ.DataTypes.Worker
 
         public unsafe global::OcaNative.OcaDelayValue* op_Implicit()
         {
-            global::OcaNative.OcaDelayValue* rvalue;
-
-            rvalue = m_native;
-            return rvalue;
+            return m_native;
         }
 
         public static unsafe explicit operator OcaDelayValue(global::OcaNative.OcaDelayValue* value)

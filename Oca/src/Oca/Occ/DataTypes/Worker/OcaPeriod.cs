@@ -29,14 +29,12 @@ namespace Oca.Occ.DataTypes.Worker
         /// </summary>
         public static explicit operator OcaPeriod(uint value)
         {
-            OcaPeriod value1 = new OcaPeriod(value);
-            return value1;
+            return new OcaPeriod(value);
         }
 
         public static implicit operator uint(OcaPeriod value)
         {
-            uint value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaPeriod Parse(string s, IFormatProvider formatProvider)
@@ -72,26 +70,17 @@ namespace Oca.Occ.DataTypes.Worker
 
         public override string ToString()
         {
-            string rvalue;
-
-            rvalue = m_value.ToString();
-            return rvalue;
+            return m_value.ToString();
         }
 
         public string ToString(IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(formatProvider);
-            return rvalue;
+            return m_value.ToString(formatProvider);
         }
 
         public string ToString(string format, IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(format, formatProvider);
-            return rvalue;
+            return m_value.ToString(format, formatProvider);
         }
 
         /// <summary>
@@ -100,26 +89,17 @@ namespace Oca.Occ.DataTypes.Worker
         /// </summary>
         public int CompareTo(OcaPeriod other)
         {
-            int rvalue;
-
-            rvalue = m_value.CompareTo(other.m_value);
-            return rvalue;
+            return m_value.CompareTo(other.m_value);
         }
 
         public bool Equals(OcaPeriod other)
         {
-            bool rvalue;
-
-            rvalue = m_value.Equals(other.m_value);
-            return rvalue;
+            return m_value.Equals(other.m_value);
         }
 
         public override int GetHashCode()
         {
-            int rvalue;
-
-            rvalue = m_value.GetHashCode();
-            return rvalue;
+            return m_value.GetHashCode();
         }
 
         /// <summary>
@@ -128,50 +108,32 @@ namespace Oca.Occ.DataTypes.Worker
         /// </summary>
         public static bool operator ==(OcaPeriod lhs, OcaPeriod rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value == rhs.m_value;
-            return rvalue;
+            return lhs.m_value == rhs.m_value;
         }
 
         public static bool operator !=(OcaPeriod lhs, OcaPeriod rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value != rhs.m_value;
-            return rvalue;
+            return lhs.m_value != rhs.m_value;
         }
 
         public static bool operator <(OcaPeriod lhs, OcaPeriod rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value < rhs.m_value;
-            return rvalue;
+            return lhs.m_value < rhs.m_value;
         }
 
         public static bool operator <=(OcaPeriod lhs, OcaPeriod rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value <= rhs.m_value;
-            return rvalue;
+            return lhs.m_value <= rhs.m_value;
         }
 
         public static bool operator >(OcaPeriod lhs, OcaPeriod rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value > rhs.m_value;
-            return rvalue;
+            return lhs.m_value > rhs.m_value;
         }
 
         public static bool operator >=(OcaPeriod lhs, OcaPeriod rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value >= rhs.m_value;
-            return rvalue;
+            return lhs.m_value >= rhs.m_value;
         }
 
         private OcaUint32 m_value;

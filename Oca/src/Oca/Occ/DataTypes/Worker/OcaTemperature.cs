@@ -30,14 +30,12 @@ namespace Oca.Occ.DataTypes.Worker
         /// </summary>
         public static explicit operator OcaTemperature(float value)
         {
-            OcaTemperature value1 = new OcaTemperature(value);
-            return value1;
+            return new OcaTemperature(value);
         }
 
         public static implicit operator float(OcaTemperature value)
         {
-            float value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaTemperature Parse(string s, IFormatProvider formatProvider)
@@ -74,26 +72,17 @@ namespace Oca.Occ.DataTypes.Worker
 
         public override string ToString()
         {
-            string rvalue;
-
-            rvalue = m_value.ToString();
-            return rvalue;
+            return m_value.ToString();
         }
 
         public string ToString(IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(formatProvider);
-            return rvalue;
+            return m_value.ToString(formatProvider);
         }
 
         public string ToString(string format, IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(format, formatProvider);
-            return rvalue;
+            return m_value.ToString(format, formatProvider);
         }
 
         /// <summary>
@@ -102,10 +91,7 @@ namespace Oca.Occ.DataTypes.Worker
         /// </summary>
         public int CompareTo(OcaTemperature other)
         {
-            int rvalue;
-
-            rvalue = m_value.CompareTo(other.m_value);
-            return rvalue;
+            return m_value.CompareTo(other.m_value);
         }
 
         /// <summary>
@@ -114,18 +100,12 @@ namespace Oca.Occ.DataTypes.Worker
         /// </summary>
         public bool Equals(OcaTemperature other)
         {
-            bool rvalue;
-
-            rvalue = m_value.Equals(other.m_value);
-            return rvalue;
+            return m_value.Equals(other.m_value);
         }
 
         public override int GetHashCode()
         {
-            int rvalue;
-
-            rvalue = m_value.GetHashCode();
-            return rvalue;
+            return m_value.GetHashCode();
         }
 
         /// <summary>
@@ -133,50 +113,32 @@ namespace Oca.Occ.DataTypes.Worker
         /// </summary>
         public static bool operator ==(OcaTemperature lhs, OcaTemperature rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value == rhs.m_value;
-            return rvalue;
+            return lhs.m_value == rhs.m_value;
         }
 
         public static bool operator !=(OcaTemperature lhs, OcaTemperature rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value != rhs.m_value;
-            return rvalue;
+            return lhs.m_value != rhs.m_value;
         }
 
         public static bool operator <(OcaTemperature lhs, OcaTemperature rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value < rhs.m_value;
-            return rvalue;
+            return lhs.m_value < rhs.m_value;
         }
 
         public static bool operator <=(OcaTemperature lhs, OcaTemperature rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value <= rhs.m_value;
-            return rvalue;
+            return lhs.m_value <= rhs.m_value;
         }
 
         public static bool operator >(OcaTemperature lhs, OcaTemperature rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value > rhs.m_value;
-            return rvalue;
+            return lhs.m_value > rhs.m_value;
         }
 
         public static bool operator >=(OcaTemperature lhs, OcaTemperature rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value >= rhs.m_value;
-            return rvalue;
+            return lhs.m_value >= rhs.m_value;
         }
 
         private OcaFloat32 m_value;

@@ -18,10 +18,7 @@ namespace Oca.Occ.DataTypes.Network.Media
 
         public unsafe global::OcaNative.OcaNetworkMediaConnection* op_Implicit()
         {
-            global::OcaNative.OcaNetworkMediaConnection* rvalue;
-
-            rvalue = m_native;
-            return rvalue;
+            return m_native;
         }
 
         /// <summary>

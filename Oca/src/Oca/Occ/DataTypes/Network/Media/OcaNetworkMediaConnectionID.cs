@@ -29,14 +29,12 @@ namespace Oca.Occ.DataTypes.Network.Media
         /// </summary>
         public static explicit operator OcaNetworkMediaConnectionID(ushort value)
         {
-            OcaNetworkMediaConnectionID value1 = new OcaNetworkMediaConnectionID(value);
-            return value1;
+            return new OcaNetworkMediaConnectionID(value);
         }
 
         public static implicit operator ushort(OcaNetworkMediaConnectionID value)
         {
-            ushort value1 = value.m_value;
-            return value1;
+            return value.m_value;
         }
 
         public static OcaNetworkMediaConnectionID Parse(string s, IFormatProvider formatProvider)
@@ -72,26 +70,17 @@ namespace Oca.Occ.DataTypes.Network.Media
 
         public override string ToString()
         {
-            string rvalue;
-
-            rvalue = m_value.ToString();
-            return rvalue;
+            return m_value.ToString();
         }
         
         public string ToString(IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(formatProvider);
-            return rvalue;
+            return m_value.ToString(formatProvider);
         }
         
         public string ToString(string format, IFormatProvider formatProvider)
         {
-            string rvalue;
-
-            rvalue = m_value.ToString(format, formatProvider);
-            return rvalue;
+            return m_value.ToString(format, formatProvider);
         }
         
         /// <summary>
@@ -100,18 +89,12 @@ namespace Oca.Occ.DataTypes.Network.Media
         /// </summary>
         public bool Equals(OcaNetworkMediaConnectionID other)
         {
-            bool rvalue;
-
-            rvalue = m_value.Equals(other.m_value);
-            return rvalue;
+            return m_value.Equals(other.m_value);
         }
         
         public override int GetHashCode()
         {
-            int rvalue;
-
-            rvalue = m_value.GetHashCode();
-            return rvalue;
+            return m_value.GetHashCode();
         }
         
         /// <summary>
@@ -119,18 +102,12 @@ namespace Oca.Occ.DataTypes.Network.Media
         /// </summary>
         public static bool operator ==(OcaNetworkMediaConnectionID lhs, OcaNetworkMediaConnectionID rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value == rhs.m_value;
-            return rvalue;
+            return lhs.m_value == rhs.m_value;
         }
         
         public static bool operator !=(OcaNetworkMediaConnectionID lhs, OcaNetworkMediaConnectionID rhs)
         {
-            bool rvalue;
-
-            rvalue = lhs.m_value != rhs.m_value;
-            return rvalue;
+            return lhs.m_value != rhs.m_value;
         }
 
         

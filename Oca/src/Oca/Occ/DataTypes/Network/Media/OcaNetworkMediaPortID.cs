@@ -18,10 +18,7 @@ namespace Oca.Occ.DataTypes.Network.Media
 
         public unsafe global::OcaNative.OcaNetworkMediaPortID* op_Implicit()
         {
-            global::OcaNative.OcaNetworkMediaPortID* rvalue;
-
-            rvalue = m_native;
-            return rvalue;
+            return m_native;
         }
 
         public static unsafe explicit operator OcaNetworkMediaPortID(global::OcaNative.OcaNetworkMediaPortID* value)

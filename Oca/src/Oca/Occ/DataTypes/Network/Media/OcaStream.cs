@@ -18,10 +18,7 @@ namespace Oca.Occ.DataTypes.Network.Media
 
         public unsafe global::OcaNative.OcaStream* op_Implicit()
         {
-            global::OcaNative.OcaStream* rvalue;
-
-            rvalue = m_native;
-            return rvalue;
+            return m_native;
         }
 
         public static unsafe explicit operator OcaStream(global::OcaNative.OcaStream* value)

@@ -18,10 +18,7 @@ namespace Oca.Occ.DataTypes.Network.Media
 
         public unsafe global::OcaNative.OcaStreamConnectorID* op_Implicit()
         {
-            global::OcaNative.OcaStreamConnectorID* rvalue;
-
-            rvalue = m_native;
-            return rvalue;
+            return m_native;
         }
 
         public static unsafe explicit operator OcaStreamConnectorID(global::OcaNative.OcaStreamConnectorID* value)
