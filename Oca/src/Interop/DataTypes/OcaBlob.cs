@@ -161,12 +161,7 @@ namespace Oca.Occ.DataTypes
 
 		public static bool operator !=(OcaBlob lhs, OcaBlob rhs)
 		{
-			bool rvalue;
-
-			bool local = !(lhs == rhs);
-			rvalue = local;
-
-			return rvalue;
+			return !(lhs == rhs);
 		}
 
 		[HandleProcessCorruptedStateExceptions]

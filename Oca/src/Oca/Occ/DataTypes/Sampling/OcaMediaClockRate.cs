@@ -215,12 +215,7 @@ namespace Oca.Occ.DataTypes.Sampling
 
 		public static bool operator !=(OcaMediaClockRate lhs, OcaMediaClockRate rhs)
 		{
-			bool rvalue;
-
-			bool local = !(lhs == rhs);
-			rvalue = local;
-
-			return rvalue;
+			return !(lhs == rhs);
 		}
 
 		[HandleProcessCorruptedStateExceptions]
