@@ -21,14 +21,7 @@ namespace Oca.Occ.DataTypes.Worker
         [HandleProcessCorruptedStateExceptions]
         protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (disposing)
-            {
-                UnsafeDispose();
-            }
-            else
-            {
-                UnsafeDispose();
-            }
+            UnsafeDispose();
         }
 
         #region Serialization Constructor 
