@@ -440,10 +440,6 @@ namespace Ixdalin.Omneo.MelriRia.ApplicationLayer
                     bInitializeSuccesfull = false;
                 }
             }
-            else
-            {
-                bInitializeSuccesfull = bInitializeSuccesfull && !m_bHaveArni;
-            }
 
             return bInitializeSuccesfull;
         }

@@ -91,7 +91,6 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Gui
             OptionsOk = true;
             if (args != null && args.Length > 0)
             {
-                OptionsOk = true;
                 int counter = 0;
 
                 while (counter < args.Length && OptionsOk)

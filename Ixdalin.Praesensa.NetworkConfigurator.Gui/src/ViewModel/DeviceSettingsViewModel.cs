@@ -327,10 +327,6 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Gui.ViewModel
             {
                 // DHCP interfaces skip the check entirely. A static address that cannot be parsed
                 // is rejected; parsable ones are tested against the address and domain rules.
-                if (networkInterface.Mode != NetworkMode.Dhcp && !IPAddress.TryParse(networkInterface.IpAddress, out _))
-                {
-                    return false;
-                }
                 if (networkInterface.Mode != NetworkMode.Dhcp && IPAddress.TryParse(networkInterface.IpAddress, out var parsedAddress))
                 {
                     string domain = networkInterface.Domain;
@@ -348,6 +344,10 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Gui.ViewModel
                     {
                         return false;
                     }
+                }
+                else if (networkInterface.Mode != NetworkMode.Dhcp)
+                {
+                    return false;
                 }
             }
             return true;

@@ -604,16 +604,14 @@ namespace Ixdalin.Omneo.DataTypes
 		unsafe protected sealed override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// Native release happens on both the explicit dispose path and the finalizer path.
+			try
 			{
-				try
-				{
-					ReleaseNative();
-				}
-				finally
-				{
-					// Finally ensures the base cleanup runs even if ReleaseNative throws.
-					base.Dispose(disposing);
-				}
+				ReleaseNative();
+			}
+			finally
+			{
+				// Finally ensures the base cleanup runs even if ReleaseNative throws.
+				base.Dispose(disposing);
 			}
 		}
 		
