@@ -62,6 +62,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.Cap7Zynq
         private bool m_bThreadRunning = false;
 
         private string m_lastKnownIPAddress = String.Empty;
+        private string m_lastKnownHost = String.Empty;
         
         private BlockingQueue<byte[]> m_receivedQueue = null;
         #endregion
@@ -316,16 +317,22 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.Cap7Zynq
                         String ipAddress = hostEntry.AddressList[0].ToString();
                         // The first resolved address replaces the cached one, and commands go to
                         // that cached address. If resolution throws, the previous address is
-                        // reused, so a device that briefly drops out of name resolution still
-                        // receives commands.
+                        // reused for the same host, so a device that briefly drops out of name
+                        // resolution still receives commands.
                         if((String.IsNullOrEmpty(ipAddress) == false) && (ipAddress != m_lastKnownIPAddress))
                         {
                             m_lastKnownIPAddress = ipAddress;
                         }
+                        m_lastKnownHost = hostOrIpAddress;
                     }
                 }
                 catch(Exception)
                 {
+                    // An address resolved for another device is not used for this one.
+                    if (hostOrIpAddress != m_lastKnownHost)
+                    {
+                        m_lastKnownIPAddress = String.Empty;
+                    }
                     OcfHostInterface.LogInfo("Unable to resolve hostname: {0}, using last known IP address {1}", hostOrIpAddress, m_lastKnownIPAddress);
                 }
 

@@ -76,5 +76,22 @@ namespace FirmwareUpload.Tests
             }
             Assert.Null(factory.CreateUploader((OcpComponent)9999));
         }
+
+        [Fact]
+        public void ZynqBootloaderCommandIsNotSentToAnotherDevicesAddress()
+        {
+            var protocol = new Ixdalin.Omneo.FirmwareUploadTool.Upload.Cap7Zynq.Cap7ZynqBootloaderProtocol();
+            protocol.Initialize(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 0));
+            try
+            {
+                Assert.True(protocol.Boot("127.0.0.1"));
+                // The second device's name does not resolve: nothing is sent, not even to the first one.
+                Assert.False(protocol.Boot("fw-dev-unknown.invalid"));
+            }
+            finally
+            {
+                protocol.Teardown();
+            }
+        }
     }
 }
