@@ -973,14 +973,14 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.FpgaNIOS
 		}
 		/// <summary>
 		/// While the session is still valid, this step only sleeps and stays in Resetting. Teardown
-		/// runs only after a connection-lost handler has set the session ID to invalid, which
-		/// happens when the device drops the link as it restarts.
+		/// runs after a connection-lost handler has set the session ID to invalid, which happens
+		/// when the device drops the link as it restarts, or once RESET_TIME_OUT has passed.
 		/// </summary>
 		private void Reset()
 		{
 			if (FirmwareUploadManagerHelpers.REG_TYPE_OCA.Equals(this.m_registrationType, StringComparison.OrdinalIgnoreCase) || FirmwareUploadManagerHelpers.REG_TYPE_OCA_SEC.Equals(this.m_registrationType, StringComparison.OrdinalIgnoreCase))
 			{
-				if (m_ocaSessionID != Oca.Occ.DataTypes.Framework.OcaSessionID.Invalid)
+				if (m_ocaSessionID != Oca.Occ.DataTypes.Framework.OcaSessionID.Invalid && !ResetWaitTimedOut())
 				{
 					System.Threading.Thread.Sleep(10000);
 					// The flag is cleared so that WaitForResetFinished waits for a fresh discovery
@@ -991,7 +991,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.FpgaNIOS
 			}
 			else if ("_ocp._tcp.".Equals(this.m_registrationType, StringComparison.OrdinalIgnoreCase))
 			{
-				if (m_ocpSessionID != Ixdalin.CAP.OCP.Data.SessionID.INVALID)
+				if (m_ocpSessionID != Ixdalin.CAP.OCP.Data.SessionID.INVALID && !ResetWaitTimedOut())
 				{
 					System.Threading.Thread.Sleep(10000);
 					m_DeviceDiscovered = false;
@@ -1055,8 +1055,22 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.FpgaNIOS
 			}
 
 			// The state moves on only after every proxy and session held by this instance has been
-			// released.
+			// released. WaitForResetFinished starts its own RESET_TIME_OUT.
+			m_startResetTime = DateTime.MinValue;
 			m_uploadState = NiosUploader.UploadState.WaitingForResetFinished;
+		}
+
+		/// <summary>
+		/// Starts the wait for the device to drop its session on the first call; true once
+		/// RESET_TIME_OUT has passed since then.
+		/// </summary>
+		private bool ResetWaitTimedOut()
+		{
+			if (m_startResetTime == DateTime.MinValue)
+			{
+				m_startResetTime = DateTime.Now;
+			}
+			return (DateTime.Now - m_startResetTime).TotalMilliseconds > RESET_TIME_OUT;
 		}
 
 		private void Update_ProgressStatus()
