@@ -161,9 +161,8 @@ namespace Ixdalin.Praesensa.NetworkConfigurator.Gui
             if (OptionsOk)
             {
                 SecurityOptions securityOption = parameterSecure ? SecurityOptions.Secure : SecurityOptions.Unsecure;
-                // With no PSK identity, -s means SecureDefault; with no switches at all the result
-                // is SecureDefault too, not Unsecure.
-                if (parameterPskIdentity == null)
+                // With no PSK identity, -s means SecureDefault; without -s the scan stays unsecure.
+                if (parameterSecure && parameterPskIdentity == null)
                 {
                     securityOption = SecurityOptions.SecureDefault;
                 }

@@ -58,7 +58,7 @@ namespace NetworkConfigurator.Tests
         {
             App app = Start("-ni", Adapter);
             Assert.True(app.Window.IsVisible);
-            Assert.Equal(SecurityOptions.SecureDefault, app.Window.NetworkSettings.NetworkSettings.SecurityOption);
+            Assert.Equal(SecurityOptions.Unsecure, app.Window.NetworkSettings.NetworkSettings.SecurityOption);
 
             DeviceModel controller = Device(app, "PRASCL-1");
             Device(app, "PRACSLD-1");
