@@ -236,5 +236,17 @@ namespace MelriRia.Tests
             Assert.Null(first.ChannelConnectionInfo);
             Assert.Null(second.ChannelConnectionInfo);
         }
+
+        [Fact]
+        public void ChannelStillReportsConnectionChangesAfterAFakeChange()
+        {
+            var rx = Channels.Rx(m_deviceB, 201);
+            rx.CreateFakeChangeConnectionInfo();
+            var raised = new List<string>();
+            rx.PropertyChanged += (sender, e) => raised.Add(e.PropertyName);
+
+            rx.ChannelConnectionInformation.RemoveConnection();
+            Assert.Contains("ChannelConnectionInformation", raised);
+        }
     }
 }

@@ -405,8 +405,11 @@ namespace Ixdalin.Omneo.MelriRia.Domain.Models
         public void CreateFakeChangeConnectionInfo()
         {
             // A new instance always differs by reference, so this always raises
-            // ChannelConnectionInformation. Event wiring is not added to the new instance.
+            // ChannelConnectionInformation. Its changes are re-raised on this channel like the
+            // old instance's were.
+            m_channelConnectionInformation.PropertyChanged -= OnConnectionChanged;
             this.ChannelConnectionInformation = new ReceiveChannelConnectionInfoModel();
+            m_channelConnectionInformation.PropertyChanged += OnConnectionChanged;
         }
     }
 }
