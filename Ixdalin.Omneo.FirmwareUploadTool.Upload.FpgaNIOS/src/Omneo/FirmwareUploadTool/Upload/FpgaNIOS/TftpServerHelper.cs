@@ -68,7 +68,7 @@ namespace Ixdalin.Omneo.FirmwareUploadTool.Upload.FpgaNIOS
                         {
                             m_server = new TftpServer(localIPAddress, port);
                             m_server.Initialize(MAXIMUM_NUMBER_HANDLERS, progressInterval);
-                            OcfHostInterface.LogInfo("Started TFTP server on {0}:{1}", localIPAddress, m_server.LocalEndPoint.Port );
+                            OcfHostInterface.LogInfo("Started TFTP server on {0}:{1}", localIPAddress, m_server.LocalEndPoint?.Port );
 
                             // A server without a local end point is torn down at once, and the
                             // count is not raised, so a later call can try again.
