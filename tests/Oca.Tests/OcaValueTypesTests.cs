@@ -38,6 +38,26 @@ namespace Oca.Tests
         }
 
         [Fact]
+        public unsafe void TransferFunctionKeepsItsHashCode()
+        {
+            IntPtr native = System.Runtime.InteropServices.Marshal.AllocHGlobal(64);
+            try
+            {
+                for (int offset = 0; offset < 64; offset++)
+                {
+                    ((byte*)native)[offset] = 0;
+                }
+                var curve = (Oca.Occ.DataTypes.Worker.OcaTransferFunction)(global::OcaNative.OcaTransferFunction*)native;
+
+                Assert.Equal(curve.GetHashCode(), curve.GetHashCode());
+            }
+            finally
+            {
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(native);
+            }
+        }
+
+        [Fact]
         public void Uint16ParseRejectsValuesOutsideItsRange()
         {
             OcaUint16 port;

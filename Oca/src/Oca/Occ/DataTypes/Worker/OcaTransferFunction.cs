@@ -111,13 +111,13 @@ namespace Oca.Occ.DataTypes.Worker
         }
 
         /// <summary>
-        /// XOR of the three list hash codes. Each property access converts the lists from native
-        /// memory again.
+        /// XOR of the three list lengths. Each property access converts the lists from native
+        /// memory again, so the lists themselves are new objects on every call.
         /// </summary>
         public sealed override int GetHashCode ()
         {
-            int hr = this.Frequency.GetHashCode() ^ this.Amplitude.GetHashCode();
-            return this.Phase.GetHashCode() ^ hr;
+            int hr = this.Frequency.Count ^ this.Amplitude.Count;
+            return this.Phase.Count ^ hr;
         }
 
         /// <summary>
