@@ -111,6 +111,9 @@ namespace Logging.Tests
                 Assert.Equal(TranslateEventItem.Status(EventState.Reset), server.TranslateResetStatus());
                 Assert.False(server.LogOn("logging", Sha1("wrong")));
                 Assert.True(server.LogOn("logging", Sha1("logging")));
+                LoggingApplicationServerValidator validator = new LoggingApplicationServerValidator();
+                Assert.Throws<System.IdentityModel.Tokens.SecurityTokenException>(() => validator.Validate("logging", "wrong"));
+                validator.Validate("logging", "logging");
             }
             finally
             {
