@@ -76,7 +76,7 @@ namespace Ixdalin.Omneo.DataTypes.Network
 			// The hash XORs every field that takes part in equality, plus the base hash, so equal
 			// flows give equal hashes.
 			int hash1 = ((Enum)SourceOrSink).GetHashCode() ^ ((Enum)Encoding).GetHashCode();
-			int hash2 = DestinationAddresses.GetHashCode() ^ hash1;
+			int hash2 = DestinationAddresses.Count ^ hash1;
 			int hash3 = NrMediaPortsPerSlot.GetHashCode() ^ hash2;
 			int hash4 = SecurityParameters.GetHashCode() ^ hash3;
 			int hash5 = base.GetHashCode() ^ hash4;

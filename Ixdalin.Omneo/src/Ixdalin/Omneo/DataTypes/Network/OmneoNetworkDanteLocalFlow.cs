@@ -84,7 +84,7 @@ namespace Ixdalin.Omneo.DataTypes.Network
 			OcaUint16 nrSlots = NrSlots;
 			// Unlike a direct flow, a local flow hashes SourceMediaPorts and has no latency,
 			// frames per packet, destinations or direction.
-			int hash1 = ((Enum)Encoding).GetHashCode() ^ SourceMediaPorts.GetHashCode();
+			int hash1 = ((Enum)Encoding).GetHashCode() ^ SourceMediaPorts.Count;
 			int hash2 = NrMediaPortsPerSlot.GetHashCode() ^ hash1;
 			int hash3 = SecurityParameters.GetHashCode() ^ hash2;
 			int hash4 = base.GetHashCode() ^ hash3;

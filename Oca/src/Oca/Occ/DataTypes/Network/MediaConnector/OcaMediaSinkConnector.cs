@@ -138,7 +138,7 @@ namespace Oca.Occ.DataTypes.Network.MediaConnector
             int alignmentGainHash = this.AlignmentGain.GetHashCode();
             int idExternalAndConnectionHash = (this.IDExternal.GetHashCode() ^ this.Connection.GetHashCode());
             int hashWithCoding = (this.Coding.GetHashCode() ^ idExternalAndConnectionHash);
-            int hashWithChannelPinMap = (this.ChannelPinMap.GetHashCode() ^ hashWithCoding);
+            int hashWithChannelPinMap = (this.ChannelPinMap.Count ^ hashWithCoding);
             int hashWithAlignmentGain = (alignmentGainHash ^ hashWithChannelPinMap);
             int hashWithAlignmentLevel = (alignmentLevelHash ^ hashWithAlignmentGain);
             int hashWithPinCount = (pinCountHash ^ hashWithAlignmentLevel);

@@ -127,7 +127,7 @@ namespace Oca.Occ.DataTypes.Network.MediaConnector
             int alignmentLevelHash = this.AlignmentLevel.GetHashCode();
             int idExternalAndConnectionHash = (this.IDExternal.GetHashCode() ^ this.Connection.GetHashCode());
             int hashWithCoding = (this.Coding.GetHashCode() ^ idExternalAndConnectionHash);
-            int hashWithChannelPinMap = (this.ChannelPinMap.GetHashCode() ^ hashWithCoding);
+            int hashWithChannelPinMap = (this.ChannelPinMap.Count ^ hashWithCoding);
             int hashWithAlignmentLevel = (alignmentLevelHash ^ hashWithChannelPinMap);
             int hashWithPinCount = (pinCountHash ^ hashWithAlignmentLevel);
             return (hashCode ^ hashWithPinCount);
