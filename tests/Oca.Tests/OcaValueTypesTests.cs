@@ -40,21 +40,11 @@ namespace Oca.Tests
         [Fact]
         public unsafe void TransferFunctionKeepsItsHashCode()
         {
-            IntPtr native = System.Runtime.InteropServices.Marshal.AllocHGlobal(64);
-            try
-            {
-                for (int offset = 0; offset < 64; offset++)
-                {
-                    ((byte*)native)[offset] = 0;
-                }
-                var curve = (Oca.Occ.DataTypes.Worker.OcaTransferFunction)(global::OcaNative.OcaTransferFunction*)native;
+            // A zeroed native struct: three empty lists.
+            byte* native = stackalloc byte[64];
+            var curve = (Oca.Occ.DataTypes.Worker.OcaTransferFunction)(global::OcaNative.OcaTransferFunction*)native;
 
-                Assert.Equal(curve.GetHashCode(), curve.GetHashCode());
-            }
-            finally
-            {
-                System.Runtime.InteropServices.Marshal.FreeHGlobal(native);
-            }
+            Assert.Equal(curve.GetHashCode(), curve.GetHashCode());
         }
 
         [Fact]
